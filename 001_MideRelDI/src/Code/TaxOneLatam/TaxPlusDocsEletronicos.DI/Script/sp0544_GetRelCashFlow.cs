@@ -1,0 +1,94 @@
+using System;
+using System.Data;
+using Obberel.DI;
+using Obberel.DI.B1.Users;
+using Obberel.DI.B1.Helpers;
+
+
+namespace GaldeZa.DI.Script
+{
+    public class sp0544_GetRelCashFlow : TaxOneStoredProcedure
+    {
+        private readonly TableAdapterField m_Computador = new TableAdapterField(FieldsName.Computador, FieldsDescription.Computador, 100);
+        private readonly TableAdapterField m_Usuario = new TableAdapterField(FieldsName.Usuario, FieldsDescription.Usuario, DbType.Int32);
+        private readonly TableAdapterField m_Entidade = new TableAdapterField(FieldsName.Entidade, FieldsDescription.Entidade, DbType.Int32);
+        private readonly TableAdapterField m_TemplateId = new TableAdapterField(FieldsName.TemplateId, FieldsDescription.TemplateId, DbType.Int32);
+        private readonly TableAdapterField m_DataIni = new TableAdapterField(FieldsName.DataIni, FieldsDescription.DataIni, DbType.DateTime);
+        private readonly TableAdapterField m_DataFin = new TableAdapterField(FieldsName.DataFin, FieldsDescription.DataFin, DbType.DateTime);
+
+        #region Struct's
+
+        public struct FieldsName
+        {
+            public static readonly string Computador = "Computador";
+            public static readonly string Usuario = "Usuario";
+            public static readonly string Entidade = "Entidade";
+            public static readonly string DataIni = "DataIni";
+            public static readonly string DataFin = "DataFin";
+            public static readonly string TemplateId = "TemplateId";
+        }
+
+        public struct FieldsDescription
+        {
+            public static readonly string Computador = "Computador";
+            public static readonly string Usuario = "Usuário";
+            public static readonly string Entidade = "Entidade";
+            public static readonly string DataIni = "DataIni";
+            public static readonly string DataFin = "DataFin";
+            public static readonly string TemplateId = "TemplateId";
+        }
+
+        #endregion
+
+        public sp0544_GetRelCashFlow()
+            : base("GetRelCashFlow", new string[] { "sp0544_GetRelCashFlow" })
+        {
+            SetDefaultValues();
+        }
+
+        public string Computador
+        {
+            get { return m_Computador.GetString(); }
+            set { m_Computador.Value = value; }
+        }
+        public int Usuario
+        {
+            get { return m_Usuario.GetInt32(); }
+            set { m_Usuario.Value = value; }
+        }
+        public int Entidade
+        {
+            get { return m_Entidade.GetInt32(); }
+            set { m_Entidade.Value = value; }
+        }
+
+        public DateTime DataIni
+        {
+            get { return m_DataIni.GetDateTime(); }
+            set { m_DataIni.Value = value; }
+        }
+
+        public DateTime DataFin
+        {
+            get { return m_DataFin.GetDateTime(); }
+            set { m_DataFin.Value = value; }
+        }
+
+        public int TemplateId
+        {
+            get { return m_TemplateId.GetInt32(); }
+            set { m_TemplateId.Value = value; }
+        }
+
+        private void SetDefaultValues()
+        {
+            m_Computador.Value = System.Environment.MachineName;
+
+            Connection conn = Connection.Instance;
+            User user = B1Helper.GetUser(Connection.Instance.ConnectionParameter.UserName, conn.ConnectionParameter.CompanyDb);
+
+            m_Usuario.Value = user.InternalK;
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DIMP.Dominio
+{
+    public interface IDIMPCargaDeDados
+    {
+        DIMPEscrituracao DIMPEscrituracao { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DeclaracaoREST.Arquivo.Individual.Registros
+{
+    public interface IArquivoREST
+    {
+        void Escrever(string nomeArquivo);
+    }
+}

@@ -1,0 +1,46 @@
+namespace GaldeZa.DI.DeclanRJ
+{
+
+    public enum MovimentoDeclan
+    {
+        ResumoMercadoriaEntradaEstado = 0,
+        ResumoMercadoriaSaidaEstado = 1,
+        ResumoMercadoriaEntradaOutrosEstados = 2,
+        ResumoMercadoriaSaidaOutrosEstados = 3,
+        ResumoMercadoriaEntradaExterior = 4,
+        ResumoMercadoriaSaidaExterior = 5,
+        ResumoServicoEntradaEstado = 6,
+        ResumoServicoSaidaEstado = 7,
+        ResumoServicoEntradaOutrosEstados = 8,
+        ResumoServicoSaidaOutrosEstados = 9,
+        ResumoServicoEntradaExterior = 10,
+        ResumoServicoSaidaExterior = 11,
+        EntradaOpRelativasAtivoImobilizado = 12,
+        EntradaOpRelativasUsoConsumo = 13,
+        EntradaIPIEntradaMateriaPrima = 14,
+        EntradaOpqueNaoSaoFGdoICMS = 15,
+        EntradaICMSRetidoSubstTributaria = 16,
+        SaidaOpRelativasAtivoImobilizado = 17,
+        SaidaOpRelativasUsoConsumo = 18,
+        SaidaIPINaoIntegraBaseICMS = 19,
+        SaidaIPIIntegraBaseICMS = 20,
+        SaidaOpqueNaoSaoFGdoICMS = 21,
+        SaidaICMSRetidoSubstTributaria = 22,
+        ImportacaoDestinadaIndustOuComerc = 23,
+        CFOPsInclusosContribuicaoPrevidenciaria = 24,
+        CFOPsExclusosContribuicaoPrevidenciaria = 25,
+        AguaNaturalCanalizada = 26,
+        AquisicaoAgropecuariaSemNota = 27,
+        ComunicacaoCasosEspeciais = 28,
+        ComunicacaoPrestacaoDeServico = 29,
+        OperacoesNaoEscrituradas = 30,
+        EnergiaEletricaDistribuicao = 31,
+        EnergiaEletricaGeracao = 32,
+        GasCanalizado = 33,
+        ReceitaFGICMSRevendedorAutonomo = 34,
+        ReceitaFGICMSRegistroCentralizado = 35,
+        TransporteInterMunicipalEstadual = 36,
+        VAddRevendedorAutonomo = 37,
+        VaddRegistroCentralizado = 38
+    }
+}

@@ -1,0 +1,9 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.DAI.GeracaoDeArquivo
+{
+    internal interface IRegistros : IRegistroDaiSp
+    {
+        int Contador { get; set; }
+    }
+}

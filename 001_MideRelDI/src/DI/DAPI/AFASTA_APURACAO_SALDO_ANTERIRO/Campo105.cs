@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.DI.DAPI.Settings;
+using GaldeZa.DI.GIA.Campos;
+using GaldeZa.DI.GIA.GiaSP;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.Tipos;
+
+namespace GaldeZa.DI.DAPI
+{
+    public class Campo105 : RegistroDapi, IRegistroMovimentoGia
+    {
+        private readonly IDapiStore _dapiStore;
+
+        private readonly AlphaDapiZerosAEsquerda _inscricaoEstadual =
+            new AlphaDapiZerosAEsquerda("InscricaoEstadual", 13);
+
+        private readonly NumericoDataGiaSp _anoMesDia = new NumericoDataGiaSp("AnoMesDiaReferencia", true, 8);
+
+        private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", true);
+
+        private readonly NumericoCodigoIdentificacaoGiaSp _registro =
+            new NumericoCodigoIdentificacaoGiaSp("registro", 5, true);
+
+        private readonly NumericoGiaSp _icmsRecolher = new NumericoGiaSp("icmsRecolher", 15, true, true, 2);
+
+        public Campo105(IDapiStore dapiStore) : base("10")
+        {
+            _dapiStore = dapiStore;
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_inscricaoEstadual);
+            AddField(_anoMesDia);
+            AddField(_diaInical);
+            AddField(_registro);
+            AddField(_icmsRecolher);
+        }
+
+        public override void Append(IStringBuilder stringBuilder)
+        {
+            var entidade = _dapiStore.Entidade;
+            var valores = _dapiStore.ResumoApuracaoIcms;
+            var entradas = _dapiStore.ObterMovimentosEntrada().ToList();
+            var saidasInternas = _dapiStore.ObterMovimentosSaidas().SomenteSaidasInternas().ToList();
+
+            _inscricaoEstadual.Value = entidade.IE.NoSimbols();
+            _anoMesDia.Value = _dapiStore.DataFinal;
+            _diaInical.Value = _dapiStore.DataInicio;
+            _registro.Value = "10500";
+            _icmsRecolher.Value =
+                valores.ValorImpostoRecolher + entradas.Sum(c => c.ValorIcmsSt) + saidasInternas.Sum(c => c.ValorIcmsSt) +
+                entradas.Sum(c => c.ValorICMSDif);
+
+            AppendLine(stringBuilder);
+        }
+
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

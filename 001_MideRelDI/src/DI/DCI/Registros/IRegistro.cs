@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DCI.Registros
+{
+    interface IRegistro
+    {
+        void Append(string file);
+    }
+}

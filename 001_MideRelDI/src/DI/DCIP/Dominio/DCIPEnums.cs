@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DCIP.Dominio
+{
+    public enum RegistroDCIPEnum
+    {
+        Registro40 = 1
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.DiefPA.Settings
+{
+    public enum FormaEscrituracaoDiefEnum
+    {
+        Caixa=1,
+        EscrituracaoContabil=2
+    }
+}

@@ -1,0 +1,9 @@
+namespace GaldeZa.DI.DiefPA.Settings
+{
+    public enum TipoDeclaracaoDiefEnum
+    {
+        Normal = 1,
+        Substitutiva = 2,
+        Baixa = 3,
+    }
+}

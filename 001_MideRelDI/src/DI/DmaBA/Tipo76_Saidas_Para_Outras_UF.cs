@@ -1,0 +1,48 @@
+using System.Linq;
+using GaldeZa.DI.DmaBA.Campos;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+
+namespace GaldeZa.DI.DmaBA
+{
+
+
+
+    //REGISTRO 76
+
+    public class Tipo76_Saidas_Para_Outras_UF : RegistroDmaBaWithDefaults
+    {
+        private readonly NumericoZeroEsquerda _valorIcmsBaseCalculo = new NumericoZeroEsquerda("VL_ICMS_BC", 12, true, true, dc: 2);
+        private readonly NumericoZeroEsquerda _valorIcmsIsentasNaoTribt = new NumericoZeroEsquerda("VL_ICMS_ISENTAS_NAO_TRIBT", 12, true, true, dc: 2);
+        private readonly NumericoZeroEsquerda _valorOutras = new NumericoZeroEsquerda("VL_OUTRAS", 12, true, true, dc: 2);
+
+        public Tipo76_Saidas_Para_Outras_UF() : base("76")
+        {
+            AddFields();
+        }
+        private void AddFields()
+        {
+            AddField(_valorIcmsBaseCalculo);
+            AddField(_valorIcmsIsentasNaoTribt);
+            AddField(_valorOutras);
+        }
+
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            var movimentos = ParametroDmaBa.Movimentos.SomenteComCfops(CfopsDma.cfopsSaidasOutras76).SomenteSaidasInterestaduais().ToList();
+
+            if (movimentos.Count == 0)
+            {
+                return;
+            }
+
+            _valorIcmsBaseCalculo.Value = movimentos.Sum(c => c.BaseIcms);
+            _valorIcmsIsentasNaoTribt.Value = movimentos.Sum(c => c.ValorIcsmIsentas);
+            _valorOutras.Value = movimentos.Sum(c => c.ValorIcmsOutras);
+
+            AppendLine(stringBuilder);
+        }
+    }
+
+}

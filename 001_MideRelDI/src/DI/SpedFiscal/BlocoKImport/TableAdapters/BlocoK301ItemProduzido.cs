@@ -1,0 +1,102 @@
+using Obberel.DI;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Text;
+
+namespace GaldeZa.DI.SpedFiscal.BlocoKImport
+{
+    public class BlocoK301ItemProduzido : TableAdapter
+    {
+        #region Nome/Descricao dos Campos
+        public struct FieldsName
+        {
+            public static readonly string Id = "Id";
+            public static readonly string BlocoK300Id = "BlocoK300Id";
+            public static readonly string ItemCode = "ItemCode";
+            public static readonly string ItemName = "ItemName";
+            public static readonly string Quantidade = "Quantidade";
+        }
+        public struct FieldsDescription
+        {
+            public static readonly string Id = "Id";
+            public static readonly string BlocoK300Id = "BlocoK300Id";
+            public static readonly string ItemCode = "Cod. Item";
+            public static readonly string ItemName = "Desc. Item";
+            public static readonly string Quantidade = "Quantidade";
+        }
+        #endregion
+
+        public struct Definition
+        {
+            public static readonly string TableName = "BlocoK301ItemProduzido";
+        }
+
+        #region Campos
+
+        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, true, true);
+        private readonly TableAdapterField m_BlocoK300Id = new TableAdapterField(FieldsName.BlocoK300Id, FieldsDescription.BlocoK300Id, DbType.Int32);
+        private readonly TableAdapterField m_ItemName = new TableAdapterField(FieldsName.ItemName, FieldsDescription.ItemName, 200);
+        private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, FieldsDescription.ItemCode, 60);
+        private readonly TableAdapterField m_Quantidade = new TableAdapterField(FieldsName.Quantidade, FieldsDescription.Quantidade, DbType.Decimal);
+        #endregion
+
+        #region Construtor
+        public BlocoK301ItemProduzido() : base(Definition.TableName, false)
+        {
+
+        }
+
+        #endregion
+
+
+        #region Propriedades
+
+        public int Id
+        {
+            get { return m_Id.GetInt32(); }
+            set { m_Id.Value = value; }
+        }
+        public int BlocoK300Id
+        {
+            get { return m_BlocoK300Id.GetInt32(); }
+            set { m_BlocoK300Id.Value = value; }
+        }
+
+        public string ItemName
+        {
+            get { return m_ItemName.GetString(); }
+            set { m_ItemName.Value = value; }
+        }
+
+        public string ItemCode
+        {
+            get { return m_ItemCode.GetString(); }
+            set { m_ItemCode.Value = value; }
+        }
+
+        public Decimal Quantidade
+        {
+            get { return m_Quantidade.GetDecimal(); }
+            set { m_Quantidade.Value = value; }
+        }
+
+
+
+
+        #endregion
+
+        public static Dictionary<string, string> ObterColunasParaExcel()
+        {
+            Dictionary<string, string> campos = new Dictionary<string, string>
+            {
+                { FieldsName.BlocoK300Id, FieldsDescription.BlocoK300Id },
+                { FieldsName.ItemCode, FieldsDescription.ItemCode },
+                { FieldsName.Quantidade, FieldsDescription.Quantidade },
+
+            };
+            return campos;
+        }
+    }
+
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.DI.GIA.Campos;
+using GaldeZa.DI.GIA.GiaSP;
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.DMS
+{
+    public class RegistroH1 : RegistroDms, IRegistroMovimentoGia
+    {
+        private readonly IStoreDms _storeDms;
+        private readonly List<IRegistroMovimentoGia> _registroMovimentoGias;
+        private readonly NumericoQuantidadeFilhoGiaSp _qtdeRegistro = new NumericoQuantidadeFilhoGiaSp("QtdeRegistro", "L01");
+
+        public RegistroH1(IStoreDms storeDms,
+            List<IRegistroMovimentoGia> registroMovimentoGias)
+            : base("H01")
+        {
+            _storeDms = storeDms;
+            _registroMovimentoGias = registroMovimentoGias;
+
+            AddFields();
+
+            AddRecords(registroMovimentoGias.Cast<IRegistroGia>().ToList());
+        }
+
+        private void AddFields()
+        {
+            AddField(_qtdeRegistro);
+        }
+
+        public override void Append(IStringBuilder stringBuilder)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            AppendLine(stringBuilder, builder => _registroMovimentoGias.ForEach(b => b.Append(builder, movimentos)));
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using FileHelpers;
+
+namespace GaldeZa.DI.FCI.DataImport.Bloco9
+{
+    [DelimitedRecord(Consts.Delimiter)]
+    public class Registro9999
+    {
+        public string Reg;
+        public int QtdLinhas;
+    }
+}

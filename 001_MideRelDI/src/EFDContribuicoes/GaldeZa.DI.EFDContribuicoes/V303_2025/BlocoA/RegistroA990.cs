@@ -1,0 +1,11 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.EFDContribuicoes.BlocoA
+{
+    public class RegistroA990 : RegistroEncerramento
+    {
+        public RegistroA990(IRegistro bloco) : base("A990", bloco)
+        {
+        }
+    }
+}

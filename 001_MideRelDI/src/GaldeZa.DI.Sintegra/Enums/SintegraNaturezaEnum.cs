@@ -1,0 +1,14 @@
+namespace GaldeZa.DI.Sintegra
+{
+    public enum SintegraNaturezaEnum
+    {
+        /// <summary>InterestaduaisSujeitas</summary>
+        InterestaduaisSujeitas = 1,
+
+        /// <summary>InterestaduaisOperacoes</summary>
+        InterestaduaisOperacoes,
+
+        /// <summary>Totalidade</summary>
+        Totalidade
+    }
+}

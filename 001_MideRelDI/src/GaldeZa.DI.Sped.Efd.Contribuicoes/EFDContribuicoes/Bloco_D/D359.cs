@@ -1,0 +1,28 @@
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Campos;
+
+namespace GaldeZa.DI.EFDContribuicoes.BlocoD
+{
+    public class RegistroD359 : Registro
+    {
+        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, exibirNaSaida: false, obrigatorio: true);
+
+        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, exibirNaSaida: false, obrigatorio: true);
+
+        public RegistroD359()
+            : base("D359")
+        {
+            AddiFields();
+        }
+
+        private void AddiFields()
+        {
+            AddField(_identificacaoProcesso);
+            AddField(_indicadorOrigemProcesso);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.SefII
+{
+    public interface IRegistroItem : IRegistro
+    {
+        void Append(IStringBuilder stringBuilder, Item item);
+    }
+}

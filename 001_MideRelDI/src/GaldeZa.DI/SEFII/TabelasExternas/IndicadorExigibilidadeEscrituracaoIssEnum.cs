@@ -1,0 +1,9 @@
+namespace GaldeZa.DI.SEFII.TabelaExternas
+{
+    public enum IndicadorExigibilidadeEscrituracaoIssEnum
+    {
+        SimSimplificadoEscrituracaoImposto = 0,
+        SimIntegragalEscrituracaoApuracaoImposto = 2,
+        NaoObrigado = 9
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.SISCOSERV
+{
+    public enum RegTypeLoteEnum
+    {
+        Venda,
+        Aquisicao
+    }
+}

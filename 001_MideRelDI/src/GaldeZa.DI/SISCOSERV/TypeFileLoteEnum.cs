@@ -1,0 +1,10 @@
+namespace GaldeZa.DI.SISCOSERV
+{
+    public enum TypeFileLoteEnum
+    {
+        RVS,
+        RF,
+        RAS,
+        RP
+    }
+}

@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.Sped
+{
+    public enum ValoresAgregadosEnum
+    {
+        DIPAM24 = 1
+    }
+}

@@ -1,0 +1,10 @@
+namespace GaldeZa.DI.SpedFiscal.BlocoKImport
+{
+    public enum IndicadorEstoqueEnum
+    {
+        PropriedadeDoInformanteEmSeuPoder = 0,
+        PropriedadeDoInformateEmPosseDeTerceiros = 1,
+        PropriedadeDeTerceirosEmPosseDoInformante = 2
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.SpedFiscal.SpedFiscal1350
+{
+    public enum TipoDeMedicaoEnum
+    {
+        Analogico = 0,
+        Digital = 1
+    }
+}

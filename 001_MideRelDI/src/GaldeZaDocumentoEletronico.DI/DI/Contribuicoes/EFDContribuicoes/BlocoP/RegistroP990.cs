@@ -1,0 +1,11 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.EFDContribuicoes.BlocoP
+{
+    public class RegistroP990 : RegistroEncerramento
+    {
+        public RegistroP990(IRegistro bloco) : base("P990", bloco)
+        {
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using GaldeZa.Tipos;
+using GaldeZa.Tipos.Log;
+using GaldeZa.DI.Sped.Campos;
+
+namespace GaldeZa.DI.GIA.GiaRJ.Campos
+{
+    public class NumericoAnoMes : Campo
+    {
+        private readonly ILog _log = LogFactory.GetLog<NumericoData>();
+
+        public NumericoAnoMes(string mame, bool isMandatory = true)
+        {
+            Name = mame;
+            IsMandatory = isMandatory;
+        }
+
+        public override string ToString()
+        {
+            if (Value == null && IsMandatory)
+            {
+                _log.Warn("Campo de data está marcado como obrigatório mas foi informado como nulo");
+            }
+
+            if (Value == null)
+            {
+                return "000000";
+            }
+            return  Value.To<DateTime>().ToString("yyyyMM");
+        }
+    }
+}

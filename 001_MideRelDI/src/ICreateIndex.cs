@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace GaldeZa.DI.TabelasTemporarias
+{
+    public interface ICreateIndex
+    {
+        Dictionary<string, string> GetQueryForCreateIndex();
+    }
+}

@@ -1,0 +1,91 @@
+using FileHelpers;
+using System;
+using GaldeZa.DI.IN86.Arquivo;
+using GaldeZa.DI.IN86.Dominio;
+
+namespace GaldeZa.DI.IN86.Arquivo.Individual.Registros.Registros_4_11_ArquivosComplementaresRetencaoFontePrevidenciaSocial
+{
+    [DelimitedRecord("")]
+    public class RArquivo_4_11_5_ComplementarRegistroEntradaServicosNaoSujeitosIcms : ArquivoIN86<RArquivo_4_11_5_ComplementarRegistroEntradaServicosNaoSujeitosIcms>
+    {
+        [FieldHidden]
+        private readonly IN86Apuracao _iN86Apuracao;
+
+        public RArquivo_4_11_5_ComplementarRegistroEntradaServicosNaoSujeitosIcms()
+        {
+        }
+
+        public RArquivo_4_11_5_ComplementarRegistroEntradaServicosNaoSujeitosIcms(IN86Apuracao iN86Apuracao)
+        {
+            _iN86Apuracao = iN86Apuracao;
+        }
+
+        [FieldConverter(typeof(StringConverter), 5)]
+        public string SerieSubserie { get; set; }
+
+        [FieldConverter(typeof(IntConverter), 9)]
+        public int NumeroDocumento { get; set; }
+
+        [FieldConverter(typeof(DateTimeConverter))]
+        public DateTime DataEmissaoDocumento { get; set; }
+
+        [FieldConverter(typeof(StringConverter), 14)]
+        public string CodParticipante { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 5, 2)]
+        public decimal AliquotaRetencaoPIS { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal BaseCalculoRetencaoPIS { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal ValorPISRetido { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 5, 2)]
+        public decimal AliquotaRetencaoCOFINS { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal BaseCalculoRetencaoCOFINS { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal ValorCOFINSRetido { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 5, 2)]
+        public decimal AliquotaRetencaoCSLL { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal BaseCalculoRetencaoCSLL { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal ValorCSLLRetido { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal BaseCalculoRetencaoPrevidenciaria { get; set; }
+
+        [FieldConverter(typeof(DecimalConverter), 17, 2)]
+        public decimal ValorContrPrevidenciariaRetida { get; set; }
+
+        public override void Escrever(string nomeArquivo)
+        {
+            foreach (var item in _iN86Apuracao.Arquivos_4_11_5_ComplementaresRegistrosEntradasServNaoSujeitosIcms)
+            {
+                SerieSubserie = item.SerieSubserie;
+                NumeroDocumento = item.NumeroDocumento;
+                DataEmissaoDocumento = item.DataEmissaoDocumento;
+                CodParticipante = item.CodParticipante;
+                AliquotaRetencaoPIS = item.AliquotaRetencaoPIS;
+                BaseCalculoRetencaoPIS = item.BaseCalculoRetencaoPIS;
+                ValorPISRetido = item.ValorPISRetido;
+                AliquotaRetencaoCOFINS = item.AliquotaRetencaoCOFINS;
+                BaseCalculoRetencaoCOFINS = item.BaseCalculoRetencaoCOFINS;
+                ValorCOFINSRetido = item.ValorCOFINSRetido;
+                AliquotaRetencaoCSLL = item.AliquotaRetencaoCSLL;
+                BaseCalculoRetencaoCSLL = item.BaseCalculoRetencaoCSLL;
+                ValorCSLLRetido = item.ValorCSLLRetido;
+                BaseCalculoRetencaoPrevidenciaria = item.BaseCalculoRetencaoPrevidenciaria;
+                ValorContrPrevidenciariaRetida = item.ValorContrPrevidenciariaRetida;
+                this.EscreverLinha(nomeArquivo, this);
+            }
+        }
+    }
+}

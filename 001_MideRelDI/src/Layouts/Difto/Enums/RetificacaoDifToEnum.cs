@@ -1,0 +1,18 @@
+namespace GaldeZa.DI.DIF.DIF_TO
+{
+    /// <summary>
+    /// Retificação do arquivo
+    /// </summary>
+    public enum RetificacaoDifToEnum
+    {
+        /// <summary>
+        /// Não
+        /// </summary>
+        Nao = 0,
+
+        /// <summary>
+        /// Sim
+        /// </summary>
+        Sim = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.COSIF.Arquivo.Registros
+{
+    public interface IRegistroCosif
+    {
+        void Escrever ( string nomeArquivo );
+    }
+}

@@ -1,0 +1,11 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.PisCofins.Bloco1
+{
+    public class Registro1990 : RegistroEncerramento
+    {
+        public Registro1990(IRegistro bloco)
+            : base("1990", bloco)
+        { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace GaldeZa.DI.PisCofins.Settings
+{
+    public enum OrigemCreditoEnum
+    {
+        MercadoInterno = 0,
+        Importacao = 1,
+        ValorEmBranco = 2,
+
+    }
+}

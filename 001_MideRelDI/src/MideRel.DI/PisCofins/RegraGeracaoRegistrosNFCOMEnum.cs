@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.PisCofins.Settings
+{
+    public enum RegraGeracaoRegistrosNFCOMEnum
+    {
+        Nenhum = 0,
+        ModFiscalSerieDtEmissãoDoc = 1,
+    }
+}

@@ -1,0 +1,9 @@
+namespace GaldeZa.DI.SISCOSERV
+{
+    public enum RegTypeEnum
+    {
+        NFS,
+        PagRec,
+        Pedido
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.SISCOSERV
+{
+    public enum StatusLoteEnum
+    {
+        New,
+        Processed
+    }
+}

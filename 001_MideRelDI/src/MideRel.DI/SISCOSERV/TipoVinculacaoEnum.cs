@@ -1,0 +1,11 @@
+namespace GaldeZa.DI.SISCOSERV
+{
+    public enum TipoVinculacaoEnum
+    {
+        NaoHaVinculacao,
+        Filial,
+        Sucursal,
+        Controlada,
+        Outros
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.Sped
+{
+    public enum FinalidadeSpedFiscalEnum
+    {
+        Original,
+        Substituto
+    }
+}

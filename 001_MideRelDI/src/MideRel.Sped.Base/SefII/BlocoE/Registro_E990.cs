@@ -1,0 +1,11 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.SefII.BlocoE
+{
+    public class RegistroE990 : RegistroEncerramento
+    {
+        public RegistroE990(IRegistro registro) : base("E990", registro)
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.SpedFiscal.Bloco9
+{
+    public class Bloco9 : Sped.Bloco
+    {
+        public Bloco9(IArquivo arquivo)
+        {
+            var registroAbertura = GetRegistroAbertura(arquivo);
+            var registro990 = new Registro9990(registroAbertura);
+            var registro9999 = new Registro9999(arquivo);
+            Registros = new List<IRegistro> { registroAbertura, registro990, registro9999 };
+        }
+
+        private static IRegistro GetRegistroAbertura(IArquivo arquivo)
+        {
+            return new Registro9001(new Registro9900(arquivo));
+        }
+    }
+}

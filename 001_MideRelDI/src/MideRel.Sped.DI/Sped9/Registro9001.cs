@@ -1,0 +1,21 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.SpedFiscal.Bloco9
+{
+    public class Registro9001 : RegistroAbertura
+    {
+        private readonly IRegistro _registroLocal;
+
+        public Registro9001(IRegistro registroLocal) : base("9001")
+        {
+            _registroLocal = registroLocal;
+            AddRecord(registroLocal);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            AppendLineIndicadorMovimento(stringBuilder, 0);
+            _registroLocal.Append(stringBuilder);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using GaldeZa.DI.RessarcimentoICMS_ADRC_ST;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.Tipos;
+
+namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
+{
+    public class Registro1410 : Registro
+    {
+        private readonly IRessarcimentoADRCSTStore _ressarcimentoADRCSTfiscalStore;
+        private readonly NumericoData _dt_Doc = new NumericoData("DT_DOC", true);
+        private readonly Alpha _cst_Csosn = new Alpha("CST_CSOSN", 3, true, true, null);
+        private readonly Alpha _chave = new Alpha("CHAVE", 44, false, true, null);
+        private readonly Numerico _n_Nf = new Numerico("N_NF", 9, true, false, 0);
+        private readonly Numerico _cnpj_Emit = new Numerico("CNPJ_EMIT", 14, true, false, 0);
+        private readonly Alpha _uf_Emit = new Alpha("UF_EMIT", 2, false, true, null);
+        private readonly Numerico _cnpj_Dest = new Numerico("CNPJ_DEST", 14, false, false, 0);
+        private readonly Alpha _uf_Dest = new Alpha("UF_DEST", 2, false, false, null);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, true, false, 0);
+        private readonly Numerico _n_Item = new Numerico("N_ITEM", 3, true, false, 0);
+        private readonly Alpha _unid_Item = new Alpha("UNID_ITEM", 10, false, true, null);
+        private readonly Numerico _qtd_Saida = new Numerico("QTD_SAIDA", 1, true, false, 3);
+        private readonly Numerico _vl_Unit_Item = new Numerico("VL_UNIT_ITEM", 1, true, false, 2);
+        private readonly Numerico _vl_ICMS_Efet = new Numerico("VL_ICMS_EFET", 1, true, false, 2);
+
+        public Registro1410(IRessarcimentoADRCSTStore ressarcimentoADRCSTfiscalStore) : base("1410")
+        {
+            _ressarcimentoADRCSTfiscalStore = ressarcimentoADRCSTfiscalStore;
+            NotIncludeLineDelimiter = true;
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_dt_Doc);
+            AddField(_cst_Csosn);
+            AddField(_chave);
+            AddField(_n_Nf);
+            AddField(_cnpj_Emit);
+            AddField(_uf_Emit);
+            AddField(_cnpj_Dest);
+            AddField(_uf_Dest);
+            AddField(_cfop);
+            AddField(_n_Item);
+            AddField(_unid_Item);
+            AddField(_qtd_Saida);
+            AddField(_vl_Unit_Item);
+            AddField(_vl_ICMS_Efet);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+        }
+    }
+}

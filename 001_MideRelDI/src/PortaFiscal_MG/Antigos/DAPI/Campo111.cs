@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.DI.DAPI.Settings;
+using GaldeZa.DI.GIA.Campos;
+using GaldeZa.DI.GIA.GiaSP;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.Tipos;
+
+namespace GaldeZa.DI.DAPI
+{
+    class Campo111 : RegistroDapi, IRegistroMovimentoGia
+    {
+        private IDapiStore _dapiStore;
+        private readonly AlphaDapiZerosAEsquerda _inscricaoEstadual = new AlphaDapiZerosAEsquerda("InscricaoEstadual", 13);
+        private readonly NumericoDataGiaSp _anoMesDia = new NumericoDataGiaSp("AnoMesDiaReferencia", required: true, length: 8);
+        private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", required: true);
+        private readonly NumericoCodigoIdentificacaoGiaSp _registro = new NumericoCodigoIdentificacaoGiaSp("registro", 5, required: true);
+        private readonly NumericoGiaSp _exportacaoIndireta = new NumericoGiaSp("exportacaoIndiretas", 15, required: true, incluirDecimais: true, casasDecimais: 2);
+
+        public Campo111(IDapiStore dapiStore) : base("10")
+        {
+            this._dapiStore = dapiStore;
+            this.AddFields();
+        }
+
+        private void AddFields()
+        {
+            this.AddField(_inscricaoEstadual);
+            this.AddField(_anoMesDia);
+            this.AddField(_diaInical);
+            this.AddField(_registro);
+            this.AddField(_exportacaoIndireta);
+        }
+
+        public override void Append(IStringBuilder stringBuilder)
+        {
+            decimal valorContabil = _dapiStore.Movimentos.SomenteExportacoesIndiretas().Sum(c => c.ValorContabil);
+
+            var entidade = _dapiStore.Entidade;
+
+            _inscricaoEstadual.Value = entidade.IE.NoSimbols();
+            _anoMesDia.Value = _dapiStore.DataFinal;;
+            _diaInical.Value = _dapiStore.DataInicio;
+            _registro.Value = "11100";
+            _exportacaoIndireta.Value = valorContabil;      
+
+            AppendLine(stringBuilder);
+        }
+
+
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

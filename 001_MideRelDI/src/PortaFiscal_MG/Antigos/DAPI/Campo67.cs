@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using GaldeZa.DI.DAPI.Settings;
+using GaldeZa.DI.GIA.Campos;
+using GaldeZa.DI.GIA.GiaSP;
+using GaldeZa.DI.Sped;
+using GaldeZa.Tipos;
+
+namespace GaldeZa.DI.DAPI
+{
+    public class Campo67 : RegistroDapi, IRegistroMovimentoGia
+    {
+        private readonly IDapiStore _dapiStore;
+
+        private readonly AlphaDapiZerosAEsquerda _inscricaoEstadual = new AlphaDapiZerosAEsquerda("InscricaoEstadual", 13);
+        private readonly NumericoDataGiaSp _anoMesDia = new NumericoDataGiaSp("AnoMesDiaReferencia", required: true, length: 8);
+        private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", required: true);
+        private readonly NumericoCodigoIdentificacaoGiaSp _registro = new NumericoCodigoIdentificacaoGiaSp("registro", 5, required: true);
+        private readonly NumericoGiaSp _icmsRecolher = new NumericoGiaSp("icmsRecolher", 15, required: true, incluirDecimais: true, casasDecimais: 2);
+
+        public Campo67(IDapiStore dapiStore) : base("10")
+        {
+            this._dapiStore = dapiStore;
+            this.AddFields();
+        }
+
+        private void AddFields()
+        {
+            this.AddField(_inscricaoEstadual);
+            this.AddField(_anoMesDia);
+            this.AddField(_diaInical);
+            this.AddField(_registro);
+            this.AddField(_icmsRecolher);
+        }
+
+        public override void Append(IStringBuilder stringBuilder)
+        {
+            var entidade = _dapiStore.Entidade;
+
+            var resumo = _dapiStore.ResumoApuracaoIcms;
+
+            _inscricaoEstadual.Value = entidade.IE.NoSimbols();
+            _anoMesDia.Value = _dapiStore.DataFinal;;
+            _diaInical.Value = _dapiStore.DataInicio;
+            _registro.Value = "06700";
+
+            var codigoSefaz = "MG020002";
+
+            decimal valorOriginal=_dapiStore.BuscaAjustesApuracaoCodigoSefaz(codigoSefaz, 1);
+            
+            valorOriginal = _dapiStore.ehCreditoPresumidoICMS
+                ? valorOriginal + _dapiStore.BuscaValorICMSCreditoPresumido()
+                : valorOriginal;
+
+            _icmsRecolher.Value = valorOriginal;
+
+            if (valorOriginal > 0)
+            {
+                AppendLine(stringBuilder);
+            }
+
+        }
+
+
+
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

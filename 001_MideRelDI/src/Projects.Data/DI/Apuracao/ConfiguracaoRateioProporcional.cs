@@ -1,0 +1,5 @@
+public enum ConfiguracaoRateioProporcionalEnum
+{
+    ConfiguracaoContaContabil = 1,
+    ConfiguracaoCFOP = 2
+}

@@ -1,0 +1,6 @@
+public enum TipoArquivoEnum
+{
+    NaoDefinido = 0,
+    Excel = 1,
+    CSV = 2,
+}

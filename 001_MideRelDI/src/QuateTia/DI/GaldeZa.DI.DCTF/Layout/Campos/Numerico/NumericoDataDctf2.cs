@@ -1,0 +1,28 @@
+using System;
+using GaldeZa.DI.Sped.Campos;
+using GaldeZa.Tipos;
+using GaldeZa.Tipos.Log;
+
+namespace GaldeZa.DI.DCTF.Layout
+{
+    public class NumericoDataDctf2 : Campo
+    {
+        private readonly ILog _log = LogFactory.GetLog<NumericoDataDctf2>();
+
+        public NumericoDataDctf2(
+            string name,
+            bool isMandatory = true)
+        {
+            Name = name;
+            IsMandatory = isMandatory;
+        }
+
+        public override string ToString()
+        {
+            if (Value == null && IsMandatory)
+                _log.Warn("Campo de data está marcado como obrigatório mas foi informado como nulo");
+            
+            return Value != null ? Value.To<DateTime>().ToString("yyyyMMdd") : "00000000";
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Extentions;
+
+namespace GaldeZa.DI.SefII.BlocoE
+{
+     public class RegistroE300 : Registro, IRegistroMovimentoPai
+     {
+          #region Campos
+
+        private readonly IStoreSef _storeSef;
+        private readonly NumericoData _dataInicial = new NumericoData("DT_INI", true);
+          private readonly NumericoData _dataFinal = new NumericoData("DT_FIN", true);
+
+        #endregion Campos
+
+        public RegistroE300(IStoreSef storeSef)
+            : base("E300")
+          {
+              _storeSef = storeSef;
+            AddField();
+        }
+
+        private void AddField()
+        {
+            AddField(_dataInicial);
+            AddField(_dataFinal);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            var movimentos = _storeSef.Movimentos;
+            _dataInicial.Value = _storeSef.DataInicio;
+            _dataFinal.Value = _storeSef.DataFinal;
+            AppendLine(stringBuilder);
+            RegistroFilhos.Append(stringBuilder, movimentos);
+        }
+
+        public IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }
+     }
+}

@@ -1,0 +1,5 @@
+public enum TipoExportacaoAnaliseFiscal
+{
+    Consolidado = 1,
+    Detalhado = 2
+}

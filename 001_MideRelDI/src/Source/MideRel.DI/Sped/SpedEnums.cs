@@ -1,0 +1,22 @@
+namespace GaldeZa.DI.Sped.Models
+{
+    public enum BlocoKEnum
+    {
+        /// <summary>Nao</summary>
+        Nao,
+
+        /// <summary>Sim</summary>
+        Sim
+    }
+
+    public enum TipoOrdemProducaoEnum
+    {
+        Normal,
+        Terceiros
+    }
+    public enum TipoMovimentoProdutoEnum
+    {
+        Nenhum,
+        EstornoProdutoConsumido
+    }
+}

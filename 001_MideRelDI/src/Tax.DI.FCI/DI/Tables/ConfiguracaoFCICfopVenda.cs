@@ -1,0 +1,79 @@
+using System.Data;
+using Obberel.DI;
+using GaldeZa.DI.LogTables;
+
+namespace GaldeZa.DI.FCI
+{
+    public class ConfiguracaoFCICfopVenda : TableAdapter
+    {
+        readonly TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 10, 0, true, true);
+        readonly TableAdapterField _ConfiguracaoFCIId = new TableAdapterField(FieldsName.ConfiguracaoFCIId, FieldsDescription.ConfiguracaoFCIId, DbType.Int32);
+        readonly TableAdapterField _CFOP = new TableAdapterField(FieldsName.CFOP, FieldsDescription.CFOP, 10);
+        readonly TableAdapterField _Descricao = new TableAdapterField(FieldsName.Descricao, FieldsDescription.Descricao, 240);
+
+        public ConfiguracaoFCICfopVenda()
+            : base(Definition.TableName, false)
+        {
+            ServicoLogDeRelacao.CriarTabelaDeLogDaRelacao(this);
+        }
+
+        public ConfiguracaoFCICfopVenda(ConfiguracaoFCICfopVenda configuracaoFCICfop)
+            : this()
+        {
+            CopyBy(configuracaoFCICfop);
+        }
+
+        public int Id
+        {
+            get { return _Id.GetInt32(); }
+            set { _Id.Value = value; }
+        }
+
+        public int ConfiguracaoFCIId
+        {
+            get { return _ConfiguracaoFCIId.GetInt32(); }
+            set { _ConfiguracaoFCIId.Value = value; }
+        }
+
+        public string CFOP
+        {
+            get { return _CFOP.GetString(); }
+            set { _CFOP.Value = value; }
+        }
+
+        public string Descricao
+        {
+            get { return _Descricao.GetString(); }
+            set { _Descricao.Value = value; }
+        }
+
+        #region Nested type: Definitions
+
+        public struct Definition
+        {
+            public static readonly string TableName = "ConfiguracaoFCICfopVenda";
+        }
+
+        #endregion
+
+        #region Nested type: FieldsDescription
+
+        public struct FieldsName
+        {
+            public static readonly string Id = "Id";
+            public static readonly string ConfiguracaoFCIId = "ConfiguracaoFCIId";
+            public static readonly string CFOP = "CFOP";
+            public static readonly string Descricao = "Descricao";
+        }
+
+        public struct FieldsDescription
+        {
+            public static readonly string Id = "Nº";
+            public static readonly string ConfiguracaoFCIId = "ConfiguracaoFCIId";
+            public static readonly string CFOP = "CFOP";
+            public static readonly string Descricao = "Descrição";
+        }
+
+        #endregion
+    }
+}

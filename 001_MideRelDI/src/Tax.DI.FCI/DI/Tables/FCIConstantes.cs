@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.FCI
+{
+    public class FCIConstantes
+    {
+
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using GaldeZa.DI.Sped.Campos;
+using TaxOne.Tipos;
+
+namespace GaldeZa.DI.Dimob.Campos
+{
+    public class DataHoraDimob : Campo
+    {
+        public DataHoraDimob(string name, bool isMandatory = true, short scale = 8)
+        {
+            Name = name;
+            IsMandatory = isMandatory;
+            Scale = scale;
+        }
+
+        public override string ToString()
+        {
+            try
+            {
+                if (Value == null && IsMandatory)
+                    throw new Exception("Campo de data está marcado como obrigatório mas foi informado como nulo");
+
+                var value = Value.To<DateTime>().ToString("ddMMyyyy");
+                if (value == DateTime.MinValue.ToString("ddMMyyyy"))
+                    value = "00000000";
+
+                return value.PadLeft(Scale);
+            }
+            catch (Exception ex)
+            {
+                throw new Exception($"Erro no campo {Name} {ex}");
+            }
+        }
+    }
+}

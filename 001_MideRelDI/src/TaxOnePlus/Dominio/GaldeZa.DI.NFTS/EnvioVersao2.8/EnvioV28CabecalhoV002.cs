@@ -1,0 +1,29 @@
+using FileHelpers;
+using System;
+
+namespace GaldeZa.DI.NFTS.EnvioVersao28
+{
+    [FixedLengthRecord]
+    internal class EnvioV28CabecalhoV002
+    {
+        [FieldFixedLength(1)]
+        public int TipodeRegistro = 1;                                  // Tipo de Registro [A] [1]
+
+        [FieldFixedLength(8), FieldAlign(AlignMode.Right, ' ')]
+        public string InscricaoMunicipal;                               // Inscrição Municipal [A]  [8]
+
+        [FieldFixedLength(8), FieldConverter(ConverterKind.Date, "yyyyMMdd")]
+        public DateTime DataInicioPeriodo;                              // Data Início Período [A]  [8] 
+
+        [FieldFixedLength(8), FieldConverter(ConverterKind.Date, "yyyyMMdd")]
+        public DateTime DataFimPeriodo;                                 // Data Fim Período    [A]  [8]
+
+        [FieldFixedLength(3), FieldAlign(AlignMode.Right, ' ')]
+        public string VersaoDoArquivo = "002";                          // Versão do Arquivo = "002" [A]┈[3]┈[ ]
+
+        [FieldFixedLength(2), FieldAlign(AlignMode.Right, ' ')]
+
+        public string ChrFimdelinha = "/n";                             // Fim da linha/n
+
+    }
+}

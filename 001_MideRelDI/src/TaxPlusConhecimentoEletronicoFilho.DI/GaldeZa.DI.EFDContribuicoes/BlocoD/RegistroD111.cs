@@ -1,0 +1,27 @@
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Models;
+
+namespace GaldeZa.DI.EFDContribuicoes.BlocoD
+{
+    public class RegistroD111 : Registro
+    {
+        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, false, true);
+        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, false, true);
+
+        public RegistroD111() : base("D111")
+        {
+            AddiFields();
+        }
+
+        private void AddiFields()
+        {
+            AddField(_identificacaoProcesso);
+            AddField(_indicadorOrigemProcesso);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using GaldeZa.DI.Sped;
+
+namespace GaldeZa.DI.PisCofins.BlocoF
+{
+    public class RegistroF990 : RegistroEncerramento
+    {
+        public RegistroF990(IRegistro bloco) : base("F990", bloco)
+        {
+        }
+    }
+}

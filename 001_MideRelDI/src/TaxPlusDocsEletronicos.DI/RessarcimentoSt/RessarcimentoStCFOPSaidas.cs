@@ -1,0 +1,74 @@
+using System.Data;
+using Obberel.DI;
+
+namespace GaldeZa.DI.RessarcimentoSt
+{
+    public class RessarcimentoStCFOPSaidas : TableAdapter
+    {
+        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, (object)0, true, true);
+        private readonly TableAdapterField m_EntityId = new TableAdapterField(FieldsName.EntityId, FieldsDescription.EntityId, DbType.Int32);
+        private readonly TableAdapterField m_Cfop = new TableAdapterField(FieldsName.Cfop, FieldsDescription.Cfop, 4);
+        private readonly TableAdapterField m_Description = new TableAdapterField(FieldsName.Description, FieldsDescription.Description, 400);
+        private TableAdapterField m_OrgaoPublico = new TableAdapterField(FieldsName.OrgaoPublico, null, DbType.Boolean);
+
+        public struct Definition
+        {
+            public static readonly string TableName = "RessarcimentoStCFOPSaidas";
+        }
+
+        public struct FieldsName
+        {
+            public static readonly string Id = "Id";
+            public static readonly string EntityId = "EntityId";
+            public static readonly string Cfop = "Cfop";
+            public static readonly string Description = "Description";
+            public static readonly string OrgaoPublico = "OrgaoPublico";
+        }
+        
+        public struct FieldsDescription
+        {
+            public static readonly string Id = "Nº";
+            public static readonly string EntityId = "Entidade";
+            public static readonly string Cfop = "CFOP";
+            public static readonly string Description = "Descrição";
+            public static readonly string OrgaoPublico = "OrgaoPublico";
+        }
+
+        public RessarcimentoStCFOPSaidas() : base(Definition.TableName, false) { }
+
+        public RessarcimentoStCFOPSaidas(RessarcimentoStCFOPSaidas pRessarcimentoStCFOPSaidas) : this()
+        {
+            CopyBy(pRessarcimentoStCFOPSaidas);
+        }
+
+        public int Id
+        {
+            get { return m_Id.GetInt32(); }
+            set { m_Id.Value = value; }
+        }
+
+        public int EntityId
+        {
+            get { return m_EntityId.GetInt32(); }
+            set { m_EntityId.Value = value; }
+        }
+
+        public string Cfop
+        {
+            get { return m_Cfop.GetString(); }
+            set { m_Cfop.Value = value; }
+        }
+
+        public string Description
+        {
+            get { return m_Description.GetString(); }
+            set { m_Description.Value = value; }
+        }
+
+        public bool OrgaoPublico
+        {
+            get { return m_OrgaoPublico.GetBoolean(); }
+            set { m_OrgaoPublico.Value = value; }
+        }
+    }
+}

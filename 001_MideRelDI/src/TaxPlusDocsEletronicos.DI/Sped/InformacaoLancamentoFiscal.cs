@@ -1,0 +1,6 @@
+namespace GaldeZa.DI.Sped
+{
+    public class InformacaoLancamentoFiscal : InformacaoComplementar
+    {
+    }
+}

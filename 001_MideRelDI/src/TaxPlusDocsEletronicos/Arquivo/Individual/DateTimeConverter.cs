@@ -1,0 +1,34 @@
+using System;
+using TaxOne.Tipos;
+
+namespace GaldeZa.DI.PER_DCOMP.Arquivo
+{
+    public class DateTimeConverter : FileHelpers.ConverterBase
+    {
+        private int _size;
+
+        public DateTimeConverter()
+            : base()
+        {
+            _size = 8;
+        }
+
+        public override object StringToField(string from)
+        {
+            return from;
+        }
+
+        public override string FieldToString(object from)
+        {
+            if (@from == null)
+            {
+                return string.Empty.PadLeft(_size, ' ');
+            }
+            var result = Convert.ToDateTime(@from)
+                                .ToString("ddMMyyyy")
+                                .PadLeft(_size, ' ');
+
+            return result;
+        }
+    }
+}

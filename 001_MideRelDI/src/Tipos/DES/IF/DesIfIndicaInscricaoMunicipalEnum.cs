@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.DES_IF
+{
+    public enum DesIfIndicaInscricaoMunicipalEnum
+    {
+        InscricaoMunicipal = 1,
+        CodigointernodaInstituicao = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace GaldeZa.DI.DES_IF
+{
+    public enum DesIfMotivoNaoExibilidadeEnum
+    {
+        Nenhum,
+        Judicial,
+        Administrativo
+    }
+}

@@ -1,0 +1,8 @@
+namespace GaldeZa.DI.DES_IF
+{
+    public enum DesIfTipodoArredondamentoEnum
+    {
+        Arredondado = 1,
+        Truncado = 2
+    }
+}

@@ -1,0 +1,9 @@
+namespace GaldeZa.DI.DIAP.Settings
+{
+    public enum DiapPeriodicidadeEnum
+    {
+        Mensal = 1,
+        Trimestral = 2,
+        Anual = 3
+    }
+}

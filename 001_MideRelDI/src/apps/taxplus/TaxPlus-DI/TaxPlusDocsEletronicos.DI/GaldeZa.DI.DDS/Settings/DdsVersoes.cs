@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DDS.Settings
+{
+    public enum DDSVersaoEnum
+    {
+        Versao1000 = 1000
+    }
+}

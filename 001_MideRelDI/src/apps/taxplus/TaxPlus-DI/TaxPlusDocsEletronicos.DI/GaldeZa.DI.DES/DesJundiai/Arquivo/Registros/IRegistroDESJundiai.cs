@@ -1,0 +1,15 @@
+namespace GaldeZa.DI.DES.DesJundiai.Arquivo.Registros
+{
+    /// <summary>
+    /// Define interface base para Layout do TXT do DES de Jundiaí – SP.
+    /// </summary>
+    public interface IRegistroDesJundiai<T>
+    {
+        /// <summary>
+        /// Converte registro em file string.
+        /// </summary>
+        /// <param name="arquivo">File string existente.</param>
+        /// <param name="record">Registro a ser convertido.</param>
+        void Escrever(string arquivo, T record);
+    }
+}

@@ -1,0 +1,7 @@
+namespace GaldeZa.DI.DES.DesRioJaneiroRj
+{
+    public enum DesRioJaneiroRjVersaoEnum
+    {
+        Versao3 = 3,
+    }
+}

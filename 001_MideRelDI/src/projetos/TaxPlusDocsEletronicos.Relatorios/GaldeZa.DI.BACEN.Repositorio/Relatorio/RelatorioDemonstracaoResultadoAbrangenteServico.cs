@@ -1,0 +1,184 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FastReport;
+using FastReport.Export.Pdf;
+using GaldeZa.DI.BACEN.Dominio;
+using GaldeZa.DI.BACEN.Dominio.Relatorio.DemonstrativoFinanceiro;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.EFDContribuicoes.Relatorios;
+using TaxOne.Tipos;
+
+namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
+{
+    public class RelatorioDemonstracaoResultadoAbrangenteServico : RelatorioServico
+    {
+        private Dictionary<string, IEnumerable> _dadosDoRelatorio;
+        private const string NOME_ARQUIVO = "RelatorioDemonstracaoResultadoAbrangente.frx";
+
+        public void CriarNovoRelatorio()
+        {
+            MemoryStream bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
+
+            _dadosDoRelatorio = new Dictionary<string, IEnumerable>();
+            var engenhariaCabecalho = new List<CabecalhoDemonstracaoResultadoAbrangente> { new CabecalhoDemonstracaoResultadoAbrangente() };
+            var engenhariaLinha = new List<LinhaDemonstracaoResultadoAbrangente> { new LinhaDemonstracaoResultadoAbrangente() };
+
+            _dadosDoRelatorio.Add("CabecalhoDemonstracaoResultadoAbrangente", engenhariaCabecalho);
+            _dadosDoRelatorio.Add("LinhaDemonstracaoResultadoAbrangente", engenhariaLinha);
+
+            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+        }
+        private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, IEnumerable> variaveis = null)
+        {
+            var report = new Report();
+
+            report.Load(bytesDoArquivoDoRelatorio);
+            foreach (var dadosDoRelatorio in _dadosDoRelatorio)
+            {
+                report.RegisterData(dadosDoRelatorio.Value, dadosDoRelatorio.Key);
+            }
+
+            foreach (var dadosDoRelatorio in _dadosDoRelatorio)
+            {
+                report.GetDataSource(dadosDoRelatorio.Key).Enabled = true;
+            }
+
+            report.Prepare();
+            string path = Path.GetTempFileName().Replace(".tmp", ".frx");
+            report.Save(path);
+
+            return path;
+        }
+
+        public void GerarRelatorio(BacenApuracao bacenApuracao)
+        {
+            MemoryStream bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
+            _dadosDoRelatorio = new Dictionary<string, IEnumerable>();
+            _dadosDoRelatorio.Add("CabecalhoDemonstracaoResultadoAbrangente", ObterCabecalhoRelatorio(bacenApuracao));
+            _dadosDoRelatorio.Add("LinhaDemonstracaoResultadoAbrangente", ObterLinhasDemonstracaoResultadoAbrangente(bacenApuracao));
+            AbrirRelatorio(bytesDoArquivoDoRelatorio, _dadosDoRelatorio);
+        }
+
+        private List<CabecalhoDemonstracaoResultadoAbrangente> ObterCabecalhoRelatorio(BacenApuracao bacenApuracao)
+        {
+            Entidade entidade = DBTaxOne.GetByKey<Entidade>(bacenApuracao.EntidadeId, "Entidade");
+
+            var datasBases = bacenApuracao.DemonstracoesResultadosAbrangentes
+                .SelectMany(x => x.DemonstracoesResultadosAbrangentesRelacionados)
+                .Select(y => y.DataBase)
+                .Distinct()
+                .Select(data => new { TextoFormatado = data.FormatarDataBacen(), Data = data.FormatarDataBacenToDateTime() })
+                .OrderBy(x => x.Data)
+                .Select(x => x.TextoFormatado)
+                .ToList();
+
+            var cabecalho = new CabecalhoDemonstracaoResultadoAbrangente
+            {
+                NomeFantasia = entidade.NomeFantasia.ToUpper(),
+                CNPJ = bacenApuracao.CNPJ,
+                DataAnterior = datasBases?.Count > 0 ? datasBases[0] : string.Empty,
+                DataAnteriorDois = datasBases?.Count > 1 ? datasBases[1] : string.Empty,
+                DataAnteriorTres = datasBases?.Count > 2 ? datasBases[2] : string.Empty,
+                DataAnteriorQuatro = datasBases?.Count > 3 ? datasBases[3] : string.Empty,
+                DataAtual = bacenApuracao.DataFinal.ToString("MM/yyyy")
+            };
+
+            return new List<CabecalhoDemonstracaoResultadoAbrangente> { cabecalho };
+        }
+
+        private List<LinhaDemonstracaoResultadoAbrangente> ObterLinhasDemonstracaoResultadoAbrangente(BacenApuracao bacenApuracao)
+        {
+            var demonstracoesResultado = new List<LinhaDemonstracaoResultadoAbrangente>();
+
+            foreach (DemonstracaoResultadoAbrangente demonstracaoResultadoAbrangente in bacenApuracao.DemonstracoesResultadosAbrangentes)
+            {
+                var demonstracaoResultadoAbrangenteRelatorio = new LinhaDemonstracaoResultadoAbrangente
+                {
+                    CodigoConta = demonstracaoResultadoAbrangente.CodigoConta,
+                    DescricaoConta = demonstracaoResultadoAbrangente.DescricaoConta,
+                    Nivel = demonstracaoResultadoAbrangente.Nivel,
+                    ContaPai = demonstracaoResultadoAbrangente.ContaPai,
+                    ValorIndividualizadoAtual = demonstracaoResultadoAbrangente.DRAValorDtBase1Apresentado,
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 3),
+                    NaturezaConta = demonstracaoResultadoAbrangente.NaturezaConta,
+                    TipoConta = demonstracaoResultadoAbrangente.TipoConta,
+                    Ordem = demonstracaoResultadoAbrangente.Ordem,
+                    Notas = demonstracaoResultadoAbrangente.Notas,
+                    IdNotas = demonstracaoResultadoAbrangente.IdNotas
+                };
+
+                demonstracoesResultado.Add(demonstracaoResultadoAbrangenteRelatorio);
+            }
+
+            return demonstracoesResultado;
+        }
+
+        private decimal ObterValoresAnteriores(List<DemonstracaoResultadoAbrangenteRelacionado> demonstracaoResultadoAbrangenteRelacionados, int index)
+        {
+            if (demonstracaoResultadoAbrangenteRelacionados.Count <= index)
+            {
+                return decimal.Zero;
+            }
+
+            return demonstracaoResultadoAbrangenteRelacionados[index].Valor;
+        }
+
+        public void AbrirRelatorio(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, IEnumerable> dadosDoRelatorio)
+        {
+            using (var report = new Report())
+            {
+                report.Load(bytesDoArquivoDoRelatorio);
+                foreach (var dadosDoRelatorioItem in dadosDoRelatorio)
+                {
+                    report.RegisterData(dadosDoRelatorioItem.Value ?? string.Empty, dadosDoRelatorioItem.Key);
+                }
+
+                foreach (var dadosDoRelatorioItem in dadosDoRelatorio)
+                {
+                    report.GetDataSource(dadosDoRelatorioItem.Key).Enabled = true;
+                }
+
+                report.Prepare();
+                report.Show();
+            }
+        }
+
+        public string CriarRelatorioTemporario(BacenApuracao bacenApuracao)
+        {
+            MemoryStream bytesDoArquivoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
+            _dadosDoRelatorio = new Dictionary<string, IEnumerable>();
+
+            _dadosDoRelatorio.Add("CabecalhoDemonstracaoResultadoAbrangente", ObterCabecalhoRelatorio(bacenApuracao));
+            _dadosDoRelatorio.Add("LinhaDemonstracaoResultadoAbrangente", ObterLinhasDemonstracaoResultadoAbrangente(bacenApuracao));
+
+            using (var report = new Report())
+            {
+                report.Load(bytesDoArquivoRelatorio);
+                foreach (var dadosDoRelatorioItem in _dadosDoRelatorio)
+                {
+                    report.RegisterData(dadosDoRelatorioItem.Value, dadosDoRelatorioItem.Key);
+                }
+
+                foreach (var dadosDoRelatorioItem in _dadosDoRelatorio)
+                {
+                    report.GetDataSource(dadosDoRelatorioItem.Key).Enabled = true;
+                }
+
+                report.Prepare();
+
+                var caminhoPdf = Path.Combine(Path.GetTempPath(), $"demonstracaoResultadoAbrangente{DateTime.Now:hhmmss}.pdf");
+
+                var pdfExport = new PDFExport { OpenAfterExport = false };
+                report.Export(pdfExport, caminhoPdf);
+
+                return caminhoPdf;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace GaldeZa.Comum.Email.Modelo
+{
+    public class ConsultaEmailRetorno
+    {
+    }
+}
