@@ -1,0 +1,1 @@
+// Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace GaldeZa.UI
+{
+    /// <summary>Os dados que a janela entrega a uma tarefa.</summary>
+    public class Execucao
+    {
+        public string Entidade { get; set; }
+        public DateTime Inicio { get; set; }
+        public DateTime Fim { get; set; }
+        public string Pasta { get; set; }
+    }
+
+    /// <summary>Uma tarefa da biblioteca: o nome na lista e o serviço do GaldeZa.DI que ela chama, que devolve o arquivo gerado.</summary>
+    public class Tarefa
+    {
+        public Tarefa(string nome, Func<Execucao, string> executar)
+        {
+            Nome = nome;
+            Executar = executar;
+        }
+
+        public string Nome { get; }
+        public Func<Execucao, string> Executar { get; }
+        public override string ToString() => Nome;
+    }
+
+    /// <summary>As tarefas que a janela principal lista.</summary>
+    public static class Tarefas
+    {
+        public static readonly List<Tarefa> Todas = new List<Tarefa>();
+    }
+}
