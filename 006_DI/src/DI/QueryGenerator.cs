@@ -29,7 +29,15 @@ namespace Obberel.DI
         ecIsNull = 13,
         ecNotNull = 14,
         ecIn = 15,
-        ecNotIn = 16
+        ecNotIn = 16,
+        Equal = ecEqual, Equals = ecEqual, EqualTo = ecEqual, EQUAL = ecEqual, igual = ecEqual, Igual = ecEqual, ceEQ = ecEqual, EQ = ecEqual, eEqual = ecEqual, Egual = ecEqual,
+        In = ecIn, IN = ecIn, InList = ecIn, cIn = ecIn, NotIn = ecNotIn, NotInList = ecNotIn, Like = ecLike,
+        Between = ecBetween, entre = ecBetween, eBetween = ecBetween, IsNull = ecIsNull, NullQuery = ecIsNull, IsNotNull = ecNotNull, NotIsNull = ecNotNull,
+        NotEqual = ecNotEqual, NotEquals = ecNotEqual, Different = ecNotEqual, Diferent = ecNotEqual, DoesNotEqual = ecNotEqual,
+        Greater = ecGraterThan, GreaterThan = ecGraterThan, MajorThan = ecGraterThan, MoreThan = ecGraterThan, More = ecGraterThan, BiggerThen = ecGraterThan, BIGGER = ecGraterThan,
+        GreaterEqual = ecGraterEqual, GreaterOrEqual = ecGraterEqual, GreaterOrEquals = ecGraterEqual, GreatherOrEqual = ecGraterEqual, MoreThanOrEqual = ecGraterEqual, GreaterThanOrEqual = ecGraterEqual, BiggerOrEqual = ecGraterEqual,
+        LessThan = ecLessThan, SmallerThan = ecLessThan, MinorThan = ecLessThan,
+        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual
     }
 
     public enum eFieldType
@@ -44,7 +52,8 @@ namespace Obberel.DI
         ejrNone,
         ejrInnerJoin,
         ejrLeftJoin,
-        ejrOuterJoin
+        ejrOuterJoin,
+        Inner = ejrInnerJoin, InnerJoin = ejrInnerJoin, Left = ejrLeftJoin, LeftJoin = ejrLeftJoin
     }
 
     public enum eMoveCommand
@@ -61,14 +70,16 @@ namespace Obberel.DI
     {
         eoNone,
         eoASC,
-        eoDESC
+        eoDESC,
+        Asc = eoASC, ASC = eoASC, Ascending = eoASC, Crescente = eoASC, Desc = eoDESC, DESC = eoDESC, Descending = eoDESC, Decrescente = eoDESC
     }
 
     public enum eRelationship
     {
         erNone,
         erAnd,
-        erOr
+        erOr,
+        And = erAnd, Or = erOr, OR = erOr
     }
 
     public enum eState
@@ -76,12 +87,17 @@ namespace Obberel.DI
         eDatabase,
         eAdd,
         eUpdate,
-        eRemove
+        eRemove,
+        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase,
+        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd,
+        Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate,
+        Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove
     }
 
     public enum eUnionType
     {
         eutNone,
-        eutAll
+        eutAll,
+        UnionAll = eutAll
     }
 }

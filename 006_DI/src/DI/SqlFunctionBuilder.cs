@@ -8,6 +8,7 @@ namespace Obberel.DI
         None = 0,
         SqlServer2005 = 4,
         SqlServer2008 = 6,
-        Hana = 7
+        Hana = 7,
+        HANA = Hana, dst_HANADB = Hana
     }
 }

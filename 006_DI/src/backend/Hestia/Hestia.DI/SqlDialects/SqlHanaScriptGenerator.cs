@@ -77,6 +77,8 @@ namespace Obberel.DI.SqlDialects
 
         public bool SupportMultipleStatementByCommand { get { return false; } }
 
+        public string GetLastInsertIdCommand(TableAdapter tableAdapter) => "SELECT CURRENT_IDENTITY_VALUE() FROM DUMMY";
+
         public string GetDateServerCommnad()
         {
             return "SELECT current_timestamp FROM DUMMY";

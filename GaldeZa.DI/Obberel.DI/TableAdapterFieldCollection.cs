@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Obberel.DI
+{
+    /// <summary>Campos de um registro ou de uma consulta, acessíveis pelo nome.</summary>
+    public class TableAdapterFieldCollection : List<TableAdapterField>
+    {
+        public TableAdapterFieldCollection()
+        {
+            AllFields = true;
+        }
+
+        public TableAdapterFieldCollection(IEnumerable<TableAdapterField> fields)
+            : base(fields)
+        {
+            AllFields = true;
+        }
+
+        /// <summary>Sem campos listados, a consulta traz todas as colunas.</summary>
+        public bool AllFields { get; set; }
+
+        /// <summary>O campo de nome dado (sem diferença de maiúsculas), ou null.</summary>
+        public TableAdapterField this[string name]
+        {
+            get { return this.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)); }
+        }
+
+        public bool Exists(string name) => this[name] != null;
+
+        /// <summary>Inclui o campo com o alias da tabela e o nome da coluna no resultado.</summary>
+        public void Add(TableAdapterField field, string tableAlias, string alias)
+        {
+            field.TableAlias = tableAlias;
+            field.Alias = alias;
+            Add(field);
+        }
+    }
+}
