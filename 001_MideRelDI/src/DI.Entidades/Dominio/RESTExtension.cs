@@ -49,7 +49,7 @@ namespace GaldeZa.DI.DeclaracaoREST.Dominio
         public static List<LinhaCabecalhoDocumentoSAP> SomentePNsForaDeGoiania(this List<LinhaCabecalhoDocumentoSAP> documentosDeEntradaDoSap)
            => documentosDeEntradaDoSap.Where(c => !(c.Municipio?.ToLower() == "goiânia")).ToList();
 
-        public static int ObterTipoServicoDoPrestador(LinhaCabecalhoDocumentoSAP movimento)
+        public static int ObterTipoServicoDoPrestador(this LinhaCabecalhoDocumentoSAP movimento)
         {
             //CASO DO PN SIMPLES NACIONAL
             if (movimento.SimplesNacional == "1" || movimento.SimplesNacional == "3")

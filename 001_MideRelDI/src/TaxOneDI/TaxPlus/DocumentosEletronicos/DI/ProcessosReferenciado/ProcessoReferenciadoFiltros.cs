@@ -1,7 +1,7 @@
 using Obberel.DI;
 using System;
 using GaldeZa.Dominio;
-using static GaldeZa.Dominio.ProcessoReferenciadoFiltros;
+using GaldeZa.Dominio.ProcessoReferenciadoFiltros;
 
 namespace GaldeZa.DI.ProcessosReferenciado
 {

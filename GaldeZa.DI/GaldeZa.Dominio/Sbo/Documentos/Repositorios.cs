@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using GaldeZa.Dominio.Sbo.Empresas;
+
+namespace GaldeZa.Dominio.Sbo.Documentos
+{
+    public interface ITodosOsDocumentosDoSap
+    {
+        DocumentoDoSap ObterDocumentoDoSapPor(IEmpresaDoSap empresa, int docEntry, int objType);
+    }
+
+    public interface ITodosOsImpostosDoDocumentoDoSap
+    {
+        IEnumerable<ImpostoDoDocumentoDoSap> ObterPor(IEmpresaDoSap empresa, IdDoDocumento[] documentos, int[] tiposDeImposto);
+    }
+
+    public interface ITodasExtensoesDosImpostosDoDocumento
+    {
+        ExtensoesDosImpostosDoDocumento ObterPorDocumento(IEmpresaDoSap empresa, int objType, int docEntry);
+    }
+}
