@@ -1,0 +1,68 @@
+namespace Obberel.DI.B1
+{
+    /// <summary>Sim/não das colunas do SAP Business One (Y/N).</summary>
+    public enum eYesNo
+    {
+        Y = 'Y',
+        Yes = Y,
+        tYES = Y,
+        eYes_Yes = Y,
+        N = 'N',
+        No = N,
+        tNO = N,
+        eNo_No = N
+    }
+
+    public static class YesNoClass
+    {
+        public static string ToYesNoString(eYesNo value) => ((char)value).ToString();
+
+        public static eYesNo ToYesNo(string value) => value == "Y" ? eYesNo.Y : eYesNo.N;
+    }
+}
+
+namespace Obberel.DI.B1.Administrations
+{
+    /// <summary>Dados da empresa no SAP Business One (tabela OADM, uma linha).</summary>
+    public class Administration : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string Code = "Code";
+            public static readonly string CompnyName = "CompnyName";
+            public static readonly string MltpBrnchs = "MltpBrnchs";
+        }
+
+        private readonly TableAdapterField m_Code = new TableAdapterField(FieldsName.Code, "Código", System.Data.DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_CompnyName = new TableAdapterField(FieldsName.CompnyName, "Empresa", 100);
+        private readonly TableAdapterField m_MltpBrnchs = new TableAdapterField(FieldsName.MltpBrnchs, "Multiplas filiais", 1);
+
+        public Administration() : base("OADM", false) { }
+
+        public string CompnyName => m_CompnyName.GetString();
+
+        public eYesNo MltpBrnchs => YesNoClass.ToYesNo(m_MltpBrnchs.GetString());
+    }
+}
+
+namespace Obberel.DI.B1.Usages
+{
+    /// <summary>Utilização (finalidade) dos documentos no SAP Business One (tabela OUSG).</summary>
+    public class Usage : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string ID = "ID";
+            public static readonly string Usage = "Usage";
+        }
+
+        private readonly TableAdapterField m_ID = new TableAdapterField(FieldsName.ID, "Id", System.Data.DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_Usage = new TableAdapterField(FieldsName.Usage, "Utilização", 100);
+
+        public Usage() : base("OUSG", false) { }
+
+        public int ID => m_ID.GetInt32();
+
+        public string UsageName => m_Usage.GetString();
+    }
+}

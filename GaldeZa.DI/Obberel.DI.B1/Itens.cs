@@ -1,0 +1,48 @@
+using System.Data;
+
+namespace Obberel.DI.B1.Itens
+{
+    /// <summary>Item do SAP Business One (tabela OITM), pelo código.</summary>
+    public class Item : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string ItemCode = "ItemCode";
+            public static readonly string ItemName = "ItemName";
+            public static readonly string SalUnitMsr = "SalUnitMsr";
+            public static readonly string DfltWH = "DfltWH";
+            public static readonly string InvntItem = "InvntItem";
+            public static readonly string ProductSrc = "ProductSrc";
+            public static readonly string NCMCode = "NCMCode";
+            public static readonly string MatType = "MatType";
+            public static readonly string SWeight1 = "SWeight1";
+        }
+
+        private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
+        private readonly TableAdapterField m_ItemName = new TableAdapterField(FieldsName.ItemName, "Descrição", 200);
+        private readonly TableAdapterField m_SalUnitMsr = new TableAdapterField(FieldsName.SalUnitMsr, "Unidade de venda", 100);
+        private readonly TableAdapterField m_DfltWH = new TableAdapterField(FieldsName.DfltWH, "Depósito padrão", 8);
+        private readonly TableAdapterField m_InvntItem = new TableAdapterField(FieldsName.InvntItem, "Item de estoque", 1);
+        private readonly TableAdapterField m_ProductSrc = new TableAdapterField(FieldsName.ProductSrc, "Origem", DbType.Int32);
+        private readonly TableAdapterField m_NCMCode = new TableAdapterField(FieldsName.NCMCode, "NCM", DbType.Int32);
+        private readonly TableAdapterField m_MatType = new TableAdapterField(FieldsName.MatType, "Tipo de material", DbType.Int32);
+        private readonly TableAdapterField m_SWeight1 = new TableAdapterField(FieldsName.SWeight1, "Peso", DbType.Decimal, 19, 6);
+
+        public Item() : base("OITM", false) { }
+
+        public Item(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string ItemCode { get { return m_ItemCode.GetString(); } set { m_ItemCode.Value = value; } }
+        public string ItemName => m_ItemName.GetString();
+        public string SalUnitMsr => m_SalUnitMsr.GetString();
+        public string DfltWH => m_DfltWH.GetString();
+        public string InvntItem => m_InvntItem.GetString();
+        public int ProductSrc => m_ProductSrc.GetInt32();
+        public int NCMCode => m_NCMCode.GetInt32();
+        public int MatType => m_MatType.GetInt32();
+        public decimal SWeight1 => m_SWeight1.GetDecimal();
+    }
+}

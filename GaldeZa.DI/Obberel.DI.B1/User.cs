@@ -1,0 +1,40 @@
+using System.Data;
+
+namespace Obberel.DI.B1.Users
+{
+    /// <summary>Usuário do SAP Business One (tabela OUSR do banco da empresa), lido pelo código do usuário.</summary>
+    public class User : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string UserCode = "USER_CODE";
+            public static readonly string InternalK = "INTERNAL_K";
+            public static readonly string UserId = "USERID";
+            public static readonly string UserName = "U_NAME";
+        }
+
+        private readonly TableAdapterField m_UserCode = new TableAdapterField(FieldsName.UserCode, "Código", 25) { Key = true };
+        private readonly TableAdapterField m_InternalK = new TableAdapterField(FieldsName.InternalK, "Código interno", DbType.Int32);
+        private readonly TableAdapterField m_UserId = new TableAdapterField(FieldsName.UserId, "Id", DbType.Int32);
+        private readonly TableAdapterField m_UserName = new TableAdapterField(FieldsName.UserName, "Nome", 155);
+
+        public User() : base("OUSR", false) { }
+
+        public User(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string UserCode
+        {
+            get { return m_UserCode.GetString(); }
+            set { m_UserCode.Value = value; }
+        }
+
+        public int InternalK => m_InternalK.GetInt32();
+
+        public int USERID => m_UserId.GetInt32();
+
+        public string UserName => m_UserName.GetString();
+    }
+}

@@ -1,0 +1,3 @@
+// Namespaces que os arquivos importam (using) e que ainda não têm classes aqui.
+namespace Obberel.Infra { }
+namespace Obberel.Infra.Interfaces { }

@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using Obberel.DI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class ObberelDbTests
+    {
+        private static StoredProcedure Procedure(bool onlyCreate = false) =>
+            new StoredProcedure("sp_Teste", "spTeste") { Assembly = typeof(ObberelDbTests).Assembly, OnlyCreate = onlyCreate };
+
+        [Fact]
+        public void A_procedure_nova_do_SqlServer_e_criada_pelo_script_partido_nas_linhas_GO()
+        {
+            var comandos = Procedure().GetCreateCommands(null, isHana: false);
+
+            Assert.Equal(2, comandos.Count);
+            Assert.StartsWith("CREATE PROCEDURE sp_Teste", comandos[0]);
+            Assert.Equal("GRANT EXECUTE ON sp_Teste TO public", comandos[1]);
+        }
+
+        [Fact]
+        public void A_procedure_do_Hana_e_criada_pelo_script_Hana_inteiro()
+        {
+            var comandos = Procedure().GetCreateCommands(null, isHana: true);
+
+            Assert.Single(comandos);
+            Assert.StartsWith("CREATE PROCEDURE \"sp_Teste\" (IN Entidade INT)", comandos[0]);
+            Assert.EndsWith("END;", comandos[0]);
+        }
+
+        [Fact]
+        public void A_procedure_que_ja_existe_e_trocada_a_nao_ser_a_que_so_se_cria()
+        {
+            Assert.Equal("DROP PROCEDURE sp_Teste", Procedure().GetCreateCommands("DROP PROCEDURE sp_Teste", false).First());
+            Assert.Empty(Procedure(onlyCreate: true).GetCreateCommands("DROP PROCEDURE sp_Teste", false));
+            Assert.Equal(2, Procedure(onlyCreate: true).GetCreateCommands(null, false).Count);
+        }
+
+        [Fact]
+        public void Procedure_sem_script_da_erro_com_o_nome_do_script()
+        {
+            var erro = Assert.Throws<Exception>(() => new StoredProcedure("sp_Outra", "spOutra").GetCreateCommands(null, false));
+
+            Assert.Contains("spOutra.sql", erro.Message);
+        }
+    }
+}

@@ -1,0 +1,4 @@
+CREATE PROCEDURE "sp_Teste" (IN Entidade INT) AS
+BEGIN
+SELECT :Entidade FROM DUMMY;
+END;
