@@ -1,4 +1,5 @@
 // Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.
-global using DBGaldeZa = GaldeZa.DI.DBTaxOne;
-global using GaldeZaStoredProcedure = GaldeZa.DI.TaxOneStoredProcedure;
-global using GaldeZaTabelaTemporaria = GaldeZa.DI.TaxOneTabelaTemporaria;
+global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
+global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
+global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
+global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
