@@ -4,6 +4,7 @@ using System.Linq;
 using Obberel.DI.B1.Administrations;
 using Obberel.DI.B1.BusinessPartners;
 using Obberel.DI.B1.Counties;
+using Obberel.DI.B1.Documents;
 using Obberel.DI.B1.Countries;
 using Obberel.DI.B1.Itens;
 using Obberel.DI.B1.Users;
@@ -43,6 +44,13 @@ namespace Obberel.DI.B1.Helpers
         public static User GetUser(string userCode, string companyDb)
         {
             return GetByKey<User>(companyDb, userCode);
+        }
+
+        /// <summary>O documento do tipo dado pelo DocEntry; vazio quando não há.</summary>
+        public static Document GetDocument(int docEntry, eDocumentObjectType type, string companyDb)
+        {
+            var document = new Document(companyDb, type) { DocEntry = docEntry };
+            return document.GetByKey() ? document : new Document(companyDb, type);
         }
 
         public static Item GetItem(string itemCode, string companyDb)
