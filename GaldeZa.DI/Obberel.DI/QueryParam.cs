@@ -48,6 +48,15 @@ namespace Obberel.DI
             Value2 = value2;
         }
 
+        public QueryParam(string fieldName, DbType dbType, object value, eCondition condition = eCondition.ecEqual)
+            : this()
+        {
+            FieldName = fieldName;
+            DbType = dbType;
+            Value1 = value;
+            Condition = condition;
+        }
+
         public QueryParam(QueryParam other)
         {
             FieldName = other.FieldName;

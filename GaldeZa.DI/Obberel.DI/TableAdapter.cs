@@ -1,6 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -38,6 +38,7 @@ namespace Obberel.DI
         public event TableAdapterEventHandler OnAfterRemove;
         public event TableAdapterEventHandler OnAfterSelect;
         public event TableAdapterEventHandler OnAfterCreate;
+        public event TableAdapterEventHandler OnAfterAlterTable;
         public event ChangeStateEventHandler OnChangeState;
 
         public string TableName { get; set; }
@@ -54,6 +55,33 @@ namespace Obberel.DI
 
         /// <summary>Linhas que a tabela recebe ao ser criada (preenchidas em OnBeforeLoadValues).</summary>
         public List<TableAdapter> InicialValues { get; set; }
+
+        /// <summary>Se a tabela tem valores iniciais, identificados pelo campo InicialFieldName.</summary>
+        public bool InicialValue { get; set; }
+        public string InicialFieldName { get; set; }
+
+        public bool SchemaTable { get; set; }
+        public bool WithoutNotLock { get; set; }
+
+        /// <summary>Linha de que o registro foi lido.</summary>
+        public DataRow DataRow { get; private set; }
+
+        /// <summary>Enquanto marcado, a mudança de um campo não altera o estado do registro.</summary>
+        public bool LockNotify { get; set; }
+
+        public PropertyChangingEventHandler PropertyChangingNotify { get; set; }
+        public PropertyChangedEventHandler PropertyChangedNotify { get; set; }
+
+        /// <summary>Mensagens da validação do registro.</summary>
+        public List<Log> LogCollection { get; set; } = new List<Log>();
+
+        public bool AutoLog { get; private set; }
+        public Logs.TableAdapterLog TableAdapterLog => AutoLog ? new Logs.TableAdapterLog(this) : null;
+
+        public void SetAutoLog(bool autoLog)
+        {
+            AutoLog = autoLog;
+        }
 
         public eState StateRecord
         {
@@ -105,9 +133,15 @@ namespace Obberel.DI
             m_Collumns.Add(field);
         }
 
+        internal void FieldChanging(TableAdapterField field)
+        {
+            PropertyChangingNotify?.Invoke(this, new PropertyChangingEventArgs(field.Name));
+        }
+
         internal void FieldChanged(TableAdapterField field)
         {
-            if (StateRecord == eState.eDatabase) StateRecord = eState.eUpdate;
+            if (!LockNotify) SetModifyState();
+            PropertyChangedNotify?.Invoke(this, new PropertyChangedEventArgs(field.Name));
         }
 
         public void SetModifyState()
@@ -146,6 +180,13 @@ namespace Obberel.DI
             return FillCollection<T>(GetData(query).Rows);
         }
 
+        /// <param name="fields">campos lidos; null, os da consulta</param>
+        public List<T> FillCollection<T>(TableQuery query, TableAdapterFieldCollection fields) where T : TableAdapter, new()
+        {
+            if (fields != null) query.Fields = fields;
+            return FillCollection<T>(query);
+        }
+
         public List<T> FillCollection<T>(DataRowCollection rows) where T : TableAdapter, new()
         {
             var lista = new List<T>();
@@ -175,6 +216,7 @@ namespace Obberel.DI
         {
             foreach (DataColumn coluna in row.Table.Columns)
                 Collumns[coluna.ColumnName]?.LoadValue(row[coluna]);
+            DataRow = row;
             StateRecord = eState.eDatabase;
             OnAfterSelect?.Invoke(this, new TableAdapterEventArgs());
         }
@@ -260,7 +302,7 @@ namespace Obberel.DI
         }
 
         /// <summary>Cria a tabela no banco quando ela não existe.</summary>
-        public void CreateTable()
+        public void Create()
         {
             if (Connection.Instance.ExistsTable(DBName, TableName)) return;
             Execute(SqlDialectFactory.Generator.GetCreateCommand(this));
@@ -270,5 +312,14 @@ namespace Obberel.DI
         #endregion
 
         public override string ToString() => TableName;
+    }
+
+    public static class TableAdapterExtensions
+    {
+        /// <summary>Registros do tipo do próprio adaptador que a consulta traz.</summary>
+        public static List<T> FillCollection<T>(this T tableAdapter, TableQuery query) where T : TableAdapter, new()
+        {
+            return tableAdapter.FillCollection<T>(query);
+        }
     }
 }

@@ -88,13 +88,18 @@ namespace Obberel.DI
         public string TableAlias { get; set; }
         public string Alias { get; set; }
 
+        /// <summary>Enquanto marcado, a mudança do valor não é avisada ao registro.</summary>
+        public bool LockNotify { get; set; }
+
         public object Value
         {
             get { return m_Value; }
             set
             {
                 if (Equals(m_Value, value)) return;
+                if (!LockNotify) Owner?.FieldChanging(this);
                 m_Value = value;
+                if (LockNotify) return;
                 Owner?.FieldChanged(this);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
             }

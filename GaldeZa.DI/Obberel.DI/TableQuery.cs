@@ -24,6 +24,7 @@ namespace Obberel.DI
             TableName = tableAdapter.TableName;
             DbName = tableAdapter.DBName;
             Alias = alias;
+            SchemaTable = tableAdapter.SchemaTable;
             if (alias != null)
                 tableAdapter.Collumns.ForEach(c => c.TableAlias = alias);
             if (addFields)
