@@ -53,7 +53,7 @@ namespace Obberel.DI
             Scale = scale;
         }
 
-        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue, bool primaryKey = false, bool autoIncrement = false)
+        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false)
             : this(name, description, dbType)
         {
             Size = Precision = size;

@@ -199,7 +199,7 @@ namespace GaldeZa.DI.Ciap
         private List<CiapBemMovCreditos> GetCreditos(int entidateId, DateTime dataInicial, DateTime dataFinal)
         {
             var ciapBemMove = DBTaxOne.CreateObject<CiapBemMovCreditos>();
-            var ciapBemMovT = new TableQuery(ciapBemMove, asT1: true);
+            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true);
 
             var ciapBem = DBTaxOne.CreateObject<CiapBem>();
             var ciapBemT = new TableQuery(ciapBem);
@@ -217,7 +217,7 @@ namespace GaldeZa.DI.Ciap
         private List<CiapBemMov> GetBaixaAtivo(int entidateId, DateTime dataInicial, DateTime dataFinal)
         {
             var ciapBemMove = DBTaxOne.CreateObject<CiapBemMov>();
-            var ciapBemMovT = new TableQuery(ciapBemMove, asT1: true);
+            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true);
 
             var ciapBem = DBTaxOne.CreateObject<CiapBem>();
             var ciapBemT = new TableQuery(ciapBem);

@@ -67,7 +67,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             public static readonly string Serial = "Serial";
         }
 
-        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isPrimaryKey: true, isAutoIncrement: true);
+        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private readonly TableAdapterField m_PeriodoId = new TableAdapterField(FieldsName.PeriodoId, FieldsDescription.PeriodoId, DbType.Int32);
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, FieldsDescription.DocEntry, DbType.Int32);
         private readonly TableAdapterField m_NumFatura = new TableAdapterField(FieldsName.NumFatura, FieldsDescription.NumFatura, 40);

@@ -25,7 +25,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             public static readonly string ModeloFat = "Modelo Faturamento";
         }
 
-        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isPrimaryKey: true, isAutoIncrement: true);
+        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private readonly TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
         private readonly TableAdapterField m_Modelo = new TableAdapterField(FieldsName.ModeloFat, FieldsDescription.ModeloFat, 2);
 

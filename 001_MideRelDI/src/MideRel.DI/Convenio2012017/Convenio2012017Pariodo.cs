@@ -50,7 +50,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             public static readonly string IncluirPelasCaracteristicas = "Incluir Pelas Características";
         }
 
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isPrimaryKey: true, isAutoIncrement: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_DataInicioPeriodo = new TableAdapterField(FieldsName.DataInicioPeriodo, FieldsDescription.DataInicioPeriodo, DbType.DateTime);
         private TableAdapterField m_DataFinalPeriodo = new TableAdapterField(FieldsName.DataFinalPeriodo, FieldsDescription.DataFinalPeriodo, DbType.DateTime);
         private TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);

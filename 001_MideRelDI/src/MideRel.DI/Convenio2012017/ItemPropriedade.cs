@@ -25,7 +25,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             public static readonly string ItmsTypCod = "Código do tipo do item";
         }
 
-        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isPrimaryKey: true, isAutoIncrement: true);
+        private readonly TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private readonly Obberel.DI.TableAdapterField m_EntidadeId = new Obberel.DI.TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
         private readonly Obberel.DI.TableAdapterField m_ItmsTypCod = new Obberel.DI.TableAdapterField(FieldsName.ItmsTypCod, FieldsDescription.ItmsTypCod, DbType.Int32);
 

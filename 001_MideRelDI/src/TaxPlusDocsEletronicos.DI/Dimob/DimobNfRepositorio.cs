@@ -126,12 +126,12 @@ namespace GaldeZa.DI.Dimob
             computadores.ForEach(computador =>
             {
                 var dimob = DBTaxOne.CreateObject<Dimobnf>();
-                var queryDimob = new TableQuery(dimob, injectClassName: false);
+                var queryDimob = new TableQuery(dimob, addFields: false);
                 queryDimob.DbName = computador.CompanyDb;
                 var listaDimob = this.Query(queryDimob, ObterNotaDimob).ToList();
 
                 var movFiscal = DBTaxOne.CreateObject<MovFiscal>();
-                var query = new TableQuery(movFiscal, injectClassName: false);
+                var query = new TableQuery(movFiscal, addFields: false);
                 query.Where.Add(new QueryParam(movFiscal.Collumns[MovFiscal.FieldsName.Computador], computador.Prefixo));
                 query.Where.Add(new QueryParam(movFiscal.Collumns[MovFiscal.FieldsName.Situacao], "00"));
                 var lista = this.Query<MovFiscal>(query, this.ObterMovimentoFiscal).ToList();

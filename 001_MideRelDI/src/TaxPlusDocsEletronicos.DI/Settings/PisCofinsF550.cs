@@ -35,7 +35,7 @@ namespace GaldeZa.DI
                 #endregion
                 #region Printables
 
-                private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, length: 11, defaultValue: 0, pkey: true, assigned: true);
+                private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
 
                 private TableAdapterField _EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
 

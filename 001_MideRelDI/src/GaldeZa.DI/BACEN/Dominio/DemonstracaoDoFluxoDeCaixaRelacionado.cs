@@ -7,7 +7,7 @@ namespace GaldeZa.DI.BACEN.Dominio
 {
     public class DemonstracaoDoFluxoDeCaixaRelacionado : TableAdapter
     {
-        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isKeyField: true, autoIncrement: true);
+        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField _DemonstracaoDoFluxoDeCaixaId = new TableAdapterField(FieldsName.DemonstracaoDoFluxoDeCaixaId, FieldsDescription.DemonstracaoDoFluxoDeCaixaId, DbType.Int32);
         private TableAdapterField _BacenApuracaoId = new TableAdapterField(FieldsName.BacenApuracaoId, FieldsDescription.BacenApuracaoId, DbType.Int32);
         private TableAdapterField _DataBase = new TableAdapterField(FieldsName.DataBase, FieldsDescription.DataBase, 100);

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.BACEN.Dominio
 {
     public class DemonstracaoResultado : TableAdapter
     {
-        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isKeyField: true, autoIncrement: true);
+        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField _BacenApuracaoId = new TableAdapterField(FieldsName.BacenApuracaoId, FieldsDescription.BacenApuracaoId, DbType.Int32);
         private TableAdapterField _DRValorDtBase1 = new TableAdapterField(FieldsName.DRValorDtBase1, FieldsDescription.DRValorDtBase1, DbType.Decimal);
         private TableAdapterField _DRValorDtBase1Apresentado = new TableAdapterField(FieldsName.DRValorDtBase1Apresentado, FieldsDescription.DRValorDtBase1Apresentado, DbType.Decimal);

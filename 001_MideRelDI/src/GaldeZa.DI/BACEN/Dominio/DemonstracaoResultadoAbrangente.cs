@@ -9,7 +9,7 @@ namespace GaldeZa.DI.BACEN.Dominio
 {
     public class DemonstracaoResultadoAbrangente : TableAdapter
     {
-        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, isKeyField: true, autoIncrement: true);
+        private TableAdapterField _Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField _BacenApuracaoId = new TableAdapterField(FieldsName.BacenApuracaoId, FieldsDescription.BacenApuracaoId, DbType.Int32);
         private TableAdapterField _DRAValorDtBase1 = new TableAdapterField(FieldsName.DRAValorDtBase1, FieldsDescription.DRAValorDtBase1, DbType.Decimal);
         private TableAdapterField _DRAValorDtBase1Apresentado = new TableAdapterField(FieldsName.DRAValorDtBase1Apresentado, FieldsDescription.DRAValorDtBase1Apresentado, DbType.Decimal);

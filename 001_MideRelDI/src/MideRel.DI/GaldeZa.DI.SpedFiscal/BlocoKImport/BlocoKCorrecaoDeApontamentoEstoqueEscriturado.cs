@@ -8,7 +8,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 {
     public class BlocoKCorrecaoDeApontamentoEstoqueEscriturado : TableAdapter
     {
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, identity: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_BlocoPeriodoId = new TableAdapterField(FieldsName.BlocoPeriodoId, FieldsDescription.BlocoPeriodoId, System.Data.DbType.Int32);
         private TableAdapterField m_DataEstoqueFinal = new TableAdapterField(FieldsName.DataEstoqueFinal, FieldsDescription.DataEstoqueFinal, System.Data.DbType.DateTime);
         private TableAdapterField m_CodItem = new TableAdapterField(FieldsName.CodItem, FieldsDescription.CodItem, 60);

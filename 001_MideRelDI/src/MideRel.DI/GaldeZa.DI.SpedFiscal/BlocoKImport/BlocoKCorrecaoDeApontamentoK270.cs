@@ -87,7 +87,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 
         #endregion
 
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, identity: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_BlocoPeriodoId = new TableAdapterField(FieldsName.BlocoPeriodoId, FieldsDescription.BlocoPeriodoId, System.Data.DbType.Int32);
         private TableAdapterField m_DocBase = new TableAdapterField(FieldsName.DocBase, FieldsDescription.DocBase, System.Data.DbType.Int32);
         private TableAdapterField m_TransType = new TableAdapterField(FieldsName.TransType, FieldsDescription.TransType, System.Data.DbType.Int32);

@@ -38,7 +38,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
             400);
 
         public ApuracaoDifTo()
-            : base(Definition.TableName, useUniqueKey: false)
+            : base(Definition.TableName, defaultCreation: false)
         {
             InicialValue = true;
             InicialFieldName = FieldsName.ID;

@@ -39,7 +39,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
             400);
 
         public ApuracaoGiaRs()
-            : base(Definition.TableName, useUniqueKey: false)
+            : base(Definition.TableName, defaultCreation: false)
         {
             InicialValue = true;
             InicialFieldName = FieldsName.Id;

@@ -273,7 +273,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
 
             var entrada = new Obberel.DI.B1.Documents.Document(entidade.CompanyDb, eDocumentObjectType.Purchase);
             var controleDeExportacaoIndireta = DBTaxOne.CreateObject<ControleDeExportacaoIndireta>();
-            var controleExportacaoIndireta = new TableQuery(controleDeExportacaoIndireta, usarAlias: false, "T2");
+            var controleExportacaoIndireta = new TableQuery(controleDeExportacaoIndireta, addFields: false, "T2");
 
             var listaPrazoExport = new TableAdapterField
             {
@@ -479,7 +479,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
             #region filtro
 
             var controleDeExportacaoIndireta = DBTaxOne.CreateObject<ControleDeExportacaoIndireta>();
-            var controleExportacaoIndireta = new TableQuery(controleDeExportacaoIndireta, usarAlias: false, "T2");
+            var controleExportacaoIndireta = new TableQuery(controleDeExportacaoIndireta, addFields: false, "T2");
 
 
             var export = new Obberel.DI.B1.Documents.Document(entidade.CompanyDb, eDocumentObjectType.Purchase);
@@ -898,8 +898,8 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
         {
             var campos = DBTaxOne.CreateObject<DeclaracaoExportacaoItensChave>();
             var declaracaoEItens = DBTaxOne.CreateObject<DeclaracaoExportacaoItens>();
-            var queryObterChaveQtd = new TableQuery(campos, usarAlias: false, "T0");
-            var queryObterItemId = new TableQuery(declaracaoEItens, usarAlias: false, "T1");
+            var queryObterChaveQtd = new TableQuery(campos, addFields: false, "T0");
+            var queryObterItemId = new TableQuery(declaracaoEItens, addFields: false, "T1");
 
             queryObterChaveQtd.Fields.Add(declaracaoEItens.Collumns[DeclaracaoExportacaoItens.FieldsName.DocEntry]);
             queryObterChaveQtd.Fields.Add(campos.Collumns[DeclaracaoExportacaoItensChave.FieldsName.ItemId]);

@@ -11,10 +11,10 @@ namespace GaldeZa.DI.PisCofins.Settings
     {
         #region [ Campos ]
 
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, System.Data.DbType.Int32, Size: 11, DefaultValue: 0, IsPrimaryKey: true, IsAutoNumberic: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, System.Data.DbType.Int32);
         private TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, FieldsDescription.DocDate, System.Data.DbType.DateTime);
-        private TableAdapterField m_Cnpj = new TableAdapterField(FieldsName.Cnpj, FieldsDescription.Cnpj, Size: 20);
+        private TableAdapterField m_Cnpj = new TableAdapterField(FieldsName.Cnpj, FieldsDescription.Cnpj, size: 20);
         private TableAdapterField m_ValorVenda = new TableAdapterField(FieldsName.ValorVenda, FieldsDescription.ValorVenda, System.Data.DbType.Decimal);
         private TableAdapterField m_ValorNaoRecebido = new TableAdapterField(FieldsName.ValorNaoRecebido, FieldsDescription.ValorNaoRecebido, System.Data.DbType.Decimal);
         private TableAdapterField m_ValorContribDiferida = new TableAdapterField(FieldsName.ValorContribDiferida, FieldsDescription.ValorContribDiferida, System.Data.DbType.Decimal);

@@ -8,10 +8,10 @@ namespace GaldeZa.DI.PisCofins.Settings
     {
         #region [ Campos ]
 
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, System.Data.DbType.Int32, Size: 11, DefaultValue: 0, IsPrimaryKey: true, IsAutoNumberic: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_PisCofinsM600Id = new TableAdapterField(FieldsName.PisCofinsM600Id, FieldsDescription.PisCofinsM600Id, System.Data.DbType.Int32);
         private TableAdapterField m_NumeroCampo = new TableAdapterField(FieldsName.NumeroCampo, FieldsDescription.NumeroCampo, System.Data.DbType.Int32);
-        private TableAdapterField m_CodigoReceita = new TableAdapterField(FieldsName.CodigoReceita, FieldsDescription.CodigoReceita, Size: 6);
+        private TableAdapterField m_CodigoReceita = new TableAdapterField(FieldsName.CodigoReceita, FieldsDescription.CodigoReceita, size: 6);
         private TableAdapterField m_ValorDebito = new TableAdapterField(FieldsName.ValorDebito, FieldsDescription.ValorDebito, System.Data.DbType.Decimal);
 
         #endregion [ Campos ]

@@ -14,7 +14,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
             dbType: System.Data.DbType.Int32,
             size: 11,
             defaultValue: 0,
-            primarykey: true,
+            primaryKey: true,
             autoIncrement: true
         );
         private TableAdapterField m_CorrecaoK270Id = new TableAdapterField

@@ -7,7 +7,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 {
     public class BlocoKDesmontagemMercadoriaDestino : TableAdapter
     {
-        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primarykey: true, autoIncrement: true);
+        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_IdDesmontagemOrigem = new TableAdapterField(name: FieldsName.IdDesmontagemOrigem, description: FieldsDescription.IdDesmontagemOrigem, dbType: System.Data.DbType.Int32);
         private TableAdapterField m_CodItemDestino = new TableAdapterField(name: FieldsName.CodItemDestino, description: FieldsDescription.CodItemDestino, size: 60);
         private TableAdapterField m_NomeItemDestino = new TableAdapterField(name: FieldsName.NomeItemDestino, description: FieldsDescription.NomeItemDestino, size: 200);

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 {
     public class BlocoKDesmontagemMercadoriaOrigem : TableAdapter
     {
-        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primarykey: true, autoIncrement: true);
+        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_BlocoPeriodoId = new TableAdapterField(name: FieldsName.BlocoPeriodoId, description: FieldsDescription.BlocoPeriodoId, dbType: System.Data.DbType.Int32);
         private TableAdapterField m_InicioDaOrdemDeServico = new TableAdapterField(name: FieldsName.InicioDaOrdemDeServico, description: FieldsDescription.InicioDaOrdemDeServico, dbType: System.Data.DbType.DateTime);
         private TableAdapterField m_ConclusaoDaOrdemDeServico = new TableAdapterField(name: FieldsName.ConclusaoDaOrdemDeServico, description: FieldsDescription.ConclusaoDaOrdemDeServico, dbType: System.Data.DbType.DateTime);

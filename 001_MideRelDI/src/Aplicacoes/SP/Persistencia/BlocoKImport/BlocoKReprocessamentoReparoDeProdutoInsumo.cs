@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 {
     public class BlocoKReprocessamentoReparoDeProdutoInsumo : TableAdapter
     {
-        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primarykey: true, autoIncrement: true);
+        private TableAdapterField m_Id = new TableAdapterField(name: FieldsName.Id, description: FieldsDescription.Id, dbType: System.Data.DbType.Int32, size: 11, defaultValue: 0, primaryKey: true, autoIncrement: true);
         private TableAdapterField m_BlocoPeriodoId = new TableAdapterField(name: FieldsName.BlocoPeriodoId, description: FieldsDescription.BlocoPeriodoId, dbType: System.Data.DbType.Int32);
         private TableAdapterField m_CodIndOrdem = new TableAdapterField(name: FieldsName.CodIndOrdem, description: FieldsDescription.CodIndOrdem, size: 60);
         private TableAdapterField m_CodItem = new TableAdapterField(name: FieldsName.CodItem, description: FieldsDescription.CodItem, size: 60);

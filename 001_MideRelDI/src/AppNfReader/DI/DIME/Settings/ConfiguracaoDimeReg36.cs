@@ -63,8 +63,8 @@ namespace GaldeZa.DI.DIME.Settings
             DbType.Int32,
             11,
             0,
-            isPk: true,
-            isIdentity: true
+            primaryKey: true,
+            autoIncrement: true
         );
 
         private readonly TableAdapterField m_DimeSettingId = new TableAdapterField

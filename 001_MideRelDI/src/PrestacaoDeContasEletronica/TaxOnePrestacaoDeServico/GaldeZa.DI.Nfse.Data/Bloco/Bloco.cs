@@ -219,7 +219,7 @@ namespace GaldeZa.DI.Nfse.Bloco
         {
             var block = DBTaxOne.CreateObject<Bloco>();
 
-            var query = new TableQuery(block, false, queryName: "T0");
+            var query = new TableQuery(block, false, alias: "T0");
 
             if (entidadeId > 0)
                 query.Where.Add(new QueryParam(block.Collumns[Bloco.FieldsName.EntidadeId], entidadeId));

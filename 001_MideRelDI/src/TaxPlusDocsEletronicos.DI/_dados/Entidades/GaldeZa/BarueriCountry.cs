@@ -43,7 +43,7 @@ namespace GaldeZa.DI.Entidades
 
         #endregion
 
-        public BarueriCountry() : base(Definition.TableName, InicialValue: false)
+        public BarueriCountry() : base(Definition.TableName, defaultCreation: false)
         {
             this.InicialValue = true;
             this.OnBeforeLoadValues += new TableAdapterEventHandler(BarueriCountry_OnBeforeLoadValues);   

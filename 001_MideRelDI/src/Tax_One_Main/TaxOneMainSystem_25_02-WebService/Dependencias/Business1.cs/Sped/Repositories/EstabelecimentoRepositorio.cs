@@ -137,7 +137,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
             var query = new TableQuery(responsavel, true, "T0");
             var join = new Join(
-                    new TableQuery(entidadeResponsavel, name: "T1"),
+                    new TableQuery(entidadeResponsavel, alias: "T1"),
                     new WhereCollection
                         {
                             new QueryParam(responsavel.Collumns[Responsavel.FieldsName.ID])
@@ -170,7 +170,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
             var query = new TableQuery(responsavel, true, "T0");
             var join = new Join(
-                    new TableQuery(entidadeResponsavel, name: "T1"),
+                    new TableQuery(entidadeResponsavel, alias: "T1"),
                     new WhereCollection
                         {
                             new QueryParam(responsavel.Collumns[Responsavel.FieldsName.ID])
