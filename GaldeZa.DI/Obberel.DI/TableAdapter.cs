@@ -169,9 +169,10 @@ namespace Obberel.DI
 
         #region Leitura
 
-        public DataTable GetData(TableQuery query)
+        /// <summary>Linhas que a consulta traz; sem consulta, todas as da tabela.</summary>
+        public DataTable GetData(TableQuery query = null)
         {
-            var comando = SqlDialectFactory.Generator.GetSelectStatment(query);
+            var comando = SqlDialectFactory.Generator.GetSelectStatment(query ?? new TableQuery(this, true));
             return Connection.Instance.SqlServerQuery(comando.Item1, comando.Item2);
         }
 

@@ -62,6 +62,22 @@ namespace Obberel.DI
             Identity = autoIncrement;
         }
 
+        /// <summary>Cópia da definição e do valor de outro campo, sem o registro a que ele pertence.</summary>
+        public TableAdapterField(TableAdapterField field)
+        {
+            Name = field.Name;
+            Description = field.Description;
+            DbType = field.DbType;
+            Size = field.Size;
+            Precision = field.Precision;
+            Scale = field.Scale;
+            Key = field.Key;
+            Identity = field.Identity;
+            DefaultValue = field.DefaultValue;
+            FieldType = field.FieldType;
+            m_Value = field.m_Value;
+        }
+
         public TableAdapterField(string name, int StringMaxLength)
             : this(name, null, StringMaxLength)
         { }

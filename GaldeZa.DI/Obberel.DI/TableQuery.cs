@@ -17,7 +17,7 @@ namespace Obberel.DI
         }
 
         /// <param name="addFields">lista no resultado todas as colunas do registro</param>
-        /// <param name="alias">alias da tabela, dado também às colunas do registro</param>
+        /// <param name="alias">alias da tabela, dado também às colunas do registro (as condições criadas depois o levam)</param>
         public TableQuery(TableAdapter tableAdapter, bool addFields = true, string alias = null)
             : this()
         {
@@ -25,8 +25,7 @@ namespace Obberel.DI
             DbName = tableAdapter.DBName;
             Alias = alias;
             SchemaTable = tableAdapter.SchemaTable;
-            if (alias != null)
-                tableAdapter.Collumns.ForEach(c => c.TableAlias = alias);
+            tableAdapter.Collumns.ForEach(c => c.TableAlias = alias);
             if (addFields)
                 Fields.AddRange(tableAdapter.Collumns);
         }

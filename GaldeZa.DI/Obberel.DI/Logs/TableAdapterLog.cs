@@ -26,7 +26,7 @@ namespace Obberel.DI.Logs
         {
             DBName = tableAdapter.DBName;
             foreach (var campo in tableAdapter.Collumns)
-                AddField(new TableAdapterField(campo.Name, campo.Description, campo.DbType, campo.Size, campo.Scale) { Precision = campo.Precision });
+                AddField(new TableAdapterField(campo) { Key = false, Identity = false, Value = null });
             GetLogFields().ForEach(AddField);
         }
 
