@@ -12,9 +12,8 @@ namespace Obberel.DI
     /// Registro de uma tabela do banco. Os campos (TableAdapterField) declarados na classe são as colunas;
     /// o registro lê e grava a sua linha pelo SQL do dialeto corrente e guarda o seu estado (eState).
     /// </summary>
-    public class TableAdapter
+    public class TableAdapter : DataObject
     {
-        private string m_DBName;
         private eState m_StateRecord = eState.eAdd;
         private TableAdapterFieldCollection m_Collumns;
 
@@ -42,13 +41,6 @@ namespace Obberel.DI
         public event ChangeStateEventHandler OnChangeState;
 
         public string TableName { get; set; }
-
-        /// <summary>Banco (schema) da tabela; sem valor, o banco da conexão.</summary>
-        public string DBName
-        {
-            get { return m_DBName ?? Connection.Instance.ConnectionParameter?.Database; }
-            set { m_DBName = value; }
-        }
 
         /// <summary>Se a tabela é criada com o banco do produto.</summary>
         public bool DefaultCreation { get; set; }

@@ -1,6 +1,6 @@
 namespace GaldeZa.DI.TabelasTemporarias
 {
-    public class MVF4 : TaxOneTabelaTemporaria, Obberel.DI.ICreateIndex
+    public class MVF4 : TaxOneTabelaTemporaria, ICreateIndex
     {
         const int iDecimalPrecionHana = 20;
         const int iDecimalScale = 6;
