@@ -185,7 +185,7 @@ namespace Obberel.DI
             var lista = new List<T>();
             foreach (DataRow row in rows)
             {
-                var item = new T();
+                var item = new T { DBName = DBName };
                 item.LoadFrom(row);
                 lista.Add(item);
             }

@@ -81,6 +81,24 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new object[] { 7, 1, 2 }, comando.Item2.Select(p => p.Value));
         }
 
+        [Theory]
+        [InlineData(DbServerType.SqlServer2008, "WHERE ( [T0].[DataDeEmissaoDoRPS] BETWEEN @DataDeEmissaoDoRPS1 AND @DataDeEmissaoDoRPS2 AND [T0].[SerieDoRPS] LIKE @SerieDoRPS AND [T0].[StatusDoRPS] IS NULL )")]
+        [InlineData(DbServerType.Hana, "WHERE ( \"T0\".\"DataDeEmissaoDoRPS\" Between ? AND ? AND \"T0\".\"SerieDoRPS\" Like ? AND \"T0\".\"StatusDoRPS\" Is Null )")]
+        public void Periodo_inicio_de_texto_e_campo_vazio_viram_between_like_e_is_null(DbServerType servidor, string where)
+        {
+            Servidor(servidor);
+            var cupom = new DESRecifeDetalheCupom();
+            var query = new TableQuery(cupom, false, "T0");
+            query.Where.Add(new QueryParam(cupom.Collumns[DESRecifeDetalheCupom.FieldsName.DataDeEmissaoDoRPS], new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)));
+            query.Where.Add(new QueryParam(cupom.Collumns[DESRecifeDetalheCupom.FieldsName.SerieDoRPS], eCondition.ecLikeStart, "A"));
+            query.Where.Add(new QueryParam(cupom.Collumns[DESRecifeDetalheCupom.FieldsName.StatusDoRPS], eCondition.IsNull));
+
+            var comando = SqlDialectFactory.Generator.GetSelectStatment(query);
+
+            Assert.EndsWith(where, Sql(comando.Item1));
+            Assert.Equal(new object[] { new DateTime(2024, 1, 1), new DateTime(2024, 1, 31), "A%" }, comando.Item2.Select(p => p.Value));
+        }
+
         [Fact]
         public void Insert_deixa_de_fora_a_identidade_e_os_campos_sem_valor()
         {
@@ -95,6 +113,18 @@ namespace GaldeZa.DI.Tests
             var hana = SqlDialectFactory.Generator.GetInsertCommand(ajuste);
             Assert.Equal("INSERT INTO \"SBO_TaxOne\".\"CenarioContabilizacaoAjuste\" ( \"CenarioContabilizacaoLinhaId\" , \"CodigoAjuste\" ) VALUES ( ? , ? )", Sql(hana.Item1));
             Assert.Equal(new object[] { 3, "SP01" }, hana.Item2.Select(p => p.Value));
+        }
+
+        [Fact]
+        public void Registro_sem_valores_ou_tabela_sem_chave_nao_geram_comando()
+        {
+            Servidor(DbServerType.SqlServer2008);
+            var vazio = Assert.Throws<Exception>(() => SqlDialectFactory.Generator.GetInsertCommand(new CenarioContabilizacaoAjuste()));
+            Assert.Contains("CenarioContabilizacaoAjuste", vazio.Message);
+
+            var semChave = new TableAdapter("SemChave");
+            semChave.AddField(new TableAdapterField("Valor", null, DbType.Decimal) { Value = 1m });
+            Assert.Throws<Exception>(() => SqlDialectFactory.Generator.GetDeleteCommand(semChave));
         }
 
         [Fact]
