@@ -161,6 +161,22 @@ namespace GaldeZa.DI.Tests
         }
 
         [Fact]
+        public void Conexao_do_SqlServer_vai_ao_banco_do_produto_com_o_usuario_e_a_senha_dados()
+        {
+            Connection.Instance.ConnectionParameter = new ConnectionParameter
+            {
+                DbServerType = DbServerType.SqlServer2008, Server = "localhost", DBUser = "sa", DBPassword = "s3nh@;x=1", Database = "SBO_TaxOne"
+            };
+            Assert.False(Connection.Instance.IsHana);
+
+            using (var conexao = SqlDialectFactory.Dialect.GetDbConnection(Connection.Instance.ConnectionParameter))
+            {
+                var lida = new System.Data.SqlClient.SqlConnectionStringBuilder(Assert.IsType<System.Data.SqlClient.SqlConnection>(conexao).ConnectionString);
+                Assert.Equal(new[] { "localhost", "sa", "s3nh@;x=1", "SBO_TaxOne" }, new[] { lida.DataSource, lida.UserID, lida.Password, lida.InitialCatalog });
+            }
+        }
+
+        [Fact]
         public void Registro_lido_passa_a_alterado_so_quando_um_valor_muda()
         {
             Assert.Equal(eState.eAdd, new CenarioContabilizacaoAjuste().StateRecord);

@@ -37,7 +37,7 @@ namespace Obberel.DI
         Greater = ecGraterThan, GreaterThan = ecGraterThan, MajorThan = ecGraterThan, MoreThan = ecGraterThan, More = ecGraterThan, BiggerThen = ecGraterThan, BIGGER = ecGraterThan,
         GreaterEqual = ecGraterEqual, GreaterOrEqual = ecGraterEqual, GreaterOrEquals = ecGraterEqual, GreatherOrEqual = ecGraterEqual, MoreThanOrEqual = ecGraterEqual, GreaterThanOrEqual = ecGraterEqual, BiggerOrEqual = ecGraterEqual,
         LessThan = ecLessThan, SmallerThan = ecLessThan, MinorThan = ecLessThan,
-        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual
+        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual, LessThanEqualTo = ecLessEqual
     }
 
     public enum eFieldType
@@ -71,7 +71,7 @@ namespace Obberel.DI
         eoNone,
         eoASC,
         eoDESC,
-        Asc = eoASC, ASC = eoASC, Ascending = eoASC, Crescente = eoASC, Desc = eoDESC, DESC = eoDESC, Descending = eoDESC, Decrescente = eoDESC
+        Asc = eoASC, ASC = eoASC, Ascending = eoASC, Crescente = eoASC, Desc = eoDESC, DESC = eoDESC, Descending = eoDESC, Decrescente = eoDESC, eDesc = eoDESC, desc = eoDESC
     }
 
     public enum eRelationship
@@ -88,9 +88,9 @@ namespace Obberel.DI
         eAdd,
         eUpdate,
         eRemove,
-        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Unkown = eDatabase,
-        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd,
-        Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate,
+        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase,
+        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd,
+        Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate,
         Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove
     }
 
