@@ -204,6 +204,15 @@ namespace Obberel.DI
             return true;
         }
 
+        /// <summary>Lê o registro cuja chave tem os valores dados, na ordem dos campos da chave.</summary>
+        public bool GetByKey(params object[] keys)
+        {
+            var campos = KeyFields;
+            for (var i = 0; i < keys.Length; i++)
+                campos[i].Value = keys[i];
+            return GetByKey();
+        }
+
         /// <summary>Carrega os valores da linha lida do banco nos campos de mesmo nome.</summary>
         public void LoadFrom(DataRow row)
         {
