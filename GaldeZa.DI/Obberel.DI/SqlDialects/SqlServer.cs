@@ -61,8 +61,10 @@ namespace Obberel.DI.SqlDialects
                 result.Append(GetInnerJoin(join));
             if (pQuery.InternalQuery != null && pQuery.InternalQuery.Count > 0)
             {
-                var internas = pQuery.InternalQuery.Select(q => GetSelectStringBuilder(q).ToString());
-                result.AppendFormat(" ( {0} ) {1}", string.Join(GetUnionType(pQuery.InternalQuery[0].Union), internas), pQuery.Alias);
+                result.Append(" ( ");
+                for (var i = 0; i < pQuery.InternalQuery.Count; i++)
+                    result.Append((i > 0 ? GetUnionType(pQuery.InternalQuery[i].Union) : string.Empty) + GetSelectStringBuilder(pQuery.InternalQuery[i]));
+                result.Append(" ) " + pQuery.Alias);
             }
             result.AppendLine(GetWhere(pQuery.Wheres).ToString());
             result.AppendLine(GetOrderBy(pQuery.OrderBy).ToString());
