@@ -1,0 +1,58 @@
+using System;
+using System.Globalization;
+
+namespace TaxOne.Tipos
+{
+    /// <summary>
+    /// Conversões entre os tipos que os campos, as linhas do banco e os arquivos trazem.
+    /// Nulo, DBNull e texto vazio dão o valor padrão do tipo (texto vazio para string);
+    /// números e datas em texto seguem a cultura corrente.
+    /// </summary>
+    public static class ConvertExtentions
+    {
+        public static T To<T>(this object value)
+        {
+            return (T)To(value, typeof(T));
+        }
+
+        public static object To(this object value, Type tipo)
+        {
+            var destino = Nullable.GetUnderlyingType(tipo) ?? tipo;
+            var texto = value as string;
+
+            if (value == null || value is DBNull || (texto != null && texto.Trim().Length == 0 && destino != typeof(string)))
+            {
+                if (destino == typeof(string))
+                    return string.Empty;
+                return tipo.IsValueType && destino == tipo ? Activator.CreateInstance(tipo) : null;
+            }
+
+            if (tipo.IsInstanceOfType(value))
+                return value;
+
+            if (destino.IsEnum)
+            {
+                if (texto != null && !int.TryParse(texto, out _))
+                    return Enum.Parse(destino, texto.Trim(), true);
+                return Enum.ToObject(destino, Convert.ChangeType(value, Enum.GetUnderlyingType(destino), CultureInfo.CurrentCulture));
+            }
+
+            if (destino == typeof(bool) && texto != null)
+            {
+                switch (texto.Trim().ToUpperInvariant())
+                {
+                    case "1": case "S": case "SIM": case "Y": case "YES": case "TRUE": return true;
+                    default: return false;
+                }
+            }
+
+            if (texto != null)
+                texto = texto.Trim();
+
+            if (value is Enum && destino != typeof(string))
+                value = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
+
+            return Convert.ChangeType(texto ?? value, destino, CultureInfo.CurrentCulture);
+        }
+    }
+}
