@@ -1,7 +1,7 @@
 using MailKit;
 using MailKit.Net.Imap;
 using RestSharp;
-using RestSharp.Serializers;
+using RestSharp.Serialization.Json;
 using System;
 using System.Web;
 using GaldeZa.Comum.Email.Modelo;
@@ -15,12 +15,13 @@ namespace GaldeZa.Comum.Email.ProvedoresOAuth2
     public class ProvedorGmaiOAuth2(ConfiguracoesDeEmail configuracaoDeEmail) : IProvedorOAuth2
     {
         private readonly ConfiguracoesDeEmail _configuracaoDeEmail = configuracaoDeEmail;
+        public static string EnderecoDoToken { get; set; } = "https://oauth2.googleapis.com";
 
         public string ObterAccesToken()
         {
             try
             {
-                var accessBaseUrl = "https://oauth2.googleapis.com";
+                var accessBaseUrl = EnderecoDoToken;
                 RestClient client = new(accessBaseUrl);
                 RestRequest request = new("/token", Method.POST)
                 {

@@ -14,12 +14,13 @@ namespace GaldeZa.Comum.Email.ProvedoresOAuth2
     public class ProvedorMicrosoftAuth2(ConfiguracoesDeEmail configuracaoDeEmail) : IProvedorOAuth2
     {
         private readonly ConfiguracoesDeEmail _configuracaoDeEmail = configuracaoDeEmail;
+        public static string EnderecoDoToken { get; set; } = "https://login.microsoftonline.com/";
 
         public string ObterAccesToken()
         {
             try
             {
-                var url = "https://login.microsoftonline.com/" + _configuracaoDeEmail.TenantId + "/oauth2/v2.0/token";
+                var url = EnderecoDoToken + _configuracaoDeEmail.TenantId + "/oauth2/v2.0/token";
                 RestClient client = new(url);
                 RestRequest request = new(Method.POST)
                 {

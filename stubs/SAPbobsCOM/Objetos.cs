@@ -1,0 +1,446 @@
+// Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
+// Company.GetBusinessObject. Guardam os valores que o produto lhes dá; como a empresa nunca se
+// conecta, Add/Update/Cancel/Remove devolvem o código de erro da empresa e GetByKey não acha nada.
+using System;
+using System.Collections.Generic;
+
+namespace SAPbobsCOM
+{
+    public abstract class ObjetoDoSap
+    {
+        private readonly Company _empresa;
+
+        protected ObjetoDoSap(Company empresa)
+        {
+            _empresa = empresa;
+        }
+
+        protected int Falhar(string operacao)
+        {
+            return _empresa.Falhar($"{GetType().Name}.{operacao}: a empresa [{_empresa.CompanyDB}] não está conectada; a DI API do SAP Business One não está nesta máquina (substituto SAPbobsCOM).");
+        }
+
+        public int Add() => Falhar("Add");
+
+        public int Update() => Falhar("Update");
+
+        protected bool NaoAchou(object chave)
+        {
+            Falhar($"GetByKey({chave})");
+            return false;
+        }
+    }
+
+    /// <summary>Linhas de um objeto: a linha corrente guarda os valores, Add abre uma nova.</summary>
+    public abstract class Linhas
+    {
+        private readonly List<Dictionary<string, object>> _linhas = new List<Dictionary<string, object>> { new Dictionary<string, object>() };
+        private int _corrente;
+
+        public void Add()
+        {
+            _linhas.Add(new Dictionary<string, object>());
+            _corrente = _linhas.Count - 1;
+        }
+
+        public void SetCurrentLine(int lineNum) => _corrente = lineNum;
+
+        protected TV Get<TV>(string nome) => _linhas[_corrente].TryGetValue(nome, out var v) ? (TV)v : default;
+
+        protected void Set(string nome, object valor) => _linhas[_corrente][nome] = valor;
+    }
+
+    public class Documents : ObjetoDoSap
+    {
+        internal Documents(Company empresa) : base(empresa)
+        {
+        }
+
+        public Document_Lines Lines { get; } = new Document_Lines();
+        public DocumentsAdditionalExpenses Expenses { get; } = new DocumentsAdditionalExpenses();
+        public TaxExtension TaxExtension { get; } = new TaxExtension();
+        public UserFields UserFields { get; } = new UserFields();
+        public BoObjectTypes DocObjectCode { get; set; }
+        public BoDocumentTypes DocType { get; set; }
+        public string CardCode { get; set; }
+        public string CardName { get; set; }
+        public string ControlAccount { get; set; }
+        public string PaymentMethod { get; set; }
+        public int PaymentGroupCode { get; set; }
+        public string NumAtCard { get; set; }
+        public DateTime DocDate { get; set; }
+        public DateTime DocDueDate { get; set; }
+        public DateTime TaxDate { get; set; }
+        public int SalesPersonCode { get; set; }
+        public int BPL_IDAssignedToInvoice { get; set; }
+        public string Comments { get; set; }
+        public string JournalMemo { get; set; }
+        public string Project { get; set; }
+        public int SequenceCode { get; set; }
+        public string SequenceModel { get; set; }
+        public int SequenceSerial { get; set; }
+        public string SeriesString { get; set; }
+        public double DocTotal { get; set; }
+        public BoYesNoEnum ReserveInvoice { get; set; }
+        public BoYesNoEnum ReopenManuallyClosedOrCanceledDocument { get; set; }
+
+        public bool GetByKey(int docEntry) => NaoAchou(docEntry);
+
+        public Documents CreateCancellationDocument()
+        {
+            Falhar("CreateCancellationDocument");
+            return null;
+        }
+    }
+
+    public class Document_Lines : Linhas
+    {
+        public DocumentLinesBatchNumbers BatchNumbers { get; } = new DocumentLinesBatchNumbers();
+        public SerialNumbers SerialNumbers { get; } = new SerialNumbers();
+        public DocumentLinesAdditionalExpenses Expenses { get; } = new DocumentLinesAdditionalExpenses();
+        public WithholdingTaxLines WithholdingTaxLines { get; } = new WithholdingTaxLines();
+        public int BaseEntry { get => Get<int>(nameof(BaseEntry)); set => Set(nameof(BaseEntry), value); }
+        public int BaseLine { get => Get<int>(nameof(BaseLine)); set => Set(nameof(BaseLine), value); }
+        public int BaseType { get => Get<int>(nameof(BaseType)); set => Set(nameof(BaseType), value); }
+        public string ItemCode { get => Get<string>(nameof(ItemCode)); set => Set(nameof(ItemCode), value); }
+        public string ItemDescription { get => Get<string>(nameof(ItemDescription)); set => Set(nameof(ItemDescription), value); }
+        public double Quantity { get => Get<double>(nameof(Quantity)); set => Set(nameof(Quantity), value); }
+        public double Price { get => Get<double>(nameof(Price)); set => Set(nameof(Price), value); }
+        public double LineTotal { get => Get<double>(nameof(LineTotal)); set => Set(nameof(LineTotal), value); }
+        public string AccountCode { get => Get<string>(nameof(AccountCode)); set => Set(nameof(AccountCode), value); }
+        public string Usage { get => Get<string>(nameof(Usage)); set => Set(nameof(Usage), value); }
+        public string TaxCode { get => Get<string>(nameof(TaxCode)); set => Set(nameof(TaxCode), value); }
+        public string WarehouseCode { get => Get<string>(nameof(WarehouseCode)); set => Set(nameof(WarehouseCode), value); }
+        public string ProjectCode { get => Get<string>(nameof(ProjectCode)); set => Set(nameof(ProjectCode), value); }
+        public string CostingCode { get => Get<string>(nameof(CostingCode)); set => Set(nameof(CostingCode), value); }
+        public string CostingCode2 { get => Get<string>(nameof(CostingCode2)); set => Set(nameof(CostingCode2), value); }
+        public string CostingCode3 { get => Get<string>(nameof(CostingCode3)); set => Set(nameof(CostingCode3), value); }
+        public string CostingCode4 { get => Get<string>(nameof(CostingCode4)); set => Set(nameof(CostingCode4), value); }
+        public string CostingCode5 { get => Get<string>(nameof(CostingCode5)); set => Set(nameof(CostingCode5), value); }
+        public string CFOPCode { get => Get<string>(nameof(CFOPCode)); set => Set(nameof(CFOPCode), value); }
+        public string CSTCode { get => Get<string>(nameof(CSTCode)); set => Set(nameof(CSTCode), value); }
+        public BoYesNoEnum WTLiable { get => Get<BoYesNoEnum>(nameof(WTLiable)); set => Set(nameof(WTLiable), value); }
+    }
+
+    public class DocumentLinesBatchNumbers : Linhas
+    {
+        public string BatchNumber { get => Get<string>(nameof(BatchNumber)); set => Set(nameof(BatchNumber), value); }
+        public DateTime ExpiryDate { get => Get<DateTime>(nameof(ExpiryDate)); set => Set(nameof(ExpiryDate), value); }
+        public double Quantity { get => Get<double>(nameof(Quantity)); set => Set(nameof(Quantity), value); }
+    }
+
+    public class SerialNumbers : Linhas
+    {
+        public int SystemSerialNumber { get => Get<int>(nameof(SystemSerialNumber)); set => Set(nameof(SystemSerialNumber), value); }
+    }
+
+    public class DocumentLinesAdditionalExpenses : Linhas
+    {
+        public int ExpenseCode { get => Get<int>(nameof(ExpenseCode)); set => Set(nameof(ExpenseCode), value); }
+        public double LineTotal { get => Get<double>(nameof(LineTotal)); set => Set(nameof(LineTotal), value); }
+    }
+
+    public class DocumentsAdditionalExpenses : Linhas
+    {
+        public int ExpenseCode { get => Get<int>(nameof(ExpenseCode)); set => Set(nameof(ExpenseCode), value); }
+        public double LineTotal { get => Get<double>(nameof(LineTotal)); set => Set(nameof(LineTotal), value); }
+        public string TaxCode { get => Get<string>(nameof(TaxCode)); set => Set(nameof(TaxCode), value); }
+    }
+
+    public class WithholdingTaxLines : Linhas
+    {
+        public string WTCode { get => Get<string>(nameof(WTCode)); set => Set(nameof(WTCode), value); }
+        public double TaxableAmount { get => Get<double>(nameof(TaxableAmount)); set => Set(nameof(TaxableAmount), value); }
+        public double WTAmount { get => Get<double>(nameof(WTAmount)); set => Set(nameof(WTAmount), value); }
+    }
+
+    public class TaxExtension
+    {
+        public string NFRef { get; set; }
+        public string Incoterms { get; set; }
+        public string Vehicle { get; set; }
+        public string VehicleState { get; set; }
+        public string Carrier { get; set; }
+        public string PackDescription { get; set; }
+    }
+
+    public class JournalEntries : ObjetoDoSap
+    {
+        internal JournalEntries(Company empresa) : base(empresa)
+        {
+        }
+
+        public JournalEntries_Lines Lines { get; } = new JournalEntries_Lines();
+        public UserFields UserFields { get; } = new UserFields();
+        public string Memo { get; set; }
+        public DateTime DueDate { get; set; }
+        public DateTime ReferenceDate { get; set; }
+        public DateTime TaxDate { get; set; }
+
+        public bool GetByKey(int transId) => NaoAchou(transId);
+
+        public int Cancel() => Falhar("Cancel");
+    }
+
+    public class JournalEntries_Lines : Linhas
+    {
+        public string AccountCode { get => Get<string>(nameof(AccountCode)); set => Set(nameof(AccountCode), value); }
+        public string ShortName { get => Get<string>(nameof(ShortName)); set => Set(nameof(ShortName), value); }
+        public double Debit { get => Get<double>(nameof(Debit)); set => Set(nameof(Debit), value); }
+        public double Credit { get => Get<double>(nameof(Credit)); set => Set(nameof(Credit), value); }
+        public DateTime DueDate { get => Get<DateTime>(nameof(DueDate)); set => Set(nameof(DueDate), value); }
+        public DateTime TaxDate { get => Get<DateTime>(nameof(TaxDate)); set => Set(nameof(TaxDate), value); }
+        public DateTime ReferenceDate1 { get => Get<DateTime>(nameof(ReferenceDate1)); set => Set(nameof(ReferenceDate1), value); }
+        public string LineMemo { get => Get<string>(nameof(LineMemo)); set => Set(nameof(LineMemo), value); }
+        public int BPLID { get => Get<int>(nameof(BPLID)); set => Set(nameof(BPLID), value); }
+        public string ProjectCode { get => Get<string>(nameof(ProjectCode)); set => Set(nameof(ProjectCode), value); }
+        public string CostingCode { get => Get<string>(nameof(CostingCode)); set => Set(nameof(CostingCode), value); }
+        public string CostingCode2 { get => Get<string>(nameof(CostingCode2)); set => Set(nameof(CostingCode2), value); }
+        public string CostingCode3 { get => Get<string>(nameof(CostingCode3)); set => Set(nameof(CostingCode3), value); }
+        public string CostingCode4 { get => Get<string>(nameof(CostingCode4)); set => Set(nameof(CostingCode4), value); }
+        public string CostingCode5 { get => Get<string>(nameof(CostingCode5)); set => Set(nameof(CostingCode5), value); }
+    }
+
+    /// <summary>Campos de usuário (U_...) de um objeto: Fields.Item("U_X").Value.</summary>
+    public class UserFields
+    {
+        public Fields Fields { get; } = new Fields();
+    }
+
+    public class Fields
+    {
+        private readonly List<Field> _campos = new List<Field>();
+
+        public Field Item(object indice)
+        {
+            if (indice is string nome)
+            {
+                var campo = _campos.Find(c => c.Name == nome);
+                if (campo == null)
+                {
+                    campo = new Field(nome);
+                    _campos.Add(campo);
+                }
+                return campo;
+            }
+            return _campos[Convert.ToInt32(indice)];
+        }
+    }
+
+    public class Field
+    {
+        internal Field(string nome)
+        {
+            Name = nome;
+        }
+
+        public string Name { get; }
+        public object Value { get; set; }
+    }
+
+    public class Items : ObjetoDoSap
+    {
+        internal Items(Company empresa) : base(empresa)
+        {
+        }
+
+        public int ProductSource { get; set; }
+
+        public bool GetByKey(string itemCode) => NaoAchou(itemCode);
+    }
+
+    public class BusinessPartners : ObjetoDoSap
+    {
+        internal BusinessPartners(Company empresa) : base(empresa)
+        {
+        }
+
+        public bool GetByKey(string cardCode) => NaoAchou(cardCode);
+    }
+
+    public class AlternateCatNum : ObjetoDoSap
+    {
+        internal AlternateCatNum(Company empresa) : base(empresa)
+        {
+        }
+    }
+
+    public class UserTablesMD : ObjetoDoSap
+    {
+        internal UserTablesMD(Company empresa) : base(empresa)
+        {
+        }
+
+        public string TableName { get; set; }
+        public string TableDescription { get; set; }
+        public BoUTBTableType TableType { get; set; }
+
+        public bool GetByKey(string tableName) => NaoAchou(tableName);
+
+        public int Remove() => Falhar("Remove");
+    }
+
+    public class UserFieldsMD : ObjetoDoSap
+    {
+        internal UserFieldsMD(Company empresa) : base(empresa)
+        {
+        }
+
+        public ValidValuesMD ValidValues { get; } = new ValidValuesMD();
+        public string TableName { get; set; }
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public BoFieldTypes Type { get; set; }
+        public BoFldSubTypes SubType { get; set; }
+        public int EditSize { get; set; }
+        public BoYesNoEnum Mandatory { get; set; }
+        public string LinkedTable { get; set; }
+    }
+
+    public class ValidValuesMD : Linhas
+    {
+        public string Value { get => Get<string>(nameof(Value)); set => Set(nameof(Value), value); }
+        public string Description { get => Get<string>(nameof(Description)); set => Set(nameof(Description), value); }
+    }
+
+    public class UserObjectsMD : ObjetoDoSap
+    {
+        internal UserObjectsMD(Company empresa) : base(empresa)
+        {
+        }
+
+        public UserObjectMD_FormColumns FormColumns { get; } = new UserObjectMD_FormColumns();
+        public UserObjectMD_FindColumns FindColumns { get; } = new UserObjectMD_FindColumns();
+        public string Code { get; set; }
+        public string Name { get; set; }
+        public string TableName { get; set; }
+        public BoUDOObjType ObjectType { get; set; }
+        public BoYesNoEnum CanCancel { get; set; }
+        public BoYesNoEnum CanClose { get; set; }
+        public BoYesNoEnum CanCreateDefaultForm { get; set; }
+        public BoYesNoEnum EnableEnhancedForm { get; set; }
+        public BoYesNoEnum CanDelete { get; set; }
+        public BoYesNoEnum CanYearTransfer { get; set; }
+        public BoYesNoEnum ManageSeries { get; set; }
+        public BoYesNoEnum CanFind { get; set; }
+        public string FormSRF { get; set; }
+
+        public bool GetByKey(string code) => NaoAchou(code);
+
+        public int Remove() => Falhar("Remove");
+    }
+
+    public class UserObjectMD_FormColumns : Linhas
+    {
+        public string FormColumnAlias { get => Get<string>(nameof(FormColumnAlias)); set => Set(nameof(FormColumnAlias), value); }
+        public string FormColumnDescription { get => Get<string>(nameof(FormColumnDescription)); set => Set(nameof(FormColumnDescription), value); }
+        public int SonNumber { get => Get<int>(nameof(SonNumber)); set => Set(nameof(SonNumber), value); }
+    }
+
+    public class UserObjectMD_FindColumns : Linhas
+    {
+        public string ColumnAlias { get => Get<string>(nameof(ColumnAlias)); set => Set(nameof(ColumnAlias), value); }
+        public string ColumnDescription { get => Get<string>(nameof(ColumnDescription)); set => Set(nameof(ColumnDescription), value); }
+    }
+
+    public class UserQueries : ObjetoDoSap
+    {
+        internal UserQueries(Company empresa) : base(empresa)
+        {
+        }
+
+        public string QueryDescription { get; set; }
+        public string Query { get; set; }
+        public int QueryCategory { get; set; }
+
+        public bool GetByKey(int internalKey, int queryCategory) => NaoAchou($"{internalKey}, {queryCategory}");
+    }
+
+    public class QueryCategories : ObjetoDoSap
+    {
+        internal QueryCategories(Company empresa) : base(empresa)
+        {
+        }
+
+        public string Name { get; set; }
+    }
+
+    public class FormattedSearches : ObjetoDoSap
+    {
+        internal FormattedSearches(Company empresa) : base(empresa)
+        {
+        }
+
+        public string FormID { get; set; }
+        public string ItemID { get; set; }
+        public string ColumnID { get; set; }
+        public BoFormattedSearchActionEnum Action { get; set; }
+        public int QueryID { get; set; }
+
+        public bool GetByKey(int index) => NaoAchou(index);
+    }
+
+    /// <summary>Consulta SQL pela empresa: sem conexão, DoQuery falha como na DI API.</summary>
+    public class Recordset : ObjetoDoSap
+    {
+        internal Recordset(Company empresa) : base(empresa)
+        {
+            _empresa = empresa;
+        }
+
+        private readonly Company _empresa;
+
+        public bool EoF => true;
+        public Fields Fields { get; } = new Fields();
+
+        public void DoQuery(string queryStr) => throw _empresa.SemConexao();
+    }
+
+    public class CompanyService
+    {
+        private readonly Company _empresa;
+
+        internal CompanyService(Company empresa)
+        {
+            _empresa = empresa;
+        }
+
+        public GeneralService GetGeneralService(string serviceCode) => new GeneralService(_empresa, serviceCode);
+    }
+
+    /// <summary>Serviço de um objeto de usuário (UDO): os dados são montados, mas nada é lido nem gravado.</summary>
+    public class GeneralService
+    {
+        private readonly Company _empresa;
+        private readonly string _codigo;
+
+        internal GeneralService(Company empresa, string codigo)
+        {
+            _empresa = empresa;
+            _codigo = codigo;
+        }
+
+        public object GetDataInterface(GeneralServiceDataInterfaces tipo)
+        {
+            return tipo == GeneralServiceDataInterfaces.gsGeneralData ? new GeneralData() : (object)new GeneralDataParams();
+        }
+
+        public GeneralData GetByParams(GeneralDataParams parametros) => throw _empresa.SemConexao();
+
+        public GeneralDataParams Add(GeneralData dados) => throw _empresa.SemConexao();
+    }
+
+    public class GeneralData
+    {
+        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+
+        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+    }
+
+    public class GeneralDataParams
+    {
+        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+
+        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+    }
+}
