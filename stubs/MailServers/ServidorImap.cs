@@ -87,7 +87,7 @@ namespace MailServers
                 }
                 else if (comando == "SELECT" || comando == "EXAMINE")
                 {
-                    if (!Argumentos(argumentos).FirstOrDefault().Equals("INBOX", StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(Argumentos(argumentos).FirstOrDefault(), "INBOX", StringComparison.OrdinalIgnoreCase))
                     {
                         conexao.Escrever($"{tag} NO Só existe a INBOX");
                         continue;
