@@ -1,10 +1,11 @@
 // Substituto do FastReport .NET. O FastReport é um renderizador e não está aqui: este Report guarda o
 // layout (.frx) que o produto carrega e os dados que ele registra, "prepara" o relatório como linhas
 // de texto (cada fonte de dados habilitada e as suas linhas) e as entrega à exportação em PDF.
-// Não desenha o layout, não tem pré-visualização nem impressora.
+// Não desenha o layout nem manda nada à impressora; a pré-visualização abre o PDF.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -91,8 +92,13 @@ namespace FastReport
         public void PrintPrepared(PrinterSettings printerSettings) =>
             throw new NotSupportedException($"O FastReport não está nesta máquina: não há como imprimir em [{printerSettings?.PrinterName}].");
 
-        public void Show() =>
-            throw new NotSupportedException("O FastReport não está nesta máquina: não há pré-visualização; exporte o relatório em PDF.");
+        /// <summary>Sem a pré-visualização do FastReport: abre o PDF do relatório preparado no visualizador do sistema.</summary>
+        public void Show()
+        {
+            var pdf = Path.Combine(Path.GetTempPath(), $"Relatorio{DateTime.Now:yyyyMMddHHmmssfff}.pdf");
+            new Export.Pdf.PDFExport().Export(this, pdf);
+            Process.Start(new ProcessStartInfo(pdf) { UseShellExecute = true });
+        }
 
         public void Clear()
         {
