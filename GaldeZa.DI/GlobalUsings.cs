@@ -2,3 +2,7 @@
 global using TaxOne.Tipos;
 // 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
 global using MessagePart = OpenPop.Mime.MessagePart;
+global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
+global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
+global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
+global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
