@@ -26,7 +26,8 @@ namespace Obberel.DI
             _nome = name;
             Connection = connection;
             if (connection.State != ConnectionState.Open) connection.Open();
-            if (inTransaction) Transaction = connection.BeginTransaction();
+            // Dentro de um TransactionScope a conexão já entra na transação dele.
+            if (inTransaction && System.Transactions.Transaction.Current == null) Transaction = connection.BeginTransaction();
         }
 
         private TransManager(TransManager raiz)

@@ -1,12 +1,45 @@
 using System;
 using System.Linq;
+using GaldeZa.DI.TabelasTemporarias;
 using Obberel.DI;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class ObberelDbTests
     {
+        private static void NoServidor(DbServerType tipo, Action acao)
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            Connection.Instance.ConnectionParameter = new ConnectionParameter { DbServerType = tipo, Database = "SBO_TaxOne" };
+            try { acao(); }
+            finally { Connection.Instance.ConnectionParameter = anterior; }
+        }
+
+        [Theory]
+        [InlineData(DbServerType.SqlServer2008, "CREATE TABLE")]
+        [InlineData(DbServerType.Hana, "CREATE COLUMN TABLE")]
+        public void A_atualizacao_do_banco_cria_a_tabela_que_falta_e_acrescenta_so_os_campos_que_faltam(DbServerType tipo, string criacao)
+        {
+            NoServidor(tipo, () =>
+            {
+                var tabela = new MVF5 { DBName = "SBO_TaxOne" };
+
+                var criar = DataBaseAdapter.GetTableCommands(tabela, false, c => false).Single().Item1;
+                Assert.StartsWith(criacao, criar);
+                Assert.Contains("MVF5", criar);
+                Assert.Contains("Computador", criar);
+
+                var alterar = DataBaseAdapter.GetTableCommands(tabela, true, c => c != MVF5.FieldsName.TaxSum).Single().Item1;
+                Assert.StartsWith("ALTER TABLE", alterar);
+                Assert.Contains("TaxSum", alterar);
+                Assert.DoesNotContain("Computador", alterar);
+
+                Assert.Empty(DataBaseAdapter.GetTableCommands(tabela, true, c => true));
+            });
+        }
+
         private static StoredProcedure Procedure(bool onlyCreate = false) =>
             new StoredProcedure("sp_Teste", "spTeste") { Assembly = typeof(ObberelDbTests).Assembly, OnlyCreate = onlyCreate };
 
