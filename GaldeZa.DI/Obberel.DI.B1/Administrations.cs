@@ -39,6 +39,11 @@ namespace Obberel.DI.B1.Administrations
 
         public Administration() : base("OADM", false) { }
 
+        public Administration(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
         public string CompnyName => m_CompnyName.GetString();
 
         public eYesNo MltpBrnchs => YesNoClass.ToYesNo(m_MltpBrnchs.GetString());
@@ -60,6 +65,11 @@ namespace Obberel.DI.B1.Usages
         private readonly TableAdapterField m_Usage = new TableAdapterField(FieldsName.Usage, "Utilização", 100);
 
         public Usage() : base("OUSG", false) { }
+
+        public Usage(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
 
         public int ID => m_ID.GetInt32();
 

@@ -14,7 +14,7 @@ namespace Obberel.DI.B1.Helpers
     /// <summary>Leitura das tabelas do SAP Business One no banco da empresa (companyDb).</summary>
     public static class B1Helper
     {
-        public static List<T> GetAll<T>(string companyDb, params KeyValuePair<string, object>[] filters) where T : TableAdapter, new()
+        public static List<T> GetAll<T>(this string companyDb, params KeyValuePair<string, object>[] filters) where T : TableAdapter, new()
         {
             var table = new T { DBName = companyDb };
             var query = new TableQuery(table, false);

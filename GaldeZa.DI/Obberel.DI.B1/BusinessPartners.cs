@@ -16,6 +16,22 @@ namespace Obberel.DI.B1.BusinessPartners
         advsShipTo = S
     }
 
+    /// <summary>Tipo do parceiro (OCRD.CardType): cliente, fornecedor ou cliente potencial.</summary>
+    public enum eCardType
+    {
+        C = 'C',
+        Customer = C,
+        cCustomer = C,
+        eCustomer = C,
+        S = 'S',
+        Supplier = S,
+        cSupplier = S,
+        eSupplier = S,
+        L = 'L',
+        Lead = L,
+        cLid = L
+    }
+
     /// <summary>Parceiro de negócio do SAP Business One (tabela OCRD).</summary>
     public class BusinessPartner : TableAdapter
     {
@@ -95,6 +111,11 @@ namespace Obberel.DI.B1.BusinessPartners
 
         public BusinessPartnerFiscalID() : base("CRD7", false) { }
 
+        public BusinessPartnerFiscalID(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
         public string CardCode => m_CardCode.GetString();
         public string Address => m_Address.GetString();
         public string TaxId0 => m_TaxId0.GetString();
@@ -140,6 +161,11 @@ namespace Obberel.DI.B1.BusinessPartners
 
         public BusinessPartnerAddress() : base("CRD1", false) { }
 
+        public BusinessPartnerAddress(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
         public string CardCode => m_CardCode.GetString();
         public string Address => m_Address.GetString();
         public string AddrType => m_AddrType.GetString();
@@ -152,5 +178,38 @@ namespace Obberel.DI.B1.BusinessPartners
         public string County => m_County.GetString();
         public string State => m_State.GetString();
         public string Country => m_Country.GetString();
+    }
+
+    /// <summary>Pessoa de contato do parceiro (tabela OCPR).</summary>
+    public class BusinessPartnerContact : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string CntctCode = "CntctCode";
+            public static readonly string CardCode = "CardCode";
+            public static readonly string Name = "Name";
+            public static readonly string E_MailL = "E_MailL";
+            public static readonly string Active = "Active";
+        }
+
+        private readonly TableAdapterField m_CntctCode = new TableAdapterField(FieldsName.CntctCode, "Contato", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Parceiro", 15);
+        private readonly TableAdapterField m_Name = new TableAdapterField(FieldsName.Name, "Nome", 50);
+        private readonly TableAdapterField m_E_MailL = new TableAdapterField(FieldsName.E_MailL, "E-mail", 100);
+        private readonly TableAdapterField m_Active = new TableAdapterField(FieldsName.Active, "Ativo", 1);
+
+        public BusinessPartnerContact() : base("OCPR", false) { }
+
+        public BusinessPartnerContact(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public int CntctCode => m_CntctCode.GetInt32();
+        public string CardCode => m_CardCode.GetString();
+        public string Name => m_Name.GetString();
+        public string E_MailL => m_E_MailL.GetString();
+
+        public bool IsActive() => m_Active.GetString() != "N";
     }
 }

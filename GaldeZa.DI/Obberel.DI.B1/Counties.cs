@@ -22,6 +22,11 @@ namespace Obberel.DI.B1.Counties
 
         public County() : base("OCNT", false) { }
 
+        public County(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
         public int AbsId => m_AbsId.GetInt32();
         public string Code => m_Code.GetString();
         public string Name => m_Name.GetString();
@@ -48,6 +53,11 @@ namespace Obberel.DI.B1.Countries
         private readonly TableAdapterField m_CntCodNum = new TableAdapterField(FieldsName.CntCodNum, "Código numérico", 10);
 
         public Country() : base("OCRY", false) { }
+
+        public Country(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
 
         public string Code => m_Code.GetString();
         public string Name => m_Name.GetString();
