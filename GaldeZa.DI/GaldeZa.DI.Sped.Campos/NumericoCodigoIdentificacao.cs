@@ -1,0 +1,28 @@
+using System;
+
+namespace GaldeZa.DI.Sped.Campos
+{
+    /// <summary>
+    /// Código numérico (CST, CFOP, código de município, CNPJ...): só os dígitos, completados com
+    /// zeros à esquerda até o tamanho. Vazio sai vazio, ou só zeros quando o campo é obrigatório.
+    /// </summary>
+    public class NumericoCodigoIdentificacao : Campo
+    {
+        public NumericoCodigoIdentificacao(string name, short length = 0, bool isMandatory = false)
+        {
+            Name = name;
+            Length = length;
+            IsMandatory = isMandatory;
+        }
+
+        public override string ToString()
+        {
+            if (IsEmpty)
+                return IsMandatory ? new string('0', Math.Max((int)Length, 1)) : string.Empty;
+
+            var texto = SomenteDigitos(Value is Enum ? Convert.ToInt64(Value).ToString() : Value.ToString());
+
+            return Length > 0 ? texto.PadLeft(Length, '0') : texto;
+        }
+    }
+}

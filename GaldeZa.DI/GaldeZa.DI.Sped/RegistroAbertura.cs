@@ -1,0 +1,31 @@
+using GaldeZa.DI.Sped.Campos;
+
+namespace GaldeZa.DI.Sped
+{
+    /// <summary>
+    /// Registro de abertura de bloco (x001): IND_MOV 0 quando o bloco tem dados, 1 quando não tem.
+    /// </summary>
+    public abstract class RegistroAbertura : Registro
+    {
+        private readonly Numerico _indicadorMovimento = new Numerico("IND_MOV", 1, true, false, 0);
+
+        protected RegistroAbertura(string numeroRegistro) : base(numeroRegistro)
+        {
+            AddField(_indicadorMovimento);
+        }
+
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            AppendLineIndicadorMovimento(stringBuilder, (short)(Registros.Count > 0 ? 0 : 1));
+
+            foreach (var registro in Registros)
+                registro.Append(stringBuilder, chaveRegistroSuperior);
+        }
+
+        protected void AppendLineIndicadorMovimento(IStringBuilder stringBuilder, short indicadorMovimento = 0)
+        {
+            _indicadorMovimento.Value = indicadorMovimento;
+            AppendLine(stringBuilder);
+        }
+    }
+}
