@@ -1,3 +1,7 @@
 // Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.
 global using TaxOne.Tipos;
 global using CamposFileHelper = GaldeZa.DI.Sped.Campos.CamposFileHelper;
+global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
+global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
+global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
+global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
