@@ -49,6 +49,17 @@ namespace GaldeZa.DI.Sped.Campos
             return DateTime.Parse(texto, new CultureInfo("pt-BR"));
         }
 
+        /// <summary>Data no formato dado; vazia, só zeros quando <paramref name="zerosQuandoVazia"/>.</summary>
+        protected static string FormatarData(object value, string formato, bool zerosQuandoVazia)
+        {
+            var data = ToDate(value);
+
+            if (data == null)
+                return zerosQuandoVazia ? new string('0', formato.Length) : string.Empty;
+
+            return data.Value.ToString(formato, CultureInfo.InvariantCulture);
+        }
+
         /// <summary>Número com <paramref name="casas"/> decimais e vírgula, sem separador de milhar.</summary>
         protected static string FormatarNumero(decimal valor, int casas) =>
             Math.Round(valor, casas, MidpointRounding.AwayFromZero).ToString("F" + casas, CultureInfo.InvariantCulture).Replace('.', ',');

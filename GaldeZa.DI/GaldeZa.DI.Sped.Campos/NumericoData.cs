@@ -13,15 +13,7 @@ namespace GaldeZa.DI.Sped.Campos
             FormatoData = "ddMMyyyy";
         }
 
-        public override string ToString()
-        {
-            var data = ToDate(Value);
-
-            if (data == null)
-                return IsMandatory ? new string('0', FormatoData.Length) : string.Empty;
-
-            return data.Value.ToString(FormatoData);
-        }
+        public override string ToString() => FormatarData(Value, FormatoData, IsMandatory);
     }
 
     /// <summary>
