@@ -33,8 +33,8 @@ namespace TaxOne.Tipos
             if (destino.IsEnum)
             {
                 if (texto != null && !int.TryParse(texto, out _))
-                    return Enum.Parse(destino, texto.Trim(), true);
-                return Enum.ToObject(destino, Convert.ChangeType(value, Enum.GetUnderlyingType(destino), CultureInfo.CurrentCulture));
+                    return System.Enum.Parse(destino, texto.Trim(), true);
+                return System.Enum.ToObject(destino, Convert.ChangeType(value, System.Enum.GetUnderlyingType(destino), CultureInfo.CurrentCulture));
             }
 
             if (destino == typeof(bool) && texto != null)
@@ -49,8 +49,8 @@ namespace TaxOne.Tipos
             if (texto != null)
                 texto = texto.Trim();
 
-            if (value is Enum && destino != typeof(string))
-                value = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
+            if (value is System.Enum && destino != typeof(string))
+                value = Convert.ChangeType(value, System.Enum.GetUnderlyingType(value.GetType()));
 
             return Convert.ChangeType(texto ?? value, destino, CultureInfo.CurrentCulture);
         }

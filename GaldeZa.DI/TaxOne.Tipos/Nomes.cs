@@ -1,3 +1,31 @@
-// GaldeZa.Tipos é a mesma biblioteca que TaxOne.Tipos: os "using GaldeZa.Tipos" chegam a ela
-// pelas linhas de GlobalUsings.cs.
+// GaldeZa.Tipos é a mesma biblioteca que TaxOne.Tipos: os "using GaldeZa.Tipos..." chegam a ela
+// pelas linhas de GlobalUsings.cs. Os demais nomes são os que os arquivos abrem com "using".
 namespace GaldeZa.Tipos { }
+namespace GaldeZa.Tipos.Log { }
+namespace GaldeZa.Tipos.Extentions { }
+namespace GaldeZa.Tipos.Utilitarios { }
+namespace GaldeZa.Tipos.Utils { }
+namespace GaldeZa.Tipos.SpedFiscal { }
+namespace GaldeZa.Tipos.Enumeradores { }
+namespace GaldeZa.Tipos.Interop.Enumerador.Sped { }
+namespace TaxOne.Tipos.Extentions { }
+namespace TaxOne.Tipos.estruturas { }
+namespace TaxOne.Tipos.Temos { }
+namespace TaxOne.Tipos.Produto { }
+namespace TaxOne.Tipos.Extensao { }
+namespace TaxOne.Tipos.ExceptionCustomizada { }
+namespace TaxOne.Tipos.Enum { }
+namespace TaxOne.Tipos.DataTypes { }
+namespace TaxOne.Tipos.Configuracao { }
+namespace TaxOne.Tipos.ComunsExtentions { }
+namespace TaxOne.Tipos.BuscaEmLotes { }
+namespace TaxOne.Tipos.Banners { }
+namespace TaxOne.Utility { }
+namespace TaxOne.Utils.ExtensionMethods { }
+namespace GaldeZa.Comum.Extensions { }
+namespace GaldeZa.Comum.Sped { }
+namespace GaldeZa.Comum.Tax { }
+namespace GaldeZa.Comum.PisCofins.Settings { }
+namespace GaldeZa.Comum.Calculadoras { }
+namespace GaldeZa.Comum.Abstractions.TipoEscriturado { }
+namespace GaldeZa.Comum.Abstractions.SituacaoCreditoPresumido { }

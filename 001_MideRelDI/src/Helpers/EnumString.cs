@@ -8,7 +8,7 @@ namespace GaldeZa.DI.Helpers
     {
         #region Métodos Extension
 
-        public static string ObterDescricao(this Enum classeEnum)
+        public static string ObterDescricao(this System.Enum classeEnum)
         {
             var camposDoEnum = ObterCampos(classeEnum);
             var atributos = ObterAtributos<DescriptionAttribute>(camposDoEnum);
@@ -18,7 +18,7 @@ namespace GaldeZa.DI.Helpers
         #endregion
 
 
-        public static FieldInfo ObterCampos(Enum enumeravel) =>
+        public static FieldInfo ObterCampos(System.Enum enumeravel) =>
             enumeravel.GetType().GetField(enumeravel.ToString());
 
         public static T[] ObterAtributos<T>(FieldInfo camposDoEnum)
