@@ -7,3 +7,4 @@ global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
 global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
 // 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
 global using MessagePart = OpenPop.Mime.MessagePart;
+global using TaxOne.Tipos.Log;
