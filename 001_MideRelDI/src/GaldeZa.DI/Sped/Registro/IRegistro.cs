@@ -22,34 +22,9 @@ namespace GaldeZa.DI.Sped
         void Append(IStringBuilder stringBuilder, EquipamentoEcf equipamentoEcf);
     }
 
-    public interface IRegistroEstabelecimento : IRegistro
-    {
-        void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento);
-    }
-
     public interface IRegistroFilho : IRegistro
     {
         void Append(IStringBuilder stringBuilder, IEnumerable<object> registros);
-    }
-
-    public interface IRegistroIParticipante : IRegistro
-    {
-        void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento, Participante participante);
-    }
-
-    public interface IRegistroItem : IRegistro
-    {
-        void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento, Item item);
-    }
-
-    public interface IRegistroMovimentoFilho : IRegistro
-    {
-        void Append(IStringBuilder stringBuilder, List<Movimento> movimentos);
-    }
-
-    public interface IRegistroMovimentoPai : IRegistro
-    {
-        IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }
     }
 
     public interface IRegistroReducaoZ : IRegistro
