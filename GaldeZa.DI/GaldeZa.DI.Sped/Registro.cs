@@ -35,7 +35,7 @@ namespace GaldeZa.DI.Sped
 
         public char Delimiter { get; set; } = '|';
 
-        public string NewLineCharacter { get; set; } = "\r\n";
+        public string NewLineCharacter { get; set; } = "\n";
 
         public T AddField<T>(T campo) where T : ICampo
         {
