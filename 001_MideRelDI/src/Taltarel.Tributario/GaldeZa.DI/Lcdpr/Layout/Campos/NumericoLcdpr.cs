@@ -82,7 +82,7 @@ namespace GaldeZa.DI.Lcdpr.Layout.Campos
 
     internal class NumericoMesAnoLcpr : Campo
     {
-        private readonly Tipos.Log.ILog _log = Tipos.Log.LogFactory.GetLog<NumericoMesAnoLcpr>();
+        private readonly TaxOne.Tipos.Log.ILog _log = TaxOne.Tipos.Log.LogFactory.GetLog<NumericoMesAnoLcpr>();
 
         public NumericoMesAnoLcpr(string mame, bool isMandatory = true)
         {
@@ -106,7 +106,7 @@ namespace GaldeZa.DI.Lcdpr.Layout.Campos
     /// </summary>
     public class NumericoDataLcdpr : Campo
     {
-        private readonly Tipos.Log.ILog _log = Tipos.Log.LogFactory.GetLog<Sped.Campos.NumericoData>();
+        private readonly TaxOne.Tipos.Log.ILog _log = TaxOne.Tipos.Log.LogFactory.GetLog<Sped.Campos.NumericoData>();
 
         /// <summary>Construtor responsável por montar um campo numérico.
         /// </summary>
