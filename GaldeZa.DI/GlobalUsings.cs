@@ -1,3 +1,10 @@
 // Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.
 global using TaxOne.Tipos;
+global using CamposFileHelper = GaldeZa.DI.Sped.Campos.CamposFileHelper;
+global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
+global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
+global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
+global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
+// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
+global using MessagePart = OpenPop.Mime.MessagePart;
 global using TaxOne.Tipos.Log;
