@@ -1,9 +1,12 @@
+using GaldeZa.Dominio.Sbo.Empresas;
+
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades
 {
     /// <summary>
     /// Entidade (estabelecimento) configurada no produto, como os repositórios a leem da tabela Entidade.
+    /// Cada entidade aponta para a empresa do SAP Business One (CompanyDb) de onde vêm os seus documentos.
     /// </summary>
-    public class Entidade
+    public class Entidade : IEmpresaDoSap
     {
         public int ID { get; set; }
         public string RazaoSocial { get; set; }

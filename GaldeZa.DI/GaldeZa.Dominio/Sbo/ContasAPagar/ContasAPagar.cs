@@ -10,6 +10,7 @@ namespace GaldeZa.Dominio.Sbo.ContasAPagar
     {
         public int DocEntry { get; set; }
         public int DocNum { get; set; }
+        public DateTime DocDate { get; set; }
         public DateTime TaxDate { get; set; }
         public decimal DocTotal { get; set; }
         public string Comments { get; set; }

@@ -63,6 +63,11 @@ namespace GaldeZa.Dominio.Sbo.Documentos
         public string TaxId0 { get; set; }
         public string TaxId1 { get; set; }
         public string TaxId4 { get; set; }
+        public string Carrier { get; set; }
+        public string Vehicle { get; set; }
+        public string QoP { get; set; }
+        public decimal NetWeight { get; set; }
+        public decimal GrsWeight { get; set; }
     }
 
     public class IdDoDocumento

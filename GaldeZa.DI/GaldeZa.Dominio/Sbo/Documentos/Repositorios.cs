@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GaldeZa.Dominio.Sbo.Documentos.Filtros;
 using GaldeZa.Dominio.Sbo.Empresas;
 
 namespace GaldeZa.Dominio.Sbo.Documentos
@@ -6,6 +7,9 @@ namespace GaldeZa.Dominio.Sbo.Documentos
     public interface ITodosOsDocumentosDoSap
     {
         DocumentoDoSap ObterDocumentoDoSapPor(IEmpresaDoSap empresa, int docEntry, int objType);
+
+        /// <summary>As filiais (BPLId) que têm documentos dos tipos e do período dos filtros.</summary>
+        List<int> ObterBplIdsComDocumentos(IEmpresaDoSap empresa, FiltroDocumentoSapPorTipo filtroPorTipo, FiltroDocumentoSapPorData filtroPorData);
     }
 
     public interface ITodosOsImpostosDoDocumentoDoSap

@@ -43,6 +43,11 @@ namespace GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP
         public string Municipio { get; set; }
         public string CodigoIBGE { get; set; }
         public string SimplesNacional { get; set; }
+        public string Endereco { get; set; }
+        public string NumeroEndereco { get; set; }
+        public string Bairro { get; set; }
+        public string CEP { get; set; }
+        public string CodigoArea { get; set; }
 
         public int NumeroDaLinha { get; set; }
         public string ItemCode { get; set; }
@@ -60,10 +65,14 @@ namespace GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP
         public decimal ValorImposto { get; set; }
         public decimal AliqImposto { get; set; }
         public decimal BaseSum { get; set; }
+        public decimal ValorIsento { get; set; }
+        public decimal U_TotalBL { get; set; }
 
         /// <summary>Valor da linha antes do desconto do documento: quantidade vezes preço.</summary>
         public decimal ValorAntesDoDesconto => Quantity * Price;
 
         public List<ImpostoRetido> LinhasImpostosRetidos { get; set; } = new List<ImpostoRetido>();
+
+        public Dictionary<string, object> CamposDeUsuario { get; set; } = new Dictionary<string, object>();
     }
 }

@@ -23,6 +23,7 @@ using GaldeZa.Dominio.Extensions;
 using GaldeZa.Dominio.Sbo.Documentos;
 using GaldeZa.Dominio.Sbo.Empresas;
 using GaldeZa.Dominio.Sbo.Produtos;
+using ItemPropriedade = GaldeZa.DI.Convenio.Convenio201_2017.ItemPropriedade;
 using GaldeZa.DI.FiscalRepotsFormats;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Repositories;
