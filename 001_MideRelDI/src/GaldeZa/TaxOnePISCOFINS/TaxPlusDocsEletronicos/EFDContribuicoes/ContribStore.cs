@@ -64,6 +64,7 @@ using GaldeZa.DI.PisCofins.Settings.ConfiguracoesAjustesContribuicaoPISCOFINS;
 using GaldeZa.DI.PisCofins.Settings.RateioProporcional;
 using GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa;
 using GaldeZa.DI.PisCofins.Settings.Repository.NaturezaTipoCredito;
+using Entidade = GaldeZa.DI.Entidades.Entidade;
 
 namespace GaldeZa.DI.EFDContribuicoes
 {

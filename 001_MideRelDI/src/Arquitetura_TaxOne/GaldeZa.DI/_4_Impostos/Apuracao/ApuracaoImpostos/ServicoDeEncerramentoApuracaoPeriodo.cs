@@ -17,6 +17,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     using GaldeZa.Dominio.AjusteApuracaoMov;
     using GaldeZa.Dominio.Apuracao;
     using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
+    using Entidade = GaldeZa.DI.Entidades.Entidade;
     using TaxOne.Ecf.UI;
     using TaxOne.Tipos;
 

@@ -17,6 +17,7 @@ using GaldeZa.DI.Sped.Models;
 using TaxOne.Ecf.UI;
 using TaxOne.Tipos;
 using GaldeZa.DI.Sped.Repositories;
+using Movimento = GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.Movimento;
 
 namespace GaldeZa.DI.IN86.Infra {
     public class CargaDeDados : ICargaDeDados {

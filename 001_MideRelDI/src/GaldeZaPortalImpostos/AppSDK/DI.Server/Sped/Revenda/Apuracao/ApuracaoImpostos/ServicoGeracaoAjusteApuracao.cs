@@ -1,4 +1,5 @@
 using ConfiguracaoImposto_An = GaldeZa.DI.Impostos.MovimentoAjusteVinculado;
+using Movimento = GaldeZa.DI.Sped.Movimento;
 
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
