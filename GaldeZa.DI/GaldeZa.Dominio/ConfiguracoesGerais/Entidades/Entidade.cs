@@ -30,5 +30,7 @@ namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades
         public int BusinessPlaceId { get; set; }
         public string CompanyDb { get; set; }
         public int MatrizConsolidadora { get; set; }
+        /// <summary>Se a natureza da receita dos itens vem da inscrição por CST em vez do cadastro do item.</summary>
+        public bool ConsiderarNaturezaPorCst { get; set; }
     }
 }

@@ -25,6 +25,40 @@ namespace GaldeZa.Dominio.Sbo.LancamentosContabeis
         public decimal Credit { get; set; }
     }
 
+    /// <summary>
+    /// Linha de lançamento contábil (JDT1) com o cabeçalho (OJDT) e os campos de usuário da linha (natureza da receita,
+    /// tipo de lançamento da ECD, data extemporânea).
+    /// </summary>
+    public class LinhaLancamentoContabilComCamposUsuario
+    {
+        public int TransId { get; set; }
+        public int Line_ID { get; set; }
+        public string TransType { get; set; }
+        public string TransCode { get; set; }
+        public string Indicator { get; set; }
+        public DateTime RefDate { get; set; }
+        public DateTime TaxDate { get; set; }
+        public DateTime DueDate { get; set; }
+        public string Account { get; set; }
+        public string ShortName { get; set; }
+        public string ContraAct { get; set; }
+        public string LineMemo { get; set; }
+        public string DebCred { get; set; }
+        public decimal Debit { get; set; }
+        public decimal Credit { get; set; }
+        public decimal BalDueDeb { get; set; }
+        public decimal BalDueCred { get; set; }
+        public decimal BalFcDeb { get; set; }
+        public decimal BalFcCred { get; set; }
+        public int ExtrMatch { get; set; }
+        public int BPLId { get; set; }
+        public string Project { get; set; }
+        public string ProfitCode { get; set; }
+        public string NaturezaReceita { get; set; }
+        public string TipoLancamentoECD { get; set; }
+        public DateTime RefDateExtemporaneo { get; set; }
+    }
+
     public interface ILancamentosContabeisReceitaBruta
     {
         IEnumerable<LinhaLancamentoContabilSap> ObterSomatorioLinhasLCMPorRateio(ParametrosBuscaLCM parametros);
