@@ -1,5 +1,4 @@
 using ConfiguracaoImposto_An = GaldeZa.DI.Impostos.MovimentoAjusteVinculado;
-using Movimento = GaldeZa.DI.Sped.Movimento;
 
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
@@ -18,6 +17,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     using GaldeZa.Dominio.AjusteApuracaoMov;
     using GaldeZa.Dominio.AjusteApuracaoMov.Vo;
     using GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais;
+    using Movimento = GaldeZa.DI.Sped.Movimento;
     using GaldeZa.Infra;
     using GaldeZa.Infra.AjusteApuracaoMov;
     using GaldeZa.Tipos;
