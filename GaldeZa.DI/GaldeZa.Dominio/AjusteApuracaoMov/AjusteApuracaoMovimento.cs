@@ -87,5 +87,10 @@ namespace GaldeZa.Dominio.AjusteApuracaoMov
         public int CatImposto { get; set; }
         public int DiasVencimento { get; set; }
         public IndicadorOperacaoEnum IndicadorOperacaoEnum { get; set; }
+        /// <summary>Ajuste de deferimento a crédito ou a débito que gera informação adicional da apuração.</summary>
+        public bool DeferimentoCred { get; set; }
+        public bool DeferimentoDeb { get; set; }
+        public int DcomplUtilizacao { get; set; }
+        public string CodigoInformacaoAdicional { get; set; }
     }
 }

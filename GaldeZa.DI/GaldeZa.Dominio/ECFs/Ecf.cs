@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace GaldeZa.Dominio.ECFs
 {
     /// <summary>
@@ -19,8 +21,8 @@ namespace GaldeZa.Dominio.ECFs
 
     public interface IServicoDeEcf
     {
-        /// <summary>O equipamento da entidade com o número de série e o modelo de um XML importado; nulo se não está cadastrado.</summary>
-        Ecf ObterPorXml(int entidadeId, string numeroDeSerie, string modelo);
+        /// <summary>Os equipamentos da entidade com o número de série e o modelo de um XML importado (nenhum se não está cadastrado).</summary>
+        List<Ecf> ObterPorXml(int entidadeId, string numeroDeSerie, string modelo);
     }
 
     public interface ITodasAsEcf

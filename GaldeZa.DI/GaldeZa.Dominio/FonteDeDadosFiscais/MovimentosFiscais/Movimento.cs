@@ -1,5 +1,4 @@
 using System;
-using GaldeZa.DI.Sped;
 
 namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
 {
@@ -11,12 +10,12 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
     public class Movimento
     {
         public int Entidade { get; set; }
-        public IndicadorOperacaoEnum IndicadorOperacao { get; set; }
+        public GaldeZa.DI.Sped.IndicadorOperacaoEnum IndicadorOperacao { get; set; }
         public int IndicadorEmitente { get; set; }
         public string Participante { get; set; }
         public int ObjType { get; set; }
         public string DocCur { get; set; }
-        public decimal DocEntry { get; set; }
+        public int DocEntry { get; set; }
         public int TransID { get; set; }
         public int SeqCode { get; set; }
         public string Model { get; set; }
@@ -228,7 +227,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
         public string Fone1 { get; set; }
         public string Fone2 { get; set; }
         public string FoneFax { get; set; }
-        public int IndOper { get; set; }
+        public IndicadorOperacaoEnum IndOper { get; set; }
         public string Ncm { get; set; }
         public bool ItemServico { get; set; }
         public string NaturezaOperacao { get; set; }
@@ -385,5 +384,9 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
         public string ChaveAcessoCTeSubstituido { get; set; }
         public int IndicadorConsumidor { get; set; }
         public bool PrestadorServico { get; set; }
+        /// <summary>Usuário e computador que geraram o movimento na tabela MovFiscal.</summary>
+        public int Usuario { get; set; }
+        public string Computador { get; set; }
+        public bool Check { get; set; }
     }
 }

@@ -6,11 +6,29 @@ namespace GaldeZa.Dominio.Sbo.LancamentosContabeis
     /// <summary>Filtro da busca de linhas de lançamentos contábeis (JDT1) do SAP Business One.</summary>
     public class ParametrosBuscaLCM
     {
+        public ParametrosBuscaLCM()
+        {
+        }
+
+        /// <summary>A busca numa filial, com o tipo de transação (TransType) e, quando informada, uma só conta.</summary>
+        public ParametrosBuscaLCM(string companyDb, DateTime dataInicial, DateTime dataFinal, int bplId, string tipoTransacao, int entidadeId, string contaContabil = null)
+        {
+            CompanyDb = companyDb;
+            DataInicial = dataInicial;
+            DataFinal = dataFinal;
+            BPLIds = new[] { bplId };
+            TipoTransacao = tipoTransacao;
+            EntidadeId = entidadeId;
+            ContasContabeis = contaContabil == null ? new string[0] : new[] { contaContabil };
+        }
+
         public string CompanyDb { get; set; }
         public DateTime DataInicial { get; set; }
         public DateTime DataFinal { get; set; }
         public string[] ContasContabeis { get; set; }
         public int[] BPLIds { get; set; }
+        public string TipoTransacao { get; set; }
+        public int EntidadeId { get; set; }
     }
 
     /// <summary>Linha de lançamento contábil (JDT1): conta, filial e valores a débito e a crédito.</summary>
@@ -23,6 +41,11 @@ namespace GaldeZa.Dominio.Sbo.LancamentosContabeis
         public DateTime RefDate { get; set; }
         public decimal Debit { get; set; }
         public decimal Credit { get; set; }
+        public string LineMemo { get; set; }
+        public string ProfitCode { get; set; }
+        /// <summary>Parte do encargo de depreciação que é ICMS ou IPI recuperável, que o F120 pode excluir da base.</summary>
+        public decimal ValorExclusaoBaseICMSDepreciacao { get; set; }
+        public decimal ValorExclusaoBaseIPIDepreciacao { get; set; }
     }
 
     /// <summary>

@@ -14,10 +14,10 @@ namespace GaldeZa.Dominio.Sbo.Produtos
 
     public interface ITodosOsProdutosDeEstruturaDoSap
     {
-        IEnumerable<ProdutoDeEstruturaDoSap> ObterPor(IEmpresaDoSap empresa, string codigoDoProdutoPai);
+        List<ProdutoDeEstruturaDoSap> ObterPor(IEmpresaDoSap empresa, string codigoDoProdutoPai);
 
         /// <summary>Os componentes da estrutura que são do tipo de item informado (ITT1.Type).</summary>
-        IEnumerable<ProdutoDeEstruturaDoSap> ObterPor(IEmpresaDoSap empresa, string codigoDoProdutoPai, int tipoDoProduto);
+        List<ProdutoDeEstruturaDoSap> ObterPor(IEmpresaDoSap empresa, string codigoDoProdutoPai, int tipoDoProduto);
     }
 
     public interface ITodosOsItensPropriedade

@@ -33,6 +33,8 @@ namespace GaldeZa.Dominio.SpedEcf.PlanoDeContas
         public string ContaSuperior { get; set; }
         public int Nivel { get; set; }
         public string CodigoContaReferencia { get; set; }
+        /// <summary>Natureza da conta no SAP Business One (OACT.U_NatAccount / código da natureza da ECD).</summary>
+        public string NatAccount { get; set; }
         public decimal SaldoInicial { get; set; }
     }
 

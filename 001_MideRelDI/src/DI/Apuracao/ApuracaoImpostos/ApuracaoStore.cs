@@ -12,6 +12,7 @@ using TaxOne.Ecf.UI;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.Entidades;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.DI.Inventario;
 using GaldeZa.DI.PisCofins.Repositories;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 
@@ -5,7 +6,10 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosCo
 {
     public interface ITodasAsLinhasDoLCMDoSAP
     {
-        IEnumerable<LinhaLancamentoContabilComCamposUsuario> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(ParametrosBuscaLCM parametros);
+        IEnumerable<LinhaLancamentoContabilSap> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(ParametrosBuscaLCM parametros);
+
+        /// <summary>As linhas da conta nas filiais e no período, com os campos de usuário.</summary>
+        IEnumerable<LinhaLancamentoContabilComCamposUsuario> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(List<int> bplIds, DateTime dataInicial, DateTime dataFinal, string contaContabil, string companyDb);
 
         /// <summary>Os TransIds dos lançamentos, entre os gerados pelos documentos informados, que foram estornados.</summary>
         List<int> ObterTransIdsDeLCMSCanceladosPorDocEntry(ParametrosBuscaLCM parametros, int[] docEntrys);

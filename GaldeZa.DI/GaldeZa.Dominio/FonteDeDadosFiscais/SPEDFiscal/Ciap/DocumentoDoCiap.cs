@@ -29,7 +29,15 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.SPEDFiscal.Ciap
         public string Compl { get; set; }
         public string Bairro { get; set; }
         public string CEP { get; set; }
-        public bool ProdutorRural { get; set; }
+        public string ProdutorRural { get; set; }
+        public string IndicadorEmitente { get; set; }
+        public string NumeroDocumento { get; set; }
+        public string Serie { get; set; }
+        public DateTime DataDoDocumento { get; set; }
+        public string ChaveDoDocumento { get; set; }
+        public string Item { get; set; }
+        public string UnitMsr { get; set; }
+        public decimal Qtd { get; set; }
     }
 
     /// <summary>Os documentos de um tipo de objeto (ObjType) a consultar.</summary>

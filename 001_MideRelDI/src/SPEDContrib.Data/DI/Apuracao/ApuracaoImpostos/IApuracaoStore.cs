@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.Entidades;
