@@ -12,6 +12,7 @@ using GaldeZa.DI.Impostos;
 using TaxOne.Tipos;
 using GaldeZa.DI.Entidades;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {

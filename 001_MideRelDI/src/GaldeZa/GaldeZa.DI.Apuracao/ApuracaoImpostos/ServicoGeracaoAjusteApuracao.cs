@@ -7,6 +7,7 @@ using GaldeZa.DI.Ciap;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using TaxOne.Ecf.UI;
 using TaxOne.Infra.AjusteApuracaoMov;
 using TaxOne.Tipos;

@@ -5,6 +5,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.Tipos;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.DI.ApuracaoAjustes;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos

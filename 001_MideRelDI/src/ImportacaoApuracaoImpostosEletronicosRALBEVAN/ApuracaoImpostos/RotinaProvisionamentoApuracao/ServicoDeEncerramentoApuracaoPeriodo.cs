@@ -11,6 +11,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Abstracoes;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.TabelasGlobais.ApuracaoIcms;
 using TaxOne.Tipos;
 

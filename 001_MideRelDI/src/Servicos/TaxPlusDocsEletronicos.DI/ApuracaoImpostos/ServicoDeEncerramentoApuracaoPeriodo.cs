@@ -13,6 +13,7 @@ using GaldeZa.DI.NFeRemessaRetorno.Servicos;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.AjusteEstornoDebito;
 using GaldeZa.Dominio.Forms;
 using TaxOne.Tipos;

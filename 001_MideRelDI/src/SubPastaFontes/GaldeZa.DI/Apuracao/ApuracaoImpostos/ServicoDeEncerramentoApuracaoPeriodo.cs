@@ -8,6 +8,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.RegistrosEstabelecimento;
 using GaldeZa.Dominio.SpedFiscal.Bloco_E.Apuracao;
 using GaldeZa.Dominio.SpedFiscal.E100.ApuracaoDoIcms;

@@ -8,6 +8,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using TaxOne.Infra.AjusteApuracao;
 using TaxOne.Infra.AjusteApuracaoMov;
 using TaxOne.Tipos;

@@ -7,6 +7,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Impostos.ApuracaoDSmovimentoProcessor;
 using GaldeZa.Dominio.AjustesEditados.Mensagens;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio;

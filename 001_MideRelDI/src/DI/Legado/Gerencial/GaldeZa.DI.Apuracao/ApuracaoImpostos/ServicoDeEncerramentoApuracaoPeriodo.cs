@@ -6,6 +6,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais;
 using TaxOne.Tipos;
 

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.DE.Tributos;
 using GaldeZa.Dominio.NotaFiscal;
 using GaldeZa.Dominio.NotaFiscal.Vencimentos;

@@ -7,6 +7,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.Dominio;
 using GaldeZa.Dominio.AjusteApuracaoMov;
+using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using TaxOne.Tipos;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos

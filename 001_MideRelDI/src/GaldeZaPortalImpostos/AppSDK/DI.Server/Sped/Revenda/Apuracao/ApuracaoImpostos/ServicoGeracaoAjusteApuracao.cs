@@ -15,6 +15,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     using GaldeZa.Dominio.AjusteApuracao;
     using GaldeZa.Dominio.AjusteApuracao.Vo;
     using GaldeZa.Dominio.AjusteApuracaoMov;
+    using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
     using GaldeZa.Dominio.AjusteApuracaoMov.Vo;
     using GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais;
     using Movimento = GaldeZa.DI.Sped.Movimento;
