@@ -9,6 +9,4 @@ global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
 global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
-// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
-global using MessagePart = OpenPop.Mime.MessagePart;
 global using TaxOne.Tipos.Log;
