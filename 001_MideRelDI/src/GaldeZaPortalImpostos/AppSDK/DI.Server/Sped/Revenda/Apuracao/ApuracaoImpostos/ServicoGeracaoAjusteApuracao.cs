@@ -15,8 +15,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     using GaldeZa.Dominio.AjusteApuracao;
     using GaldeZa.Dominio.AjusteApuracao.Vo;
     using GaldeZa.Dominio.AjusteApuracaoMov;
+    using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
     using GaldeZa.Dominio.AjusteApuracaoMov.Vo;
     using GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais;
+    using Movimento = GaldeZa.DI.Sped.Movimento;
     using GaldeZa.Infra;
     using GaldeZa.Infra.AjusteApuracaoMov;
     using GaldeZa.Tipos;
