@@ -53,13 +53,29 @@ namespace Obberel.DI
             Scale = scale;
         }
 
-        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue, bool primaryKey = false, bool autoIncrement = false)
+        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false)
             : this(name, description, dbType)
         {
             Size = Precision = size;
             DefaultValue = defaultValue;
             Key = primaryKey;
             Identity = autoIncrement;
+        }
+
+        /// <summary>Cópia da definição e do valor de outro campo, sem o registro a que ele pertence.</summary>
+        public TableAdapterField(TableAdapterField field)
+        {
+            Name = field.Name;
+            Description = field.Description;
+            DbType = field.DbType;
+            Size = field.Size;
+            Precision = field.Precision;
+            Scale = field.Scale;
+            Key = field.Key;
+            Identity = field.Identity;
+            DefaultValue = field.DefaultValue;
+            FieldType = field.FieldType;
+            m_Value = field.m_Value;
         }
 
         public TableAdapterField(string name, int StringMaxLength)
@@ -88,13 +104,18 @@ namespace Obberel.DI
         public string TableAlias { get; set; }
         public string Alias { get; set; }
 
+        /// <summary>Enquanto marcado, a mudança do valor não é avisada ao registro.</summary>
+        public bool LockNotify { get; set; }
+
         public object Value
         {
             get { return m_Value; }
             set
             {
                 if (Equals(m_Value, value)) return;
+                if (!LockNotify) Owner?.FieldChanging(this);
                 m_Value = value;
+                if (LockNotify) return;
                 Owner?.FieldChanged(this);
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Value)));
             }

@@ -17,15 +17,15 @@ namespace Obberel.DI
         }
 
         /// <param name="addFields">lista no resultado todas as colunas do registro</param>
-        /// <param name="alias">alias da tabela, dado também às colunas do registro</param>
+        /// <param name="alias">alias da tabela, dado também às colunas do registro (as condições criadas depois o levam)</param>
         public TableQuery(TableAdapter tableAdapter, bool addFields = true, string alias = null)
             : this()
         {
             TableName = tableAdapter.TableName;
             DbName = tableAdapter.DBName;
             Alias = alias;
-            if (alias != null)
-                tableAdapter.Collumns.ForEach(c => c.TableAlias = alias);
+            SchemaTable = tableAdapter.SchemaTable;
+            tableAdapter.Collumns.ForEach(c => c.TableAlias = alias);
             if (addFields)
                 Fields.AddRange(tableAdapter.Collumns);
         }
