@@ -1,6 +1,10 @@
 using System;
 using System.Linq;
+using GaldeZa.DI.DECRED.Dominio;
+using GaldeZa.DI.DECRED.Infra;
 using GaldeZa.DI.TabelasTemporarias;
+using GaldeZa.Dominio.Contexto;
+using GaldeZa.Dominio.Sbo.Empresas;
 using Obberel.DI;
 using Xunit;
 
@@ -77,6 +81,18 @@ namespace GaldeZa.DI.Tests
             var erro = Assert.Throws<Exception>(() => new StoredProcedure("sp_Outra", "spOutra").GetCreateCommands(null, false));
 
             Assert.Contains("spOutra.sql", erro.Message);
+        }
+
+        [Fact]
+        public void O_repositorio_mapeia_a_tabela_do_registro_sem_os_campos_do_framework()
+        {
+            var mapeamento = new DecredRegistroR02Servico(new ControleDeTransacao(), new EmpresaDoSapConectada("SBODEMOBR")).CrieMapeamento();
+
+            var registro = mapeamento.GetEntityDescriptor(typeof(DecredRegistroR02));
+
+            Assert.Equal("DecredRegistroR02", registro.Name.Name);
+            Assert.Contains(registro.Columns, c => c.MemberName == "ID" && c.ColumnName == "Id" && c.IsPrimaryKey && c.IsIdentity);
+            Assert.DoesNotContain(registro.Columns, c => c.MemberName == "StateRecord" || c.MemberName == "Collumns" || c.MemberName == "DBName");
         }
     }
 }
