@@ -172,4 +172,37 @@ namespace Obberel.DI.B1.Documents
         public DateTime DueDate => m_DueDate.GetDateTime();
         public decimal InsTotal => m_InsTotal.GetDecimal();
     }
+
+    /// <summary>Imposto de uma linha de documento de marketing (INV4, PCH4, ...): base, alíquota e valor.</summary>
+    public class DocumentTaxAmount : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string DocEntry = "DocEntry";
+            public static readonly string LineNum = "LineNum";
+            public static readonly string StaCode = "StaCode";
+            public static readonly string BaseSum = "BaseSum";
+            public static readonly string TaxRate = "TaxRate";
+            public static readonly string TaxSum = "TaxSum";
+            public static readonly string U_Reducao1 = "U_Reducao1";
+            public static readonly string U_Lucro = "U_Lucro";
+        }
+
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_LineNum = new TableAdapterField(FieldsName.LineNum, "Linha", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_StaCode = new TableAdapterField(FieldsName.StaCode, "Imposto", 8) { Key = true };
+        private readonly TableAdapterField m_BaseSum = new TableAdapterField(FieldsName.BaseSum, "Base", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_TaxRate = new TableAdapterField(FieldsName.TaxRate, "Alíquota", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_TaxSum = new TableAdapterField(FieldsName.TaxSum, "Valor", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_U_Reducao1 = new TableAdapterField(FieldsName.U_Reducao1, "Redução da base", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_U_Lucro = new TableAdapterField(FieldsName.U_Lucro, "Margem de lucro", DbType.Decimal, 19, 6);
+
+        public DocumentTaxAmount() : base("INV4", false) { }
+
+        public decimal BaseSum { get { return m_BaseSum.GetDecimal(); } set { m_BaseSum.Value = value; } }
+        public decimal TaxRate { get { return m_TaxRate.GetDecimal(); } set { m_TaxRate.Value = value; } }
+        public decimal TaxSum { get { return m_TaxSum.GetDecimal(); } set { m_TaxSum.Value = value; } }
+        public decimal U_Reducao1 { get { return m_U_Reducao1.GetDecimal(); } set { m_U_Reducao1.Value = value; } }
+        public decimal U_Lucro { get { return m_U_Lucro.GetDecimal(); } set { m_U_Lucro.Value = value; } }
+    }
 }
