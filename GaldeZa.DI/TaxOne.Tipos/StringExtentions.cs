@@ -48,6 +48,8 @@ namespace TaxOne.Tipos
         public static string OnlyNumbers(this string valor) =>
             valor == null ? null : new string(valor.Where(char.IsDigit).ToArray());
 
+        public static string SomenteNumeros(this string valor) => OnlyNumbers(valor);
+
         public static long ParaInt64SomenteNumeros(this string valor) => OnlyNumbers(valor).To<long>();
 
         /// <summary>Tira cada um dos caracteres dados, ou os troca pelo texto de substituição.</summary>
