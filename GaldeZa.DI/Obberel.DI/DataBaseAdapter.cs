@@ -48,8 +48,12 @@ namespace Obberel.DI
                 var exists = Connection.Instance.ExistsTable(DataBaseName, table.TableName);
                 foreach (var command in GetTableCommands(table, exists, c => Connection.Instance.ExistsColumn(DataBaseName, table.TableName, c)))
                     Connection.Instance.SqlServerExecute(command.Item1, command.Item2);
-                if (exists) continue;
-                foreach (var line in table.GetInicialValues())
+                var keyField = GetInicialFieldName(table);
+                if (exists && (!table.InicialValue || keyField == null)) continue;
+                var existing = exists
+                    ? table.GetData().Rows.Cast<System.Data.DataRow>().Select(r => r[keyField])
+                    : Enumerable.Empty<object>();
+                foreach (var line in GetMissingInicialValues(table, existing))
                 {
                     line.DBName = DataBaseName;
                     line.Update();
@@ -74,6 +78,26 @@ namespace Obberel.DI
             return missing.Length == 0
                 ? new List<Tuple<string, List<TableAdapterField>>>()
                 : new List<Tuple<string, List<TableAdapterField>>> { generator.GetAlterTableCommand(TableWith(table, missing)) };
+        }
+
+        /// <summary>
+        /// As linhas iniciais da tabela que ainda não estão nela: as de valor do campo InicialFieldName (ou da chave) fora dos
+        /// existentes; as que não se identificam assim só entram na tabela vazia.
+        /// </summary>
+        public static List<TableAdapter> GetMissingInicialValues(TableAdapter table, IEnumerable<object> existingKeys)
+        {
+            var keyField = GetInicialFieldName(table);
+            var existing = new HashSet<string>(existingKeys.Select(Convert.ToString));
+            return table.GetInicialValues()
+                .Where(c => keyField == null || c.Collumns[keyField].Value == null
+                    ? existing.Count == 0
+                    : !existing.Contains(Convert.ToString(c.Collumns[keyField].Value)))
+                .ToList();
+        }
+
+        private static string GetInicialFieldName(TableAdapter table)
+        {
+            return string.IsNullOrEmpty(table.InicialFieldName) ? table.KeyFields.FirstOrDefault()?.Name : table.InicialFieldName;
         }
 
         /// <summary>Acrescenta os campos à tabela no banco.</summary>

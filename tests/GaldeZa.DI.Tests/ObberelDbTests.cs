@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using GaldeZa.DI.DECRED.Dominio;
 using GaldeZa.DI.DECRED.Infra;
+using GaldeZa.DI.Nfse;
 using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.Dominio.Contexto;
 using GaldeZa.Dominio.Sbo.Empresas;
@@ -93,6 +94,16 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("DecredRegistroR02", registro.Name.Name);
             Assert.Contains(registro.Columns, c => c.MemberName == "ID" && c.ColumnName == "Id" && c.IsPrimaryKey && c.IsIdentity);
             Assert.DoesNotContain(registro.Columns, c => c.MemberName == "StateRecord" || c.MemberName == "Collumns" || c.MemberName == "DBName");
+        }
+
+        [Fact]
+        public void A_atualizacao_do_banco_acrescenta_so_as_linhas_iniciais_que_faltam_com_a_tabela_de_cada_tipo_de_documento()
+        {
+            var faltam = DataBaseAdapter.GetMissingInicialValues(new DocObjTypeNfse(), new object[] { 13, 14 }).Cast<DocObjTypeNfse>().ToList();
+
+            Assert.Equal(new[] { 15, 19, 20 }, faltam.Select(c => c.Id));
+            Assert.Equal(new[] { "DLN", "RPC", "PDN" }, faltam.Select(c => c.TblSuffix));
+            Assert.Equal(5, DataBaseAdapter.GetMissingInicialValues(new DocObjTypeNfse(), new object[0]).Count);
         }
     }
 }
