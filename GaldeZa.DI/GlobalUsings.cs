@@ -5,6 +5,7 @@ global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
 global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
 global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
 global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
+global using DataObject = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
 // 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
