@@ -7,7 +7,7 @@ namespace Obberel.DI
 {
     /// <summary>
     /// Conexão e transação correntes da thread, por nome. Um GetTrans dentro de outro do mesmo nome usa a mesma
-    /// conexão e a mesma transação; a transação só é confirmada quando todos os níveis chamam Complete.
+    /// conexão e a mesma transação; a transação só é confirmada quando todos os níveis que a pedem chamam Complete.
     /// isFreeTrans abre uma conexão própria, fora da corrente.
     /// </summary>
     public class TransManager : IDisposable
@@ -16,6 +16,7 @@ namespace Obberel.DI
         private static Dictionary<string, TransManager> _correntes;
 
         private readonly TransManager _raiz;
+        private readonly bool _naTransacaoDaRaiz;
         private readonly string _nome;
         private bool _completo;
         private bool _falhou;
@@ -30,9 +31,10 @@ namespace Obberel.DI
             if (inTransaction && System.Transactions.Transaction.Current == null) Transaction = connection.BeginTransaction();
         }
 
-        private TransManager(TransManager raiz)
+        private TransManager(TransManager raiz, bool inTransaction)
         {
             _raiz = raiz;
+            _naTransacaoDaRaiz = inTransaction;
             _nome = raiz._nome;
             Connection = raiz.Connection;
             Transaction = raiz.Transaction;
@@ -53,7 +55,7 @@ namespace Obberel.DI
         public static TransManager GetTrans(string name = "default", bool inTransaction = true, bool isFreeTrans = false)
         {
             var corrente = isFreeTrans ? null : Current(name);
-            if (corrente != null) return new TransManager(corrente);
+            if (corrente != null) return new TransManager(corrente, inTransaction);
 
             var trans = new TransManager(name, SqlDialectFactory.Dialect.GetDbConnection(Obberel.DI.Connection.Instance.ConnectionParameter), inTransaction);
             if (!isFreeTrans) (_correntes ??= new Dictionary<string, TransManager>())[name] = trans;
@@ -71,7 +73,8 @@ namespace Obberel.DI
             _encerrado = true;
             if (_raiz != null)
             {
-                if (!_completo) _raiz._falhou = true;
+                // Só o nível que grava na transação e não se completou a desfaz; a leitura sem transação não.
+                if (!_completo && _naTransacaoDaRaiz) _raiz._falhou = true;
                 return;
             }
 
