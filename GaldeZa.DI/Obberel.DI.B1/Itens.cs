@@ -46,3 +46,29 @@ namespace Obberel.DI.B1.Itens
         public decimal SWeight1 => m_SWeight1.GetDecimal();
     }
 }
+
+namespace Obberel.DI.B1.Itens
+{
+    /// <summary>Código de produto da ANP (combustíveis) da localização Brasil do SAP Business One (tabela OBFI).</summary>
+    public class BrazilFuelIndexer : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string Code = "Code";
+            public static readonly string Descr = "Descr";
+        }
+
+        private readonly TableAdapterField m_Code = new TableAdapterField(FieldsName.Code, "Código ANP", 20) { Key = true };
+        private readonly TableAdapterField m_Descr = new TableAdapterField(FieldsName.Descr, "Descrição", 254);
+
+        public BrazilFuelIndexer() : base("OBFI", false) { }
+
+        public BrazilFuelIndexer(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string Code => m_Code.GetString();
+        public string Descr => m_Descr.GetString();
+    }
+}
