@@ -11,17 +11,17 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
         #region Campos
         private Estabelecimento _estabelecimento;
         private readonly IContribStore _storeContrib;
-        private readonly Numerico _vlrTotalReceitaRecebida = new Numerico("VL_REC_CAIXA", 19, chaveDupla: true, decimais: 2);
+        private readonly Numerico _vlrTotalReceitaRecebida = new Numerico("VL_REC_CAIXA", 19, isMandatory: true, scale: 2);
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, true);
-        private readonly Numerico _valorDescontoPis = new Numerico("VL_DESC_PIS", 19, decimais: 2);
-        private readonly Numerico _valorBcPis = new Numerico("VL_BC_PIS", 19, decimais: 2);
-        private readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, decimais: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, decimais: 2);
+        private readonly Numerico _valorDescontoPis = new Numerico("VL_DESC_PIS", 19, scale: 2);
+        private readonly Numerico _valorBcPis = new Numerico("VL_BC_PIS", 19, scale: 2);
+        private readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, scale: 2);
         private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, true);
-        private readonly Numerico _valorDescontoCofins = new Numerico("VL_DESC_COFINS", 2, decimais: 0);
-        private readonly Numerico _valorBcCofins = new Numerico("VL_BC_COFINS", 19, decimais: 2);
-        private readonly Numerico _aliquotaCofins = new Numerico("ALIQ_COFINS", 8, decimais: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, decimais: 2);
+        private readonly Numerico _valorDescontoCofins = new Numerico("VL_DESC_COFINS", 2, scale: 0);
+        private readonly Numerico _valorBcCofins = new Numerico("VL_BC_COFINS", 19, scale: 2);
+        private readonly Numerico _aliquotaCofins = new Numerico("ALIQ_COFINS", 8, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, scale: 2);
         private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2);
         private readonly Numerico _cfop = new Numerico("CFOP", 4, false);
         private readonly Alpha _codigoConta = new Alpha("COD_CTA", 60);
@@ -251,17 +251,17 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
     public class RegistroF510 : Registro, IRegistroEstabelecimento
     {
         #region Campos
-        private readonly Numerico _vlrTotalReceitaRecebida = new Numerico("VL_REC_CAIXA", 19, chaveDupla: true, decimais: 2);
-        private readonly Numerico _codigoSitTribPis = new Numerico("CST_PIS", 2, chaveDupla: true);
-        private readonly Numerico _valorDescontoPis = new Numerico("VL_DESC_PIS", 19, decimais: 2);
-        private readonly Numerico _valorBcPis = new Numerico("QUANT_BC_PIS", 19, decimais: 3);
-        private readonly Numerico _aliquotaReaisPis = new Numerico("ALIQ_PIS_QUANT", 8, decimais: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, decimais: 2);
-        private readonly Numerico _codigoSitTribCofins = new Numerico("CST_COFINS", 2, chaveDupla: true);
-        private readonly Numerico _valorDescontoCofins = new Numerico("VL_DESC_COFINS", 19, decimais: 2);
-        private readonly Numerico _bcQuantidadeCofins = new Numerico("QUANT_BC_COFINS", 19, decimais: 3);
-        private readonly Numerico _aliquotaReaisCofins = new Numerico("ALIQ_COFINS_QUANT", 8, decimais: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, decimais: 2);
+        private readonly Numerico _vlrTotalReceitaRecebida = new Numerico("VL_REC_CAIXA", 19, isMandatory: true, scale: 2);
+        private readonly Numerico _codigoSitTribPis = new Numerico("CST_PIS", 2, isMandatory: true);
+        private readonly Numerico _valorDescontoPis = new Numerico("VL_DESC_PIS", 19, scale: 2);
+        private readonly Numerico _valorBcPis = new Numerico("QUANT_BC_PIS", 19, scale: 3);
+        private readonly Numerico _aliquotaReaisPis = new Numerico("ALIQ_PIS_QUANT", 8, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, scale: 2);
+        private readonly Numerico _codigoSitTribCofins = new Numerico("CST_COFINS", 2, isMandatory: true);
+        private readonly Numerico _valorDescontoCofins = new Numerico("VL_DESC_COFINS", 19, scale: 2);
+        private readonly Numerico _bcQuantidadeCofins = new Numerico("QUANT_BC_COFINS", 19, scale: 3);
+        private readonly Numerico _aliquotaReaisCofins = new Numerico("ALIQ_COFINS_QUANT", 8, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, scale: 2);
         private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2);
         private readonly Numerico _cfop = new Numerico("CFOP", 4, false);
         private readonly Alpha _codigoConta = new Alpha("COD_CTA", 60);

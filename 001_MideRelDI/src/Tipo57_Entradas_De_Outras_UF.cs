@@ -7,9 +7,9 @@ namespace GaldeZa.DI.DmaBA
 {
     public class Tipo57_Entradas_De_Outras_UF : RegistroDmaBaWithDefaults
     {
-        readonly NumericoZeroEsquerda _valorIcmsBaseCalculo = new NumericoZeroEsquerda("VL_ICMS_BC", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
-        readonly NumericoZeroEsquerda _valorIcmsIsentasNaoTribt = new NumericoZeroEsquerda("VL_ICMS_ISENTAS_NAO_TRIBT", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
-        readonly NumericoZeroEsquerda _valorOutras = new NumericoZeroEsquerda("VL_OUTRAS", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
+        readonly NumericoZeroEsquerda _valorIcmsBaseCalculo = new NumericoZeroEsquerda("VL_ICMS_BC", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
+        readonly NumericoZeroEsquerda _valorIcmsIsentasNaoTribt = new NumericoZeroEsquerda("VL_ICMS_ISENTAS_NAO_TRIBT", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
+        readonly NumericoZeroEsquerda _valorOutras = new NumericoZeroEsquerda("VL_OUTRAS", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
 
         public Tipo57_Entradas_De_Outras_UF() : base("57") => AddFields();
 

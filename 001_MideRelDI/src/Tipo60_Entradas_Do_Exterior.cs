@@ -8,9 +8,9 @@ namespace GaldeZa.DI.DmaBA
 {
     public class Tipo60_Entradas_Do_Exterior : RegistroDmaBaWithDefaults
     {
-        readonly NumericoZeroEsquerda _valorIcmsBaseCalculo = new NumericoZeroEsquerda("VL_ICMS_BC", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
-        readonly NumericoZeroEsquerda _valorIcmsIsentasNaoTribt = new NumericoZeroEsquerda("VL_ICMS_ISENTAS_NAO_TRIBT", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
-        readonly NumericoZeroEsquerda _valorOutras = new NumericoZeroEsquerda("VL_OUTRAS", 12, informar: true, levanteDeExcecao: true, qtdeCasasDecimais: 2, valorMinimo: true);
+        readonly NumericoZeroEsquerda _valorIcmsBaseCalculo = new NumericoZeroEsquerda("VL_ICMS_BC", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
+        readonly NumericoZeroEsquerda _valorIcmsIsentasNaoTribt = new NumericoZeroEsquerda("VL_ICMS_ISENTAS_NAO_TRIBT", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
+        readonly NumericoZeroEsquerda _valorOutras = new NumericoZeroEsquerda("VL_OUTRAS", 12, isMandatory: true, isFixed: true, scale: 2, semSeparadorDecimal: true);
 
         public Tipo60_Entradas_Do_Exterior() : base("60") => AddFields();
 

@@ -2,7 +2,7 @@ namespace GaldeZa.DI.Sped.Campos
 {
     /// <summary>
     /// Campo alfanumérico (C): sem o delimitador nem caracteres de controle, cortado no tamanho;
-    /// com tamanho fixo, completado com espaços à direita.
+    /// com tamanho fixo, completado com espaços à direita. Um enumerado sai pelo seu código.
     /// </summary>
     public class Alpha : Campo
     {
@@ -17,7 +17,8 @@ namespace GaldeZa.DI.Sped.Campos
 
         public override string ToString()
         {
-            var texto = Value == null ? string.Empty : SemCaracteresDeControle(Value.ToString()).Trim();
+            var valor = Value is System.Enum ? System.Convert.ToInt64(Value) : Value;
+            var texto = valor == null ? string.Empty : SemCaracteresDeControle(valor.ToString()).Trim();
 
             if (Length > 0 && texto.Length > Length)
                 texto = texto.Substring(0, Length);

@@ -63,6 +63,7 @@ namespace GaldeZa.DI.Tests
         {
             Assert.Equal("Abcdefghij", new Alpha("NOME", 10) { Value = " Ab|c\tdefghijklmno " }.ToString());
             Assert.Equal("S ", new Alpha("UF", 2, true, true) { Value = "S" }.ToString());
+            Assert.Equal("1", new Alpha("IND_OPER", 1) { Value = IndicadorOperacaoEnum.Saida }.ToString());
             Assert.Equal("", new Alpha("IM", 15).ToString());
             Assert.Equal("", new Alpha("NOME", 100, false, true).ToString());
         }

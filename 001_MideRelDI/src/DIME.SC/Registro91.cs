@@ -10,7 +10,7 @@ namespace GaldeZa.DI.DIME.Settings
         private readonly IDimeStore _dimeStore;
         private readonly Alpha _quadro = new Alpha("quadro", 2, false, true, null);
         private readonly NumericoCodigoIdentificacao _item = new NumericoCodigoIdentificacao("item", 3, true);
-        private readonly Numerico _valorTotal = new Numerico("ValorTotal", 17, false, false, precision: 2);
+        private readonly Numerico _valorTotal = new Numerico("ValorTotal", 17, false, false, scale: 2);
 
         public Registro91(IDimeStore dimeStore) : base("91")
         {

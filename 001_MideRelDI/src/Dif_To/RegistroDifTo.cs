@@ -9,7 +9,7 @@ namespace GaldeZa.DI.DIF.DIF_TO
 {
     public abstract class RegistroDifTo : IRegistroGia
     {
-        private readonly Alpha _registro = new Alpha("REG", 1, required: true, trimmed: true);
+        private readonly Alpha _registro = new Alpha("REG", 1, isMandatory: true, isFixed: true);
 
         protected RegistroDifTo(string registro)
         {

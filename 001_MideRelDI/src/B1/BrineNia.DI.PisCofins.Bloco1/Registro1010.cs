@@ -18,42 +18,42 @@ namespace GaldeZa.DI.PisCofins.Bloco1
         // Todos os campos do Registro 1010 tem preenchimento sujeito interativamente pelo Registro 1011.
         private readonly Alpha _numeroProcesso = new Alpha
         (
-            nome: "NUM_PROC",
-            caracteres: 20,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "NUM_PROC",
+            length: 20,
+            isMandatory: false,
+            isFixed: true
         );
         private readonly Alpha _identSecaoJudiciaria = new Alpha
         (
-            nome: "ID_SEC_JUD",
-            caracteres: 255,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "ID_SEC_JUD",
+            length: 255,
+            isMandatory: false,
+            isFixed: true
         );
         private readonly Alpha _identVara = new Alpha
         (
-            nome: "ID_VARA",
-            caracteres: 2,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "ID_VARA",
+            length: 2,
+            isMandatory: false,
+            isFixed: true
         );
         private readonly NumericoCodigoIdentificacao _identNaturezaAcao = new NumericoCodigoIdentificacao
         (
-            nome: "IND_NAT_ACAO",
-            caracteres: 2,
-            obrigatorio: true
+            name: "IND_NAT_ACAO",
+            length: 2,
+            isMandatory: true
         );
         private readonly Alpha _descrDecisaoJudicial = new Alpha
         (
-            nome: "DESC_DEC_JUD",
-            caracteres: 100,
-            obrigatorio: false,
-            permiteEmBranco: false
+            name: "DESC_DEC_JUD",
+            length: 100,
+            isMandatory: false,
+            isFixed: false
         );
         private readonly NumericoData _dataSentenca = new NumericoData
         (
-            nome: "DT_SENT_JUD",
-            obrigatorio: false
+            name: "DT_SENT_JUD",
+            isMandatory: false
         );
 
         #endregion

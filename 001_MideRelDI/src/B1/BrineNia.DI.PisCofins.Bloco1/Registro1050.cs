@@ -13,154 +13,154 @@ namespace GaldeZa.DI.PisCofins.Bloco1
 
         private readonly NumericoData _DT_REF = new NumericoData
         (
-            nome: "DT_REF",
-            obrigatorio: false
+            name: "DT_REF",
+            isMandatory: false
         );
 
         private readonly NumericoCodigoIdentificacao _IND_AJ_BC = new NumericoCodigoIdentificacao
         (
-            nome: "IND_NAIND_AJ_BCT_ACAO",
-            caracteres: 2,
-            obrigatorio: true
+            name: "IND_NAIND_AJ_BCT_ACAO",
+            length: 2,
+            isMandatory: true
         );
 
         private readonly Alpha _CNPJ = new Alpha
         (
-            nome: "CNPJ",
-            caracteres: 20,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "CNPJ",
+            length: 20,
+            isMandatory: false,
+            isFixed: true
         );
 
         private readonly Numerico _VL_AJ_TOT = new Numerico
         (
-            nome: "VL_AJ_TOT",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_TOT",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST01 = new Numerico
         (
-            nome: "VL_AJ_CST01",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST01",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST02 = new Numerico
         (
-            nome: "VL_AJ_CST02",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST02",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST03 = new Numerico
         (
-            nome: "VL_AJ_CST03",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST03",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
         private readonly Numerico _VL_AJ_CST04 = new Numerico
         (
-            nome: "VL_AJ_CST04",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST04",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST05 = new Numerico
         (
-            nome: "VL_AJ_CST05",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST05",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST06 = new Numerico
         (
-            nome: "VL_AJ_CST06",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST06",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST07 = new Numerico
         (
-            nome: "VL_AJ_CST07",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST07",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST08 = new Numerico
         (
-            nome: "VL_AJ_CST08",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST08",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST09 = new Numerico
         (
-            nome: "VL_AJ_CST09",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST09",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST49 = new Numerico
         (
-            nome: "VL_AJ_CST49",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST49",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _VL_AJ_CST99 = new Numerico
         (
-            nome: "VL_AJ_CST99",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_AJ_CST99",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Alpha _IND_APROP = new Alpha
         (
-            nome: "IND_APROP",
-            caracteres: 2,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "IND_APROP",
+            length: 2,
+            isMandatory: false,
+            isFixed: true
         );
 
         private readonly Alpha _NUM_REC = new Alpha
         (
-            nome: "NUM_REC",
-            caracteres: 80,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "NUM_REC",
+            length: 80,
+            isMandatory: false,
+            isFixed: true
         );
 
         private readonly Alpha _INFO_COMPL = new Alpha
         (
-            nome: " INFO_COMPL",
-            caracteres: 80,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: " INFO_COMPL",
+            length: 80,
+            isMandatory: false,
+            isFixed: true
         );
 
         public Registro1050(IContribStore storeContrib) : base(registroTipo: "1050")

@@ -18,85 +18,85 @@ namespace GaldeZa.DI.PisCofins.Bloco1
 
         private readonly NumericoPeriodo _periodoApuracaoExtemporanea = new NumericoPeriodo
         (
-            nome: "PER_APUR_ANT",
-            obrigatorio: true
+            name: "PER_APUR_ANT",
+            isMandatory: true
         );
 
         private readonly Alpha _naturezaContribARecolher = new Alpha
         (
-            nome: "NAT_CONT_REC",
-            caracteres: 2,
-            obrigatorio: false,
-            permiteEmBranco: true
+            name: "NAT_CONT_REC",
+            length: 2,
+            isMandatory: false,
+            isFixed: true
             
         );
 
         private readonly Numerico _valorContribApurada = new Numerico
         (
-            nome: "VL_CONT_APUR",
-            inteiros: 19,
-            obrigatorio: true,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_CONT_APUR",
+            length: 19,
+            isMandatory: true,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _valorCreditoPisADescontar = new Numerico
         (
-            nome: "VL_CRED_PIS_DESC",
-            inteiros: 19,
-            obrigatorio: true,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_CRED_PIS_DESC",
+            length: 19,
+            isMandatory: true,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _valorContribDevida = new Numerico
         (
-            nome: "VL_CONT_DEV",
-            inteiros: 19,
-            obrigatorio: true,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_CONT_DEV",
+            length: 19,
+            isMandatory: true,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _valorOutrasDeducoes = new Numerico
         (
-            nome: "VL_OUT_DED",
-            inteiros: 19,
-            obrigatorio: true,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_OUT_DED",
+            length: 19,
+            isMandatory: true,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _valorContribAPagar = new Numerico
         (
-            nome: "VL_CONT_EXT",
-            inteiros: 19,
-            obrigatorio: true,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_CONT_EXT",
+            length: 19,
+            isMandatory: true,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly Numerico _valorMulta = new Numerico
         (
-            nome: "VL_MUL",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_MUL",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
         private readonly Numerico _valorJuros = new Numerico
         (
-            nome: "VL_JUR",
-            inteiros: 19,
-            obrigatorio: false,
-            preenchimentoObrigatorio: false,
-            decimais: 2
+            name: "VL_JUR",
+            length: 19,
+            isMandatory: false,
+            isFixed: false,
+            scale: 2
         );
 
         private readonly NumericoData _dataRecolhimento = new NumericoData
         (
-            nome: "DT_RECOL",
-            obrigatorio: false
+            name: "DT_RECOL",
+            isMandatory: false
         );
 
         #endregion

@@ -8,7 +8,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     public class RegistroK010 : Registro
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly Alpha _indicadortipolayout = new Alpha("IND_TP_LEIAUTE", maxTamanho: 255, isObrigatorio: false);
+        private readonly Alpha _indicadortipolayout = new Alpha("IND_TP_LEIAUTE", length: 255, isMandatory: false);
         public RegistroK010(IFiscalStore fiscalStore) : base("K010")
         {
             _fiscalStore = fiscalStore;

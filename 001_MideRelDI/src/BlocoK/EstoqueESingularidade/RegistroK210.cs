@@ -10,11 +10,11 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
         private readonly IFiscalStore _fiscalStore;
         private readonly List<IRegistroFilho> _registroFilhos;
 
-        private readonly NumericoData _dataInicioOs = new NumericoData("DT_INI_OS", isObrigatorio: true);
-        private readonly NumericoData _dataFinalOs = new NumericoData("DT_FIN_OS", isObrigatorio: true);
-        private readonly Alpha _codDocOd = new Alpha("COD_DOC_OS", maxTamanho: 30);
-        private readonly Alpha _codItemOri = new Alpha("COD_ITEM_ORI", maxTamanho: 60);
-        private readonly Numerico _qtdOri = new Numerico("QTD_ORI", 18, true, false, casasDecimais: 3);
+        private readonly NumericoData _dataInicioOs = new NumericoData("DT_INI_OS", isMandatory: true);
+        private readonly NumericoData _dataFinalOs = new NumericoData("DT_FIN_OS", isMandatory: true);
+        private readonly Alpha _codDocOd = new Alpha("COD_DOC_OS", length: 30);
+        private readonly Alpha _codItemOri = new Alpha("COD_ITEM_ORI", length: 60);
+        private readonly Numerico _qtdOri = new Numerico("QTD_ORI", 18, true, false, scale: 3);
         public RegistroK210(IFiscalStore fiscalStore, List<IRegistroFilho> registroFilhos)
             : base("K210")
         {

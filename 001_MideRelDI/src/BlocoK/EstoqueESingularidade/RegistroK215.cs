@@ -6,8 +6,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
 {
     public class RegistroK215 : Registro, IRegistroFilho
     {
-        readonly Alpha _codItemDestino = new Alpha("COD_ITEM_DES", maxTamanho: 60);
-        readonly Numerico _qtdDestino = new Numerico("QTD_DES", 18, true, false, casasDecimais: 3);
+        readonly Alpha _codItemDestino = new Alpha("COD_ITEM_DES", length: 60);
+        readonly Numerico _qtdDestino = new Numerico("QTD_DES", 18, true, false, scale: 3);
         public RegistroK215() : base("K215")
         {
             AddField(_codItemDestino);

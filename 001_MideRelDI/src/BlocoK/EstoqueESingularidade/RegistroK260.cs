@@ -9,12 +9,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     {
         private readonly IFiscalStore _fiscalStore;
         private readonly List<IRegistroFilho> _registroFilhos;
-        private readonly Alpha _codIndOpOs = new Alpha("COD_OP_OS", maxTamanho: 30);
-        private readonly Alpha _codItem = new Alpha("COD_ITEM", maxTamanho: 60);
-        private readonly NumericoData _dataSaidaEstoque = new NumericoData("DT_SAÍDA", isObrigatorio: true);
-        private readonly Numerico _qtdSaida = new Numerico("QTD_SAÍDA", 18, true, false, casasDecimais: 3);
-        private readonly NumericoData _dataRetornoEstoque = new NumericoData("DT_RET", isObrigatorio: true);
-        private readonly Numerico _qtdRetorno = new Numerico("QTD_RET", 18, true, false, casasDecimais: 3);
+        private readonly Alpha _codIndOpOs = new Alpha("COD_OP_OS", length: 30);
+        private readonly Alpha _codItem = new Alpha("COD_ITEM", length: 60);
+        private readonly NumericoData _dataSaidaEstoque = new NumericoData("DT_SAÍDA", isMandatory: true);
+        private readonly Numerico _qtdSaida = new Numerico("QTD_SAÍDA", 18, true, false, scale: 3);
+        private readonly NumericoData _dataRetornoEstoque = new NumericoData("DT_RET", isMandatory: true);
+        private readonly Numerico _qtdRetorno = new Numerico("QTD_RET", 18, true, false, scale: 3);
         public RegistroK260(IFiscalStore fiscalStore, List<IRegistroFilho> registroFilhos)
             : base("K260")
         {

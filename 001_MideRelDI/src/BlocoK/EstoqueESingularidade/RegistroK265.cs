@@ -6,9 +6,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
 {
     public class RegistroK265 : Registro, IRegistroFilho
     {
-        readonly Alpha _codItem = new Alpha("COD_ITEM", maxTamanho: 60);
-        readonly Numerico _qtdConsumida = new Numerico("QTD_CONS", 18, true, false, casasDecimais: 3);
-        readonly Numerico _qtdRetorno = new Numerico("QTD_RET", 18, true, false, casasDecimais: 3);
+        readonly Alpha _codItem = new Alpha("COD_ITEM", length: 60);
+        readonly Numerico _qtdConsumida = new Numerico("QTD_CONS", 18, true, false, scale: 3);
+        readonly Numerico _qtdRetorno = new Numerico("QTD_RET", 18, true, false, scale: 3);
         public RegistroK265() : base("K265")
         {
             AddField(_codItem);

@@ -1,6 +1,7 @@
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedContabil.BlocoI
 {

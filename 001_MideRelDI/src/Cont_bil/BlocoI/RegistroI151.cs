@@ -1,4 +1,5 @@
 using GaldeZa.DI.Sped;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedContabil.BlocoI
 {

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.SpedContabil.TransferenciaSaldoPlanoAnterior;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedContabil.BlocoI
 {

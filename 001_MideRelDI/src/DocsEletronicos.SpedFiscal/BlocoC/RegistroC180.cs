@@ -11,19 +11,19 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         //        COD_RESP_RET        N 2   –   O   –   Tabela 5.15.2                           Código de responsabilidade pela retenção do ICMS-ST    
         private readonly Alpha COD_RESP_RET = new Alpha("COD_RESP_RET", 2);
         //        QUANT_CONV          N -   18, 6   O   –                                       Quantidade do item convencional                   
-        private readonly Numerico QUANT_CONV = new Numerico("QUANT_CONV", 18, minDecimais: 6);
+        private readonly Numerico QUANT_CONV = new Numerico("QUANT_CONV", 18, scale: 6);
         //        UNID                C -   6   O   –                                           Unidade do item convencional                      
         private readonly Alpha UNID = new Alpha("UNID", 6);
         //        VL_UNIT_CONV        N -   18, 6   O   –                                       Valor unitário do item convencional
-        private readonly Numerico VL_UNIT_CONV = new Numerico("VL_UNIT_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_CONV = new Numerico("VL_UNIT_CONV", 18, scale: 6);
         //        VL_UNIT_ICMS_OP_CONV N -   18, 6   O   –                                      ICMS da operação própria do item convencional     
-        private readonly Numerico VL_UNIT_ICMS_OP_CONV = new Numerico("VL_UNIT_ICMS_OP_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_ICMS_OP_CONV = new Numerico("VL_UNIT_ICMS_OP_CONV", 18, scale: 6);
         //        VL_UNIT_BC_ICMS_ST_CONV N -   18, 6   O   –                                   Base de cálculo do ICMS-ST do itemconvencional    
-        private readonly Numerico VL_UNIT_BC_ICMS_ST_CONV = new Numerico("VL_UNIT_BC_ICMS_ST_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_BC_ICMS_ST_CONV = new Numerico("VL_UNIT_BC_ICMS_ST_CONV", 18, scale: 6);
         //        VL_UNIT_ICMS_ST_CONV N -   18, 6   O   –                                      Valor do ICMS-ST do item convencional             
-        private readonly Numerico VL_UNIT_ICMS_ST_CONV = new Numerico("VL_UNIT_ICMS_ST_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_ICMS_ST_CONV = new Numerico("VL_UNIT_ICMS_ST_CONV", 18, scale: 6);
         //        VL_UNIT_FCP_ST_CONV N -   18, 6   O   –                                       Valor do FCP-ST do item convencional              
-        private readonly Numerico VL_UNIT_FCP_ST_CONV = new Numerico("VL_UNIT_FCP_ST_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_FCP_ST_CONV = new Numerico("VL_UNIT_FCP_ST_CONV", 18, scale: 6);
         //        COD_DA              C -   1   OC   –                                          Código de documento de arrecadação               
         private readonly Alpha COD_DA = new Alpha("COD_DA", 1);
         //        NUM_DA              C -   100   OC                                            Número do documento de arrecadação

@@ -13,19 +13,19 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         private readonly NumericoCodigoIdentificacao CST_ICMS = new NumericoCodigoIdentificacao("CST_ICMS", 3);
         private readonly Alpha CFOP = new Alpha("CFOP", 4);
         private readonly Alpha COD_MOT_REST_COMPL = new Alpha("COD_MOT_REST_COMPL", 10);
-        private readonly Numerico QUANT_CONV = new Numerico("QUANT_CONV", 18, minDecimais: 6);
+        private readonly Numerico QUANT_CONV = new Numerico("QUANT_CONV", 18, scale: 6);
         private readonly Alpha UNID = new Alpha("UNID", 6);
-        private readonly Numerico VL_UNIT_CONV = new Numerico("VL_UNIT_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_NA_OPERACAO_CONV = new Numerico("VL_UNIT_ICMS_NA_OPERACAO_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_OP_CONV = new Numerico("VL_UNIT_ICMS_OP_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_OP_ESTOQUE_CONV = new Numerico("VL_UNIT_ICMS_OP_ESTOQUE_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_ST_ESTOQUE_CONV = new Numerico("VL_UNIT_ICMS_ST_ESTOQUE_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_ST_CONV_REST = new Numerico("VL_UNIT_ICMS_ST_CONV_REST", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_FCP_ICMS_ST_ESTOQUE_CONV = new Numerico("VL_UNIT_FCP_ICMS_ST_ESTOQUE_CONV", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_FCP_ST_CONV_REST = new Numerico("VL_UNIT_FCP_ST_CONV_REST", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_ICMS_ST_CONV_COMPL = new Numerico("VL_UNIT_ICMS_ST_CONV_COMPL", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_FCP_ST_CONV_COMPL = new Numerico("VL_UNIT_FCP_ST_CONV_COMPL", 18, minDecimais: 6);
-        private readonly Numerico VL_UNIT_FCP_ST_CONV = new Numerico("VL_UNIT_FCP_ST_CONV", 18, minDecimais: 6);
+        private readonly Numerico VL_UNIT_CONV = new Numerico("VL_UNIT_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_NA_OPERACAO_CONV = new Numerico("VL_UNIT_ICMS_NA_OPERACAO_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_OP_CONV = new Numerico("VL_UNIT_ICMS_OP_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_OP_ESTOQUE_CONV = new Numerico("VL_UNIT_ICMS_OP_ESTOQUE_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_ST_ESTOQUE_CONV = new Numerico("VL_UNIT_ICMS_ST_ESTOQUE_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_ST_CONV_REST = new Numerico("VL_UNIT_ICMS_ST_CONV_REST", 18, scale: 6);
+        private readonly Numerico VL_UNIT_FCP_ICMS_ST_ESTOQUE_CONV = new Numerico("VL_UNIT_FCP_ICMS_ST_ESTOQUE_CONV", 18, scale: 6);
+        private readonly Numerico VL_UNIT_FCP_ST_CONV_REST = new Numerico("VL_UNIT_FCP_ST_CONV_REST", 18, scale: 6);
+        private readonly Numerico VL_UNIT_ICMS_ST_CONV_COMPL = new Numerico("VL_UNIT_ICMS_ST_CONV_COMPL", 18, scale: 6);
+        private readonly Numerico VL_UNIT_FCP_ST_CONV_COMPL = new Numerico("VL_UNIT_FCP_ST_CONV_COMPL", 18, scale: 6);
+        private readonly Numerico VL_UNIT_FCP_ST_CONV = new Numerico("VL_UNIT_FCP_ST_CONV", 18, scale: 6);
 
         public RegistroC185(IFiscalStore fiscalStore) : base("C185")
         {

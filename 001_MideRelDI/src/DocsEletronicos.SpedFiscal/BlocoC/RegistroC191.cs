@@ -10,11 +10,11 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC191 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         //VL_FCP_OP      N   -   18, 2    OC  -  Valor total do FCP
-        private readonly Numerico _valorFcpIcms = new Numerico("VL_FCP_OP", 18, minDecimais: 2);
+        private readonly Numerico _valorFcpIcms = new Numerico("VL_FCP_OP", 18, scale: 2);
         //VL_FCP_ST      N   -   18, 2    OC  -  Valor total do FCP-ST
-        private readonly Numerico _valorFcpIcmsSt = new Numerico("VL_FCP_ST", 18, minDecimais: 2);
+        private readonly Numerico _valorFcpIcmsSt = new Numerico("VL_FCP_ST", 18, scale: 2);
         //VL_FCP_RET     N   -   18, 2    OC  -  Valor total do FCP retido por ST
-        private readonly Numerico _valorFcpIcmsStRetido = new Numerico("VL_FCP_RET", 18, minDecimais: 2);
+        private readonly Numerico _valorFcpIcmsStRetido = new Numerico("VL_FCP_RET", 18, scale: 2);
 
         public RegistroC191() : base("C191")
         {

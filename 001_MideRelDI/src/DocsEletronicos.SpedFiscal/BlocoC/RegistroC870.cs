@@ -13,7 +13,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         }
 
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _qtd = new Numerico("QTD", 18, minDecimais: 4);
+        private readonly Numerico _qtd = new Numerico("QTD", 18, scale: 4);
         private readonly Alpha _unidade = new Alpha("UNID", 6);
         private readonly Alpha _cstIcms = new Alpha("CST_ICMS", 3);
         private readonly Alpha _cfop = new Alpha("CFOP", 4);

@@ -15,16 +15,16 @@ namespace GaldeZa.DI.PisCofins.BlocoC
         private List<Movimento> _movimentos;
         private readonly IContribStore _storeContrib;
 
-        private readonly Numerico _numeroSequencial = new Numerico("NUM_ITEM", 3, required: true, decimalPlaces: 0);
-        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, required: true);
-        private readonly Alpha _descricaoItem = new Alpha("DESCR_COMPL", 255, required: false);
-        private readonly Numerico _quantidade = new Numerico("QTD", 19, required: false, decimalPlaces: 5);
+        private readonly Numerico _numeroSequencial = new Numerico("NUM_ITEM", 3, isMandatory: true, scale: 0);
+        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: true);
+        private readonly Alpha _descricaoItem = new Alpha("DESCR_COMPL", 255, isMandatory: false);
+        private readonly Numerico _quantidade = new Numerico("QTD", 19, isMandatory: false, scale: 5);
         private readonly Alpha _unidade = new Alpha("UNID", 6);
-        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, required: true);
+        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, isMandatory: true);
         private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, false);
         private readonly Alpha _indicadorMovimento = new Alpha("IND_MOV");
         private readonly NumericoCodigoIdentificacao _cstIcms = new NumericoCodigoIdentificacao("CST_ICMS", 3);
-        private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, required: true);
+        private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, isMandatory: true);
         private readonly Alpha _codigoNatureza = new Alpha("COD_NAT", 6);
 
         private readonly Numerico _baseIcms = new Numerico("VL_BC_ICMS", 19, false);
@@ -41,18 +41,18 @@ namespace GaldeZa.DI.PisCofins.BlocoC
         private readonly Numerico _aliqIpi = new Numerico("ALIQ_IPI", 6);
         private readonly Numerico _valorIpi = new Numerico("VL_IPI", 19, false);
 
-        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, required: true);
+        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
         private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, false);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, false, decimalPlaces: 4);
-        private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, false, decimalPlaces: 3);
-        private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 19, false, decimalPlaces: 4);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, false, scale: 4);
+        private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, false, scale: 3);
+        private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 19, false, scale: 4);
         private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, false);
 
-        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, required: true);
+        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
         private readonly Numerico _baseCofins = new Numerico("VL_BC_COFINS", 19, false);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, false, decimalPlaces: 4);
-        private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, false, decimalPlaces: 3);
-        private readonly Numerico _quantidadeAliqCofins = new Numerico("ALIQ_COFINS_QUANT", 19, false, decimalPlaces: 4);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, false, scale: 4);
+        private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, false, scale: 3);
+        private readonly Numerico _quantidadeAliqCofins = new Numerico("ALIQ_COFINS_QUANT", 19, false, scale: 4);
         private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, false);
 
         private readonly Alpha _codigoConta = new Alpha("COD_CTA",60);

@@ -28,9 +28,9 @@ namespace GaldeZa.DI.PisCofins.BlocoC
 
         private readonly Alpha _modelo = new Alpha("COD_MOD", 2);
         private readonly Alpha _NumeroSat = new Alpha("NR_SAT", 9);
-        private readonly NumericoData _DtDoc = new NumericoData("DT_DOC", required: true);
-        private readonly Numerico _DocIni = new Numerico("DOC_INI", 1, precision: 0, required: true);
-        private readonly Numerico _DocFin = new Numerico("DOC_FIM", 1, precision: 0, required: true);
+        private readonly NumericoData _DtDoc = new NumericoData("DT_DOC", isMandatory: true);
+        private readonly Numerico _DocIni = new Numerico("DOC_INI", 1, scale: 0, isMandatory: true);
+        private readonly Numerico _DocFin = new Numerico("DOC_FIM", 1, scale: 0, isMandatory: true);
 
         private void AddFields()
         {

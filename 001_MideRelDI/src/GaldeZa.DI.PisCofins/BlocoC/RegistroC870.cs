@@ -20,21 +20,21 @@ namespace GaldeZa.DI.PisCofins.BlocoC
             AddFields();
         }
 
-        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, removePipe: true);
-        private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, required: true);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, required: true, precision: 2);
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, precision: 2);
+        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isFixed: true);
+        private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, isMandatory: true);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true, scale: 2);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, scale: 2);
 
-        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, required: true);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, precision: 2);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, precision: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, precision: 2);
+        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, scale: 2);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, scale: 2);
 
 
-        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, required: true);
-        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, precision: 2);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, precision: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, precision: 2);
+        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
+        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, scale: 2);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, scale: 2);
 
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60);
 

@@ -23,7 +23,7 @@ namespace GaldeZa.DI.PisCofins.BlocoI
         }
 
         private readonly Alpha _codComp = new Alpha("COD_COMP", 60);
-        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, precision: 2);
+        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, scale: 2);
         private readonly Alpha _contaContabil = new Alpha("COD_CTA", 60);
         private readonly Alpha _informacaoComplementar = new Alpha("INFO_COMPL", 255);
 

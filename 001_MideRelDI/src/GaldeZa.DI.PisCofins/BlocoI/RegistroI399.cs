@@ -22,8 +22,8 @@ namespace GaldeZa.DI.PisCofins.BlocoI
             AddFields();
         }
 
-        private readonly Alpha _numeroProcesso = new Alpha("NUM_PROC", 20, removePipe: true);
-        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, removePipe: true);
+        private readonly Alpha _numeroProcesso = new Alpha("NUM_PROC", 20, isFixed: true);
+        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, isFixed: true);
 
 
         private void AddFields()

@@ -6,20 +6,20 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
 {
     public class RegistroE110 : Registro
     {
-        private readonly Numerico _valorTotalDebitos = new Numerico("VL_TOT_DEBITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valorAjusteDebitos = new Numerico("VL_AJ_DEBITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valorTotalAjusteDebitos = new Numerico("VL_TOT_AJ_DEBITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valorEstornoCredito = new Numerico("VL_ESTORNOS_CRED", 18, decimalPlaces: 2);
-        private readonly Numerico _valorTotalCredito = new Numerico("VL_TOT_CREDITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valoAjusteCredito = new Numerico("VL_AJ_CREDITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valorTotalAjusteCredito = new Numerico("VL_TOT_AJ_CREDITOS", 18, decimalPlaces: 2);
-        private readonly Numerico _valorEstornoDebito = new Numerico("VL_ESTORNOS_DEB", 18, decimalPlaces: 2);
-        private readonly Numerico _saldoCredorAnterior = new Numerico("VL_SLD_CREDOR_ANT", 18, decimalPlaces: 2);
-        private readonly Numerico _saldoDevedorApurado = new Numerico("VL_SLD_APURADO", 18, decimalPlaces: 2);
-        private readonly Numerico _valorTotalDeducoes = new Numerico("VL_TOT_DED", 18, decimalPlaces: 2);
-        private readonly Numerico _valorIcmsRecolher = new Numerico("VL_ICMS_RECOLHER", 18, decimalPlaces: 2);
-        private readonly Numerico _saldoCredorTransportar = new Numerico("VL_SLD_CREDOR_TRANSPORTAR", 18, decimalPlaces: 2);
-        private readonly Numerico _valorDebitoEspecial = new Numerico("DEB_ESP", 18, decimalPlaces: 2);
+        private readonly Numerico _valorTotalDebitos = new Numerico("VL_TOT_DEBITOS", 18, scale: 2);
+        private readonly Numerico _valorAjusteDebitos = new Numerico("VL_AJ_DEBITOS", 18, scale: 2);
+        private readonly Numerico _valorTotalAjusteDebitos = new Numerico("VL_TOT_AJ_DEBITOS", 18, scale: 2);
+        private readonly Numerico _valorEstornoCredito = new Numerico("VL_ESTORNOS_CRED", 18, scale: 2);
+        private readonly Numerico _valorTotalCredito = new Numerico("VL_TOT_CREDITOS", 18, scale: 2);
+        private readonly Numerico _valoAjusteCredito = new Numerico("VL_AJ_CREDITOS", 18, scale: 2);
+        private readonly Numerico _valorTotalAjusteCredito = new Numerico("VL_TOT_AJ_CREDITOS", 18, scale: 2);
+        private readonly Numerico _valorEstornoDebito = new Numerico("VL_ESTORNOS_DEB", 18, scale: 2);
+        private readonly Numerico _saldoCredorAnterior = new Numerico("VL_SLD_CREDOR_ANT", 18, scale: 2);
+        private readonly Numerico _saldoDevedorApurado = new Numerico("VL_SLD_APURADO", 18, scale: 2);
+        private readonly Numerico _valorTotalDeducoes = new Numerico("VL_TOT_DED", 18, scale: 2);
+        private readonly Numerico _valorIcmsRecolher = new Numerico("VL_ICMS_RECOLHER", 18, scale: 2);
+        private readonly Numerico _saldoCredorTransportar = new Numerico("VL_SLD_CREDOR_TRANSPORTAR", 18, scale: 2);
+        private readonly Numerico _valorDebitoEspecial = new Numerico("DEB_ESP", 18, scale: 2);
         private readonly IFiscalStore _fiscalStore;
 
         public RegistroE110(IFiscalStore fiscalStore) : base("E110")

@@ -10,7 +10,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
     {
         private readonly NumericoCodigoIdentificacao _codAjusteApuracao = new NumericoCodigoIdentificacao("COD_AJ_APUR", 8, true);
         private readonly Alpha _descricao = new Alpha("DESCR_COMPL_AJ");
-        private readonly Numerico _valorAjuste = new Numerico("VL_AJ_APUR", 18, true, decimalPlaces: 2);
+        private readonly Numerico _valorAjuste = new Numerico("VL_AJ_APUR", 18, true, scale: 2);
         private readonly IFiscalStore _fiscalStore;
 
         public RegistroE111(IFiscalStore fiscalStore) : base("E111")

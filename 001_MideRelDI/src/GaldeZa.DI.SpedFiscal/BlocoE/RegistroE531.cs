@@ -20,7 +20,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
         private readonly Alpha _numeroDocumento = new Alpha("NUM_DOC", 9);
         private readonly NumericoData _data = new NumericoData("DT_DOC");
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _valorAjusteItem = new Numerico("VL_AJ_ITEM", 18, false, decimalPlaces: 2);
+        private readonly Numerico _valorAjusteItem = new Numerico("VL_AJ_ITEM", 18, false, scale: 2);
         private readonly Alpha _chaveAcesso = new Alpha("CHV_DOCe", 44);
         private readonly IFiscalStore _fiscalStore;
 

@@ -21,11 +21,11 @@ namespace GaldeZa.DI.GIA.GiaRS
         private readonly NumericoDiaGiaRS _diaFinalMesReferência = new NumericoDiaGiaRS("DiaFinal", true);
         private readonly NumericoAnoGiaRS _mesEAnoDoMesReferencia = new NumericoAnoGiaRS("MesEAno", true);
         private readonly NumericoCodigoIdentificacaoGiaRS _iscricaoEstadual = new NumericoCodigoIdentificacaoGiaRS("IE", 10);
-        private readonly NumericoGiaRS _sequencia = new NumericoGiaRS("Sequencia", 4, nullable:true);
+        private readonly NumericoGiaRS _sequencia = new NumericoGiaRS("Sequencia", 4, isMandatory:true);
         private readonly AlphaGiaRS _idRegistro = new AlphaGiaRS("ID_Registro", 4);
         private readonly NumericoCodigoIdentificacaoGiaRS _qtdeOcorrencia = new NumericoCodigoIdentificacaoGiaRS("Qtde_Ocorrencias", 2);
         private readonly NumericoCodigoIdentificacaoGiaRS _codigo = new NumericoCodigoIdentificacaoGiaRS("Codigo", 3);
-        private readonly NumericoGiaRS _valorDebito = new NumericoGiaRS("Valor_Debito",13,decimals:2,nullable:true);
+        private readonly NumericoGiaRS _valorDebito = new NumericoGiaRS("Valor_Debito",13,scale:2,isFixed:true);
         private readonly AlphaGiaRS _especificacao = new AlphaGiaRS("Escpecificacao", 60);
         
         #endregion

@@ -18,14 +18,14 @@ namespace GaldeZa.DI.GIA.GiaRS
         private readonly NumericoDiaGiaRS _diaFinalMesReferência = new NumericoDiaGiaRS("DiaFinal", true);
         private readonly NumericoAnoGiaRS _mesEAnoDoMesReferencia = new NumericoAnoGiaRS("MesEAno", true);
         private readonly NumericoCodigoIdentificacaoGiaRS _iscricaoEstadual = new NumericoCodigoIdentificacaoGiaRS("IE", 10);
-        private readonly NumericoGiaRS _sequencia = new NumericoGiaRS("Sequencia", 4, nullable: true);
+        private readonly NumericoGiaRS _sequencia = new NumericoGiaRS("Sequencia", 4, isMandatory: true);
         private readonly AlphaGiaRS _idRegistro = new AlphaGiaRS("ID_Registro", 4);
-        private readonly NumericoGiaRS _codigoNatureza = new NumericoGiaRS("Codigo_Natureza", 2, decimals: 2);
-        private readonly NumericoGiaRS _atoDeclaratorio = new NumericoGiaRS("Ato_Declaratorio", 8,decimals:2);
-        private readonly NumericoGiaRS _custos = new NumericoGiaRS("Custos", 16,decimals:2);
+        private readonly NumericoGiaRS _codigoNatureza = new NumericoGiaRS("Codigo_Natureza", 2, scale: 2);
+        private readonly NumericoGiaRS _atoDeclaratorio = new NumericoGiaRS("Ato_Declaratorio", 8,scale:2);
+        private readonly NumericoGiaRS _custos = new NumericoGiaRS("Custos", 16,scale:2);
         private readonly NumericoCodigoIdentificacaoGiaRS _qtdeOcorrencia = new NumericoCodigoIdentificacaoGiaRS("Qtde_Ocorrencias", 2);
-        private readonly NumericoGiaRS _codigoMunicipio = new NumericoGiaRS("Cod_Municipio", 3,decimals:2);
-        private readonly NumericoGiaRS _valorServico = new NumericoGiaRS("Valor_Servico", 16, decimals: 2);
+        private readonly NumericoGiaRS _codigoMunicipio = new NumericoGiaRS("Cod_Municipio", 3,scale:2);
+        private readonly NumericoGiaRS _valorServico = new NumericoGiaRS("Valor_Servico", 16, scale: 2);
         #endregion
 
         public AnexoXVI(IParametroGiaRS parametroGiaRs, List<IRegistroMovimentoGia> registroMovimentoGias) 

@@ -14,23 +14,23 @@ namespace GaldeZa.DI.SefII.BlocoC
         private readonly Numerico _numItem = new Numerico("NUM_ITEM", 1, true);
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 28);
         private readonly Alpha _unidade = new Alpha("UNID", 10);
-        private readonly Numerico _valorUnitario = new Numerico("VL_UNIT", 1, true, decimais: 6);
-        private readonly Numerico _quantidade = new Numerico("QTD", 1, true, decimais: 6);
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC_I", 1, decimais: 2);
-        private readonly Numerico _valorAcrecismo = new Numerico("VL_ACMO_I", 1, decimais: 2);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 1, decimais: 2);
+        private readonly Numerico _valorUnitario = new Numerico("VL_UNIT", 1, true, scale: 6);
+        private readonly Numerico _quantidade = new Numerico("QTD", 1, true, scale: 6);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC_I", 1, scale: 2);
+        private readonly Numerico _valorAcrecismo = new Numerico("VL_ACMO_I", 1, scale: 2);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 1, scale: 2);
         private readonly NumericoCodigoIdentificacao _codigoNcm = new NumericoCodigoIdentificacao("COD_NCM", 8, true);
         private readonly NumericoCodigoIdentificacao _cst = new NumericoCodigoIdentificacao("CST", 3, true);
         private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, true);
-        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS_I", 1, decimais: 2);
-        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, decimais: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, decimais: 2);
-        private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ST_I", 1, decimais: 2);
-        private readonly Numerico _aliquotaIcmsSt = new Numerico("ALIQ_ST", 1, decimais: 2);
-        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST_I", 1, decimais: 2);
-        private readonly Numerico _valorBaseIpi = new Numerico("VL_BC_IPI", 1, decimais: 2);
-        private readonly Numerico _aliquotaIpi = new Numerico("ALIQ_IPI", 1, decimais: 2);
-        private readonly Numerico _valorIpi = new Numerico("VL_IPI_I", 1, decimais: 2);
+        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS_I", 1, scale: 2);
+        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, scale: 2);
+        private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ST_I", 1, scale: 2);
+        private readonly Numerico _aliquotaIcmsSt = new Numerico("ALIQ_ST", 1, scale: 2);
+        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST_I", 1, scale: 2);
+        private readonly Numerico _valorBaseIpi = new Numerico("VL_BC_IPI", 1, scale: 2);
+        private readonly Numerico _aliquotaIpi = new Numerico("ALIQ_IPI", 1, scale: 2);
+        private readonly Numerico _valorIpi = new Numerico("VL_IPI_I", 1, scale: 2);
         private List<Movimento> _movimentos;
 
         public RegistroC300(IStoreSef storeSef) : base("C300")

@@ -16,7 +16,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoI
 
         private readonly NumericoCodigoIdentificacao _numeroCampo = new NumericoCodigoIdentificacao("NUM_CAMPO", 2, true);//2 Código que Identifica o campo do Registro Principal (I100) ao qual se refere o detalhamento
         private readonly Alpha _codDetalhamento = new Alpha("COD_DET", 5);//5 Código do Detalhamento referente oConta Analítica
-        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, decimais: 2);//19 Valor do Detalhamento referente à Conta Analítica
+        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, scale: 2);//19 Valor do Detalhamento referente à Conta Analítica
         private readonly Alpha _contaContabil = new Alpha("COD_CTA", 60);// Código da conta contábil debitada/creditada - Validação: o valor informado no campo deve existir no Registro I050, Campo COD_CTA. Neste campo deve ser indicada a Conta analítica na qual são registrados os valores atribuídos ao respectivo centro de custo, observada a orientação prevista na nota explicativa do campo 02 do Registro I050.
         private readonly Alpha _informacaoComplementar = new Alpha("INFO_COMPL", 255);//Descrição complementar do histórico padronizado - Descrição complementar atribuída ao histórico padronizado
 

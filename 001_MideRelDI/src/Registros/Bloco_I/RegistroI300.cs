@@ -12,7 +12,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoI
 
         //INFORMAÇÕES DETALHADAS DO LANÇAMENTO
         private readonly Alpha _codComp = new Alpha("COD_COMP", 60);//Código da compensação de recolhimento lançado no movimento - Orientação para preenchimento: número de controle do recolhimento do tributo embasado na formação do saldo de créditos e de débitos em regime caixa, incluindo o valor lançado a débito de conta contábil decorrente de decisão judicial
-        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, decimais: 2);//19 Valor do Detalhamento referente à Conta Analítica
+        private readonly Numerico _valorDetalhado = new Numerico("DET_VALOR", 19, scale: 2);//19 Valor do Detalhamento referente à Conta Analítica
         private readonly Alpha _contaContabil = new Alpha("COD_CTA", 60);// Código da conta contábil debitada/creditada - Validação: o valor informado no campo deve existir no Registro I050, Campo COD_CTA. Neste campo deve ser indicada a Conta analítica na qual são registrados os valores atribuídos ao respectivo centro de custo, observada a orientação prevista na nota explicativa do campo 02 do Registro I050.
         private readonly Alpha _informacaoComplementar = new Alpha("INFO_COMPL", 255);//Descrição complementar do histórico padronizado - Descrição complementar atribuída ao histórico padronizado
 

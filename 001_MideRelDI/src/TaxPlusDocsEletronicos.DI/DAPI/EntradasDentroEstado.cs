@@ -1,3 +1,4 @@
+using Campos = GaldeZa.DI.Sped.Campos;
 namespace GaldeZa.DI.DAPI
 {
     using Campos;

@@ -9,11 +9,11 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
     public class RegistroM211 : Registro, IRegistroFilho
     {
         private readonly IContribStore _storeContrib;
-        private readonly NumericoCodigoIdentificacao _identificacaoTipoCooperativa = new NumericoCodigoIdentificacao("IND_TIP_COOP", 2, IsRequired: true);
-        private readonly Numerico _baseContribuicao =               new Numerico("VL_BC_CONT_ANT_EXC_COOP", 19, IsRequired: true);
-        private readonly Numerico _baseExclusaoEspecificaCooper =   new Numerico("VL_EXC_COOP_GER", 19, IsRequired: false);
-        private readonly Numerico _valorExclusaoBaseEspecifica =    new Numerico("VL_EXC_ESP_COOP", 19, IsRequired: false);
-        private readonly Numerico _baseAposExclusoes =              new Numerico("VL_BC_CONT", 19, IsRequired: true);
+        private readonly NumericoCodigoIdentificacao _identificacaoTipoCooperativa = new NumericoCodigoIdentificacao("IND_TIP_COOP", 2, isMandatory: true);
+        private readonly Numerico _baseContribuicao =               new Numerico("VL_BC_CONT_ANT_EXC_COOP", 19, isMandatory: true);
+        private readonly Numerico _baseExclusaoEspecificaCooper =   new Numerico("VL_EXC_COOP_GER", 19, isMandatory: false);
+        private readonly Numerico _valorExclusaoBaseEspecifica =    new Numerico("VL_EXC_ESP_COOP", 19, isMandatory: false);
+        private readonly Numerico _baseAposExclusoes =              new Numerico("VL_BC_CONT", 19, isMandatory: true);
         public RegistroM211(IContribStore storeContrib) : base("M211")
         {
             _storeContrib = storeContrib;
@@ -52,11 +52,11 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
     public class RegistroM215 : Registro, IRegistroFilho
     {
         private readonly IContribStore _storeContrib;
-        private readonly Alpha _indicadorAjuste =               new Alpha("IND_AJ_BC", 1, IsRequired: true);
-        private readonly Numerico _valorAjuste =                new Numerico("VL_AJ_BC", 19, IsRequired: true);
-        private readonly NumericoCodigoIdentificacao _codigoAjuste = new NumericoCodigoIdentificacao("COD_AJ_BC", 2, IsRequired: true);
-        private readonly Alpha _numeroDocumento =               new Alpha("NUM_DOC", 255, IsRequired: false);
-        private readonly Alpha _descricaoAjuste =               new Alpha("DESCR_AJ_BC", 255, IsRequired: false);
+        private readonly Alpha _indicadorAjuste =               new Alpha("IND_AJ_BC", 1, isMandatory: true);
+        private readonly Numerico _valorAjuste =                new Numerico("VL_AJ_BC", 19, isMandatory: true);
+        private readonly NumericoCodigoIdentificacao _codigoAjuste = new NumericoCodigoIdentificacao("COD_AJ_BC", 2, isMandatory: true);
+        private readonly Alpha _numeroDocumento =               new Alpha("NUM_DOC", 255, isMandatory: false);
+        private readonly Alpha _descricaoAjuste =               new Alpha("DESCR_AJ_BC", 255, isMandatory: false);
         private readonly NumericoData _dataReferenciaAjuste =   new NumericoData("DT_REF");
         private readonly Alpha _codigoDaConta =                 new Alpha("COD_CTA", 255);
         private readonly Alpha _cnpj =                          new Alpha("CNPJ", 14);
@@ -106,9 +106,9 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
     {
         private readonly IContribStore _storeContrib;
         private readonly List<IRegistroFilho> _registrosFilhos;
-        private readonly Alpha _indicadorAjuste =           new Alpha("IND_AJ", 1, IsRequired: true);
-        private readonly Numerico _valorAjuste =            new Numerico("VL_AJ", 19, IsRequired: true);
-        private readonly NumericoCodigoIdentificacao _codigoAjuste = new NumericoCodigoIdentificacao("COD_AJ", 2, IsRequired: true);
+        private readonly Alpha _indicadorAjuste =           new Alpha("IND_AJ", 1, isMandatory: true);
+        private readonly Numerico _valorAjuste =            new Numerico("VL_AJ", 19, isMandatory: true);
+        private readonly NumericoCodigoIdentificacao _codigoAjuste = new NumericoCodigoIdentificacao("COD_AJ", 2, isMandatory: true);
         private readonly Alpha _numeroDocumento =            new Alpha("NUM_DOC", 255);
         private readonly Alpha _descricaoAjuste =           new Alpha("DESCR_AJ", 255);
         private readonly NumericoData _dataReferenciaAjuste = new NumericoData("DT_REF");
@@ -161,10 +161,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
     public class RegistroM230 : Registro, IRegistroFilho
     {
         private readonly IContribStore _contribStore;
-        private readonly NumericoCodigoIdentificacao _cnpj =                new NumericoCodigoIdentificacao("CNPJ", 14, IsRequired: true);
-        private readonly Numerico _valorVendas =                            new Numerico("VL_VEND", 19, IsRequired: true);
-        private readonly Numerico _valorNaoRecebido =                       new Numerico("VL_NAO_RECEB", 19, IsRequired: true);
-        private readonly Numerico _valorContribuicaoDiferida =              new Numerico("VL_CONT_DIF", 19, IsRequired: true);
+        private readonly NumericoCodigoIdentificacao _cnpj =                new NumericoCodigoIdentificacao("CNPJ", 14, isMandatory: true);
+        private readonly Numerico _valorVendas =                            new Numerico("VL_VEND", 19, isMandatory: true);
+        private readonly Numerico _valorNaoRecebido =                       new Numerico("VL_NAO_RECEB", 19, isMandatory: true);
+        private readonly Numerico _valorContribuicaoDiferida =              new Numerico("VL_CONT_DIF", 19, isMandatory: true);
         private readonly Numerico _valorCreditoDiferido =                   new Numerico("VL_CRED_DIF", 19);
         private readonly Alpha _tipoCreditoDiferido =                       new Alpha("COD_CRED", 3);
         public RegistroM230(IContribStore contribStore) : base("M230")

@@ -10,8 +10,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoH
         private readonly IFiscalStore _fiscalStore;
         private readonly Campos.Alpha _codigoItem = new Campos.Alpha("COD_ITEM", 60, false);
         private readonly Campos.Alpha _unidade = new Campos.Alpha("UNID", 6, false);
-        private readonly Campos.Numerico _qtde = new Campos.Numerico("QTD", 18, casasDecimaias: 3);
-        private readonly Campos.Numerico _valorUnitario = new Campos.Numerico("VL_UNIT", 18, casasDecimaias: 6);
+        private readonly Campos.Numerico _qtde = new Campos.Numerico("QTD", 18, scale: 3);
+        private readonly Campos.Numerico _valorUnitario = new Campos.Numerico("VL_UNIT", 18, scale: 6);
         private readonly Campos.Numerico _valorItem = new Campos.Numerico("VL_ITEM", 18);
         private readonly Campos.Alpha _indicadorPropriedade = new Campos.Alpha("IND_PROP", 1, false);
         private readonly Campos.Alpha _codigoParticipante = new Campos.Alpha("COD_PART", 60, false);

@@ -8,10 +8,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoH
     public class RegistroH030 : Registro
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly Campos.Numerico _valormediounitarioIcms = new Campos.Numerico("VL_ICMS_OP", 18, casasDecimaias: 6);
-        private readonly Campos.Numerico _valormediounitariobaseIcmsSt = new Campos.Numerico("VL_BC_ICMS_ST", 18, casasDecimaias: 6);
-        private readonly Campos.Numerico _valormediounitarioIcmsSt = new Campos.Numerico("VL_ICMS_ST", 18, casasDecimaias: 6);
-        private readonly Campos.Numerico _valormediounitarioFcpSt = new Campos.Numerico("VL_FCP", 18, casasDecimaias: 6);
+        private readonly Campos.Numerico _valormediounitarioIcms = new Campos.Numerico("VL_ICMS_OP", 18, scale: 6);
+        private readonly Campos.Numerico _valormediounitariobaseIcmsSt = new Campos.Numerico("VL_BC_ICMS_ST", 18, scale: 6);
+        private readonly Campos.Numerico _valormediounitarioIcmsSt = new Campos.Numerico("VL_ICMS_ST", 18, scale: 6);
+        private readonly Campos.Numerico _valormediounitarioFcpSt = new Campos.Numerico("VL_FCP", 18, scale: 6);
         
         public RegistroH030(IFiscalStore fiscalStore) : base("H030")
         {

@@ -4,18 +4,18 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 {
     public class RegistroF210: Sped.Registro, Sped.IRegistroMovimentoFilho
     {
-        private readonly Sped.Campos.Numerico _vlrTotalCustoOrcado = new Sped.Campos.Numerico(campoSped: "VL_CUS_ORC", tamanho: 19, obrigatorio: true, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _vlrPagamentos = new Sped.Campos.Numerico(campoSped: "VL_EXC", tamanho: 19, obrigatorio: true, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _vlrBcCustoOrcadoAjustado = new Sped.Campos.Numerico(campoSped: "VL_CUS_ORC_AJU", tamanho: 19, obrigatorio: true, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _vlrBcCustoOrcadoAoMes = new Sped.Campos.Numerico(campoSped: "VL_BC_CRED", tamanho: 19, obrigatorio: true, casasDecimais: 2);
+        private readonly Sped.Campos.Numerico _vlrTotalCustoOrcado = new Sped.Campos.Numerico(name: "VL_CUS_ORC", length: 19, isMandatory: true, scale: 2);
+        private readonly Sped.Campos.Numerico _vlrPagamentos = new Sped.Campos.Numerico(name: "VL_EXC", length: 19, isMandatory: true, scale: 2);
+        private readonly Sped.Campos.Numerico _vlrBcCustoOrcadoAjustado = new Sped.Campos.Numerico(name: "VL_CUS_ORC_AJU", length: 19, isMandatory: true, scale: 2);
+        private readonly Sped.Campos.Numerico _vlrBcCustoOrcadoAoMes = new Sped.Campos.Numerico(name: "VL_BC_CRED", length: 19, isMandatory: true, scale: 2);
         
-        private readonly Sped.Campos.Numerico _codigoSitTribPis = new Sped.Campos.Numerico(campoSped: "CST_PIS", tamanho: 2, obrigatorio: true, casasDecimais: 0);
-        private readonly Sped.Campos.Numerico _aliquotaPis = new Sped.Campos.Numerico(campoSped: "ALIQ_PIS", tamanho: 8, obrigatorio: false, casasDecimais: 4);
-        private readonly Sped.Campos.Numerico _vlrCreditoCustoPisUtilizado = new Sped.Campos.Numerico(campoSped: "VL_CRED_PIS_UTIL", tamanho: 19, casasDecimais: 2);
+        private readonly Sped.Campos.Numerico _codigoSitTribPis = new Sped.Campos.Numerico(name: "CST_PIS", length: 2, isMandatory: true, scale: 0);
+        private readonly Sped.Campos.Numerico _aliquotaPis = new Sped.Campos.Numerico(name: "ALIQ_PIS", length: 8, isMandatory: false, scale: 4);
+        private readonly Sped.Campos.Numerico _vlrCreditoCustoPisUtilizado = new Sped.Campos.Numerico(name: "VL_CRED_PIS_UTIL", length: 19, scale: 2);
 
-        private readonly Sped.Campos.Numerico _codigoSitTribCofins = new Sped.Campos.Numerico(campoSped: "CST_COFINS", tamanho: 2, obrigatorio: true, casasDecimais: 0);
-        private readonly Sped.Campos.Numerico _aliquotaCofins = new Sped.Campos.Numerico(campoSped: "ALIQ_COFINS", tamanho: 8, obrigatorio: false, casasDecimais: 4);
-        private readonly Sped.Campos.Numerico _vlrCreditoCustoCofinsUtilizado = new Sped.Campos.Numerico(campoSped: "VL_CRED_COFINS_UTIL", tamanho: 19, casasDecimais: 2);
+        private readonly Sped.Campos.Numerico _codigoSitTribCofins = new Sped.Campos.Numerico(name: "CST_COFINS", length: 2, isMandatory: true, scale: 0);
+        private readonly Sped.Campos.Numerico _aliquotaCofins = new Sped.Campos.Numerico(name: "ALIQ_COFINS", length: 8, isMandatory: false, scale: 4);
+        private readonly Sped.Campos.Numerico _vlrCreditoCustoCofinsUtilizado = new Sped.Campos.Numerico(name: "VL_CRED_COFINS_UTIL", length: 19, scale: 2);
 
         public RegistroF210()
             :base("F210")

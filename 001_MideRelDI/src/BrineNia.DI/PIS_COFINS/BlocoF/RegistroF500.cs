@@ -12,22 +12,22 @@ namespace GaldeZa.DI.PisCofins.BlocoF
         private Sped.Models.Estabelecimento _estabelecimento;
         private readonly IContribStore _storeContrib;
 
-        private readonly Sped.Campos.Numerico _vlrTotalReceitaRecebida = new Sped.Campos.Numerico(campoSped: "VL_REC_CAIXA", tamanho: 19, obrigatorio: true, casasDecimais: 2);
-        private readonly Sped.Campos.NumericoCodigoIdentificacao _cstPis = new Sped.Campos.NumericoCodigoIdentificacao(campoSped: "CST_PIS", tamanho: 2, obrigatorio: true);
-        private readonly Sped.Campos.Numerico _valorDescontoPis = new Sped.Campos.Numerico(campoSped: "VL_DESC_PIS", tamanho: 19, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _valorBcPis = new Sped.Campos.Numerico(campoSped: "VL_BC_PIS", tamanho: 19, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _aliquotaPis = new Sped.Campos.Numerico(campoSped: "ALIQ_PIS", tamanho: 8, casasDecimais: 4);
-        private readonly Sped.Campos.Numerico _valorPis = new Sped.Campos.Numerico(campoSped: "VL_PIS", tamanho: 19, casasDecimais: 2);
-        private readonly Sped.Campos.NumericoCodigoIdentificacao _cstCofins = new Sped.Campos.NumericoCodigoIdentificacao(campoSped: "CST_COFINS", tamanho: 2, obrigatorio: true);
-        private readonly Sped.Campos.Numerico _valorDescontoCofins = new Sped.Campos.Numerico(campoSped: "VL_DESC_COFINS", tamanho: 2, casasDecimais: 0);
-        private readonly Sped.Campos.Numerico _valorBcCofins = new Sped.Campos.Numerico(campoSped: "VL_BC_COFINS", tamanho: 19, casasDecimais: 2);
-        private readonly Sped.Campos.Numerico _aliquotaCofins = new Sped.Campos.Numerico(campoSped: "ALIQ_COFINS", tamanho: 8, casasDecimais: 4);
-        private readonly Sped.Campos.Numerico _valorCofins = new Sped.Campos.Numerico(campoSped: "VL_COFINS", tamanho: 19, casasDecimais: 2);
+        private readonly Sped.Campos.Numerico _vlrTotalReceitaRecebida = new Sped.Campos.Numerico(name: "VL_REC_CAIXA", length: 19, isMandatory: true, scale: 2);
+        private readonly Sped.Campos.NumericoCodigoIdentificacao _cstPis = new Sped.Campos.NumericoCodigoIdentificacao(name: "CST_PIS", length: 2, isMandatory: true);
+        private readonly Sped.Campos.Numerico _valorDescontoPis = new Sped.Campos.Numerico(name: "VL_DESC_PIS", length: 19, scale: 2);
+        private readonly Sped.Campos.Numerico _valorBcPis = new Sped.Campos.Numerico(name: "VL_BC_PIS", length: 19, scale: 2);
+        private readonly Sped.Campos.Numerico _aliquotaPis = new Sped.Campos.Numerico(name: "ALIQ_PIS", length: 8, scale: 4);
+        private readonly Sped.Campos.Numerico _valorPis = new Sped.Campos.Numerico(name: "VL_PIS", length: 19, scale: 2);
+        private readonly Sped.Campos.NumericoCodigoIdentificacao _cstCofins = new Sped.Campos.NumericoCodigoIdentificacao(name: "CST_COFINS", length: 2, isMandatory: true);
+        private readonly Sped.Campos.Numerico _valorDescontoCofins = new Sped.Campos.Numerico(name: "VL_DESC_COFINS", length: 2, scale: 0);
+        private readonly Sped.Campos.Numerico _valorBcCofins = new Sped.Campos.Numerico(name: "VL_BC_COFINS", length: 19, scale: 2);
+        private readonly Sped.Campos.Numerico _aliquotaCofins = new Sped.Campos.Numerico(name: "ALIQ_COFINS", length: 8, scale: 4);
+        private readonly Sped.Campos.Numerico _valorCofins = new Sped.Campos.Numerico(name: "VL_COFINS", length: 19, scale: 2);
 
-        private readonly Sped.Campos.Alpha _codigoModelo = new Sped.Campos.Alpha(campoSped: "COD_MOD", tamanho: 2);
-        private readonly Sped.Campos.Numerico _cfop = new Sped.Campos.Numerico(campoSped: "CFOP", tamanho: 4, casasDecimais: 0);
-        private readonly Sped.Campos.Alpha _codigoConta = new Sped.Campos.Alpha(campoSped: "COD_CTA", tamanho: 60);
-        private readonly Sped.Campos.Alpha _informacaoComplementar = new Sped.Campos.Alpha(campoSped: "INFO_COMPL", tamanho: 255);
+        private readonly Sped.Campos.Alpha _codigoModelo = new Sped.Campos.Alpha(name: "COD_MOD", length: 2);
+        private readonly Sped.Campos.Numerico _cfop = new Sped.Campos.Numerico(name: "CFOP", length: 4, scale: 0);
+        private readonly Sped.Campos.Alpha _codigoConta = new Sped.Campos.Alpha(name: "COD_CTA", length: 60);
+        private readonly Sped.Campos.Alpha _informacaoComplementar = new Sped.Campos.Alpha(name: "INFO_COMPL", length: 255);
 
         public RegistroF500(IContribStore storeContrib)
             : base("F500")

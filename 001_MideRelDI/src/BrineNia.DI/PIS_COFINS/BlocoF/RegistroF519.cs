@@ -4,8 +4,8 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 {
     public class RegistroF519 : Sped.Registro, Sped.IRegistroMovimentoFilho
     {
-        private readonly Sped.Campos.Alpha _identificacaoProcesso = new Sped.Campos.Alpha(campoSped: "NUM_PROC", tamanho: 20, obrigatorio: false, preencherEsquerda: true);
-        private readonly Sped.Campos.Alpha _indicadorOrigemProcesso = new Sped.Campos.Alpha(campoSped: "IND_PROC", tamanho: 1, obrigatorio: false, preencherEsquerda: true);
+        private readonly Sped.Campos.Alpha _identificacaoProcesso = new Sped.Campos.Alpha(name: "NUM_PROC", length: 20, isMandatory: false, isFixed: true);
+        private readonly Sped.Campos.Alpha _indicadorOrigemProcesso = new Sped.Campos.Alpha(name: "IND_PROC", length: 1, isMandatory: false, isFixed: true);
 
         public RegistroF519()
             : base("F519")

@@ -11,7 +11,7 @@ namespace GaldeZa.DI.PisCofins.Bloco0
     {
         private readonly IContribStore _storeContrib;
 
-        private Numerico _identificacaoSCP = new Numerico("COD_SCP", 14, mandatory: true);
+        private Numerico _identificacaoSCP = new Numerico("COD_SCP", 14, isMandatory: true);
         private Alpha _descricaoSCP = new Alpha("DESC_SCP", 255);
         private Alpha _informacaoComplementar = new Alpha("INF_COMP", 255);
 

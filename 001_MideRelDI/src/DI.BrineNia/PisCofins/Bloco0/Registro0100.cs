@@ -7,7 +7,7 @@ namespace GaldeZa.DI.PisCofins.Bloco0
     class Registro0100 : Registro
     {
         private readonly IContribStore _storeContrib;
-        private readonly Alpha _nome = new Alpha("NOME", 100, mandatory: true);
+        private readonly Alpha _nome = new Alpha("NOME", 100, isMandatory: true);
         private readonly NumericoCodigoIdentificacao _cpf = new NumericoCodigoIdentificacao("CPF", 11);
         private readonly AlphaCodigoIndentificacao _crc = new AlphaCodigoIndentificacao("CRC");
         private readonly NumericoCodigoIdentificacao _cnpj = new NumericoCodigoIdentificacao("CNPJ", 14, false);
@@ -16,10 +16,10 @@ namespace GaldeZa.DI.PisCofins.Bloco0
         private readonly Alpha _numero = new Alpha("NUM", 255);
         private readonly Alpha _complemento = new Alpha("COMPL", 60);
         private readonly Alpha _bairro = new Alpha("BAIRRO", 60);
-        private readonly Numerico _fone = new Numerico("FONE", 11, mandatory: false);
-        private readonly Numerico _fax = new Numerico("FAX", 11, mandatory: false);
+        private readonly Numerico _fone = new Numerico("FONE", 11, isMandatory: false);
+        private readonly Numerico _fax = new Numerico("FAX", 11, isMandatory: false);
         private readonly Alpha _email = new Alpha("EMAIL", 255);
-        private readonly Numerico _codigoMunicipio = new Numerico("COD_MUN", 7, mandatory: false);
+        private readonly Numerico _codigoMunicipio = new Numerico("COD_MUN", 7, isMandatory: false);
 
         public Registro0100(IContribStore storeContrib) : base("0100")
         {

@@ -11,9 +11,9 @@ namespace GaldeZa.DI.PisCofins.Bloco0
         private readonly IContribStore _storeContrib;
         private readonly IRegistro _registroFilho;
         private readonly Numerico _incidenciaTributaria = new Numerico("COD_INC_TRIB", 1);
-        private readonly Numerico _apropriacaoCredito = new Numerico("IND_APRO_CRED", 1, mandatory: false);
+        private readonly Numerico _apropriacaoCredito = new Numerico("IND_APRO_CRED", 1, isMandatory: false);
         private readonly Numerico _tipoContribuicao = new Numerico("COD_TIPO_CONT", 1);
-        private readonly Numerico _regimeCumulativo = new Numerico("IND_REG_CUM", 1, mandatory: false);
+        private readonly Numerico _regimeCumulativo = new Numerico("IND_REG_CUM", 1, isMandatory: false);
 
         public Registro0110(IContribStore storeContrib) : base("0110")
         {

@@ -10,11 +10,11 @@ namespace GaldeZa.DI.PisCofins.Bloco0
     {
         private readonly IContribStore _storeContrib;
 
-        private readonly Numerico _naoCumulativaTributada = new Numerico("REC_BRU_NCUM_TRIB_MI", 20, decimalPlaces: 2);
-        private readonly Numerico _naoCumulativaNaoTributada = new Numerico("REC_BRU_ NCUM_NT_MI", 20, decimalPlaces: 2);
-        private readonly Numerico _naoCumulativaExportacao = new Numerico("REC_BRU_ NCUM_EXP", 20, decimalPlaces: 2);
-        private readonly Numerico _cumulativa = new Numerico("REC_BRU_CUM", 20, decimalPlaces: 2);
-        private readonly Numerico _total = new Numerico("REC_BRU_TOTAL", 20, decimalPlaces: 2);
+        private readonly Numerico _naoCumulativaTributada = new Numerico("REC_BRU_NCUM_TRIB_MI", 20, scale: 2);
+        private readonly Numerico _naoCumulativaNaoTributada = new Numerico("REC_BRU_ NCUM_NT_MI", 20, scale: 2);
+        private readonly Numerico _naoCumulativaExportacao = new Numerico("REC_BRU_ NCUM_EXP", 20, scale: 2);
+        private readonly Numerico _cumulativa = new Numerico("REC_BRU_CUM", 20, scale: 2);
+        private readonly Numerico _total = new Numerico("REC_BRU_TOTAL", 20, scale: 2);
 
         public Registro0111(IContribStore storeContrib) : base("0111")
         {

@@ -12,9 +12,9 @@ namespace GaldeZa.DI.PisCofins.Bloco0
         private readonly IContribStore _storeContrib;
 
         private readonly Alpha _codigo = new Alpha("COD_EST", 60);
-        private readonly Alpha _nome = new Alpha("NOME", 100, mandatory: true);
+        private readonly Alpha _nome = new Alpha("NOME", 100, isMandatory: true);
         private readonly NumericoCodigoIdentificacao _cnpj = new NumericoCodigoIdentificacao("CNPJ", 14);
-        private readonly Alpha _uf = new Alpha("UF", 2, mandatory: true);
+        private readonly Alpha _uf = new Alpha("UF", 2, isMandatory: true);
         private readonly AlphaCodigoIndentificacao _ie = new AlphaCodigoIndentificacao("IE", false);
         private readonly Numerico _codigoMunicipio = new Numerico("COD_MUN", 7);
         private readonly AlphaCodigoIndentificacao _im = new AlphaCodigoIndentificacao("IM", false);

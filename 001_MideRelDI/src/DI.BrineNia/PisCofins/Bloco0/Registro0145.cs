@@ -13,9 +13,9 @@ namespace GaldeZa.DI.PisCofins.Bloco0
 
         private Estabelecimento _estabelecimento;
         private readonly NumericoCodigoIdentificacao _indicadorIncidenciaBruta = new NumericoCodigoIdentificacao("COD_INC_TRIB", 1);
-        private readonly Numerico _valorTotalReceitaBruta = new Numerico("VL_REC_TOT", 1, decimalPlaces: 2);
-        private readonly Numerico _valorAtividadeSujeitaContribuicaoSobreReceira = new Numerico("VL_REC_ATIV", 1, decimalPlaces: 2);
-        private readonly Numerico _valorAtividadeSujeitaContribuicaoSobreRemuneracao = new Numerico("VL_REC_DEMAIS_ATIV", 1, decimalPlaces: 2);
+        private readonly Numerico _valorTotalReceitaBruta = new Numerico("VL_REC_TOT", 1, scale: 2);
+        private readonly Numerico _valorAtividadeSujeitaContribuicaoSobreReceira = new Numerico("VL_REC_ATIV", 1, scale: 2);
+        private readonly Numerico _valorAtividadeSujeitaContribuicaoSobreRemuneracao = new Numerico("VL_REC_DEMAIS_ATIV", 1, scale: 2);
         private readonly Alpha _informacaoComplementar = new Alpha("INFO_COMPL", 255);
 
         public Registro0145(IContribStore storeContrib) : base("0145")

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.DmaBA
     public class Tipo13_Valores_Fiscais_Dedutiveis : RegistroDmaBaWithDefaults
     {
         private readonly AlphaDmaBa
-            _statusEntradaSaida = new AlphaDmaBa("STATUS_ENTRADA_SAIDA", 1, optional: false, upper: false);
+            _statusEntradaSaida = new AlphaDmaBa("STATUS_ENTRADA_SAIDA", 1, isFixed: false, isMandatory: false);
 
         private readonly NumericoZeroEsquerda
             _valorComprasAtivoImob = new NumericoZeroEsquerda("VL_COMPRAS_ATIVO_IMOB", 12, true, true, 2);

@@ -1,6 +1,7 @@
 using GaldeZa.DI.ImpressoraFiscal;
 using GaldeZa.DI.Sped;
 using System.Linq;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {

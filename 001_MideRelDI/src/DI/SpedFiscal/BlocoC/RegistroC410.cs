@@ -2,6 +2,7 @@ using GaldeZa.DI.ImpressoraFiscal;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using System.Linq;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {

@@ -4,6 +4,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.Sped.Repositories;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoM
 {

@@ -5,9 +5,9 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
 {
     public class RegistroD359 : Registro
     {
-        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, exibirNaSaida: false, obrigatorio: true);
+        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, isFixed: false, isMandatory: true);
 
-        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, exibirNaSaida: false, obrigatorio: true);
+        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, isFixed: false, isMandatory: true);
 
         public RegistroD359()
             : base("D359")

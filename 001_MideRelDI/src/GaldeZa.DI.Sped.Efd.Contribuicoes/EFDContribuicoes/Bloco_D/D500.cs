@@ -23,25 +23,25 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
 
         private readonly Numerico _indicadorEmitente = new Numerico("IND_EMIT", 1);
 
-        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, exibirNaSaida: false);
+        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, isFixed: false);
 
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, exibirNaSaida: false);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isFixed: false);
 
         private readonly NumericoCodigoIdentificacao _codigoSituacao = new NumericoCodigoIdentificacao("COD_SIT", 2);
 
-        private readonly Alpha _serie = new Alpha("SER", 4, exibirNaSaida: false, obrigatorio: false);
+        private readonly Alpha _serie = new Alpha("SER", 4, isFixed: false, isMandatory: false);
 
-        private readonly Alpha _subSerie = new Alpha("SUB", 3, obrigatorio: false, exibirNaSaida: false);
+        private readonly Alpha _subSerie = new Alpha("SUB", 3, isMandatory: false, isFixed: false);
 
         private readonly Numerico _numeroDocumento = new Numerico("NUM_DOC", 9);
 
-        private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC", obrigatorio: true);
+        private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC", isMandatory: true);
 
-        private readonly NumericoData _dataAquisicao = new NumericoData("DT_A_P", obrigatorio: false);
+        private readonly NumericoData _dataAquisicao = new NumericoData("DT_A_P", isMandatory: false);
 
         private readonly Numerico _valorDocumento = new Numerico("VL_DOC", 19, 2);
 
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, 2, obrigatorio: false);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, 2, isMandatory: false);
 
         private readonly Numerico _valorPrestServico = new Numerico("VL_SERV", 19, 2);
 
@@ -53,15 +53,15 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
 
         private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 19, 2);
 
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 19, 2, obrigatorio: false);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 19, 2, isMandatory: false);
 
-        private readonly Alpha _codigoInfoComplem = new Alpha("COD_INF", 6, false, obrigatorio: false);
+        private readonly Alpha _codigoInfoComplem = new Alpha("COD_INF", 6, false, isMandatory: false);
 
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2, obrigatorio: false);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2, isMandatory: false);
 
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, 2, obrigatorio: false);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, 2, isMandatory: false);
 
-        private readonly Alpha _chaveNfe = new Alpha("CHV_DOCe", 44, obrigatorio: false, exibirNaSaida: false);
+        private readonly Alpha _chaveNfe = new Alpha("CHV_DOCe", 44, isMandatory: false, isFixed: false);
 
         public RegistroD500(IContribStore storeContrib)
             : base("D500")

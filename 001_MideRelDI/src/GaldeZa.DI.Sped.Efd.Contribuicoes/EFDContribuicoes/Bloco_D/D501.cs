@@ -15,13 +15,13 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
 
         private readonly NumericoCodigoIdentificacao _codigoBaseCalculoCredito = new NumericoCodigoIdentificacao("NAT_BC_CRED", 2);
 
-        private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, 2, obrigatorio: false);
+        private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, 2, isMandatory: false);
 
-        private readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4, obrigatorio: false);
+        private readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4, isMandatory: false);
 
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2, obrigatorio: false);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2, isMandatory: false);
 
-        private readonly Alpha _contaAnalitica = new Alpha("COD_CTA", 60, exibirNaSaida: false, obrigatorio: false);
+        private readonly Alpha _contaAnalitica = new Alpha("COD_CTA", 60, isFixed: false, isMandatory: false);
 
         public RegistroD501(IContribStore contribStore)
             : base("D501")

@@ -22,9 +22,9 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
 		private readonly Numerico _cfop = new Numerico("CFOP", 4, true);
         private readonly Numerico _n_Item = new Numerico("N_ITEM", 3,true);
         private readonly Alpha _unid_Item = new Alpha("UNID_ITEM", 10, false, true);
-        private readonly Numerico _qtd_Devolvida = new Numerico("QTD_DEVOLVIDA", 1,true, NotIncludeDecimalSeparator: false, decimals: 3);
-        private readonly Numerico _vl_Unit_Item = new Numerico("VL_UNIT_ITEM", 1, true, NotIncludeDecimalSeparator: false, decimals: 2);
-        private readonly Numerico _vl_ICMS_Efetivo = new Numerico("VL_ICMS_Efetivo", 12, true, NotIncludeDecimalSeparator: false, decimals: 2);
+        private readonly Numerico _qtd_Devolvida = new Numerico("QTD_DEVOLVIDA", 1,true, isFixed: false, scale: 3);
+        private readonly Numerico _vl_Unit_Item = new Numerico("VL_UNIT_ITEM", 1, true, isFixed: false, scale: 2);
+        private readonly Numerico _vl_ICMS_Efetivo = new Numerico("VL_ICMS_Efetivo", 12, true, isFixed: false, scale: 2);
         private readonly Alpha _chave_Ref = new Alpha("CHAVE_REF", 44, true, true);
         private readonly Numerico _n_Item_Ref = new Numerico("N_ITEM_REF",3, true);
 

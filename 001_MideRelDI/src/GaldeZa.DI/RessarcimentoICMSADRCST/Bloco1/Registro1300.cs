@@ -12,17 +12,17 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
     {
         private readonly IRessarcimentoADRCSTStore _ressarcimentoADRCSTfiscalStore;
         private readonly Numerico _qtd_Tot_Saida = new Numerico("QTD_TOT_SAIDA", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 3);
+            isFixed: false, scale: 3);
         private readonly Numerico _vl_Tot_ICMS_Efetivo = new Numerico("VL_TOT_ICMS_EFETIVO", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 2);
+            isFixed: false, scale: 2);
         private readonly Numerico _vl_Confronto_ICMS_Entrada = new Numerico("VL_CONFRONTO_ICMS_ENTRADA", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 2);
+            isFixed: false, scale: 2);
         private readonly Numerico _result_Recuperar_Ressarcir = new Numerico("RESULT_RECUPERAR_RESSARCIR", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 2);
+            isFixed: false, scale: 2);
         private readonly Numerico _apurar_ICMST_Recuperar_Ressarcir = new Numerico("APUR_ICMSST_RECUPERAR_RESSARCIR", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 2);
+            isFixed: false, scale: 2);
         private readonly Numerico _apurar_FECOP_Ressarcir = new Numerico("APUR_FECOP_RESSARCIR", 1, true,
-            NotIncludeDecimalSeparator: false, decimals: 2);
+            isFixed: false, scale: 2);
 
         public Registro1300(IRessarcimentoADRCSTStore ressarcimentoADRCSTfiscalStore) : base("1300")
         {

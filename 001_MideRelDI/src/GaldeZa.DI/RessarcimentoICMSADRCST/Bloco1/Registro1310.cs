@@ -21,9 +21,9 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
 		private readonly Numerico _cfop = new Numerico("CFOP", 4, true);
         private readonly Numerico _n_Item = new Numerico("N_ITEM", 3, true);
         private readonly Alpha _unid_Item = new Alpha("UNID_ITEM", 10, false, true);
-        private readonly Numerico _qtd_Saida = new Numerico("QTD_SAIDA", 1, true, NotIncludeDecimalSeparator: false, decimals: 3);
-        private readonly Numerico _vl_Unit_Item = new Numerico("VL_UNIT_ITEM", 1, true, NotIncludeDecimalSeparator: false, decimals: 2);
-        private readonly Numerico _vl_ICMS_Efet = new Numerico("VL_ICMS_EFET", 1, true, NotIncludeDecimalSeparator: false, decimals: 2);
+        private readonly Numerico _qtd_Saida = new Numerico("QTD_SAIDA", 1, true, isFixed: false, scale: 3);
+        private readonly Numerico _vl_Unit_Item = new Numerico("VL_UNIT_ITEM", 1, true, isFixed: false, scale: 2);
+        private readonly Numerico _vl_ICMS_Efet = new Numerico("VL_ICMS_EFET", 1, true, isFixed: false, scale: 2);
 
         public Registro1310(IRessarcimentoADRCSTStore ressarcimentoADRCSTfiscalStore) : base("1310")
         {

@@ -22,7 +22,7 @@ namespace GaldeZa.DI.PisCofins.Bloco1
         private readonly Numerico _periodoApurCredito = new Numerico("PER_APU_CRED", 6, true);
         private readonly Numerico _indOrigemCredito = new Numerico("ORIG_CRED", 2, true);
         private readonly Numerico _codTipoCredito = new Numerico("COD_CRED", 3, true);
-        private readonly Numerico _valorCreditoADescontar = new Numerico("VL_CRED", 19, decimalPlaces: 2);
+        private readonly Numerico _valorCreditoADescontar = new Numerico("VL_CRED", 19, scale: 2);
 
         #endregion
 

@@ -14,11 +14,11 @@ namespace GaldeZa.DI.PisCofins.Bloco1
 
         private readonly NumericoCodigoIdentificacao _indNaturezaRetencao = new NumericoCodigoIdentificacao("IND_NAT_RET", 2);
         private readonly NumericoPeriodo _periodoRecebimentoERetencao = new NumericoPeriodo("PR_REC_RET");
-        private readonly Numerico _valorRetencao = new Numerico("VL_RET_APU", 19, decimalPlaces: 2);
-        private readonly Numerico _valorRetencaoDeduzida = new Numerico("VL_RET_DED", 19, decimalPlaces: 2);
-        private readonly Numerico _valorRetencaoUtilizadaPedidoRestit = new Numerico("VL_RET_PER", 19, decimalPlaces: 2);
-        private readonly Numerico _valorRetencaoUtilizadaDeclaracaoComp = new Numerico("VL_RET_DCOMP", 19, decimalPlaces: 2);
-        private readonly Numerico _valorSaldoRetencao = new Numerico("SLD_RET", 19, decimalPlaces: 2);
+        private readonly Numerico _valorRetencao = new Numerico("VL_RET_APU", 19, scale: 2);
+        private readonly Numerico _valorRetencaoDeduzida = new Numerico("VL_RET_DED", 19, scale: 2);
+        private readonly Numerico _valorRetencaoUtilizadaPedidoRestit = new Numerico("VL_RET_PER", 19, scale: 2);
+        private readonly Numerico _valorRetencaoUtilizadaDeclaracaoComp = new Numerico("VL_RET_DCOMP", 19, scale: 2);
+        private readonly Numerico _valorSaldoRetencao = new Numerico("SLD_RET", 19, scale: 2);
 
         #endregion
 

@@ -18,11 +18,11 @@ namespace GaldeZa.DI.PisCofins.Bloco1
         #region Campos
 
         private readonly Alpha _incorporacaoImobiliaria = new Alpha("INC_IMOB", 90, false, true);
-        private readonly Numerico _receitasRecebidoVendas = new Numerico("REC_RECEB_RET", 19, decimalPlaces: 2);
+        private readonly Numerico _receitasRecebidoVendas = new Numerico("REC_RECEB_RET", 19, scale: 2);
         private readonly Numerico _receitasFinanSubmetidasRET = new Numerico("REC_FIN_RET", 19, false, false, 2);
-        private readonly Numerico _baseRecolhimentoUnif = new Numerico("BC_RET", 19, decimalPlaces: 2);
-        private readonly Numerico _aliquotaRecolhimentoUnif = new Numerico("ALIQ_RET", 6, decimalPlaces: 2);
-        private readonly Numerico _valorRecolhimentoUnif = new Numerico("VL_REC_UNI", 19, decimalPlaces: 2);
+        private readonly Numerico _baseRecolhimentoUnif = new Numerico("BC_RET", 19, scale: 2);
+        private readonly Numerico _aliquotaRecolhimentoUnif = new Numerico("ALIQ_RET", 6, scale: 2);
+        private readonly Numerico _valorRecolhimentoUnif = new Numerico("VL_REC_UNI", 19, scale: 2);
         private readonly NumericoData _dataRecolhimentoUnif = new NumericoData("VL_REC_UNI", false);
         private readonly Alpha _codigoReceita = new Alpha("COD_REC", 4, false, false);
 

@@ -22,7 +22,7 @@ namespace GaldeZa.DI.PisCofins.Bloco1
         private readonly Alpha _serie = new Alpha("SER", 4, false, false);
         private readonly Numerico _subSerie = new Numerico("SUB", 3);
         private readonly NumericoCodigoIdentificacao _codigoSituacao = new NumericoCodigoIdentificacao("COD_SIT", 2);
-        private readonly Numerico _valorTotalReceitas = new Numerico("VL_TOT_REC", 19, decimalPlaces: 2);
+        private readonly Numerico _valorTotalReceitas = new Numerico("VL_TOT_REC", 19, scale: 2);
         private readonly Numerico _qtdeDocumentos = new Numerico("QUANT_DOC", 1);
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2);
         private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2);

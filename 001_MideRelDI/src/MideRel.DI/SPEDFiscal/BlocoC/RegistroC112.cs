@@ -9,11 +9,11 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC112 : Registro, IRegistroMovimentoFilho
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly Alpha _codModelArrecadacao = new Alpha("COD_DA", 1, mandatory: true);
-        private readonly Alpha _uf = new Alpha("UF", 2, mandatory: true);
+        private readonly Alpha _codModelArrecadacao = new Alpha("COD_DA", 1, isMandatory: true);
+        private readonly Alpha _uf = new Alpha("UF", 2, isMandatory: true);
         private readonly Alpha _numDocArrecadacao = new Alpha("NUM_DA", 255, false);
         private readonly Alpha _codAuteBancaria = new Alpha("COD_AUT", 255, false);
-        private readonly Numerico _valor = new Numerico("VL_DA", 18, decimals: 2);
+        private readonly Numerico _valor = new Numerico("VL_DA", 18, scale: 2);
         private readonly NumericoData _dataVencimento = new NumericoData("DT_VCTO", true);
         private readonly NumericoData _dataPagamento = new NumericoData("DT_PGTO", true);
 

@@ -10,10 +10,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC113 : Registro, IRegistroMovimentoFilho
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly Numerico _indicadorOperacao = new Numerico("IND_OPER", 1, mandatory: true, decimals: 0);
-        private readonly Numerico _indicadorEmitente = new Numerico("IND_EMIT", 1, mandatory: true, decimals: 0);
-        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, mandatory: true);
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, mandatory: true);
+        private readonly Numerico _indicadorOperacao = new Numerico("IND_OPER", 1, isMandatory: true, scale: 0);
+        private readonly Numerico _indicadorEmitente = new Numerico("IND_EMIT", 1, isMandatory: true, scale: 0);
+        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, isMandatory: true);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: true);
         private readonly Alpha _serie = new Alpha("SER", 4, false);
         private readonly Alpha _subSerie = new Alpha("SER", 3, false);
         private readonly NumericoCodigoIdentificacao _numeroDocumento = new NumericoCodigoIdentificacao("NUM_DOC", 9, true);

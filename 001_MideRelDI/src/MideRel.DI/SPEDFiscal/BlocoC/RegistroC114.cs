@@ -8,10 +8,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC114 : Registro, IRegistroMovimentoFilho
     {
         private List<Movimento> _movimentos;
-        private readonly Alpha _codModeloDocFiscal = new Alpha("COD_MOD", 2, mandatory: true);
-        private readonly Alpha _numFabricao = new Alpha("ECF_FAB", 21, mandatory: true);
-        private readonly Numerico _numCaixa = new Numerico("ECF_CX", 3, mandatory: true, decimals: 0);
-        private readonly Numerico _numDocFiscal = new Numerico("NUM_DOC", 9, mandatory: true, decimals: 0);
+        private readonly Alpha _codModeloDocFiscal = new Alpha("COD_MOD", 2, isMandatory: true);
+        private readonly Alpha _numFabricao = new Alpha("ECF_FAB", 21, isMandatory: true);
+        private readonly Numerico _numCaixa = new Numerico("ECF_CX", 3, isMandatory: true, scale: 0);
+        private readonly Numerico _numDocFiscal = new Numerico("NUM_DOC", 9, isMandatory: true, scale: 0);
         private readonly NumericoData _dataEmissao = new NumericoData("DT_DOC", true);
 
         public RegistroC114() : base("C114")

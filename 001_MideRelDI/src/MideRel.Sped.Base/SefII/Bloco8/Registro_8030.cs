@@ -14,12 +14,12 @@ namespace GaldeZa.DI.SefII.Bloco8
         private readonly Numerico _indOperacao = new Numerico("IND_OPER", 1, true);
         private readonly Numerico _detalhamentoOperacao = new Numerico("IND_DET", 1, true);
         private readonly Numerico _codMunicipio = new Numerico("COD_MUN", 7, true);
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT_MUN", 1, false, maximumDecimal: 2);
-        private readonly Numerico _valorIss = new Numerico("VL_OP_ISS_MUN", 1, false, maximumDecimal: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_ST_MUN", 1, false, maximumDecimal: 2);
-        private readonly Numerico _valorContabilEntradas = new Numerico("VL_TE_MUN", 1, false, maximumDecimal: 2);
-        private readonly Numerico _valorContabilSaidas = new Numerico("VL_TS_MUN", 1, false, maximumDecimal: 2);
-        private readonly Numerico _valorAdcionado = new Numerico("VL_AD_MUN", 1, false, maximumDecimal: 2);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT_MUN", 1, false, scale: 2);
+        private readonly Numerico _valorIss = new Numerico("VL_OP_ISS_MUN", 1, false, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_ST_MUN", 1, false, scale: 2);
+        private readonly Numerico _valorContabilEntradas = new Numerico("VL_TE_MUN", 1, false, scale: 2);
+        private readonly Numerico _valorContabilSaidas = new Numerico("VL_TS_MUN", 1, false, scale: 2);
+        private readonly Numerico _valorAdcionado = new Numerico("VL_AD_MUN", 1, false, scale: 2);
 
         public Registro8030(IStoreSef storeSef) : base("8030")
         {

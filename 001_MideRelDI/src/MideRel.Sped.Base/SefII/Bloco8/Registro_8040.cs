@@ -8,13 +8,13 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
     public class Registro8040 : Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _indTotalizacaoCfop = new Numerico("IND_CFOP", maximumDecimal: 2);
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT", maximumDecimal: 2);
-        private readonly Numerico _valorIss = new Numerico("VL_OP_ISS", maximumDecimal: 2);
-        private readonly Numerico _cfop = new Numerico("CFOP", maximumCaracteres: 4, true);
-        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST", maximumDecimal: 2);
-        private readonly Numerico _valorContabilEntrada = new Numerico("VL_TE_CFOP", maximumDecimal: 2);
-        private readonly Numerico _valorContabilSaida = new Numerico("VL_TS_CFOP", maximumDecimal: 2);
+        private readonly Numerico _indTotalizacaoCfop = new Numerico("IND_CFOP", length: 2);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT", length: 2);
+        private readonly Numerico _valorIss = new Numerico("VL_OP_ISS", length: 2);
+        private readonly Numerico _cfop = new Numerico("CFOP", length: 4, true);
+        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST", length: 2);
+        private readonly Numerico _valorContabilEntrada = new Numerico("VL_TE_CFOP", length: 2);
+        private readonly Numerico _valorContabilSaida = new Numerico("VL_TS_CFOP", length: 2);
 
         public Registro8040() : base("8040")
         {

@@ -6,9 +6,9 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
     public class Registro8050 : Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _valorContabilAjustadoEntrada = new Numerico("VL_TE", maximumDecimal: 2);
-        private readonly Numerico _valorContabilAjustadoSaida = new Numerico("VL_TS", maximumDecimal: 2);
-        private readonly Numerico _valorAdcionado = new Numerico("VL_AD", maximumDecimal: 2);
+        private readonly Numerico _valorContabilAjustadoEntrada = new Numerico("VL_TE", length: 2);
+        private readonly Numerico _valorContabilAjustadoSaida = new Numerico("VL_TS", length: 2);
+        private readonly Numerico _valorAdcionado = new Numerico("VL_AD", length: 2);
 
         public Registro8050() : base("8050")
         {

@@ -8,10 +8,10 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
     public class Registro8110 : Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _indOrigem = new Numerico("IND_ORIG", maximumDecimal: 2);
-        private readonly Numerico _valorIcmsEnergia = new Numerico("VL_EEL", maximumDecimal: 2);
-        private readonly Numerico _valorIcmsServicoComunicacao = new Numerico("VL_COM", maximumDecimal: 2);
-        private readonly Numerico _valorIcmsAtivoFixo = new Numerico("VL_ATV", maximumDecimal: 2);
+        private readonly Numerico _indOrigem = new Numerico("IND_ORIG", length: 2);
+        private readonly Numerico _valorIcmsEnergia = new Numerico("VL_EEL", length: 2);
+        private readonly Numerico _valorIcmsServicoComunicacao = new Numerico("VL_COM", length: 2);
+        private readonly Numerico _valorIcmsAtivoFixo = new Numerico("VL_ATV", length: 2);
         private readonly Numerico _valorIcmsUsoConsumoEnergia = new Numerico("VL_OUT", 1, true);
 
         public static string[] CfopsAtivoFixo = new[] { "1406", "1551", "1552", "1553", "1554", "1555", "2406", "2551", "2552", "2553", "2554", "2555", "3551", "3553" };

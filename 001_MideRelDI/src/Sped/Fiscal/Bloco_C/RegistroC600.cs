@@ -8,7 +8,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
     public class RegistroC600 : Registro, IRegistroEstabelecimento
     {
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isCodigo: true);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isFixed: true);
         private readonly NumericoCodigoIdentificacao _codigoMunicipio = new NumericoCodigoIdentificacao("COD_MUN", 7, false);
         private readonly Alpha _serie = new Alpha("SER", 4, false);
         private readonly Numerico _subSerie = new Numerico("SUB", 3, true, false, 0);

@@ -9,9 +9,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC610 : Registro, IRegistroEstabelecimento
     {
         private readonly Numerico _docClassificacao = new Numerico("COD_CLASS", 4, false, false, 0);
-        private readonly Alpha _codItem = new Alpha("COD_ITEM", 60, isCodigo: true);
-        private readonly Numerico _qtdeAcumuladaItem = new Numerico("QTD", 18, decimalPlaces: 3);
-        private readonly Alpha _unidade = new Alpha("UNID", 6, isCodigo: true);
+        private readonly Alpha _codItem = new Alpha("COD_ITEM", 60, isFixed: true);
+        private readonly Numerico _qtdeAcumuladaItem = new Numerico("QTD", 18, scale: 3);
+        private readonly Alpha _unidade = new Alpha("UNID", 6, isFixed: true);
         private readonly Numerico _valorItem = new Numerico("VL_ITEM", 18);
         private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 18);
         private readonly NumericoCodigoIdentificacao _cstIcms = new NumericoCodigoIdentificacao("CST_ICMS", 3, false);

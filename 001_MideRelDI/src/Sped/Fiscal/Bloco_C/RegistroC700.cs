@@ -8,7 +8,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
     public class RegistroC700 : Registro, IRegistroEstabelecimento
     {
-        private readonly Alpha _numCodModelo = new Alpha("COD_MOD", 2, isCodigo: true);
+        private readonly Alpha _numCodModelo = new Alpha("COD_MOD", 2, isFixed: true);
         private readonly Numerico _serie = new Numerico("SER", 4, false, false, 0);
         private readonly Numerico _numOrdemInicial = new Numerico("NRO_ORD_INI", 9, false, false, 0);
         private readonly Numerico _numOrdemFinal = new Numerico("NRO_ORD_FIN", 9, false, false, 0);

@@ -6,7 +6,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
     public class RegistroC791 : Registro, IRegistroMovimentoFilho
     {
-        private readonly Alpha _uf = new Alpha("UF", 2, isCodigo: true);
+        private readonly Alpha _uf = new Alpha("UF", 2, isFixed: true);
         private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ICMS_ST", 18, false);
         private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST ", 18, false);
 

@@ -14,18 +14,18 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
         private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, false, false);
         private readonly Alpha _serie = new Alpha("SER", 4, false, false);
         private readonly Alpha _subSerie = new Alpha("SUB_SER",3, false, false);
-        private readonly Numerico _numeroDocumento = new Numerico("NUM_DOC", 9, decimals: 0);
+        private readonly Numerico _numeroDocumento = new Numerico("NUM_DOC", 9, scale: 0);
         private readonly NumericoData _dataOperacao = new NumericoData("DT_OPER", true);
         private readonly Alpha _chaveNfe = new Alpha("CHV_NFE", 44, false, false);
 
         private readonly Numerico _valorOperacao = new Numerico("VL_OPER", 19, true);
-        private readonly Numerico _cfop = new Numerico("CFOP", 4, true, decimals: 0);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, true, scale: 0);
         private readonly Alpha _baseCalculoCredito = new Alpha("NAT_BC_CRED", 2, false, false);
         private readonly Alpha _indicadorOrigemCredito = new Alpha("IND_ORIG_CRED", 1, false, false);
-        private readonly Numerico _situacaoTributPis = new Numerico("CST_PIS", 2, true, decimals: 0);
+        private readonly Numerico _situacaoTributPis = new Numerico("CST_PIS", 2, true, scale: 0);
 
-        private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, decimals: 3);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, decimals: 4);
+        private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, scale: 3);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, scale: 4);
         private readonly Numerico _valorPis = new Numerico("VL_PIS", 19);
 
         private readonly Alpha _codigoContaAnalitica = new Alpha("COD_CTA", 60, false, false);

@@ -7,7 +7,7 @@ namespace GaldeZa.DI.SpedFiscal.Bloco0
     public class Registro0100 : Sped.Registro
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly Sped.Campos.Alpha _nome = new Sped.Campos.Alpha("NOME", 100, false, blank: true);
+        private readonly Sped.Campos.Alpha _nome = new Sped.Campos.Alpha("NOME", 100, false, isMandatory: true);
         private readonly Sped.Campos.NumericoCodigoIdentificacao _cpf = new Sped.Campos.NumericoCodigoIdentificacao("CPF", 11, true);
         private readonly Sped.Campos.AlphaCodigoIndentificacao _crc = new Sped.Campos.AlphaCodigoIndentificacao("CRC", true);
         private readonly Sped.Campos.NumericoCodigoIdentificacao _cnpj = new Sped.Campos.NumericoCodigoIdentificacao("CNPJ", 14, false);

@@ -10,8 +10,8 @@ namespace GaldeZa.DI.SpedFiscal.Bloco0
         private const int _tamanhoComplemento = 60;
         private readonly IFiscalStore _storeFiscal;
         private Sped.Models.Estabelecimento _estabelecimento;
-        private readonly Alpha _codigo = new Alpha("COD_PART", 60, false, blank: true);
-        private readonly Alpha _nome = new Alpha("NOME", 100, false, blank: true);
+        private readonly Alpha _codigo = new Alpha("COD_PART", 60, false, isMandatory: true);
+        private readonly Alpha _nome = new Alpha("NOME", 100, false, isMandatory: true);
         private readonly Numerico _codigoPais = new Numerico("COD_PAIS", 5, false, false);
         private readonly NumericoCodigoIdentificacao _cnpj = new NumericoCodigoIdentificacao("CNPJ", 14, false);
         private readonly NumericoCodigoIdentificacao _cpf = new NumericoCodigoIdentificacao("CPF", 11, false);

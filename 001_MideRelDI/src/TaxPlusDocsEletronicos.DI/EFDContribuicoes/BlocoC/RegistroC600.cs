@@ -27,19 +27,19 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 
         private readonly NumericoData _dataDocumentos = new NumericoData("DT_DOC", true);
 
-        private readonly Numerico _valorDocumentos = new Numerico("VL_DOC", 19, true, decimalsValue: 2);
-        private readonly Numerico _valorDescontos = new Numerico("VL_DESC", 19, decimalsValue: 2);
-        private readonly Numerico _consumoTotal = new Numerico("CONS", 19, decimalsValue: 0);
-        private readonly Numerico _valorFornecimento = new Numerico("VL_FORN", 19, decimalsValue: 2);
-        private readonly Numerico _valorServicoNaoTribIcms = new Numerico("VL_SERV_NT", 19, decimalsValue: 2);
-        private readonly Numerico _valorTerceiricazao = new Numerico("VL_TERC", 19, decimalsValue: 2);
-        private readonly Numerico _valorDespesasAcessorias = new Numerico("VL_DA", 19, decimalsValue: 2);
-        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 19, decimalsValue: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 19, decimalsValue: 2);
-        private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ICMS_ST", 19, decimalsValue: 2);
-        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST", 19, decimalsValue: 2);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, true, decimalsValue: 2);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, true, decimalsValue: 2);
+        private readonly Numerico _valorDocumentos = new Numerico("VL_DOC", 19, true, scale: 2);
+        private readonly Numerico _valorDescontos = new Numerico("VL_DESC", 19, scale: 2);
+        private readonly Numerico _consumoTotal = new Numerico("CONS", 19, scale: 0);
+        private readonly Numerico _valorFornecimento = new Numerico("VL_FORN", 19, scale: 2);
+        private readonly Numerico _valorServicoNaoTribIcms = new Numerico("VL_SERV_NT", 19, scale: 2);
+        private readonly Numerico _valorTerceiricazao = new Numerico("VL_TERC", 19, scale: 2);
+        private readonly Numerico _valorDespesasAcessorias = new Numerico("VL_DA", 19, scale: 2);
+        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 19, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 19, scale: 2);
+        private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ICMS_ST", 19, scale: 2);
+        private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST", 19, scale: 2);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, true, scale: 2);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, true, scale: 2);
 
 
         public RegistroC600(IContribStore storeContrib) : base(RegistrosDefinicoes.REGISTRO_C600)

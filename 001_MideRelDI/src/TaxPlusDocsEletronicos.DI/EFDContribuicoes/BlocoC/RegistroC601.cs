@@ -13,10 +13,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
         private readonly IContribStore _storeContrib;
 
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, true);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, true, decimalsValue: 2);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, true, decimalsValue: 2);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, true, decimalsValue: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, true, decimalsValue: 2);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, true, scale: 2);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, true, scale: 2);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, true, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, true, scale: 2);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, false);
 
 

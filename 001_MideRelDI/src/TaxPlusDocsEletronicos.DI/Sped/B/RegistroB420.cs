@@ -11,12 +11,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoB
     {
         private readonly IFiscalStore _fiscalStore;
 
-        private readonly Numerico _valoritemDocumento = new Numerico("VL_CONT_P", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly Numerico _valorBaseIss = new Numerico("VL_BC_ISS_P", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly Numerico _aliqIss = new Numerico("ALIQ_ISS", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly Numerico _valorIssIsento = new Numerico("VL_ISNT_ISS_P", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly Numerico _valorIss = new Numerico("VL_ISS_P", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly NumericoCodigoIdentificacao _codigoServico = new NumericoCodigoIdentificacao("COD_SERV", temDireito: true, minimoCaracteres: 4);
+        private readonly Numerico _valoritemDocumento = new Numerico("VL_CONT_P", 18, isMandatory: false, scale: 2);
+        private readonly Numerico _valorBaseIss = new Numerico("VL_BC_ISS_P", 18, isMandatory: false, scale: 2);
+        private readonly Numerico _aliqIss = new Numerico("ALIQ_ISS", 18, isMandatory: false, scale: 2);
+        private readonly Numerico _valorIssIsento = new Numerico("VL_ISNT_ISS_P", 18, isMandatory: false, scale: 2);
+        private readonly Numerico _valorIss = new Numerico("VL_ISS_P", 18, isMandatory: false, scale: 2);
+        private readonly NumericoCodigoIdentificacao _codigoServico = new NumericoCodigoIdentificacao("COD_SERV", isMandatory: true, length: 4);
 
 
         public RegistroB420(IFiscalStore fiscalStore) : base("B420")

@@ -10,11 +10,11 @@ namespace GaldeZa.DI.SpedFiscal.BlocoB
     {
         private readonly IFiscalStore _fiscalStore;
 
-        private readonly Numerico _indicadorOperacao = new Numerico("IND_OPER", 1, temDireito: true, decimalEhObrigatoria: false, linhas: 0);
-        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, derivaMasterData: true);
-        private readonly Numerico _valordocumento = new Numerico("VL_CONT_RT", 18, decimalEhObrigatoria: false, linhas: 2);
-        private readonly Numerico _valorBaseIssRetido = new Numerico("VL_BC_ISS_RT", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIssRetido = new Numerico("VL_ISS_RT", 18, decimalEhObrigatoria: false);
+        private readonly Numerico _indicadorOperacao = new Numerico("IND_OPER", 1, isMandatory: true, isFixed: false, scale: 0);
+        private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60, isFixed: true);
+        private readonly Numerico _valordocumento = new Numerico("VL_CONT_RT", 18, isMandatory: false, scale: 2);
+        private readonly Numerico _valorBaseIssRetido = new Numerico("VL_BC_ISS_RT", 18, isMandatory: false);
+        private readonly Numerico _valorIssRetido = new Numerico("VL_ISS_RT", 18, isMandatory: false);
 
 
         public RegistroB440(IFiscalStore fiscalStore) : base("B440")

@@ -14,21 +14,21 @@ namespace GaldeZa.DI.SpedFiscal.BlocoB
 
         public IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }
 
-        private readonly Numerico _valorDocumento = new Numerico("VL_CONT", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorMaterialTerceiro = new Numerico("VL_MAT_T_MERC", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorMaterialProprio = new Numerico("VL_MAT_PROP", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorSubEmpreitada = new Numerico("VL_SUB", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIssNaoTributado = new Numerico("VL_ISNT_ISS", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorDeducaoBC = new Numerico("VL_DED_BC", 18, decimalEhObrigatoria: false);
+        private readonly Numerico _valorDocumento = new Numerico("VL_CONT", 18, isMandatory: false);
+        private readonly Numerico _valorMaterialTerceiro = new Numerico("VL_MAT_T_MERC", 18, isMandatory: false);
+        private readonly Numerico _valorMaterialProprio = new Numerico("VL_MAT_PROP", 18, isMandatory: false);
+        private readonly Numerico _valorSubEmpreitada = new Numerico("VL_SUB", 18, isMandatory: false);
+        private readonly Numerico _valorIssNaoTributado = new Numerico("VL_ISNT_ISS", 18, isMandatory: false);
+        private readonly Numerico _valorDeducaoBC = new Numerico("VL_DED_BC", 18, isMandatory: false);
 
-        private readonly Numerico _valorBaseISS = new Numerico("VL_BC_ISS", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorBaseISSRetencao = new Numerico("VL_BC_ISS_RT", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIss = new Numerico("VL_ ISS", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorISSRetencao = new Numerico("VL_ISS_RT", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorDeducaoISS = new Numerico("VL_DED", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIssRecolher = new Numerico("VL_ISS_REC", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIssRetidoTomador = new Numerico("VL_ISS_ST", 18, decimalEhObrigatoria: false);
-        private readonly Numerico _valorIssRecUni = new Numerico("VL_ISS_REC_UNI", 18, decimalEhObrigatoria: false);
+        private readonly Numerico _valorBaseISS = new Numerico("VL_BC_ISS", 18, isMandatory: false);
+        private readonly Numerico _valorBaseISSRetencao = new Numerico("VL_BC_ISS_RT", 18, isMandatory: false);
+        private readonly Numerico _valorIss = new Numerico("VL_ ISS", 18, isMandatory: false);
+        private readonly Numerico _valorISSRetencao = new Numerico("VL_ISS_RT", 18, isMandatory: false);
+        private readonly Numerico _valorDeducaoISS = new Numerico("VL_DED", 18, isMandatory: false);
+        private readonly Numerico _valorIssRecolher = new Numerico("VL_ISS_REC", 18, isMandatory: false);
+        private readonly Numerico _valorIssRetidoTomador = new Numerico("VL_ISS_ST", 18, isMandatory: false);
+        private readonly Numerico _valorIssRecUni = new Numerico("VL_ISS_REC_UNI", 18, isMandatory: false);
 
 
         public RegistroB470(IFiscalStore fiscalStore) : base("B470")

@@ -4,6 +4,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Regs;
 using TaxOne.Tipos;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.PisCofins.BlocoD
 {

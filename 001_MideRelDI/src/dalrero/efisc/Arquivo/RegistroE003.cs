@@ -11,7 +11,7 @@ namespace GaldeZa.DI.SefII.BlocoE
         private readonly Alpha _ufRegistro = new Alpha("UF_REGISTRO", 2);
         private readonly Alpha _linhaNome = new Alpha("LINHA_NOME", 4);
         private readonly NumericoCodigoIdentificacao _campoInicial = new NumericoCodigoIdentificacao("CAMPOINICIAL", 2, true);
-        private readonly Numerico _quantidadeCampos = new Numerico("QUANTIDADECAMPOS", 1, true, casasDecimais: 0);
+        private readonly Numerico _quantidadeCampos = new Numerico("QUANTIDADECAMPOS", 1, true, scale: 0);
 
         public RegistroE003() : base("E003")
         {

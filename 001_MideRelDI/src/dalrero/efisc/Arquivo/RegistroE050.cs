@@ -13,11 +13,11 @@ namespace GaldeZa.DI.SefII.BlocoE
         private readonly IStoreSef _storeSef;
 
         private readonly Alpha _codigoModeloDocumento = new Alpha("COD_MOD", 2);
-        private readonly Numerico _quantidadeDocumentosCancelados = new Numerico("QTD_CANC", 1, true, casasDecimais: 0);
+        private readonly Numerico _quantidadeDocumentosCancelados = new Numerico("QTD_CANC", 1, true, scale: 0);
         private readonly Alpha _serieDocumento = new Alpha("SER", 3);
-        private readonly Numerico _subserieDocumento = new Numerico("SUB", 1, true, casasDecimais: 0);
-        private readonly Numerico _numeroDocumentoInicial = new Numerico("NUM_DOC_INI", 1, true, casasDecimais: 0);
-        private readonly Numerico _numeroDocumentoFinal = new Numerico("NUM_DOC_FIN", 1, true, casasDecimais: 0);
+        private readonly Numerico _subserieDocumento = new Numerico("SUB", 1, true, scale: 0);
+        private readonly Numerico _numeroDocumentoInicial = new Numerico("NUM_DOC_INI", 1, true, scale: 0);
+        private readonly Numerico _numeroDocumentoFinal = new Numerico("NUM_DOC_FIN", 1, true, scale: 0);
         private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC", true);
         private readonly Alpha _codigoOperacaoPrestacao = new Alpha("COP", 4);
         private readonly Alpha _numeroLancamentoContabil = new Alpha("NUM_LCTO", 12);

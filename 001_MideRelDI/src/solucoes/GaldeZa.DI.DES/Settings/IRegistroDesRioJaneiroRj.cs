@@ -11,7 +11,7 @@ namespace GaldeZa.DI.DES.DesRioJaneiroRj.Settings
     {
         public abstract void Append(IStringBuilder stringBuilder);
 
-        private readonly Alpha _registro = new Alpha(campo: "REG", tamanho: 4, naoNulo: true, somenteMaiusculo: true);
+        private readonly Alpha _registro = new Alpha(name: "REG", length: 4, isMandatory: true, isFixed: true);
         private readonly ILog _log = LogFactory.GetLog<RegistroGiaSp>();
 
         protected RegistroDesRioJaneiroRj(string registro)

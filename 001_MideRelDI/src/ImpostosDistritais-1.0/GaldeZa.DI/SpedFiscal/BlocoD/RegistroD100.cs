@@ -30,15 +30,15 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
         private readonly Alpha _chaveCteRef = new Alpha("CHV_CTE_REF", 44);
         private readonly Numerico _valorDocumento = new Numerico("VL_DOC", 18, false, false, 2);
         private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 18, false, false, 2);
-        private readonly Numerico _indicadorFrete = new Numerico("IND_FRT", 1, campoObrigatorio: false);
+        private readonly Numerico _indicadorFrete = new Numerico("IND_FRT", 1, isMandatory: false);
         private readonly Numerico _valorPrestServico = new Numerico("VL_SERV", 18, false, false, 2);
         private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 18, false, false, 2);
         private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 18, false, false, 2);
         private readonly Numerico _valorIcmsNaoTributado = new Numerico("VL_NT", 18, false, false, 2);
-        private readonly Alpha _codigoInfoComplem = new Alpha("COD_INF", 6, campoObrigatorio: false);
-        private readonly Alpha _codigoContaAnalitica = new Alpha("COD_CTA", 30, campoObrigatorio: false);
-        private readonly Alpha _codigoMunicipioOrigem = new Alpha("COD_MUN_ORIG", 7, campoObrigatorio: false);
-        private readonly Alpha _codigoMunicipioDestino = new Alpha("COD_MUN_DEST", 7, campoObrigatorio: false);
+        private readonly Alpha _codigoInfoComplem = new Alpha("COD_INF", 6, isMandatory: false);
+        private readonly Alpha _codigoContaAnalitica = new Alpha("COD_CTA", 30, isMandatory: false);
+        private readonly Alpha _codigoMunicipioOrigem = new Alpha("COD_MUN_ORIG", 7, isMandatory: false);
+        private readonly Alpha _codigoMunicipioDestino = new Alpha("COD_MUN_DEST", 7, isMandatory: false);
 
         private readonly string[] _situacoesInutilizacaoDelegada = { "04", "05" };
 

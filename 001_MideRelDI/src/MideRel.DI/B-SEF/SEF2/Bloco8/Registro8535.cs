@@ -9,18 +9,18 @@ namespace GaldeZa.DI.SefII.Bloco8
     {
         private readonly IStoreSef _storeSef;
 
-        private readonly Numerico _numSequencialItemDocFiscal = new Numerico("NUM_ITEM", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _numSequencialItemDocFiscal = new Numerico("NUM_ITEM", 1, isFixed: false,
+            scale: 2);
 
-        private readonly Alpha _codItem = new Alpha("COD_ITEM", 28, tamanhoFixo: false);
-        private readonly Numerico _cfop = new Numerico("CFOP", 4, tamanhoFixo: true, precisaoDecimal: 0);
-        private readonly Numerico _baseIcms = new Numerico("VL_BC_ICMS_I", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Alpha _codItem = new Alpha("COD_ITEM", 28, isFixed: false);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, isFixed: true, scale: 0);
+        private readonly Numerico _baseIcms = new Numerico("VL_BC_ICMS_I", 1, isFixed: false, scale: 2);
+        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, isFixed: false, scale: 2);
+        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _indIncentivo =
-            new Numerico("IND_ESP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("IND_ESP", 1, isFixed: false, scale: 2);
 
         public Registro8535(IStoreSef storeSef) : base("8535")
         {

@@ -7,15 +7,15 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
 	public class Registro8540 : Sped.Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT_P", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _cfop = new Numerico("CFOP", 4, tamanhoFixo: true, precisaoDecimal: 0);
-        private readonly Numerico _baseIcms = new Numerico("VL_BC_ICMS_P", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_P", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT_P", 1, isFixed: false, scale: 2);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, isFixed: true, scale: 0);
+        private readonly Numerico _baseIcms = new Numerico("VL_BC_ICMS_P", 1, isFixed: false, scale: 2);
+        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_P", 1, isFixed: false, scale: 2);
+        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _indIncentivo =
-            new Numerico("IND_ESP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("IND_ESP", 1, isFixed: false, scale: 2);
 
         public Registro8540() : base("8540")
         {

@@ -6,11 +6,11 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
 	public class Registro8545 : Sped.Registro, IRegistroMovimentoFilho
     {
-        private readonly Alpha _codBeneficiarioFiscal = new Alpha("COD_BF_ICMS", 5, tamanhoFixo: false);
-        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Alpha _codBeneficiarioFiscal = new Alpha("COD_BF_ICMS", 5, isFixed: false);
+        private readonly Numerico _indSubApuracao = new Numerico("IND_AP", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _indIncentivo =
-            new Numerico("IND_ESP", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("IND_ESP", 1, isFixed: false, scale: 2);
 
         public Registro8545() : base("8545")
         {

@@ -7,9 +7,9 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
 	public class Registro8550 : Sped.Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _cfop = new Numerico("CFOP", 4, tamanhoFixo: true, precisaoDecimal: 0);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, isFixed: false, scale: 2);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, isFixed: true, scale: 0);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, isFixed: false, scale: 2);
 
         public Registro8550() : base("8550")
         {

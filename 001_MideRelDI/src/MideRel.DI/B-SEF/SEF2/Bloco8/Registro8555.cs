@@ -6,12 +6,12 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
     public class Registro8555 : Sped.Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _indTotalizacaoSubApuracao = new Numerico("IND_INC", 1, false, precisaoDecimal: 2);
+        private readonly Numerico _indTotalizacaoSubApuracao = new Numerico("IND_INC", 1, false, scale: 2);
 
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, isFixed: false,
+            scale: 2);
 
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, false, precisaoDecimal: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, false, scale: 2);
 
         public Registro8555() : base("8555")
         {

@@ -8,21 +8,21 @@ namespace GaldeZa.DI.SefII.Bloco8
     {
         private readonly IStoreSef _storeSef;
 
-        private readonly Numerico _valorCreditoIcmsEntradas = new Numerico("VL_01", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _valorCreditoIcmsEntradas = new Numerico("VL_01", 1, isFixed: false,
+            scale: 2);
 
-        private readonly Numerico _valorOutrosCreditos = new Numerico("VL_05", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorEstornoDebito = new Numerico("VL_06", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorSaldoCredorAnterior = new Numerico("VL_07", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorTotalCreditos = new Numerico("VL_08", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorDebitoIcmsSaida = new Numerico("VL_09", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _outrosDebitos = new Numerico("VL_10", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _estornoCredito = new Numerico("VL_11", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _valorTotalDebitos = new Numerico("VL_12", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _saldoCredorTransportar = new Numerico("VL_13", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Numerico _valorOutrosCreditos = new Numerico("VL_05", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorEstornoDebito = new Numerico("VL_06", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorSaldoCredorAnterior = new Numerico("VL_07", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorTotalCreditos = new Numerico("VL_08", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorDebitoIcmsSaida = new Numerico("VL_09", 1, isFixed: false, scale: 2);
+        private readonly Numerico _outrosDebitos = new Numerico("VL_10", 1, isFixed: false, scale: 2);
+        private readonly Numerico _estornoCredito = new Numerico("VL_11", 1, isFixed: false, scale: 2);
+        private readonly Numerico _valorTotalDebitos = new Numerico("VL_12", 1, isFixed: false, scale: 2);
+        private readonly Numerico _saldoCredorTransportar = new Numerico("VL_13", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _saldoDevedor =
-            new Numerico("VL_14", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("VL_14", 1, isFixed: false, scale: 2);
 
         public Registro8560(IStoreSef storeSef) : base("8560")
         {

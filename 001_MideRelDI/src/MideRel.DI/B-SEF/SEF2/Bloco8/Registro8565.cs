@@ -10,10 +10,10 @@ namespace GaldeZa.DI.SefII.Bloco8
         private readonly IStoreSef _storeSef;
         private const string Zero = "0";
 
-        private readonly Numerico _codAjusteApuracaoIcms = new Numerico("COD_AJ", 3, true, precisaoDecimal: 0);
+        private readonly Numerico _codAjusteApuracaoIcms = new Numerico("COD_AJ", 3, true, scale: 0);
 
         private readonly Numerico _valorAjusteSomatorio =
-            new Numerico("VL_AJ", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("VL_AJ", 1, isFixed: false, scale: 2);
 
         public Registro8565(IStoreSef storeSef) : base("8565")
         {

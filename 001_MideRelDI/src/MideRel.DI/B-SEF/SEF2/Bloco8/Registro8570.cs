@@ -7,41 +7,41 @@ namespace GaldeZa.DI.SefII.Bloco8
     public class Registro8570 : Sped.Registro, IRegistroMovimentoFilho
     {
         private readonly Numerico _percentualCreditoPresumido = new Numerico("G1_01", 01,
-            tamanhoFixo: false,
-            precisaoDecimal: 2);
+            isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saidasNaoIncentivadas = new Numerico("G1_02", 01,
-            tamanhoFixo: false,
-            precisaoDecimal: 2);
+            isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saidasIncentivadas =
-            new Numerico("G1_03", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_03", 01, isFixed: false, scale: 2);
 
         private readonly Numerico _saidasIncentivadasForaNordeste = new Numerico("G1_04", 01,
-            tamanhoFixo: false,
-            precisaoDecimal: 2);
+            isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saldoDevedorIcmsDeducao = new Numerico("G1_05", 01,
-            tamanhoFixo: false,
-            precisaoDecimal: 2);
+            isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saldoDevedorIncentivada =
-            new Numerico("G1_06", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_06", 01, isFixed: false, scale: 2);
 
         private readonly Numerico _creditoPresumidoSaidas =
-            new Numerico("G1_07", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_07", 01, isFixed: false, scale: 2);
 
         private readonly Numerico _saldoDevedor =
-            new Numerico("G1_08", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_08", 01, isFixed: false, scale: 2);
 
         private readonly Numerico _creditoPresumidoProdepe =
-            new Numerico("G1_09", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_09", 01, isFixed: false, scale: 2);
 
-        private readonly Numerico _deducaoIncentivo = new Numerico("G1_10", 01, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _deducaoIncentivo = new Numerico("G1_10", 01, isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saldoDevedoIcms =
-            new Numerico("G1_11", 01, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G1_11", 01, isFixed: false, scale: 2);
 
         public Registro8570() : base("8570")
         {

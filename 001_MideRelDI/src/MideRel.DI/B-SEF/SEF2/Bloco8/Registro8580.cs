@@ -6,27 +6,27 @@ namespace GaldeZa.DI.SefII.Bloco8
 {
 	public class Registro8580 : Sped.Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _icmsDiferido = new Numerico("G3_01", 1, tamanhoFixo: false, precisaoDecimal: 2);
-        private readonly Numerico _icmsImportacao = new Numerico("G3_02", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Numerico _icmsDiferido = new Numerico("G3_01", 1, isFixed: false, scale: 2);
+        private readonly Numerico _icmsImportacao = new Numerico("G3_02", 1, isFixed: false, scale: 2);
 
-        private readonly Numerico _saidaNaoIncentivada = new Numerico("G3_03", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _saidaNaoIncentivada = new Numerico("G3_03", 1, isFixed: false,
+            scale: 2);
 
-        private readonly Numerico _percentualIncentivoSaida = new Numerico("G3_04", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
+        private readonly Numerico _percentualIncentivoSaida = new Numerico("G3_04", 1, isFixed: false,
+            scale: 2);
 
         private readonly Numerico _saidasIncentivadas =
-            new Numerico("G3_05", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G3_05", 1, isFixed: false, scale: 2);
 
-        private readonly Numerico _icmsSaidasIncentivadas = new Numerico("G3_06", 1, tamanhoFixo: false,
-            precisaoDecimal: 2);
-        private readonly Numerico _creditoPresumido = new Numerico("G3_07", 1, tamanhoFixo: false, precisaoDecimal: 2);
+        private readonly Numerico _icmsSaidasIncentivadas = new Numerico("G3_06", 1, isFixed: false,
+            scale: 2);
+        private readonly Numerico _creditoPresumido = new Numerico("G3_07", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _saldoDevedorIcms =
-            new Numerico("G3_08", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G3_08", 1, isFixed: false, scale: 2);
 
         private readonly Numerico _saldoRecolher =
-            new Numerico("G3_09", 1, tamanhoFixo: false, precisaoDecimal: 2);
+            new Numerico("G3_09", 1, isFixed: false, scale: 2);
 
         public Registro8580() : base("8580")
         {

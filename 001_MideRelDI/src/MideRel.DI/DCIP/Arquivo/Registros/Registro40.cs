@@ -11,12 +11,12 @@ namespace GaldeZa.DI.DCIP.Arquivo.Registros {
 
         private DCIPInformacoesFiscais _dcipInformacoesFiscais;
 
-        private readonly NumericoZeroEsquerda _incricaoEstadual = new NumericoZeroEsquerda("Inscrição Estadual do Contribuinte", tamanho: 9, preenchido: true, obrigatorio: true);
+        private readonly NumericoZeroEsquerda _incricaoEstadual = new NumericoZeroEsquerda("Inscrição Estadual do Contribuinte", length: 9, isMandatory: true, isFixed: true);
         private readonly NumeroDataDime _referenciaUtilizacaoCredito = new NumeroDataDime("Referência para utilização do crédito", true);
         private readonly Alpha _tipoRegistro = new Alpha("Tipo Registro", 3, false, true);
-        private readonly NumericoZeroEsquerda _tipoCredito = new NumericoZeroEsquerda("Tipo Credito", tamanho: 3, preenchido: true, obrigatorio: true);
+        private readonly NumericoZeroEsquerda _tipoCredito = new NumericoZeroEsquerda("Tipo Credito", length: 3, isMandatory: true, isFixed: true);
         private readonly NumericoZeroEsquerda _valorOutrosCreditos = new NumericoZeroEsquerda("Valor Outros Creditos", 17, true, true, 2);
-        private readonly NumericoZeroEsquerda _numeroSAT = new NumericoZeroEsquerda("Numero SAT", tamanho: 15, preenchido: true, obrigatorio: true);
+        private readonly NumericoZeroEsquerda _numeroSAT = new NumericoZeroEsquerda("Numero SAT", length: 15, isMandatory: true, isFixed: true);
 
         public Registro40(DCIPInformacoesFiscais dcipInformacoesFiscais) : base("") {
             _dcipInformacoesFiscais = dcipInformacoesFiscais;

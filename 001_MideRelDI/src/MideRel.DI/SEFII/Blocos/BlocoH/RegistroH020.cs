@@ -1,6 +1,7 @@
 using GaldeZa.DI.Sped;
 using System.Collections.Generic;
 using System.Linq;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SefII.BlocoH
 {

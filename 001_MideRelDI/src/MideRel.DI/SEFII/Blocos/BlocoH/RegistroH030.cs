@@ -3,6 +3,7 @@ using GaldeZa.DI.SpedFiscal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SefII.BlocoH
 {

@@ -12,11 +12,11 @@ namespace GaldeZa.DI.SefII.BlocoE
         private readonly IStoreSef _storeSef;
 
         private readonly Alpha _ufObrigacoesRecolherIcms = new Alpha("UF_OR", 2);
-        private readonly Numerico _codigoObrigacoesRecolherIcms = new Numerico("COD_OR", 3, obrigatorio: true, permiteNegativo: false);
-        private readonly NumericoPeriodo _periodoFiscalReferencia = new NumericoPeriodo("PER_REF", obrigatorio: true);
+        private readonly Numerico _codigoObrigacoesRecolherIcms = new Numerico("COD_OR", 3, isMandatory: true, isFixed: false);
+        private readonly NumericoPeriodo _periodoFiscalReferencia = new NumericoPeriodo("PER_REF", isMandatory: true);
         private readonly Alpha _codigoReceita = new Alpha("COD_REC", 4);
         private readonly Numerico _valorObrigacoesRecolherIcms = new Numerico("VL_ICMS_REC", 1);
-        private readonly NumericoData _dataVencimento = new NumericoData("DT_VCTO", obrigatorio: true);
+        private readonly NumericoData _dataVencimento = new NumericoData("DT_VCTO", isMandatory: true);
         private readonly Alpha _numeroProcesso = new Alpha("IND_PROC", 30);
         private readonly Numerico _indicadorProcesso = new Numerico("IND_PROC", 1, true);
         private readonly Alpha _descricaoProcesso = new Alpha("DESCR_PROC", 60);

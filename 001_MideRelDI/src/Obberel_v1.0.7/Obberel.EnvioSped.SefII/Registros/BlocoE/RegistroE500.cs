@@ -9,8 +9,8 @@ namespace GaldeZa.DI.SefII.BlocoE
     public class RegistroE500 : Registro, IRegistroMovimentoPai
     {
         private readonly IStoreSef _storeSef;
-        private readonly NumericoData _dataInicial = new NumericoData("DT_INI", obrigatorio: true);
-        private readonly NumericoData _dataFinal = new NumericoData("DT_FIN", obrigatorio: true);
+        private readonly NumericoData _dataInicial = new NumericoData("DT_INI", isMandatory: true);
+        private readonly NumericoData _dataFinal = new NumericoData("DT_FIN", isMandatory: true);
 
         public RegistroE500(IStoreSef storeSef) : base("E500")
         {

@@ -10,7 +10,7 @@ namespace GaldeZa.DI.SefII.BlocoE
     public class RegistroE520 : Registro, IRegistroMovimentoFilho
     {
         private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1);
-        private readonly Numerico _cfop = new Numerico("CFOP", 4, obrigatorio: true, permiteNegativo: false);
+        private readonly Numerico _cfop = new Numerico("CFOP", 4, isMandatory: true, isFixed: false);
         private readonly Numerico _valorBaseCalculoIpi = new Numerico("VL_BC_IPI", 1);
         private readonly Numerico _valorIpi = new Numerico("VL_IP", 1);
         private readonly Numerico _valorIsentasIpi = new Numerico("VL_ISNT_IPI", 1);

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SefII.BlocoE
     {
         private readonly IStoreSef _storeSef;
 
-        private readonly Numerico _codigoAjusteApuracaoIpi = new Numerico("COD_AJ", 3, obrigatorio: true, permiteNegativo: false);
+        private readonly Numerico _codigoAjusteApuracaoIpi = new Numerico("COD_AJ", 3, isMandatory: true, isFixed: false);
         private readonly Numerico _valorAjusteApuracaoIpi = new Numerico("VL_AJ", 1);
         private readonly Alpha _indicadorOrigemDocumento = new Alpha("IND_DOC", 255);
         private readonly Alpha _numeroDocumentoAjusteApuracao = new Alpha("NUM_DOC", 25);

@@ -9,8 +9,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     {
         private readonly Alpha _tipoDocumento = new Alpha("COD_DOC_IMP", 255);
         private readonly Alpha _numeroDocumento = new Alpha("NUM_DOC_IMP", 255);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS_IMP", 19, decimalPlaces: 2);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS_IMP", 19, decimalPlaces: 2);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS_IMP", 19, scale: 2);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS_IMP", 19, scale: 2);
         private readonly Alpha _numeroDrawBack = new Alpha("NUM_DOC_IMP", 255);
 
         public RegistroC199() : base("C199")

@@ -8,13 +8,13 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     {
         private readonly IContribStore _storeContrib;
 
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, valueDefault: "02");
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, value: "02");
         private readonly NumericoData _dataEmissaoInicial = new NumericoData("DT_DOC_INI");
         private readonly NumericoData _dataEmissaoFinal = new NumericoData("DT_DOC_FIN");
-        private readonly Numerico _numDocInicial = new Numerico("DT_DOC_INI", 6, decimalPlaces: 0);
-        private readonly Numerico _numDocFinal = new Numerico("DT_DOC_FIN", 6, decimalPlaces: 0);
-        private readonly Numerico _valorTotalDocumentos = new Numerico("VL_TOT_ITEM", 19, true, decimalPlaces: 2);
-        private readonly Numerico _valorTotalCancelamentos = new Numerico("VL_TOT_ITEM", 19, true, decimalPlaces: 2);
+        private readonly Numerico _numDocInicial = new Numerico("DT_DOC_INI", 6, scale: 0);
+        private readonly Numerico _numDocFinal = new Numerico("DT_DOC_FIN", 6, scale: 0);
+        private readonly Numerico _valorTotalDocumentos = new Numerico("VL_TOT_ITEM", 19, true, scale: 2);
+        private readonly Numerico _valorTotalCancelamentos = new Numerico("VL_TOT_ITEM", 19, true, scale: 2);
 
         public RegistroC380(IContribStore storeContrib) : base("C380")
         {

@@ -10,13 +10,13 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2);
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, true, decimalPlaces: 2);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, decimalPlaces: 2);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, decimalPlaces: 4);
-        private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, decimalPlaces: 3);
-        private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 8, decimalPlaces: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, decimalPlaces: 2);
-        private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, informed: false);
+        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, true, scale: 2);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, scale: 2);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, scale: 4);
+        private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, scale: 3);
+        private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 8, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, scale: 2);
+        private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, isFixed: false);
 
         public RegistroC381(IContribStore contribStore) : base("C381")
         {

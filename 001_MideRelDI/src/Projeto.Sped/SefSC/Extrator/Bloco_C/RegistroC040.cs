@@ -8,11 +8,11 @@ namespace GaldeZa.DI.SefII.BlocoC
 {
     public class RegistroC040 : Registro, IRegistroMovimentoFilho
     {
-        private readonly Numerico _codigoMunicipio = new Numerico("COD_MUN_SERV", 7, true, quantidadeCasasDecimais: 0);
-        private readonly Numerico _valorBaseIss = new Numerico("VL_BC_ISS", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorIss = new Numerico("VL_ISS", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorBaseRetencaoIss = new Numerico("VL_BC_RT_ISS", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorRetencaoIss = new Numerico("VL_RT_ISS", 1, true, quantidadeCasasDecimais: 2);
+        private readonly Numerico _codigoMunicipio = new Numerico("COD_MUN_SERV", 7, true, scale: 0);
+        private readonly Numerico _valorBaseIss = new Numerico("VL_BC_ISS", 1, true, scale: 2);
+        private readonly Numerico _valorIss = new Numerico("VL_ISS", 1, true, scale: 2);
+        private readonly Numerico _valorBaseRetencaoIss = new Numerico("VL_BC_RT_ISS", 1, true, scale: 2);
+        private readonly Numerico _valorRetencaoIss = new Numerico("VL_RT_ISS", 1, true, scale: 2);
 
         public RegistroC040() : base("C040")
         {

@@ -13,21 +13,21 @@ namespace GaldeZa.DI.SefII.BlocoC
         private static readonly SituacaoRepositorioSef SituacaoRepositorioSef = new SituacaoRepositorioSef();
         private static readonly string[] ModelosRegistroC550 = new[] { "02" };
         private readonly IStoreSef _storeSef;
-        private readonly Numerico _cpfCons = new Numerico("CPF_CONS", 11, true, quantidadeCasasDecimais: 0);
-        private readonly Numerico _cnpjCons = new Numerico("CNPJ_CONS", 14, true, quantidadeCasasDecimais: 0);
+        private readonly Numerico _cpfCons = new Numerico("CPF_CONS", 11, true, scale: 0);
+        private readonly Numerico _cnpjCons = new Numerico("CNPJ_CONS", 14, true, scale: 0);
         private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2);
         private readonly NumericoCodigoIdentificacao _codigoSituacao = new NumericoCodigoIdentificacao("COD_SIT", 2, true);
         private readonly Alpha _serie = new Alpha("SER", 255);
-        private readonly Numerico _subSerie = new Numerico("SUB", 1, true, quantidadeCasasDecimais: 0);
-        private readonly Numerico _numeroDocumento = new Numerico("NUM_DOC", 1, true, quantidadeCasasDecimais: 0);
+        private readonly Numerico _subSerie = new Numerico("SUB", 1, true, scale: 0);
+        private readonly Numerico _numeroDocumento = new Numerico("NUM_DOC", 1, true, scale: 0);
         private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC", true);
         private readonly Alpha _codigoClasseOperacao = new Alpha("COP", 4);
-        private readonly Numerico _valorDocumento = new Numerico("VL_DOC", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorAcrescimo = new Numerico("VL_ACMO", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorMercadoria = new Numerico("VL_MERC", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, true, quantidadeCasasDecimais: 2);
+        private readonly Numerico _valorDocumento = new Numerico("VL_DOC", 1, true, scale: 2);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 1, true, scale: 2);
+        private readonly Numerico _valorAcrescimo = new Numerico("VL_ACMO", 1, true, scale: 2);
+        private readonly Numerico _valorMercadoria = new Numerico("VL_MERC", 1, true, scale: 2);
+        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS", 1, true, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 1, true, scale: 2);
         private readonly Alpha _codInfObs = new Alpha("COD_INF_OBS", 255);
 
         public RegistroC550(IStoreSef storeSef) : base("C550")

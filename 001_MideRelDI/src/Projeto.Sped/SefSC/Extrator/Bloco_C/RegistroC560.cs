@@ -8,19 +8,19 @@ namespace GaldeZa.DI.SefII.BlocoC
     public class RegistroC560 : Registro, IRegistroMovimentoFilho
     {
         private List<Movimento> _movimentos;
-        private readonly Numerico _numItem = new Numerico("NUM_ITEM", 1, true, quantidadeCasasDecimais: 0);
+        private readonly Numerico _numItem = new Numerico("NUM_ITEM", 1, true, scale: 0);
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 28);
         private readonly Alpha _unidade = new Alpha("UNID", 10);
-        private readonly Numerico _valorUnitario = new Numerico("VL_UNIT", 1, true, quantidadeCasasDecimais: 6);
-        private readonly Numerico _quantidade = new Numerico("QTD", 1, true, quantidadeCasasDecimais: 6);
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC_I", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorAcrescimo = new Numerico("VL_ACMO_I", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 1, true, quantidadeCasasDecimais: 2);
+        private readonly Numerico _valorUnitario = new Numerico("VL_UNIT", 1, true, scale: 6);
+        private readonly Numerico _quantidade = new Numerico("QTD", 1, true, scale: 6);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC_I", 1, true, scale: 2);
+        private readonly Numerico _valorAcrescimo = new Numerico("VL_ACMO_I", 1, true, scale: 2);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 1, true, scale: 2);
         private readonly NumericoCodigoIdentificacao _cst = new NumericoCodigoIdentificacao("CST", 4, true);
         private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, true);
-        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS_I", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, true, quantidadeCasasDecimais: 2);
-        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, true, quantidadeCasasDecimais: 2);
+        private readonly Numerico _valorBaseIcms = new Numerico("VL_BC_ICMS_I", 1, true, scale: 2);
+        private readonly Numerico _aliquotaIcms = new Numerico("ALIQ_ICMS", 1, true, scale: 2);
+        private readonly Numerico _valorIcms = new Numerico("VL_ICMS_I", 1, true, scale: 2);
 
         public RegistroC560() : base("C560")
         {

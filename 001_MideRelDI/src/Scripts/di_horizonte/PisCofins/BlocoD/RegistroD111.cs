@@ -9,8 +9,8 @@ namespace GaldeZa.DI.PisCofins.BlocoD {
         private readonly IContribStore _storeContrib;
         private List<Movimento> _movimentos;
 
-        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, false, isOpcional: true);
-        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, false, isOpcional: true);
+        private readonly Alpha _identificacaoProcesso = new Alpha("NUM_PROC", 20, false, isMandatory: true);
+        private readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, false, isMandatory: true);
 
         public RegistroD111(IContribStore storeContrib) : base("D111") {
 

@@ -16,7 +16,7 @@ namespace GaldeZa.DI.PisCofins.BlocoD {
         private static readonly string[] situacoesRegistroD200 = new string[] { "00", "01", "06", "07", "08" };
         public static readonly string[] modelosRegistroD200 = new string[] { "07", "08", "8B", "09", "10", "11", "26", "27", "08", "57", "67" };
 
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, false, isOpcional: true);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, false, isMandatory: true);
         private readonly NumericoCodigoIdentificacao _codigoSituacao = new NumericoCodigoIdentificacao("COD_SIT", 2, true);
         private readonly Alpha _serie = new Alpha("SER", 4, false);
         private readonly Alpha _subSerie = new Alpha("SUB", 3, false);

@@ -25,17 +25,17 @@ namespace GaldeZa.DI.PisCofins.BlocoC
         };
 
 
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, campoPreenchimentoObrigatorio: true);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: true);
         private readonly NumericoCodigoIdentificacao _codigoMunicipio = new NumericoCodigoIdentificacao("COD_MUN", 7);
         private readonly Alpha _serie = new Alpha("SER", 4);
-        private readonly Numerico _subSerie = new Numerico("SUB", 3, campoPreenchimentoObrigatorio: true, numeroDecimais: 0);
+        private readonly Numerico _subSerie = new Numerico("SUB", 3, isMandatory: true, scale: 0);
         private readonly NumericoCodigoIdentificacao _codigoClasseConsumo = new NumericoCodigoIdentificacao("COD_CONS", 2);
-        private readonly Numerico _quantidadeDocumentos = new Numerico("QTD_CONS", 19, campoPreenchimentoObrigatorio: true, numeroDecimais: 0);
-        private readonly Numerico _quantidadeDocumentosCancelados = new Numerico("QTD_CANC", 19, campoPreenchimentoObrigatorio: true, numeroDecimais: 0);
+        private readonly Numerico _quantidadeDocumentos = new Numerico("QTD_CONS", 19, isMandatory: true, scale: 0);
+        private readonly Numerico _quantidadeDocumentosCancelados = new Numerico("QTD_CANC", 19, isMandatory: true, scale: 0);
         private readonly NumericoData _dataDocumentos = new NumericoData("DT_DOC", true);
-        private readonly Numerico _valorDocumentos = new Numerico("VL_DOC", 19, campoPreenchimentoObrigatorio: true);
+        private readonly Numerico _valorDocumentos = new Numerico("VL_DOC", 19, isMandatory: true);
         private readonly Numerico _valorDescontos = new Numerico("VL_DESC", 19);
-        private readonly Numerico _consumoTotal = new Numerico("CONS", 19, numeroDecimais: 0);
+        private readonly Numerico _consumoTotal = new Numerico("CONS", 19, scale: 0);
         private readonly Numerico _valorFornecimento = new Numerico("VL_FORN", 19);
         private readonly Numerico _valorServicoNaoTribIcms = new Numerico("VL_SERV_NT", 19);
         private readonly Numerico _valorTerceiricazao = new Numerico("VL_TERC", 19);
@@ -44,8 +44,8 @@ namespace GaldeZa.DI.PisCofins.BlocoC
         private readonly Numerico _valorIcms = new Numerico("VL_ICMS", 19);
         private readonly Numerico _valorBaseIcmsSt = new Numerico("VL_BC_ICMS_ST", 19);
         private readonly Numerico _valorIcmsSt = new Numerico("VL_ICMS_ST", 19);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, campoPreenchimentoObrigatorio: true);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, isMandatory: true);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, isMandatory: true);
 
         #endregion
 

@@ -11,11 +11,11 @@ namespace GaldeZa.DI.PisCofins.BlocoC
     {
         #region Atributos
 
-        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, campoPreenchimentoObrigatorio: true, numeroDecimais: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, campoPreenchimentoObrigatorio: true);
+        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, isMandatory: true);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, isMandatory: true, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, isMandatory: true);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60);
 
         #endregion

@@ -11,11 +11,11 @@ namespace GaldeZa.DI.PisCofins.BlocoC
     {
         #region Atributos
 
-        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, campoPreenchimentoObrigatorio: true);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, campoPreenchimentoObrigatorio: true, numeroDecimais: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, campoPreenchimentoObrigatorio: true);
+        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true);
+        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, isMandatory: true);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, isMandatory: true, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, isMandatory: true);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60);
 
         #endregion

@@ -10,20 +10,20 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
     public class RegistroF130 : Registro, IRegistroEstabelecimento
     {
         private readonly IContribStore _contribStore;
-        readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _identBensImobilizado = new NumericoCodigoIdentificacao("IDENT_BEM_IMOB", 2, valueRequired: true);
-        readonly Numerico _indicadorOrigemCredito = new Numerico("IND_ORIG_CRED", 1, valueRequired: true);
-        readonly Numerico _indicadorUtilizacaoBensImob = new Numerico("IND_UTIL_BEM_IMOB", 1, valueRequired: true);
-        readonly NumericoPeriodo _aquisicaoBensAtivoImob = new NumericoPeriodo("MES_OPER_AQUIS", valueRequired: true);
+        readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _identBensImobilizado = new NumericoCodigoIdentificacao("IDENT_BEM_IMOB", 2, isMandatory: true);
+        readonly Numerico _indicadorOrigemCredito = new Numerico("IND_ORIG_CRED", 1, isMandatory: true);
+        readonly Numerico _indicadorUtilizacaoBensImob = new Numerico("IND_UTIL_BEM_IMOB", 1, isMandatory: true);
+        readonly NumericoPeriodo _aquisicaoBensAtivoImob = new NumericoPeriodo("MES_OPER_AQUIS", isMandatory: true);
         readonly Numerico _valorEncargoDeprec = new Numerico("VL_OPER_AQUIS", 19, 2);
         readonly Numerico _parcelaValorEncargoBcCredito = new Numerico("PARC_OPER_NAO_BC_CRED", 19, 2);
         readonly Numerico _valorBcCredito = new Numerico("VL_BC_CRED", 19, 2);
-        readonly Numerico _indicadorNrParcelas = new Numerico("IND_NR_PARC", 1, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, valueRequired: true);
+        readonly Numerico _indicadorNrParcelas = new Numerico("IND_NR_PARC", 1, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
         readonly Numerico _calculoCreditoPis = new Numerico("VL_BC_PIS", 19, 2);
         readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4);
         readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2);
-        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, valueRequired: true);
+        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
         readonly Numerico _calculoCreditoCofins = new Numerico("VL_BC_COFINS", 19, 2);
         readonly Numerico _aliquotaCofins = new Numerico("ALIQ_COFINS", 8, 4);
         readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, 2);

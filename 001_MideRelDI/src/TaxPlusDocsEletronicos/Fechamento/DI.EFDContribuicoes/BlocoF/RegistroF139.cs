@@ -6,8 +6,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
 {
     public class RegistroF139 : Registro, IRegistroMovimentoFilho
     {
-        readonly Alpha _numeroProcesso = new Alpha("NUM_PROC", 20, valueRequired: true);
-        readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, valueRequired: true);
+        readonly Alpha _numeroProcesso = new Alpha("NUM_PROC", 20, isMandatory: true);
+        readonly Alpha _indicadorOrigemProcesso = new Alpha("IND_PROC", 1, isMandatory: true);
 
         public RegistroF139() : base("F139")
         {

@@ -9,17 +9,17 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
     {
         private readonly IContribStore _contribStore;
         Estabelecimento _estabelecimento;
-        readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, valueRequired: true);
-        readonly Numerico _valorTotalEstoque = new Numerico("VL_TOT_EST", 19, 2, valueRequired: true);
+        readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, isMandatory: true);
+        readonly Numerico _valorTotalEstoque = new Numerico("VL_TOT_EST", 19, 2, isMandatory: true);
         readonly Numerico _estoqueBensImportados = new Numerico("EST_IMP", 2);
-        readonly Numerico _valorBcEstoque = new Numerico("VL_BC_EST", 19, 2, valueRequired: true);
-        readonly Numerico _valorBcMensalEstoque = new Numerico("VL_BC_MEN_EST", 19, 2, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, valueRequired: true);
-        readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4, valueRequired: true);
-        readonly Numerico _valorCreditoPis = new Numerico("VL_CRED_PIS", 19, 2, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, valueRequired: true);
+        readonly Numerico _valorBcEstoque = new Numerico("VL_BC_EST", 19, 2, isMandatory: true);
+        readonly Numerico _valorBcMensalEstoque = new Numerico("VL_BC_MEN_EST", 19, 2, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
+        readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4, isMandatory: true);
+        readonly Numerico _valorCreditoPis = new Numerico("VL_CRED_PIS", 19, 2, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
         readonly Numerico _aliquotaCofins = new Numerico("ALIQ_COFINS", 8, 4);
-        readonly Numerico _valorCreditoCofins = new Numerico("VL_CRED_COFINS", 19, 2, valueRequired: true);
+        readonly Numerico _valorCreditoCofins = new Numerico("VL_CRED_COFINS", 19, 2, isMandatory: true);
         readonly Alpha _desricaoEstoque = new Alpha("DESC_EST", 100);
         readonly Alpha _codigoConta = new Alpha("COD_CONTA", 60);
         public RegistroF150(IContribStore contribStore) : base("F150")

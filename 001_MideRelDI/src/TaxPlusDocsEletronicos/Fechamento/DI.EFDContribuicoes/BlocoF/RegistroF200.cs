@@ -12,25 +12,25 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
     {
         private readonly IContribStore _storeContrib;
 
-        readonly NumericoCodigoIdentificacao _indicadorOperacao = new NumericoCodigoIdentificacao("IND_OPER", 2, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _unidadeImobiliaria = new NumericoCodigoIdentificacao("UNID_IMOB", 2, valueRequired: true);
-        readonly Alpha _identificacaoEmpreendimento = new Alpha("IDENT_EMP", 255, valueRequired: true);
+        readonly NumericoCodigoIdentificacao _indicadorOperacao = new NumericoCodigoIdentificacao("IND_OPER", 2, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _unidadeImobiliaria = new NumericoCodigoIdentificacao("UNID_IMOB", 2, isMandatory: true);
+        readonly Alpha _identificacaoEmpreendimento = new Alpha("IDENT_EMP", 255, isMandatory: true);
         readonly Alpha _descricaoUnidImobiliaria = new Alpha("DESC_UNID_IMOB", 90);
         readonly Alpha _numeroContrato = new Alpha("NUM_CONT", 90);
-        readonly NumericoCodigoIdentificacao _cpfCnpjAdquirente = new NumericoCodigoIdentificacao("CPF_CNPJ_ADQU", 14, valueRequired: true);
-        readonly NumericoData _dataOperacao = new NumericoData("DT_OPER", valueRequired: true);
-        readonly Numerico _valorTotalVendido = new Numerico("VL_TOT_VEND", 19, 2, valueRequired: true);
-        readonly Numerico _valorRecebidoAcumulado = new Numerico("VL_REC_ACUM", 19, 2, valueRequired: true);
-        readonly Numerico _valorTotalRecebido = new Numerico("VL_TOT_REC", 19, 2, valueRequired: true);
-        readonly NumericoCodigoIdentificacao _codigoSitTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, valueRequired: true);
+        readonly NumericoCodigoIdentificacao _cpfCnpjAdquirente = new NumericoCodigoIdentificacao("CPF_CNPJ_ADQU", 14, isMandatory: true);
+        readonly NumericoData _dataOperacao = new NumericoData("DT_OPER", isMandatory: true);
+        readonly Numerico _valorTotalVendido = new Numerico("VL_TOT_VEND", 19, 2, isMandatory: true);
+        readonly Numerico _valorRecebidoAcumulado = new Numerico("VL_REC_ACUM", 19, 2, isMandatory: true);
+        readonly Numerico _valorTotalRecebido = new Numerico("VL_TOT_REC", 19, 2, isMandatory: true);
+        readonly NumericoCodigoIdentificacao _codigoSitTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
         readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, 2);
         readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 8, 4);
         readonly Numerico _valorPis = new Numerico("VL_PIS", 19, 2);
-        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, valueRequired: true);
+        readonly NumericoCodigoIdentificacao _codigoSitTribCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
         readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, 2);
         readonly Numerico _aliquotaCofins = new Numerico("ALIQ_COFINS", 8, 4);
         readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, 2);
-        readonly Numerico _percReceitaRecebida = new Numerico("PERC_REC_RECEB", 6, 2, valueRequired: true);
+        readonly Numerico _percReceitaRecebida = new Numerico("PERC_REC_RECEB", 6, 2, isMandatory: true);
         readonly Numerico _indNaturezaEmpreendimento = new Numerico("IND_NAT_EMP", 1);
         readonly Alpha _informacoesComplementares = new Alpha("INF_COMP", 100);
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using TaxOne.Tipos;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {

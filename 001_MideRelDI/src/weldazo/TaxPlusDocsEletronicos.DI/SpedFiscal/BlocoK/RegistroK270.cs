@@ -9,12 +9,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     {
         private readonly IFiscalStore _fiscalStore;
         private readonly System.Collections.Generic.List<IRegistroFilho> _registroFilhos;
-        private readonly NumericoData _dataInicialDoPeriodo = new NumericoData("DT_INI_AP", cliente: true);
-        private readonly NumericoData _dataFinalDoPeriodo = new NumericoData("DT_FIN_AP", cliente: true);
+        private readonly NumericoData _dataInicialDoPeriodo = new NumericoData("DT_INI_AP", isMandatory: true);
+        private readonly NumericoData _dataFinalDoPeriodo = new NumericoData("DT_FIN_AP", isMandatory: true);
         private readonly Alpha _codIndOpOs = new Alpha("COD_OP_OS", 30);
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, decimais: 3);
-        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, decimais: 3);
+        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, scale: 3);
+        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, scale: 3);
         private readonly Alpha _origem = new Alpha("ORIGEM", 1);
         
         public RegistroK270(

@@ -8,8 +8,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     public class RegistroK275 : Registro, IRegistroFilho
     {
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, decimais: 3);
-        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, decimais: 3);
+        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, scale: 3);
+        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, scale: 3);
         private readonly Alpha _codInsuSubstituto = new Alpha("COD_INS_SUBST", 60);
 
         public RegistroK275() : base("K275")

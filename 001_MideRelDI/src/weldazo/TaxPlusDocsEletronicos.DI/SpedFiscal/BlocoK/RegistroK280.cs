@@ -7,10 +7,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     public class RegistroK280 : Registro
     {
         private readonly IFiscalStore _fiscalStore;
-        private readonly NumericoData _dataEstFinal = new NumericoData("DT_EST", cliente: true);
+        private readonly NumericoData _dataEstFinal = new NumericoData("DT_EST", isMandatory: true);
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, decimais: 3);
-        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, decimais: 3);
+        private readonly Numerico _qtdCorrecaoPos = new Numerico("QTD_COR_POS", 18, scale: 3);
+        private readonly Numerico _qtdCorrecaoNeg = new Numerico("QTD_COR_NEG", 18, scale: 3);
         private readonly Alpha _indEstoque = new Alpha("IND_EST", 1);
         private readonly Alpha _codParticipante = new Alpha("COD_PART", 60);
         

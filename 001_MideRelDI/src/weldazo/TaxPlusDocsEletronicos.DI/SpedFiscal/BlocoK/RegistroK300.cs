@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
         private IFiscalStore _fiscalStore;
         private List<IRegistroFilho> _registrosFilhos;
         
-        private readonly NumericoData _dataProd = new NumericoData("DT_PROD", cliente: true);
+        private readonly NumericoData _dataProd = new NumericoData("DT_PROD", isMandatory: true);
 
         public RegistroK300(IFiscalStore fiscalStore, List<IRegistroFilho> registrosFilhos) : base("K300")
         {

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoK
     public class RegistroK302 : Registro, IRegistroFilho
     {
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60);
-        private readonly Numerico _quantidade = new Numerico("QTD", 18, obrigadatorio: true, decimais: 6);
+        private readonly Numerico _quantidade = new Numerico("QTD", 18, isMandatory: true, scale: 6);
         
         public RegistroK302() : base("K302")
         {

@@ -35,7 +35,7 @@ namespace GaldeZa.DI.PisCofins.BlocoC
             AppendLine(stringBuilder);
         }
 
-        private readonly Alpha _codigo = new Alpha("COD_INF", 6, naoNulo: true);
+        private readonly Alpha _codigo = new Alpha("COD_INF", 6, isMandatory: true);
         private readonly Alpha _descricao = new Alpha("TXT_COMPL", 255);
         private IEnumerable<Movimento> _movimentos;
     }   

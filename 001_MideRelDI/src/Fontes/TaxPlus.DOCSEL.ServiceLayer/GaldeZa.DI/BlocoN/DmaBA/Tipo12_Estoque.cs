@@ -10,10 +10,10 @@ namespace GaldeZa.DI.DmaBA
     {
         private readonly AlphaDmaBa _statusEstoque = new AlphaDmaBa("STATUS_ESTQ", 1);
         private readonly AlphaDmaBa _tipoNaturezaEstoque = new AlphaDmaBa("TIPO_NAT_ESTQ", 2);
-        private readonly NumericoZeroEsquerda _valorTributadasEstoque = new NumericoZeroEsquerda("VL_TRIBUTADAS_ESTQ", 12, decimais: 2, obrigatorio: true);
-        private readonly NumericoZeroEsquerda _valorIsentasOuNaoTributadasEstoque = new NumericoZeroEsquerda("VL_ISENTAS_OU_NAO_TRIB_ESTQ", 12, decimais: 2, obrigatorio: true);
-        private readonly NumericoZeroEsquerda _valorOutrasEstoque = new NumericoZeroEsquerda("VL_OUTRAS_ESTQ", 12, decimais: 2, obrigatorio: true);
-        private readonly NumericoZeroEsquerda _valorTotalEstoque = new NumericoZeroEsquerda("VL_TOTAL_ESTQ", 12, decimais: 2, obrigatorio: true);
+        private readonly NumericoZeroEsquerda _valorTributadasEstoque = new NumericoZeroEsquerda("VL_TRIBUTADAS_ESTQ", 12, scale: 2, isMandatory: true);
+        private readonly NumericoZeroEsquerda _valorIsentasOuNaoTributadasEstoque = new NumericoZeroEsquerda("VL_ISENTAS_OU_NAO_TRIB_ESTQ", 12, scale: 2, isMandatory: true);
+        private readonly NumericoZeroEsquerda _valorOutrasEstoque = new NumericoZeroEsquerda("VL_OUTRAS_ESTQ", 12, scale: 2, isMandatory: true);
+        private readonly NumericoZeroEsquerda _valorTotalEstoque = new NumericoZeroEsquerda("VL_TOTAL_ESTQ", 12, scale: 2, isMandatory: true);
 
         public Tipo12_Estoque() : base("12")
         {

@@ -11,16 +11,16 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoI
         private readonly IContribStore _contribStore;
         private Estabelecimento _estabelecimento;
         private readonly List<IRegistroFilho> _registrosFilhos;
-        private readonly Numerico _valorTotalFaturamento = new Numerico("VL_REC", 19, false, decimalPlaces: 2);
+        private readonly Numerico _valorTotalFaturamento = new Numerico("VL_REC", 19, false, scale: 2);
         private readonly NumericoCodigoIdentificacao _cstPisCofins = new NumericoCodigoIdentificacao("CST_PIS_COFINS", 2, true);
-        private readonly Numerico _valorTotalDeducaoGeral = new Numerico("VL_TOT_DED_GER", 19, false, decimalPlaces: 2);
-        private readonly Numerico _valorTotalDeducaoEspecifico = new Numerico("VL_TOT_DED_ESP ", 19, false, decimalPlaces: 2);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, false, decimalPlaces: 2);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, false, decimalPlaces: 2);
-        private readonly Numerico _valorPis = new Numerico("VLR_PIS", 19, false, decimalPlaces: 2);
-        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, false, decimalPlaces: 2);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, false, decimalPlaces: 2);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, false, decimalPlaces: 2);
+        private readonly Numerico _valorTotalDeducaoGeral = new Numerico("VL_TOT_DED_GER", 19, false, scale: 2);
+        private readonly Numerico _valorTotalDeducaoEspecifico = new Numerico("VL_TOT_DED_ESP ", 19, false, scale: 2);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, false, scale: 2);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, false, scale: 2);
+        private readonly Numerico _valorPis = new Numerico("VLR_PIS", 19, false, scale: 2);
+        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, false, scale: 2);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, false, scale: 2);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, false, scale: 2);
         private readonly Alpha _informacaoComplementar = new Alpha("INFO_COMPL", 255);
 
         public RegistroI100(IContribStore contribStore, List<IRegistroFilho> registrosFilhos) : base("I100")

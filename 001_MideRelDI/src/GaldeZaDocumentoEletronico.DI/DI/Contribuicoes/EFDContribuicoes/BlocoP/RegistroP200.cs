@@ -12,11 +12,11 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoP
     public class RegistroP200 : Registro
     {
         private readonly IContribStore _storeContrib;
-        private readonly NumericoPeriodo _periodoReferencia = new("PER_REF", required: true);
-        private readonly Numerico _valorTotalApurado = new("VL_TOT_CONT_APU", 19, true, decimalPlaces:2);
-        private readonly Numerico _valorTotalAjusteReducao = new("VL_TOT_AJ_REDUC", 19, true, decimalPlaces: 2);
-        private readonly Numerico _valorTotalAjusteAcrescimo = new("VL_TOT_AJ_ACRES", 19, true, decimalPlaces: 2);
-        private readonly Numerico _valorTotalContribuicaoPrevidenciaria = new("VL_TOT_CONT_DEV", 19, true, decimalPlaces: 2);
+        private readonly NumericoPeriodo _periodoReferencia = new("PER_REF", isMandatory: true);
+        private readonly Numerico _valorTotalApurado = new("VL_TOT_CONT_APU", 19, true, scale:2);
+        private readonly Numerico _valorTotalAjusteReducao = new("VL_TOT_AJ_REDUC", 19, true, scale: 2);
+        private readonly Numerico _valorTotalAjusteAcrescimo = new("VL_TOT_AJ_ACRES", 19, true, scale: 2);
+        private readonly Numerico _valorTotalContribuicaoPrevidenciaria = new("VL_TOT_CONT_DEV", 19, true, scale: 2);
         private readonly Numerico _codigoReceita = new("COD_REC", 6, true);
 
         public RegistroP200(IContribStore storeContrib) : base("P200")

@@ -10,7 +10,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco9
         private readonly IRessarcimentoADRCSTStore _ressarcimentoADRCSTfiscalStore;
         private readonly IArquivo _arquivo;
 
-        private readonly Numerico _qtn_Lin = new Numerico("QTD_LIN", 9, true, false, integerLength: 0);
+        private readonly Numerico _qtn_Lin = new Numerico("QTD_LIN", 9, true, false, scale: 0);
 
         public Registro9999(IRessarcimentoADRCSTStore ressarcimentoADRCSTfiscalStore, IArquivo arquivo)
             : base("9999")

@@ -20,7 +20,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
 
         private readonly Numerico _ind_FECOP = new Numerico("IND_FECOP", 1, true, false, 0);
         private readonly Alpha _cod_Item = new Alpha("COD_ITEM", 60, false, true);
-        private readonly Numerico _cod_Barras = new Numerico("COD_BARRAS", 14, false, integerLength: 0);
+        private readonly Numerico _cod_Barras = new Numerico("COD_BARRAS", 14, false, scale: 0);
         private readonly Numerico _cod_ANP = new Numerico("COD_ANP", 9, false, true, 0);
         private readonly Numerico _ncm = new Numerico("NCM", 8, true, true, 0);
         private readonly Alpha _cest = new Alpha("CEST", 7, false, true);

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.PisCofins.BlocoD
 {

@@ -1,5 +1,6 @@
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.PisCofins.BlocoF
 {

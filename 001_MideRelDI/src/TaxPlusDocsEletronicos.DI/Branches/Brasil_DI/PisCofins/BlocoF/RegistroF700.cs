@@ -2,6 +2,7 @@ using System.Linq;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.PisCofins.BlocoF
 {

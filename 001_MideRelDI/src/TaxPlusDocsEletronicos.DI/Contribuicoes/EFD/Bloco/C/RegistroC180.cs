@@ -18,13 +18,13 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 
 		#region Campos do registro
 
-		private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, required: false, removeCharacters: true);
-		private readonly NumericoData _dataEmissaoInicial = new NumericoData("DT_DOC_INI", required: true);
-		private readonly NumericoData _dataEmissaoFinal = new NumericoData("DT_DOC_FIN", required: true);
-		private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, required: false, removeCharacters: true);
-		private readonly NumericoCodigoIdentificacao _codigoNcm = new NumericoCodigoIdentificacao("COD_NCM", 8, required: false);
-		private readonly NumericoCodigoIdentificacao _codigoIncidenciaIpi = new NumericoCodigoIdentificacao("EX_IPI", 3, required: false);
-		private readonly Numerico _valorTotalItem = new Numerico("VL_TOT_ITEM", 19, required: true, hasIdentificador: false, 2);
+		private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: false, isFixed: true);
+		private readonly NumericoData _dataEmissaoInicial = new NumericoData("DT_DOC_INI", isMandatory: true);
+		private readonly NumericoData _dataEmissaoFinal = new NumericoData("DT_DOC_FIN", isMandatory: true);
+		private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: false, isFixed: true);
+		private readonly NumericoCodigoIdentificacao _codigoNcm = new NumericoCodigoIdentificacao("COD_NCM", 8, isMandatory: false);
+		private readonly NumericoCodigoIdentificacao _codigoIncidenciaIpi = new NumericoCodigoIdentificacao("EX_IPI", 3, isMandatory: false);
+		private readonly Numerico _valorTotalItem = new Numerico("VL_TOT_ITEM", 19, isMandatory: true, isFixed: false, 2);
 
 		#endregion Campos do registro
 

@@ -16,16 +16,16 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 		#endregion Global
 
 		#region Campos do registro
-		private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, required: true);
-		private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, required: true);
-		private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, required: true, hasIdentificador: false, 2);
-		private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, required: false, hasIdentificador: false, 2);
-		private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, required: false, hasIdentificador: false, 2);
-		private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, required: false, hasIdentificador: false, 4);
-		private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, required: false, hasIdentificador: false, 3);
-		private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 19, required: false, hasIdentificador: false, 4);
-		private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, required: false, hasIdentificador: false, 2);
-		private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, required: false, removeCharacters: false);
+		private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
+		private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, isMandatory: true);
+		private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true, isFixed: false, 2);
+		private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, isMandatory: false, isFixed: false, 4);
+		private readonly Numerico _quantidadeBasePis = new Numerico("QUANT_BC_PIS", 19, isMandatory: false, isFixed: false, 3);
+		private readonly Numerico _quantidadeAliqPis = new Numerico("ALIQ_PIS_QUANT", 19, isMandatory: false, isFixed: false, 4);
+		private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, isMandatory: false, isFixed: false);
 		#endregion Campos do registro
 
 		#region Construtor

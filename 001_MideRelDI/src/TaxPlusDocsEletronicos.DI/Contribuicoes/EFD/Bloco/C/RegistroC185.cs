@@ -11,16 +11,16 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 	public class RegistroC185 : Registro
 	{
 		#region Campos do registro
-		private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, required: true);
-		private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, required: true);
-		private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, required: true, hasIdentificador: false, 2);
-		private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, required: false, hasIdentificador: false, 2);
-		private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, required: false, hasIdentificador: false, 2);
-		private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, required: false, hasIdentificador: false, 4);
-		private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, required: false, hasIdentificador: false, 3);
-		private readonly Numerico _quantidadeAliqCofins = new Numerico("ALIQ_COFINS_QUANT", 19, required: false, hasIdentificador: false, 4);
-		private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, required: false, hasIdentificador: false, 2);
-		private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, required: false, removeCharacters: false);
+		private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
+		private readonly NumericoCodigoIdentificacao _cfop = new NumericoCodigoIdentificacao("CFOP", 4, isMandatory: true);
+		private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true, isFixed: false, 2);
+		private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, isMandatory: false, isFixed: false, 4);
+		private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, isMandatory: false, isFixed: false, 3);
+		private readonly Numerico _quantidadeAliqCofins = new Numerico("ALIQ_COFINS_QUANT", 19, isMandatory: false, isFixed: false, 4);
+		private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, isMandatory: false, isFixed: false, 2);
+		private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60, isMandatory: false, isFixed: false);
 		#endregion Campos do registro
 
 		#region Construtor

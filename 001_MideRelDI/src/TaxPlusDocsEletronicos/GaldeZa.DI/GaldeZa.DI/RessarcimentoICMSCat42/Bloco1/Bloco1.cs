@@ -13,10 +13,10 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42.Bloco1
         private readonly IRessarcimentoCat42Store _ressarcimentoCat42storeFiscal;
 
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _codigo = new global::GaldeZa.DI.Sped.Campos.Alpha("COD_ITEM", 60, false, true);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtdInicial = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD_INI", 19, false, countDecimalPlaces: 3);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotalInicial = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT_INI", 19, false, countDecimalPlaces: 2);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtdFim = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD_FIM", 19,false, countDecimalPlaces: 3);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotalFim = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT_FIM", 19,false, countDecimalPlaces: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtdInicial = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD_INI", 19, false, scale: 3);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotalInicial = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT_INI", 19, false, scale: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtdFim = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD_FIM", 19,false, scale: 3);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotalFim = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT_FIM", 19,false, scale: 2);
 
         public Registro1050(IRessarcimentoCat42Store ressarcimentoCat42storeFiscal) : base("1050")
         {
@@ -62,10 +62,10 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42.Bloco1
         private readonly global::GaldeZa.DI.Sped.Campos.Numerico _indicadorOperacao = new global::GaldeZa.DI.Sped.Campos.Numerico("IND_OPER", 1, true);
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _codigoItem = new global::GaldeZa.DI.Sped.Campos.Alpha("COD_ITEM", 60, false, true);
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _cfop = new global::GaldeZa.DI.Sped.Campos.Alpha("CFOP", 4, false, true);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtd = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD", 19, false, countDecimalPlaces: 3);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotal = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT", 19, false, countDecimalPlaces: 2);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _valorConfronto = new global::GaldeZa.DI.Sped.Campos.Numerico("VL_CONFR", 19, false, countDecimalPlaces: 2);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _codigoLegal = new global::GaldeZa.DI.Sped.Campos.Numerico("COD_LEGAL", 1,false, countDecimalPlaces: 0);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtd = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD", 19, false, scale: 3);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotal = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT", 19, false, scale: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _valorConfronto = new global::GaldeZa.DI.Sped.Campos.Numerico("VL_CONFR", 19, false, scale: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _codigoLegal = new global::GaldeZa.DI.Sped.Campos.Numerico("COD_LEGAL", 1,false, scale: 0);
 
         public Registro1200(IRessarcimentoCat42Store ressarcimentoCat42fiscalStore) : base("1200")
         {
@@ -146,9 +146,9 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42.Bloco1
         private readonly global::GaldeZa.DI.Sped.Campos.Numerico _indicadorOperacao = new global::GaldeZa.DI.Sped.Campos.Numerico("IND_OPER", 1, true);
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _codigoItem = new global::GaldeZa.DI.Sped.Campos.Alpha("COD_ITEM", 60, false, true);
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _cfop = new global::GaldeZa.DI.Sped.Campos.Alpha("CFOP", 4, false, true);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtd = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD", 19, false, countDecimalPlaces: 3);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotal = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT", 19, false, countDecimalPlaces: 2);
-        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _valorConfronto = new global::GaldeZa.DI.Sped.Campos.Numerico("VL_CONFR", 19, false, countDecimalPlaces: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _qtd = new global::GaldeZa.DI.Sped.Campos.Numerico("QTD", 19, false, scale: 3);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _icmsTotal = new global::GaldeZa.DI.Sped.Campos.Numerico("ICMS_TOT", 19, false, scale: 2);
+        private readonly global::GaldeZa.DI.Sped.Campos.Numerico _valorConfronto = new global::GaldeZa.DI.Sped.Campos.Numerico("VL_CONFR", 19, false, scale: 2);
         private readonly global::GaldeZa.DI.Sped.Campos.Alpha _codigoLegal = new global::GaldeZa.DI.Sped.Campos.Alpha("COD_LEGAL", 255);
         
         public Registro1100(IRessarcimentoCat42Store ressarcimentoCat42fiscalStore) : base("1100")

@@ -7,10 +7,10 @@ namespace GaldeZa.DI.PisCofins.BlocoM
 {
     public class RegistroM225 : DI.Sped.Registro, DI.Sped.IRegistroFilho
     {
-        private readonly Numerico _detalhamentoValor = new Numerico("DET_VALOR_AJ", 19, true, decimalDigits: 2);
+        private readonly Numerico _detalhamentoValor = new Numerico("DET_VALOR_AJ", 19, true, scale: 2);
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, true);
-        private readonly Numerico _detalhamentoBaseCredito = new Numerico("DET_BC_CRED", 19, true, decimalDigits: 3);
-        private readonly Numerico _aliquota = new Numerico("DET_ALIQ", 8, true, decimalDigits: 4);
+        private readonly Numerico _detalhamentoBaseCredito = new Numerico("DET_BC_CRED", 19, true, scale: 3);
+        private readonly Numerico _aliquota = new Numerico("DET_ALIQ", 8, true, scale: 4);
         private readonly NumericoData _dataOperacao = new NumericoData("DT_OPER_AJ");
         private readonly Alpha _descricaoAjuste = new Alpha("DESC_AJ", 255);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 255);

@@ -8,7 +8,7 @@ namespace GaldeZa.DI.PisCofins.BlocoM
     public class RegistroM615 : DI.Sped.Registro, DI.Sped.IRegistroFilho
     {
         private readonly Alpha _indicadorAjuste = new Alpha("IND_AJ_BC", 1, false, true);
-        private readonly Numerico _valorAjuste = new Numerico("VL_AJ_BC", 19, true, decimalDigits: 2);
+        private readonly Numerico _valorAjuste = new Numerico("VL_AJ_BC", 19, true, scale: 2);
         private readonly NumericoCodigoIdentificacao _codigoAjuste = new NumericoCodigoIdentificacao("COD_AJ_BC", 2, true);
         private readonly Alpha _numeroDocumento = new Alpha("NUM_DOC", 255);
         private readonly Alpha _descricaoAjuste = new Alpha("DESCR_AJ_BC", 255);

@@ -6,14 +6,14 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 {
     public class RegistroC385 : Registro
     {
-        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isRequired: true);
-        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isRequired: true);
-        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, isRequired: true, decimals: 2);
-        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, decimals: 2);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, decimals: 4);
-        private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, decimals: 3);
-        private readonly Numerico _aliqCofinsQuantidade = new Numerico("ALIQ_COFINS_QUANT", 8, decimals: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, decimals: 2);
+        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
+        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: true);
+        private readonly Numerico _valorTotalItem = new Numerico("VL_ITEM", 19, isMandatory: true, scale: 2);
+        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, scale: 2);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, scale: 4);
+        private readonly Numerico _quantidadeBaseCofins = new Numerico("QUANT_BC_COFINS", 19, scale: 3);
+        private readonly Numerico _aliqCofinsQuantidade = new Numerico("ALIQ_COFINS_QUANT", 8, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, scale: 2);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60);
 
         public RegistroC385()

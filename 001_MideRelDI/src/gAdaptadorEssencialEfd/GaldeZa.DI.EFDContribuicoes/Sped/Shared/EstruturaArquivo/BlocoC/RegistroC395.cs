@@ -9,13 +9,13 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     {
         private readonly IContribStore _storeContrib;
         private static readonly string[] modelos = new string[] { "02", "2E", "2D", "59" };
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isRequired: true, defaultValue: "02");
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: true, value: "02");
         private readonly Alpha _codigoParticipante = new Alpha("COD_PART", 60);
-        private readonly Alpha _serie = new Alpha("SER", 3, isRequired: true);
+        private readonly Alpha _serie = new Alpha("SER", 3, isMandatory: true);
         private readonly Alpha _subSerie = new Alpha("SUB_SER", 3);
-        private readonly Numerico _numDocumento = new Numerico("DT_DOC_FIN", 6, isRequired: true);
-        private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC_INI", isRequired: true);
-        private readonly Numerico _valorDocumento = new Numerico("VL_TOT_ITEM", 19, isRequired: true, decimals: 2);
+        private readonly Numerico _numDocumento = new Numerico("DT_DOC_FIN", 6, isMandatory: true);
+        private readonly NumericoData _dataDocumento = new NumericoData("DT_DOC_INI", isMandatory: true);
+        private readonly Numerico _valorDocumento = new Numerico("VL_TOT_ITEM", 19, isMandatory: true, scale: 2);
 
         public RegistroC395(IContribStore storeContrib)
             : base("C395")

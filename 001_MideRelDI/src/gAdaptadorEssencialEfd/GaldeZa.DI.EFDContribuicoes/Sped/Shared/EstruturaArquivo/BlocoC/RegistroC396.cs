@@ -8,18 +8,18 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     public class RegistroC396 : Registro
     {
         private readonly IContribStore _storeContrib;
-        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isRequired: true);
-        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isRequired: true, decimals: 2);
-        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, decimals: 2);
-        private readonly NumericoCodigoIdentificacao _naturezaBaseCredito = new NumericoCodigoIdentificacao("NAT_BC_CRD", 2, isRequired: true);
-        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isRequired: true);
-        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, decimals: 2);
-        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, decimals: 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, decimals: 2);
-        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isRequired: true);
-        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, decimals: 2);
-        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, decimals: 4);
-        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, decimals: 2);
+        private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: true);
+        private readonly Numerico _valorItem = new Numerico("VL_ITEM", 19, isMandatory: true, scale: 2);
+        private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 19, scale: 2);
+        private readonly NumericoCodigoIdentificacao _naturezaBaseCredito = new NumericoCodigoIdentificacao("NAT_BC_CRD", 2, isMandatory: true);
+        private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);
+        private readonly Numerico _valorBasePis = new Numerico("VL_BC_PIS", 19, scale: 2);
+        private readonly Numerico _aliqPis = new Numerico("ALIQ_PIS", 8, scale: 4);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, scale: 2);
+        private readonly NumericoCodigoIdentificacao _cstCofins = new NumericoCodigoIdentificacao("CST_COFINS", 2, isMandatory: true);
+        private readonly Numerico _valorBaseCofins = new Numerico("VL_BC_COFINS", 19, scale: 2);
+        private readonly Numerico _aliqCofins = new Numerico("ALIQ_COFINS", 8, scale: 4);
+        private readonly Numerico _valorCofins = new Numerico("VL_COFINS", 19, scale: 2);
         private readonly Alpha _codigoContaContabil = new Alpha("COD_CTA", 60);
 
         public RegistroC396(IContribStore contribStore)

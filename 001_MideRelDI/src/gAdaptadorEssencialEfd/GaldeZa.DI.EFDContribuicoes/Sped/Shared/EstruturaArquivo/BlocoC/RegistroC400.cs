@@ -7,10 +7,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     public class RegistroC400 : Registro
     {
         private readonly IContribStore _storeContrib;
-        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isRequired: true);
-        private readonly Alpha _modeloEquipamento = new Alpha("ECF_MOD", 20, isRequired: true);
-        private readonly Alpha _numeroSerieFabricante = new Alpha("ECF_FAB", 20, isRequired: true);
-        private readonly Numerico _numeroCaixa = new Numerico("ECF_CX", 3, isRequired: true);
+        private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: true);
+        private readonly Alpha _modeloEquipamento = new Alpha("ECF_MOD", 20, isMandatory: true);
+        private readonly Alpha _numeroSerieFabricante = new Alpha("ECF_FAB", 20, isMandatory: true);
+        private readonly Numerico _numeroCaixa = new Numerico("ECF_CX", 3, isMandatory: true);
 
         public RegistroC400(IContribStore storeContrib)
             : base("C400")

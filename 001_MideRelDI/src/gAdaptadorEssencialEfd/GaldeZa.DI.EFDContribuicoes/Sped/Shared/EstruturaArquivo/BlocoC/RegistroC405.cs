@@ -7,12 +7,12 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     public class RegistroC405 : Registro
     {
         private readonly IContribStore _storeContrib;
-        private readonly NumericoData _dataMovimento = new NumericoData("DT_DOC", isRequired: true);
-        private readonly Numerico _contadorReinicioOperacao = new Numerico("CRO", 3, isRequired: true);
-        private readonly Numerico _contadorReducaoZ = new Numerico("CRZ", 6, isRequired: true);
-        private readonly Numerico _numeroCooFinal = new Numerico("NUM_COO_FIN", 6, isRequired: true);
-        private readonly Numerico _granTotalFim = new Numerico("GT_FIN", 19, isRequired: true, decimals: 2);
-        private readonly Numerico _vendaTotalBruta = new Numerico("VL_BRT", 19, isRequired: true, decimals: 2);
+        private readonly NumericoData _dataMovimento = new NumericoData("DT_DOC", isMandatory: true);
+        private readonly Numerico _contadorReinicioOperacao = new Numerico("CRO", 3, isMandatory: true);
+        private readonly Numerico _contadorReducaoZ = new Numerico("CRZ", 6, isMandatory: true);
+        private readonly Numerico _numeroCooFinal = new Numerico("NUM_COO_FIN", 6, isMandatory: true);
+        private readonly Numerico _granTotalFim = new Numerico("GT_FIN", 19, isMandatory: true, scale: 2);
+        private readonly Numerico _vendaTotalBruta = new Numerico("VL_BRT", 19, isMandatory: true, scale: 2);
 
         public RegistroC405(IContribStore storeContrib)
             : base("C405")

@@ -7,6 +7,7 @@ using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 using GaldeZa.Ecf.UI;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped.Models;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoM
 {

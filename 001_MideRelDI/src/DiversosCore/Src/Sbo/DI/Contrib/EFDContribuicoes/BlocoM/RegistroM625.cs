@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.DI.Sped;
+using Campos = GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoM
 {
