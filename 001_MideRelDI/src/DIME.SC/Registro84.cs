@@ -12,7 +12,7 @@ namespace GaldeZa.DI.DIME.Settings
         private readonly IDimeStore _dimeStore;
         private readonly AlphaGiaSp _quadro = new AlphaGiaSp("quadro", 2, false, true, null);
         private readonly NumericoCodigoIdentificacaoDmaBa _item = new NumericoCodigoIdentificacaoDmaBa("item", 3, true);
-        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, precision: 2);
+        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, scale: 2);
 
         public Registro84(IDimeStore dimeStore) : base("84")
         {

@@ -29,9 +29,9 @@ namespace GaldeZa.DI.DIF.DIF_TO
         private readonly DifToCmp.NumericoDataDifToDdMmYyyy _dataFinalPeriodoFiscal = new DifToCmp.NumericoDataDifToDdMmYyyy("DataFinalPeriodoFiscal");
         private readonly DifToCmp.NumericoCodigoIdentificacaoDifTo _cpfContador = new DifToCmp.NumericoCodigoIdentificacaoDifTo("CpfContador", 11);
         private readonly DifToCmp.AlphaDifTo _responsavel = new DifToCmp.AlphaDifTo("Responsavel", 80);
-        private readonly DifToCmp.NumericoDifTo _saldoCaixaInicial = new DifToCmp.NumericoDifTo("SaldoInicialCaixa", 14, separador: 2);
-        private readonly DifToCmp.NumericoDifTo _saldoCaixaFinal = new DifToCmp.NumericoDifTo("SaldoFinalCaixa", 14, separador: 2);
-        private readonly DifToCmp.NumericoDifTo _valorPatrimonioLiquido = new DifToCmp.NumericoDifTo("ValorPatrimonioLiquido", 14, separador: 2);
+        private readonly DifToCmp.NumericoDifTo _saldoCaixaInicial = new DifToCmp.NumericoDifTo("SaldoInicialCaixa", 14, scale: 2);
+        private readonly DifToCmp.NumericoDifTo _saldoCaixaFinal = new DifToCmp.NumericoDifTo("SaldoFinalCaixa", 14, scale: 2);
+        private readonly DifToCmp.NumericoDifTo _valorPatrimonioLiquido = new DifToCmp.NumericoDifTo("ValorPatrimonioLiquido", 14, scale: 2);
         private readonly DifToCmp.AlphaDifTo _mudancaDomicilio = new DifToCmp.AlphaDifTo("MudançaDomicilio", 1);
         private readonly DifToCmp.AlphaDifTo _versaoArquivo = new DifToCmp.AlphaDifTo("versao", 6);
 

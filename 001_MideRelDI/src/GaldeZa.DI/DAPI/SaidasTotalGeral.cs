@@ -34,7 +34,7 @@ namespace GaldeZa.DI.DAPI
         private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", true);
         private readonly NumericoCodigoIdentificacaoDmaBa _linha = new NumericoCodigoIdentificacaoDmaBa("Linha", 3, true);
         private readonly NumericoCodigoIdentificacaoDmaBa _coluna = new NumericoCodigoIdentificacaoDmaBa("Coluna", 2, true);
-        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true, decimals: 2);
+        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true, scale: 2);
         public SaidasTotalGeral(IDapiStore dapiStore) : base("10")
         {
             this._dapiStore = dapiStore;

@@ -6,20 +6,20 @@ namespace GaldeZa.DI.DCI.Mensal.Registros
 {
     public class Registro13 : RegistroDCI
     {
-        private readonly NumericoDCI NR_DI = new NumericoDCI("NR_DI", 10, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI NR_DI_ANTIGA = new NumericoDCI("NR_DI_ANTIGA", 15, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI NR_ADICAO_DI = new NumericoDCI("NR_ADICAO_DI", 3, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI NR_ITEM_ADICAO = new NumericoDCI("NR_ITEM_ADICAO", 2, isZeroFilled: true, selectFieldRightAlign: true);
+        private readonly NumericoDCI NR_DI = new NumericoDCI("NR_DI", 10, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI NR_DI_ANTIGA = new NumericoDCI("NR_DI_ANTIGA", 15, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI NR_ADICAO_DI = new NumericoDCI("NR_ADICAO_DI", 3, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI NR_ITEM_ADICAO = new NumericoDCI("NR_ITEM_ADICAO", 2, isMandatory: true, isFixed: true);
         private readonly AlphaDCI IN_DL_288_67_DI = new AlphaDCI("IN_DL_288_67_DI", 1);
         private readonly AlphaDCI IN_OBSOLE_RESIDUO_DI = new AlphaDCI("IN_OBSOLE_RESIDUO_DI", 1);
-        private readonly NumericoDCI QT_PROD_UNID_DI = new NumericoDCI("QT_PROD_UNID_DI", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
-        private readonly NumericoDCI VL_PROD_UNID_DI = new NumericoDCI("VL_PROD_UNID_DI", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
-        private readonly NumericoDCI CD_MOEDA_NEG_DI = new NumericoDCI("CD_MOEDA_NEG_DI", 3, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI VL_FRETE_UNID_DI = new NumericoDCI("VL_PROD_UNID_DI", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
-        private readonly NumericoDCI CD_MOEDA_FRETE_DI = new NumericoDCI("CD_MOEDA_FRETE_DI", 3, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI VL_SEGURO_UNID_DI = new NumericoDCI("VL_SEGURO_UNID_DI", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
-        private readonly NumericoDCI CD_MOEDA_SEGURO_DI = new NumericoDCI("CD_MOEDA_SEGURO_DI", 3, isZeroFilled: true, selectFieldRightAlign: true);
-        private readonly NumericoDCI VL_TOT_PROD_OBSOLE_DI = new NumericoDCI("VL_TOT_PROD_OBSOLE_DI", 15, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 2);
+        private readonly NumericoDCI QT_PROD_UNID_DI = new NumericoDCI("QT_PROD_UNID_DI", 14, isMandatory: true, isFixed: true, scale: 5);
+        private readonly NumericoDCI VL_PROD_UNID_DI = new NumericoDCI("VL_PROD_UNID_DI", 20, isMandatory: true, isFixed: true, scale: 7);
+        private readonly NumericoDCI CD_MOEDA_NEG_DI = new NumericoDCI("CD_MOEDA_NEG_DI", 3, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI VL_FRETE_UNID_DI = new NumericoDCI("VL_PROD_UNID_DI", 20, isMandatory: true, isFixed: true, scale: 7);
+        private readonly NumericoDCI CD_MOEDA_FRETE_DI = new NumericoDCI("CD_MOEDA_FRETE_DI", 3, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI VL_SEGURO_UNID_DI = new NumericoDCI("VL_SEGURO_UNID_DI", 20, isMandatory: true, isFixed: true, scale: 7);
+        private readonly NumericoDCI CD_MOEDA_SEGURO_DI = new NumericoDCI("CD_MOEDA_SEGURO_DI", 3, isMandatory: true, isFixed: true);
+        private readonly NumericoDCI VL_TOT_PROD_OBSOLE_DI = new NumericoDCI("VL_TOT_PROD_OBSOLE_DI", 15, isMandatory: true, isFixed: true, scale: 2);
         private readonly AlphaDCI IN_SUSPENSAO_PISCOFINS = new AlphaDCI("IN_SUSPENSAO_PISCOFINS ", 1);
         public Registro13()
            : base("13")

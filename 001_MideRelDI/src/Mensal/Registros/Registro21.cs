@@ -9,17 +9,17 @@ namespace GaldeZa.DI.DCI.Mensal.Registros
 
         private readonly AlphaDCI FILLER01 = new AlphaDCI("FILLER", 3);
         private readonly AlphaDCI CD_LOCAL_DESTINO = new AlphaDCI("CD_LOCAL_DESTINO", 1);
-        private readonly NumericoDCI NR_DCRE = new NumericoDCI("NR_DCRE", 10, isZeroFilled: true, selectFieldRightAlign: true);
+        private readonly NumericoDCI NR_DCRE = new NumericoDCI("NR_DCRE", 10, isMandatory: true, isFixed: true);
         private readonly AlphaDCI CD_INT_PRODUTO = new AlphaDCI("CD_INT_PRODUTO", 15);
-        private readonly NumericoDCI NR_DCR = new NumericoDCI("NR_DCR", 9, isZeroFilled: true, selectFieldRightAlign: true);
+        private readonly NumericoDCI NR_DCR = new NumericoDCI("NR_DCR", 9, isMandatory: true, isFixed: true);
         private readonly AlphaDCI NM_INT_PRODUTO = new AlphaDCI("NM_INT_PRODUTO", 45);
-        private readonly NumericoDCI VL_II_UNIT_DOLAR = new NumericoDCI("VL_II_UNIT_DOLAR", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
-        private readonly NumericoDCI PC_COEF_REDUCAO_II = new NumericoDCI("PC_COEF_REDUCAO_II", 5, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 2);
+        private readonly NumericoDCI VL_II_UNIT_DOLAR = new NumericoDCI("VL_II_UNIT_DOLAR", 20, isMandatory: true, isFixed: true, scale: 7);
+        private readonly NumericoDCI PC_COEF_REDUCAO_II = new NumericoDCI("PC_COEF_REDUCAO_II", 5, isMandatory: true, isFixed: true, scale: 2);
         private readonly AlphaDCI FILLER02 = new AlphaDCI("FILLER02", 14);
-        private readonly NumericoDCI QT_PROD_LOC_DEST = new NumericoDCI("QT_PROD_LOC_DEST", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
+        private readonly NumericoDCI QT_PROD_LOC_DEST = new NumericoDCI("QT_PROD_LOC_DEST", 14, isMandatory: true, isFixed: true, scale: 5);
         private readonly AlphaDCI NM_UNID_MED_DEST = new AlphaDCI("NM_UNID_MED_DEST", 20);
-        private readonly NumericoDCI VL_PIS = new NumericoDCI("VL_PIS", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
-        private readonly NumericoDCI VL_COFINS = new NumericoDCI("VL_COFINS", 20, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 7);
+        private readonly NumericoDCI VL_PIS = new NumericoDCI("VL_PIS", 20, isMandatory: true, isFixed: true, scale: 7);
+        private readonly NumericoDCI VL_COFINS = new NumericoDCI("VL_COFINS", 20, isMandatory: true, isFixed: true, scale: 7);
 
         public Registro21(DCIStore dciStore) : base("21")
         {

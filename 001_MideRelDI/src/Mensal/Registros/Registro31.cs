@@ -17,13 +17,13 @@ namespace GaldeZa.DI.DCI.Mensal.Registros
         private readonly AlphaDCI FILLER02 = new AlphaDCI("FILLER02", 14);
         private readonly AlphaDCI FILLER03 = new AlphaDCI("FILLER03", 20);
         private readonly AlphaDCI CD_LOCAL_DESTINO_Amazonia_Ocidental = new AlphaDCI("CD_LOCAL_DESTINO_Amazonia_Ocidental", 1); // 1  AMAZONIA OCIDENTAL
-        private readonly NumericoDCI QT_PROD_LOC_DEST_AMAZ = new NumericoDCI("QT_PROD_LOC_DEST_AMAZ", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
+        private readonly NumericoDCI QT_PROD_LOC_DEST_AMAZ = new NumericoDCI("QT_PROD_LOC_DEST_AMAZ", 14, isMandatory: true, isFixed: true, scale: 5);
         private readonly AlphaDCI CD_LOCAL_DESTINO_Demais_regioes = new AlphaDCI("CD_LOCAL_DESTINO_Demais_regioes", 1); // Demais-Regioes 
-        private readonly NumericoDCI QT_PROD_LOC_DEST_DEMAIS_REGI = new NumericoDCI("QT_PROD_LOC_DEST_DEMAIS_REGI", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
+        private readonly NumericoDCI QT_PROD_LOC_DEST_DEMAIS_REGI = new NumericoDCI("QT_PROD_LOC_DEST_DEMAIS_REGI", 14, isMandatory: true, isFixed: true, scale: 5);
         private readonly AlphaDCI CD_LOCAL_DESTINO_ALC_dentro_Amazonia_Ocidental = new AlphaDCI("CD_LOCAL_DESTINO_ALC_dentro_Amazonia_Ocidental", 1); // Alc-dentro-Amazonia-Ocidental
-        private readonly NumericoDCI QT_PROD_LOC_DEST_dentro_Amazonia_Ocidental = new NumericoDCI("QT_PROD_LOC_DEST_dentro_Amazonia_Ocidental", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
+        private readonly NumericoDCI QT_PROD_LOC_DEST_dentro_Amazonia_Ocidental = new NumericoDCI("QT_PROD_LOC_DEST_dentro_Amazonia_Ocidental", 14, isMandatory: true, isFixed: true, scale: 5);
         private readonly AlphaDCI CD_LOCAL_DESTINO_ALC_fora_Amazonia_Ocidental = new AlphaDCI("CD_LOCAL_DESTINO_ALC_fora_Amazonia_Ocidental", 1); // 4 Alc-fora-Amazonia-Ocidental
-        private readonly NumericoDCI QT_PROD_LOC_DEST_fora_Amazonia_Ocidental = new NumericoDCI("QT_PROD_LOC_DEST_fora_Amazonia_Ocidental", 14, isZeroFilled: true, selectFieldRightAlign: true, numberOfDecimalPlaces: 5);
+        private readonly NumericoDCI QT_PROD_LOC_DEST_fora_Amazonia_Ocidental = new NumericoDCI("QT_PROD_LOC_DEST_fora_Amazonia_Ocidental", 14, isMandatory: true, isFixed: true, scale: 5);
 
         public Registro31(DCIStore dciStore) : base("31")
         {

@@ -17,16 +17,16 @@ namespace GaldeZa.DI.DIME
         private readonly NumericoGiaSp _codigosDoBeneficio = new NumericoGiaSp("CodigosDoBeneficio", 4, true);
         private readonly NumericoCodigoIdentificacaoGiaSp _numeroConcessao = new NumericoCodigoIdentificacaoGiaSp("NumeroConcessao", 15);
         private readonly NumericoCodigoIdentificacao _subtipoDCIP = new NumericoCodigoIdentificacao("SubtipoDCIP", 4);
-        private readonly NumericoGiaSp _baseCreditoOperacao = new NumericoGiaSp("BaseCreditoOperacao", 17, decimalPlaces:2);
-        private readonly NumericoGiaSp _valorIcmsExonerado = new NumericoGiaSp("ValorIcmsExonerado", 17, decimalPlaces: 2);
+        private readonly NumericoGiaSp _baseCreditoOperacao = new NumericoGiaSp("BaseCreditoOperacao", 17, scale:2);
+        private readonly NumericoGiaSp _valorIcmsExonerado = new NumericoGiaSp("ValorIcmsExonerado", 17, scale: 2);
         private readonly NumericoCodigoIdentificacao _codigoDoCalculoFUMDES = new NumericoCodigoIdentificacao("CodigoDoCalculoFUMDES", 1);
-        private readonly NumericoGiaSp _valorFUMDES = new NumericoGiaSp("ValorFUMDES", 17, decimalPlaces: 2);
+        private readonly NumericoGiaSp _valorFUMDES = new NumericoGiaSp("ValorFUMDES", 17, scale: 2);
         private readonly NumericoCodigoIdentificacao _codigoFundoSocial = new NumericoCodigoIdentificacao("CodigoFundoSocial", 1);
-        private readonly NumericoGiaSp _valorFundoSocial = new NumericoGiaSp("ValorFundoSocial", 17, decimalPlaces: 2);
-        private readonly NumericoGiaSp _valorBaseCalculoIcmsDevolucao = new NumericoGiaSp("ValorBaseCalculoIcmsDevolucao", 17, decimalPlaces: 2);
-        private readonly NumericoGiaSp _valorIcmsExoneradoDevolucao = new NumericoGiaSp("ValorIcmsExoneradoDevolucao", 17, decimalPlaces: 2);
-        private readonly NumericoGiaSp _valorDevolucaoFUMDES = new NumericoGiaSp("ValorDevolucaoFUMDES", 17, decimalPlaces: 2);
-        private readonly NumericoGiaSp _valorFundoSocialADevolucoes = new NumericoGiaSp("ValorFundoSocialADevolucoes", 17, decimalPlaces: 2);
+        private readonly NumericoGiaSp _valorFundoSocial = new NumericoGiaSp("ValorFundoSocial", 17, scale: 2);
+        private readonly NumericoGiaSp _valorBaseCalculoIcmsDevolucao = new NumericoGiaSp("ValorBaseCalculoIcmsDevolucao", 17, scale: 2);
+        private readonly NumericoGiaSp _valorIcmsExoneradoDevolucao = new NumericoGiaSp("ValorIcmsExoneradoDevolucao", 17, scale: 2);
+        private readonly NumericoGiaSp _valorDevolucaoFUMDES = new NumericoGiaSp("ValorDevolucaoFUMDES", 17, scale: 2);
+        private readonly NumericoGiaSp _valorFundoSocialADevolucoes = new NumericoGiaSp("ValorFundoSocialADevolucoes", 17, scale: 2);
         private int _seq;
 
         public Registro36(IDimeStore dimeStore) : base("36")

@@ -44,7 +44,7 @@ namespace GaldeZa.DI.DIME.Settings
         
         private readonly Alpha _quadro = new Alpha("quadro", 2);
         private readonly NumericoCodigoIdentificacao _item = new NumericoCodigoIdentificacao("item", 3, true);
-        private readonly NumericoGiaSp _valor = new NumericoGiaSp("ValorTotal", 17, decimals: 2);
+        private readonly NumericoGiaSp _valor = new NumericoGiaSp("ValorTotal", 17, scale: 2);
 
         private List<object> _registro32Quadro11Enum = new List<object>()
         {

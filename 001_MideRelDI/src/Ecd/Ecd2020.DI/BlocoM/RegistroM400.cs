@@ -16,7 +16,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
 
         private readonly Campos.Alpha _codigoCst = new Campos.Alpha("CST_PIS", 2, false, true, null);
 
-        private readonly Campos.Numerico _totalReceitaBruta = new Campos.Numerico("VL_TOT_REC", 19, true, false, presicao: 2);
+        private readonly Campos.Numerico _totalReceitaBruta = new Campos.Numerico("VL_TOT_REC", 19, true, false, scale: 2);
 
         private readonly Campos.Alpha _codigoContaAnalitica = new Campos.Alpha("COD_CTA", 60);
 

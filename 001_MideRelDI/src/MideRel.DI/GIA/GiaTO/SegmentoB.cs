@@ -15,7 +15,7 @@ namespace GaldeZa.DI.GIA.GiaTO
         
         private readonly AlphaGiaSp _inscricaoEstadual = new AlphaGiaSp("IscricaoEstadual", 9);
         private readonly AlphaGiaSp _vazio = new AlphaGiaSp("vazio", 2);
-        private readonly NumericoPeriodoGiaSp _peridoReferencia = new NumericoPeriodoGiaSp("MesEAno", pattern: "MMyyyy");
+        private readonly NumericoPeriodoGiaSp _peridoReferencia = new NumericoPeriodoGiaSp("MesEAno", format: "MMyyyy");
 
         private readonly NumericoGiaSp _retificacao = new NumericoGiaSp("Retificaco", 2, true, true, 0);
         private readonly NumericoGiaSp _indicadorMovimento = new NumericoGiaSp("Entrada/Saida", 1, true, true, 0);
@@ -28,7 +28,7 @@ namespace GaldeZa.DI.GIA.GiaTO
         private readonly NumericoGiaSp _valorContabil = new NumericoGiaSp("Contabil", 14, true, true, 2);
         private readonly NumericoGiaSp _creditoEntDebitoSaida = new NumericoGiaSp("Credito", 14, true, true, 2);
 
-        private readonly AlphaGiaSp _domicilioFiscal = new AlphaGiaSp(campoNome: "Domicilio", tamanho: 1);
+        private readonly AlphaGiaSp _domicilioFiscal = new AlphaGiaSp(mame: "Domicilio", lentgh: 1);
 
         public SegmentoB(IGiaToStore giaToStore) : base("B")
         {

@@ -15,7 +15,7 @@ namespace GaldeZa.DI.GIA.GiaTO
         
         private readonly AlphaGiaSp _inscricaoEstadual = new AlphaGiaSp("IscricaoEstadual", 9);
         private readonly AlphaGiaSp _vazio = new AlphaGiaSp("vazio", 2);
-        private readonly NumericoPeriodoGiaSp _peridoReferencia = new NumericoPeriodoGiaSp("MesEAno", pattern: "MMyyyy");
+        private readonly NumericoPeriodoGiaSp _peridoReferencia = new NumericoPeriodoGiaSp("MesEAno", format: "MMyyyy");
 
         private readonly NumericoGiaSp _retificacao = new NumericoGiaSp("Retificaco", 2, true, true, 0);
 

@@ -14,10 +14,10 @@ namespace GaldeZa.DI.DAPI
         private readonly IDapiStore _dapiStore;
 
         private readonly AlphaDapiZerosAEsquerda _inscricaoEstadual = new AlphaDapiZerosAEsquerda("InscricaoEstadual", 13);
-        private readonly NumericoDataGiaSp _anoMesDia = new NumericoDataGiaSp("AnoMesDiaReferencia", required: true, length: 8);
-        private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", required: true);
-        private readonly NumericoCodigoIdentificacaoGiaSp _registro = new NumericoCodigoIdentificacaoGiaSp("registro", 5, required: true);
-        private readonly NumericoGiaSp _valordevolucao = new NumericoGiaSp("valordevolucao", 15, required: true, incluirDecimais: true, casasDecimais: 2);
+        private readonly NumericoDataGiaSp _anoMesDia = new NumericoDataGiaSp("AnoMesDiaReferencia", isMandatory: true, scale: 8);
+        private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", isMandatory: true);
+        private readonly NumericoCodigoIdentificacaoGiaSp _registro = new NumericoCodigoIdentificacaoGiaSp("registro", 5, isMandatory: true);
+        private readonly NumericoGiaSp _valordevolucao = new NumericoGiaSp("valordevolucao", 15, isMandatory: true, isFixed: true, scale: 2);
 
         public Campo80(IDapiStore dapiStore) : base("10")
         {

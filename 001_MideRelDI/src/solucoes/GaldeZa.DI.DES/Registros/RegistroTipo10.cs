@@ -13,7 +13,7 @@ namespace GaldeZa.DI.DES.DesRioJaneiroRj.Registros
     {
         private readonly IDesRioJaneiroRjRepository _desRjRepository;
         private readonly List<IRegistroMovimentoDesRioJaneiroRj> _registroMovimentos;
-        private readonly NumericoDes _versaoDoArquivo = new NumericoDes(campo: "VersaoDoArquivo", tamanho: 3, obrigatorio: true, totalmenteNumerico: true, 0);
+        private readonly NumericoDes _versaoDoArquivo = new NumericoDes(mame: "VersaoDoArquivo", lentgh: 3, isMandatory: true, isFixed: true, 0);
         private readonly AlphaDes _tipoCpfOuCnpj = new AlphaDes("TipoCpfOuCnpj", 1);
         private readonly AlphaDes _cpfOuCnpj = new AlphaDes("CpfOuCnpj", 14);
         private readonly NumericoDes _inscricaoMunicipal = new NumericoDes("InscricaoMunicipal", 15, true, true,0);

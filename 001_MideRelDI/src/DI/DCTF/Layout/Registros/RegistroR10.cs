@@ -23,43 +23,43 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
 
         private readonly AlphaGiaSp _tipoRegistro = new AlphaGiaSp("Tipo", 3);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _cnpj = new NumericoCodigoIdentificacaoModel22("CNPJ", 14, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _cnpj = new NumericoCodigoIdentificacaoModel22("CNPJ", 14, isMandatory: true);
 
-        private readonly NumericoAnoMes _anoMesCompetencia = new NumericoAnoMes("Ano e Mes Competência da Declaração", obrigatorio: true);
+        private readonly NumericoAnoMes _anoMesCompetencia = new NumericoAnoMes("Ano e Mes Competência da Declaração", isMandatory: true);
 
-        private readonly NumericoGiaSp _situacao = new NumericoGiaSp("Situação", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _situacao = new NumericoGiaSp("Situação", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoDataDctf2 _dataEvento = new NumericoDataDctf2("Data de Ocorrência do Evento", obrigatorio: true);
+        private readonly NumericoDataDctf2 _dataEvento = new NumericoDataDctf2("Data de Ocorrência do Evento", isMandatory: true);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _grupo = new NumericoCodigoIdentificacaoModel22("Grupo", 2, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _grupo = new NumericoCodigoIdentificacaoModel22("Grupo", 2, isMandatory: true);
 
         private readonly AlphaGiaSp _codReceita = new AlphaGiaSp("Codigo Receita", 6);
 
         private readonly AlphaGiaSp _periodicidade = new AlphaGiaSp("Periodicidade", 1);
 
-        private readonly NumericoAnoDctf _periodoApurcaoAno = new NumericoAnoDctf("Período de Apuração", obrigatorio: true);
+        private readonly NumericoAnoDctf _periodoApurcaoAno = new NumericoAnoDctf("Período de Apuração", isMandatory: true);
 
         private readonly AlphaGiaSp _periodoApurcaoMes = new AlphaGiaSp("Período de Apuração", 2);
 
         private readonly AlphaGiaSp _periodoApurcaoDia = new AlphaGiaSp("Período de Apuração", 2);
 
-        private readonly NumericoGiaSp _ordemEstabelecimento = new NumericoGiaSp("Ordem do Estabelecimento", 6, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _ordemEstabelecimento = new NumericoGiaSp("Ordem do Estabelecimento", 6, isMandatory: true, isFixed: true);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _cnpjInc = new NumericoCodigoIdentificacaoModel22("CNPJ da Incorporação/Matrícula CEI", 14, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _cnpjInc = new NumericoCodigoIdentificacaoModel22("CNPJ da Incorporação/Matrícula CEI", 14, isMandatory: true);
 
-        private readonly NumericoGiaSp _reservado1 = new NumericoGiaSp("Reservado", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _reservado1 = new NumericoGiaSp("Reservado", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoGiaSp _valorDebito = new NumericoGiaSp("Valor do Débito", 14, zeroEsquerda: true, obrigatorio: true, tipo: 2);
+        private readonly NumericoGiaSp _valorDebito = new NumericoGiaSp("Valor do Débito", 14, isMandatory: true, isFixed: true, scale: 2);
 
-        private readonly NumericoGiaSp _balancoReducao = new NumericoGiaSp("Balanço de Redução", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _balancoReducao = new NumericoGiaSp("Balanço de Redução", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoGiaSp _quotas = new NumericoGiaSp("O saldo deste débito será dividido em quotas", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _quotas = new NumericoGiaSp("O saldo deste débito será dividido em quotas", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoGiaSp _reservado2 = new NumericoGiaSp("Reservado", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _reservado2 = new NumericoGiaSp("Reservado", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoGiaSp _debitoSCP = new NumericoGiaSp("Débito de SCP/INC", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _debitoSCP = new NumericoGiaSp("Débito de SCP/INC", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoGiaSp _reservado3 = new NumericoGiaSp("Reservado", 10, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _reservado3 = new NumericoGiaSp("Reservado", 10, isMandatory: true, isFixed: true);
 
         public RegistroR10(IDctfStore dctfStore, List<IRegistroMovimentoDctf> registroMovimentoDctfs)
         {

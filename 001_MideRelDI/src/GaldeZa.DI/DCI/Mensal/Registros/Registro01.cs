@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using GaldeZa.DI.DCI.Mensal.Registros.Campos;
 using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.DCI.Mensal.Registros
 {

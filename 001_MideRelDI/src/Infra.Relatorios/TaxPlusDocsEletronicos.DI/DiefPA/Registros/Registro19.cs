@@ -14,23 +14,23 @@ namespace GaldeZa.DI.DiefPA.Registros
         readonly List<IRegistroMovimentoGia> _registroMovimentos;
 
         private readonly AlphaGiaSp _subtipoRegistro = new AlphaGiaSp("Subtipo de Registro", 2);
-        private readonly NumericoGiaSp _valorCreditoMovFiscal = new NumericoGiaSp("ValorCreditoMovFiscal", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _valorEstornoDebito = new NumericoGiaSp("ValorEstornoDebito", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _outrosCreditoTotal = new NumericoGiaSp("_outrosCredito total", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoPresumidoTotal = new NumericoGiaSp("Crédito Presumido Total ", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _incentivoFiscal = new NumericoGiaSp(" Incentivo Fiscal ", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _outrosCreditosPresumidos = new NumericoGiaSp("Outros Créditos Presumidos", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoAtivoImobilizad = new NumericoGiaSp("Crédito do Ativo Imobilizad", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _chequeMoradia = new NumericoGiaSp("chequeMoradia", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoTransferidoChequeMoradia = new NumericoGiaSp("creditoTransferidoChequeMoradia", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoHomologadoAntecipacaoSaida = new NumericoGiaSp("Crédito Homologado por Antecipação na Saída", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoRecolhimentoICMSAntecipadoEspecial = new NumericoGiaSp("Crédito pelo Recolhimento do ICMS Antecipado Especial.", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _creditoRecolhimentoICMSAntecipadoCredito = new NumericoGiaSp("Crédito pelo Recolhimento do ICMS Antecipado Glosa Crédito", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _saldoCredorRecebidoTransfEstabelecimentos = new NumericoGiaSp("Saldo Credor Recebido por Transf. entre Estabelecimentos ", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _saldoCredorRecebidoTransferênciaOutrosEstabelecimentos = new NumericoGiaSp("Saldo Credor Recebido por Transferência de outros Estabelecimentos", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _outrosCredito = new NumericoGiaSp("Outros Crédito", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _saldoCredorPeriodoAnterior = new NumericoGiaSp("Saldo Credor do Período Anterior ", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _total = new NumericoGiaSp("total", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
+        private readonly NumericoGiaSp _valorCreditoMovFiscal = new NumericoGiaSp("ValorCreditoMovFiscal", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _valorEstornoDebito = new NumericoGiaSp("ValorEstornoDebito", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _outrosCreditoTotal = new NumericoGiaSp("_outrosCredito total", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoPresumidoTotal = new NumericoGiaSp("Crédito Presumido Total ", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _incentivoFiscal = new NumericoGiaSp(" Incentivo Fiscal ", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _outrosCreditosPresumidos = new NumericoGiaSp("Outros Créditos Presumidos", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoAtivoImobilizad = new NumericoGiaSp("Crédito do Ativo Imobilizad", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _chequeMoradia = new NumericoGiaSp("chequeMoradia", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoTransferidoChequeMoradia = new NumericoGiaSp("creditoTransferidoChequeMoradia", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoHomologadoAntecipacaoSaida = new NumericoGiaSp("Crédito Homologado por Antecipação na Saída", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoRecolhimentoICMSAntecipadoEspecial = new NumericoGiaSp("Crédito pelo Recolhimento do ICMS Antecipado Especial.", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _creditoRecolhimentoICMSAntecipadoCredito = new NumericoGiaSp("Crédito pelo Recolhimento do ICMS Antecipado Glosa Crédito", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _saldoCredorRecebidoTransfEstabelecimentos = new NumericoGiaSp("Saldo Credor Recebido por Transf. entre Estabelecimentos ", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _saldoCredorRecebidoTransferênciaOutrosEstabelecimentos = new NumericoGiaSp("Saldo Credor Recebido por Transferência de outros Estabelecimentos", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _outrosCredito = new NumericoGiaSp("Outros Crédito", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _saldoCredorPeriodoAnterior = new NumericoGiaSp("Saldo Credor do Período Anterior ", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _total = new NumericoGiaSp("total", 14, isMandatory: true, isFixed: true, scale: 2);
 
         public Registro19(IDiefPaStore diefPaStore, List<IRegistroMovimentoGia> registroMovimentos) : base("88")
         {

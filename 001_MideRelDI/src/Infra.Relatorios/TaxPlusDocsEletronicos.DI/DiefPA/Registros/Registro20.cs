@@ -14,15 +14,15 @@ namespace GaldeZa.DI.DiefPA.Registros
         readonly List<IRegistroMovimentoGia> _registroMovimentos;
 
         private readonly AlphaGiaSp _subtipoRegistro = new AlphaGiaSp("Subtipo de Registro", 2);
-        private readonly NumericoGiaSp _saldoDevedor = new NumericoGiaSp("_saldoDevedor", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _deducoes = new NumericoGiaSp("_deducoes", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _leiSemear = new NumericoGiaSp("_leiSemear", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _outrasDeducoes = new NumericoGiaSp("_outrasDeducoes", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _linha = new NumericoGiaSp("_linha", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _subTotal = new NumericoGiaSp("_subTotal", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _lei6489 = new NumericoGiaSp("_lei6489", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _icmsReceber = new NumericoGiaSp("_icmsReceber", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _saldoCredorTransp = new NumericoGiaSp("_saldoCredorTransp", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
+        private readonly NumericoGiaSp _saldoDevedor = new NumericoGiaSp("_saldoDevedor", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _deducoes = new NumericoGiaSp("_deducoes", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _leiSemear = new NumericoGiaSp("_leiSemear", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _outrasDeducoes = new NumericoGiaSp("_outrasDeducoes", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _linha = new NumericoGiaSp("_linha", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _subTotal = new NumericoGiaSp("_subTotal", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _lei6489 = new NumericoGiaSp("_lei6489", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _icmsReceber = new NumericoGiaSp("_icmsReceber", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _saldoCredorTransp = new NumericoGiaSp("_saldoCredorTransp", 14, isMandatory: true, isFixed: true, scale: 2);
 
         public Registro20(IDiefPaStore diefPaStore, List<IRegistroMovimentoGia> registroMovimentos) : base("88")
         {

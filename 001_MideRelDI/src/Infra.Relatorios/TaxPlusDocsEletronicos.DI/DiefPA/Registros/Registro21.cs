@@ -50,9 +50,9 @@ namespace GaldeZa.DI.DiefPA.Registros
         private readonly AlphaGiaSp _subtipoRegistro = new AlphaGiaSp("Subtipo de Registro", 2);
         private readonly DataPeriodoDiefPa _referencia = new DataPeriodoDiefPa("referencia", true);
         private readonly NumericoCodigoIdentificacaoDief _codReceita = new NumericoCodigoIdentificacaoDief("Codigo receita", 4, true);
-        private readonly NumericoGiaSp _valorIcms = new NumericoGiaSp("valorIcms", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _ressarcimento = new NumericoGiaSp("ressarcimento", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
-        private readonly NumericoGiaSp _total = new NumericoGiaSp("Total", 14, zeroEsquerda: true, decimalZerosDireita: true, casasDecimais: 2);
+        private readonly NumericoGiaSp _valorIcms = new NumericoGiaSp("valorIcms", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _ressarcimento = new NumericoGiaSp("ressarcimento", 14, isMandatory: true, isFixed: true, scale: 2);
+        private readonly NumericoGiaSp _total = new NumericoGiaSp("Total", 14, isMandatory: true, isFixed: true, scale: 2);
 
         public Registro21(IDiefPaStore diefPaStore, List<IRegistroMovimentoGia> registroMovimentos) : base("88")
         {

@@ -18,7 +18,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
         private readonly NumericoDes _anoCompetencia = new NumericoDes("AnoCompetencia", 4, true, true);
         private readonly NumericoDes _mesCompetencia = new NumericoDes("MesCompetencia", 2, true, true);
         private readonly NumericoDes _identRemessaContrib = new NumericoDes("IdentRemessaContrib", 11, true, true);
-        private readonly AlphaDes _versaDoLayOut = new AlphaDes("VersaoDoLayOut", 4, padLeft: false);
+        private readonly AlphaDes _versaDoLayOut = new AlphaDes("VersaoDoLayOut", 4, isfixed: false);
         public RegistroTipo000(IDesBarueriRepository desBarueriRepository, List<IRegistroMovimentoDesBarueri> registroMovimentos) : base("000")
         {
             _desBarueriRepository = desBarueriRepository;

@@ -14,7 +14,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
         private readonly IDesBarueriRepository _desBarueriRepository;
         private readonly List<IRegistroMovimentoDesBarueri> _registroMovimentos;
         private readonly NumericoDes _tipoDoRegistro = new NumericoDes("TipoDoRegristro", 3, true, true);
-        private readonly AlphaDes _tipoDoServico = new AlphaDes("TipoDoServico", 16, padLeft: false);
+        private readonly AlphaDes _tipoDoServico = new AlphaDes("TipoDoServico", 16, isfixed: false);
         public RegistroTipo100(IDesBarueriRepository desBarueriRepository, List<IRegistroMovimentoDesBarueri> registroMovimentos) : base("100")
         {
             _desBarueriRepository = desBarueriRepository;

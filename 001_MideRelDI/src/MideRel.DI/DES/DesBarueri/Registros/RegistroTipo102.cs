@@ -12,7 +12,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
         private readonly IDesBarueriRepository _desBarueriRepository;
         private readonly NumericoDes _tipoDoRegistro = new NumericoDes("TipoDoRegistro", 3, true, true);
         private readonly NumericoDes _CodDoMotivoCancelamento = new NumericoDes("CodDoMotivoCancelamento", 3, true, true);
-        private readonly AlphaDes _descricaoDoCancelamento = new AlphaDes("DescricaoDoCancelamento", 200, padLeft: false);
+        private readonly AlphaDes _descricaoDoCancelamento = new AlphaDes("DescricaoDoCancelamento", 200, isfixed: false);
         public RegistroTipo102(IDesBarueriRepository desBarueriRepository) : base("102")
         {
             _desBarueriRepository = desBarueriRepository;

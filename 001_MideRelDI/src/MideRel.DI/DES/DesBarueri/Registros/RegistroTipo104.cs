@@ -11,12 +11,12 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
     {
         private readonly IDesBarueriRepository _desBarueriRepository;
         private readonly NumericoDes _tipoDoRegistro = new NumericoDes("TipoDoRegistro", 3, true, true);
-        private readonly AlphaDes _endLogradouroLocalServico = new AlphaDes("EndLogradouroLocalServico", 100, padLeft: false);
-        private readonly AlphaDes _numLogradouroLocalServico = new AlphaDes("NumLogradouroLocalServico", 10, padLeft: false);
-        private readonly AlphaDes _complemLogradouroLocalServico = new AlphaDes("ComplemLogradouroLocalServico", 20, padLeft: false);
-        private readonly AlphaDes _bairroLogradouroLocalServico = new AlphaDes("BairroLogradouroLocalServico", 60, padLeft: false);
-        private readonly AlphaDes _cidadeLogradouroLocalServico = new AlphaDes("CidadeLogradouroLocalServico", 40, padLeft: false);
-        private readonly AlphaDes _ufLogradouroLocalServico = new AlphaDes("UFLogradouroLocalServico", 2, padLeft: false);
+        private readonly AlphaDes _endLogradouroLocalServico = new AlphaDes("EndLogradouroLocalServico", 100, isfixed: false);
+        private readonly AlphaDes _numLogradouroLocalServico = new AlphaDes("NumLogradouroLocalServico", 10, isfixed: false);
+        private readonly AlphaDes _complemLogradouroLocalServico = new AlphaDes("ComplemLogradouroLocalServico", 20, isfixed: false);
+        private readonly AlphaDes _bairroLogradouroLocalServico = new AlphaDes("BairroLogradouroLocalServico", 60, isfixed: false);
+        private readonly AlphaDes _cidadeLogradouroLocalServico = new AlphaDes("CidadeLogradouroLocalServico", 40, isfixed: false);
+        private readonly AlphaDes _ufLogradouroLocalServico = new AlphaDes("UFLogradouroLocalServico", 2, isfixed: false);
         private readonly NumericoDes _cepLogradouroLocalServico = new NumericoDes("CEPLogradouroLocalServico", 8, true, true);
         public RegistroTipo104(IDesBarueriRepository desBarueriRepository) : base("104")
         {

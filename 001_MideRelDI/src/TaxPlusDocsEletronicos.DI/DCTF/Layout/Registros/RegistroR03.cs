@@ -16,33 +16,33 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
 
         private readonly AlphaGiaSp _tipoRegistro = new AlphaGiaSp("Tipo", 3);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _cnpj = new NumericoCodigoIdentificacaoModel22("CNPJ", 14, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _cnpj = new NumericoCodigoIdentificacaoModel22("CNPJ", 14, isMandatory: true);
 
-        private readonly NumericoAnoMes _anoMesCompetencia = new NumericoAnoMes("Ano e Mes Competência da Declaração", obrigatorio: true);
+        private readonly NumericoAnoMes _anoMesCompetencia = new NumericoAnoMes("Ano e Mes Competência da Declaração", isMandatory: true);
 
-        private readonly NumericoGiaSp _situacao = new NumericoGiaSp("Situação", 1, zeroEsquerda: true, obrigatorio: true);
+        private readonly NumericoGiaSp _situacao = new NumericoGiaSp("Situação", 1, isMandatory: true, isFixed: true);
 
-        private readonly NumericoDataDctf _dataEvento = new NumericoDataDctf("Data de Ocorrência do Evento", obrigatorio: true);
+        private readonly NumericoDataDctf _dataEvento = new NumericoDataDctf("Data de Ocorrência do Evento", isMandatory: true);
 
         private readonly AlphaGiaSp _nomeRepresentante = new AlphaGiaSp("Nome Empresarial", 60);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _cpfRepresentante = new NumericoCodigoIdentificacaoModel22("CPF - Representante", 11, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _cpfRepresentante = new NumericoCodigoIdentificacaoModel22("CPF - Representante", 11, isMandatory: true);
 
         private readonly AlphaGiaSp _dddRepresentante = new AlphaGiaSp("DDD do Telefone - Representante", 4);
 
-        private readonly AlphaGiaSp _foneRepresentante = new AlphaGiaSp("Fone Repre", 9, espacoDireita: false);
+        private readonly AlphaGiaSp _foneRepresentante = new AlphaGiaSp("Fone Repre", 9, isfixed: false);
 
         private readonly AlphaGiaSp _ramalRepresentante = new AlphaGiaSp(" Ramal - Representante", 5);
 
         private readonly AlphaGiaSp _ddFaxRepresentante = new AlphaGiaSp("DDD do Fax - Representante", 4);
 
-        private readonly AlphaGiaSp _faxRepresentante = new AlphaGiaSp("Fax - Representante", 9, espacoDireita: false);
+        private readonly AlphaGiaSp _faxRepresentante = new AlphaGiaSp("Fax - Representante", 9, isfixed: false);
 
         private readonly AlphaGiaSp _emailRepresentante = new AlphaGiaSp("Email Representante", 40);
 
         private readonly AlphaGiaSp _nomeResponsavel = new AlphaGiaSp("Nome do Responsável", 60);
 
-        private readonly NumericoCodigoIdentificacaoModel22 _cpfReponsavel = new NumericoCodigoIdentificacaoModel22("CPF - Responsável", 11, obrigatorio: true);
+        private readonly NumericoCodigoIdentificacaoModel22 _cpfReponsavel = new NumericoCodigoIdentificacaoModel22("CPF - Responsável", 11, isMandatory: true);
 
         private readonly AlphaGiaSp _crcResponsavel = new AlphaGiaSp("CRC - Responsável", 15);
 
@@ -50,13 +50,13 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
 
         private readonly AlphaGiaSp _dddFoneResponsavel = new AlphaGiaSp("DDD do Telefone - Responsável", 4);
 
-        private readonly AlphaGiaSp _foneResponsavel = new AlphaGiaSp("Telefone - Responsável", 9, espacoDireita: false);
+        private readonly AlphaGiaSp _foneResponsavel = new AlphaGiaSp("Telefone - Responsável", 9, isfixed: false);
 
         private readonly AlphaGiaSp _ramalResponsavel = new AlphaGiaSp("Ramal - Responsável", 5);
 
         private readonly AlphaGiaSp _dddFaxResponsavel = new AlphaGiaSp("DDD do Fax - Responsável", 4);
 
-        private readonly AlphaGiaSp _faxResponsavel = new AlphaGiaSp("Fax - Responsável", 9, espacoDireita: false);
+        private readonly AlphaGiaSp _faxResponsavel = new AlphaGiaSp("Fax - Responsável", 9, isfixed: false);
 
         private readonly AlphaGiaSp _emailResponsavel = new AlphaGiaSp("Eletrônico - Responsável", 40);
 

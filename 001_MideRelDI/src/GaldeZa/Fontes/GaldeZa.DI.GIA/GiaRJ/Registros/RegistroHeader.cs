@@ -13,7 +13,7 @@ namespace GaldeZa.DI.GIA.GiaRJ.Registros
         private readonly IGiaRjStore _giaRjStore;
         private readonly List<IRegistroMovimentoGiaRj> _registroMovimentos;
 
-        private readonly NumericoDataHoraGiaRj _dataGeracao = new NumericoDataHoraGiaRj("DataGeração", autoKey: true);
+        private readonly NumericoDataHoraGiaRj _dataGeracao = new NumericoDataHoraGiaRj("DataGeração", isMandatory: true);
         private readonly AlphaGiaSp _indicador = new AlphaGiaSp("Indicador", 1);
         private readonly AlphaGiaSp _versao = new AlphaGiaSp("Versao", 10);
      

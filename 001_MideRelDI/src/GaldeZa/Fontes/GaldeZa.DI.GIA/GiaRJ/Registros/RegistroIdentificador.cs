@@ -15,7 +15,7 @@ namespace GaldeZa.DI.GIA.GiaRJ.Registros
 
         private readonly NumericoGiaSp _identificador = new NumericoGiaSp("identificador", 15, true, true);
         private readonly NumericoCodigoIdentificacaoGiaSp _ie = new NumericoCodigoIdentificacaoGiaSp("IE", 8, true);
-        private readonly NumericoAnoMes _anoMesReferencia = new NumericoAnoMes("Data", autoKey: true);
+        private readonly NumericoAnoMes _anoMesReferencia = new NumericoAnoMes("Data", isMandatory: true);
         private readonly AlphaGiaSp _retificadora = new AlphaGiaSp("Retificadora", 1);
         private readonly AlphaGiaSp _periodicidade = new AlphaGiaSp("Periodo", 1);
         private readonly AlphaGiaSp _nomeRepresentante = new AlphaGiaSp("Nome", 64);

@@ -23,15 +23,15 @@ namespace GaldeZa.DI.DiefPA.Registros
         private List<Movimento> _movimentos;
         private readonly AlphaGiaSp _subtipoRegistro = new AlphaGiaSp("Subtipo de Registro", 2);
         private readonly NumericoCodigoIdentificacaoGiaSp _cfop = new NumericoCodigoIdentificacaoGiaSp("CFOP", 4);
-        private readonly NumericoGiaSp _valorContabil = new NumericoGiaSp("ValorContábil", 14, true, true, decimalPlaces: 2);
+        private readonly NumericoGiaSp _valorContabil = new NumericoGiaSp("ValorContábil", 14, true, true, scale: 2);
 
-        private readonly NumericoGiaSp _valorBaseCalculo = new NumericoGiaSp("BaseCálculo", 14, true, true, decimalPlaces: 2);
-        private readonly NumericoGiaSp _valorImposto = new NumericoGiaSp("Imposto", 14, true, true, decimalPlaces: 2);
+        private readonly NumericoGiaSp _valorBaseCalculo = new NumericoGiaSp("BaseCálculo", 14, true, true, scale: 2);
+        private readonly NumericoGiaSp _valorImposto = new NumericoGiaSp("Imposto", 14, true, true, scale: 2);
 
         private readonly NumericoGiaSp _valorIsentasNãoTributadas = new NumericoGiaSp("IsentasNãoTrib", 14, true, true,
-            decimalPlaces: 2);
+            scale: 2);
 
-        private readonly NumericoGiaSp _outrosValores = new NumericoGiaSp("Outras", 14, true, true, decimalPlaces: 2);
+        private readonly NumericoGiaSp _outrosValores = new NumericoGiaSp("Outras", 14, true, true, scale: 2);
         private static readonly string[] ModelosRegistro = { "03", "3A", "3B", "99" };
 
         #endregion

@@ -26,19 +26,19 @@ namespace GaldeZa.DI.DiefPA.Registros
             14,
             true,
             true,
-            decimalPlaces: 2);
+            scale: 2);
 
         private readonly NumericoGiaSp _icmsDiferenciado = new NumericoGiaSp("ICMS Diferenciado",
            14,
            true,
            true,
-           decimalPlaces: 2);
+           scale: 2);
 
         private readonly NumericoGiaSp _icmsDiferenciadoStInterna = new NumericoGiaSp("ICMS Diferenciado ST Interna",
           14,
           true,
           true,
-          decimalPlaces: 2);
+          scale: 2);
         #endregion
 
         #region Constructor

@@ -26,25 +26,25 @@ namespace GaldeZa.DI.DiefPA.Registros
             14,
             true,
             true,
-            decimalPlaces: 2);
+            scale: 2);
 
         private readonly NumericoGiaSp _estoqueUsoConsumo = new NumericoGiaSp("Estoque Uso",
             14,
             true,
             true,
-            decimalPlaces: 2);
+            scale: 2);
 
         private readonly NumericoGiaSp _estoqueTerceiros = new NumericoGiaSp("Estoque terceiros",
             14,
             true,
             true,
-            decimalPlaces: 2);
+            scale: 2);
 
         private readonly NumericoGiaSp _totalEstoqueInic = new NumericoGiaSp("Total Estoque Inicial",
             14,
             true,
             true,
-            decimalPlaces: 2);
+            scale: 2);
 
         #endregion
 
