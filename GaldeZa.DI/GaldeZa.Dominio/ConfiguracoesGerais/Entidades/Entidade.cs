@@ -1,9 +1,12 @@
+using GaldeZa.Dominio.Sbo.Empresas;
+
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades
 {
     /// <summary>
     /// Entidade (estabelecimento) configurada no produto, como os repositórios a leem da tabela Entidade.
+    /// Cada entidade aponta para a empresa do SAP Business One (CompanyDb) de onde vêm os seus documentos.
     /// </summary>
-    public class Entidade
+    public class Entidade : IEmpresaDoSap
     {
         public int ID { get; set; }
         public string RazaoSocial { get; set; }
@@ -27,5 +30,7 @@ namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades
         public int BusinessPlaceId { get; set; }
         public string CompanyDb { get; set; }
         public int MatrizConsolidadora { get; set; }
+        /// <summary>Se a natureza da receita dos itens vem da inscrição por CST em vez do cadastro do item.</summary>
+        public bool ConsiderarNaturezaPorCst { get; set; }
     }
 }
