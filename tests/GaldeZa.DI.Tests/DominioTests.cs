@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Transactions;
 using GaldeZa.DI.DECRED.Dominio;
+using GaldeZa.DI.DeclaracaoREST.Dominio;
 using GaldeZa.Dominio.Contexto;
 using GaldeZa.Dominio.FonteDeDadosFiscais.DECRED;
 using GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP;
@@ -52,6 +53,23 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal(37.5m, linha.ValorAntesDoDesconto);
             Assert.Equal(32.5m, linha.ValorAntesDoDesconto - linha.DiscSum);
+        }
+
+        [Fact]
+        public void TipoDeServicoDoPrestadorNaDeclaracaoRestSegueSimplesMunicipioERetencaoDoIss()
+        {
+            LinhaCabecalhoDocumentoSAP Prestador(string simples, string municipio, decimal issRetido)
+            {
+                var linha = new LinhaCabecalhoDocumentoSAP { SimplesNacional = simples, Municipio = municipio };
+                linha.LinhasImpostosRetidos.Add(new ImpostoRetido { TypeIRF = "ISS", TaxSum = issRetido });
+                linha.LinhasImpostosRetidos.Add(new ImpostoRetido { TypeIRF = "IRRF", TaxSum = 15m });
+                return linha;
+            }
+
+            Assert.Equal(5, Prestador("3", "Anápolis", 10m).ObterTipoServicoDoPrestador());
+            Assert.Equal(0, Prestador("0", "Anápolis", 10m).ObterTipoServicoDoPrestador());
+            Assert.Equal(3, Prestador("0", "Anápolis", 0m).ObterTipoServicoDoPrestador());
+            Assert.Equal(0, Prestador("0", "Goiania", 0m).ObterTipoServicoDoPrestador());
         }
 
         private sealed class Recurso : IEnlistmentNotification
