@@ -227,7 +227,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
         public string Fone1 { get; set; }
         public string Fone2 { get; set; }
         public string FoneFax { get; set; }
-        public IndicadorOperacaoEnum IndOper { get; set; }
+        public int IndOper { get; set; }
         public string Ncm { get; set; }
         public bool ItemServico { get; set; }
         public string NaturezaOperacao { get; set; }

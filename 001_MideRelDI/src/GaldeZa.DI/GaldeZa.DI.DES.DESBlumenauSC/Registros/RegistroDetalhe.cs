@@ -7,6 +7,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.Nfse;
+using NotaFiscalDeServicos = GaldeZa.Dominio.Nfse.NotaFiscalDeServicos;
 using GaldeZa.Dominio.Sbo.Localizacoes;
 using TaxOne.Ecf.UI;
 using TaxOne.Tipos;
