@@ -1,5 +1,4 @@
 using ConfiguracaoImposto_An = GaldeZa.DI.Impostos.MovimentoAjusteVinculado;
-using Movimento = GaldeZa.DI.Sped.Movimento;
 
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
@@ -16,8 +15,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     using GaldeZa.Dominio.AjusteApuracao;
     using GaldeZa.Dominio.AjusteApuracao.Vo;
     using GaldeZa.Dominio.AjusteApuracaoMov;
+    using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
     using GaldeZa.Dominio.AjusteApuracaoMov.Vo;
     using GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais;
+    using Movimento = GaldeZa.DI.Sped.Movimento;
     using GaldeZa.Infra;
     using GaldeZa.Infra.AjusteApuracaoMov;
     using GaldeZa.Tipos;
