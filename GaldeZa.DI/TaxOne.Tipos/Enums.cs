@@ -1,4 +1,6 @@
+using System;
 using System.ComponentModel;
+using System.Reflection;
 using System.Linq;
 using System.Xml.Serialization;
 
@@ -20,6 +22,21 @@ namespace TaxOne.Tipos
             var campo = valor.GetType().GetField(valor.ToString());
             var xml = campo?.GetCustomAttributes(typeof(XmlEnumAttribute), false).OfType<XmlEnumAttribute>().FirstOrDefault();
             return xml?.Name ?? valor.ToString();
+        }
+
+        /// <summary>
+        /// O item do enum de um esquema XML cujo nome no XML (XmlEnum) ou no código é o valor dado; se não
+        /// houver, o erro diz o valor, o elemento do XML e o campo da tabela de onde ele veio.
+        /// </summary>
+        public static T ParseEnumItem<T>(this string valor, string elemento, string tabela, string campo) where T : struct
+        {
+            foreach (var item in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Static))
+            {
+                var xml = item.GetCustomAttributes(typeof(XmlEnumAttribute), false).OfType<XmlEnumAttribute>().FirstOrDefault();
+                if ((xml?.Name ?? item.Name) == valor)
+                    return (T)item.GetValue(null);
+            }
+            throw new ArgumentException($"O valor '{valor}' não é aceito em {elemento} (tabela {tabela}, campo {campo}).");
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TaxOne.Tipos
 {
@@ -14,6 +15,16 @@ namespace TaxOne.Tipos
         public static decimal? GetNullIfIsZero(this decimal valor) => valor == 0M ? (decimal?)null : valor;
 
         public static decimal? GetNullIfIsZero(this decimal? valor) => valor == 0M ? null : valor;
+
+        public static int? ToNullIfZero(this int valor) => valor == 0 ? (int?)null : valor;
+
+        public static int? ToNullIfZero(this int? valor) => valor == 0 ? null : valor;
+
+        /// <summary>O valor arredondado às casas decimais do campo.</summary>
+        public static decimal FormatarCampoDeciaml(this decimal valor, int casas) => Math.Round(valor, casas, MidpointRounding.AwayFromZero);
+
+        /// <summary>Data e hora no formato W3C dos XML fiscais: 2024-01-31T10:15:00-03:00.</summary>
+        public static string DateTimeToStringW3c(this DateTimeOffset data) => data.ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
 
         /// <summary>O dia, à zero hora.</summary>
         public static DateTime FirstHour(this DateTime data) => data.Date;

@@ -72,6 +72,20 @@ namespace TaxOne.Tipos
         public static string LimparTexto(this string valor) =>
             valor == null ? null : new string(valor.Select(c => char.IsControl(c) ? ' ' : c).ToArray()).Trim();
 
+        public static string RemoverQuebraDeLinhaPorEspaco(this string valor) =>
+            valor?.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ');
+
+        /// <summary>A primeira letra maiúscula, as demais minúsculas.</summary>
+        public static string PrimeiraLetraMaiuscula(this string valor) =>
+            string.IsNullOrEmpty(valor) ? valor : char.ToUpper(valor[0]) + valor.Substring(1).ToLower();
+
+        /// <summary>Os itens não vazios, sem os espaços das pontas.</summary>
+        public static string[] SplitEx(this string valor, string separador) =>
+            (valor ?? string.Empty).Split(new[] { separador }, StringSplitOptions.RemoveEmptyEntries).Select(v => v.Trim()).Where(v => v.Length > 0).ToArray();
+
+        /// <summary>O texto de um valor do banco; nulo ou DBNull dão texto vazio.</summary>
+        public static string EmptyIfNull(this object valor) => valor == null || valor is DBNull ? string.Empty : valor.ToString();
+
         public static string MaxLength(this string valor, int tamanho) =>
             valor == null || valor.Length <= tamanho ? valor : valor.Substring(0, tamanho);
 
@@ -132,6 +146,10 @@ namespace TaxOne.Tipos
         /// <summary>Valor decimal de um XML (NF-e, CF-e): ponto como separador decimal; vazio é zero.</summary>
         public static decimal ParseDecimalXml(this string valor) =>
             string.IsNullOrWhiteSpace(valor) ? 0M : decimal.Parse(valor.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture);
+
+        /// <summary>Como ParseDecimalXml, mas um valor que não é número dá zero.</summary>
+        public static decimal ToDecimalSafe(this string valor) =>
+            decimal.TryParse(valor, NumberStyles.Number, CultureInfo.InvariantCulture, out var numero) ? numero : 0M;
 
         /// <summary>Valor decimal escrito à brasileira (1.234,56); vazio é zero.</summary>
         public static decimal ParseDecimalXmlPtBr(this string valor) =>
