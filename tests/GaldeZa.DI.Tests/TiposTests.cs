@@ -132,6 +132,16 @@ namespace GaldeZa.DI.Tests
         }
 
         [Fact]
+        public void A_senha_do_certificado_so_volta_com_a_mesma_chave()
+        {
+            var cifrada = "s3nh@".Encrypt("CERT-0001");
+
+            Assert.NotEqual("s3nh@", cifrada);
+            Assert.Equal("s3nh@", cifrada.Decrypt("CERT-0001"));
+            Assert.NotEqual(cifrada, "s3nh@".Encrypt("CERT-0002"));
+        }
+
+        [Fact]
         public void O_log_escreve_na_pasta_das_configuracoes()
         {
             var erro = new InvalidOperationException("falha de teste");
