@@ -12,9 +12,8 @@ namespace Obberel.DI
     /// Registro de uma tabela do banco. Os campos (TableAdapterField) declarados na classe são as colunas;
     /// o registro lê e grava a sua linha pelo SQL do dialeto corrente e guarda o seu estado (eState).
     /// </summary>
-    public class TableAdapter
+    public class TableAdapter : DataObject
     {
-        private string m_DBName;
         private eState m_StateRecord = eState.eAdd;
         private TableAdapterFieldCollection m_Collumns;
 
@@ -42,13 +41,6 @@ namespace Obberel.DI
         public event ChangeStateEventHandler OnChangeState;
 
         public string TableName { get; set; }
-
-        /// <summary>Banco (schema) da tabela; sem valor, o banco da conexão.</summary>
-        public string DBName
-        {
-            get { return m_DBName ?? Connection.Instance.ConnectionParameter?.Database; }
-            set { m_DBName = value; }
-        }
 
         /// <summary>Se a tabela é criada com o banco do produto.</summary>
         public bool DefaultCreation { get; set; }
@@ -169,9 +161,10 @@ namespace Obberel.DI
 
         #region Leitura
 
-        public DataTable GetData(TableQuery query)
+        /// <summary>Linhas que a consulta traz; sem consulta, todas as da tabela.</summary>
+        public DataTable GetData(TableQuery query = null)
         {
-            var comando = SqlDialectFactory.Generator.GetSelectStatment(query);
+            var comando = SqlDialectFactory.Generator.GetSelectStatment(query ?? new TableQuery(this, true));
             return Connection.Instance.SqlServerQuery(comando.Item1, comando.Item2);
         }
 
@@ -192,7 +185,7 @@ namespace Obberel.DI
             var lista = new List<T>();
             foreach (DataRow row in rows)
             {
-                var item = new T();
+                var item = new T { DBName = DBName };
                 item.LoadFrom(row);
                 lista.Add(item);
             }
@@ -209,6 +202,15 @@ namespace Obberel.DI
             if (data.Rows.Count == 0) return false;
             LoadFrom(data.Rows[0]);
             return true;
+        }
+
+        /// <summary>Lê o registro cuja chave tem os valores dados, na ordem dos campos da chave.</summary>
+        public bool GetByKey(params object[] keys)
+        {
+            var campos = KeyFields;
+            for (var i = 0; i < keys.Length; i++)
+                campos[i].Value = keys[i];
+            return GetByKey();
         }
 
         /// <summary>Carrega os valores da linha lida do banco nos campos de mesmo nome.</summary>
