@@ -10,3 +10,4 @@ global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
 global using TaxOne.Tipos.Log;
+global using GaldeZa.Ecf.UI;

@@ -1,0 +1,59 @@
+using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
+using GaldeZa.Dominio.Contexto;
+using GaldeZa.Dominio.Sbo.Configuracoes;
+using GaldeZa.Dominio.Sbo.Empresas;
+using GaldeZa.Dominio.Sbo.Parceiros;
+using GaldeZa.Dominio.Sbo.Produtos;
+using GaldeZa.Infra.Sbo.Produtos;
+using Ninject;
+using Obberel.DI;
+
+namespace GaldeZa.Ecf.UI
+{
+    /// <summary>
+    /// O kernel do programa: liga cada repositório que os serviços pedem à classe que o implementa, e o entrega a
+    /// quem chama this.CurrentKernel() ou this.Resolve&lt;T&gt;(). É criado no primeiro pedido, depois que o
+    /// programa conectou (Connection.Instance), e vale para a empresa do SAP Business One dessa conexão.
+    /// </summary>
+    public static class AppExtentions
+    {
+        private static IKernel _kernel;
+
+        public static IKernel Kernel
+        {
+            get { return _kernel ?? (_kernel = CrieKernel()); }
+            set { _kernel = value; }
+        }
+
+        public static IKernel CurrentKernel(this object origem)
+        {
+            return Kernel;
+        }
+
+        public static T Resolve<T>(this object origem)
+        {
+            return Kernel.Get<T>();
+        }
+
+        public static IKernel CrieKernel()
+        {
+            var kernel = new StandardKernel();
+            var empresa = new EmpresaDoSapConectada(Connection.Instance.ConnectionParameter?.CompanyDb);
+            kernel.Bind<IEmpresaDoSapConectada>().ToConstant(empresa);
+            kernel.Bind<IEmpresaDoSap>().ToConstant(empresa);
+            kernel.Bind<IControleDeTransacao>().To<ControleDeTransacao>();
+            kernel.Bind<IDataConnectionFactory>().To<TaxOne.Infra.BancoDeDados.DataConnectionFactory>();
+            kernel.Bind<IDbConnectionString>().To<BancosDaConexao>();
+            kernel.Bind<IUsuarioDoSapConectado>().To<UsuarioDoSapConectado>().InSingletonScope();
+            kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
+            kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
+            kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            return kernel;
+        }
+    }
+}
+
+// Os arquivos abrem o mesmo kernel sob o nome antigo (TaxOne.Ecf.UI, que GlobalUsings.cs aponta para
+// GaldeZa.Ecf.UI) e importam GaldeZa.Ecf.UI.Commands.
+namespace TaxOne.Ecf.UI { }
+namespace GaldeZa.Ecf.UI.Commands { }
