@@ -1,7 +1,13 @@
 using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
 using GaldeZa.Dominio.Contexto;
+using GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
+using GaldeZa.Dominio.Sbo.CamposDeUsuarios;
+using GaldeZa.Dominio.Sbo.ContasAPagar;
 using GaldeZa.Dominio.Sbo.Configuracoes;
+using GaldeZa.Dominio.Sbo.Documentos;
 using GaldeZa.Dominio.Sbo.Empresas;
+using GaldeZa.Dominio.Sbo.LancamentosContabeis;
+using GaldeZa.Dominio.Sbo.Localizacoes;
 using GaldeZa.Dominio.Sbo.Parceiros;
 using GaldeZa.Dominio.Sbo.Produtos;
 using GaldeZa.Infra.Sbo.Produtos;
@@ -48,6 +54,16 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
+            kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();
+            kernel.Bind<ITodasAsContasAPagar>().To<TodasAsContasAPagar>();
+            kernel.Bind<ITodosOsDocumentosDoSap>().To<TodosOsDocumentosDoSap>();
+            kernel.Bind<ITodosOsImpostosDoDocumentoDoSap>().To<TodosOsImpostosDoDocumentoDoSap>();
+            kernel.Bind<ITodasExtensoesDosImpostosDoDocumento>().To<TodasExtensoesDosImpostosDoDocumento>();
+            kernel.Bind<ITodosOsProdutosDeEstruturaDoSap>().To<TodosOsProdutosDeEstruturaDoSap>();
+            kernel.Bind<ITodosOsItensPropriedade>().To<TodosOsItensPropriedade>();
+            kernel.Bind<ITodosOsCamposDeUsuariosDoSap>().To<TodosOsCamposDeUsuariosDoSap>();
+            kernel.Bind<ITodosOsMunicipiosDoSap>().To<TodosOsMunicipiosDoSap>();
             return kernel;
         }
     }

@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Globalization;
 using System.Linq;
 using GaldeZa.Dominio.Contexto;
+using GaldeZa.Dominio.Sbo;
 using Obberel.DI;
 using Obberel.DI.SqlDialects;
 
@@ -48,22 +46,7 @@ namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades
 
         private static List<Entidade> Obter(string sql)
         {
-            return Connection.Instance.Query(sql, Ler);
-        }
-
-        internal static Entidade Ler(IDataRecord reader)
-        {
-            var entidade = new Entidade();
-            for (var i = 0; i < reader.FieldCount; i++)
-            {
-                var propriedade = typeof(Entidade).GetProperty(reader.GetName(i));
-                var valor = reader.GetValue(i);
-                if (propriedade == null || valor is DBNull)
-                    continue;
-                var tipo = propriedade.PropertyType;
-                propriedade.SetValue(entidade, tipo == typeof(string) ? Convert.ToString(valor, CultureInfo.InvariantCulture) : Convert.ChangeType(valor, tipo, CultureInfo.InvariantCulture));
-            }
-            return entidade;
+            return Connection.Instance.Query(sql, LeitorDeRegistros.Ler<Entidade>);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace GaldeZa.Dominio.Sbo.Configuracoes
         public static string Consulta(ConnectionParameter conexao)
         {
             return $"SELECT {"USERID".Quote()} FROM {conexao.CompanyDb.TblFullName("OUSR")} " +
-                   $"WHERE {"USER_CODE".Quote()} = '{(conexao.UserName ?? string.Empty).Replace("'", "''")}'";
+                   $"WHERE {"USER_CODE".Quote()} = {LiteraisSql.Texto(conexao.UserName)}";
         }
     }
 }

@@ -25,7 +25,7 @@ namespace GaldeZa.Dominio.Sbo.Parceiros
                 .Concat((camposDeUsuario ?? new string[0]).Select(c => "T0." + c.Quote()));
             return $"SELECT {string.Join(", ", colunas)} FROM {empresa.CompanyDb.TblFullName("OCRD")} T0 " +
                    $"LEFT JOIN {empresa.CompanyDb.TblFullName("CRD7")} T1 ON T1.{"CardCode".Quote()} = T0.{"CardCode".Quote()} AND COALESCE(T1.{"Address".Quote()}, '') = '' " +
-                   $"WHERE T0.{"CardCode".Quote()} = '{(cardCode ?? string.Empty).Replace("'", "''")}'";
+                   $"WHERE T0.{"CardCode".Quote()} = {LiteraisSql.Texto(cardCode)}";
         }
 
         private static ParceiroDoSap Ler(IDataRecord reader, string[] camposDeUsuario)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using GaldeZa.Dominio.Sbo;
 using GaldeZa.Dominio.Sbo.Empresas;
 using GaldeZa.Dominio.Sbo.Produtos;
 using Obberel.DI;
@@ -35,9 +36,8 @@ namespace GaldeZa.Infra.Sbo.Produtos
         /// <summary>Os itens dos códigos dados (cada código uma vez), com os campos de usuário pedidos.</summary>
         public static string Consulta(IEmpresaDoSap empresa, IEnumerable<string> itemCodes, params string[] camposDeUsuario)
         {
-            var codigos = itemCodes.Where(c => c != null).Distinct().Select(c => "'" + c.Replace("'", "''") + "'");
             return $"SELECT {string.Join(", ", Colunas.Concat(camposDeUsuario ?? new string[0]).Select(c => c.Quote()))} " +
-                   $"FROM {empresa.CompanyDb.TblFullName("OITM")} WHERE {"ItemCode".Quote()} IN ({string.Join(", ", codigos)})";
+                   $"FROM {empresa.CompanyDb.TblFullName("OITM")} WHERE {"ItemCode".Quote()} IN ({LiteraisSql.Textos(itemCodes.Where(c => c != null))})";
         }
 
         private static ProdutoDoSap Ler(IDataRecord reader, string[] camposDeUsuario)
