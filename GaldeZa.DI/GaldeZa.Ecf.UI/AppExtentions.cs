@@ -1,8 +1,10 @@
 using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
 using GaldeZa.Dominio.Contexto;
+using GaldeZa.Dominio.EFDContribuicoes.Detalhamento;
 using GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
 using GaldeZa.Dominio.Sbo.CamposDeUsuarios;
 using GaldeZa.Dominio.Sbo.ContasAPagar;
+using GaldeZa.Dominio.Sbo.ContasAReceber;
 using GaldeZa.Dominio.Sbo.Configuracoes;
 using GaldeZa.Dominio.Sbo.Documentos;
 using GaldeZa.Dominio.Sbo.Empresas;
@@ -10,9 +12,11 @@ using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 using GaldeZa.Dominio.Sbo.Localizacoes;
 using GaldeZa.Dominio.Sbo.Parceiros;
 using GaldeZa.Dominio.Sbo.Produtos;
+using GaldeZa.Dominio.SpedFiscal;
 using GaldeZa.Infra.Sbo.Produtos;
 using Ninject;
 using Obberel.DI;
+using TaxOne.Infra.EFDContribuicoes.Repositorios.Detalhamento;
 
 namespace GaldeZa.Ecf.UI
 {
@@ -54,9 +58,11 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
             kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();
             kernel.Bind<ITodasAsContasAPagar>().To<TodasAsContasAPagar>();
+            kernel.Bind<ITodasAsContasAReceber>().To<TodasAsContasAReceber>();
             kernel.Bind<ITodosOsDocumentosDoSap>().To<TodosOsDocumentosDoSap>();
             kernel.Bind<ITodosOsImpostosDoDocumentoDoSap>().To<TodosOsImpostosDoDocumentoDoSap>();
             kernel.Bind<ITodasExtensoesDosImpostosDoDocumento>().To<TodasExtensoesDosImpostosDoDocumento>();
@@ -64,6 +70,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsItensPropriedade>().To<TodosOsItensPropriedade>();
             kernel.Bind<ITodosOsCamposDeUsuariosDoSap>().To<TodosOsCamposDeUsuariosDoSap>();
             kernel.Bind<ITodosOsMunicipiosDoSap>().To<TodosOsMunicipiosDoSap>();
+            kernel.Bind<ITodosOsFiltrosCardCode>().To<TodosOsFiltrosCardCode>();
+            kernel.Bind<ITodosOsFiltrosCnpj>().To<TodosOsFiltrosCnpj>();
+            kernel.Bind<IReceitaBrutaRepository>().To<ReceitaBrutaRepository>();
+            kernel.Bind<ICreditoPorEntidadeRepository>().To<CreditoPorEntidadeRepository>();
             return kernel;
         }
     }

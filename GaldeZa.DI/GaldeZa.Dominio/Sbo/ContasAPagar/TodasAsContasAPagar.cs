@@ -19,8 +19,14 @@ namespace GaldeZa.Dominio.Sbo.ContasAPagar
 
         public List<CabecalhoContasAPagar> ObterTodasContasAPagarPorPeriodo(DateTime dataInicial, DateTime dataFinal, int bplId)
         {
+            return Obter(Consulta(_empresa.CompanyDb, "OVPM", "VPM2", dataInicial, dataFinal, bplId));
+        }
+
+        /// <summary>Os pagamentos (ou recebimentos) da consulta, cada um com as suas parcelas.</summary>
+        internal static List<CabecalhoContasAPagar> Obter(string sql)
+        {
             var pagamentos = new Dictionary<int, CabecalhoContasAPagar>();
-            Connection.Instance.Query(Consulta(dataInicial, dataFinal, bplId), reader =>
+            Connection.Instance.Query(sql, reader =>
             {
                 var docEntry = Convert.ToInt32(reader["DocEntry"]);
                 if (!pagamentos.TryGetValue(docEntry, out var pagamento))
@@ -47,13 +53,14 @@ namespace GaldeZa.Dominio.Sbo.ContasAPagar
             return pagamentos.Values.ToList();
         }
 
-        public string Consulta(DateTime dataInicial, DateTime dataFinal, int bplId)
+        /// <summary>Os documentos de pagamento (OVPM, ORCT) não cancelados da filial no período com as parcelas pagas (VPM2, RCT2).</summary>
+        public static string Consulta(string companyDb, string pagamentos, string parcelas, DateTime dataInicial, DateTime dataFinal, int bplId)
         {
             string C(string alias, string coluna) => alias + "." + coluna.Quote();
             return $"SELECT {C("T0", "DocEntry")}, {C("T0", "DocNum")}, {C("T0", "DocDate")}, {C("T0", "TaxDate")}, {C("T0", "DocTotal")}, {C("T0", "Comments")}, " +
                    $"{C("T1", "DocEntry")} AS {"DocEntryDoc".Quote()}, {C("T1", "InvType")}, {C("T1", "InstId")}, {C("T1", "SumApplied")} " +
-                   $"FROM {_empresa.CompanyDb.TblFullName("OVPM")} T0 " +
-                   $"LEFT JOIN {_empresa.CompanyDb.TblFullName("VPM2")} T1 ON {C("T1", "DocNum")} = {C("T0", "DocEntry")} " +
+                   $"FROM {companyDb.TblFullName(pagamentos)} T0 " +
+                   $"LEFT JOIN {companyDb.TblFullName(parcelas)} T1 ON {C("T1", "DocNum")} = {C("T0", "DocEntry")} " +
                    $"WHERE {C("T0", "Canceled")} = 'N' AND {C("T0", "BPLId")} = {bplId} " +
                    $"AND {C("T0", "DocDate")} BETWEEN {LiteraisSql.Data(dataInicial)} AND {LiteraisSql.Data(dataFinal)} " +
                    $"ORDER BY {C("T0", "DocEntry")}, {C("T1", "InvoiceId")}";
