@@ -53,13 +53,29 @@ namespace Obberel.DI
             Scale = scale;
         }
 
-        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue, bool primaryKey = false, bool autoIncrement = false)
+        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false)
             : this(name, description, dbType)
         {
             Size = Precision = size;
             DefaultValue = defaultValue;
             Key = primaryKey;
             Identity = autoIncrement;
+        }
+
+        /// <summary>Cópia da definição e do valor de outro campo, sem o registro a que ele pertence.</summary>
+        public TableAdapterField(TableAdapterField field)
+        {
+            Name = field.Name;
+            Description = field.Description;
+            DbType = field.DbType;
+            Size = field.Size;
+            Precision = field.Precision;
+            Scale = field.Scale;
+            Key = field.Key;
+            Identity = field.Identity;
+            DefaultValue = field.DefaultValue;
+            FieldType = field.FieldType;
+            m_Value = field.m_Value;
         }
 
         public TableAdapterField(string name, int StringMaxLength)
