@@ -69,7 +69,7 @@ using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.PerfilValidacao;
 using GaldeZa.DI.PerfilValidacao.Services.Interfaces;
-using GaldeZa.DI.SpedFiscal.SpedFiscal1200;
+using static GaldeZa.DI.SpedFiscal.SpedFiscal1200;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.ContasCorrentes;
 using GaldeZa.DI.PisCofins;
@@ -299,7 +299,7 @@ namespace GaldeZa.DI.SpedFiscal
         public List<Sped.Models.CentroCusto> CentroCustos { get; set; }
         public List<BlocoGImport.BlocoGMovimento> BlocoGMovimentos { get; set; }
         public BlocoGImport.BlocoGPeriodo BlocoGPeriodo { get; set; }
-        public List<global::SpedFiscal1200> SpedFiscal1200S { get; set; }
+        public List<SpedFiscal1200> SpedFiscal1200S { get; set; }
         public List<AjusteApuracaoUF> AjusteApuracaoUfs { get; set; }
         public List<DeclaracaoExportacaoDocumento> Declaracoes { get; set; }
         public List<DeclaracaoExportacaoDocumentoItemChave> DeclaracoesItemChave { get; set; }

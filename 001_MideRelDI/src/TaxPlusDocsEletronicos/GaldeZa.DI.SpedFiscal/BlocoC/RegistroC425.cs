@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -39,6 +40,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         }
 
 
+
+        public void Append(IStringBuilder stringBuilder, IEnumerable<object> registros) => AppendLine(stringBuilder);
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {

@@ -19,6 +19,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal.BlocoGImport;
 using GaldeZa.DI.SpedFiscal.BlocoKImport;
+using Item = GaldeZa.DI.Sped.Item;
 using SpedFiscal1300 = GaldeZa.DI.SpedFiscal.SpedFiscal1300;
 using SpedFiscal1350 = GaldeZa.DI.SpedFiscal.SpedFiscal1350;
 using GaldeZa.DI.SpedFiscal.SpedFiscal1390;

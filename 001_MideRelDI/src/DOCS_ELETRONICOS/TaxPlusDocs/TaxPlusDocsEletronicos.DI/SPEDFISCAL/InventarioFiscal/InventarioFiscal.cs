@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Obberel.DI;
-using GaldeZa.DI.Ecf.Core;
 
 namespace GaldeZa.DI.SpedFiscal
 {
