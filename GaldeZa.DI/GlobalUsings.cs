@@ -10,7 +10,5 @@ global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
 global using DataObject = Obberel.DI.TableAdapter;
-// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
-global using MessagePart = OpenPop.Mime.MessagePart;
 global using TaxOne.Tipos.Log;
 global using GaldeZa.Ecf.UI;
