@@ -3,6 +3,8 @@ using System.Collections.Specialized;
 using System.Configuration;
 using System.Windows.Forms;
 using GaldeZa.DI.Helpers;
+using GaldeZa.Ecf.UI;
+using Obberel.DI;
 
 namespace GaldeZa.UI
 {
@@ -47,6 +49,17 @@ namespace GaldeZa.UI
         {
             try
             {
+                Connection.Instance.ConnectionParameter = new ConnectionParameter
+                {
+                    DbServerType = string.Equals(cfg.ServerType, "Hana", StringComparison.OrdinalIgnoreCase) ? DbServerType.Hana : DbServerType.SqlServer2008,
+                    Server = cfg.Server,
+                    DBUser = cfg.UserName,
+                    DBPassword = cfg.Password,
+                    Database = cfg.DataBase,
+                    CompanyDb = cfg.CompanyDb
+                };
+                AppExtentions.Kernel = null;
+                Connection.Instance.ExistsTable(cfg.DataBase, DataBaseAdapter.VersionTableName);
                 return null;
             }
             catch (Exception ex)

@@ -5,6 +5,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class InicioTests
     {
         [Fact]
@@ -25,6 +26,18 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("s3nh@", lidas.Password);
             Assert.Equal("SBO_TaxOne", lidas.DataBase);
             Assert.Equal("", Inicio.LerConfiguracoes(new NameValueCollection()).Password ?? "");
+        }
+
+        [Fact]
+        public void O_programa_conecta_pelo_framework_de_dados_e_mostra_o_erro_do_servidor()
+        {
+            var cfg = new Configuracoes { ServerType = "SqlServer", Server = "127.0.0.1,1", UserName = "sa", Password = "x", DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" };
+
+            string erro = Inicio.Conectar(cfg);
+
+            Assert.False(string.IsNullOrEmpty(erro));
+            Assert.Equal("SBO_TaxOne", Obberel.DI.Connection.Instance.ConnectionParameter.Database);
+            Assert.False(Obberel.DI.Connection.Instance.IsHana);
         }
     }
 }
