@@ -2,3 +2,5 @@
 namespace GaldeZa.DI.DataBaseUpdates { }
 namespace GaldeZa.DI.Database { }
 namespace GaldeZa.DI.Database.Bd { }
+namespace GaldeZa.DI.NotaModelo22 { }
+namespace GaldeZa.DI.Cat15Text.Cat15 { }

@@ -304,7 +304,7 @@ namespace Obberel.DI
         }
 
         /// <summary>Cria a tabela no banco quando ela não existe.</summary>
-        public void Create()
+        public virtual void Create()
         {
             if (Connection.Instance.ExistsTable(DBName, TableName)) return;
             Execute(SqlDialectFactory.Generator.GetCreateCommand(this));
