@@ -49,9 +49,9 @@ namespace GaldeZa.DI.SpedContabil.BlocoI
                     (modeloFinanceiroConta.TemplateId == codigoDaDre || modeloFinanceiroConta.TemplateId == codigoDobalanco)
                     && modeloFinanceiroConta.AcctCode.Equals(account))
                 .Select(modeloFinanceiroConta =>
-                    new po<string, string>(
-                        $"{modeloFinanceiroConta.TemplateId}{modeloFinanceiroConta.CatId}",
-                        modeloFinanceiroConta.CatCode));
+                    new {
+                        COD_AGL = $"{modeloFinanceiroConta.TemplateId}{modeloFinanceiroConta.CatId}",
+                        COD_AGL2 = modeloFinanceiroConta.CatCode });
 
             COD_CCUS.Value = string.Empty;
 

@@ -12,6 +12,8 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
+        public string Schema { get; set; }
+        public bool DenyInsert { get; set; }
     }
 
     /// <summary>Coluna de que a propriedade é lida.</summary>
@@ -24,5 +26,7 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
+        public bool PrimaryKey { get; set; }
+        public bool Mutable { get; set; }
     }
 }

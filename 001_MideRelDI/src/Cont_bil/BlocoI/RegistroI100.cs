@@ -64,7 +64,7 @@ namespace GaldeZa.DI.SpedContabil.BlocoI
                 _contabilStore
                 .CentrosDeCusto
                 .Join(mvtos, x => x.Codigo, innerJoin, (custo, contabil) => custo)
-                .GroupBy(x => new pp<string, string, System.DateTime>(x.Codigo, x.Nome, x.DataAlteracao));
+                .GroupBy(x => new { x.Codigo, x.Nome, x.DataAlteracao });
 
             foreach (var centroDeCusto in centrosDeCusto)
             {

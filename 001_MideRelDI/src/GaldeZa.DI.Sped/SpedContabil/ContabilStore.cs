@@ -18,6 +18,7 @@ namespace GaldeZa.DI.SpedContabil
     using GaldeZa.DI.TabelasTemporarias;
     using GaldeZa.Dominio.SpedEcf.PlanoDeContas;
     using TaxOne.Tipos.Log;
+    using HistoricoPadrao = GaldeZa.DI.Sped.Models.HistoricoPadrao;
 
     public class ContabilStore : IContabilStore
     {

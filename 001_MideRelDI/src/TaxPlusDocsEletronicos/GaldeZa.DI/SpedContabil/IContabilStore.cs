@@ -11,17 +11,10 @@ using GaldeZa.DI.SpedContabil.TransferenciaSaldoPlanoAnterior;
 using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.Dominio.SpedEcf.PlanoDeContas;
 using TransferenciaDeSaldosDoPlanoAnterior = GaldeZa.DI.SpedContabil.TransferenciaSaldoPlanoAnterior.TransferenciaDeSaldosDoPlanoAnterior;
+using HistoricoPadrao = GaldeZa.DI.Sped.Models.HistoricoPadrao;
 
 namespace GaldeZa.DI.SpedContabil
 {
-    public enum IndicadorFinalidadeEscrituracaoEnum
-    {
-        Original = 0,
-        SubstitutaComNIRE = 1,
-        SubstitutaSemNIRE = 2,
-        SubstitutaComTrocaNIRE = 3,
-    }
-
     public enum NaturezaDaContaEnum
     {
         ContasDeAtivos = 1,
@@ -32,37 +25,6 @@ namespace GaldeZa.DI.SpedContabil
         Outras = 9
     }
 
-    public enum SituacaoInicioPeriodoEnum
-    {
-        normal = 0,
-        abertura = 1,
-        cisao = 2,
-        inicio = 3,
-        transferencia = 4
-    }
-
-    public enum TipoECDEnum
-    {
-        ECDSemSCP = 0,
-        ECDComSCP = 1,
-        ECDSCP = 2
-    }
-
-    public enum TipoPlanoReferencialEnum
-    {
-        PJGeral = 1,
-        PJGeralPresumido = 2,
-        Financeiras = 3,
-        Seguradoras = 4,
-        ImunesIsentasGeral = 5,
-        ImunesIsentasGeralFinanceiras = 6,
-        ImunesIsentasGeralSeguradoras = 7,
-        EntidadesFechadasPrevidenciaComplementar = 8,
-        PartidosPoliticos = 9,
-        FinanceirasLucroPresumido = 10,
-        PadraoReceitaFederalFCONT = 99
-    }
-    
     public enum VersaoECDLayoutEnum
     {
         Layout1 = 1,
@@ -73,7 +35,8 @@ namespace GaldeZa.DI.SpedContabil
         Layout6 = 6,
         Layout7 = 7,
         Layout8 = 8,
-        Layout9 = 9
+        Layout9 = 9,
+        Ate_2013 = Layout3, Ate_2015 = Layout3, Apartir_2013 = Layout5, Apartir_2017 = Layout6, Apartir_2018 = Layout7, Ecd7 = Layout7
     }
 
     public interface IContabilStore

@@ -4,6 +4,7 @@ using System.Linq;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.ContabilidadeRepositorio;
 using GaldeZa.Tipos;
+using LayoutEcd = GaldeZa.DI.SpedContabil.VersaoECDLayoutEnum;
 
 namespace GaldeZa.DI.SpedContabil.BlocoJ
 {

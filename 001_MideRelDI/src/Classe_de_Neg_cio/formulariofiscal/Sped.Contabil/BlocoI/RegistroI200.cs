@@ -7,6 +7,7 @@ namespace GaldeZa.DI.SpedContabil.BlocoI
     using GaldeZa.DI.Sped.Campos;
     using GaldeZa.DI.Sped.Models;
     using GaldeZa.Tipos;
+    using CodigoLayoutEcdEnum = GaldeZa.DI.SpedContabil.VersaoECDLayoutEnum;
 
     public class RegistroI200 : Registro
     {

@@ -1,0 +1,3 @@
+// Namespaces que os arquivos do SPED Contábil importam.
+namespace GaldeZa.DI.SpedContabil.SaldoContabil { }
+namespace GaldeZa.DI.Sped.ContabilidadeRepositorio { }
