@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using GaldeZa.DI.Entidades;
+
+namespace GaldeZa.DI.Sped.Repositories
+{
+    /// <summary>Itens dos estabelecimentos, para os registros de itens (0200 e afins); a implementação é ItemRepository.</summary>
+    public interface IItemRepository
+    {
+        void AtualizarItens(int[] estabelecimentos, Entidade entidade);
+
+        List<Item> GetAll(params int[] estabelecimentos);
+
+        List<Item> GetItensDeEstoque(int estabelecimento);
+    }
+}
