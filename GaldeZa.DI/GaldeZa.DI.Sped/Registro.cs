@@ -45,8 +45,14 @@ namespace GaldeZa.DI.Sped
 
         public T AddRecord<T>(T registro) where T : IRegistro
         {
-            Registros.Add(registro);
+            AddRecord((IRegistro)registro);
             return registro;
+        }
+
+        /// <summary>A mesma inclusão, na forma que serve de Action (registros.ForEach(AddRecord)).</summary>
+        public void AddRecord(IRegistro registro)
+        {
+            Registros.Add(registro);
         }
 
         protected void AddRecords(IList<IRegistro> registros)
