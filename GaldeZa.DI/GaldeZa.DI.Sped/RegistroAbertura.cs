@@ -7,6 +7,13 @@ namespace GaldeZa.DI.Sped
     /// </summary>
     public abstract class RegistroAbertura : Registro
     {
+        /// <summary>Valores do IND_MOV que os registros de abertura informam.</summary>
+        public enum IndicadorMovimento
+        {
+            BlocoComDados = 0,
+            ComDados = BlocoComDados
+        }
+
         private readonly Numerico _indicadorMovimento = new Numerico("IND_MOV", 1, true, false, 0);
 
         protected RegistroAbertura(string numeroRegistro) : base(numeroRegistro)
@@ -16,13 +23,18 @@ namespace GaldeZa.DI.Sped
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            AppendLineIndicadorMovimento(stringBuilder, (short)(Registros.Count > 0 ? 0 : 1));
+            AppendLineIndicadorMovimento(stringBuilder, Registros.Count > 0 ? 0 : 1);
 
             foreach (var registro in Registros)
                 registro.Append(stringBuilder, chaveRegistroSuperior);
         }
 
-        protected void AppendLineIndicadorMovimento(IStringBuilder stringBuilder, short indicadorMovimento = 0)
+        protected void AppendLineIndicadorMovimento(IStringBuilder stringBuilder, IndicadorMovimento indicadorMovimento)
+        {
+            AppendLineIndicadorMovimento(stringBuilder, (int)indicadorMovimento);
+        }
+
+        protected void AppendLineIndicadorMovimento(IStringBuilder stringBuilder, int indicadorMovimento = 0)
         {
             _indicadorMovimento.Value = indicadorMovimento;
             AppendLine(stringBuilder);
