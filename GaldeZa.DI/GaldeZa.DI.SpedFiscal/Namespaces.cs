@@ -103,3 +103,13 @@ namespace GaldeZa.Contratos.DI.SpedFiscal { }
 namespace GaldeZa.App.Commons.Sped.Models { }
 namespace SpedEcfFunctions.DsicUpdates { }
 namespace SpedEcfFunctions.SpedFunctions { }
+namespace GaldeZa.DI.Database.Bd { }
+namespace GaldeZa.DI.Collections { }
+namespace GaldeZa.DI.Utility.Extensions { }
+namespace GaldeZa.DI.Utility.DataHelper { }
+namespace GaldeZa.DI.Utility.Repository { }
+namespace GaldeZa.DI.Extension { }
+namespace GaldeZa.DI.Nfce { }
+namespace GaldeZa.DI.DataBaseUpdates { }
+namespace GaldeZa.DI.SpedPisCofins { }
+namespace GaldeZa.DI.Cat15Text.Cat15 { }

@@ -14,7 +14,7 @@ using GaldeZa.DI.Sped.Repositories;
 using GaldeZa.Dominio.Sbo.Documentos;
 using static GaldeZa.DI.Sped.Constantes.ConstantesSped.Ecd;
 using static GaldeZa.DI.Sped.Constantes.ConstantesSped.Efd;
-using static Obberel.DI.DBTaxOne;
+using static GaldeZa.DI.DBTaxOne;
 using GaldeZa.DI.ApuracaoAjustes;
 using TaxOne.Tipos;
 namespace GaldeZa.DI.SpedFiscal

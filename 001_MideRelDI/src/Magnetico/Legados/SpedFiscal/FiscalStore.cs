@@ -17,7 +17,7 @@ using GaldeZa.Comum.Abstractions.SituacaoCreditoPresumido;
 using GaldeZa.Comum.Abstractions.TipoEscriturado;
 using GaldeZa.Dominio.Abstracoes.Produtos;
 using GaldeZa.Dominio.AjusteApuracaoMov;
-using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
+using AjusteApuracaoMovimento = GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento;
 using GaldeZa.Dominio.Apuracao.IAlteracaoParticipantePeriodoServico;
 using GaldeZa.Dominio.Ciap;
 using GaldeZa.Dominio.ConfiguracoesGerais.Importers;

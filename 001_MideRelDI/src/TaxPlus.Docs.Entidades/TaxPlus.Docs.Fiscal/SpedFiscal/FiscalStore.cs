@@ -333,7 +333,7 @@ namespace GaldeZa.DI.SpedFiscal
             LogMemory("Fim - LoadApuracaoPeriodoResumo");
         }
 
-        public List<ApuracaoAjustes.AjusteApuracaoMovimento> ConverterAjusteApuracaoMovimento(List<Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento> origem)
+        public List<ApuracaoAjustes.AjusteApuracaoMovimento> ConverterAjusteApuracaoMovimento(List<GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento> origem)
         {
             var lstMovimentosAjustes = new List<ApuracaoAjustes.AjusteApuracaoMovimento>();
 
