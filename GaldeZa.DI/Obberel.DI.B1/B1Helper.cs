@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obberel.DI.B1.Administrations;
+using Obberel.DI.B1.BatchNumbers;
 using Obberel.DI.B1.BusinessPartners;
 using Obberel.DI.B1.Counties;
 using Obberel.DI.B1.Documents;
@@ -101,6 +102,30 @@ namespace Obberel.DI.B1.Helpers
         public static Administration GetAdministration(string companyDb)
         {
             return GetAll<Administration>(companyDb).FirstOrDefault() ?? new Administration { DBName = companyDb };
+        }
+
+        /// <summary>Os lotes que a linha do documento movimentou no item e depósito; com withDates, as datas de cada lote.</summary>
+        public static List<BatchNumberTrans> GetBatchNumbers(string companyDb, string itemCode, string whsCode, int docEntry, int lineNum, eDocumentObjectType docType, bool withDates)
+        {
+            var lots = companyDb.GetAll<BatchNumberTrans>(
+                new KeyValuePair<string, object>(BatchNumberTrans.FieldsName.ItemCode, itemCode),
+                new KeyValuePair<string, object>(BatchNumberTrans.FieldsName.WhsCode, whsCode),
+                new KeyValuePair<string, object>(BatchNumberTrans.FieldsName.BaseType, (int)docType),
+                new KeyValuePair<string, object>(BatchNumberTrans.FieldsName.BaseEntry, docEntry),
+                new KeyValuePair<string, object>(BatchNumberTrans.FieldsName.BaseLinNum, lineNum));
+            if (!withDates) return lots;
+
+            foreach (var lot in lots)
+            {
+                var batch = companyDb.GetAll<BatchNumber>(
+                    new KeyValuePair<string, object>(BatchNumber.FieldsName.ItemCode, lot.ItemCode),
+                    new KeyValuePair<string, object>(BatchNumber.FieldsName.BatchNum, lot.BatchNum),
+                    new KeyValuePair<string, object>(BatchNumber.FieldsName.WhsCode, lot.WhsCode)).FirstOrDefault();
+                if (batch == null) continue;
+                lot.MnfDate = batch.PrdDate;
+                lot.ExpDate = batch.ExpDate;
+            }
+            return lots;
         }
     }
 }
