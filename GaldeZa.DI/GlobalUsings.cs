@@ -1,5 +1,7 @@
 // Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.
 global using TaxOne.Tipos;
+// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
+global using MessagePart = OpenPop.Mime.MessagePart;
 global using CamposFileHelper = GaldeZa.DI.Sped.Campos.CamposFileHelper;
 global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
 global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
@@ -8,6 +10,4 @@ global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
 global using DataObject = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
-// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
-global using MessagePart = OpenPop.Mime.MessagePart;
 global using TaxOne.Tipos.Log;
