@@ -7,6 +7,7 @@ global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
 global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
 global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
 global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
+global using DataObject = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
 global using TaxOne.Tipos.Log;
