@@ -12,7 +12,7 @@ using GaldeZa.Tipos.Log;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
-    public class RegistroC170 : Registro, IRegistroMovimentoPai
+    public class RegistroC170 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         private readonly NumericoCodigoIdentificacao NUM_ITEM = new NumericoCodigoIdentificacao("NUM_ITEM", 3, false);
 

@@ -73,7 +73,6 @@ namespace GaldeZa.DI.SpedFiscal.SpedFiscal1250.Repositories { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1360 { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1400 { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1600 { }
-namespace GaldeZa.DI.SpedFiscal.Registro1601 { }
 namespace GaldeZa.DI.TemporaryTables.Repositories.JsonValue { }
 namespace GaldeZa.DI.TemporaryTables.Services.JsonValue { }
 namespace GaldeZa.DI.TemporaryTables.JsonValues { }

@@ -55,6 +55,7 @@ using TaxOne.Infra.DataProviders.FromSap.Itens;
 using GaldeZa.Dominio.Constantes;
 using FIndicadorDoPerfilPreco = Obberel.DI.B1.Itens.FIndicadorDoPerfilPreco;
 using GaldeZa.DI.Sped.Repositories;
+using GaldeZa.DI.PisCofins.Repositories;
 using GaldeZa.DI.ImpressoraFiscal;
 using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.DI.GNRE;

@@ -9,7 +9,7 @@ using TaxOne.Tipos;
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
     public class RegistroC190 : Registro,
-        IRegistroMovimentoPai
+        IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         public IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }
 

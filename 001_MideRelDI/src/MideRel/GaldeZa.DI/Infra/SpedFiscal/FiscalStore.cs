@@ -24,7 +24,6 @@ using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedCFOP;
 using GaldeZa.DI.SpedFiscal.Bloco0;
 using GaldeZa.DI.SpedFiscal.Bloco9;
-using GaldeZa.DI.SpedFiscal.Registro1601;
 using GaldeZa.DI.SpedFiscal.Utils;
 using GaldeZa.DI.SpedOficina;
 using GaldeZa.DI.TaxVencimento;

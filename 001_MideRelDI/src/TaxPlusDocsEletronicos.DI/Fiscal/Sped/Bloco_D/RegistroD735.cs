@@ -9,7 +9,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoD
 {
-    public class RegistroD735 : Registro, IRegistroMovimentoPai
+    public class RegistroD735 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         private static readonly string[] ModelosRegistroD735 = { "62" };
 

@@ -8,7 +8,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoD
 {
-    public class RegistroD730 : Registro, IRegistroMovimentoPai
+    public class RegistroD730 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         readonly IFiscalStore _fiscalStore;
         /// <summary>

@@ -7,7 +7,7 @@ using GaldeZa.DI.Sped;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoD
 {
-    public class RegistroD760 : Registro, IRegistroMovimentoPai
+    public class RegistroD760 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         readonly IFiscalStore _fiscalStore;
         public IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }

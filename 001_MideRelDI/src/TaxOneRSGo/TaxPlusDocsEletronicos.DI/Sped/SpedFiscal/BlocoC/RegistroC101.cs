@@ -11,7 +11,7 @@ using GaldeZa.DI.SpedContribuicoes.Validacao;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {
-    public class RegistroC101 : Registro, IRegistroMovimentoPai
+    public class RegistroC101 : Registro, IRegistroMovimentoPai, IRegistroMovimentoFilho
     {
         private static readonly string[] ModelosRegistroC101 = { "55" };
 
