@@ -318,6 +318,12 @@ namespace Obberel.DI
 
     public static class TableAdapterExtensions
     {
+        /// <summary>Marca todos os registros da lista com o estado dado (a gravar, a remover, ...).</summary>
+        public static void SetState<T>(this IEnumerable<T> registros, eState estado) where T : TableAdapter
+        {
+            foreach (var registro in registros) registro.StateRecord = estado;
+        }
+
         /// <summary>Registros do tipo do próprio adaptador que a consulta traz.</summary>
         public static List<T> FillCollection<T>(this T tableAdapter, TableQuery query) where T : TableAdapter, new()
         {

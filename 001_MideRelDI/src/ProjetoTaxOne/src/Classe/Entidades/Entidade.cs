@@ -7,7 +7,6 @@ using Obberel.DI.B1;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.Dominio.Entidades.Enums;
 using GaldeZa.Dominio.Entidades.Gerenciamento.Cfops;
-using GaldeZa.DI.Log;
 using GaldeZa.DI.Nfse.NFST;
 using GaldeZa.DI.Settings;
 using GaldeZa.DI.TransNotificationValidation;

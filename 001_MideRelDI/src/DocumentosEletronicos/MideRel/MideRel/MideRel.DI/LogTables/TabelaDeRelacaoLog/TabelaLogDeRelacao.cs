@@ -1,5 +1,5 @@
 using Obberel.DI;
-using Obberel.DI.Connection;
+using static Obberel.DI.Connection;
 using Obberel.DI.SqlDialects;
 using System;
 using System.Collections.Generic;
