@@ -3,7 +3,6 @@ namespace GaldeZa.DI.DataBaseUpdates { }
 namespace GaldeZa.DI.Database { }
 namespace GaldeZa.DI.Database.Bd { }
 namespace GaldeZa.DI.NotaModelo22 { }
-namespace GaldeZa.DI.Cat15Text.Cat15 { }
 namespace GaldeZa.DI.Exceptions { }
 namespace GaldeZa.DI.Rotinas { }
 namespace GaldeZa.DI.Settings { }

@@ -276,7 +276,7 @@ namespace GaldeZa.DI.Apuracao
             bool success = dt.Rows.Count > 0;
 
             if (success)
-                FillFields(dt.Rows[dt.Rows.Count - 1]);
+                LoadFrom(dt.Rows[dt.Rows.Count - 1]);
 
             return success;
         }

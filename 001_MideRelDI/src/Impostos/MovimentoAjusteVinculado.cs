@@ -506,7 +506,7 @@ namespace GaldeZa.DI.Impostos
             {
                 tableQuery.Where.Add(new QueryParam(m_ImpostoId, pImpostoId));
             }
-            if (!LinqToDB.Common.Tools.IsNullOrEmpty(pTipoImposto))
+            if (pTipoImposto?.Length > 0)
             {
                 tableQuery.Where.Add(new QueryParam(m_CatImposto, eCondition.In, pTipoImposto));
             }

@@ -150,6 +150,7 @@ namespace GaldeZa.DI.Entidades
             public static readonly string DataInicioServicoEcf = "DataInicioServicoEcf";
             public static readonly string HoraServicoEcf = "HoraServicoEcf";
             public static readonly string UltimaConsultaEcf = "UltimaConsultaEcf";
+            public static readonly string ConsiderarChaveAcessoTripleOne = "ConsiderarChaveAcessoTripleOne";
             public static readonly string ConsiderarChaveAcessoZalriMex = "ConsiderarChaveAcessoZalriMex";
             public static readonly string NaoConsiderarContasReceberRegimeCaixa = "NaoConsiderarContasReceberRegimeCaixa";
             public static readonly string PrioridadeUsoCreditoId = "PrioridadeUsoCreditoId";

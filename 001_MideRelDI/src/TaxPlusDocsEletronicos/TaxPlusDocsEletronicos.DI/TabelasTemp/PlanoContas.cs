@@ -28,7 +28,7 @@ namespace GaldeZa.DI.TabelasTemporarias
         private readonly TableAdapterField m_PosTable = new TableAdapterField(PlanoContas.FieldsName.PosTable, StringMaxLength: 1);
         private readonly TableAdapterField m_Levels = new TableAdapterField(PlanoContas.FieldsName.Levels, DbType: DbType.Int32);
         private readonly TableAdapterField m_ActType = new TableAdapterField(PlanoContas.FieldsName.ActType, StringMaxLength: 1);
-        private readonly TableAdapterField m_SldAnterior = new TableAdapterField(PlanoContas.FieldsName.SldAnterior, DbType: DbType.Decimal, Precision: iDecimalPrecion, Scale: iDecimalScale);
+        private readonly TableAdapterField m_SldAnterior = new TableAdapterField(PlanoContas.FieldsName.SldAnterior, null, DbType.Decimal, iDecimalPrecion, iDecimalScale);
         private readonly TableAdapterField m_NatAccount = new TableAdapterField(PlanoContas.FieldsName.NatAccount, StringMaxLength: 2);
         private readonly TableAdapterField m_NaturezaReceita = new TableAdapterField(PlanoContas.FieldsName.NaturezaReceita, StringMaxLength: 10);
         private readonly TableAdapterField m_ContaCOSIF = new TableAdapterField(PlanoContas.FieldsName.ContaCOSIF, StringMaxLength: 30);

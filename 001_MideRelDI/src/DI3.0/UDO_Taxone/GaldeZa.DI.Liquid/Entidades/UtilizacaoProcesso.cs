@@ -10,7 +10,7 @@ namespace GaldeZa.DI.Entidades
     public class UtilizacaoProcesso : TableAdapter
     {
         private readonly TableAdapterField m_ID = new TableAdapterField(FieldsName.ID, FieldsDescription.ID, DbType.Int32, size: 11, primaryKey: true, autoIncrement: true);
-        private TableAdapterField m_UsageId = new TableAdapterField(FieldsName.UsageId, FieldsDescription.UsageId, DbType.Int32, size: 11, isUnique: false);
+        private TableAdapterField m_UsageId = new TableAdapterField(FieldsName.UsageId, FieldsDescription.UsageId, DbType.Int32, size: 11);
         private TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
         private TableAdapterField m_UsageName = new TableAdapterField(FieldsName.UsageName, FieldsDescription.UsageName, 100);
         private TableAdapterField m_UtilizacaoProcessoStatusId = new TableAdapterField(FieldsName.UtilizacaoProcessoStatusId, FieldsDescription.UtilizacaoProcessoStatusId, DbType.Int32);

@@ -22,17 +22,17 @@ namespace GaldeZa.DI.PisCofins.Settings
             {
                 new AquisicoesGrupo()
                 {
-                    ID = (int)AquisicoesGrupoEnum.Nenhum,
+                    ID = AquisicoesGrupoEnum.Nenhum,
                     Description = Nenhum
                 },
                 new AquisicoesGrupo()
                 {
-                    ID = (int)AquisicoesGrupoEnum.AquisicaoMercadoExterno,
+                    ID = AquisicoesGrupoEnum.AquisicaoMercadoExterno,
                     Description = AquisicaoMercadoExterno
                 },
                 new AquisicoesGrupo()
                 {
-                    ID = (int)AquisicoesGrupoEnum.AquisicaoMercadoInterno,
+                    ID = AquisicoesGrupoEnum.AquisicaoMercadoInterno,
                     Description = AquisicaoMercadoInterno
                 }
             };

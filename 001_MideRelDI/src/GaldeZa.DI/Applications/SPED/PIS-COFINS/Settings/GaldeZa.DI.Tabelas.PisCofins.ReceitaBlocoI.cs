@@ -7,13 +7,6 @@ namespace GaldeZa.DI.PisCofins.Settings
 {
     public partial class PisCofinsReceitaBlocoI : TableAdapter
     {
-        public int Id { get; set; }
-        public string Codigo { get; set; }
-        public string Descricao { get; set; }
-        public DateTime DataInicio { get; set; }
-        public DateTime DataFim { get; set; }
-        public string Registro { get; set; }
-        public int NumeroCampo { get; set; }
 
         TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, true, true);
         TableAdapterField m_Codigo = new TableAdapterField(FieldsName.Codigo, FieldsDescription.Codigo, 100);
