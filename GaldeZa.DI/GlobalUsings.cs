@@ -11,3 +11,5 @@ global using DataObject = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
 global using TaxOne.Tipos.Log;
+// Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
+global using static Obberel.Framework.StringExtensions;
