@@ -12,3 +12,5 @@ global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionF
 global using DataObject = Obberel.DI.TableAdapter;
 global using TaxOne.Tipos.Log;
 global using GaldeZa.Ecf.UI;
+// Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
+global using static Obberel.Framework.StringExtensions;
