@@ -81,6 +81,26 @@ namespace GaldeZa.DI.Sped.Extentions
 
         public static IEnumerable<Movimento> SomenteComCofins(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.ValorCofins != 0);
 
+        public static IEnumerable<Movimento> SomenteEnergiaEletrica(this IEnumerable<Movimento> movimentos) =>
+            movimentos.SomenteModelos(Consts.ModeloContaEnergiaEletrica, Consts.ModeloContaEnergiaEletricaEletronica);
+
+        public static IEnumerable<Movimento> SomenteSemEnergiaEletrica(this IEnumerable<Movimento> movimentos) =>
+            movimentos.SomenteSemModelos(Consts.ModeloContaEnergiaEletrica, Consts.ModeloContaEnergiaEletricaEletronica);
+
+        public static IEnumerable<Movimento> SomenteContribuintes(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => !c.IsVendaNaoContribuinte());
+
+        public static IEnumerable<Movimento> SomenteNaoContribuintes(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.IsVendaNaoContribuinte());
+
+        public static IEnumerable<Movimento> SomenteZonaFrancaDeManaus(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.IsZonaFrancaManaus());
+
+        public static IEnumerable<Movimento> SomenteProdutorRural(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.ProdutorRural == "Y");
+
+        public static IEnumerable<Movimento> SomenteMunicipiosSantaCatarina(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.Estado == "SC");
+
+        /// <summary>Tira as entradas que devolvem uma venda (as devoluções que não são de compra).</summary>
+        public static IEnumerable<Movimento> SemDecolucoesSaida(this IEnumerable<Movimento> movimentos) =>
+            movimentos.SomenteSemCfops(Consts.CfopsDevolucao.Except(Consts.CfopsDevolucaoEntrada).ToArray());
+
         private static IEnumerable<Movimento> ComCfopIniciadoPor(this IEnumerable<Movimento> movimentos, params char[] digitos) =>
             movimentos.Where(c => !string.IsNullOrEmpty(c.Cfop) && digitos.Contains(c.Cfop[0]));
     }

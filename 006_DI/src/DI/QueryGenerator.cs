@@ -89,7 +89,7 @@ namespace Obberel.DI
         eUpdate,
         eRemove,
         Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase,
-        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd,
+        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd, Active = eAdd,
         Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate,
         Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove
     }

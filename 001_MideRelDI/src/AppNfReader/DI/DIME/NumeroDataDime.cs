@@ -1,4 +1,5 @@
 using System;
+using GaldeZa.DI.DIME.Settings;
 using GaldeZa.DI.Sped.Campos;
 using TaxOne.Tipos;
 using TaxOne.Tipos.Log;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using GaldeZa.DI.Interfaces;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using TaxOne.Tipos;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.DIME.Settings;
 using GaldeZa.DI.GIA.Campos;
-using GaldeZa.DI.Interfaces;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using TaxOne.Tipos;

@@ -5,7 +5,6 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.GIA.Campos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
-using GaldeZa.DI.Sped.StringBuilder;
 using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.GIA.GiaSP

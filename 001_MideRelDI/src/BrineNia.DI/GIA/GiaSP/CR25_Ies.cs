@@ -1,6 +1,5 @@
 using System.Linq;
 using GaldeZa.DI.GIA.Campos;
-using GaldeZa.DI.Sped.StringBuilder;
 
 namespace GaldeZa.DI.GIA.GiaSP
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using GaldeZa.DI.GIA.Campos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
-using GaldeZa.DI.Sped.StringBuilder;
 
 namespace GaldeZa.DI.GIA.GiaSP
 {

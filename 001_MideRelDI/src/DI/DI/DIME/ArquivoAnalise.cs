@@ -6,7 +6,6 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.DIME.Settings;
 using GaldeZa.DI.DIME.Settings.Dominio;
 using GaldeZa.DI.Entidades;
-using GaldeZa.DI.Helper;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;

@@ -8,7 +8,6 @@ using GaldeZa.DI.DIME.Settings.Enuns;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
-using GaldeZa.DI.Sped.ENUM;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal;
 

@@ -10,7 +10,6 @@ namespace GaldeZa.DI.DIME
 {
     public partial class ArquivoAnalise
     {
-        private readonly IDimeStore _dimeStore;
 
         private decimal ObterAjustesDosSefaz(string[] codigoSefazDiferencialAtivoPermanente, string grupo)
         {
@@ -33,7 +32,7 @@ namespace GaldeZa.DI.DIME
                     join ajUf in this._dimeStore.AjusteApuracaoUfs on aj.ID equals ajUf.AjusteApuracaoID
                     where
                         aj.Grupo == GrupoApuracao &&
-                        i.Tipo == (int) eTipoImposto.ICMS &&
+                        i.Tipo == (int) Impostos.ImpostoTipoEnum.CodigoImpostoIcms &&
                         ajUf.UF == estadoSantaCatarina &&
                         ajUf.SefazID == codigoSefaz
                     select new

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
-using GaldeZa.DI.Sped.Parametros;
 using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.GIA.GiaSP

@@ -16,7 +16,7 @@ namespace GaldeZa.DI.DIME.Settings
 
     private readonly NumericoCodigoIdentificacaoDmaBa _item = new NumericoCodigoIdentificacaoDmaBa("item", 3, true);
 
-    private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, new int?(2));
+    private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, 2);
 
     public Registro83(IDimeStore dimeStore)
       : base("83")

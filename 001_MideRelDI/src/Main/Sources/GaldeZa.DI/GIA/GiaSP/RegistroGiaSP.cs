@@ -33,6 +33,7 @@ namespace GaldeZa.DI.GIA.GiaSP
         public virtual IList<ICampo> Campos { get; set; }
         public virtual IList<IRegistroGia> Registros { get; set; }
         public virtual int Count { get; set; }
+        public long GetSum() => (Registros ?? new List<IRegistroGia>()).Sum(registro => registro.Count) + Count;
 
         public void AppendLine(IStringBuilder stringBuilder, Action<IStringBuilder> executeBefore = null)
         {

@@ -3,12 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Obberel.DI;
-using Obberel.DI.DataBase;
-using GaldeZa.DI.Enumerators;
-using GaldeZa.DI.Utilities;
 
-using GaldeZa.DI.Dominio;
-using GaldeZa.DI.Dominio.Configuracao.Companias;
 
 
 #endregion

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FileHelpers;
 using GaldeZa.DI.DIME.Settings.Dominio;
-using GaldeZa.DI.DIME.Settings.Dominio.Registros;
 using GaldeZa.DI.DmaBA.Campos;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped;

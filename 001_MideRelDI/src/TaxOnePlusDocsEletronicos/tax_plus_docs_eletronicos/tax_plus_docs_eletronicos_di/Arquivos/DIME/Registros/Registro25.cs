@@ -55,6 +55,8 @@ namespace GaldeZa.DI.DIME.Settings
             AddField(_valorTotal);
         }
 
+        public void Append(IStringBuilder stringBuilder, System.Collections.Generic.List<Movimento> movimentos) { }
+
         public override void Append(IStringBuilder stringBuilder)
         {
             if (_dimeStore.NaoPossuiMovimento())
