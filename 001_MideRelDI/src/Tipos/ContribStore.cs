@@ -19,74 +19,6 @@ namespace GaldeZa.DI.EFDContribuicoes
 {
     public partial class ContribStore : IContribStore
     {
-        /// <summary>
-        /// Código do estabelecimento
-        /// </summary>
-        public int EntidadeId { get; set; }
-
-        /// <summary>
-        /// Data inicial
-        /// </summary>
-        public DateTime DataInicio { get; set; }
-
-        /// <summary>
-        /// Data final
-        /// </summary>
-        public DateTime DataFinal { get; set; }
-
-        public VersaoLayoutEnum VersaoLayout { get; set; }
-
-        public IndicadorSituacaoEspecialEnum IndicadorSituacao { get; set; }
-
-        public AtividadePisCofinsEnum IndicadorAtividade { get; set; }
-
-        public RegimeCumulativoEnum IndicadorRegimeCumulativo { get; set; }
-
-        public IList<RelcaoCstCodNatureza> RelcaoCstCodNaturezas { get; set; }
-
-        //1.0 Abertura do Arquivo Digital e Identificação do Contribuinte
-        public List<Estabelecimento> Estabelecimentos { get; set; }
-
-        private int[] CodigoDosEstabelecimentos { get; set; }
-
-        //0.0 Tabelas de identificação do Informante
-        public List<ItemContrib> Items { get; set; }
-
-        public List<InformacaoComplementar> InformacoesComplementares { get; set; }
-
-        public List<CentroCusto> CentroCustos { get; set; }
-
-        public List<PisCofinsF100> F100Records { get; set; }
-
-        /// <summary>
-        /// Controle R$ recebidas por fundos de invetimento.
-        /// </summary>
-        public List<PisCofinsF120> F120Records { get; set; }
-
-        /// <summary>
-        /// Controle de crédito - contribuição
-        /// </summary>
-        public List<PisCofinsF130> F130Records { get; set; }
-
-        public List<AlteracaoItemPeriodo> AlteracaoItemPeriodoList { get; set; }
-
-        public List<BlocPCfops> CfopsBlocoP { get; set; }
-
-        public List<BlocPCfopsExclusos> CfopsBlocoPDevolucao { get; set; }
-
-        public List<string> NcmAtividadeSujeitas { get; set; }
-
-        private List<string> NcmAtividadeSujeitasExcecoes { get; set; }
-
-        public bool ContribuicaoPrevidenciariaReceitaBruta { get; set; }
-
-        public IndicadorIncidenciaPeriodoReceitaBrutaEnum IndicadorIncidenciaPeriodoReceitaBruta { get; set; }
-
-        /// <summary>
-        /// Bloco C
-        /// </summary>
-        public IndicadorGeracaoRegistroC100Enum IndicadorGeracaoRegistroC100 { get; set; }
-
         public List<VinculoDoPlanoReceitaComPlanoEntidade> VigenciaDoVinculoDoPlanoDeContas { get; set; }
 
         public List<PisCofins0120> PisCofins0120List { get; set; }
@@ -110,12 +42,6 @@ namespace GaldeZa.DI.EFDContribuicoes
         public Entidade Entidade { get; set; }
 
         public bool CalcularDiferencaArredondamento { get; set; }
-
-        private readonly IEstabelecimentoRepository _estabelecimentoRepositorio;
-        private readonly ICentroCustoRepository _centroCustoRepositorio;
-        private readonly IRelacaoCstCodNaturezaRepositorio _codNaturezaRepositorio;
-        private Dictionary<string, string> _deParaContaSegmentada;
-        private readonly ILog _log;
 
         public IEnumerable<MovimentoContrib> MovimentoRegistro1900()
         {

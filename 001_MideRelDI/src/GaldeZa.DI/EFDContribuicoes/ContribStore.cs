@@ -11,7 +11,6 @@ namespace GaldeZa.DI.EFDContribuicoes
     using GaldeZa.DI.Correcao;
     using GaldeZa.DI.Empresa;
     using GaldeZa.DI.Entidades;
-    using GaldeZa.DI.Movimento;
     using GaldeZa.DI.PisCofins.Settings;
     using GaldeZa.DI.PisCofins.Settings.Gerais;
     using GaldeZa.DI.PisCofins.Settings.Imports;

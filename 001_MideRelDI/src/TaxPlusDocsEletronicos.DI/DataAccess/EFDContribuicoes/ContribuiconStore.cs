@@ -22,7 +22,7 @@ using GaldeZa.DI.Sped.NfseNacional;
 using GaldeZa.DI.Sped.Parametrizacoes;
 using GaldeZa.DI.Sped.Parametrizacoes.Entities;
 using GaldeZa.Infra.Log;
-using Registro0205 = GaldeZa.DI.Sped.Registros.Registro0205;
+using Registro0205 = GaldeZa.DI.EFDContribuicoes.Bloco0.Registro0205;
 
 namespace GaldeZa.DI.EFDContribuicoes;
 

@@ -18,7 +18,7 @@ using TaxOne.Ecf.UI;
 using TaxOne.Infra.EFDContribuicoes.Repositorios.Detalhamento;
 using TaxOne.Infra.EFDContribuicoes.Repositorios.Rateio;
 using TaxOne.Tipos.Log;
-using MovimentoListExtentions = GaldeZa.DI.Sped.MovimentoListExtentions;
+using MovimentoListExtentions = GaldeZa.DI.EFDContribuicoes.MovimentoListExtentions;
 
 namespace GaldeZa.DI.EFDContribuicoes
 {

@@ -180,7 +180,7 @@ namespace GaldeZa.DI.EFDContribuicoes
 
         public ContribStore(
             IDataConnectionFactory dataConnectionFactory,
-            IUsuarioDoSap usuarioDoSap,
+            GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado usuarioDoSap,
             ILancamentosContabeisReceitaBruta lancamentosContabeisReceitaBruta,
             IF130Servico f130Service,
             IEstabelecimentoRepository estabelecimentoRepositorio = null,
