@@ -31,6 +31,7 @@ using GaldeZa.DI.EFDContribuicoes.BlocoM;
 using GaldeZa.Infra.PisCofins.Settings.ProvisaoContabilizacao;
 using GaldeZa.Dominio.PisCofins.Settings;
 using GaldeZa.Dominio.PisCofins.Settings.ProvisaoContabilizacao;
+using GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao;
 using MideRel.DependencyInjection.ECD.Repositories.RegistE050;
 using GaldeZa.DI.EFDContribuicoes.Repositories;
 using GaldeZa.Ecf.UI;
