@@ -145,7 +145,7 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
         public CondicaoDeParticipacaoEnum CondicaoDeParticipacaoEnum
         {
             get { return (CondicaoDeParticipacaoEnum)CondicaoDaParticipacao; }
-            set { CondicaoDaParticipacao =Obberel.Framework.ConvertExtentions.To<int>(value); }
+            set { CondicaoDaParticipacao =TaxOne.Tipos.ConvertExtentions.To<int>(value); }
         }
         public decimal PercentualEnvolvido
         {
