@@ -97,7 +97,7 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
                 _anoMesCompetencia.Value = _dctfStore.DataInicio;
                 _situacao.Value = _dctfStore.DeclaracaoDebitoCreditoSetting.SituacaoId;
 
-                if (_dctfStore.SituacaoDctfEnum == Enumeracoes.SituacaoDctfEnum.Original)
+                if (_dctfStore.SituacaoDctfEnum == SituacaoDctfEnum.Original)
                 {
                     _dataEvento.Value = null;
                 }

@@ -51,7 +51,7 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
             _cnpj.Value = _dctfStore.Estabelecimento.Cnpj.NoSimbols();
             _anoMesCompetencia.Value = declaracaoDebitoCreditoSetting.DataInicial;
             _situacao.Value = declaracaoDebitoCreditoSetting.SituacaoId;
-            if (_dctfStore.SituacaoDctfEnum == Enumeracoes.SituacaoDctfEnum.Original)
+            if (_dctfStore.SituacaoDctfEnum == SituacaoDctfEnum.Original)
             {
                 _dataEvento.Value = null;
             }

@@ -90,7 +90,7 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
         _cnpj.Value = _dctfStore.Estabelecimento.Cnpj.NoSimbols();
         _anoMesCompetencia.Value = _dctfStore.DataInicio;
         _situacao.Value = _dctfStore.DeclaracaoDebitoCreditoSetting.SituacaoId;
-        if (_dctfStore.SituacaoDctfEnum == SituacaoDctf.Retificadora)
+        if (_dctfStore.SituacaoDctfEnum == SituacaoDctfEnum.Normal)
         {
           _dataEvento.Value = null;
         }

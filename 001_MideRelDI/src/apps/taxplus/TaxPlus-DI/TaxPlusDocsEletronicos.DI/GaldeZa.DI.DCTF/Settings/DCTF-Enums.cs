@@ -178,7 +178,9 @@ namespace GaldeZa.DI.DCTF.Settings
         IncorporacaoIncorporada = 3,
         IncorporacaoIncorporadora = 4,
         CisaoTotal = 5,
-        CisaoParcial = 6
+        CisaoParcial = 6,
+        Original = Normal,
+        TituloOriginal = Normal
     }
     public enum IndicadorDoProcessoEnum
     {
