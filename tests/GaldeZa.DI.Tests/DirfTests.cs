@@ -72,5 +72,20 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("BPJDEC|12345678000199|", linhas[0]);
             Assert.Equal("RTRT||||||||||||1000||", linhas[1]);
         }
+
+        /// <summary>RIL96 soma no ano só os rendimentos isentos (natureza 12001, sem IR retido) e não sai quando não os há.</summary>
+        [Fact]
+        public void RendimentosIsentosAnuaisSomamSoANatureza12001SemRetencao()
+        {
+            var isento = Movimento("11111111111", null, 4, 300m, 0m);
+            isento.CodigoNatureza = "12001";
+            var retido = Movimento("11111111111", null, 5, 700m, 10m);
+            retido.CodigoNatureza = "12001";
+            var outraNatureza = Movimento("11111111111", null, 6, 900m, 0m);
+            outraNatureza.CodigoNatureza = "13001";
+
+            Assert.Equal(new[] { "RIL96|30000|" }, Linhas(new RendimentosIsentosAnuais(), new List<MovimentoDirf> { isento, retido, outraNatureza }));
+            Assert.Empty(Linhas(new RendimentosIsentosAnuais(), new List<MovimentoDirf> { retido, outraNatureza }));
+        }
     }
 }
