@@ -273,5 +273,14 @@ namespace GaldeZa.DI.SpedFiscal
         Layout18 = 18,
         Layout19 = 19,
         Layout20 = 20,
+        V012 = Layout12,
+        Versao13 = Layout13,
+        Versao14 = Layout14,
+        _014 = Layout14,
+        Versao_3_0_14 = Layout14,
+        Versao16 = Layout16,
+        V017 = Layout17,
+        v017 = Layout17,
+        _018 = Layout18,
     }
 }
