@@ -12,6 +12,9 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
+
+        /// <summary>A tabela só é lida: a classe não grava nela.</summary>
+        public bool DenyInsert { get; set; }
     }
 
     /// <summary>Coluna de que a propriedade é lida.</summary>
@@ -24,5 +27,8 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
+
+        /// <summary>A coluna é (parte da) chave da tabela.</summary>
+        public bool PrimaryKey { get; set; }
     }
 }
