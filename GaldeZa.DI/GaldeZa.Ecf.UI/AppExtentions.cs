@@ -1,4 +1,6 @@
+using GaldeZa.Dominio.Abstracoes.Produtos;
 using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
+using GaldeZa.Dominio.ConfiguracoesGerais.Importers;
 using GaldeZa.Dominio.Contexto;
 using GaldeZa.Dominio.EFDContribuicoes.Detalhamento;
 using GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
@@ -12,6 +14,7 @@ using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 using GaldeZa.Dominio.Sbo.Localizacoes;
 using GaldeZa.Dominio.Sbo.Parceiros;
 using GaldeZa.Dominio.Sbo.Produtos;
+using GaldeZa.Dominio.Sbo.Produtos.Precos;
 using GaldeZa.Dominio.SpedFiscal;
 using GaldeZa.Infra.Sbo.Produtos;
 using Ninject;
@@ -74,6 +77,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsFiltrosCnpj>().To<TodosOsFiltrosCnpj>();
             kernel.Bind<IReceitaBrutaRepository>().To<ReceitaBrutaRepository>();
             kernel.Bind<ICreditoPorEntidadeRepository>().To<CreditoPorEntidadeRepository>();
+            kernel.Bind<ITodasEstruturasDeProdutosDoSap>().To<TodasEstruturasDeProdutosDoSap>();
+            kernel.Bind<ITodosOsPrecosDosProdutosDoSap>().To<TodosOsPrecosDosProdutosDoSap>();
+            kernel.Bind<ITodosOsParceirosDosDocumentos>().To<TodosOsParceirosDosDocumentos>();
+            kernel.Bind<ITodosOsImporters>().To<TodosOsImporters>();
             return kernel;
         }
     }

@@ -243,7 +243,8 @@ namespace GaldeZa.DI.SpedFiscal
     {
         perfilA = 0,
         perfilB = 1,
-        perfilC = 2
+        perfilC = 2,
+        nenhum = 3
     }
 
     public enum RegistroParaConsultaDeDocumentoReferenciadoEnum
@@ -282,5 +283,14 @@ namespace GaldeZa.DI.SpedFiscal
         V017 = Layout17,
         v017 = Layout17,
         _018 = Layout18,
+    }
+
+    /// <summary>As versões do leiaute pelos nomes que os registros usam (013 vale de 2019, 017 de 2023).</summary>
+    public static class VersaoLayout
+    {
+        public const VersaoLayoutEnum Sped_11 = VersaoLayoutEnum.Layout11;
+        public const VersaoLayoutEnum v100_2019 = VersaoLayoutEnum.Layout13;
+        public const VersaoLayoutEnum VersaoLayout17 = VersaoLayoutEnum.Layout17;
+        public const VersaoLayoutEnum v100_2023 = VersaoLayoutEnum.Layout17;
     }
 }
