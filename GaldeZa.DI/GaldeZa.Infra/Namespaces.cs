@@ -17,6 +17,7 @@ namespace GaldeZa.Infra.FonteDeDadosFiscais.SPEDFiscal.Ciap { }
 namespace GaldeZa.Infra.Helpers { }
 namespace GaldeZa.Infra.Log { }
 namespace GaldeZa.Infra.Log4Net { }
+namespace GaldeZa.Infra.LogSistema { }
 namespace GaldeZa.Infra.PisCofins.Settings.ProvisaoContabilizacao { }
 namespace GaldeZa.Infra.SAP { }
 namespace GaldeZa.Infra.Sbo.Produtos { }

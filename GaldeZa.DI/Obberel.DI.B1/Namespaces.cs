@@ -27,6 +27,7 @@ namespace Obberel.DI.B1.GetBP { }
 namespace Obberel.DI.B1.Helpers { }
 namespace Obberel.DI.B1.Integracao.BancoServicoB1 { }
 namespace Obberel.DI.B1.Itens { }
+namespace Obberel.DI.B1.Itens.FIndicadorDoPerfilPreco { }
 namespace Obberel.DI.B1.Itens.Models { }
 namespace Obberel.DI.B1.Itens.Repositories { }
 namespace Obberel.DI.B1.Itens.Services { }
