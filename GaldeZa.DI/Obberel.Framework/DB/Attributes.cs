@@ -12,12 +12,9 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
-<<<<<<< HEAD
         public string Schema { get; set; }
-=======
 
         /// <summary>A tabela só é lida: a classe não grava nela.</summary>
->>>>>>> spedfiscal
         public bool DenyInsert { get; set; }
     }
 
@@ -31,13 +28,9 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
-<<<<<<< HEAD
-        public bool PrimaryKey { get; set; }
-        public bool Mutable { get; set; }
-=======
 
         /// <summary>A coluna é (parte da) chave da tabela.</summary>
         public bool PrimaryKey { get; set; }
->>>>>>> spedfiscal
+        public bool Mutable { get; set; }
     }
 }
