@@ -7,8 +7,10 @@ global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
 global using GaldeZaStoredProcedure = Obberel.DI.StoredProcedure;
 global using TaxOneTabelaTemporaria = Obberel.DI.TableAdapter;
 global using GaldeZaTabelaTemporaria = Obberel.DI.TableAdapter;
+global using DataObject = Obberel.DI.TableAdapter;
 global using DataConnection = TaxOne.Infra.BancoDeDados.DataConnection;
 global using IDataConnectionFactory = TaxOne.Infra.BancoDeDados.IDataConnectionFactory;
-global using DataObject = Obberel.DI.TableAdapter;
 global using TaxOne.Tipos.Log;
 global using GaldeZa.Ecf.UI;
+// Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
+global using static Obberel.Framework.StringExtensions;

@@ -1,15 +1,24 @@
 namespace GaldeZa.DI.PisCofins.Settings
 {
-    /// <summary>Um lançamento que entra na apuração das contribuições (F100, F120, F130, documentos).</summary>
+    /// <summary>
+    /// O que um registro da EFD Contribuições (F100, F120, M-, ...) entrega à base de apuração do PIS/COFINS.
+    /// </summary>
     public interface IApuracaoContribuicao
     {
-        string Registro { get; }
-        string Cst { get; }
-        string Cfop { get; }
-        int Utilizacao { get; }
         int EntidadeId { get; }
-        int BensGrupoId { get; }
+
+        string Registro { get; }
+
         decimal AliqPis { get; }
+
         decimal AliqCofins { get; }
+
+        string Cst { get; }
+
+        int BensGrupoId { get; }
+
+        string Cfop { get; }
+
+        int Utilizacao { get; }
     }
 }

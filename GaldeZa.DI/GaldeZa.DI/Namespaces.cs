@@ -5,5 +5,4 @@ namespace GaldeZa.DI.Database.Bd { }
 namespace GaldeZa.DI.NotaModelo22 { }
 namespace GaldeZa.DI.Exceptions { }
 namespace GaldeZa.DI.Rotinas { }
-namespace GaldeZa.DI.Settings { }
 namespace GaldeZa.DI.Dimensions { }

@@ -13,6 +13,8 @@ namespace Obberel.Framework.DB
 
         public string Name { get; }
         public string Schema { get; set; }
+
+        /// <summary>A tabela só é lida: a classe não grava nela.</summary>
         public bool DenyInsert { get; set; }
     }
 
@@ -26,6 +28,8 @@ namespace Obberel.Framework.DB
         }
 
         public string Name { get; }
+
+        /// <summary>A coluna é (parte da) chave da tabela.</summary>
         public bool PrimaryKey { get; set; }
         public bool Mutable { get; set; }
     }

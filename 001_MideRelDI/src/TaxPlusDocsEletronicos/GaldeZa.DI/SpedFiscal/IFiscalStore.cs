@@ -243,7 +243,8 @@ namespace GaldeZa.DI.SpedFiscal
     {
         perfilA = 0,
         perfilB = 1,
-        perfilC = 2
+        perfilC = 2,
+        nenhum = 3
     }
 
     public enum RegistroParaConsultaDeDocumentoReferenciadoEnum
@@ -273,5 +274,23 @@ namespace GaldeZa.DI.SpedFiscal
         Layout18 = 18,
         Layout19 = 19,
         Layout20 = 20,
+        V012 = Layout12,
+        Versao13 = Layout13,
+        Versao14 = Layout14,
+        _014 = Layout14,
+        Versao_3_0_14 = Layout14,
+        Versao16 = Layout16,
+        V017 = Layout17,
+        v017 = Layout17,
+        _018 = Layout18,
+    }
+
+    /// <summary>As versões do leiaute pelos nomes que os registros usam (013 vale de 2019, 017 de 2023).</summary>
+    public static class VersaoLayout
+    {
+        public const VersaoLayoutEnum Sped_11 = VersaoLayoutEnum.Layout11;
+        public const VersaoLayoutEnum v100_2019 = VersaoLayoutEnum.Layout13;
+        public const VersaoLayoutEnum VersaoLayout17 = VersaoLayoutEnum.Layout17;
+        public const VersaoLayoutEnum v100_2023 = VersaoLayoutEnum.Layout17;
     }
 }
