@@ -103,6 +103,9 @@ namespace Obberel.DI
 
         public List<TableAdapterField> KeyFields => Collumns.Where(c => c.Key).ToList();
 
+        /// <summary>Campo (coluna) do registro pelo nome.</summary>
+        public TableAdapterField GetTableField(string name) => Collumns[name];
+
         private IEnumerable<TableAdapterField> GetFieldsByReflection()
         {
             var tipos = new List<Type>();
@@ -318,6 +321,14 @@ namespace Obberel.DI
 
     public static class TableAdapterExtensions
     {
+        /// <summary>Marca o estado de cada registro da lista (p. ex. eRemove, para que SaveLines os exclua).</summary>
+        public static void SetState<T>(this IEnumerable<T> records, eState state) where T : TableAdapter
+        {
+            if (records == null) return;
+            foreach (var record in records)
+                record.StateRecord = state;
+        }
+
         /// <summary>Registros do tipo do próprio adaptador que a consulta traz.</summary>
         public static List<T> FillCollection<T>(this T tableAdapter, TableQuery query) where T : TableAdapter, new()
         {

@@ -53,13 +53,18 @@ namespace Obberel.DI
             Scale = scale;
         }
 
-        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false)
+        /// <param name="notNull">a coluna não aceita nulo (também requiredField)</param>
+        /// <param name="DefaultOnCreate">se o valor padrão é gravado na inclusão do registro</param>
+        public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false,
+            bool notNull = false, bool requiredField = false, bool isUnique = false, bool PrimaryKey = false, bool DefaultOnCreate = true)
             : this(name, description, dbType)
         {
             Size = Precision = size;
-            DefaultValue = defaultValue;
-            Key = primaryKey;
+            DefaultValue = DefaultOnCreate ? defaultValue : null;
+            Key = primaryKey || PrimaryKey;
             Identity = autoIncrement;
+            NotNull = notNull || requiredField;
+            Unique = isUnique;
         }
 
         /// <summary>Cópia da definição e do valor de outro campo, sem o registro a que ele pertence.</summary>
@@ -73,6 +78,8 @@ namespace Obberel.DI
             Scale = field.Scale;
             Key = field.Key;
             Identity = field.Identity;
+            NotNull = field.NotNull;
+            Unique = field.Unique;
             DefaultValue = field.DefaultValue;
             FieldType = field.FieldType;
             m_Value = field.m_Value;
@@ -82,9 +89,15 @@ namespace Obberel.DI
             : this(name, null, StringMaxLength)
         { }
 
-        public TableAdapterField(string name, DbType DbType)
+        public TableAdapterField(string name, DbType DbType, int Precision = 0, int Scale = 0)
             : this(name, null, DbType)
-        { }
+        {
+            if (Precision > 0)
+            {
+                this.Precision = Precision;
+                this.Scale = Scale;
+            }
+        }
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -99,6 +112,8 @@ namespace Obberel.DI
         public int Scale { get; set; }
         public bool Key { get; set; }
         public bool Identity { get; set; }
+        public bool NotNull { get; set; }
+        public bool Unique { get; set; }
         public object DefaultValue { get; set; }
         public eFieldType FieldType { get; set; }
         public string TableAlias { get; set; }

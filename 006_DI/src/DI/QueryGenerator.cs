@@ -44,7 +44,8 @@ namespace Obberel.DI
     {
         eResult,
         eValueField,
-        eFunction
+        eFunction,
+        Text = eValueField
     }
 
     public enum eJoinRelationShip
@@ -79,7 +80,7 @@ namespace Obberel.DI
         erNone,
         erAnd,
         erOr,
-        And = erAnd, Or = erOr, OR = erOr
+        And = erAnd, Or = erOr, OR = erOr, Equal = erAnd, relEqual = erAnd
     }
 
     public enum eState
@@ -88,10 +89,10 @@ namespace Obberel.DI
         eAdd,
         eUpdate,
         eRemove,
-        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase,
-        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd,
-        Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate,
-        Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove
+        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase, Old = eDatabase, Salvo = eDatabase, Loaded = eDatabase, Existing = eDatabase, NotChanged = eDatabase, NoChange = eDatabase,
+        New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd, NewRecord = eAdd, srInsert = eAdd, geInsert = eAdd, StateInsert = eAdd, Inserting = eAdd, Created = eAdd,
+        Modified = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate, srUpdate = eUpdate, StateModify = eUpdate, ModifiedState = eUpdate, Altered = eUpdate,
+        Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove, REMOVE = eRemove, Removido = eRemove, simRemove = eRemove, blnRemove = eRemove, dbsDeleted = eRemove, geDelete = eRemove, delete = eRemove, adDelete = eRemove, osDelete = eRemove, ToRemove = eRemove, RemovedState = eRemove, AwaitsDelete = eRemove
     }
 
     public enum eUnionType

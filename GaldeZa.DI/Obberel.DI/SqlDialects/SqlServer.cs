@@ -392,7 +392,7 @@ namespace Obberel.DI.SqlDialects
 
         private string GetColumnDefinition(TableAdapterField field)
         {
-            return SetQuote(field.Name) + " " + GetCreateFieldType(field) + (field.Identity ? " IDENTITY(1,1)" : string.Empty) + (field.Key || field.Identity ? " NOT NULL" : " NULL");
+            return SetQuote(field.Name) + " " + GetCreateFieldType(field) + (field.Identity ? " IDENTITY(1,1)" : string.Empty) + (field.Key || field.Identity || field.NotNull ? " NOT NULL" : " NULL");
         }
 
         private static string GetCreateFieldType(TableAdapterField field)
