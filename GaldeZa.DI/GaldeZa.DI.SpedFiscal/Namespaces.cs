@@ -73,7 +73,6 @@ namespace GaldeZa.DI.SpedFiscal.SpedFiscal1250.Repositories { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1360 { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1400 { }
 namespace GaldeZa.DI.SpedFiscal.SpedFiscal1600 { }
-namespace GaldeZa.DI.SpedFiscal.Registro1601 { }
 namespace GaldeZa.DI.TemporaryTables.Repositories.JsonValue { }
 namespace GaldeZa.DI.TemporaryTables.Services.JsonValue { }
 namespace GaldeZa.DI.TemporaryTables.JsonValues { }
@@ -103,3 +102,13 @@ namespace GaldeZa.Contratos.DI.SpedFiscal { }
 namespace GaldeZa.App.Commons.Sped.Models { }
 namespace SpedEcfFunctions.DsicUpdates { }
 namespace SpedEcfFunctions.SpedFunctions { }
+namespace GaldeZa.DI.Database.Bd { }
+namespace GaldeZa.DI.Collections { }
+namespace GaldeZa.DI.Utility.Extensions { }
+namespace GaldeZa.DI.Utility.DataHelper { }
+namespace GaldeZa.DI.Utility.Repository { }
+namespace GaldeZa.DI.Extension { }
+namespace GaldeZa.DI.Nfce { }
+namespace GaldeZa.DI.DataBaseUpdates { }
+namespace GaldeZa.DI.SpedPisCofins { }
+namespace GaldeZa.DI.Cat15Text.Cat15 { }

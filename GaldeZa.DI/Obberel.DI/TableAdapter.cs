@@ -307,7 +307,7 @@ namespace Obberel.DI
         }
 
         /// <summary>Cria a tabela no banco quando ela não existe.</summary>
-        public void Create()
+        public virtual void Create()
         {
             if (Connection.Instance.ExistsTable(DBName, TableName)) return;
             Execute(SqlDialectFactory.Generator.GetCreateCommand(this));
@@ -321,12 +321,10 @@ namespace Obberel.DI
 
     public static class TableAdapterExtensions
     {
-        /// <summary>Marca o estado de cada registro da lista (p. ex. eRemove, para que SaveLines os exclua).</summary>
-        public static void SetState<T>(this IEnumerable<T> records, eState state) where T : TableAdapter
+        /// <summary>Marca todos os registros da lista com o estado dado (a gravar, a remover, ...).</summary>
+        public static void SetState<T>(this IEnumerable<T> registros, eState estado) where T : TableAdapter
         {
-            if (records == null) return;
-            foreach (var record in records)
-                record.StateRecord = state;
+            foreach (var registro in registros) registro.StateRecord = estado;
         }
 
         /// <summary>Registros do tipo do próprio adaptador que a consulta traz.</summary>
