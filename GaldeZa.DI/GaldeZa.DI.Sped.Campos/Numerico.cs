@@ -19,7 +19,12 @@ namespace GaldeZa.DI.Sped.Campos
             Scale = _escalaInformada ? scale : (short)2;
         }
 
-        public Numerico(string name, short length, short scale, bool isMandatory = false)
+        public Numerico(string name, short length, short scale)
+            : this(name, length, false, false, scale)
+        {
+        }
+
+        public Numerico(string name, short length, short scale, bool isMandatory)
             : this(name, length, isMandatory, false, scale)
         {
         }

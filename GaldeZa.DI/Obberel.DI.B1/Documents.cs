@@ -25,6 +25,8 @@ namespace Obberel.DI.B1.Documents
             public static readonly string SeriesStr = "SeriesStr";
             public static readonly string GroupNum = "GroupNum";
             public static readonly string PeyMethod = "PeyMethod";
+            public static readonly string Model = "Model";
+            public static readonly string CANCELED = "CANCELED";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -40,6 +42,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_SeriesStr = new TableAdapterField(FieldsName.SeriesStr, "Série", 3);
         private readonly TableAdapterField m_GroupNum = new TableAdapterField(FieldsName.GroupNum, "Condição de pagamento", DbType.Int16);
         private readonly TableAdapterField m_PeyMethod = new TableAdapterField(FieldsName.PeyMethod, "Forma de pagamento", 15);
+        private readonly TableAdapterField m_Model = new TableAdapterField(FieldsName.Model, "Modelo da nota", DbType.Int32);
+        private readonly TableAdapterField m_Canceled = new TableAdapterField(FieldsName.CANCELED, "Cancelado", 1);
 
         public Document() : base("OINV", false) { }
 
@@ -107,6 +111,8 @@ namespace Obberel.DI.B1.Documents
             public static readonly string OpenCreQty = "OpenCreQty";
             public static readonly string NumPerMsr = "NumPerMsr";
             public static readonly string UomCode = "UomCode";
+            public static readonly string DocDate = "DocDate";
+            public static readonly string Dscription = "Dscription";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -124,6 +130,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_OpenCreQty = new TableAdapterField(FieldsName.OpenCreQty, "Quantidade em aberto", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_NumPerMsr = new TableAdapterField(FieldsName.NumPerMsr, "Itens por unidade", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_UomCode = new TableAdapterField(FieldsName.UomCode, "Unidade", 20);
+        private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, "Data de lançamento", DbType.DateTime);
+        private readonly TableAdapterField m_Dscription = new TableAdapterField(FieldsName.Dscription, "Descrição do item", 200);
 
         public Line() : base("INV1", false) { }
 

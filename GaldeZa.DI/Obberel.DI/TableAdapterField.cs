@@ -46,6 +46,18 @@ namespace Obberel.DI
             Size = Precision = size;
         }
 
+        /// <summary>Campo decimal com precisão e escala.</summary>
+        public TableAdapterField(string name, string description, int precision, int scale)
+            : this(name, description, DbType.Decimal, precision, scale)
+        { }
+
+        /// <summary>Campo texto com valor padrão.</summary>
+        public TableAdapterField(string name, string description, int size, object defaultValue)
+            : this(name, description, size)
+        {
+            DefaultValue = defaultValue;
+        }
+
         public TableAdapterField(string name, string description, DbType dbType, int size, int scale)
             : this(name, description, dbType)
         {

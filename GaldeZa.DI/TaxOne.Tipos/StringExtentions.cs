@@ -118,6 +118,9 @@ namespace TaxOne.Tipos
 
         public static bool IsNullOrEmpty(this string valor) => string.IsNullOrEmpty(valor);
 
+        /// <summary>Lista nula ou sem itens.</summary>
+        public static bool IsNullOrEmpty<T>(this ICollection<T> lista) => lista == null || lista.Count == 0;
+
         public static bool StringEhNulaOuVazia(this string valor) => string.IsNullOrWhiteSpace(valor);
 
         public static bool IsEmpty(this string valor) => string.IsNullOrWhiteSpace(valor);

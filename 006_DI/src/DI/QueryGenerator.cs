@@ -34,10 +34,10 @@ namespace Obberel.DI
         In = ecIn, IN = ecIn, InList = ecIn, cIn = ecIn, NotIn = ecNotIn, NotInList = ecNotIn, Like = ecLike,
         Between = ecBetween, entre = ecBetween, eBetween = ecBetween, IsNull = ecIsNull, NullQuery = ecIsNull, IsNotNull = ecNotNull, NotIsNull = ecNotNull,
         NotEqual = ecNotEqual, NotEquals = ecNotEqual, Different = ecNotEqual, Diferent = ecNotEqual, DoesNotEqual = ecNotEqual,
-        Greater = ecGraterThan, GreaterThan = ecGraterThan, MajorThan = ecGraterThan, MoreThan = ecGraterThan, More = ecGraterThan, BiggerThen = ecGraterThan, BIGGER = ecGraterThan,
-        GreaterEqual = ecGraterEqual, GreaterOrEqual = ecGraterEqual, GreaterOrEquals = ecGraterEqual, GreatherOrEqual = ecGraterEqual, MoreThanOrEqual = ecGraterEqual, GreaterThanOrEqual = ecGraterEqual, BiggerOrEqual = ecGraterEqual,
-        LessThan = ecLessThan, SmallerThan = ecLessThan, MinorThan = ecLessThan,
-        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual, LessThanEqualTo = ecLessEqual
+        Greater = ecGraterThan, GreaterThan = ecGraterThan, MajorThan = ecGraterThan, MoreThan = ecGraterThan, More = ecGraterThan, BiggerThen = ecGraterThan, BIGGER = ecGraterThan, BIGGER_THAN = ecGraterThan,
+        GreaterEqual = ecGraterEqual, GreaterOrEqual = ecGraterEqual, GreaterOrEquals = ecGraterEqual, GreatherOrEqual = ecGraterEqual, MoreThanOrEqual = ecGraterEqual, GreaterThanOrEqual = ecGraterEqual, BiggerOrEqual = ecGraterEqual, MoreOrEqual = ecGraterEqual, MajorEqual = ecGraterEqual, GreaterEqualThan = ecGraterEqual, BiggerThanOrEqualTo = ecGraterEqual,
+        LessThan = ecLessThan, SmallerThan = ecLessThan, MinorThan = ecLessThan, MinorThen = ecLessThan,
+        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual, LessThanEqualTo = ecLessEqual, LassOrEqual = ecLessEqual, eLesserEqual = ecLessEqual, MinorEqual = ecLessEqual, LowThanOrEqualTo = ecLessEqual, LessEqualThan = ecLessEqual
     }
 
     public enum eFieldType
