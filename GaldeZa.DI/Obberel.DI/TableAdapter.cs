@@ -103,6 +103,9 @@ namespace Obberel.DI
 
         public List<TableAdapterField> KeyFields => Collumns.Where(c => c.Key).ToList();
 
+        /// <summary>Campo (coluna) do registro pelo nome.</summary>
+        public TableAdapterField GetTableField(string name) => Collumns[name];
+
         private IEnumerable<TableAdapterField> GetFieldsByReflection()
         {
             var tipos = new List<Type>();
