@@ -32,7 +32,5 @@ namespace TaxOne.Tipos
         public static DateTime FirstDayOfMonth(this DateTime data) => new DateTime(data.Year, data.Month, 1);
 
         public static DateTime LastDayOfMonth(this DateTime data) => FirstDayOfMonth(data).AddMonths(1).AddDays(-1);
-
-        public static DateTime LastDayOfYear(this DateTime data) => new DateTime(data.Year, 12, 31);
     }
 }

@@ -127,8 +127,6 @@ namespace TaxOne.Tipos
 
         public static bool IsEmpty<T>(this IEnumerable<T> itens) => itens == null || !itens.Any();
 
-        public static bool IsNullOrEmpty<T>(this ICollection<T> itens) => itens == null || itens.Count == 0;
-
         /// <summary>Nulo, texto vazio ou zero, número zero, ou lista sem itens.</summary>
         public static bool IsZeroOrNull(this object valor)
         {
