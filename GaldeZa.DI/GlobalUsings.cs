@@ -14,3 +14,4 @@ global using TaxOne.Tipos.Log;
 global using GaldeZa.Ecf.UI;
 // Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
 global using static Obberel.Framework.StringExtensions;
+global using DBGaldeZa = GaldeZa.DI.DBTaxOne;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Specialized;
 using System.Configuration;
 using System.Windows.Forms;
+using GaldeZa.DI;
 using GaldeZa.DI.Helpers;
 using GaldeZa.Ecf.UI;
 using Obberel.DI;
@@ -60,6 +61,7 @@ namespace GaldeZa.UI
                 };
                 AppExtentions.Kernel = null;
                 Connection.Instance.ExistsTable(cfg.DataBase, DataBaseAdapter.VersionTableName);
+                DBTaxOne.Instance.UpdateDataBase();
                 return null;
             }
             catch (Exception ex)

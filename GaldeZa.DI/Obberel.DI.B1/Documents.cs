@@ -27,6 +27,8 @@ namespace Obberel.DI.B1.Documents
             public static readonly string PeyMethod = "PeyMethod";
             public static readonly string Model = "Model";
             public static readonly string CANCELED = "CANCELED";
+            public static readonly string SeqCode = "SeqCode";
+            public static readonly string SubStr = "SubStr";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -44,6 +46,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_PeyMethod = new TableAdapterField(FieldsName.PeyMethod, "Forma de pagamento", 15);
         private readonly TableAdapterField m_Model = new TableAdapterField(FieldsName.Model, "Modelo da nota", DbType.Int32);
         private readonly TableAdapterField m_Canceled = new TableAdapterField(FieldsName.CANCELED, "Cancelado", 1);
+        private readonly TableAdapterField m_SeqCode = new TableAdapterField(FieldsName.SeqCode, "Sequência", DbType.Int32);
+        private readonly TableAdapterField m_SubStr = new TableAdapterField(FieldsName.SubStr, "Subsérie", 3);
 
         public Document() : base("OINV", false) { }
 
@@ -65,6 +69,9 @@ namespace Obberel.DI.B1.Documents
         public string SeriesStr => m_SeriesStr.GetString();
         public int GroupNum => m_GroupNum.GetInt32();
         public string PeyMethod => m_PeyMethod.GetString();
+        public int Model => m_Model.GetInt32();
+        public int SeqCode => m_SeqCode.GetInt32();
+        public string SubStr => m_SubStr.GetString();
 
         public List<Line> Lines { get; private set; } = new List<Line>();
 
@@ -143,6 +150,7 @@ namespace Obberel.DI.B1.Documents
         public int DocEntry => m_DocEntry.GetInt32();
         public int LineNum => m_LineNum.GetInt32();
         public string ItemCode => m_ItemCode.GetString();
+        public string Dscription => m_Dscription.GetString();
         public decimal Quantity => m_Quantity.GetDecimal();
         public decimal Price => m_Price.GetDecimal();
         public decimal LineTotal => m_LineTotal.GetDecimal();

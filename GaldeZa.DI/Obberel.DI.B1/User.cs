@@ -11,12 +11,14 @@ namespace Obberel.DI.B1.Users
             public static readonly string InternalK = "INTERNAL_K";
             public static readonly string UserId = "USERID";
             public static readonly string UserName = "U_NAME";
+            public static readonly string SuperUser = "SUPERUSER";
         }
 
         private readonly TableAdapterField m_UserCode = new TableAdapterField(FieldsName.UserCode, "Código", 25) { Key = true };
         private readonly TableAdapterField m_InternalK = new TableAdapterField(FieldsName.InternalK, "Código interno", DbType.Int32);
         private readonly TableAdapterField m_UserId = new TableAdapterField(FieldsName.UserId, "Id", DbType.Int32);
         private readonly TableAdapterField m_UserName = new TableAdapterField(FieldsName.UserName, "Nome", 155);
+        private readonly TableAdapterField m_SuperUser = new TableAdapterField(FieldsName.SuperUser, "Superusuário", 1);
 
         public User() : base("OUSR", false) { }
 
@@ -36,5 +38,7 @@ namespace Obberel.DI.B1.Users
         public int USERID => m_UserId.GetInt32();
 
         public string UserName => m_UserName.GetString();
+
+        public eYesNo SUPERUSER => YesNoClass.ToYesNo(m_SuperUser.GetString());
     }
 }

@@ -34,7 +34,7 @@ namespace Obberel.DI
 
         public Assembly Assembly { get; set; }
 
-        public DataTable Result { get; private set; }
+        public DataTable Result { get; protected set; }
 
         public virtual bool Execute(bool withResult = true)
         {
