@@ -19,6 +19,8 @@ namespace GaldeZa.DI.Nfse
             public static readonly string ConsiderarAbnt5891 = nameof(SettingEntityEnv.ConsiderarAbnt5891);
             public static readonly string AjustarDpiNoPdf = nameof(SettingEntityEnv.AjustarDpiNoPdf);
             public static readonly string AlqIssSimplesNacional = nameof(SettingEntityEnv.AlqIssSimplesNacional);
+            public static readonly string SaveNumDfe = nameof(SettingEntityEnv.SaveNumDfe);
+            public static readonly string VisualizarImpNfseViaLink = nameof(SettingEntityEnv.VisualizarImpNfseViaLink);
         }
 
         public struct FieldsDescription
@@ -29,6 +31,8 @@ namespace GaldeZa.DI.Nfse
             public static readonly string ConsiderarAbnt5891 = "Considerar a ABNT NBR 5891 no arredondamento";
             public static readonly string AjustarDpiNoPdf = "Ajustar o DPI no PDF";
             public static readonly string AlqIssSimplesNacional = "Alíquota do ISS do Simples Nacional";
+            public static readonly string SaveNumDfe = "Salvar Número Fiscal Eletrônico";
+            public static readonly string VisualizarImpNfseViaLink = "Visualizar a impressão da NFS-e pelo link";
         }
 
         private readonly TableAdapterField m_EntityId = new TableAdapterField(FieldsName.EntityId, FieldsDescription.EntityId, DbType.Int32) { Key = true };
@@ -37,6 +41,9 @@ namespace GaldeZa.DI.Nfse
         private readonly TableAdapterField m_ConsiderarAbnt5891 = new TableAdapterField(FieldsName.ConsiderarAbnt5891, FieldsDescription.ConsiderarAbnt5891, DbType.Boolean);
         private readonly TableAdapterField m_AjustarDpiNoPdf = new TableAdapterField(FieldsName.AjustarDpiNoPdf, FieldsDescription.AjustarDpiNoPdf, DbType.Boolean);
         private readonly TableAdapterField m_AlqIssSimplesNacional = new TableAdapterField(FieldsName.AlqIssSimplesNacional, FieldsDescription.AlqIssSimplesNacional, DbType.Decimal, 19, 6);
+
+        private readonly TableAdapterField m_SaveNumDfe = new TableAdapterField(FieldsName.SaveNumDfe, FieldsDescription.SaveNumDfe, DbType.Boolean);
+        private readonly TableAdapterField m_VisualizarImpNfseViaLink = new TableAdapterField(FieldsName.VisualizarImpNfseViaLink, FieldsDescription.VisualizarImpNfseViaLink, DbType.Boolean);
 
         public SettingEntityEnv() : base(Definition.TableName, false)
         {
@@ -76,6 +83,18 @@ namespace GaldeZa.DI.Nfse
         {
             get { return m_AlqIssSimplesNacional.GetDecimal(); }
             set { m_AlqIssSimplesNacional.Value = value; }
+        }
+
+        public bool SaveNumDfe
+        {
+            get { return m_SaveNumDfe.GetBoolean(); }
+            set { m_SaveNumDfe.Value = value; }
+        }
+
+        public bool VisualizarImpNfseViaLink
+        {
+            get { return m_VisualizarImpNfseViaLink.GetBoolean(); }
+            set { m_VisualizarImpNfseViaLink.Value = value; }
         }
     }
 }
