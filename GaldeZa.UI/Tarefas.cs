@@ -29,6 +29,8 @@ namespace GaldeZa.UI
     /// <summary>As tarefas que a janela principal lista.</summary>
     public static class Tarefas
     {
-        public static readonly List<Tarefa> Todas = new List<Tarefa>();
+        public static readonly List<Tarefa> Todas = new List<Tarefa>
+        {
+        };
     }
 }
