@@ -112,3 +112,8 @@ namespace GaldeZa.DI.Nfce { }
 namespace GaldeZa.DI.DataBaseUpdates { }
 namespace GaldeZa.DI.SpedPisCofins { }
 namespace GaldeZa.DI.Cat15Text.Cat15 { }
+namespace XMLValidator { }
+namespace GaldeZa.DI.EstoqueNexsys.Extentions { }
+namespace GaldeZa.DI.Sped.Enums { }
+namespace GaldeZa.DI.Sped.Model { }
+namespace GaldeZa.DI.Sped.Repositories.Interfaces { }

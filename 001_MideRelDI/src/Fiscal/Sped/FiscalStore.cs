@@ -113,7 +113,7 @@ namespace GaldeZa.DI.SpedFiscal
             var movimentos = Movimentos.SomenteModelos(ModelosFiscaisObservacaoFiscal)
                 .SomenteNaoCancelados()
                 .SomenteComObservacoesLancamentoFiscal()
-                .SomenteSemModelos(RegistroD100.ModelosRegistroD100);
+                .SomenteSemModelos(BlocoD.RegistroD100.ModelosRegistroD100);
             
             LogMemory($"AdicionarInformacoesLancamentoFiscalAPartirDeMovimentos: Filtro inicial de movimentos concluído.");
             

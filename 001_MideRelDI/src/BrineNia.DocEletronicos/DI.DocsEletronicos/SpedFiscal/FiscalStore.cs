@@ -20,7 +20,7 @@ namespace GaldeZa.DI.SpedFiscal
 			LogMemory("AdicionarInformacoesLancamentoFiscalAPartirDoBlocoD: Iniciando.");
 			LogMemory($"AdicionarInformacoesLancamentoFiscalAPartirDoBlocoD: Analisando {Movimentos.Count} movimentos.");
 			var grupoObservacao = Movimentos
-				.SomenteModelos(EFDContribuicoes.BlocoD.RegistroD100.ModelosRegistroD100)
+				.SomenteModelos(BlocoD.RegistroD100.ModelosRegistroD100)
 				.SomenteNaoCancelados()
 				.SomenteComObservacoesLancamentoFiscal()
 				.GroupBy(m => m.ObservacaoLancamentoFiscal)
