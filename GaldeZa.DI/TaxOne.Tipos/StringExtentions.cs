@@ -96,6 +96,9 @@ namespace TaxOne.Tipos
         public static string GetLast(this string valor, int tamanho) => MaxLengthRight(valor, tamanho);
 
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
+        /// <summary>Os primeiros <paramref name="tamanho"/> caracteres (o texto inteiro quando menor; vazio quando nulo).</summary>
+        public static string SubstringObterDoInicioAte(this string valor, int tamanho) => valor.SubstringOrEmpty(0, tamanho);
+
         public static string SubstringOrEmpty(this string valor, int inicio, int tamanho)
         {
             if (valor == null || inicio >= valor.Length)

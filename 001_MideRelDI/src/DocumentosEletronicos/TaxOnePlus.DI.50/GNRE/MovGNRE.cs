@@ -138,7 +138,7 @@ namespace GaldeZa.DI.GNRE
         {
             base.OnBeforeAdd += new TableAdapterEventHandler(MovGNRE_OnBeforeAdd);
             base.OnBeforeUpdate += new TableAdapterEventHandler(MovGNRE_OnBeforeUpdate);
-            Tipo = To<int>(eGNREType.eGnre).To<string>();
+            Tipo = eGNREType.eGnre.To<int>().To<string>();
         }
         
         private void MovGNRE_OnBeforeUpdate(object Sender, TableAdapterEventArgs e)
@@ -388,7 +388,7 @@ namespace GaldeZa.DI.GNRE
             {
                 throw new Exception("O campo [Periodo de Apuração] não pode ficar em branco");
             }          
-            if (string.IsNullOrEmpty(this.NumeroGNRE) && this.Tipo != To<int>(eGNREType.eGnre).ToString())
+            if (string.IsNullOrEmpty(this.NumeroGNRE) && this.Tipo != eGNREType.eGnre.To<int>().ToString())
             {
                 throw new Exception("Se não for informado valor no campo Numero, obrigatoriamente, o campo Numero Autenticação deve ser informado.");
             }
