@@ -96,8 +96,12 @@ namespace TaxOne.Tipos
         public static string GetLast(this string valor, int tamanho) => MaxLengthRight(valor, tamanho);
 
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
-        /// <summary>Os primeiros <paramref name="tamanho"/> caracteres (o texto inteiro quando menor; vazio quando nulo).</summary>
-        public static string SubstringObterDoInicioAte(this string valor, int tamanho) => valor.SubstringOrEmpty(0, tamanho);
+        /// <summary>O texto em partes de até <paramref name="tamanho"/> caracteres, na ordem (nenhuma quando vazio).</summary>
+        public static IEnumerable<string> SplitBySize(this string valor, int tamanho)
+        {
+            for (var inicio = 0; inicio < (valor ?? string.Empty).Length; inicio += tamanho)
+                yield return valor.SubstringOrEmpty(inicio, tamanho);
+        }
 
         public static string SubstringOrEmpty(this string valor, int inicio, int tamanho)
         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Obberel.DI;
-using Obberel.DI.SqlDialects;
 
 namespace GaldeZa.Dominio.Sbo
 {
@@ -23,15 +22,6 @@ namespace GaldeZa.Dominio.Sbo
         public static string Data(DateTime data)
         {
             return "'" + data.ToString(Connection.Instance.IsHana ? "yyyy-MM-dd" : "yyyyMMdd") + "'";
-        }
-
-        /// <summary>Código para descrição de todas as linhas de uma tabela da empresa (OITM, OCRD, OWHS), o código sem repetir.</summary>
-        public static Dictionary<string, string> Mapeamento(string companyDb, string tabela, string codigo, string descricao)
-        {
-            var mapeamento = new Dictionary<string, string>();
-            Connection.Instance.Query($"SELECT {codigo.Quote()}, {descricao.Quote()} FROM {companyDb.TblFullName(tabela)}",
-                reader => mapeamento[Convert.ToString(reader[0])] = Convert.ToString(reader[1]));
-            return mapeamento;
         }
     }
 }

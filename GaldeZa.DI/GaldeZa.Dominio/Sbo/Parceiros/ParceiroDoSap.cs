@@ -28,9 +28,6 @@ namespace GaldeZa.Dominio.Sbo.Parceiros
     public interface ITodosOsParceirosDoSap
     {
         ParceiroDoSap ObterComCampoDeUsuario(IEmpresaDoSap empresa, string cardCode, params string[] camposDeUsuario);
-
-        /// <summary>Código do parceiro (CardCode) para o nome (CardName), de todos os parceiros da empresa.</summary>
-        System.Collections.Generic.Dictionary<string, string> ObterMapeamentoParceiros(string companyDb);
     }
 
     public interface IServicoDeParceirosDoSap

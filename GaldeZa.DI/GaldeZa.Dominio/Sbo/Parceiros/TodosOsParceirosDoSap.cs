@@ -18,9 +18,6 @@ namespace GaldeZa.Dominio.Sbo.Parceiros
             return Connection.Instance.Query(Consulta(empresa, cardCode, camposDeUsuario), reader => Ler(reader, camposDeUsuario)).FirstOrDefault();
         }
 
-        public System.Collections.Generic.Dictionary<string, string> ObterMapeamentoParceiros(string companyDb) =>
-            LiteraisSql.Mapeamento(companyDb, "OCRD", "CardCode", "CardName");
-
         public static string Consulta(IEmpresaDoSap empresa, string cardCode, params string[] camposDeUsuario)
         {
             var colunas = new[] { "CardCode", "CardName", "CardType", "DebPayAcct" }.Select(c => "T0." + c.Quote())

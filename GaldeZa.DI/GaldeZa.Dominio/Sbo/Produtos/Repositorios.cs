@@ -10,9 +10,6 @@ namespace GaldeZa.Dominio.Sbo.Produtos
         IEnumerable<ProdutoDoSap> ObterPor(IEmpresaDoSap empresa, string[] itemCodes);
 
         ProdutoDoSap ObterComCampoDeUsuario(IEmpresaDoSap empresa, string itemCode, params string[] camposDeUsuario);
-
-        /// <summary>Código do item (ItemCode) para a descrição (ItemName), de todos os itens da empresa.</summary>
-        Dictionary<string, string> ObterMapeamentoItens(string companyDb);
     }
 
     public interface ITodosOsProdutosDeEstruturaDoSap

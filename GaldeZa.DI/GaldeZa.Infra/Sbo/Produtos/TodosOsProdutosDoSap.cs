@@ -33,8 +33,6 @@ namespace GaldeZa.Infra.Sbo.Produtos
             return Connection.Instance.Query(Consulta(empresa, new[] { itemCode }, camposDeUsuario), reader => Ler(reader, camposDeUsuario)).FirstOrDefault();
         }
 
-        public Dictionary<string, string> ObterMapeamentoItens(string companyDb) => LiteraisSql.Mapeamento(companyDb, "OITM", "ItemCode", "ItemName");
-
         /// <summary>Os itens dos códigos dados (cada código uma vez), com os campos de usuário pedidos.</summary>
         public static string Consulta(IEmpresaDoSap empresa, IEnumerable<string> itemCodes, params string[] camposDeUsuario)
         {
