@@ -33,6 +33,9 @@ namespace GaldeZa.DI.Sped.Extentions
         public static IEnumerable<Movimento> SomenteEstabelecimento(this IEnumerable<Movimento> movimentos, int estabelecimento) =>
             movimentos.Where(c => c.Entidade == estabelecimento);
 
+        public static IEnumerable<Movimento> SomenteEstabelecimento(this IEnumerable<Movimento> movimentos, Models.Estabelecimento estabelecimento) =>
+            movimentos.SomenteEstabelecimento(estabelecimento.Codigo);
+
         public static IEnumerable<Movimento> SomenteComDI(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.ObterDIsDoMovimento().Any());
 
         /// <summary>As DIs da linha: as lidas dos importers (DIsLinha) e as do campo NumeroDI, que pode trazer várias separadas.</summary>

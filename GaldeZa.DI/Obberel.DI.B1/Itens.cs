@@ -72,3 +72,30 @@ namespace Obberel.DI.B1.Itens
         public string Descr => m_Descr.GetString();
     }
 }
+
+namespace Obberel.DI.B1.Itens
+{
+    /// <summary>Preço do item numa lista de preços do SAP Business One (tabela ITM1), pela chave item e lista.</summary>
+    public class ItemPrice : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string ItemCode = "ItemCode";
+            public static readonly string PriceList = "PriceList";
+            public static readonly string Price = "Price";
+        }
+
+        private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Item", 50) { Key = true };
+        private readonly TableAdapterField m_PriceList = new TableAdapterField(FieldsName.PriceList, "Lista de preços", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_Price = new TableAdapterField(FieldsName.Price, "Preço", DbType.Decimal, 19, 6);
+
+        public ItemPrice() : base("ITM1", false) { }
+
+        public ItemPrice(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public decimal Price => m_Price.GetDecimal();
+    }
+}

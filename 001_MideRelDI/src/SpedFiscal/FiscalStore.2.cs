@@ -31,7 +31,7 @@ namespace GaldeZa.DI.SpedFiscal
 
             if ((this.BlocoB) && (this.Estabelecimento.EmpresaNaoContribuinteICMS))
             {
-                this.Movimentos.RemoveAll(i => this.ItensServico.Any(f => f.Codigo == i.Item) == false || this.ModelosBlocoB.Contains(i.Model) == false);
+                this.Movimentos.RemoveAll(i => this.ItensServico.Any(f => f.Codigo == i.Item) == false || ModelosBlocoB.Contains(i.Model) == false);
 
                 itens = new List<Item>();
             }
@@ -55,7 +55,7 @@ namespace GaldeZa.DI.SpedFiscal
                 var UfEstabelecimento = this.Estabelecimento.UF;
 
                 var movimento1400Saidas = this.Movimentos
-                                              .SomenteModelos(this.ObterMovimento1400)
+                                              .SomenteModelos(ObterMovimento1400)
                                               .SomenteSaidasInternas()
                                               .Where(c =>
                                                         c.Estado == UfEstabelecimento &&
@@ -68,7 +68,7 @@ namespace GaldeZa.DI.SpedFiscal
                                               .ToArray();
 
                 var movimento1400Transporte = this.Movimentos
-                                                  .SomenteModelos(this.ObterMovimento1400Transporte)
+                                                  .SomenteModelos(ObterMovimento1400Transporte)
                                                   .Where(c =>
                                                              c.UFOrigemIbge == UfEstabelecimento &&
                                                              (short)c.IndicadorEmitente == 0 &&

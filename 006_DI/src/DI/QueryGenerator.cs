@@ -37,7 +37,8 @@ namespace Obberel.DI
         Greater = ecGraterThan, GreaterThan = ecGraterThan, MajorThan = ecGraterThan, MoreThan = ecGraterThan, More = ecGraterThan, BiggerThen = ecGraterThan, BIGGER = ecGraterThan, BIGGER_THAN = ecGraterThan,
         GreaterEqual = ecGraterEqual, GreaterOrEqual = ecGraterEqual, GreaterOrEquals = ecGraterEqual, GreatherOrEqual = ecGraterEqual, MoreThanOrEqual = ecGraterEqual, GreaterThanOrEqual = ecGraterEqual, BiggerOrEqual = ecGraterEqual, MoreOrEqual = ecGraterEqual, MajorEqual = ecGraterEqual, GreaterEqualThan = ecGraterEqual, BiggerThanOrEqualTo = ecGraterEqual,
         LessThan = ecLessThan, SmallerThan = ecLessThan, MinorThan = ecLessThan, MinorThen = ecLessThan,
-        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual, LessThanEqualTo = ecLessEqual, LassOrEqual = ecLessEqual, eLesserEqual = ecLessEqual, MinorEqual = ecLessEqual, LowThanOrEqualTo = ecLessEqual, LessEqualThan = ecLessEqual
+        LessEqual = ecLessEqual, LessOrEqual = ecLessEqual, LessOrEquals = ecLessEqual, LessThanOrEqual = ecLessEqual, SmallerOrEqual = ecLessEqual, LessThanEqualTo = ecLessEqual, LassOrEqual = ecLessEqual, eLesserEqual = ecLessEqual, MinorEqual = ecLessEqual, LowThanOrEqualTo = ecLessEqual, LessEqualThan = ecLessEqual,
+        BetweenStrict = ecBetween, BetweenWithoutParam = ecGraterEqual, BetweenWithoutParamX = ecLessEqual
     }
 
     public enum eFieldType
@@ -92,7 +93,8 @@ namespace Obberel.DI
         Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Existing = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase, Old = eDatabase, Salvo = eDatabase, Loaded = eDatabase, NotChanged = eDatabase, NoChange = eDatabase, INITIAL = eDatabase, browser = eDatabase, Notmal = eDatabase, seStateOld = eDatabase, none = eDatabase, StateNone = eDatabase, Nothing = eDatabase, Unknown = eDatabase,
         New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd, NewRecord = eAdd, srInsert = eAdd, geInsert = eAdd, StateInsert = eAdd, Inserting = eAdd, Created = eAdd, FormCreatedState = eAdd, Active = eAdd,
         Modified = eUpdate, Altered = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate, srUpdate = eUpdate, StateModify = eUpdate, ModifiedState = eUpdate, InEdition = eUpdate,
-        Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove, REMOVE = eRemove, Removido = eRemove, simRemove = eRemove, blnRemove = eRemove, dbsDeleted = eRemove, geDelete = eRemove, delete = eRemove, adDelete = eRemove, osDelete = eRemove, ToRemove = eRemove, RemovedState = eRemove, AwaitsDelete = eRemove
+        Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove, REMOVE = eRemove, Removido = eRemove, simRemove = eRemove, blnRemove = eRemove, dbsDeleted = eRemove, geDelete = eRemove, delete = eRemove, adDelete = eRemove, osDelete = eRemove, ToRemove = eRemove, RemovedState = eRemove, AwaitsDelete = eRemove,
+        Perhaps = eDatabase
     }
 
     public enum eUnionType

@@ -61,7 +61,7 @@ namespace GaldeZa.DI.SpedFiscal
             var movimentoAjusteSubApuracao = from ajm in AjusteDaApuracaoMov
                                              join i in Impostos
                                              on ajm.Imposto equals i.ID
-                                             where i.Tipo == (int)ImpostosEnum.Subapuracao
+                                             where i.Tipo == (int)ImpostoTipoEnum.CodigoImpostosIcmsSubApuracao
                                              select new AjusteApuracaoMovimento()
                                              {
                                                  Entidade = ajm.Entidade,
@@ -201,8 +201,8 @@ namespace GaldeZa.DI.SpedFiscal
 
             var categoriaImposto = new Int32[]
             {
-                (int)ImpostosEnum.ICMS,
-                (int)ImpostosEnum.ICMS_ST
+                (int)ImpostoTipoEnum.CodigoImpostoIcms,
+                (int)ImpostoTipoEnum.CodigoImpostoIcmsSt
             };
 
             var ajustesApuracaoFiscal = from ajm in AjusteDaApuracaoMov

@@ -40,7 +40,7 @@ namespace GaldeZa.DI.SpedFiscal
                                                 .GroupBy(c => c.CodAjusteId.ToString())
                                                 .Select(c => c.Key);
             var result = AjusteDaApuracaoMov.SelectMany(ajm => Impostos, (ajm, i) => { return new { ajm, i }; })
-                           .SelectMany(a => AjusteDaApuracao, (a, aj) => new { a, aj })
+                           .SelectMany(a => AjusteDaApuracao, (a, aj) => new { a.ajm, a.i, aj })
                            .SelectMany(a => AjusteApuracaoUfs, (a, ajUf) => new { a, ajUf })
                            .Where(a =>
                            {
@@ -71,7 +71,7 @@ namespace GaldeZa.DI.SpedFiscal
                                                 .GroupBy(c => c.CodAjusteId)
                                                 .Select(c => c.Key.ToString());
             var result = AjusteDaApuracaoMov.SelectMany(ajm => Impostos, (ajm, i) => { return new { ajm, i }; })
-                           .SelectMany(a => AjusteDaApuracao, (a, aj) => new { a, aj })
+                           .SelectMany(a => AjusteDaApuracao, (a, aj) => new { a.ajm, a.i, aj })
                            .SelectMany(a => AjusteApuracaoUfs, (a, ajUf) => new { a, ajUf })
                            .Where(a =>
                            {

@@ -128,6 +128,13 @@ namespace GaldeZa.DI.Impostos
         public List<ImpostoRecolhimento> ImpostoRecolhimentos { get; set; }
         public List<ConfiguracaoProvisionamentoImposto> ConfiguracoesProvisionamentosImpostos { get; set; }
 
+        /// <summary>Os valores de Tipo (ImpostoTipoEnum) pelos nomes dos ajustes de SP: o ICMS das saídas e os ajustes do débito (ICMS-ST).</summary>
+        public struct TipoEnum
+        {
+            public const int Saida = (int)ImpostoTipoEnum.CodigoImpostoIcms;
+            public const int AjustesDoDebito = (int)ImpostoTipoEnum.CodigoImpostoIcmsSt;
+        }
+
         public struct FieldsName
         {
             public static readonly string ID = "ID";

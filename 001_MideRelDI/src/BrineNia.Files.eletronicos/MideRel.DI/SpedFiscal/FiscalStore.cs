@@ -191,14 +191,14 @@ namespace GaldeZa.DI.SpedFiscal
 
             var movajustesiss = AjusteDaApuracaoMov
                 .Join(Impostos, 
-                    (x => x.CodigoImposto), 
-                    (i => i.ImpostosId),
+                    (x => x.Imposto), 
+                    (i => i.ID),
                     (xx, i) => new { xx, i })
                 .Join(AjusteDaApuracao,
-                    (xxi => xxi.xx.AjustesId),
-                    (a => a.Id),
+                    (xxi => xxi.xx.AjusteApuracao),
+                    (a => a.ID),
                     (xxi, a) => new { xxi, a })
-                .Where(x => x.xxi.xx.TipoImposto == TipoClassificacaoImposto.IPITributado && grupoDeducoes.Equals(x.a.TipoAjuste1050))
+                .Where(x => x.xxi.xx.TipoImposto == (int)TipoImpostoEnum.Iss && grupoDeducoes.Equals(x.a.Grupo))
                 .GroupBy(g => g.xxi.xx.Complemento, g => g.xxi.xx).Select(c => new { Complemento = c.Key })
                 .ToList();
 

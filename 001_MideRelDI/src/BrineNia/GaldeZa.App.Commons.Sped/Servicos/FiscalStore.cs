@@ -217,7 +217,7 @@ namespace GaldeZa.DI.SpedFiscal
                 var movimentosImpostoAgrupado = AjusteDaApuracaoMov
                     .Where(nci =>
                         nci.Complemento == movajustedoc.Complemento
-                        && nci.TipoAjuste == AtribuicaoAjusteApuracao.OUTROS_VALORES.ToString());
+                        && nci.TipoAjuste == (int)AtribuicaoAjusteApuracao.OUTROS_VALORES);
 
                 foreach (var groupedMov in movimentosImpostoAgrupado)
                 {

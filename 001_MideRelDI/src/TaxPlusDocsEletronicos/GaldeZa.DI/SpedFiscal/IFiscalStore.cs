@@ -35,6 +35,7 @@ namespace GaldeZa.DI.SpedFiscal
     public enum AtividadeSpedFiscalEnum
     {
         IndustrialEquiparadoIndustrial = 0,
+        IndustriaOrEquiparavel = IndustrialEquiparadoIndustrial,
         Outros = 1
     }
 

@@ -353,14 +353,14 @@ namespace GaldeZa.DI.SpedFiscal
                 
                 var Repositorio = new DocumentosReferenciadosDoSapRepositorio();
                 var parametros = new ParametrosConsultaDocumentosReferenciados(
-                    listaDeMovimentos: Movimentos.SomenteModelos(ConstantesSPEDFiscal.ModelosBlocoC)
+                    movimentos: Movimentos.SomenteModelos(ConstantesSPEDFiscal.ModelosBlocoC)
                         .SomenteNaoCancelados()
                         .SomenteComObservacoesComplementar()
                         .ToList(),
                     entidade: this.Entidade,
-                    dataInicio: DataInicio,
+                    dataInicial: DataInicio,
                     dataFinal: DataFinal,
-                    registroParaConsultaDeDocumentoReferenciadoEnum: RegistroParaConsultaDeDocumentoReferenciadoEnum.C116);
+                    registro: RegistroParaConsultaDeDocumentoReferenciadoEnum.C116);
 
                 CuponsFiscaisEletronicosReferenciados =
                     Repositorio.ObterCuponsFiscaisEletronicosReferenciados(parametros);

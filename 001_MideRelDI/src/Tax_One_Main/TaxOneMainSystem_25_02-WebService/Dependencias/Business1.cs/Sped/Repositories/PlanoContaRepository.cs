@@ -13,7 +13,7 @@ namespace GaldeZa.DI.Sped.Repositories
     {
         public List<PlanoConta> GetAll(int estabelecimentoId)
         {
-            var config = DBTaxOne.GetByKey<Entidades.Entidade>(estabelecimentoId, "Entidade");
+            var config = DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(estabelecimentoId, "Entidade");
             
             return Query(GetQuery(config.CompanyDb, config.ConsiderarCodigosPlanoDeContasSegmentadosECFECD), GetPlanoConta).ToList();
         }
@@ -177,7 +177,7 @@ namespace GaldeZa.DI.Sped.Repositories
         }
         public Dictionary<string, string> ObterDeParaContaSegmentada(int estabelecimentoId)
         {
-            var config = DBTaxOne.GetByKey<Entidades.Entidade>(estabelecimentoId, "Entidade");
+            var config = DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(estabelecimentoId, "Entidade");
             if (!config.ConsiderarCodigosPlanoDeContasSegmentadosECFECD)
             {
                 return new Dictionary<string, string>();

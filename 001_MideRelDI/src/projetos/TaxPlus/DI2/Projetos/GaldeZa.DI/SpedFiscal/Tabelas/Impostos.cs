@@ -61,7 +61,9 @@ namespace GaldeZa.DI.Impostos
     {
         None = 0,
         Icms = 1,
+        ICMS = Icms,
         IcmsSt = 2,
+        ICMSST = IcmsSt,
         Pis = 3,
         PisSt = 4,
         Cofins = 5,
