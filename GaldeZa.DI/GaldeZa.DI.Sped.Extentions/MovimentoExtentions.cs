@@ -9,6 +9,10 @@ namespace GaldeZa.DI.Sped.Extentions
     /// </summary>
     public static class MovimentoExtentions
     {
+        /// <summary>Código de ajuste de SP com mais de oito posições (tabela 5.3): o da CAT 66, que leva o CFOP na descrição.</summary>
+        public static bool EhAjusteCat66SP(this string codigoAjusteSefaz) =>
+            codigoAjusteSefaz != null && codigoAjusteSefaz.Length > 8 && codigoAjusteSefaz.StartsWith("SP");
+
         public static IEnumerable<Movimento> SomenteEntradas(this IEnumerable<Movimento> movimentos) =>
             movimentos.Where(c => c.IndicadorOperacao == IndicadorOperacaoEnum.Entrada);
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Obberel.DI;
+using GaldeZa.DI.ImpressoraFiscal;
 
 namespace GaldeZa.DI.Sped.Extentions
 {
@@ -37,6 +38,31 @@ namespace GaldeZa.DI.Sped.Extentions
             movimentos.SomenteEstabelecimento(estabelecimento.Codigo);
 
         public static IEnumerable<Movimento> SomenteComDI(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.ObterDIsDoMovimento().Any());
+
+        public static bool PossuiDI(this Movimento movimento) => movimento.ObterDIsDoMovimento().Any();
+
+        public static IEnumerable<Movimento> SomenteFinalidades(this IEnumerable<Movimento> movimentos, params string[] finalidades) =>
+            movimentos.Where(c => finalidades.Contains(c.FinalidadeDoc));
+
+        /// <summary>Os não cancelados e também os de situação cancelada (02, 03), que o C100 informa sem valores.</summary>
+        public static IEnumerable<Movimento> SomenteNaoCanceladosMenosOComSituacaoCancelada(this IEnumerable<Movimento> movimentos) =>
+            movimentos.Where(c => !c.IsCancelado || c.Situacao == "02" || c.Situacao == "03");
+
+        /// <summary>Do leiaute 017 em diante os documentos denegados (04) e as numerações inutilizadas (05) não são informados.</summary>
+        public static IEnumerable<Movimento> SomenteMovimentosValidosAPartirDoLayout(this IEnumerable<Movimento> movimentos, Enum versaoLayout) =>
+            Convert.ToInt32(versaoLayout) >= 17 ? movimentos.Where(c => c.Situacao != "04" && c.Situacao != "05") : movimentos;
+
+        public static IEnumerable<Movimento> SomenteReducaoZ(this IEnumerable<Movimento> movimentos, ReducaoZ reducaoZ) =>
+            movimentos.Where(c => c.ReducaoZId == reducaoZ.Codigo);
+
+        public static IEnumerable<MovEcfItem> SomenteReducaoZ(this IEnumerable<MovEcfItem> itens, ReducaoZ reducaoZ) =>
+            itens.Where(c => c.MovEcfId == reducaoZ.Codigo);
+
+        public static IEnumerable<MovEcfImposto> SomenteReducaoZ(this IEnumerable<MovEcfImposto> impostos, ReducaoZ reducaoZ) =>
+            impostos.Where(c => c.MovECF == reducaoZ.Codigo);
+
+        public static IEnumerable<MovEcfItem> SomenteComPisOuCofins(this IEnumerable<MovEcfItem> itens) =>
+            itens.Where(c => c.ValorPis != 0 || c.ValorCofins != 0);
 
         /// <summary>As DIs da linha: as lidas dos importers (DIsLinha) e as do campo NumeroDI, que pode trazer várias separadas.</summary>
         public static IEnumerable<string> ObterDIsDoMovimento(this Movimento movimento) =>

@@ -11,7 +11,9 @@ namespace GaldeZa.DI.Sped
         public enum IndicadorMovimento
         {
             BlocoComDados = 0,
-            ComDados = BlocoComDados
+            ComDados = BlocoComDados,
+            /// <summary>O bloco E do SPED Fiscal informa sempre 0: E100 e E110 são obrigatórios.</summary>
+            SemIformacaoInformacao = BlocoComDados
         }
 
         private readonly Numerico _indicadorMovimento = new Numerico("IND_MOV", 1, true, false, 0);

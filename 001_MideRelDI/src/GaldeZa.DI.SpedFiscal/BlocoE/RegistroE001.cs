@@ -1,5 +1,6 @@
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using IndicadorMovimentoInformacao = GaldeZa.DI.Sped.RegistroAbertura.IndicadorMovimento;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoE
 {

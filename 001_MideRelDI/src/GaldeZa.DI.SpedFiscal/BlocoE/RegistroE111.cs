@@ -3,6 +3,7 @@ using System.Linq;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using TipoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoE
 {

@@ -4,6 +4,7 @@ using Obberel.Framework;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using TipoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoE
 {

@@ -4,6 +4,7 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using TipoImposto = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoE
 {

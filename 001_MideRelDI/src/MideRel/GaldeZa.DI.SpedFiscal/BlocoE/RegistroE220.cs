@@ -39,7 +39,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
                     ajm => ajm.Imposto,
                     i => i.ID,
                     (ajm, i) => new { ajm, i })
-                .Where(a => a.i.Tipo == ImpostosTipo.TipoB && a.ajm.CodigoAjusteSefaz.Length <= 8 && a.ajm.UF == apuracaoSt.UF)
+                .Where(a => a.i.Tipo == (int)Impostos.ImpostoTipoEnum.ICMS_ST && a.ajm.CodigoAjusteSefaz.Length <= 8 && a.ajm.UF == apuracaoSt.UF)
                 .Select(a => new
                 {
                     a.ajm.ID,

@@ -4,6 +4,7 @@ using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.Tipos;
+using VersaoLayoutArquivoEnum = GaldeZa.DI.SpedFiscal.VersaoLayoutEnum;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoC
 {

@@ -282,7 +282,9 @@ namespace GaldeZa.DI.SpedFiscal
         Versao_3_0_14 = Layout14,
         Versao16 = Layout16,
         V017 = Layout17,
+        v_014 = Layout14,
         v017 = Layout17,
+        v_017 = Layout17,
         _018 = Layout18,
     }
 

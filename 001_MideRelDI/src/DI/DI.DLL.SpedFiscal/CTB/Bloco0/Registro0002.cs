@@ -2,6 +2,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Translate;
 using GaldeZa.DI.Sped.Models;
+using SpedLayout = GaldeZa.DI.SpedFiscal.VersaoLayoutEnum;
 
 namespace GaldeZa.DI.SpedFiscal.Bloco0
 {

@@ -5,6 +5,7 @@ namespace GaldeZa.DI.Sped
     {
         /// <summary>EmissaoPropria</summary>
         EmissaoPropria = 0,
+        Proprio = EmissaoPropria,
 
         /// <summary>Terceiros</summary>
         Terceiros

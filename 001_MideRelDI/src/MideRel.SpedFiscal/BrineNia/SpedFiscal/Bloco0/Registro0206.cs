@@ -1,5 +1,4 @@
 using System.Linq;
-using Obberel.DI.B1.Itens;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Models;

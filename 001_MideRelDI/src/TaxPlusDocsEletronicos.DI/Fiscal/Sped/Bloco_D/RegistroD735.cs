@@ -6,6 +6,7 @@ using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Extentions;
+using TipoImposto = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 
 namespace GaldeZa.DI.SpedFiscal.BlocoD
 {

@@ -3,6 +3,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal.BlocoKImport;
+using VersaoLayoutSpedFiscalEnum = GaldeZa.DI.SpedFiscal.VersaoLayoutEnum;
 
 namespace GaldeZa.DI.SpedFiscal.Bloco0
 {

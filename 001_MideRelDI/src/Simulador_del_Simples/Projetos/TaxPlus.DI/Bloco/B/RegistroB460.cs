@@ -43,7 +43,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoB
             var grupoDeducoes = "4";
             foreach (var value in _fiscalStore.AjusteDaApuracaoMov.Join(_fiscalStore.Impostos, ajm => ajm.Imposto, i => i.ID, (ajm, i) => new {ajm, i})
                           .Join(_fiscalStore.AjusteDaApuracao, a => a.ajm.AjusteApuracao, aj => aj.ID, (a, aj) => new {a, aj})
-                          .Where(a => a.a.i.Tipo == Tipos.TipoImposto.ISS && a.aj.Grupo == grupoDeducoes)
+                          .Where(a => a.a.i.Tipo == (int)Impostos.ImpostoTipoEnum.ISS && a.aj.Grupo == grupoDeducoes)
                           .Select(a => new {a.a.ajm}))
             {
                 _indicadordeducao.Value = value.ajm.TipoDeducaoApuracaoIssId;

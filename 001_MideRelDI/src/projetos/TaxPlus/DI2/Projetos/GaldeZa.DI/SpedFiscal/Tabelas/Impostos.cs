@@ -27,6 +27,7 @@ namespace GaldeZa.DI.Impostos
         CodigoImpostoFcp = 9,
         [EnumDescription(10)]
         CodigoImpostoIss = 10,
+        ICMS = CodigoImpostoIcms, ICMS_ST = CodigoImpostoIcmsSt, Difal = CodigoImpostoIcmsDifal, Fcp = CodigoImpostoFcp, ISS = CodigoImpostoIss,
 
         #region "FUST E FUNTTEL"
 
