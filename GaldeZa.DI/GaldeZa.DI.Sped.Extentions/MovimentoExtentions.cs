@@ -101,6 +101,10 @@ namespace GaldeZa.DI.Sped.Extentions
         public static IEnumerable<Movimento> SemDecolucoesSaida(this IEnumerable<Movimento> movimentos) =>
             movimentos.SomenteSemCfops(Consts.CfopsDevolucao.Except(Consts.CfopsDevolucaoEntrada).ToArray());
 
+        /// <summary>Movimentos cuja inscrição estadual, sem símbolos, não tem oito dígitos.</summary>
+        public static IEnumerable<Movimento> SomenteInscricoesEstaduaisDiferentesDeOito(this IEnumerable<Movimento> movimentos) =>
+            movimentos.Where(c => (c.InscrEstadual.NoSimbols() ?? "").Length != 8);
+
         private static IEnumerable<Movimento> ComCfopIniciadoPor(this IEnumerable<Movimento> movimentos, params char[] digitos) =>
             movimentos.Where(c => !string.IsNullOrEmpty(c.Cfop) && digitos.Contains(c.Cfop[0]));
     }

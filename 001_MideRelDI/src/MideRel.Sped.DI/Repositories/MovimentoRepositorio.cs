@@ -10,7 +10,7 @@ using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.Tipos;
 using GaldeZa.Tipos.Log;
-using Consts = GaldeZa.DI.Entidades.Consts;
+using Consts = GaldeZa.DI.Sped.Consts;
 using MovFiscal = GaldeZa.DI.TabelasTemporarias.MovFiscal;
 
 namespace GaldeZa.DI.Sped.Repositories
@@ -225,7 +225,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
         public List<Movimento> GetAll(int[] estabelecimentos, DateTime dataInicial, DateTime dataFinal)
         {
-            string NomeDoComputador(int entidade) => $"{global::System.Environment.UserName}-{global::System.Environment.MachineName}-{entidade}";
+            string NomeDoComputador(int entidade) => $"{(global::System.Environment.UserName)}-{(global::System.Environment.MachineName)}-{entidade}";
 
             try
             {
@@ -430,7 +430,7 @@ namespace GaldeZa.DI.Sped.Repositories
                 ValorIssRetido = movFiscal.FieldDecimal(MovFiscal.FieldsName.ValorISSRF, ref ordinalColumn),
                 Comments = movFiscal.FieldString(MovFiscal.FieldsName.Comments, ref ordinalColumn),
                 ValorAbatimento = movFiscal.FieldDecimal(MovFiscal.FieldsName.ValorAbatimento, ref ordinalColumn),
-                TipoDocumentoImportacao = Entidades.Consts.DocumentoImportacaoNormal,
+                TipoDocumentoImportacao = Consts.DocumentoImportacaoNormal,
                 NumeroDocumentoImportacao = movFiscal.FieldString(MovFiscal.FieldsName.NumeroDocumentoImportacao, ref ordinalColumn),
                 BaseCalculoCreditoId =
                 (GaldeZa.DI.PisCofins.Settings.BaseCalculoCreditoEnum)movFiscal.FieldInt16(MovFiscal.FieldsName.BaseCalculoCreditoId, ref ordinalColumn),

@@ -2,7 +2,6 @@ namespace GaldeZa.DI.Sped.Repositories
 {
     using System;
     using System.Linq;
-    using GaldeZa.DI.Sped.Repositories.Interfaces;
     using GaldeZa.DI.Apuracao;
     using GaldeZa.DI.Sped.Models;
     using TaxOne.Tipos;

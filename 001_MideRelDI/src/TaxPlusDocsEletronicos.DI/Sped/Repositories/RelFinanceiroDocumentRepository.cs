@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using Obberel.DI;
 using Obberel.Framework;
-using GaldeZa.DI.EFDReinf;
 using GaldeZa.DI.Script;
 using GaldeZa.DI.TabelasTemporarias;
 using TaxOne.Tipos;

@@ -1,6 +1,4 @@
 using System;
-using GaldeZa.DI.Sped.Enums;
-using GaldeZa.DI.Sped.Model;
 using TaxOne.Tipos;
 using MovimentoFiscal = GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.Movimento;
 using SettingsPis = GaldeZa.DI.PisCofins.Settings;
