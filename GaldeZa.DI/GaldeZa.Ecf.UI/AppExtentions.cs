@@ -61,6 +61,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            kernel.Bind<GaldeZa.Dominio.Sbo.Depositos.ITodosOsDepositoSap>().To<GaldeZa.Infra.Sbo.Depositos.TodosOsDepositoSap>();
             kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
             kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();

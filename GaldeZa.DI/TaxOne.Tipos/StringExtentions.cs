@@ -95,6 +95,8 @@ namespace TaxOne.Tipos
 
         public static string GetLast(this string valor, int tamanho) => MaxLengthRight(valor, tamanho);
 
+        public static string SubstringObterDoInicioAte(this string valor, int tamanho) => MaxLength(valor, tamanho);
+
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
         public static string SubstringOrEmpty(this string valor, int inicio, int tamanho)
         {

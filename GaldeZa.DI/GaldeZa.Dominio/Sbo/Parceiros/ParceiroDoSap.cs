@@ -28,6 +28,9 @@ namespace GaldeZa.Dominio.Sbo.Parceiros
     public interface ITodosOsParceirosDoSap
     {
         ParceiroDoSap ObterComCampoDeUsuario(IEmpresaDoSap empresa, string cardCode, params string[] camposDeUsuario);
+
+        /// <summary>O nome de cada parceiro da empresa, pelo código.</summary>
+        System.Collections.Generic.Dictionary<string, string> ObterMapeamentoParceiros(string companyDb);
     }
 
     public interface IServicoDeParceirosDoSap

@@ -18,6 +18,13 @@ namespace GaldeZa.Dominio.Sbo.Parceiros
             return Connection.Instance.Query(Consulta(empresa, cardCode, camposDeUsuario), reader => Ler(reader, camposDeUsuario)).FirstOrDefault();
         }
 
+        public System.Collections.Generic.Dictionary<string, string> ObterMapeamentoParceiros(string companyDb)
+        {
+            return Connection.Instance.Query($"SELECT {"CardCode".Quote()}, {"CardName".Quote()} FROM {companyDb.TblFullName("OCRD")}",
+                    reader => new System.Collections.Generic.KeyValuePair<string, string>(Convert.ToString(reader["CardCode"]), Convert.ToString(reader["CardName"])))
+                .ToDictionary(c => c.Key, c => c.Value);
+        }
+
         public static string Consulta(IEmpresaDoSap empresa, string cardCode, params string[] camposDeUsuario)
         {
             var colunas = new[] { "CardCode", "CardName", "CardType", "DebPayAcct" }.Select(c => "T0." + c.Quote())

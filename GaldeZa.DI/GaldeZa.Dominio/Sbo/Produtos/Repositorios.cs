@@ -10,6 +10,9 @@ namespace GaldeZa.Dominio.Sbo.Produtos
         IEnumerable<ProdutoDoSap> ObterPor(IEmpresaDoSap empresa, string[] itemCodes);
 
         ProdutoDoSap ObterComCampoDeUsuario(IEmpresaDoSap empresa, string itemCode, params string[] camposDeUsuario);
+
+        /// <summary>O nome de cada item da empresa, pelo código.</summary>
+        Dictionary<string, string> ObterMapeamentoItens(string companyDb);
     }
 
     public interface ITodosOsProdutosDeEstruturaDoSap

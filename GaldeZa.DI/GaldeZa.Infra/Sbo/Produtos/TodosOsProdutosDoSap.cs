@@ -33,6 +33,13 @@ namespace GaldeZa.Infra.Sbo.Produtos
             return Connection.Instance.Query(Consulta(empresa, new[] { itemCode }, camposDeUsuario), reader => Ler(reader, camposDeUsuario)).FirstOrDefault();
         }
 
+        public Dictionary<string, string> ObterMapeamentoItens(string companyDb)
+        {
+            return Connection.Instance.Query($"SELECT {"ItemCode".Quote()}, {"ItemName".Quote()} FROM {companyDb.TblFullName("OITM")}",
+                    reader => new KeyValuePair<string, string>(Convert.ToString(reader["ItemCode"]), Convert.ToString(reader["ItemName"])))
+                .ToDictionary(c => c.Key, c => c.Value);
+        }
+
         /// <summary>Os itens dos códigos dados (cada código uma vez), com os campos de usuário pedidos.</summary>
         public static string Consulta(IEmpresaDoSap empresa, IEnumerable<string> itemCodes, params string[] camposDeUsuario)
         {

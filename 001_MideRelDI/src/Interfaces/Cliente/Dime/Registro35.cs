@@ -35,7 +35,7 @@ namespace GaldeZa.DI.DIME.Settings
             _dimeStore = dimeStore;
             _quadro = new GaldeZa.DI.Sped.Campos.Alpha("Quadro", 2);
             _item = new NumericoCodigoIdentificacaoDmaBa("Quadro", 3, true);
-            _valor = new NumericoGiaSp("BaseDeCalculo", 17, true, true);
+            _valor = new NumericoGiaSp("BaseDeCalculo", 17, true, true, 2);
             AdicionarCampos();
         }
 

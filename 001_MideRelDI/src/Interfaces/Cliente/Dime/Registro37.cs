@@ -22,7 +22,7 @@ namespace GaldeZa.DI.DIME.Settings
         {
             _dimeStore = dimeStore;
             _item = new GaldeZa.DI.Sped.Campos.Alpha("item", 3);
-            _valor = new NumericoGiaSp("Valor", 17, false, true);
+            _valor = new NumericoGiaSp("Valor", 17, false, true, 2);
             AdicionarCampos();
             _quadro.Value = "16";
         }

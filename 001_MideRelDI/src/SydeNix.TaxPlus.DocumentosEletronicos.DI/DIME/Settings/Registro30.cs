@@ -13,7 +13,7 @@ namespace GaldeZa.DI.DIME.Settings
         private readonly IDimeStore _dimeStore;
         private readonly AlphaGiaSp _quadro = new AlphaGiaSp("quadro", 2, false);
         private readonly NumericoCodigoIdentificacaoDmaBa _item = new NumericoCodigoIdentificacaoDmaBa("item", 3, true);
-        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true);
+        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, 2);
 
         public enum CalculoImpostoPagar
         {

@@ -10,7 +10,7 @@ namespace GaldeZa.DI.DIME.Settings
         private const string QUADRO = "10";
         private readonly Sped.Campos.Alpha _quadro = new Sped.Campos.Alpha("quadro", 2, false);
         private readonly Sped.Campos.NumericoCodigoIdentificacao _item = new Sped.Campos.NumericoCodigoIdentificacao("item", 3, true);
-        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true);
+        private readonly NumericoGiaSp _valorTotal = new NumericoGiaSp("ValorTotal", 17, false, true, 2);
 
         public enum DebitosEspecificosEnum
         {

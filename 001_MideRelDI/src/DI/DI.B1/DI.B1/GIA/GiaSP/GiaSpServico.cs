@@ -35,11 +35,11 @@ namespace GaldeZa.DI.GIA.GiaSP
             var resultado = parametroGIASP.FillCollection<GiaSpSetting>(consulta).ToList();
             return resultado;
         }
-        public void GerarArquivoGIASP(Entidade entidade, GiaSpSetting parametroGIASP, string caminhoDoArquivo)
+        public string GerarArquivoGIASP(Entidade entidade, GiaSpSetting parametroGIASP, string caminhoDoArquivo)
         {
             var parametros = ObterParametrosGIASP(parametroGIASP);
 
-            new GiaSpArquivo(parametros).CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
+            return new GiaSpArquivo(parametros).CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
         }
         public ParametroGiaSP ObterParametrosGIASP(GiaSpSetting parametroGIASP)
         {

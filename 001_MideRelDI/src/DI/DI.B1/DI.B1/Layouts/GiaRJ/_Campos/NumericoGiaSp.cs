@@ -25,7 +25,7 @@ namespace GaldeZa.DI.GIA.Campos
                     Value = 0;
 
                 if (Scale > 0)
-                    return Value.To<decimal>().ParseToString(Scale).RemoveCharacter(",", "").PadLeft(Length, '0');
+                    return Value.To<decimal>().ParseToString(Scale, "pt-BR").RemoveCharacter(",", "").PadLeft(Length, '0');
 
                 return Convert.ToInt64(Value).ToString(CultureInfo.InvariantCulture).PadLeft(Length, '0');
             }

@@ -15,7 +15,7 @@ namespace GaldeZa.DI.DIME.Settings
 
         private readonly Alpha _quadro = new Alpha("quadro", 2, false, true, null);
         private readonly NumericoCodigoIdentificacao _codigoMunicipio = new NumericoCodigoIdentificacao("codigo Municipio", 5, true);
-        private readonly NumericoGiaSp _valorReceita = new NumericoGiaSp("Valor Receita", 17, false, true);
+        private readonly NumericoGiaSp _valorReceita = new NumericoGiaSp("Valor Receita", 17, false, true, 2);
         private readonly NumericoCodigoIdentificacao _codigoTipoAtividade = new NumericoCodigoIdentificacao("Tipo Atividade", 3, true);
 
         public Registro48(IDimeStore dimeStore) : base("48")

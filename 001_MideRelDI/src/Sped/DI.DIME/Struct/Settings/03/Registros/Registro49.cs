@@ -17,11 +17,11 @@ namespace GaldeZa.DI.DIME.Settings
 
         private readonly AlphaGiaSp _quadro = new AlphaGiaSp("quadro", 2, false, true);
         private readonly AlphaGiaSp _sigla = new AlphaGiaSp("sigla", 2);
-        private readonly NumericoGiaSp _valorContabil = new NumericoGiaSp("ValorContabil", 17, false, true);
-        private readonly NumericoGiaSp _baseCalculo = new NumericoGiaSp("BaseCalculo", 17, false, true);
-        private readonly NumericoGiaSp _valorOutras = new NumericoGiaSp("ValorOutras", 17, false, true);
-        private readonly NumericoGiaSp _valorIcmsStEnergia = new NumericoGiaSp("ValorIcmsEnergia", 17, false, true);
-        private readonly NumericoGiaSp _valorIcmsStOutros = new NumericoGiaSp("ValorIcmsStOutros", 17, false, true);
+        private readonly NumericoGiaSp _valorContabil = new NumericoGiaSp("ValorContabil", 17, false, true, 2);
+        private readonly NumericoGiaSp _baseCalculo = new NumericoGiaSp("BaseCalculo", 17, false, true, 2);
+        private readonly NumericoGiaSp _valorOutras = new NumericoGiaSp("ValorOutras", 17, false, true, 2);
+        private readonly NumericoGiaSp _valorIcmsStEnergia = new NumericoGiaSp("ValorIcmsEnergia", 17, false, true, 2);
+        private readonly NumericoGiaSp _valorIcmsStOutros = new NumericoGiaSp("ValorIcmsStOutros", 17, false, true, 2);
 
         public Registro49(IDimeStore dimeStore) : base("49")
         {

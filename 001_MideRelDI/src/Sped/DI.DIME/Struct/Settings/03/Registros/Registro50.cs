@@ -17,12 +17,12 @@ namespace GaldeZa.DI.DIME.Settings
 
         private readonly AlphaGiaSp _quadro = new AlphaGiaSp("quadro", 2, false, true);
         private readonly AlphaGiaSp _sigla = new AlphaGiaSp("sigla", 2);
-        private readonly NumericoGiaSp _valorContabilNaoContribuinte = new NumericoGiaSp("ValorContabilNaoContribuinte", 17, false, true);
-        private readonly NumericoGiaSp _valorContabilContribuinte = new NumericoGiaSp("ValorContabilContribuinte", 17, false, true);
-        private readonly NumericoGiaSp _baseCalculoNaoContribuinte = new NumericoGiaSp("BaseCalculoNaoContribuinte", 17, false, true);
-        private readonly NumericoGiaSp _baseCalculoContribuinte = new NumericoGiaSp("BaseCalculoContribuinte", 17, false, true);
-        private readonly NumericoGiaSp _outras = new NumericoGiaSp("Outras", 17, false, true);
-        private readonly NumericoGiaSp _valorIcmsSt = new NumericoGiaSp("ValorIcmsSt", 17, false, true);
+        private readonly NumericoGiaSp _valorContabilNaoContribuinte = new NumericoGiaSp("ValorContabilNaoContribuinte", 17, false, true, 2);
+        private readonly NumericoGiaSp _valorContabilContribuinte = new NumericoGiaSp("ValorContabilContribuinte", 17, false, true, 2);
+        private readonly NumericoGiaSp _baseCalculoNaoContribuinte = new NumericoGiaSp("BaseCalculoNaoContribuinte", 17, false, true, 2);
+        private readonly NumericoGiaSp _baseCalculoContribuinte = new NumericoGiaSp("BaseCalculoContribuinte", 17, false, true, 2);
+        private readonly NumericoGiaSp _outras = new NumericoGiaSp("Outras", 17, false, true, 2);
+        private readonly NumericoGiaSp _valorIcmsSt = new NumericoGiaSp("ValorIcmsSt", 17, false, true, 2);
 
         public Registro50(IDimeStore dimeStore) : base("50")
         {
