@@ -95,6 +95,8 @@ namespace TaxOne.Tipos
 
         public static string GetLast(this string valor, int tamanho) => MaxLengthRight(valor, tamanho);
 
+        public static string SubstringObterDoInicioAte(this string valor, int tamanho) => MaxLength(valor, tamanho);
+
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
         /// <summary>O texto em partes de até <paramref name="tamanho"/> caracteres, na ordem (nenhuma quando vazio).</summary>
         public static IEnumerable<string> SplitBySize(this string valor, int tamanho)
