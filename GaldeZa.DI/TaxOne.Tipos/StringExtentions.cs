@@ -98,6 +98,14 @@ namespace TaxOne.Tipos
         public static string SubstringObterDoInicioAte(this string valor, int tamanho) => MaxLength(valor, tamanho);
 
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
+        public static string SemSimbolos(this string valor, char[] simbolosConsiderados) => valor.SemSimbolos(new string(simbolosConsiderados));
+
+        /// <summary>Se o texto tem só dígitos (e ao menos um).</summary>
+        public static bool IsNumeric(this string valor) => !string.IsNullOrEmpty(valor) && valor.All(char.IsDigit);
+
+        /// <summary>Se o texto começa por um dos prefixos.</summary>
+        public static bool InicieCom(this string valor, params string[] prefixos) => valor != null && prefixos.Any(valor.StartsWith);
+
         /// <summary>O texto em partes de até <paramref name="tamanho"/> caracteres, na ordem (nenhuma quando vazio).</summary>
         public static IEnumerable<string> SplitBySize(this string valor, int tamanho)
         {
