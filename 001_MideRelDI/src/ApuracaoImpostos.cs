@@ -36,7 +36,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         private static readonly char[] InicioCfopInterna = { '1', '5' };
         private static readonly char[] InicioCfopInterestaduais = { '2', '6' };
         private static readonly char[] InicioCfopExterior = { '3', '7' };
-        public static readonly string[] ModelosDocumentoServico = new[] { "99", "03", "3A", "3B" };
         public static readonly string[] ModelosComunicacao = new[] { "22", "21" };
         public static readonly string[] UnidadesFederativasInfAdicionalAutomatico = { "RS", "MT" };
         public static string[] ModelosCat66SP = GaldeZa.DI.EFDContribuicoes.BlocoC.RegistroC100.ModelosRegistroC100

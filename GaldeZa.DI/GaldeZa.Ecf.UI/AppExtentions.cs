@@ -1,4 +1,7 @@
 using GaldeZa.Dominio.Abstracoes.Produtos;
+using GaldeZa.Dominio.AjusteApuracaoMov;
+using GaldeZa.Dominio.Apuracao;
+using GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio;
 using GaldeZa.Dominio.ConfiguracoesGerais.Entidades;
 using GaldeZa.Dominio.ConfiguracoesGerais.Importers;
 using GaldeZa.Dominio.Contexto;
@@ -81,6 +84,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsPrecosDosProdutosDoSap>().To<TodosOsPrecosDosProdutosDoSap>();
             kernel.Bind<ITodosOsParceirosDosDocumentos>().To<TodosOsParceirosDosDocumentos>();
             kernel.Bind<ITodosOsImporters>().To<TodosOsImporters>();
+            kernel.Bind<ITodosOsAjusteApuracaoMovimento>().To<TaxOne.Infra.AjusteApuracaoMov.TodosOsAjustesApuracaoMovimento>();
+            kernel.Bind<ITodosOsDetalhesDaApuracaoPeriodo>().To<TodosOsDetalhesDaApuracaoPeriodo>();
+            kernel.Bind<ITodosOsSubstitutosTributariosDasEntidades>().To<TodosOsSubstitutosTributariosDasEntidades>();
+            kernel.Bind<ITodosOsRelatoriosAjusteApuracao>().To<TodosOsRelatoriosAjusteApuracao>();
             return kernel;
         }
     }

@@ -18,7 +18,6 @@ using GaldeZa.Dominio.Extentions;
 using TaxOne.Infra.Logger;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
-using GaldeZa.DI.Utils.Enums;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {

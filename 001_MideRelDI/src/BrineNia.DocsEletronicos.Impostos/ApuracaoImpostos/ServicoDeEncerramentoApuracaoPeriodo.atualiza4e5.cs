@@ -15,13 +15,10 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Ecf;
 
-using GaldeZa.DI.Aquisicoes.Movimento;
-using GaldeZa.DI.Ecf.Arquivos.ACompor;
 using GaldeZa.DI.Impostos.Entidades;
 using GaldeZa.DI.SpedFiscal;
 using GaldeZa.DI.SpedFiscal.SpedFiscalGIAF;
 using GaldeZa.DI.Terceiros;
-using GaldeZa.DI.Vendas.Movimento;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {

@@ -10,7 +10,6 @@ using GaldeZa.DI.Impostos.IPI;
 using GaldeZa.DI.Impostos.PIS;
 using GaldeZa.DI.Impostos.Retido;
 using GaldeZa.DI.ImpostosConfiguracao.CodAjuste.DAO;
-using GaldeZa.DI.Inventario;
 using GaldeZa.DI.NotasFiscaisServicos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;

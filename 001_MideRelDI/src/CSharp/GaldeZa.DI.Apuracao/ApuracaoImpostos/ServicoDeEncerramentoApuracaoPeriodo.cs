@@ -8,7 +8,7 @@ using GaldeZa.DI.Impostos;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
-    public class ServicoDeEncerramentoApuracaoPeriodo
+    public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
         private decimal ObterAjustesApuracaoGrupo(string Grupo, IApuracaoStore _ApuracaoStore)
         {

@@ -14,7 +14,6 @@ using GaldeZa.DI.Entidades;
 using GaldeZa.Dominio.AjusteApuracaoMov;
 using AjusteApuracaoMovimento = GaldeZa.Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento;
 using GaldeZa.DI.TabelasTemporarias;
-using GaldeZa.DI.Inventario;
 using GaldeZa.DI.PisCofins.Repositories;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
@@ -186,11 +185,11 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             DateTime datainicioanterior = DataInicio.AddMonths(mesmenosum);
             DateTime datafinalanterior = DataInicio.AddDays(menosum);
 
-            this.Impostos = TaxOne.Infra.DBTaxOne.GetAll<Imposto>();
-            this.ApuracaoPeriodos = TaxOne.Infra.DBTaxOne.CreateObject<ApuracaoPeriodo>().GetByEntity(EntidadeId);
-            this.IndicadorApuracao = TaxOne.Infra.DBTaxOne.GetAll<IndicadorApuracaoICMS>();
-            this.UtilizacaoCreditoEstimulo = TaxOne.Infra.DBTaxOne.GetAll<UsageCreditoEstimulo>(new KeyValuePair<string,object>(UsageCreditoEstimulo.FieldsName.EntidadeId,EntidadeId));            
-            this.UtilizacaoProcessos = TaxOne.Infra.DBTaxOne.GetAll<GaldeZa.DI.Entidades.UtilizacaoProcesso>(new KeyValuePair<string,object>(GaldeZa.DI.Entidades.UtilizacaoProcesso.FieldsName.EntidadeId,EntidadeId));
+            this.Impostos = DBTaxOne.GetAll<Imposto>();
+            this.ApuracaoPeriodos = DBTaxOne.CreateObject<ApuracaoPeriodo>().GetByEntity(EntidadeId);
+            this.IndicadorApuracao = DBTaxOne.GetAll<IndicadorApuracaoICMS>();
+            this.UtilizacaoCreditoEstimulo = DBTaxOne.GetAll<UsageCreditoEstimulo>(new KeyValuePair<string,object>(UsageCreditoEstimulo.FieldsName.EntidadeId,EntidadeId));            
+            this.UtilizacaoProcessos = DBTaxOne.GetAll<GaldeZa.DI.Entidades.UtilizacaoProcesso>(new KeyValuePair<string,object>(GaldeZa.DI.Entidades.UtilizacaoProcesso.FieldsName.EntidadeId,EntidadeId));
             ValidarPeriodoApuracao(datainicioanterior, datafinalanterior);
                         
             bool isMatrozConsolidadora = Estabelecimento.Codigo == Estabelecimento.MatrizConsolidadora;
@@ -215,13 +214,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             CarregarApuracaoISS(datainicioanterior, datafinalanterior);
 
-           this.ApuracaoPeriodoInfAdicionalICMS = TaxOne.Infra.DBTaxOne.GetAll<ApuracaoPeriodoInfAdicional>(new KeyValuePair<string, object>(ApuracaoPeriodoInfAdicional.FieldsName.PeriodoId, this.ApuracaoPeriodoId));
+           this.ApuracaoPeriodoInfAdicionalICMS = DBTaxOne.GetAll<ApuracaoPeriodoInfAdicional>(new KeyValuePair<string, object>(ApuracaoPeriodoInfAdicional.FieldsName.PeriodoId, this.ApuracaoPeriodoId));
 
             if (this.ApuracaoPeriodoInfAdicionalICMS.IsEmpty())
             {
                 this.ApuracaoPeriodoInfAdicionalICMS = new List<ApuracaoPeriodoInfAdicional>();
             }
-            this.ApuracaoPeriodoInfAdicionalAutomaticoICMS = TaxOne.Infra.DBTaxOne.GetAll<ApuracaoPeriodoInfAdicionalAutomatico>(new KeyValuePair<string, object>(ApuracaoPeriodoInfAdicionalAutomatico.FieldsName.EntidadeId, this.EntidadeId));
+            this.ApuracaoPeriodoInfAdicionalAutomaticoICMS = DBTaxOne.GetAll<ApuracaoPeriodoInfAdicionalAutomatico>(new KeyValuePair<string, object>(ApuracaoPeriodoInfAdicionalAutomatico.FieldsName.EntidadeId, this.EntidadeId));
             if (this.ApuracaoPeriodoInfAdicionalAutomaticoICMS.IsEmpty())
             {
                 this.ApuracaoPeriodoInfAdicionalAutomaticoICMS = new List<ApuracaoPeriodoInfAdicionalAutomatico>();
@@ -229,13 +228,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             if (Processo == StatusPeriodoEnum.Aberto) return;
 
-            this.ImpostosRecolhimento = TaxOne.Infra.DBTaxOne.GetAll<ImpostoRecolhimento>();
+            this.ImpostosRecolhimento = DBTaxOne.GetAll<ImpostoRecolhimento>();
 
-            this.ImpostosMovimentoAjuste = TaxOne.Infra.DBTaxOne.GetAll<MovimentoAjusteVinculado>();
+            this.ImpostosMovimentoAjuste = DBTaxOne.GetAll<MovimentoAjusteVinculado>();
             
-            AjusteDaApuracao = TaxOne.Infra.DBTaxOne.GetAll<AjusteApuracao>();
+            AjusteDaApuracao = DBTaxOne.GetAll<AjusteApuracao>();
 
-            AjusteApuracaoUfs = TaxOne.Infra.DBTaxOne.GetAll<AjusteApuracaoUF>();
+            AjusteApuracaoUfs = DBTaxOne.GetAll<AjusteApuracaoUF>();
 
             ValidarCodigosAjustesDaApuracao();
             ValidarCodigosGiaSP ();
@@ -376,7 +375,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 return;
             }
 
-            var apuracao = TaxOne.Infra.DBTaxOne.GetByKey<ApuracaoPeriodo>(this.ApuracaoPeriodoId);
+            var apuracao = DBTaxOne.GetByKey<ApuracaoPeriodo>(this.ApuracaoPeriodoId);
 
             int impostoid = apuracao.Imposto;
 
@@ -404,7 +403,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         }
         private void ValidarPeriodoApuracao(int periodoId, DateTime datainicialanterior, DateTime datafinalanterior)
         {
-            var apuracao = TaxOne.Infra.DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoId);
+            var apuracao = DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoId);
 
             int impostoid = apuracao.Imposto;
             StatusPeriodoEnum datainicioanteriorPendente =
@@ -498,9 +497,9 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 throw new Exception("Não foi encontrado nenhum establecimento");
             }
 
-            this.Estabelecimento.EntidadeSubstitutoTributarios = TaxOne.Infra.DBTaxOne.GetAll<EntidadeSubstitutoTributario>(new KeyValuePair<string,object>(EntidadeSubstitutoTributario.FieldsName.Entidade,EntidadeId));
+            this.Estabelecimento.EntidadeSubstitutoTributarios = DBTaxOne.GetAll<EntidadeSubstitutoTributario>(new KeyValuePair<string,object>(EntidadeSubstitutoTributario.FieldsName.Entidade,EntidadeId));
 
-            this.Estabelecimento.InscricaoSimplificada = TaxOne.Infra.DBTaxOne.GetAll<EntidadeInscricaoSimplificada>(new KeyValuePair<string,object>(EntidadeInscricaoSimplificada.FieldsName.EntidadeId,EntidadeId));
+            this.Estabelecimento.InscricaoSimplificada = DBTaxOne.GetAll<EntidadeInscricaoSimplificada>(new KeyValuePair<string,object>(EntidadeInscricaoSimplificada.FieldsName.EntidadeId,EntidadeId));
         }
 
         private static class UnidadeFederativa

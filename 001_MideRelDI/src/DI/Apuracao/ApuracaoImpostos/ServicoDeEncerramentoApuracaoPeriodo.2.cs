@@ -8,7 +8,7 @@ using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
-    public class ServicoDeEncerramentoApuracaoPeriodo
+    public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
 
         private decimal ObterAjustesApuracaoGrupoDocFiscal(IApuracaoStore _ApuracaoStore, int tipoImposto, string Uf, string Grupo)

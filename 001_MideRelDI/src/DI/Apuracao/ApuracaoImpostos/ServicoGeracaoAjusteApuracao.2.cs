@@ -8,7 +8,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos {
     /// <summary>
     /// Classe que contem todos os códigos de ajustes apurações que são geridos pelo sistema, para gerar os ajustes apurações podem ser por função ou para processo.
     /// </summary>
-    public class ServicoGeracaoAjusteApuracao {
+    public partial class ServicoGeracaoAjusteApuracao {
         private readonly TaxOne.Infra.AjusteApuracaoMov.TodosOsAjustesApuracaoMovimento _todosOsAjustesApuracaoMovimento;
         /// <summary>
         /// Adiciona o IcmsCreditoOutorgado no apuração store para a geração no final do processo.

@@ -16,7 +16,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
     public partial class ServicoGeracaoAjusteApuracao
     {
-        private readonly TodosOsAjustesApuracaoMovimento _todosOsAjustesApuracaoMovimento;
         private readonly CiapCreditService _ciapCreditService = new CiapCreditService();
         private const int semUtilizacao = 0;
         public ServicoGeracaoAjusteApuracao()

@@ -1,5 +1,4 @@
 using GaldeZa.DI.Impostos;
-using GaldeZa.DI.Parametros;
 using GaldeZa.Dominio;
 using GaldeZa.Dominio.Contexto;
 using GaldeZa.DI.Sped;
@@ -36,12 +35,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
     /// </summary>
     public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
-        private ServicoGeracaoAjusteApuracao _servicoGeracaoAjusteApuracao;
 
         /// <summary>
         ///     ISN - Retenção sobre o frete (Não gera detalhe da apuração)
         /// </summary>
-        public static readonly string[] ModelosDocumentoServico = new[] {"07", "08", "09", "10", "11"};
 
         /// <summary>
         /// Método que Gerencia o Encerramento do Período de Apuração

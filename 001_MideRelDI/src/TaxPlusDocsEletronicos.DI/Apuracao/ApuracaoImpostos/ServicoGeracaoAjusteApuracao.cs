@@ -16,7 +16,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
     public partial class ServicoGeracaoAjusteApuracao
     {
-        private readonly TodosOsAjustesApuracaoMovimento _todosOsAjustesApuracaoMovimento;
 
         private void GerarAjusteApuracaoMovimentoICMS(IApuracaoStore apuracaoStore,
                                                MovimentoAjusteVinculado movimentoAjusteVinculado,

@@ -9,9 +9,8 @@ using TaxOne.Tipos;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
-    public class ServicoGeracaoAjusteApuracao
+    public partial class ServicoGeracaoAjusteApuracao
     {
-        private readonly TodosOsAjustesApuracaoMovimento _todosOsAjustesApuracaoMovimento;
 
         public void AdicionarAjusteSubApuracaoSC(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado, int impostoSubApuracaoId, int periodoSubApuracaoId)
         {

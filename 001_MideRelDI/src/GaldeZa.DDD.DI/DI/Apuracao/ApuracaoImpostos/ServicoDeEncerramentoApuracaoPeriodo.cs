@@ -6,7 +6,6 @@ using System.Linq;
 using TaxOne;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Entidades;
-using static TaxOne.RegrasDeNegocio.Apuracao.Core.RegrasDeApuracaoImpostos.ApuracaoDeImposto;
 using TaxOne.RegrasDeNegocio.Apuracao.Core;
 using TaxOneCore;
 using TaxOne.Tipos;
@@ -17,7 +16,6 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Pagamentos;
 using GaldeZa.DI.Configuracoes;
 using System.Security.Permissions;
-using GaldeZa.DI.ApuracaoAjustes.Enum;
 using GaldeZa.DI.ComunicaESocial;
 using GaldeZa.Dominio.Calculo.Enum;
 using GaldeZa.DI.Enumerators;
@@ -29,9 +27,7 @@ using GaldeZa.Dominio.AjusteApuracaoMov;
 using GaldeZa.DI.Move.NotaFiscal;
 using System.Collections;
 using GaldeZa.DI.NotaFiscalPorSerie;
-using static TaxOne.Common.MovimentoLocalEntregaResumo;
 using GaldeZa.Dominio.Persistencia;
-using static GaldeZa.DI.ApuracaoAjustes.ServicoDeAjustesNaApuracao;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {

@@ -25,7 +25,6 @@ using GaldeZa.Dominio.SpedFiscal.H;
 using GaldeZa.DI.SpedFiscal.Bloco_H;
 using GaldeZa.Dominio.SpedFiscal.G126;
 using GaldeZa.DI.Apuracao.ApuracaoImpostos.Icms;
-using static GaldeZa.DI.SpedFiscal.Bloco_K.Extentions.RegistrosK270K280Extentions;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {

@@ -27,8 +27,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         private static ITodosOsDetalhesDaApuracaoPeriodo _todosOsDetalhesDaApuracaoPeriodo;
         private static ITodosOsSubstitutosTributariosDasEntidades _todosOsSubstitutosTributariosDasEntidades;
         private static Entidade _entidade = null;
-        private static readonly string[] CfopDevolucaoIcmsSt = "3202;5202;5411;5412;5413;5202;6202;6411;6412;6413;6202;7202".SplitEx(";");
-        private static readonly string[] CfopRessarcimentoIcmsSt = "1603;1949;1950;2603;2949;2950".SplitEx(";");
         public static readonly string[] ModelosDocumentoServico = "07;08;8B;8C;8F;8H;09;11;26;27;57;67;8M;8P;8Q;8R;VC".SplitEx(";");
         private decimal ValorAjusteRegistroE111 { get; set; }
         private readonly int[] _tipoImpostoIcmsDebitoEspecial = new[] { ((TipoImpostoEnum.IcmsDifAliquota).To<int>()), ((TipoImpostoEnum.ICMSAntecipado).To<int>()) };

@@ -14,7 +14,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
     public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
-        private static ITodosOsAjusteApuracaoMovimento _todosOsAjustesApuracaoMovimento;
 
         private void AtribuirValoresResumoDetalheComoFundap(ParametrosRecolhimentos param)
         {

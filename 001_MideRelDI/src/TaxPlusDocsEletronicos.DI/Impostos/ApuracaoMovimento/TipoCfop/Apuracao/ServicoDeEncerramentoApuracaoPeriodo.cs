@@ -12,7 +12,6 @@ using GaldeZa.DI.Impostos.Registros;
 using GaldeZa.DI.Impostos.Tabelas;
 using GaldeZa.DI.Impostos.Utilitarios;
 using GaldeZa.DI.Sped;
-using GaldeZa.DI.Sped.Enums;
 using GaldeZa.Dominio;
 using GaldeZa.Dominio.AjusteApuracaoMov;
 using TaxOne.Temos;
@@ -31,9 +30,8 @@ using TaxOne.Infra.Dados.Impostos;
 
 namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
-    public class ServicoDeEncerramentoApuracaoPeriodo
+    public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
-        private static ITodosOsAjusteApuracaoMovimento _todosOsAjustesApuracaoMovimento;
         private static void GerarAjusteCreditoPresumidoSC(IApuracaoStore _ApuracaoStore, int entidadeid, int indicadorApuracao)
         {
             var impostoIcmsId = _ApuracaoStore.ImpostoId;

@@ -20,7 +20,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
     public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
-        private ServicoGeracaoAjusteApuracao _servicoGeracaoAjusteApuracao;
 
         private void ProcessarAjustesFECOPDebitoEspecial(IApuracaoStore apuracaoStore, List<MovimentoAjusteVinculado> impostosFECOP, decimal saldoApuradoDevedor,
             List<Movimento> movimentos, bool considerarEntrada = true)
