@@ -64,6 +64,9 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDFiscal.Ciap.ITodosDocumentosDoCiap>().To<GaldeZa.Infra.FonteDeDadosFiscais.SPEDFiscal.Ciap.TodosDocumentosDoCiap>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IProcedureDeGeracaoDeMovimentos>().To<GaldeZa.Infra.FonteDeDadosFiscais.MovimentosFiscais.ProcedureDeGeracaoDeMovimentos>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.ITodosOsMovimentosFiscais>().To<GaldeZa.Infra.FonteDeDadosFiscais.MovimentosFiscais.TodosOsMovimentosFiscais>();
             kernel.Bind<GaldeZa.Dominio.Sbo.Depositos.ITodosOsDepositoSap>().To<GaldeZa.Infra.Sbo.Depositos.TodosOsDepositoSap>();
             kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();

@@ -102,21 +102,22 @@ namespace GaldeZa.DI.SpedFiscal
             escrituracao.Remove();
         }
 
-        public void GerarArquivoSped(SpedFiscalSetting escrituracao, string caminhoDoArquivo, string usuarioLogado)
+        public string GerarArquivoSped(SpedFiscalSetting escrituracao, string caminhoDoArquivo, string usuarioLogado)
         {
-            GerarArquivoViaCodigo(escrituracao, caminhoDoArquivo);
+            var arquivo = GerarArquivoViaCodigo(escrituracao, caminhoDoArquivo);
 
             escrituracao.GetByKey();
             escrituracao.Usuario = usuarioLogado;
             escrituracao.Diretorio = caminhoDoArquivo;
             escrituracao.DataArquivo = DateTime.Now;
             escrituracao.Update();
+            return arquivo;
         }
 
-        private void GerarArquivoViaCodigo(SpedFiscalSetting escrituracao, string caminhoDoArquivo)
+        private string GerarArquivoViaCodigo(SpedFiscalSetting escrituracao, string caminhoDoArquivo)
         {
             Entidade entidade = DBTaxOne.GetByKey<Entidade>(escrituracao.EntidadeId, "Entidade");
-            new SpedFiscalArquivo(ObterParametros(escrituracao))
+            return new SpedFiscalArquivo(ObterParametros(escrituracao))
                 .CreateFile(caminhoDoArquivo, 
                                 (!string.IsNullOrEmpty(entidade.CNPJ)) ? entidade.CNPJ : entidade.CPF);
         }
