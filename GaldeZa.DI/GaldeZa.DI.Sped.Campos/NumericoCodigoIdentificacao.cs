@@ -3,8 +3,8 @@ using System;
 namespace GaldeZa.DI.Sped.Campos
 {
     /// <summary>
-    /// Código numérico (CST, CFOP, código de município, CNPJ...): só os dígitos, completados com
-    /// zeros à esquerda até o tamanho. Vazio sai vazio, ou só zeros quando o campo é obrigatório.
+    /// Código de identificação (CST, CFOP, código de município, CNPJ, modelo 1B, ajuste SP020001...): só letras e dígitos,
+    /// completados com zeros à esquerda até o tamanho. Vazio sai vazio, ou só zeros quando o campo é obrigatório.
     /// </summary>
     public class NumericoCodigoIdentificacao : Campo
     {
@@ -20,7 +20,7 @@ namespace GaldeZa.DI.Sped.Campos
             if (IsEmpty)
                 return IsMandatory ? new string('0', Math.Max((int)Length, 1)) : string.Empty;
 
-            var texto = SomenteDigitos(Value is Enum ? Convert.ToInt64(Value).ToString() : Value.ToString());
+            var texto = new string(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Value is Enum ? Convert.ToInt64(Value).ToString() : Value.ToString(), char.IsLetterOrDigit)));
 
             return Length > 0 ? texto.PadLeft(Length, '0') : texto;
         }
