@@ -81,6 +81,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsPrecosDosProdutosDoSap>().To<TodosOsPrecosDosProdutosDoSap>();
             kernel.Bind<ITodosOsParceirosDosDocumentos>().To<TodosOsParceirosDosDocumentos>();
             kernel.Bind<ITodosOsImporters>().To<TodosOsImporters>();
+            kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVigenciaDoPlanoDeContasRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VigenciaDoPlanoDeContasRepository>();
+            kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVinculoDoPlanoReceitaComPlanoEntidadeRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VinculoDoPlanoReceitaComPlanoEntidadeRepository>();
+            kernel.Bind<GaldeZa.DI.Sped.IMovimentoContabilRepository>().To<GaldeZa.DI.Sped.Repositories.MovimentoContabilRepositorio>();
+            kernel.Bind<GaldeZa.DI.Sped.IHistoricoPadraoRepository>().To<GaldeZa.DI.Sped.Repositories.HistoricoPadraoRepository>();
             return kernel;
         }
     }

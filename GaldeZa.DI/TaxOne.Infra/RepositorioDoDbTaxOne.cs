@@ -61,6 +61,12 @@ namespace TaxOne.Infra.BancoDeDados
             }
         }
 
+        /// <summary>Executa sobre a tabela do repositório.</summary>
+        protected TResultado ExecutarComTabela<TResultado>(Func<ITable<T>, TResultado> acao)
+        {
+            return Executar(db => acao(db.GetTable<T>()));
+        }
+
         public List<T> ObterPor(Expression<Func<T, bool>> filtro)
         {
             return Executar(db => db.GetTable<T>().Where(filtro).ToList());
@@ -89,6 +95,15 @@ namespace TaxOne.Infra.BancoDeDados
         public void Remover(params T[] registros)
         {
             Executar(db => registros.Sum(r => db.Delete(r)));
+        }
+    }
+
+    public static class MappingSchemaExtensions
+    {
+        /// <summary>O construtor do mapeamento fluente sobre o esquema (o linq2db o aplica em Build()).</summary>
+        public static FluentMappingBuilder GetFluentMappingBuilder(this MappingSchema mappingSchema)
+        {
+            return new FluentMappingBuilder(mappingSchema);
         }
     }
 }

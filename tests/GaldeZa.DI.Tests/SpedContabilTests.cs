@@ -1,9 +1,22 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
+using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedContabil;
 using GaldeZa.DI.SpedContabil.Bloco9;
+using GaldeZa.DI.SpedContabil.ConglomeradoEconomico;
+using GaldeZa.DI.SpedContabil.ConglomeradosEconomicos;
+using GaldeZa.DI.SpedContabil.DemonstracaoDeResultado;
+using GaldeZa.DI.SpedContabil.TransferenciaSaldoPlanoAnterior;
+using GaldeZa.DI.TabelasTemporarias;
+using GaldeZa.Dominio.SpedEcf.PlanoDeContas;
 using Xunit;
+using HistoricoPadrao = GaldeZa.DI.Sped.Models.HistoricoPadrao;
 
 namespace GaldeZa.DI.Tests
 {
@@ -46,6 +59,143 @@ namespace GaldeZa.DI.Tests
                     AppendLine(stringBuilder);
                 }
             }
+        }
+
+        /// <summary>O store da ECD com os dados em memória, como o ContabilStore os deixa depois de LoadMovimento.</summary>
+        private sealed class StoreEmMemoria : IContabilStore
+        {
+            public string NomeQuantidadeTotalArquivo => "F0D1B2";
+            public DateTime DataInicial { get; set; }
+            public DateTime DataFinal { get; set; }
+            public bool GerarPeriodoAnteriorDRE { get; set; }
+            public bool GerarSomenteContasComMovimento { get; set; }
+            public DateTime DataInicialAnterior { get; set; }
+            public DateTime DataFinalAnterior { get; set; }
+            public bool RegistroI075 { get; set; }
+            public bool GerarCentroDeCusto { get; set; }
+            public bool ConsiderarCodigoContaDR { get; set; }
+            public int FormaDaEscrituracaoContabil { get; set; }
+            public Entidade Entidade { get; set; }
+            public IList<Contabilista> Contabilistas { get; set; } = new List<Contabilista>();
+            public ParametroSpedContabil ParametroSpedContabil { get; set; } = new ParametroSpedContabil();
+            public VigenciaDoVinculoDoPlanoDeContas VigenciaDoVinculoDoPlanoDeContas { get; set; } = new VigenciaDoVinculoDoPlanoDeContas();
+            public List<PeriodoContabil> PeriodosContabeis { get; set; } = new List<PeriodoContabil>();
+            public List<TransferenciaDeSaldosDoPlanoAnterior> SaldosDosPlanosAnteriores { get; set; } = new List<TransferenciaDeSaldosDoPlanoAnterior>();
+            public Municipio Municipio { get; set; }
+            public List<MovimentoContabil> Movimentos { get; set; } = new List<MovimentoContabil>();
+            public List<PlanoContaComSaldo> PlanoDeContas { get; set; } = new List<PlanoContaComSaldo>();
+            public List<MovimentoContabil> MovimentosContabeisNoPeriodo(PeriodoContabil periodoContabil) => MovimentosContabeisNoPeriodo(periodoContabil.DataInicial, periodoContabil.DataFinal);
+            public List<MovimentoContabil> MovimentosContabeisNoPeriodo(DateTime dataInicial, DateTime dataFinal) => Movimentos.Where(m => m.RefDate >= dataInicial && m.RefDate <= dataFinal).ToList();
+            public List<HistoricoPadrao> HistoricoPadraoComMovimento() => new List<HistoricoPadrao>();
+            public List<CentroCusto> CentrosDeCusto { get; set; } = new List<CentroCusto>();
+            public List<ContasModeloFinanceiro> ContasModeloFinanceiro { get; set; } = new List<ContasModeloFinanceiro>();
+            public List<RelFinanceiroDocument> GetRelatoriosFinanceiros(DateTime dataInicial, DateTime dataFinal, int templateId, bool visao) => new List<RelFinanceiroDocument>();
+            public List<RelFinanceiroDocument> RelatoriosFinanceirosPeriodoAnterior { get; set; } = new List<RelFinanceiroDocument>();
+            public List<DemonstracaoDeResultadosPeriodo> DemonstracaoResultadoPeriodo { get; set; } = new List<DemonstracaoDeResultadosPeriodo>();
+            public List<RegistroDlpaDmpl> DemonstracaoResultadoDMPL { get; set; } = new List<RegistroDlpaDmpl>();
+            public List<FatoContabil> DemonstracaoResultadoDMPLFatos { get; set; } = new List<FatoContabil>();
+            public List<SociedadeEmContaDeParticipacao> SociedadeContaDeParticipacao { get; set; } = new List<SociedadeEmContaDeParticipacao>();
+            public List<Entidade> EntidadeSociedadeEmContaDeParticipacao { get; set; } = new List<Entidade>();
+            public ConglomeradoEconomicoPeriodoK030 ConglomeradoEconomicoPeriodo { get; set; }
+            public List<ConglomeradoEconomicoEmpresaConsolidadaK100> EmpresasConsolidadasK100 { get; set; }
+            public List<ConglomeradoEconomicoEventoSocietarioK110> ConglomeradoEconomicoEventoSocietarioK110s { get; set; }
+            public List<ConglomeradoEconomicoEmpresaParticipanteK115> ConglomeradoEconomicoEmpresaParticipanteK115s { get; set; }
+            public List<ConglomeradoEconomicoPlanoDeContaK200> PlanosDeContasK200 { get; set; }
+            public List<ConglomeradoEconomicoMapeamentoPlanoDeContaK210> ConglomeradoEconomicoMapeamentoPlanoDeContaK210s { get; set; }
+            public List<ConglomeradoEconomicoSaldoContaK300> SaldoContasConsolidadasK300 { get; set; }
+            public List<ConglomeradoEconomicoEmpresaDetentoraK310> ConglomeradoEconomicoEmpresaDetentoraK310s { get; set; }
+            public List<ConglomeradoEconomicoEmpresaContraparteK315> ConglomeradoEconomicoEmpresaContraparteK315s { get; set; }
+            public List<DemonstracaoDeResultadosOutraInformacao> DemonstracaoDeResultadosOutrasInformacoes { get; set; } = new List<DemonstracaoDeResultadosOutraInformacao>();
+            public bool ExisteEncerramento(PeriodoContabil periodoContabil) => false;
+            public VersaoECDLayoutEnum CodigoLayoutEcd { get; set; } = VersaoECDLayoutEnum.Layout9;
+            public void LoadMovimento() { }
+            public List<PlanoContaComSaldo> PlanoDeContasComSaldo(DateTime periodoDataInicial, DateTime periodoDataFinal) => PlanoDeContas;
+            public List<PlanoContaComSaldo> ObterPlanoDeContas() => PlanoDeContas;
+            public List<PlanoContaComValorDaConta> ValorDosPlanoDeContasDeResultado(DateTime periodoDataInicial, DateTime periodoDataFinal) => new List<PlanoContaComValorDaConta>();
+            public string ObterCNPJMatriz() => Entidade.CNPJ;
+        }
+
+        private static StoreEmMemoria Store()
+        {
+            var inicio = new DateTime(2025, 1, 1);
+            var fim = new DateTime(2025, 1, 31);
+            return new StoreEmMemoria
+            {
+                DataInicial = inicio,
+                DataFinal = fim,
+                Entidade = new Entidade { RazaoSocial = "Empresa Teste", CNPJ = "11222333000181", UF = "SP", IE = "110.042.490.114", IM = "123" },
+                Municipio = new Municipio { CodigoIBGE = "3550308" },
+                PeriodosContabeis = new List<PeriodoContabil> { new PeriodoContabil(inicio, fim) },
+            };
+        }
+
+        /// <summary>
+        /// A ECD de um mês sem lançamentos: abre com o 0000 da entidade, fecha com o 9999, e o total de linhas
+        /// que o I030 leva (marcado com NomeQuantidadeTotalArquivo) é o do 9999.
+        /// </summary>
+        [Fact]
+        public void SpedContabilArquivo_Escreve_a_ECD_do_periodo_com_o_total_de_linhas_no_I030()
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "ecd-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var caminho = new SpedContabilArquivo(Store()).CreateFile(pasta, "11222333000181");
+
+                var linhas = File.ReadAllLines(caminho, Encoding.GetEncoding("ISO-8859-1"));
+                Assert.StartsWith("|0000|LECD|01012025|31012025|EMPRESA TESTE|11222333000181|SP|", linhas[0]);
+                var i030 = linhas.Single(l => l.StartsWith("|I030|")).Split('|');
+                var total = linhas.Last().Split('|');
+                Assert.Equal("9999", total[1]);
+                Assert.Equal(linhas.Length.ToString(), total[2]);
+                Assert.Contains(linhas.Length.ToString(), i030);
+                Assert.DoesNotContain(linhas, l => l.Contains("F0D1B2"));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// I155: o saldo final é o inicial mais os débitos menos os créditos; os saldos vão sem sinal, com D ou C,
+        /// e a conta sem saldo nem movimento no período fica de fora.
+        /// </summary>
+        [Fact]
+        public void RegistroI155_Escreve_saldos_sem_sinal_com_D_ou_C_e_pula_a_conta_sem_saldo_nem_movimento()
+        {
+            var store = Store();
+            store.PlanoDeContas = new List<PlanoContaComSaldo>
+            {
+                new PlanoContaComSaldo { Account = "1.01", SaldoInicial = 100m, Debit = 50m, Credit = 200m },
+                new PlanoContaComSaldo { Account = "1.02" },
+                new PlanoContaComSaldo { Account = "2.01", SaldoInicial = -30m, Debit = 40m },
+            };
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Adicionar(new GaldeZa.DI.SpedContabil.BlocoI.RegistroI150(store));
+
+            Assert.Equal(new[]
+            {
+                "|I150|01012025|31012025|",
+                "|I155|1.01||100,00|D|50,00|200,00|50,00|C|",
+                "|I155|2.01||30,00|C|40,00|0,00|10,00|D|",
+            }, arquivo.Linhas());
+        }
+
+        /// <summary>I010: a forma da escrituração dá o IND_ESC (G, B, R ou Z) e a versão do leiaute o COD_VER_LC.</summary>
+        [Theory]
+        [InlineData(FormaDaEscrituracaoContabilEnum.LivroGeral, "G")]
+        [InlineData(FormaDaEscrituracaoContabilEnum.LivroBalancete, "B")]
+        [InlineData(FormaDaEscrituracaoContabilEnum.LivroEscrituacaoResumida, "R")]
+        [InlineData(FormaDaEscrituracaoContabilEnum.LivroRazaoAuxiliar, "Z")]
+        public void RegistroI010_Indica_a_forma_da_escrituracao_e_a_versao_do_leiaute(FormaDaEscrituracaoContabilEnum forma, string indicador)
+        {
+            var store = Store();
+            store.FormaDaEscrituracaoContabil = (int)forma;
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Adicionar(new GaldeZa.DI.SpedContabil.BlocoI.RegistroI010(store));
+
+            Assert.Equal(new[] { $"|I010|{indicador}|9.00|" }, arquivo.Linhas());
         }
 
         /// <summary>

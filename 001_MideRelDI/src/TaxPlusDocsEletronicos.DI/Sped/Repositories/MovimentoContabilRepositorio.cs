@@ -20,7 +20,7 @@ namespace GaldeZa.DI.Sped.Repositories
     {
         private static readonly ILog RegLog = LogFactory.GetLog<MovimentoContabilRepositorio>();
         private static readonly string PlanoContaTabela = "PlanoContas";
-        private static readonly int[] GroupMaskResultado = new[] { Consts.PlanoContaReceita, Consts.PlanoContaDespesas, Consts.PlanoContaCusto };
+        private static readonly int[] GroupMaskResultado = new int[] { Consts.PlanoContaReceita, Consts.PlanoContaDespesas, Consts.PlanoContaCusto };
 
         public MovimentoContabilRepositorio(IControleDeTransacao controleDeTransacao, IEmpresaDoSapConectada empresaConectada)
             : base(controleDeTransacao, empresaConectada)
