@@ -119,12 +119,18 @@ namespace GaldeZa.DI.Tests
         {
             var inicio = new DateTime(2025, 1, 1);
             var fim = new DateTime(2025, 1, 31);
+            var parametro = new ParametroSpedContabil();
+            parametro.ParametroSpedContabilDetalhes.Add(new ParametroSpedContabilDetalhes
+            {
+                NumeroOrdem = "1", NaturezaLivro = "DIARIO GERAL", DataArquivamento = new DateTime(2010, 5, 3), DataArqConversao = new DateTime(2010, 5, 3), DataEncerramento = fim
+            });
             return new StoreEmMemoria
             {
+                ParametroSpedContabil = parametro,
                 DataInicial = inicio,
                 DataFinal = fim,
                 Entidade = new Entidade { RazaoSocial = "Empresa Teste", CNPJ = "11222333000181", UF = "SP", IE = "110.042.490.114", IM = "123" },
-                Municipio = new Municipio { CodigoIBGE = "3550308" },
+                Municipio = new Municipio { CodigoIBGE = "3550308", Municipio_ = "SAO PAULO" },
                 PeriodosContabeis = new List<PeriodoContabil> { new PeriodoContabil(inicio, fim) },
             };
         }
@@ -144,11 +150,10 @@ namespace GaldeZa.DI.Tests
 
                 var linhas = File.ReadAllLines(caminho, Encoding.GetEncoding("ISO-8859-1"));
                 Assert.StartsWith("|0000|LECD|01012025|31012025|EMPRESA TESTE|11222333000181|SP|", linhas[0]);
-                var i030 = linhas.Single(l => l.StartsWith("|I030|")).Split('|');
-                var total = linhas.Last().Split('|');
-                Assert.Equal("9999", total[1]);
-                Assert.Equal(linhas.Length.ToString(), total[2]);
-                Assert.Contains(linhas.Length.ToString(), i030);
+                var total = linhas.Length.ToString();
+                Assert.Equal($"|I030|TERMO DE ABERTURA|1|DIARIO GERAL|{total}|EMPRESA TESTE||11222333000181|03052010|00000000|SAO PAULO|31012025|", linhas.Single(l => l.StartsWith("|I030|")));
+                Assert.Equal($"|J900|TERMO DE ENCERRAMENTO|1|DIARIO GERAL|EMPRESA TESTE|{total}|01012025|31012025|", linhas.Single(l => l.StartsWith("|J900|")));
+                Assert.Equal($"|9999|{total}|", linhas.Last());
                 Assert.DoesNotContain(linhas, l => l.Contains("F0D1B2"));
             }
             finally
