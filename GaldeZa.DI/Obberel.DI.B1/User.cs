@@ -3,7 +3,7 @@ using System.Data;
 namespace Obberel.DI.B1.Users
 {
     /// <summary>Usuário do SAP Business One (tabela OUSR do banco da empresa), lido pelo código do usuário.</summary>
-    public class User : TableAdapter
+    public class User : BusinessObject
     {
         public struct FieldsName
         {
