@@ -187,6 +187,53 @@ namespace GaldeZa.DI.Tests
             }, arquivo.Linhas());
         }
 
+        /// <summary>
+        /// I200/I250 do livro diário: um I200 por lançamento, com a soma dos débitos, seguido das suas partidas;
+        /// o lançamento de encerramento (ESP) numa conta de resultado (natureza 04) é indicado com E; o balancete
+        /// não tem lançamentos.
+        /// </summary>
+        [Fact]
+        public void RegistroI200_Escreve_os_lancamentos_com_as_partidas_e_indica_o_encerramento()
+        {
+            var store = Store();
+            store.PlanoDeContas = new List<PlanoContaComSaldo>
+            {
+                new PlanoContaComSaldo { Account = "1.01", PosTable = "Y", NatAccount = "01" },
+                new PlanoContaComSaldo { Account = "4.01", PosTable = "Y", NatAccount = "04" },
+            };
+            MovimentoContabil Partida(int lancamento, int linha, string dia, string conta, decimal debito, decimal credito, string codigo = "") => new MovimentoContabil
+            {
+                Entidade = 1, TransId = lancamento, LineId = linha, TransType = "30", TransCode = codigo, RefDate = DateTime.Parse(dia),
+                Account = conta, Debit = debito, Credit = credito, DebCred = debito > 0 ? "D" : "C", LineMemo = "Venda à vista"
+            };
+            store.Movimentos = new List<MovimentoContabil>
+            {
+                Partida(11, 0, "2025-01-31", "4.01", 100m, 0m, "ESP"),
+                Partida(11, 1, "2025-01-31", "1.01", 0m, 100m, "ESP"),
+                Partida(10, 0, "2025-01-10", "1.01", 60m, 0m),
+                Partida(10, 1, "2025-01-10", "1.01", 40m, 0m),
+                Partida(10, 2, "2025-01-10", "4.01", 0m, 100m),
+            };
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Adicionar(new GaldeZa.DI.SpedContabil.BlocoI.RegistroI200(store));
+
+            Assert.Equal(new[]
+            {
+                "|I200|1/10|10012025|100,00|N|00000000|",
+                "|I250|1.01||60,00|D|||Venda a vista||",
+                "|I250|1.01||40,00|D|||Venda a vista||",
+                "|I250|4.01||100,00|C|||Venda a vista||",
+                "|I200|1/11|31012025|100,00|E|00000000|",
+                "|I250|4.01||100,00|D|||Venda a vista||",
+                "|I250|1.01||100,00|C|||Venda a vista||",
+            }, arquivo.Linhas());
+
+            store.FormaDaEscrituracaoContabil = (int)FormaDaEscrituracaoContabilEnum.LivroBalancete;
+            var balancete = new ArquivoDeTeste();
+            balancete.Adicionar(new GaldeZa.DI.SpedContabil.BlocoI.RegistroI200(store));
+            Assert.Empty(balancete.Linhas());
+        }
+
         /// <summary>I010: a forma da escrituração dá o IND_ESC (G, B, R ou Z) e a versão do leiaute o COD_VER_LC.</summary>
         [Theory]
         [InlineData(FormaDaEscrituracaoContabilEnum.LivroGeral, "G")]
