@@ -15,3 +15,16 @@ global using GaldeZa.Ecf.UI;
 // Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
 global using static Obberel.Framework.StringExtensions;
 global using DBGaldeZa = GaldeZa.DI.DBTaxOne;
+// Os registros do namespace GaldeZa.DI.PisCofins recebem o IContribStore da EFD Contribuições sem o importar.
+global using IContribStore = GaldeZa.DI.EFDContribuicoes.IContribStore;
+global using EnumStatusApuracaoPisCofins = GaldeZa.DI.PisCofins.Settings.StatusApuracaoPisCofinsEnum;
+global using EnumStatusApuracao = GaldeZa.DI.PisCofins.Settings.StatusApuracaoPisCofinsEnum;
+global using IndTipoAjusteEnum = GaldeZa.DI.PisCofins.Settings.IndicadorTipoAjusteEnum;
+global using TipoAcaoJudicial = GaldeZa.DI.ProcessosReferenciado.AcaoJudicialEnum;
+global using EnumEFDContribVersoes = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
+// Os registros do namespace GaldeZa.DI.PisCofins filtram o movimento da EFD Contribuições com as extensões dela sem as importar.
+global using static GaldeZa.DI.EFDContribuicoes.MovimentoListExtentions;
+global using static GaldeZa.DI.EFDContribuicoes.MovimentoContribExtentions;
+global using static GaldeZa.DI.EFDContribuicoes.MovimentoContribEstabelecimentoExtentions;
+global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
+global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;

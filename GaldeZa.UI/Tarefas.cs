@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace GaldeZa.UI
 {
@@ -48,6 +49,15 @@ namespace GaldeZa.UI
                         Usuario = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado>(execucao).UserId
                     })
                     .CreateFile(execucao.Pasta, !string.IsNullOrEmpty(entidade.CNPJ) ? entidade.CNPJ : entidade.CPF);
+            }),
+            new Tarefa("EFD Contribuições", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(Convert.ToInt32(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
+                var escrituracao = servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                    ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período.");
+                return new GaldeZa.DI.EFDContribuicoes.PisConfinsArquivo(servico.ObterParametroPisCofins(escrituracao))
+                    .CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
         };
     }

@@ -284,6 +284,8 @@ namespace GaldeZa.DI.EFDContribuicoes
 		PeriodoApuracao_01_07_2012,
 		PeriodoApuracao_01_06_2018,
 		PeriodoApuracao_01_01_2019,
-		PeriodoApuracao_01_01_2020 = 6
+		PeriodoApuracao_01_01_2020 = 6,
+		Versao300 = PeriodoApuracao_01_07_2012,
+		Versao06 = PeriodoApuracao_01_01_2020
 	}
 }

@@ -90,7 +90,6 @@ namespace GaldeZa.DI.Sped.CreditoPorReceitaBruta { }
 namespace GaldeZa.DI.Sped.Criacao_e_Consolidacao_de_Entidades { }
 namespace GaldeZa.DI.Sped.DocumentosFiscaisEntradaECF { }
 namespace GaldeZa.DI.Sped.EFDContribuicoes { }
-namespace GaldeZa.DI.Sped.Entidades.Interfaces { }
 namespace GaldeZa.DI.Sped.Extensions { }
 namespace GaldeZa.DI.Sped.FileServices.WriteFile.Generic { }
 namespace GaldeZa.DI.Sped.Interfaces.BancoDados { }
@@ -144,3 +143,13 @@ namespace TaxPlusDocsEletronicos.NaturezaTipoCredito { }
 namespace TaxPlusDocsEletronicos.Polonia { }
 namespace TaxPlusDocsEletronicos.ScriptExecution.UI { }
 namespace taxone.ecdRegistrosUI.Telas.CalcularCreditosPisCofins.Configuracao { }
+namespace GaldeZa.Services.Interfaces.Sped { }
+namespace GaldeZa.DI.TransportException { }
+namespace GaldeZa.DI.Utility.Check { }
+namespace GaldeZa.DI.Sped.Enums { }
+namespace GaldeZa.DI.Sped.Model { }
+namespace GaldeZa.DI.EstoqueNexsys.Extentions { }
+namespace GaldeZa.DI.Spd { }
+namespace GaldeZa.DI.Operacao { }
+namespace GaldeZa.DI.PisCofins.SituacaoTributaria { }
+namespace GaldeZa.DI.PisCofins.Settings.DTO.Parametros { }

@@ -12,7 +12,9 @@ namespace GaldeZa.DI.PisCofins.Settings
     public enum IndicadorTipoAjusteEnum
     {
         AjusteReducao = 0,
-        AjusteAcrescimo = 1
+        AjusteAcrescimo = 1,
+        /// <summary>Como o ContribStore marca a exclusão do ICMS da base (Cosit 13) nos M215/M615: uma redução.</summary>
+        Outros = AjusteReducao
     }
 
     /// <summary>COD_AJ (tabela 4.3.8) dos ajustes de contribuição e de crédito.</summary>
@@ -69,5 +71,52 @@ namespace GaldeZa.DI.PisCofins.Settings
         NaoAgrupar = 0,
         AgruparPorContaContabil = 1,
         AgruparPorContaContabilEParceiro = 2
+    }
+
+    /// <summary>IND_NAT_DED do registro F700.</summary>
+    public enum IndicadorNaturezaF700Enum
+    {
+        DeducaoNaturezaNaoCumulativa = 0,
+        DeducaoaturezaNaoCumulativa = DeducaoNaturezaNaoCumulativa,
+        DeducaoNaturezaCumulativa = 1
+    }
+
+    /// <summary>IND_NAT_EVEN do registro F800.</summary>
+    public enum IndicadorNaturezaEventoSucessaoF800Enum
+    {
+        Incorporacao = 1,
+        Fusao = 2,
+        CisaoTotal = 3,
+        CisaoParcial = 4,
+        Outros = 99
+    }
+
+    /// <summary>IND_ATIV do registro I010.</summary>
+    public enum IndicadorOperacoesBlocoIEnum
+    {
+        OperacoesInstituicoesFinanceirasAssemelhadas = 1,
+        OperacoesSegurosPrivados = 2,
+        OperacoesPrevidenciaComplementar = 3,
+        OperacoesCapitalizacao = 4,
+        OperacoesPlanosAssistenciaSaude = 5,
+        RealizouOperacoes = 6
+    }
+
+    /// <summary>TipoDeLancamento da configuração de LCM do F100: o valor do item é o saldo, só o crédito ou só o débito.</summary>
+    public enum eTipoDeLancamento
+    {
+        Customizado = 0,
+        Debito = 1,
+        Credito = 2
+    }
+}
+
+namespace GaldeZa.DI.Sped.Extentions
+{
+    /// <summary>NaturezaReceitaId dos registros 1300/1700: a retenção é do regime não cumulativo ou do cumulativo.</summary>
+    public enum RegimesPisCofinsTipoEnum
+    {
+        NaoCumulativo = 0,
+        Cumulativo = 1
     }
 }

@@ -19,5 +19,13 @@ namespace GaldeZa.DI.Sped
         public string CodigoTabelaBebidas { get; set; }
         public string CodigoGrupoBebidas { get; set; }
         public string MarcaComercialBebidas { get; set; }
+        /// <summary>Natureza da receita do item (tabelas 4.3.10 a 4.3.17), que o NaturezaReceitaRepositorioNovo lê.</summary>
+        public string NatRec { get; set; }
+        public int CodigoClassificacaoItem { get; set; }
+        /// <summary>O estabelecimento do item, que o ContribStore marca ao ler a tabela de itens; o bloco P o filtra por ele.</summary>
+        public int EstabelecimentoId { get; set; }
+        /// <summary>O código do item (Item) e o NCM (Ncm) com os nomes que o bloco P usa.</summary>
+        public string Codigo { get => Item; set => Item = value; }
+        public string CodigoNcm { get => Ncm; set => Ncm = value; }
     }
 }

@@ -33,7 +33,7 @@ namespace GaldeZa.DI.Sped
         public string Fone2 { get; set; }
         public string FoneFax { get; set; }
         public string ProdutorRural { get; set; }
-        public string Usuario { get; set; }
+        public int Usuario { get; set; }
         public string Computador { get; set; }
 
         /// <summary>Sem país informado, o participante é do Brasil.</summary>

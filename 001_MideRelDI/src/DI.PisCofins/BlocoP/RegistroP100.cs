@@ -56,7 +56,7 @@ namespace GaldeZa.DI.PisCofins.BlocoP
         {
             var itensConsiderados = _storeContrib.Items.Union(_storeContrib.ItemsNaoListadosRegistro0200).ToList();
 
-            var movimentos = _storeContrib.SomenteMovimentosContribuicaoPrevidenciaria(_estabelecimento).GroupBy(c =>
+            var movimentos = _storeContrib.SomenteMovimentosContribuicaoPrevidenciaria(_estabelecimento).AsEnumerable().GroupBy(c =>
             {
                 var item = itensConsiderados.FirstOrDefault(i => i.Codigo == c.Item && i.EstabelecimentoId == _estabelecimento.Codigo);
                 return item != null ? new { CodigoAtividade = GetCodigoAtividade(item.CodigoNcm, item.CodigoAtividadeEconomica) } : null;

@@ -38,7 +38,7 @@ namespace GaldeZa.DI.PisCofins.BlocoP
         {
             var itensConsiderados = _storeContrib.Items.Union(_storeContrib.ItemsNaoListadosRegistro0200).ToList();
 
-            var movimentos = _storeContrib.SomenteMovimentosContribuicaoPrevidenciaria().GroupBy(c =>
+            var movimentos = _storeContrib.SomenteMovimentosContribuicaoPrevidenciaria().AsEnumerable().GroupBy(c =>
             {
                 var item = itensConsiderados.FirstOrDefault(i => i.Codigo == c.Item);
                 return item != null ? new { CodigoAtividade = GetCodigoAtividade(item.CodigoNcm, item.CodigoAtividadeEconomica) } : null;

@@ -27,8 +27,8 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco0
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {            
 
-            var estabelecimento = chaveRegistroSuperior.Cast<Models.Estabelecimento>().FirstOrDefault()
-                ?? throw new Exception($"{nameof(Models.Estabelecimento)} esperado e não foi passado");
+            var estabelecimento = chaveRegistroSuperior.Cast<Sped.Models.Estabelecimento>().FirstOrDefault()
+                ?? throw new Exception($"{nameof(Sped.Models.Estabelecimento)} esperado e não foi passado");
 
             var infoComplementares = _storeContrib.InformacoesComplementares.Where(c => c.EstabelecimentoId == estabelecimento.Codigo);
 

@@ -1,7 +1,6 @@
 using System.Linq;
 using GaldeZa.Dominio.TipoPlanoDeContas;
 using GaldeZa.DI.EFDContribuicoes.Store;
-using GaldeZa.DI.Ecf.PlanoDeContas;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.Tipos;
@@ -47,7 +46,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco0
             }
         }
 
-        private void SetPlanoConta(Models.PlanoConta planoConta)
+        private void SetPlanoConta(Sped.Models.PlanoConta planoConta)
         {
             var vinculoPlano = _storeContrib.VigenciaDoVinculoDoPlanoDeContas
                             .FirstOrDefault(vinculo => vinculo.CodigoDaContaDaEntidade == planoConta.CodigoConta)

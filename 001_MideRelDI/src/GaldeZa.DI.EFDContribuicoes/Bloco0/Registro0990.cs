@@ -1,4 +1,4 @@
-using GaldeZa.DI.EFDContribuicoes.Bloco1.Registro1010;
+using static GaldeZa.DI.EFDContribuicoes.Bloco1.Registro1010;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 

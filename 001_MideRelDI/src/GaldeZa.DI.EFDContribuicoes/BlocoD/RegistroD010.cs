@@ -7,6 +7,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
     public class RegistroD010 : Registro
     {
         private readonly IContribStore _storeContrib;
+        private static readonly ILog hys = LogFactory.GetLog<RegistroD010>();
         private readonly NumericoCodigoIdentificacao _cnpj = new("CNPJ", 14, true);
 
         public RegistroD010(IContribStore storeContrib) : base("D010")

@@ -1,3 +1,4 @@
+using GaldeZa.DI.Impostos;
 namespace GaldeZa.DI.EFDContribuicoes
 {
     using Obberel.DI.B1.Consts;
@@ -47,7 +48,7 @@ namespace GaldeZa.DI.EFDContribuicoes
         private void DefinirReceitaNaoAcumulativaExportacaoLcm(ConfiguracaoRateioProporcional configuracaoRateioProporcional)
         {
             var configuracoesContasContabeis = configuracaoRateioProporcional.ConfiguracoesRateioProporcionalContaContabil
-                .Where(c => c.TipoRateio == TipoRateioEnum.ReceitaNaoAcumulativaExportacao).ToList();
+                .Where(c => c.TipoRateio == (int)TipoRateioEnum.Exportacao).ToList();
 
             var codigosDasContas = _configuracaoRateioProporcionalServico.ObterListaContasContabeis(configuracoesContasContabeis);
             var filiaisAnalitico = ObterCodigosFiliais();
@@ -96,7 +97,7 @@ namespace GaldeZa.DI.EFDContribuicoes
 
             var configuracoesContasContabeis = configuracaoRateioProporcional
                 .ConfiguracoesRateioProporcionalContaContabil
-                .Where(c => c.TipoRateio == TipoRateioEnum.ReceitaBrutaCumulativa)
+                .Where(c => c.TipoRateio == (int)TipoRateioEnum.Cumulativa)
                 .ToList();
 
             var codigosDasContas = _configuracaoRateioProporcionalServico

@@ -13,9 +13,9 @@ namespace GaldeZa.DI.EFDContribuicoes
         /// </summary>
         /// <param name="movimentoAjuste"></param>
         /// <returns></returns>
-        private Settings.PisCofinsM115 ObterRegistroM115DoMovimento(dynamic movimentoAjuste)
+        private PisCofins.Settings.PisCofinsM115 ObterRegistroM115DoMovimento(dynamic movimentoAjuste)
         {
-            var movimentoAjusteItem = DBTaxOne.CreateObject<Settings.PisCofinsM115>();
+            var movimentoAjusteItem = DBTaxOne.CreateObject<PisCofins.Settings.PisCofinsM115>();
 
             movimentoAjusteItem.DetalhamentoValorCredito = (decimal)Math.Round(movimentoAjuste.BasePIS * (movimentoAjuste.AliqPIS / 100), 2);
 

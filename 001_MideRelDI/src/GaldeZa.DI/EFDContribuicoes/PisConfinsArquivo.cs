@@ -113,7 +113,7 @@ namespace GaldeZa.DI.EFDContribuicoes
             {
                 // P - Contribuição Previdenciária
                 this.ReportarProgresso("Bloco P - Contribuição Previdenciária", 54);
-                AddBloco(new BlocoP.BlocoP(parametro));
+                AddBloco(new PisCofins.BlocoP.BlocoP(parametro));
             }
 
             // 1 - Complemento

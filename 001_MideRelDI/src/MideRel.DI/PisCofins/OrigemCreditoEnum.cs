@@ -5,6 +5,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         MercadoInterno = 0,
         Importacao = 1,
         ValorEmBranco = 2,
+        SemVinculoExplicito = ValorEmBranco,
 
     }
 }

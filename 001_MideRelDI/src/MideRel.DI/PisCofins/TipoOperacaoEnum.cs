@@ -4,7 +4,8 @@ namespace GaldeZa.DI.PisCofins.Settings
     {
         IncidenciaPisCofins = 0,
         PagamentoContribuicao = 1,
-        NaoSujeitaPisCofins = 2
+        NaoSujeitaPisCofins = 2,
+        Faturamento = PagamentoContribuicao
 
     }
 }

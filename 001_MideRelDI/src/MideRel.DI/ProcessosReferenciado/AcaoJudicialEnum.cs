@@ -19,6 +19,7 @@ namespace GaldeZa.DI.ProcessosReferenciado
         MedidaJudicialPessoaJuridicaNãoEOAutorExigibilidadeSuspensaContribuicao = 17,
         DecisaoJudicialOriundaLiminarMandadSegurançaColetivoExigibilidadeSuspensaContribuicao = 19,
         Outros = 99,
+        MandadoSeguranca = DecisaoJudicialOriundaLiminarMandadoSegurança,
     }
 
 }

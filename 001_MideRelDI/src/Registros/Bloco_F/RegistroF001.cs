@@ -54,7 +54,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
                 new RegistroF111()
             };
 
-            return new RegistroF100(_storeContrib, registrosMovimentoFilhos);
+            return new PisCofins.BlocoF.RegistroF100(_storeContrib, registrosMovimentoFilhos);
         }
 
         private IRegistroEstabelecimento GetRegistroF120()

@@ -1,7 +1,6 @@
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
-using GaldeZa.DI.Sped.Entidades.Interfaces;
 using GaldeZa.DI.Sped.Models;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoA

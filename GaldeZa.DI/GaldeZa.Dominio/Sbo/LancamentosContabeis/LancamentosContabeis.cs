@@ -80,6 +80,9 @@ namespace GaldeZa.Dominio.Sbo.LancamentosContabeis
         public string NaturezaReceita { get; set; }
         public string TipoLancamentoECD { get; set; }
         public DateTime RefDateExtemporaneo { get; set; }
+        /// <summary>CST do PIS e da COFINS da linha (campos de usuário TX_CSTPIS e TX_CSTCOFINS), que o F550 lê.</summary>
+        public string CstPis { get; set; }
+        public string CstCofins { get; set; }
     }
 
     public interface ILancamentosContabeisReceitaBruta

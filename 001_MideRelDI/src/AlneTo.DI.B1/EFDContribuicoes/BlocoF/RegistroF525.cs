@@ -98,8 +98,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
 
         private void AppendItemVendido(Sped.IStringBuilder stringBuilder, IEnumerable<MovimentoReceitaCaixa> movimentoAgrupado)
         {
-            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != (int)Consts.TipoLCM).ToList();
-            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).ToList();
+            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != Consts.TipoLCM).ToList();
+            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).ToList();
             foreach (var resultado in listMovNaoLcm.GroupBy(c => new
             {
                 c.ItemCode,
@@ -118,8 +118,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
 
         private void AppendDocumentoFiscal(Sped.IStringBuilder stringBuilder, IEnumerable<MovimentoReceitaCaixa> movimentoAgrupado)
         {
-            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != (int)Consts.TipoLCM).ToList();
-            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).ToList();
+            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != Consts.TipoLCM).ToList();
+            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).ToList();
             foreach (var resultado in listMovNaoLcm.GroupBy(c => new
             {
                 c.Serial,
@@ -137,8 +137,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
 
         private void AppendCliente(Sped.IStringBuilder stringBuilder, IEnumerable<MovimentoReceitaCaixa> movimentoAgrupado)
         {
-            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != (int)Consts.TipoLCM).ToList();
-            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).ToList();
+            var listMovNaoLcm = movimentoAgrupado.Where(c => c.InvType != Consts.TipoLCM).ToList();
+            var listMovLcm = movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).ToList();
 
             foreach (var resultado in listMovNaoLcm.GroupBy(c => new {
                       c.CardCode,
@@ -198,19 +198,19 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
             switch (_storeContrib.IndicadorComposicaoReceita)
             {
                 case IndicadorComposicaoReceitaEnum.Clientes:
-                    if (movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).Any())
+                    if (movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).Any())
                     {
                         return IndicadorComposicaoReceitaEnum.Outros;
                     }
                     return IndicadorComposicaoReceitaEnum.Clientes;
                 case IndicadorComposicaoReceitaEnum.ItemVendido:
-                    if (movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).Any())
+                    if (movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).Any())
                     {
                         return IndicadorComposicaoReceitaEnum.Outros;
                     }
                     return IndicadorComposicaoReceitaEnum.ItemVendido;
                 case IndicadorComposicaoReceitaEnum.DocumentoFiscal:
-                    if (movimentoAgrupado.Where(c => c.InvType == (int)Consts.TipoLCM).Any())
+                    if (movimentoAgrupado.Where(c => c.InvType == Consts.TipoLCM).Any())
                     {
                         return IndicadorComposicaoReceitaEnum.Outros;
                     }

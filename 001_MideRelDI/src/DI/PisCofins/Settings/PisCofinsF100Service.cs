@@ -624,7 +624,7 @@ namespace GaldeZa.DI.PisCofins.Settings
 
             List<Estabelecimento> pEntidades = GetByMatrizConsolidadora(pEntidade.ID);
 
-            short usuario = B1Helper.GetUser(Connection.Instance.ConnectionParameter.UserName, pEntidade.CompanyDb).USERID;
+            short usuario = (short)B1Helper.GetUser(Connection.Instance.ConnectionParameter.UserName, pEntidade.CompanyDb).USERID;
 
 
             foreach (var estabelecimento in pLcmSettings.GroupBy(v => v.AcctCode))

@@ -34,6 +34,7 @@ namespace GaldeZa.DI.EFDContribuicoes {
 
         public static string REGISTRO_F120 = "F120";
         public static string REGISTRO_F100 = "F100";
+        public static string REGISTRO_C181 = "C181", REGISTRO_C185 = "C185", REGISTRO_D601 = "D601", REGISTRO_D605 = "D605", RegistroC601 = "C601";
 
         public static string[] CST_Sem_Direito_Credito = new string[] {
                                                                         "67", // - Outras Operações de Saída

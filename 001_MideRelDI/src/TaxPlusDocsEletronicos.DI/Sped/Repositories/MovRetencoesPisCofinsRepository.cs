@@ -12,6 +12,7 @@ using GaldeZa.DI.TabelasTemporarias;
 using System;
 using GaldeZa.DI.Spd;
 using GaldeZa.DI.Operacao;
+using GaldeZa.DI.EFDContribuicoes;
 
 #endregion
 

@@ -98,7 +98,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
         {
         }
 
-        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        public void Append(IStringBuilder stringBuilder, IEnumerable<object> registros)
         {
            
         }

@@ -49,7 +49,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
 
             var agrupador = _storeContrib.ProcessoReferenciados.
                 Where(c => c.TipoProcessoId == OrigemProcessoReferenciadoEnum.Adiministrativo.To<int>()).
-                GroupBy(c => new eq<string, int, DateTime>(c.NumeroProcesso,c.AcaoAdiministrativaId,c.DataProcesso));
+                GroupBy(c => new { c.NumeroProcesso, c.AcaoAdiministrativaId, c.DataProcesso });
 
 
             foreach (var item in agrupador)

@@ -1,3 +1,4 @@
+using GaldeZa.DI.DCI;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;

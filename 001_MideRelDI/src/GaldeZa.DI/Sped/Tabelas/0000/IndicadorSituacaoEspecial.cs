@@ -6,6 +6,7 @@ namespace GaldeZa.DI.Sped
         None = -1,
         /// <summary>Inicio Atividade</summary>
         Abertura,
+        NormalOrInicio = Abertura,
 
         /// <summary>cisao</summary>
         Cisao,

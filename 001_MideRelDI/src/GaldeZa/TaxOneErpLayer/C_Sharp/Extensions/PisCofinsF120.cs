@@ -480,7 +480,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         private MovimentoAtivoDepreciacao PreencherCampo(DataRow dataRow)
             => new MovimentoAtivoDepreciacao
             {
-                DepreciationArea = DataRowExtensions.Field<string>(dataRow, MovimentoAtivoDepreciacao.FieldsName.DepreciationArea)
+                DepreciationArea = System.Data.DataRowExtensions.Field<string>(dataRow, MovimentoAtivoDepreciacao.FieldsName.DepreciationArea)
             };
 
         public List<PisCofinsF120> ObterRegistrosF120Por(PisCofinsSetting pisCofinsSetting, bool geradosAutomaticamente = true)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using Obberel.DI;
 
 namespace GaldeZa.DI.PisCofins.Settings
 {

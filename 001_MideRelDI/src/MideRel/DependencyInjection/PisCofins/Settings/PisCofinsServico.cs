@@ -801,7 +801,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         public ContribStore ObterParametroPisCofins(PisCofinsSetting pisCofinsSetting)
         {
             return new ContribStore(
-                this.Resolve<GaldeZa.Infra.BancoDeDados.IDataConnectionFactory>(),
+                this.Resolve<IDataConnectionFactory>(),
                 this.Resolve<GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado>(),
                 this.Resolve<GaldeZa.Dominio.Sbo.LancamentosContabeis.ILancamentosContabeisReceitaBruta>(),
                 this.Resolve<IF130Servico>(),

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
-using GaldeZa.DI.Sped.Consts;
+using static GaldeZa.DI.Sped.Consts;
 using GaldeZa.DI.Sped.Models;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoD

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.DI.Sped.Campos;
-using GaldeZa.DI.Sped.Consts;
+using static GaldeZa.DI.Sped.Consts;
 using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.EFDContribuicoes.BlocoC
@@ -11,6 +11,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     public class RegistroC100 : Sped.Registro
     {
         internal static readonly string[] ModelosRegistroC100 = new[] { "01", "1B", "04", "55", "65" };
+        private static readonly ILog Logger = LogFactory.GetLog<RegistroC100>();
 
         private readonly IContribStore _storeContrib;
 

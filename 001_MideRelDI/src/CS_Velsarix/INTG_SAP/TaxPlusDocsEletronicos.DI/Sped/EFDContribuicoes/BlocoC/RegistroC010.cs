@@ -13,6 +13,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
     public class RegistroC010 : Registro
     {
         private static readonly object Locker = new object();
+        private static readonly ILog hys = LogFactory.GetLog<RegistroC010>();
         
         private readonly IContribStore _storeContrib;
         private readonly NumericoCodigoIdentificacao _cnpj = new NumericoCodigoIdentificacao("CNPJ", 14, true);

@@ -1,3 +1,4 @@
+using TaxOne.Infra.EFDContribuicoes.Repositorios.Detalhamento;
 using System.Linq;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.DI.Sped;

@@ -7,8 +7,7 @@ using Alpha = GaldeZa.DI.Sped.Campos.Alpha;
 using Numerico = GaldeZa.DI.Sped.Campos.Numerico;
 using NumericoCodigoIdentificacao = GaldeZa.DI.Sped.Campos.NumericoCodigoIdentificacao;
 using NumericoData = GaldeZa.DI.Sped.Campos.NumericoData;
-using OrigemCreditoEnum = GaldeZa.DI.Sped.Models.OrigemCreditoEnum;
-using TipoMovimentoReceitaCaixa = GaldeZa.DI.Sped.Models.TipoMovimentoReceitaCaixa;
+using OrigemCreditoEnum = GaldeZa.DI.PisCofins.Settings.OrigemCreditoEnum;
 
 namespace GaldeZa.DI.PisCofins.BlocoF
 {

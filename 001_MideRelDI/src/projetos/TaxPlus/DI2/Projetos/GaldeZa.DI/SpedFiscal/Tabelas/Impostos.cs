@@ -66,6 +66,7 @@ namespace GaldeZa.DI.Impostos
         PisSt = 4,
         Cofins = 5,
         CofinsSt = 6,
+        ICMS = Icms,
         II = 7,
         IPI = 8,
         Iss = 9,

@@ -1,0 +1,6 @@
+namespace GaldeZa.DI.EFDContribuicoes
+{
+    public enum EnumProvisaoContabilParaPisCofins
+    {
+    }
+}
