@@ -100,9 +100,6 @@ namespace TaxOne.Tipos
         /// <summary>Substring que não falha: o que sobrar a partir do início, ou texto vazio.</summary>
         public static string SemSimbolos(this string valor, char[] simbolosConsiderados) => valor.SemSimbolos(new string(simbolosConsiderados));
 
-        /// <summary>Se o texto tem só dígitos (e ao menos um).</summary>
-        public static bool IsNumeric(this string valor) => !string.IsNullOrEmpty(valor) && valor.All(char.IsDigit);
-
         /// <summary>Se o texto começa por um dos prefixos.</summary>
         public static bool InicieCom(this string valor, params string[] prefixos) => valor != null && prefixos.Any(valor.StartsWith);
 
