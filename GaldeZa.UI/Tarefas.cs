@@ -59,6 +59,15 @@ namespace GaldeZa.UI
                 return new GaldeZa.DI.EFDContribuicoes.PisConfinsArquivo(servico.ObterParametroPisCofins(escrituracao))
                     .CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
+            // SPED Fiscal (EFD ICMS/IPI): a escrituração (SpedFiscalSetting) da entidade com as datas escolhidas, gerada pelo serviço do SPED Fiscal.
+            new Tarefa("SPED Fiscal (EFD ICMS/IPI)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.SpedFiscal.SpedFiscalServico();
+                var escrituracao = servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                    ?? throw new InvalidOperationException("Não há escrituração do SPED Fiscal da entidade no período.");
+                return servico.GerarArquivoSped(escrituracao, execucao.Pasta, Environment.UserName);
+            }),
         };
     }
 }

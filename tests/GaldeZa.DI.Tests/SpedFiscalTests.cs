@@ -64,5 +64,136 @@ namespace GaldeZa.DI.Tests
                 "|9999|15|"
             }, arquivo.Linhas());
         }
+
+        /// <summary>O FiscalStore como o serviço do SPED Fiscal o cria, com os dados do período postos em memória (sem LoadMoviment).</summary>
+        private static SpedFiscal.FiscalStore StoreEmMemoria()
+        {
+            return new SpedFiscal.FiscalStore(null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null)
+            {
+                EntidadeId = 1,
+                DataInicio = new System.DateTime(2024, 3, 1),
+                DataFinal = new System.DateTime(2024, 3, 31),
+                Estabelecimento = new Sped.Models.Estabelecimento { Codigo = 1, UF = "SP", IndicadorAtividade = Entidades.AtividadeEnum.Other },
+                Movimentos = new List<Movimento>(),
+                Impostos = new List<Impostos.Imposto>(),
+                AjusteDaApuracao = new List<ApuracaoAjustes.AjusteApuracao>(),
+                AjusteDaApuracaoMov = new List<ApuracaoAjustes.AjusteApuracaoMovimento>(),
+                AjusteApuracaoUfs = new List<ApuracaoAjustes.AjusteApuracaoUF>(),
+                ApuracaoPeriodoSts = new List<Apuracao.ApuracaoPeriodoSt>(),
+                ApuracaoPeriodoStUfs = new List<Apuracao.ApuracaoPeriodoStUf>(),
+                ResumoApuracaoIcmsSt = new List<Apuracao.ApuracaoPeriodoResumo>(),
+                ResumoApuracaoDifal = new List<Apuracao.ApuracaoPeriodoResumo>(),
+                ResumoApuracaoFcp = new List<Apuracao.ApuracaoPeriodoResumo>(),
+                ResumoApuracaoIcmsDetalhe = new List<Apuracao.ApuracaoPeriodoDetalhe>(),
+                ResumoApuracaoIcmsInfAdicional = new List<Apuracao.InormacoesAdicionais.ApuracaoPeriodoInfAdicional>(),
+                ResumoApuracaoIcms = new Apuracao.ApuracaoPeriodoResumo
+                {
+                    ValorDebitoMovFiscal = 1800m,
+                    ValorCreditoMovFiscal = 1000m,
+                    ValorSaldoApuracao = 800m,
+                    ValorImpostoRecolher = 800m
+                }
+            };
+        }
+
+        [Fact]
+        public void O_bloco_E_do_SPED_Fiscal_escreve_a_apuracao_do_ICMS_do_periodo_com_o_FiscalStore()
+        {
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Blocos.Add(new SpedFiscal.BlocoE.BlocoE(StoreEmMemoria()));
+
+            Assert.Equal(new[]
+            {
+                "|E001|0|",
+                "|E100|01032024|31032024|",
+                "|E110|1800,00|0,00|0,00|0,00|1000,00|0,00|0,00|0,00|0,00|800,00|0,00|800,00|0,00|0,00|",
+                "|E990|4|"
+            }, arquivo.Linhas());
+        }
+
+        private static ApuracaoAjustes.AjusteApuracaoMovimento Ajuste(int id, string codigo, string uf, string complemento, decimal valor) =>
+            new ApuracaoAjustes.AjusteApuracaoMovimento { ID = id, Imposto = 7, CodigoAjusteSefaz = codigo, UF = uf, Complemento = complemento, Valor = valor };
+
+        [Fact]
+        public void O_E111_soma_os_ajustes_do_ICMS_da_UF_por_codigo_e_complemento_e_deixa_os_de_documento_e_de_outra_UF()
+        {
+            var store = StoreEmMemoria();
+            store.Impostos.Add(new Impostos.Imposto { ID = 7, Tipo = (int)Impostos.TipoImpostoEnum.Icms });
+            store.AjusteDaApuracaoMov.AddRange(new[]
+            {
+                Ajuste(1, "SP020001", "SP", "CREDITO ATIVO ", 100m),
+                Ajuste(2, "SP020001", "SP", "CREDITO ATIVO ", 50.5m),
+                Ajuste(3, "SP000002", "SP", "ESTORNO", 10m),
+                Ajuste(4, "SP10090718", "SP", "DOCUMENTO", 99m),
+                Ajuste(5, "MG020001", "MG", "OUTRA UF", 7m)
+            });
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Blocos.Add(new SpedFiscal.BlocoE.BlocoE(store));
+
+            var e111 = arquivo.Linhas().Where(l => l.StartsWith("|E111|")).ToArray();
+
+            Assert.Equal(new[] { "|E111|SP020001|CREDITO ATIVO|150,50|", "|E111|SP000002|ESTORNO|10,00|" }, e111);
+        }
+
+        [Fact]
+        public void So_o_estabelecimento_industrial_apura_o_IPI_no_E500_com_o_E510_por_CFOP_e_CST_e_o_E520()
+        {
+            var store = StoreEmMemoria();
+            store.Movimentos.AddRange(new[]
+            {
+                new Movimento { Model = "55", Cfop = "5101", CstIpi = "50", ValorContabil = 1100m, BaseIpi = 1000m, ValorIpi = 100m },
+                new Movimento { Model = "55", Cfop = "5101", CstIpi = "50", ValorContabil = 550m, BaseIpi = 500m, ValorIpi = 50m },
+                new Movimento { Model = "57", Cfop = "5352", CstIpi = "50", ValorContabil = 300m, BaseIpi = 300m, ValorIpi = 30m }
+            });
+            store.ResumoApuracaoIpi = new Apuracao.ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 150m, ValorImpostoRecolher = 150m };
+            var outros = new ArquivoDeTeste();
+            outros.Blocos.Add(new SpedFiscal.BlocoE.BlocoE(store));
+            store.Estabelecimento.IndicadorAtividade = Entidades.AtividadeEnum.IndustrialOrTreatedIndustrial;
+            var industria = new ArquivoDeTeste();
+            industria.Blocos.Add(new SpedFiscal.BlocoE.BlocoE(store));
+
+            Assert.DoesNotContain(outros.Linhas(), l => l.StartsWith("|E5"));
+            Assert.Equal(new[]
+            {
+                "|E500|0|01032024|31032024|",
+                "|E510|5101|50|1650,00|1500,00|150,00|",
+                "|E520|0,00|150,00|0,00|0,00|0,00|0,00|150,00|"
+            }, industria.Linhas().Where(l => l.StartsWith("|E5")).ToArray());
+        }
+
+        private static Movimento CupomSat(int numero, string situacao, decimal valor) => new Movimento
+        {
+            IndicadorOperacao = IndicadorOperacaoEnum.Saida, Model = "59", Situacao = situacao, Serial = numero, DocEntry = numero,
+            NumeroSerieEquipamento = "900001234", DocLanc = new System.DateTime(2024, 3, 5), ValorContabil = valor, ValorMercadoria = valor
+        };
+
+        [Theory]
+        [InlineData(SpedFiscal.VersaoLayoutEnum.Layout16, new[] { "|C800|59|00|1|05032024|100,00|", "|C800|59|02|2|", "|C800|59|04|3|05032024|70,00|" })]
+        [InlineData(SpedFiscal.VersaoLayoutEnum.Layout17, new[] { "|C800|59|00|1|05032024|100,00|", "|C800|59|02|2|" })]
+        public void O_C800_escreve_o_cupom_cancelado_sem_valores_e_deixa_o_denegado_a_partir_do_leiaute_017(SpedFiscal.VersaoLayoutEnum leiaute, string[] inicios)
+        {
+            var store = StoreEmMemoria();
+            store.VersaoLayoutEnum = leiaute;
+            store.PerfilSpedFiscalEnum = SpedFiscal.PerfilSpedFiscalEnum.perfilA;
+            store.Movimentos.AddRange(new[] { CupomSat(1, "00", 100m), CupomSat(2, "02", 80m), CupomSat(3, "04", 70m) });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoC.RegistroC800(store).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).ToArray();
+            Assert.Equal(inicios.Length, linhas.Length);
+            Assert.All(inicios.Zip(linhas, (inicio, linha) => new { inicio, linha }), p => Assert.StartsWith(p.inicio, p.linha));
+        }
+
+        [Theory]
+        [InlineData("35240312345678000190550010000012341000012345", "2024-03-01")]
+        [InlineData("3524031234", "2024-02-20")]
+        [InlineData(null, "2024-02-20")]
+        public void A_data_do_documento_exportado_vem_do_ano_e_mes_da_chave_da_NFe_ou_da_nota_quando_nao_ha_chave_inteira(string chave, string esperada)
+        {
+            var data = StoreEmMemoria().ObterDataEmissaoNotaAPartirDaChave(chave, new System.DateTime(2024, 2, 20));
+
+            Assert.Equal(System.DateTime.Parse(esperada, System.Globalization.CultureInfo.InvariantCulture), data);
+        }
     }
 }
