@@ -175,7 +175,8 @@ namespace GaldeZa.DI.Entidades
 	{
 		DadoMestre,
 		DocumentoMarket,
-		DadosMestreDocMarket
+		DadosMestreDocMarket,
+		Nacional = DadoMestre
 	}
 	public enum UtilizacaoProcessoStatusEnum
 	{

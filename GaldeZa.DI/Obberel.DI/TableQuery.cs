@@ -30,6 +30,15 @@ namespace Obberel.DI
                 Fields.AddRange(tableAdapter.Collumns);
         }
 
+        /// <summary>Cópia da consulta (tabela, condições, joins) para contar as linhas: a lista de campos é nova, a ordem fica vazia.</summary>
+        public TableQuery(TableQuery query)
+        {
+            TableName = query.TableName; DbName = query.DbName; Alias = query.Alias; SchemaTable = query.SchemaTable;
+            Distinct = query.Distinct; Top = query.Top; Union = query.Union;
+            Fields = new TableAdapterFieldCollection(); Fields.AddRange(query.Fields);
+            Where = query.Where; Wheres = query.Wheres; Joins = query.Joins; InternalQuery = query.InternalQuery; OrderBy = new List<OrderBy>();
+        }
+
         public string TableName { get; set; }
         public string DbName { get; set; }
         public string Alias { get; set; }

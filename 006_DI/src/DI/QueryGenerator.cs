@@ -45,7 +45,7 @@ namespace Obberel.DI
         eResult,
         eValueField,
         eFunction,
-        Text = eValueField
+        Text = eValueField, Unknown = eValueField
     }
 
     public enum eJoinRelationShip

@@ -4,7 +4,7 @@ namespace GaldeZa.DI.Sped.Repositories
     using System.Linq;
     using Obberel.DI;
     using Obberel.DI.B1.Helpers;
-    using Entidades;
+    using GaldeZa.DI.Entidades;
     using Tipos;
     using Blo;
     using Tabelas;
