@@ -183,5 +183,19 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("VRPDE|20240205|", linhas[5]);
             Assert.StartsWith("BRPDE|2|249||N|S|", linhas[7]);
         }
+
+        /// <summary>O declarante pessoa física (DECPF) sai do CPF e do nome da entidade; a data do evento só na situação especial.</summary>
+        [Fact]
+        public void DeclarantePessoaFisicaSaiDaEntidadeComEventoSoNaSituacaoEspecial()
+        {
+            var store = Store(false);
+            store.Estabelecimento = new Estabelecimento { Cpf = "111.222.333-44", Nome = "José da Silva" };
+            store.DirfPeriodo.DataEvento = new DateTime(2024, 8, 31);
+
+            Assert.Equal(new[] { "DECPF|11122233344|JOSE DA SILVA|N|N|N|N||" }, Linhas(new RegistroInfDeclarantePessoaFisica(store)));
+
+            store.DirfPeriodo.SituacaoEspecial = true;
+            Assert.Equal(new[] { "DECPF|11122233344|JOSE DA SILVA|N|N|N|S|20240831|" }, Linhas(new RegistroInfDeclarantePessoaFisica(store)));
+        }
     }
 }
