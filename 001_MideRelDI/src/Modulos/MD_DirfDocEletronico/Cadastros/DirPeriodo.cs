@@ -343,7 +343,7 @@ namespace GaldeZa.DI.Dirf
 				m_SituacaoEspecial.Value = value;
 			}
 		}
-		private TableAdapterField m_DataEvento = new TableAdapterField(FieldsName.DataEvento, "Data Evento", DbType.Boolean);
+		private TableAdapterField m_DataEvento = new TableAdapterField(FieldsName.DataEvento, "Data Evento", DbType.DateTime);
 
 		public System.DateTime DataEvento
 		{
