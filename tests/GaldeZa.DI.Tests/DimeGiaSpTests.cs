@@ -1,7 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DeclaracaoExportacoes;
 using GaldeZa.DI.DIME;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA;
+using GaldeZa.DI.GIA.GiaSP;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.TabelasTemporarias;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using Xunit;
@@ -21,7 +30,8 @@ namespace GaldeZa.DI.Tests
                 CodigoIbgeMunicipio = municipio,
                 BaseIcms = baseIcms,
                 ValorIcsmIsentas = isentas,
-                ValorIcmsOutras = outras
+                ValorIcmsOutras = outras,
+                Participante = new Participante()
             };
 
         /// <summary>O período de referência da DIME (e do crédito do DCIP) sai como AAAAMM, e zerado sem data.</summary>
@@ -82,6 +92,217 @@ namespace GaldeZa.DI.Tests
             produtorParanaense.ProdutorRural = "Y";
             Assert.Equal(new[] { produtorCatarinense },
                 new[] { produtorCatarinense, produtorParanaense, compra }.SomenteProdutorRural().SomenteMunicipiosSantaCatarina());
+        }
+            /// <summary>Os parâmetros da GIA-SP já carregados, em memória: LoadMovimento não vai ao banco.</summary>
+        private sealed class ParametroGiaSpEmMemoria : IParametroGiaSP
+        {
+            public int EntidadeId { get; set; }
+            public DateTime DataInicio { get; set; } = new DateTime(2024, 3, 1);
+            public DateTime DataFinal { get; set; } = new DateTime(2024, 3, 31);
+            public DateTime DataRerenciaInicial { get; set; }
+            public Entidade Entidade { get; set; } = new Entidade { IE = "110.042.490.114", CNPJ = "11.222.333/0001-81" };
+            public RegimeTributarioGiaSpEnum RegimeTributarioId { get; set; } = RegimeTributarioGiaSpEnum.RegimePeriodicoDeApuracao;
+            public TipoGiaSpEnum TipoGiaId { get; set; } = TipoGiaSpEnum.Normal;
+            public ApuracaoPeriodoResumo ApuracaoIcms { get; set; } = new ApuracaoPeriodoResumo();
+            public ApuracaoPeriodoResumo ApuracaoIcmsSt { get; set; } = new ApuracaoPeriodoResumo();
+            public List<AjusteApuracaoMovimento> AjusteApuracaoMovimentos { get; set; } = new List<AjusteApuracaoMovimento>();
+            public List<GiaCodigosSubItem> GiaCodigosSubItems { get; set; } = new List<GiaCodigosSubItem>();
+            public List<Movimento> Movimentos { get; set; } = new List<Movimento>();
+            public List<Municipio> Municipios { get; set; } = new List<Municipio>();
+            public List<DeclaracaoExportacao> DeclaracaoExportacaos { get; set; } = new List<DeclaracaoExportacao>();
+            public List<ValoresAgregados> ValoresAgregados { get; set; } = new List<ValoresAgregados>();
+            public void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaSp(ParametroGiaSpEmMemoria parametro)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaSp." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivo = new GiaSpArquivo(parametro).CreateFile(pasta, "11222333000181");
+                Assert.EndsWith(".prf", arquivo);
+                return File.ReadAllLines(arquivo);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>A DIME de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class DimeStoreEmMemoria : DimeStore, IDimeStore
+        {
+            /// <summary>Os movimentos vêm do teste: o repositório do banco não é chamado.</summary>
+            private sealed class SemMovimentoDoBanco : IMovimentoRepository
+            {
+                public List<Movimento> GetAll(int estabelecimento, IndicadorOperacaoEnum operacao, DateTime dataInicial, DateTime dataFinal) => throw new NotSupportedException();
+                public List<Movimento> GetAllFromMovFiscalInBatches(int estabelecimento, DateTime dataInicial, DateTime dataFinal) => throw new NotSupportedException();
+                public List<Movimento> GetAllContribuicoes(int estabelecimento, IndicadorOperacaoEnum operacao, DateTime dataInicial, DateTime dataFinal) => throw new NotSupportedException();
+                public List<Movimento> GetAll(int estabelecimento, DateTime dataInicial, DateTime dataFinal) => throw new NotSupportedException();
+                public List<Movimento> GetAll(int[] estabelecimentos, DateTime dataInicial, DateTime dataFinal) => throw new NotSupportedException();
+                public void AtualizaMovimento(int[] estabelecimentos, DateTime dataInicial, DateTime dataFinal, Entidade entidade) => throw new NotSupportedException();
+            }
+
+            public DimeStoreEmMemoria() : base(movimentoRepository: new SemMovimentoDoBanco())
+            {
+                Entidade = new Entidade { ID = 1, IE = "254.010.930", CNPJ = "11.222.333/0001-81", RazaoSocial = "Empresa Catarinense" };
+                EntidadeId = 1;
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                Estabelecimentos = new List<Estabelecimento>();
+                Movimentos = new List<Movimento>();
+                CodigoMunicipioDimes = new List<GaldeZa.DI.DIME.Settings.Dominio.CodigoMunicipioDime>();
+                Contabilista = new Contabilista { Nome = "Contador", Cpf = "12345678909" };
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo();
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                ResumoApuracaoicmsdifal = new List<ApuracaoPeriodoResumo>();
+                ResumoApuracaoIcmsSubApuracao = new List<ApuracaoPeriodoResumo>();
+                InventarioItens = new List<GaldeZa.DI.SpedFiscal.InventarioFiscalItem>();
+                AjusteDaApuracaoMov = new List<AjusteApuracaoMovimento>();
+                AjusteDaApuracao = new List<AjusteApuracao>();
+                AjusteApuracaoSfdipis = new List<AjusteApuracaoSFDIPI>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                Impostos = new List<GaldeZa.DI.Impostos.Imposto>();
+                RelFinanceiroDocumentAtivoPassivo = new List<RelFinanceiroDocument>();
+                RelFinanceiroDocumentResultado = new List<RelFinanceiroDocument>();
+                RelFinanceiroDocumentDespesas = new List<RelFinanceiroDocument>();
+                ClasseDeVencimentoDoCodigoDaReceitas = new List<ClasseDeVencimentoDoCodigoDaReceita>();
+                ResumoApuracaoIcmsDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsStDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsDetalheSubApuracao = new List<ApuracaoPeriodoDetalhe>();
+                DimeScSetting = new GaldeZa.DI.DIME.Settings.DimeSCSetting { EntidadeId = 1, DataInicial = DataInicio, DataFinal = DataFinal };
+                DimeSettingtAnterior = new GaldeZa.DI.DIME.Settings.DimeSCSetting();
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarDime(DimeStoreEmMemoria store)
+        {
+            var texto = new System.Text.StringBuilder();
+            foreach (var bloco in new ArquivoDime(store).Blocos)
+                bloco.AppendBlock(new StringBuilderSped(texto));
+            return texto.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        private static Movimento Venda(string cfop, decimal valor, decimal icms, string estado = "SC")
+        {
+            var venda = Movimento(IndicadorOperacaoEnum.Saida, cfop, estado: estado, municipio: "4205407", baseIcms: valor);
+            venda.ValorContabil = valor;
+            venda.ValorIcms = icms;
+            return venda;
+        }
+
+        private static string Linha(string[] linhas, string inicio) => Assert.Single(linhas, l => l.StartsWith(inicio));
+
+        /// <summary>
+        /// A DIME pelo arquivo da DIME: contabilista (20), contribuinte (21), saídas por CFOP (23), resumo (24), cálculo do
+        /// imposto (30), saídas por UF (50) e as contagens (98, 99); os valores do resumo e da UF são os do quadro 02, com centavos.
+        /// </summary>
+        [Fact]
+        public void DimeEscreveOsQuadrosDoStoreEAsContagens()
+        {
+            var store = new DimeStoreEmMemoria();
+            store.Movimentos.AddRange(new[] { Venda("5102", 600.50m, 102.09m), Venda("5102", 400m, 68m) });
+
+            var linhas = GerarDime(store);
+
+            Assert.Equal(new[] { "20", "21", "23", "24", "24", "24", "30", "30", "50", "50", "98", "99" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("2100254010930", linhas[1].Substring(0, 13));
+            Assert.Equal("032024", linhas[1].Substring(63, 6));
+            Assert.StartsWith("230205102" + "00000000000100050" + "00000000000100050" + "00000000000017009", linhas[2]);
+            Assert.Equal("2403060" + "00000000000100050", Linha(linhas, "2403060"));
+            Assert.Equal("2403080" + "00000000000017009", Linha(linhas, "2403080"));
+            Assert.Equal("00000000000100050", Linha(linhas, "5050TT").Substring(23, 17));
+            Assert.Equal("98  00010", linhas[10]);
+            Assert.Equal("99  0001200001", linhas[11]);
+        }
+
+        /// <summary>Quadro 09: débitos do quadro 04 menos créditos dão o saldo devedor e o imposto a recolher, ou o saldo credor e nada a recolher.</summary>
+        [Fact]
+        public void DimeQuadro09DaSaldoDevedorOuSaldoCredor()
+        {
+            var store = new DimeStoreEmMemoria();
+            store.Movimentos.Add(Venda("5102", 1000m, 170m));
+            store.ResumoApuracaoIcms.ValorDebitoMovFiscal = 170m;
+            store.ResumoApuracaoIcms.ValorCreditoMovFiscal = 50.25m;
+
+            var devedor = GerarDime(store);
+
+            Assert.Equal("2504990" + "00000000000017000", Linha(devedor, "2504990"));
+            Assert.Equal("3009010" + "00000000000017000", Linha(devedor, "3009010"));
+            Assert.Equal("3009080" + "00000000000005025", Linha(devedor, "3009080"));
+            Assert.Equal("3009120" + "00000000000011975", Linha(devedor, "3009120"));
+            Assert.Equal("3009999" + "00000000000011975", Linha(devedor, "3009999"));
+            Assert.DoesNotContain(devedor, l => l.StartsWith("3009140"));
+
+            store.ResumoApuracaoIcms.ValorCreditoMovFiscal = 200m;
+            var credor = GerarDime(store);
+
+            Assert.Equal("3009140" + "00000000000003000", Linha(credor, "3009140"));
+            Assert.Equal("3009999" + "00000000000000000", Linha(credor, "3009999"));
+            Assert.DoesNotContain(credor, l => l.StartsWith("3009120"));
+        }
+
+        /// <summary>Sem movimento e sem saldos, a DIME leva só o contabilista, o contribuinte e as contagens, mesmo com movimentos no store.</summary>
+        [Fact]
+        public void DimeSemMovimentoLevaSoIdentificacaoEContagens()
+        {
+            var store = new DimeStoreEmMemoria { PossuiMovimentoEnum = GaldeZa.DI.DIME.Settings.Enuns.PossuiMovimentoDimeEnum.SemMovimentoSemSaldos };
+            store.Movimentos.Add(Venda("5102", 1000m, 170m));
+
+            var linhas = GerarDime(store);
+
+            Assert.Equal(new[] { "20", "21", "98", "99" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("98  00002", linhas[2]);
+        }
+
+        /// <summary>
+        /// A GIA-SP pelo arquivo da GIA-SP: mestre (CR01), cabeçalho do contribuinte (CR05), um detalhe por CFOP em ordem (CR10) com os
+        /// valores somados, e o detalhe interestadual por UF (CR14) abaixo do CFOP de outro estado.
+        /// </summary>
+        [Fact]
+        public void GiaSpEscreveMestreCabecalhoEUmDetalhePorCfop()
+        {
+            var parametro = new ParametroGiaSpEmMemoria();
+            var compra = Movimento(IndicadorOperacaoEnum.Entrada, "2102", estado: "PR", baseIcms: 300);
+            compra.ValorContabil = 300; compra.ValorIcms = 36;
+            parametro.Movimentos.AddRange(new[] { Venda("5102", 1000.10m, 180m, "SP"), Venda("5102", 500m, 90m, "SP"), compra });
+
+            var linhas = GerarGiaSp(parametro);
+
+            Assert.Equal(new[] { "01", "05", "10", "14", "10" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("110042490114" + "11222333000181", linhas[1].Substring(2, 26));
+            Assert.Equal("0002", linhas[1].Substring(linhas[1].Length - 16, 4));
+            Assert.Equal("210200", linhas[2].Substring(2, 6));
+            Assert.Equal("17" + "000000000030000", linhas[3].Substring(2, 17));
+            Assert.Equal("510200" + "000000000150010" + "000000000150010" + "000000000027000", linhas[4].Substring(2, 51));
+        }
+
+        /// <summary>Sem movimentos, o cabeçalho da GIA-SP sai marcado sem movimento e sem detalhes por CFOP.</summary>
+        [Fact]
+        public void GiaSpSemMovimentoNaoTemDetalhes()
+        {
+            var linhas = GerarGiaSp(new ParametroGiaSpEmMemoria());
+
+            Assert.Equal(new[] { "01", "05" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal("0000", linhas[1].Substring(linhas[1].Length - 16, 4));
+        }
+
+        /// <summary>CR14: as saídas interestaduais a contribuinte e a não contribuinte da mesma UF vão em colunas separadas da mesma linha.</summary>
+        [Fact]
+        public void GiaSpCr14SeparaContribuintesDeNaoContribuintes()
+        {
+            var parametro = new ParametroGiaSpEmMemoria();
+            parametro.Movimentos.AddRange(new[] { Venda("6102", 700m, 84m, "PR"), Venda("6108", 300m, 36m, "PR") });
+
+            var linhas = GerarGiaSp(parametro);
+
+            var cr14 = linhas.Where(l => l.StartsWith("14")).ToList();
+            Assert.Equal(2, cr14.Count);
+            Assert.Equal("17" + "000000000070000" + "000000000070000", cr14[0].Substring(2, 32));
+            Assert.Equal("17" + "000000000000000" + "000000000000000" + "000000000030000" + "000000000030000", cr14[1].Substring(2, 62));
         }
     }
 }
