@@ -27,7 +27,7 @@ namespace GaldeZa.DI.Sped
 
         public IList<IRegistro> Registros { get; set; }
 
-        /// <summary>Sem o delimitador '|' entre os campos (leiautes de tamanho fixo).</summary>
+        /// <summary>Sem o delimitador '|' no começo e no fim da linha.</summary>
         public bool NotIncludeLineDelimiter { get; set; }
 
         /// <summary>Linhas que este registro escreveu.</summary>
@@ -91,7 +91,9 @@ namespace GaldeZa.DI.Sped
                     var campo = Campos[i];
                     try
                     {
-                        ApendField(ref stringBuilder, ref campo, NotIncludeLineDelimiter);
+                        // Sem o '|' do começo e do fim da linha (NotIncludeLineDelimiter), os campos seguem separados por ele (LCDPR);
+                        // os leiautes posicionais sobrescrevem ApendField (RegistroDmaBa, RegistroDds).
+                        ApendField(ref stringBuilder, ref campo, false);
                     }
                     catch (Exception ex)
                     {

@@ -18,16 +18,16 @@ namespace GaldeZa.DI.Dimob.RegistosDimob
             DimobCadastroDaEmpresa.CarregarRegistrosFilhos();
             LoadEntidade();
             LoadLocacaoes();
-            LoadIncorporacao();
-            LoadIntermediacao();
+            LoadIncorporacoes();
+            LoadItermediacoes();
         }
 
-        private void LoadIntermediacao()
+        public void LoadItermediacoes()
         {
             DimobIntermediacaos = DimobCadastroDaEmpresa.DimobIntermediacoes;
         }
 
-        private void LoadIncorporacao()
+        public void LoadIncorporacoes()
         {
             DimobIncorporacaos = DimobCadastroDaEmpresa.DimobIncorporacaos;
         }

@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.Apuracao.InormacoesAdicionais;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DAC.Enuns;
+using GaldeZa.DI.DAC.Registros;
+using GaldeZa.DI.DAC.Settings;
+using GaldeZa.DI.Dimob;
+using GaldeZa.DI.Dimob.RegistosDimob;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.Impostos;
+using GaldeZa.DI.Lcdpr.Layout;
+using GaldeZa.DI.Lcdpr.Settings;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using GaldeZa.DI.SpedFiscal.SpedFiscal1700;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class LayoutsTests
+    {
+        private static string Escrever(params IRegistro[] registros)
+        {
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+            foreach (var registro in registros)
+                registro.Append(stringBuilder);
+            return stringBuilder.ToString();
+        }
+
+        /// <summary>Os parâmetros da DAC que o bloco dá aos registros, em memória.</summary>
+        private sealed class ParametroDacDeTeste : IParametroDac
+        {
+            public int EntidadeId { get; set; }
+            public Estabelecimento Estabelecimento { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public List<Movimento> Movimentos { get; set; } = new List<Movimento>();
+            public Contabilista Contabilista { get; set; }
+            public Responsavel Responsavel { get; set; }
+            public ApuracaoPeriodoResumo ResumoApuracaoIcms { get; set; }
+            public List<ApuracaoPeriodoResumo> ResumoApuracaoIcmsSt { get; set; }
+            public List<AjusteApuracaoMovimento> AjusteApuracaoIcms { get; set; }
+            public List<ApuracaoPeriodoInfAdicional> ResumoApuracaoIcmsInfAdicional { get; set; }
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoIcmsDetalhe { get; set; }
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoIcmsStDetalhe { get; set; }
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoIpiDetalhe { get; set; }
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoDifalDetalhe { get; set; }
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoFcpDetalhe { get; set; }
+            public List<ImpostoRecolhimento> ImpostosRecolhimento { get; set; }
+            public List<DocumentosFiscaisUtilizados1700> DocumentosFiscaisUtilizados { get; set; }
+            public List<InventarioFiscalItem> InventarioItensInicial { get; set; }
+            public List<InventarioFiscalItem> InventarioFiscalItemsFinal { get; set; }
+            public List<RelFinanceiroDocument> RelFinanceiroDocumentAtivoPassivo { get; set; }
+            public FinalidadeDacEnum FinalidadeArquivo { get; set; }
+            public PeriodicidadeDacEnum Periodicidade { get; set; }
+            public EncerramentoAtividadesDacEnum EncerramentoAtividades { get; set; }
+            public int QuantidadeEnquadramento { get; set; }
+            public decimal OutrasReceitas { get; set; }
+            public decimal BaseDeCalculoCreditoPresumido { get; set; }
+            public decimal DebitoSaidaCreditoPresumido { get; set; }
+            public decimal CreditoPresumido { get; set; }
+            public decimal SaldoDevedorCreditoPresumido { get; set; }
+            public decimal ImpostoARecolherCreditoPresumido { get; set; }
+            public bool ExisteCreditoPresumido { get; set; }
+            public int InventarioIniId { get; set; }
+            public int InventarioFinId { get; set; }
+            public decimal ApuracaoLucroBruto { get; set; }
+            public decimal SistemaInventario { get; set; }
+            public decimal MetodoCalculoEstoque { get; set; }
+            public int QuantidadeFuncionarios { get; set; }
+            public int AtivoPassivoId { get; set; }
+            public bool BalancoCheck { get; set; }
+            public DateTime DataIniBalanco { get; set; }
+            public DateTime DataFimBalanco { get; set; }
+            public int RegInventarioCheck { get; set; }
+            public int NumeroMedidor { get; set; }
+            public int QuantidadeConsumo { get; set; }
+            public void LoadMovimento() { }
+            public bool NaoPossuiMovimento() => Movimentos.Count == 0;
+        }
+
+        private static ParametroDacDeTeste ParametroDac() => new ParametroDacDeTeste
+        {
+            DataInicio = new DateTime(2024, 1, 1),
+            DataFinal = new DateTime(2024, 1, 31),
+            ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorSaldoCredorAnterior = 100.5m, ValorDebitoMovFiscal = 1000m, ValorAjusteDebito = 20m, ValorCreditoMovFiscal = 300m }
+        };
+
+        /// <summary>
+        /// Um registro da DAC (o 31, que o bloco cria sem parâmetros e a quem dá o ParametroDac) sai numa linha posicional,
+        /// sem delimitador: o tipo, cada campo no seu tamanho, os valores vazios em zeros e os textos vazios em espaços;
+        /// o 90 conta as linhas já escritas e a sua.
+        /// </summary>
+        [Fact]
+        public void Dac_escreve_linhas_posicionais_e_o_totalizador_as_conta()
+        {
+            var zeros = new string('0', 14);
+            var historico = new string(' ', 100);
+
+            var linhas = Escrever(new Tipo31_Apuracao_Do_Icms { ParametroDac = ParametroDac() }, new Tipo90_Totalizador_Da_Dac()).Split('\n');
+
+            Assert.Equal("31" + "202401" + "202401" + "00000000010050" + zeros + historico + zeros
+                + "00000000100000" + "00000000002000" + zeros + historico + "00000000102000"
+                + "00000000030000" + zeros + zeros + historico + "00000000030000", linhas[0]);
+            Assert.Equal("9000002", linhas[1]);
+            Assert.Equal("", linhas[2]);
+        }
+
+        /// <summary>A DAC soma as entradas por CFOP só dos grupos da declaração: a remessa para industrialização (5901, uma saída) fica fora do 21.</summary>
+        [Fact]
+        public void Dac_entradas_somam_por_cfop_so_os_grupos_da_declaracao()
+        {
+            var parametro = ParametroDac();
+            parametro.Movimentos.Add(new Movimento { Cfop = "1102", Estado = "AL", ValorContabil = 100m, BaseIcms = 100m, ValorIcms = 17m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "1102", Estado = "AL", ValorContabil = 50m, BaseIcms = 50m, ValorIcms = 8.5m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "2102", Estado = "SP", ValorContabil = 70m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "5901", Estado = "AL", ValorContabil = 999m });
+
+            var linhas = Escrever(new Tipo21_Entradas_Mercadorias(new List<RegistroDac>()) { ParametroDac = parametro }).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(new[] { "21" + "202401" + "202401" + "1102" + "00000000015000" + "00000000015000" + "00000000002550" }, linhas.Select(l => l.Substring(0, 60)));
+        }
+
+        /// <summary>Os dados do LCDPR em memória, como o LcdprStore os deixa depois de Load.</summary>
+        private sealed class LcdprStoreDeTeste : ILcdprStore
+        {
+            public LcdprRegistro0000 LcdprRegistro0000 { get; set; }
+            public int QuantidadeRegistros { get; set; }
+            public void Load() { }
+        }
+
+        /// <summary>O arquivo do LCDPR escreve os blocos 0, Q e 9 com campos separados por '|', sem '|' no começo e no fim, e o 9999 fecha com o total de linhas.</summary>
+        [Fact]
+        public void Lcdpr_escreve_o_arquivo_e_fecha_com_o_total_de_linhas()
+        {
+            var periodo = new LcdprRegistro0000
+            {
+                CodigoVersao = "0013", CpfDeclarante = "123.456.789-01", Nome = "JOAO DA SILVA",
+                DataInicio = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31)
+            };
+            periodo.lcdprRegistro0010.Add(new LcdprRegistro0010 { FormadeApuracao = 1 });
+            periodo.lcdprRegistro0030.Add(new LcdprRegistro0030 { Endereco = "RUA A", Numero = "10", Bairro = "CENTRO", UF = "GO", CodigoMunicipio = "5208707", CEP = "74000000", Email = "joao@exemplo.com" });
+            periodo.lcdprRegistroQ200.Add(new LcdprRegistroQ200 { MesAno = "012024", ValorEntradas = 1000m, ValorSaidas = 400m, SaldoFinal = 600m, NaturezaSaldo = "P" });
+            periodo.lcdprRegistro9999.Add(new LcdprRegistro9999 { NomeContador = "MARIA", CPFCNPJContador = "12.345.678/0001-99" });
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+            try
+            {
+                var arquivo = new LcdprArquivo(new LcdprStoreDeTeste { LcdprRegistro0000 = periodo }).CreateFile(pasta, "12345678901");
+                var linhas = File.ReadAllLines(arquivo, Encoding.GetEncoding("ISO-8859-1"));
+
+                Assert.Equal("0000|LCDPR|0013|12345678901|JOAO DA SILVA|0|0||01012024|31122024", linhas[0]);
+                Assert.Equal(new[] { "0000", "0010", "0030", "Q200", "9999" }, linhas.Select(l => l.Substring(0, 4)));
+                Assert.StartsWith("9999|MARIA|12345678000199|", linhas[4]);
+                Assert.EndsWith("|" + linhas.Length.ToString().PadLeft(30, '0'), linhas[4]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O cadastro da Dimob em memória, como o DimobStore o monta.</summary>
+        private sealed class DimobStoreDeTeste : IDimobStore
+        {
+            public DimobCadastroDaEmpresa DimobCadastroDaEmpresa { get; set; }
+            public List<DimobLocacao> Locacoes { get; set; }
+            public List<DimobIncorporacao> DimobIncorporacaos { get; set; }
+            public List<DimobIntermediacao> DimobIntermediacaos { get; set; }
+            public Entidade Entidade { get; set; }
+            public void LoadEntidade() { }
+            public void LoadLocacaoes() { }
+            public void LoadIncorporacoes() { }
+            public void LoadItermediacoes() { }
+            public decimal ObterValorAluguelDoMes(int mes, string numeroDoContrato) => 0m;
+            public decimal ObterValorDaComissaoDoMes(int mes, string numeroDoContrato) => 0m;
+            public decimal ObterValorDoImpostoDoMesDoMes(int mes, string numeroDoContrato) => 0m;
+            public string ObterCpfDoResponsavel() => "123.456.789-01";
+        }
+
+        /// <summary>O header da Dimob escreve a sua linha e depois cada registro de movimento que recebeu (o R01 da declarante).</summary>
+        [Fact]
+        public void Dimob_header_escreve_os_registros_de_movimento()
+        {
+            var store = new DimobStoreDeTeste
+            {
+                DimobCadastroDaEmpresa = new DimobCadastroDaEmpresa { AnoCalendario = 2024, EnderecoDoContribuinte = "RUA B 20" },
+                Entidade = new Entidade { CNPJ = "12.345.678/0001-99", RazaoSocial = "IMOBILIARIA TESTE", UF = "SP", MunicipioCodigoReceita = "7107" }
+            };
+
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+            new DimobHeader(store, new List<IRegistrosMovimentoDimob> { new DimobRegistroR01(store) }).Append(stringBuilder);
+            var linhas = stringBuilder.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            Assert.Equal("DIMOB" + new string(' ', 369), linhas[0]);
+            Assert.StartsWith("R01" + "12345678000199" + "2024" + "0" + "0000000000" + "0" + "00000000" + "00" + "IMOBILIARIA TESTE", linhas[1]);
+            Assert.Equal(2, linhas.Length);
+        }
+    }
+}
