@@ -9,6 +9,7 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.DAC.Enuns;
 using GaldeZa.DI.DAC.Registros;
 using GaldeZa.DI.DAC.Settings;
+using GaldeZa.DI.DES.DesBarueri.Settings;
 using GaldeZa.DI.Dimob;
 using GaldeZa.DI.Dimob.RegistosDimob;
 using GaldeZa.DI.Entidades;
@@ -201,6 +202,61 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("DIMOB" + new string(' ', 369), linhas[0]);
             Assert.StartsWith("R01" + "12345678000199" + "2024" + "0" + "0000000000" + "0" + "00000000" + "00" + "IMOBILIARIA TESTE", linhas[1]);
             Assert.Equal(2, linhas.Length);
+        }
+        /// <summary>Os dados da DES de Barueri em memória, como o DesBarueriStore os deixa depois de LoadMovimento.</summary>
+        private sealed class DesBarueriStoreDeTeste : IDesBarueriRepository
+        {
+            public int EntidadeId { get; set; }
+            public int TipoOperacao { get; set; }
+            public Estabelecimento Estabelecimentos { get; set; }
+            public Entidade Entidade { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public int VersaoArquvo { get; set; }
+            public List<Movimento> Movimentos { get; set; }
+            public Contabilista Contabilistas { get; set; }
+            public Responsavel Responsavel { get; set; }
+            public List<Item> ItensServico { get; set; } = new List<Item>();
+            public ApuracaoPeriodoResumo ResumoApuracaoIcmsSt { get; set; }
+            public ApuracaoPeriodoResumo ResumoApuracaoIcms { get; set; }
+            public List<AjusteApuracaoMovimento> AjusteApuracaoIcms { get; set; }
+            public List<AjusteApuracaoUF> AjusteApuracaoUfs { get; set; }
+            public List<ApuracaoGiaRj> ApuracaoGiaRio { get; set; }
+            public int NumeroDaLinha { get; set; }
+            public void LoadMovimento() { }
+        }
+
+        /// <summary>
+        /// O arquivo da DES de Barueri: o 200 (serviços tomados) passa os movimentos aos registros 201 e 202, uma linha por nota de entrada,
+        /// e o 299 fecha com o total dos serviços e o que ficou fora da base do ISS (a nota sem base entra inteira).
+        /// </summary>
+        [Fact]
+        public void DesBarueri_escreve_os_servicos_tomados_e_o_total()
+        {
+            var prestador = new Participante { Cnpj = "12.345.678/0001-99", Nome = "PRESTADORA", State = "SP", NomeMunicipio = "BARUERI" };
+            var store = new DesBarueriStoreDeTeste
+            {
+                TipoOperacao = 1,
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, SeriesStr = "A", SerialNfse = "123", DataEntradaSaida = new DateTime(2024, 1, 5), Participante = prestador, ValorMercadoria = 1000m, ValorBaseIss = 800m, Estado = "SP", Cfop = "1933" },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, SeriesStr = "B", SerialNfse = "9", DataEntradaSaida = new DateTime(2024, 1, 6), Participante = prestador, ValorMercadoria = 300m, Estado = "SP", Cfop = "1933" }
+                }
+            };
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesBarueriArquivo(store).CreateFile(pasta, "012024"), Encoding.GetEncoding("ISO-8859-1"));
+
+                Assert.Equal(new[] { "200", "201", "201", "202", "202", "299" }, linhas.Select(l => l.Substring(0, 3)));
+                Assert.StartsWith("201" + "1" + "001" + "A         " + "000000123" + "05", linhas[1]);
+                Assert.Equal("299" + "000000000001300" + "000000000000500", linhas[5]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
         }
     }
 }

@@ -9,7 +9,7 @@ namespace GaldeZa.DI.DES.DesRioJaneiroRj.Settings
 {
     public abstract class RegistroDesRioJaneiroRj : IRegistroDesRioJaneiroRj, IRegistroGia
     {
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) { }
 
         private readonly Alpha _registro = new Alpha(name: "REG", length: 4, isMandatory: true, isFixed: true);
         private readonly ILog _log = LogFactory.GetLog<RegistroGiaSp>();

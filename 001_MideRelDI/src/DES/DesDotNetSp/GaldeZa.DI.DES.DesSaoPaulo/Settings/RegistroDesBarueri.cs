@@ -11,7 +11,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Settings
 {
     public abstract class RegistroDesBarueri : IRegistroDesBarueri
     {
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) { }
 
         private readonly Alpha _registro = new Alpha("REG", 3, true, true);
         private readonly ILog _log = LogFactory.GetLog<RegistroGiaSp>();

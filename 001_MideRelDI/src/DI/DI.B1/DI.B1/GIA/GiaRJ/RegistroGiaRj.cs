@@ -40,7 +40,7 @@ namespace GaldeZa.DI.GIA.GiaRJ.Settings
 
         public virtual IList<IRegistroGia> Registros{ get; set; }
 
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) { }
 
         public virtual int Count { get; set; } = 0;
 
