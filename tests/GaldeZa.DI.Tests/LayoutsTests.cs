@@ -10,6 +10,7 @@ using GaldeZa.DI.DAC.Enuns;
 using GaldeZa.DI.DAC.Registros;
 using GaldeZa.DI.DAC.Settings;
 using GaldeZa.DI.DES.DesBarueri.Settings;
+using GaldeZa.DI.DES.DesRioJaneiroRj.Settings;
 using GaldeZa.DI.Dimob;
 using GaldeZa.DI.Dimob.RegistosDimob;
 using GaldeZa.DI.Entidades;
@@ -203,8 +204,8 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("R01" + "12345678000199" + "2024" + "0" + "0000000000" + "0" + "00000000" + "00" + "IMOBILIARIA TESTE", linhas[1]);
             Assert.Equal(2, linhas.Length);
         }
-        /// <summary>Os dados da DES de Barueri em memória, como o DesBarueriStore os deixa depois de LoadMovimento.</summary>
-        private sealed class DesBarueriStoreDeTeste : IDesBarueriRepository
+        /// <summary>Os dados da DES (Barueri e Rio de Janeiro) em memória, como os stores os deixam depois de LoadMovimento.</summary>
+        private sealed class DesStoreDeTeste : IDesBarueriRepository, IDesRioJaneiroRjRepository
         {
             public int EntidadeId { get; set; }
             public int TipoOperacao { get; set; }
@@ -234,7 +235,7 @@ namespace GaldeZa.DI.Tests
         public void DesBarueri_escreve_os_servicos_tomados_e_o_total()
         {
             var prestador = new Participante { Cnpj = "12.345.678/0001-99", Nome = "PRESTADORA", State = "SP", NomeMunicipio = "BARUERI" };
-            var store = new DesBarueriStoreDeTeste
+            var store = new DesStoreDeTeste
             {
                 TipoOperacao = 1,
                 Movimentos = new List<Movimento>
@@ -252,6 +253,42 @@ namespace GaldeZa.DI.Tests
                 Assert.Equal(new[] { "200", "201", "201", "202", "202", "299" }, linhas.Select(l => l.Substring(0, 3)));
                 Assert.StartsWith("201" + "1" + "001" + "A         " + "000000123" + "05", linhas[1]);
                 Assert.Equal("299" + "000000000001300" + "000000000000500", linhas[5]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+        /// <summary>
+        /// O arquivo da DES do Rio de Janeiro: o 10 identifica o prestador e passa os movimentos ao 20 (uma linha por nota de serviço
+        /// prestado) e ao 40 (serviços tomados, nenhum aqui); o 90 fecha com o número de notas e o total dos serviços.
+        /// </summary>
+        [Fact]
+        public void DesRioJaneiro_escreve_os_servicos_prestados_e_o_fechamento()
+        {
+            var tomador = new Participante
+            {
+                Cnpj = "12.345.678/0001-99", Cpf = "", Im = "123", Ie = "ISENTO", Nome = "TOMADORA", Endereco = "RUA A", Numero = "1", Complemento = "",
+                Bairro = "CENTRO", NomeMunicipio = "RIO DE JANEIRO", State = "RJ", Cep = "20000000", Fone1 = "2133333333", Email = "a@b.com"
+            };
+            var store = new DesStoreDeTeste
+            {
+                DataInicio = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 1, 31),
+                Estabelecimentos = new Estabelecimento { Cnpj = "98.765.432/0001-10", IM = "4567" },
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 10, DocLanc = new DateTime(2024, 1, 5), DocDueDate = new DateTime(2024, 1, 5), Participante = tomador, ValorMercadoria = 1000m, ValorBaseIss = 1000m, ValorContabil = 1000m, Estado = "RJ", Cfop = "5933" }
+                }
+            };
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesRioJaneiroRjArquivo(store).CreateFile(pasta, "012024"), Encoding.GetEncoding("ISO-8859-1"));
+
+                Assert.Equal(new[] { "10", "20", "90" }, linhas.Select(l => l.Substring(0, 2)));
+                Assert.StartsWith("10  " + "003" + "2" + "98765432000110", linhas[0]);
+                Assert.StartsWith("90  " + "00000001" + "000000000001000", linhas[2]);
             }
             finally
             {
