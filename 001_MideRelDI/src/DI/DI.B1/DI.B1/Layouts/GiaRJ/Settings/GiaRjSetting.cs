@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Obberel.DI;
-using Obberel.DI.Log;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Settings
 {
