@@ -61,6 +61,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
+            kernel.Bind<GaldeZa.Dominio.Sbo.Depositos.ITodosOsDepositoSap>().To<GaldeZa.Infra.Sbo.Depositos.TodosOsDepositoSap>();
             kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
             kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();
@@ -81,6 +82,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsPrecosDosProdutosDoSap>().To<TodosOsPrecosDosProdutosDoSap>();
             kernel.Bind<ITodosOsParceirosDosDocumentos>().To<TodosOsParceirosDosDocumentos>();
             kernel.Bind<ITodosOsImporters>().To<TodosOsImporters>();
+            kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVigenciaDoPlanoDeContasRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VigenciaDoPlanoDeContasRepository>();
+            kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVinculoDoPlanoReceitaComPlanoEntidadeRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VinculoDoPlanoReceitaComPlanoEntidadeRepository>();
+            kernel.Bind<GaldeZa.DI.Sped.IMovimentoContabilRepository>().To<GaldeZa.DI.Sped.Repositories.MovimentoContabilRepositorio>();
+            kernel.Bind<GaldeZa.DI.Sped.IHistoricoPadraoRepository>().To<GaldeZa.DI.Sped.Repositories.HistoricoPadraoRepository>();
             return kernel;
         }
     }
