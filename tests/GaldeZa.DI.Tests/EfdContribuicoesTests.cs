@@ -1,0 +1,286 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.EFDContribuicoes;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.PisCofins.Settings;
+using GaldeZa.DI.PisCofins.Settings.NaturezaTipoCreditoConfiguracao;
+using GaldeZa.DI.PisCofins.Settings.Repository.NaturezaTipoCredito;
+using GaldeZa.DI.ProcessosReferenciado;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using GaldeZa.DI.SpedPisCofins.NaturezaDaReceita;
+using GaldeZa.Dominio.SpedEcf.PlanoDeContas;
+using Obberel.DI.B1.Itens;
+using GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Enumeradores.BlocoI;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI;
+using GaldeZa.Dominio.Sbo.LancamentosContabeis;
+using GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class EfdContribuicoesTests
+    {
+        /// <summary>O store da EFD Contribuições com os dados em memória, como o ContribStore os deixa depois de LoadMoviment.</summary>
+        private sealed class StoreEmMemoria : IContribStore
+        {
+            public int EntidadeId { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public string NumeroReciboAnterior { get; set; }
+            public VersaoLayoutEnum VersaoLayout { get; set; }
+            public FinalidadeSpedFiscalEnum Finalidade { get; set; }
+            public IndicadorSituacaoEspecialEnum IndicadorSituacao { get; set; }
+            public NaturezaPisCofinsEnum IndicadorNatureza { get; set; }
+            public AtividadePisCofinsEnum IndicadorAtividade { get; set; }
+            public IncidenciaTributariaEnum IndicadorIncidenciaTributaria { get; set; }
+            public ApropriacaoCreditoEnum IndicadorApropriacaoCredito { get; set; }
+            public TipoContribuicaoEnum IndicadorTipoContribuicao { get; set; }
+            public RegimeCumulativoEnum IndicadorRegimeCumulativo { get; set; }
+            public List<Movimento> MovimentoCumulativoEhNaoCumulativoF100 { get; set; } = new List<Movimento>();
+            public IList<RelcaoCstCodNatureza> RelcaoCstCodNaturezas { get; set; } = new List<RelcaoCstCodNatureza>();
+            public List<ProcessoReferenciado> ProcessoReferenciados { get; set; } = new List<ProcessoReferenciado>();
+            public List<MovimentoContrib> MovimentosLista { get; set; } = new List<MovimentoContrib>();
+            public IQueryable<MovimentoContrib> Movimentos => MovimentosLista.AsQueryable();
+            public List<Participante> ParticipantesLista { get; set; } = new List<Participante>();
+            public IQueryable<Participante> Participantes => ParticipantesLista.AsQueryable();
+            public List<Participante> ParticipantesF100Lista { get; set; } = new List<Participante>();
+            public IQueryable<Participante> ParticipantesF100 => ParticipantesF100Lista.AsQueryable();
+            public List<Participante> PartipantesF100NoMovimentoLista { get; set; } = new List<Participante>();
+            public IQueryable<Participante> PartipantesF100NoMovimento => PartipantesF100NoMovimentoLista.AsQueryable();
+            public List<Participante> Participantes1011Lista { get; set; } = new List<Participante>();
+            public IQueryable<Participante> Participantes1011 => Participantes1011Lista.AsQueryable();
+            public List<Estabelecimento> Estabelecimentos { get; set; } = new List<Estabelecimento>();
+            public IList<Contabilista> Contabilistas { get; set; } = new List<Contabilista>();
+            public List<Unidade> Unidades { get; set; } = new List<Unidade>();
+            public List<ItemContrib> Items { get; set; } = new List<ItemContrib>();
+            public List<Natureza> NaturezasOperacoes { get; set; } = new List<Natureza>();
+            public List<ItemContrib> ItemsNaoListadosRegistro0200 { get; set; } = new List<ItemContrib>();
+            public List<InformacaoComplementar> InformacoesComplementares { get; set; } = new List<InformacaoComplementar>();
+            public List<PlanoConta> PlanoContas { get; set; } = new List<PlanoConta>();
+            public List<CentroCusto> CentroCustos { get; set; } = new List<CentroCusto>();
+            public List<ReducaoZ> ReducoesZ { get; set; } = new List<ReducaoZ>();
+            public List<EquipamentoEcf> EquipamentosEcfs { get; set; } = new List<EquipamentoEcf>();
+            public List<PisCofinsF100> F100Records { get; set; } = new List<PisCofinsF100>();
+            public List<PisCofinsF120> F120Records { get; set; } = new List<PisCofinsF120>();
+            public List<PisCofinsF130> F130Records { get; set; } = new List<PisCofinsF130>();
+            public List<PisCofinsF150> F150Records { get; set; } = new List<PisCofinsF150>();
+            public List<PisCofinsF200> F200Records { get; set; } = new List<PisCofinsF200>();
+            public List<PisCofinsF525> F525Records { get; set; } = new List<PisCofinsF525>();
+            public List<PisCofinsF600> F600Records { get; set; } = new List<PisCofinsF600>();
+            public List<PisCofinsF700> F700Records { get; set; } = new List<PisCofinsF700>();
+            public List<PisCofinsF800> F800Records { get; set; } = new List<PisCofinsF800>();
+            public List<PisCofinsM100> M100Records { get; set; } = new List<PisCofinsM100>();
+            public List<PisCofinsM200> M200Records { get; set; } = new List<PisCofinsM200>();
+            public List<PisCofinsM350> M350Records { get; set; } = new List<PisCofinsM350>();
+            public List<PisCofinsM500> M500Records { get; set; } = new List<PisCofinsM500>();
+            public List<PisCofinsM600> M600Records { get; set; } = new List<PisCofinsM600>();
+            public List<PisCofinsI100> I100Records { get; set; } = new List<PisCofinsI100>();
+            public List<AlteracaoItemPeriodo> AlteracaoItemPeriodoList { get; set; } = new List<AlteracaoItemPeriodo>();
+            public List<PisCofins1100> ControleCreditosPis1100 { get; set; } = new List<PisCofins1100>();
+            public List<PisCofins1500> ControleCreditosCofins1500 { get; set; } = new List<PisCofins1500>();
+            public List<PisCofins1300> PisCofins1300Records { get; set; } = new List<PisCofins1300>();
+            public List<PisCofins1700> PisCofins1700Records { get; set; } = new List<PisCofins1700>();
+            public List<PisCofins1800> Registros1800 { get; set; } = new List<PisCofins1800>();
+            public List<BlocPCfops> CfopsBlocoP { get; set; } = new List<BlocPCfops>();
+            public List<BlocPCfopsExclusos> CfopsBlocoPDevolucao { get; set; } = new List<BlocPCfopsExclusos>();
+            public List<string> NcmAtividadeSujeitas { get; set; } = new List<string>();
+            public bool ContribuicaoPrevidenciariaReceitaBruta { get; set; }
+            public IndicadorIncidenciaPeriodoReceitaBrutaEnum IndicadorIncidenciaPeriodoReceitaBruta { get; set; }
+            public CodigoReceitaContribuicaoApuradaEnum ContribuicaoPrevidenciariaCodigoReceita { get; set; }
+            public IndicadorGeracaoRegistroC100Enum IndicadorGeracaoRegistroC100 { get; set; }
+            public IndicadorGeracaoRegistroC100Enum IndicadorApuracaoRegistroC100 { get; set; }
+            public IndicadorComposicaoReceitaEnum IndicadorComposicaoReceita { get; set; }
+            public List<VinculoDoPlanoReceitaComPlanoEntidade> VigenciaDoVinculoDoPlanoDeContas { get; set; } = new List<VinculoDoPlanoReceitaComPlanoEntidade>();
+            public string CodigoReceitaM205 { get; set; }
+            public string CodigoReceitaM605 { get; set; }
+            public string CodigoReceitaM205Cumulativa { get; set; }
+            public string CodigoReceitaM605Cumulativa { get; set; }
+            public void LoadMoviment() { }
+            public bool IsEscrituracaoConsolidada() => Consolidada;
+            public bool Consolidada { get; set; }
+            public bool IsRegimeCompetencia() => false;
+            public bool IsRegimeCaixa() => false;
+            public bool IsIndustria() => false;
+            public bool IsFinanceira() => false;
+            public bool IsGenerateC100_C170_C400() => false;
+            public bool IsGenerateC180_C190_C490() => false;
+            public bool CalcularDiferencaArredondamento { get; set; }
+            public List<MovimentoReceitaCaixa> MovimentoReceitaCaixa { get; set; } = new List<MovimentoReceitaCaixa>();
+            public List<PisCofins0120> PisCofins0120List { get; set; } = new List<PisCofins0120>();
+            public PisCofinsSetting PisCofinsSetting { get; set; }
+            public List<ApuracaoPeriodoResumo> ResumoApuracaoIcms { get; set; } = new List<ApuracaoPeriodoResumo>();
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoIcmsDetalhe { get; set; } = new List<ApuracaoPeriodoDetalhe>();
+            public ConcurrentDictionary<string, ApuracaoPisCofinsContrib> BaseApuracaoPIS { get; set; } = new ConcurrentDictionary<string, ApuracaoPisCofinsContrib>();
+            public ConcurrentDictionary<string, ApuracaoPisCofinsContrib> BaseApuracaoCOFINS { get; set; } = new ConcurrentDictionary<string, ApuracaoPisCofinsContrib>();
+            public ConcurrentDictionary<string, ApuracaoPisCofinsContrib> BaseApuracaoEntradas { get; set; } = new ConcurrentDictionary<string, ApuracaoPisCofinsContrib>();
+            public ConcurrentDictionary<string, ApuracaoPisCofinsContrib> BaseApuracaoEntradasPorEntidade { get; set; } = new ConcurrentDictionary<string, ApuracaoPisCofinsContrib>();
+            public List<PisCofinsM215> M215Records { get; set; } = new List<PisCofinsM215>();
+            public List<PisCofinsM615> M615Records { get; set; } = new List<PisCofinsM615>();
+            public bool IndicadorEscruturacaoC010EhConcolidado_1_C180_C190_C490 { get; set; }
+            public bool IndicadorEscruturacaoC010EhIndivisualizado_2_C100_C170_C400 { get; set; }
+            public MovimentoContrib ObterMovimentoDeMovimentoCaixa(IGrouping<object,MovimentoReceitaCaixa> movimentosCaixa) => default;
+            public MovimentoContrib ObterMovimentoDeAgrupamento(IGrouping<object, MovimentoContrib> movimentosAgrupados) => default;
+            public void ConsiderarBaseApuracaoEntradas(MovimentoContrib movimento, string registro) { }
+            public void ConsiderarBaseApuracao(MovimentoContrib movimento, string registro) { }
+            public void ApurarImposto() { }
+            public NaturezaTipoCreditoConfigRepositorio NaturezaTipoCreditoConfigRepositorio { get; set; }
+            public List<MovimentoContrib> MovimentosF550PorLCM { get; set; } = new List<MovimentoContrib>();
+            public List<PisCofinsF550> RegistrosF550 { get; set; } = new List<PisCofinsF550>();
+            public PisCofinsServico PisCofinsServico { get; set; }
+            public decimal ReceitaBrutaNaoAcumulativaTributadaMercadoInterno { get; set; }
+            public decimal ReceitaBrutaNaoAcumulativaNaoTributadaMercadoInterno { get; set; }
+            public decimal ReceitaBrutaNaoAcumulativaExportacao { get; set; }
+            public decimal ReceitaBrutaCumulativa { get; set; }
+            public decimal ReceitaBrutaTotal { get; set; }
+            public List<MovimentoReceitaCaixa> ConsolidacaoContabil { get; set; } = new List<MovimentoReceitaCaixa>();
+            public Entidade Entidade { get; set; }
+            public List<PisCofinsM220> AjustesRegistroM220CriadosManualmente { get; set; } = new List<PisCofinsM220>();
+            public List<PisCofinsM620> AjustesRegistroM620CriadosManualmente { get; set; } = new List<PisCofinsM620>();
+            public List<MovimentoDevolucaoRegistroAjusteContribuicoes> MovimentosDevolucaoRegistrosM220_M620 { get; set; } = new List<MovimentoDevolucaoRegistroAjusteContribuicoes>();
+            public List<MovimentoDevolucaoRegistroAjusteContribuicoes> MovimentosRegistrosM215_M615 { get; set; } = new List<MovimentoDevolucaoRegistroAjusteContribuicoes>();
+            public List<PisCofinsM215> AjustesRegistroM215CriadosManualmente { get; set; } = new List<PisCofinsM215>();
+            public List<PisCofinsM211> AjustesRegistroM211CriadosManualmente { get; set; } = new List<PisCofinsM211>();
+            public List<PisCofinsM611> AjustesRegistroM611CriadosManualmente { get; set; } = new List<PisCofinsM611>();
+            public List<PisCofinsM615> AjustesRegistroM615CriadosManualmente { get; set; } = new List<PisCofinsM615>();
+            public List<PisCofinsM230> AjustesRegistroM230CriadosManualmente { get; set; } = new List<PisCofinsM230>();
+            public List<PisCofinsM630> AjustesRegistroM630CriadosManualmente { get; set; } = new List<PisCofinsM630>();
+            public List<PisCofins1050> Registros1050 { get; set; } = new List<PisCofins1050>();
+            public Entidade ObterEntidadeOstensiva() => default;
+            public string ObterCnpjDaEntidade(string cnpj) => cnpj;
+            public List<NaturezaTipoCreditoConfig> ConfiguracoesNaturezaTipoCredito { get; set; } = new List<NaturezaTipoCreditoConfig>();
+            public List<BrazilFuelIndexer> CodigoProdutoTabelaAnps { get; set; } = new List<BrazilFuelIndexer>();
+            public List<DefinicoesNcmRegistroC600> DefinicoesNcmRegistroC600List { get; set; } = new List<DefinicoesNcmRegistroC600>();
+        }
+
+        private static StoreEmMemoria Store(DateTime inicio, bool consolidada = false) => new StoreEmMemoria
+        {
+            EntidadeId = 1,
+            DataInicio = inicio,
+            DataFinal = inicio.AddMonths(1).AddDays(-1),
+            VersaoLayout = VersaoLayoutEnum.PeriodoApuracao_01_01_2020,
+            IndicadorSituacao = IndicadorSituacaoEspecialEnum.None,
+            Consolidada = consolidada,
+            PisCofinsSetting = new PisCofinsSetting(),
+            Estabelecimentos = new List<Estabelecimento>
+            {
+                new Estabelecimento { Codigo = 1, Nome = "Empresa Teste", Cnpj = "11222333000181", UF = "SP", CodigoMunicipio = 3550308 }
+            }
+        };
+
+        /// <summary>O arquivo da EFD Contribuições com os blocos de documentos e o 9, que só leem o store.</summary>
+        private sealed class ArquivoDeTeste : Arquivo
+        {
+            public ArquivoDeTeste(IContribStore store) : base("SpedPisCofins", true)
+            {
+                if (!store.IsEscrituracaoConsolidada())
+                {
+                    AddBloco(new EFDContribuicoes.BlocoA.BlocoA(store));
+                    AddBloco(new EFDContribuicoes.BlocoC.BlocoC(store));
+                    AddBloco(new EFDContribuicoes.BlocoD.BlocoD(store));
+                }
+                AddBloco(new EFDContribuicoes.BlocoF.BlocoF(store));
+                AddBloco(new EFDContribuicoes.Bloco9.Bloco9(this));
+            }
+
+            public string[] Linhas()
+            {
+                var stringBuilder = new StringBuilderSped(new StringBuilder());
+                GetContent(stringBuilder);
+                return stringBuilder.ToString().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Length > 0).ToArray();
+            }
+        }
+
+        private static PisCofinsF100 ReceitaF100(int estabelecimento) => new PisCofinsF100
+        {
+            EntidadeId = estabelecimento, TipoOperacaoId = 1, CardCode = "C001", ItemCode = "SERV", DocDate = new DateTime(2024, 1, 15), ValorItem = 1000m,
+            CstPis = "01", BaseCalculoPis = 1000m, AliquotaPis = 1.65m, ValorPis = 16.5m,
+            CstCofins = "01", BaseCalculoCofins = 1000m, AliquotaCofins = 7.6m, ValorCofins = 76m,
+            ContaContabil = "3.1.1", InformacaoComplementar = "Receita de aluguel"
+        };
+
+        [Fact]
+        public void BlocosDoArquivoEscrevemOsF100DoStoreEOBloco9FechaComOTotalDeLinhas()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.F100Records.Add(ReceitaF100(1));
+
+            var linhas = new ArquivoDeTeste(store).Linhas();
+
+            Assert.Equal(new[] { "|A001|1|", "|A990|2|", "|C001|1|", "|C990|2|", "|D001|1|", "|D990|2|", "|F001|0|", "|F010|11222333000181|" }, linhas.Take(8));
+            Assert.StartsWith("|F100|1|C001|SERV|15012024|1000,00|01|1000,0000|1,6500|16,50|01|1000,0000|7,6000|76,00|", linhas[8]);
+            Assert.Equal("|F990|4|", linhas[9]);
+            Assert.Contains("|9900|F100|1|", linhas);
+            Assert.Equal($"|9999|{linhas.Length}|", linhas.Last());
+        }
+
+        [Fact]
+        public void BlocoFAbreUmF010SoParaOEstabelecimentoComF100EVemVazioSemMovimento()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.Estabelecimentos.Add(new Estabelecimento { Codigo = 2, Nome = "Filial", Cnpj = "11222333000262", UF = "SP", CodigoMunicipio = 3550308 });
+            store.F100Records.Add(ReceitaF100(2));
+
+            var linhas = new ArquivoDeTeste(store).Linhas();
+            Assert.Equal(new[] { "|F010|11222333000262|" }, linhas.Where(l => l.StartsWith("|F010|")));
+            Assert.StartsWith("|F100|", linhas[Array.IndexOf(linhas, "|F010|11222333000262|") + 1]);
+
+            var semMovimento = new ArquivoDeTeste(Store(new DateTime(2024, 1, 1))).Linhas();
+            Assert.Contains("|F001|1|", semMovimento);
+            Assert.Contains("|F990|2|", semMovimento);
+            Assert.DoesNotContain(semMovimento, l => l.StartsWith("|F010|"));
+        }
+    
+        private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
+        {
+            public List<LinhaLancamentoContabilSap> Linhas { get; } = new List<LinhaLancamentoContabilSap>();
+            public IEnumerable<LinhaLancamentoContabilSap> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(ParametrosBuscaLCM parametros) =>
+                Linhas.Where(l => parametros.ContasContabeis.Contains(l.Account) && l.BPLId == parametros.BPLIds.Single());
+            public IEnumerable<LinhaLancamentoContabilComCamposUsuario> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(List<int> bplIds, DateTime dataInicial, DateTime dataFinal, string contaContabil, string companyDb) =>
+                Enumerable.Empty<LinhaLancamentoContabilComCamposUsuario>();
+            public List<int> ObterTransIdsDeLCMSCanceladosPorDocEntry(ParametrosBuscaLCM parametros, int[] docEntrys) => new List<int>();
+        }
+
+        private sealed class ConfiguracoesEmMemoria : ITodasAsConfiguracoesContaContabilBlocoI
+        {
+            public List<ConfiguracaoPorContaContabilBlocoI> Todas { get; } = new List<ConfiguracaoPorContaContabilBlocoI>();
+            public List<ConfiguracaoPorContaContabilBlocoI> ObterTodasPor(int entidadeId) => Todas.Where(c => c.EntidadeId == entidadeId).ToList();
+        }
+
+        [Fact]
+        public void BlocoIAutomaticoDeduzDaBaseSoDoImpostoQueAConfiguracaoDaDeducaoDiz()
+        {
+            var lancamentos = new LancamentosEmMemoria();
+            lancamentos.Linhas.Add(new LinhaLancamentoContabilSap { Account = "3.1", BPLId = 1, RefDate = new DateTime(2024, 1, 10), Credit = 600m });
+            lancamentos.Linhas.Add(new LinhaLancamentoContabilSap { Account = "3.1", BPLId = 1, RefDate = new DateTime(2024, 1, 20), Credit = 400m });
+            lancamentos.Linhas.Add(new LinhaLancamentoContabilSap { Account = "4.1", BPLId = 1, RefDate = new DateTime(2024, 1, 25), Debit = 100m });
+            var configuracoes = new ConfiguracoesEmMemoria();
+            configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "3.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo02, CodigoComplemento = "0101" });
+            configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "4.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo04, CodigoComplemento = "0201", CompoeReducaoBase = CompoeReducaoEnum.APENAS_PIS });
+
+            var registros = new List<PisCofinsI100LinqModel>();
+            new BlocoIServico(lancamentos, configuracoes, null, null, null).GerarRegistrosBlocoIAutomaticos(
+                new ParametrosGeracaoBlocoI { CodigoEstabelecimento = 7, BplId = 1, Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31) }, ref registros);
+
+            var i100 = Assert.Single(registros);
+            Assert.Equal(1, i100.CstPisCofins);
+            Assert.Equal(1000m, i100.ValorTotalFaturamento);
+            Assert.Equal(100m, i100.ValorTotalGeral);
+            Assert.Equal(900m, i100.ValorBasePisPasep);
+            Assert.Equal(5.85m, i100.ValorPisPasep);
+            Assert.Equal(1000m, i100.ValorBaseCofins);
+            Assert.Equal(40m, i100.ValorCofins);
+            Assert.Equal(new[] { "02", "04" }, i100.i200s.Select(i => i.NumeroCampoI100));
+            Assert.Equal(2, i100.i200s.First().i300s.Count);
+        }
+    }
+}
