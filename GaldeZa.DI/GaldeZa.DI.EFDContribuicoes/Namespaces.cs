@@ -153,3 +153,17 @@ namespace GaldeZa.DI.Spd { }
 namespace GaldeZa.DI.Operacao { }
 namespace GaldeZa.DI.PisCofins.SituacaoTributaria { }
 namespace GaldeZa.DI.PisCofins.Settings.DTO.Parametros { }
+namespace GaldeZa.DI.XmlNFe.Utils { }
+namespace GaldeZa.DI.PisCofins.Dao { }
+namespace GaldeZa.DI.PisCofins.Context { }
+namespace GaldeZa.DI.PisCofins.Extentions { }
+namespace GaldeZa.DI.PisCofins.Contribution.Inc { }
+namespace GaldeZa.DI.PisCofins.Contribution.Non_Inc { }
+namespace GaldeZa.DI.Sped.Regs { }
+namespace GaldeZa.DI.PisCofins.Metodo { }
+namespace GaldeZa.DI.Metodo { }
+namespace GaldeZa.DI.InhServ { }
+namespace GaldeZa.DI.IcmsIpi.Extentions { }
+namespace GaldeZa.DI.GenericsExtentions { }
+namespace GaldeZa.DI.Sped.Exceptions { }
+namespace GaldeZa.DI.Acervo { }

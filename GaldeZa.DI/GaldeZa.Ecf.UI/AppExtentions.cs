@@ -86,6 +86,11 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVinculoDoPlanoReceitaComPlanoEntidadeRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VinculoDoPlanoReceitaComPlanoEntidadeRepository>();
             kernel.Bind<GaldeZa.DI.Sped.IMovimentoContabilRepository>().To<GaldeZa.DI.Sped.Repositories.MovimentoContabilRepositorio>();
             kernel.Bind<GaldeZa.DI.Sped.IHistoricoPadraoRepository>().To<GaldeZa.DI.Sped.Repositories.HistoricoPadraoRepository>();
+            kernel.Bind<ITodosOsLcmsF550>().To<TodosOsLcmsF550>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsConfiguracoesContaContabilBlocoI>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodasAsConfiguracoesContaContabilBlocoI>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI100>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI100>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI200>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI200>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI300>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI300>();
             return kernel;
         }
     }

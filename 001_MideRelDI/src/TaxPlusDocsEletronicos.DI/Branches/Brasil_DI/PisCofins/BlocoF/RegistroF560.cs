@@ -51,7 +51,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
             AddField(_informacaoComplementar);
         }
 
-        public void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento)
+        public void Append(IStringBuilder stringBuilder, Sped.Models.Estabelecimento estabelecimento)
         {
         }
 

@@ -8,7 +8,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 {
     public class RegistroF600 : Registro, IRegistroEstabelecimento
     {
-        private Models.Estabelecimento _estabelecimento;
+        private Sped.Models.Estabelecimento _estabelecimento;
         private readonly IContribStore _storeContrib;
         private readonly Campos.NumericoCodigoIdentificacao _indicadorNaturezaRetencaoFonte = new Campos.NumericoCodigoIdentificacao("IND_NAT_RET", 2, true);
         private readonly Campos.NumericoData _dataRetencao = new Campos.NumericoData("DT_RET", true);
@@ -41,7 +41,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
             AddField(_indicadorCondicaoPjDeclarante);
         }
 
-        public void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento)
+        public void Append(IStringBuilder stringBuilder, Sped.Models.Estabelecimento estabelecimento)
         {
             _estabelecimento = estabelecimento;
             Append(stringBuilder);

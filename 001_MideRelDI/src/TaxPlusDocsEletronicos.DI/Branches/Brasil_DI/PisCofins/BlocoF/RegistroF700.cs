@@ -8,7 +8,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 {
     public class RegistroF700 : Registro, IRegistroEstabelecimento
     {
-        private Models.Estabelecimento _estabelecimento;
+        private Sped.Models.Estabelecimento _estabelecimento;
         private readonly IContribStore _storeContrib;
         private readonly Campos.NumericoCodigoIdentificacao _indicadorOrigemDeducoes = new Campos.NumericoCodigoIdentificacao("IND_ORI_DED", 2, true);
         private readonly Campos.NumericoCodigoIdentificacao _indicadorNaturezaDeducao = new Campos.NumericoCodigoIdentificacao("IND_NAT_DED", 1, true);
@@ -35,7 +35,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
             AddField(_informacoesComplementares);
         }
 
-        public void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento)
+        public void Append(IStringBuilder stringBuilder, Sped.Models.Estabelecimento estabelecimento)
         {
             _estabelecimento = estabelecimento;
             Append(stringBuilder);

@@ -8,7 +8,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 {
     public class RegistroF800 : Registro, IRegistroEstabelecimento
     {
-        private Models.Estabelecimento _estabelecimento;
+        private Sped.Models.Estabelecimento _estabelecimento;
         private readonly IContribStore _storeContrib;
         private readonly NumericoCodigoIdentificacao _indicadorNaturezaEvento = new NumericoCodigoIdentificacao("IND_NAT_EVEN", 2, true);
         private readonly NumericoData _dataEvento = new NumericoData("DT_EVEN", true);
@@ -37,7 +37,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
             AddField(_percentualCreditoCisao);
         }
 
-        public void Append(IStringBuilder stringBuilder, Models.Estabelecimento estabelecimento)
+        public void Append(IStringBuilder stringBuilder, Sped.Models.Estabelecimento estabelecimento)
         {
             _estabelecimento = estabelecimento;
             Append(stringBuilder);
