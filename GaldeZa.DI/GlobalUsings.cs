@@ -15,3 +15,4 @@ global using GaldeZa.Ecf.UI;
 // Fmt é chamado pelos arquivos que abrem GaldeZa.Tipos ou TaxOne.Tipos e pelos que abrem Obberel.Framework: um só, o de Obberel.Framework.
 global using static Obberel.Framework.StringExtensions;
 global using DBGaldeZa = GaldeZa.DI.DBTaxOne;
+global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;

@@ -55,7 +55,6 @@ namespace GaldeZa.DI.Impostos.CSTPIS { }
 namespace GaldeZa.DI.Impostos.Calculos { }
 namespace GaldeZa.DI.Impostos.Conferencias { }
 namespace GaldeZa.DI.Impostos.Contabilizacao.Servicos { }
-namespace GaldeZa.DI.Impostos.Entidades { }
 namespace GaldeZa.DI.Impostos.Extentions { }
 namespace GaldeZa.DI.Impostos.ICMS { }
 namespace GaldeZa.DI.Impostos.IPI { }
@@ -97,7 +96,6 @@ namespace GaldeZa.DI.SpedFiscal.Bloco_H { }
 namespace GaldeZa.DI.TabelasGerais { }
 namespace GaldeZa.DI.TelaApuracao.Impostos { }
 namespace GaldeZa.DI.Terceiros { }
-namespace GaldeZa.DI.Tipos { }
 namespace GaldeZa.DI.Topmanager { }
 namespace GaldeZa.DI.Topmanager.DTO { }
 namespace GaldeZa.DI.Util.EventLog { }

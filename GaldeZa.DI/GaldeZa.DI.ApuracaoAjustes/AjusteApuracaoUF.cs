@@ -14,6 +14,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
             public static readonly string UF = "UF";
             public static readonly string Sefaz = "Sefaz";
             public static readonly string SefazID = "SefazID";
+            public static readonly string Gia = "Gia";
         }
 
         public struct Definition
@@ -26,6 +27,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
         private readonly TableAdapterField m_UF = new TableAdapterField(FieldsName.UF, "UF", 2);
         private readonly TableAdapterField m_Sefaz = new TableAdapterField(FieldsName.Sefaz, "Código Sefaz", 10);
         private readonly TableAdapterField m_SefazID = new TableAdapterField(FieldsName.SefazID, "Código da Obrigação", 10);
+        private readonly TableAdapterField m_Gia = new TableAdapterField(FieldsName.Gia, "Código da GIA", 10);
 
         public AjusteApuracaoUF() : base(Definition.TableName) { }
 
@@ -34,6 +36,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
         public string UF { get { return m_UF.GetString(); } set { m_UF.Value = value; } }
         public string Sefaz { get { return m_Sefaz.GetString(); } set { m_Sefaz.Value = value; } }
         public string SefazID { get { return m_SefazID.GetString(); } set { m_SefazID.Value = value; } }
+        public string Gia { get { return m_Gia.GetString(); } set { m_Gia.Value = value; } }
 
         /// <summary>As linhas de um ajuste da apuração.</summary>
         public List<AjusteApuracaoUF> GetByAjusteApuracao(string ajusteApuracaoId)

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 
 namespace TaxOne.Tipos
 {
@@ -10,6 +11,9 @@ namespace TaxOne.Tipos
     /// </summary>
     public static class ConvertExtentions
     {
+        /// <summary>Se o valor é um dos dados.</summary>
+        public static bool In<T>(this T valor, params T[] valores) => valores.Contains(valor);
+
         public static T To<T>(this object value)
         {
             return (T)To(value, typeof(T));

@@ -73,13 +73,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     ImpostosRecolhimentos = ObterImpostosRecolhimentos(_ApuracaoStore)
                 };
 
-                if (ufImposto == UF.AM.ToString()) GerarAjusteCreditoEstimulo(_ApuracaoStore, empresaId, indapuracao.Id);
-                if (ufImposto == UF.RS.ToString()) GerarAjustesSubApuracaoICMSSTRS(_ApuracaoStore, impostoicms, perapuracaoid);
-                if (ufImposto == UF.SC.ToString()) GerarAjusteCreditoPresumidoSC(_ApuracaoStore, empresaId, indapuracao.Id);
-                if (ufImposto == UF.SC.ToString()) GerarAjustesSubApuracaoSC(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id);
-                if (ufImposto == UF.MG.ToString()) GerarAjustesRegimeEspecialMGSubApuracao(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id);
+                if (ufImposto == UnidadeFederativa.AM) GerarAjusteCreditoEstimulo(_ApuracaoStore, empresaId, indapuracao.Id);
+                if (ufImposto == UnidadeFederativa.RS) GerarAjustesSubApuracaoICMSSTRS(_ApuracaoStore, impostoicms, perapuracaoid);
+                if (ufImposto == UnidadeFederativa.SC) GerarAjusteCreditoPresumidoSC(_ApuracaoStore, empresaId, indapuracao.Id);
+                if (ufImposto == UnidadeFederativa.SC) GerarAjustesSubApuracaoSC(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id);
+                if (ufImposto == UnidadeFederativa.MG) GerarAjustesRegimeEspecialMGSubApuracao(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id);
                 decimal valorAjusteMgEspecial = 0;
-                if (ufImposto == UF.MG.ToString()) valorAjusteMgEspecial = _ApuracaoStore.AjusteDaApuracaoMov.Where(x => VerificarSeEhAjusteEspecialMG(x, icmsId, indapuracao.Id)).Sum(c => c.Valor);
+                if (ufImposto == UnidadeFederativa.MG) valorAjusteMgEspecial = _ApuracaoStore.AjusteDaApuracaoMov.Where(x => VerificarSeEhAjusteEspecialMG(x, icmsId, indapuracao.Id)).Sum(c => c.Valor);
 
                 IEnumerable<AjusteApuracaoMovimento> movcredito = _ApuracaoStore.AjusteDaApuracaoMov.Where(c => c.Imposto == _ApuracaoStore.ImpostoId
                      && c.PeriodoApuracao == _ApuracaoStore.ApuracaoPeriodoId && c.IndApuracaoICMSid == indapuracao.Id);
@@ -106,7 +106,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 var valorajustedebito = ObterAjustesApuracaoGrupoIndicador(((int)GaldeZa.Dominio.FonteDeDadosFiscais.Apuracao.TipoAjusteApuracao.GrupoAjusteEnum.OutrosDebitos).ToString(), indapuracao.Id, impostoicms, _ApuracaoStore);
 
-                if (ufImposto == UF.AM.ToString())
+                if (ufImposto == UnidadeFederativa.AM)
                 {
                     GerarEstornoCreditoEstimulo(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id, valorcreditosestimulo,
                         out valoroperacoesSaida, out valoroperacoesSaidaProducaoLocal, out valoroperacoesSaidaInterestadual,
@@ -119,13 +119,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 var valorSubApuracao = totalcredito - totaldebito;
 
-                if (ufImposto == UF.AM.ToString())
+                if (ufImposto == UnidadeFederativa.AM)
                 {
                     GerarDeducaoICMSCreditoEstimulo(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id, totalcredito, totaldebito);
                 }
                 var valordeducoesapuracao = ObterAjustesApuracaoGrupoIndicador(((int)GaldeZa.Dominio.FonteDeDadosFiscais.Apuracao.TipoAjusteApuracao.GrupoAjusteEnum.DeducoesDaApuração).ToString(), indapuracao.Id, impostoicms, _ApuracaoStore);
 
-                if (ufImposto == UF.AM.ToString())
+                if (ufImposto == UnidadeFederativa.AM)
                 {
                     GerarDebitosEspeciaisCreditoEstimulo(_ApuracaoStore, impostoicms, perapuracaoid, indapuracao.Id, valordeducoesapuracao, valoroperacoesSaidaInterestadual,
                         out valoroperacoesSaidaProducaoLocal, out valoroperacoesSaidaProducaoLocalIntermediario, out valorOperacoesSaidaProdLocalLiquido,

@@ -196,16 +196,16 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             decimal valorDeducoesRemetente = 0;
             decimal valorEstornoDebitoRemetente = 0;
 
-            var vinculos = _ApuracaoStore.ImpostosMovimentoAjuste.Where(apar => apar.Periodo == periodoApuracaoDifalId && apar.UF == ufApuracao && apar.TipoImposto == TipoImpostoEnum.ICMSDifal.To<int>()).OrderBy(c => c.DataDocumento).Take(1);
+            var vinculos = _ApuracaoStore.ImpostosMovimentoAjuste.Where(apar => apar.EntidadeId == entidadeId && apar.ImpostoId == impostoDifalId && apar.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apar.DataVigencia <= _ApuracaoStore.DataInicio).OrderBy(c => c.DataVigencia).Take(1);
 
             List<AjusteApuracaoMovimento> ajusteApuracaoMovimento = new List<AjusteApuracaoMovimento>();
 
             foreach (var estornoDifal in vinculos)
             {
-                var codigoAjustesRementente = _ApuracaoStore.AjusteDaApuracao.Where(apat => apat.Periodo == periodoApuracaoDifalId && apat.IDImposto == impostoDifalId  && apat.UF == ufApuracao).Select(c => new
+                var codigoAjustesRementente = _ApuracaoStore.AjusteDaApuracao.Where(apat => apat.ID == estornoDifal.CodAjusteId && _ApuracaoStore.AjusteApuracaoUfs.Any(u => u.AjusteApuracaoID == apat.ID && u.UF == ufApuracao)).Select(c => new
                 {
-                    Grupo = c.TipoGrupo,
-                    ID = c.IDAjusteApuracao
+                    Grupo = c.Grupo,
+                    ID = c.ID
                 });
 
                 string codigoSefazEntr = ObterCodigoSefazConformeCodAjusteEUf(_ApuracaoStore, estornoDifal.CodAjusteId, ufApuracao);
@@ -237,7 +237,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     inserirAjusteApuracaoMovimento.Complemento = estornoDifal.Complemento;
                     inserirAjusteApuracaoMovimento.OrigemMovimentoAjuste = true;
                     inserirAjusteApuracaoMovimento.CodigoAjusteSefaz = codigoSefazEntr;
-                    inserirAjusteApuracaoMovimento.TipoImposto = ApuracaoTipoImpostoEnum.DIFAL;
+                    inserirAjusteApuracaoMovimento.TipoImposto = (int)TipoImpostoEnum.ICMSDifal;
 
                     ajusteApuracaoMovimento.Add(inserirAjusteApuracaoMovimento);
                     _ApuracaoStore.AjusteDaApuracaoMov.Add(inserirAjusteApuracaoMovimento);
@@ -261,7 +261,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             if (valorDeducoesRem == 0 && valorEstornoDebitoRem == 0)
                 return;
 
-            foreach (var estornoFCP in _ApuracaoStore.ImpostosMovimentoAjuste.Where(apas => apas.Periodo == periodoApuracaoDifalFcpId && apas.UF == ufApuracao && apas.TipoImposto == TipoImpostoEnum.ICMSDifal.To<int>() ).OrderBy(c => c.DataDocumento).Take(1))
+            foreach (var estornoFCP in _ApuracaoStore.ImpostosMovimentoAjuste.Where(apas => apas.EntidadeId == entidadeId && apas.ImpostoId == impostoicmsid && apas.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apas.DataVigencia <= _ApuracaoStore.DataInicio).OrderBy(c => c.DataVigencia).Take(1))
             {
                 var codigoGIARemFcp = ObterCodigoGia(_ApuracaoStore, estornoFCP.CodAjusteId, ufApuracao);
 
@@ -280,7 +280,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 inserirAjusteApuracaoMovimento.Complemento = estornoFCP.Complemento;
                 inserirAjusteApuracaoMovimento.OrigemMovimentoAjuste = true;
                 inserirAjusteApuracaoMovimento.CodigoAjusteSefaz = codigoSefazFcpRem;
-                inserirAjusteApuracaoMovimento.TipoImposto = ApuracaoTipoImpostoEnum.DIFAL;
+                inserirAjusteApuracaoMovimento.TipoImposto = (int)TipoImpostoEnum.ICMSDifal;
 
                 ajusteApuracaoMovimento.Add(inserirAjusteApuracaoMovimento);
                 _ApuracaoStore.AjusteDaApuracaoMov.Add(inserirAjusteApuracaoMovimento);
@@ -311,11 +311,11 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 #region Cálculos
                 var valorSaldoCredorPeriodoAnterior = resumoApuracao.Sum(c => c.ValorSaldoCredorTransp);
                 var valorCreditos = _ApuracaoStore.Movimentos.SomenteEntradas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIpi);
-                var valorAjusteCreditoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, ModelosDocumentoFiscalTipo.DocFiscal, apuracaoPeriodoResumo.UF, "2");
+                var valorAjusteCreditoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int)TipoImpostoEnum.Icms, apuracaoPeriodoResumo.UF, "2");
                 var valorAjusteCreditoTotal = ObterAjustesApuracaoGrupo("2", _ApuracaoStore);
                 var valorEstornoDebito = ObterAjustesApuracaoGrupo("3", _ApuracaoStore);
                 var valorDebitos = _ApuracaoStore.Movimentos.SomenteSaidas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIpi);
-                var valorAjusteDebitoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, ModelosDocumentoFiscalTipo.DocFiscal, apuracaoPeriodoResumo.UF, "0");
+                var valorAjusteDebitoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int)TipoImpostoEnum.Icms, apuracaoPeriodoResumo.UF, "0");
                 var valorAjusteDebitoTotal = ObterAjustesApuracaoGrupo("0", _ApuracaoStore);
                 var valorEstornoCredito = ObterAjustesApuracaoGrupo("1", _ApuracaoStore);
                 var valorDeducoesCalculoICMS = ObterAjustesApuracaoGrupo("4", _ApuracaoStore);

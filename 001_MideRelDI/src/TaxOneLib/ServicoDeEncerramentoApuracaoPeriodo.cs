@@ -269,7 +269,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 return;
 
             var movimentosIcmsIncentivado = _ApuracaoStore.ImpostosMovimentoAjuste
-                .Where(e => e.CodAjusteId == 270).OrderBy(e => e.DocLanc).ToList();
+                .Where(e => e.CodAjusteId == "270").OrderBy(e => e.DataVigencia).ToList();
 
             var aliquotasCfops = DBTaxOne.GetAll<IcmsIncentivadoGoiasCfops>().Where(e => e.Ativo).ToList();
 
@@ -278,7 +278,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
 
             var movimentosIcmsCreditoOutorgado = _ApuracaoStore.ImpostosMovimentoAjuste
-                .Where(e => e.CodAjusteId == 147).OrderBy(e => e.DocLanc).ToList();
+                .Where(e => e.CodAjusteId == "147").OrderBy(e => e.DataVigencia).ToList();
 
             foreach (var movimentoAjuste in movimentosIcmsCreditoOutorgado)
                 _servicoGeracaoAjusteApuracao.AdicionarIcmsCreditoOutorgado(_ApuracaoStore, movimentoAjuste,
@@ -286,7 +286,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         _ApuracaoStore.Estabelecimento.UF));
 
             var movimentosIcmsCreditoOutorgadoProGoias = _ApuracaoStore.ImpostosMovimentoAjuste
-                .Where(e => e.CodAjusteId == 320).OrderBy(e => e.DocLanc).ToList();
+                .Where(e => e.CodAjusteId == "320").OrderBy(e => e.DataVigencia).ToList();
 
             foreach (var movimentoAjuste in movimentosIcmsCreditoOutorgadoProGoias)
                 _servicoGeracaoAjusteApuracao.AdicionarIcmsCreditoOutorgadoProGoias(_ApuracaoStore, movimentoAjuste,
@@ -294,13 +294,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         _ApuracaoStore.Estabelecimento.UF));
 
             var movimentosIcmsProtegeProGoias = _ApuracaoStore.ImpostosMovimentoAjuste
-                .Where(e => e.CodAjusteId == 324).OrderBy(e => e.DocLanc).ToList();
+                .Where(e => e.CodAjusteId == "324").OrderBy(e => e.DataVigencia).ToList();
 
             foreach (var movimentoAjuste in movimentosIcmsProtegeProGoias)
                 _servicoGeracaoAjusteApuracao.AdicionarIcmsProtegeProGoias(_ApuracaoStore, movimentoAjuste);
 
             var movimentosIcmsProgredirProGoias = _ApuracaoStore.ImpostosMovimentoAjuste
-                .Where(e => e.CodAjusteId == 321).OrderBy(e => e.DocLanc).ToList();
+                .Where(e => e.CodAjusteId == "321").OrderBy(e => e.DataVigencia).ToList();
 
             foreach (var movimentoAjuste in movimentosIcmsProgredirProGoias)
                 _servicoGeracaoAjusteApuracao.AdicionarIcmsProtegeGO(_ApuracaoStore, movimentoAjuste);

@@ -86,7 +86,7 @@ namespace GaldeZa.Dominio.AjusteApuracaoMov
         public int TipoAjuste { get; set; }
         public int CatImposto { get; set; }
         public int DiasVencimento { get; set; }
-        public IndicadorOperacaoEnum IndicadorOperacaoEnum { get; set; }
+        public GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum IndicadorOperacaoEnum { get; set; }
         /// <summary>Ajuste de deferimento a crédito ou a débito que gera informação adicional da apuração.</summary>
         public bool DeferimentoCred { get; set; }
         public bool DeferimentoDeb { get; set; }

@@ -15,7 +15,6 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Ecf;
 
-using GaldeZa.DI.Impostos.Entidades;
 using GaldeZa.DI.SpedFiscal;
 using GaldeZa.DI.SpedFiscal.SpedFiscalGIAF;
 using GaldeZa.DI.Terceiros;
@@ -179,7 +178,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             var ajusteMovimento = ObterNovoMovimentoAjusteVinculado(apuracaoStore);
 
             var aliquot1980 = ObterAliquota1980(apuracaoStore.EntidadeId);
-            var codigoAjuste = apuracaoStore.ImpostosMovimentoAjuste.Where(movAjusVinculado => movAjusVinculado.ImpostoId == apuracaoStore.ImpostoId && movAjusVinculado.EntidadeId == apuracaoStore.EntidadeId && movAjusVinculado.CatImposto == (int)SigalaCatalogoDeImposto.PIS_COFINS_Apuracao && movAjusVinculado.DataVigencia <= apuracaoStore.DataInicio)
+            var codigoAjuste = apuracaoStore.ImpostosMovimentoAjuste.Where(movAjusVinculado => movAjusVinculado.ImpostoId == apuracaoStore.ImpostoId && movAjusVinculado.EntidadeId == apuracaoStore.EntidadeId && movAjusVinculado.CatImposto == (int)TipoImpostoEnum.CreditoPresumidoPRODEPE && movAjusVinculado.DataVigencia <= apuracaoStore.DataInicio)
             .Select(movAjusVinculado => movAjusVinculado.CodAjusteId).FirstOrDefault() ?? string.Empty;
 
             var movimentacoes = apuracaoStore.Movimentos.Where(x => x.CodigoInfAdicional.Length > 0 && x.CodigoInfAdicional.Contains("PE")).SomenteNaoCancelados().ToList();

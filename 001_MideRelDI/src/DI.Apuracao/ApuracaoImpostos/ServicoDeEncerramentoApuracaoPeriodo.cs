@@ -14,7 +14,6 @@ using GaldeZa.DI.NotasFiscaisServicos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.ServicosPeriodo;
-using GaldeZa.DI.Tipos;
 using GaldeZa.Dominio.AjusteApuracaoMov;
 using TaxOne.InfraEstrutura.BancoDeDados.DAO;
 using TaxOne.Tipos;
@@ -203,7 +202,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMovimento);
 
 
-            var infAdicional = TaxOne.InfraEstrutura.BancoDeDados.DAO.DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
+            var infAdicional = DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
             infAdicional.PeriodoId = apuracaoStore.ApuracaoPeriodoId;
             infAdicional.CodInfAdicional = "DF000036";
             infAdicional.Valor = valorBase;
@@ -264,7 +263,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             _todosOsAjustesApuracaoMovimento.Incluir(ajusteApuracaoMovimento);
             apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMovimento);
 
-            var infAdicional = TaxOne.InfraEstrutura.BancoDeDados.DAO.DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
+            var infAdicional = DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
             infAdicional.PeriodoId = apuracaoStore.ApuracaoPeriodoId;
             infAdicional.CodInfAdicional = "DF000037";
             infAdicional.Valor = valorBase;
@@ -324,7 +323,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             _todosOsAjustesApuracaoMovimento.Incluir(ajusteApuracaoMovimento);
             apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMovimento);
 
-            var infAdicional = TaxOne.InfraEstrutura.BancoDeDados.DAO.DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
+            var infAdicional = DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
             infAdicional.PeriodoId = apuracaoStore.ApuracaoPeriodoId;
             infAdicional.CodInfAdicional = "DF000038";
             infAdicional.Valor = valorBase;
@@ -381,7 +380,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             _todosOsAjustesApuracaoMovimento.Incluir(ajusteApuracaoMovimento);
             apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMovimento);
 
-            var infAdicional = TaxOne.InfraEstrutura.BancoDeDados.DAO.DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
+            var infAdicional = DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
             infAdicional.PeriodoId = apuracaoStore.ApuracaoPeriodoId;
             infAdicional.CodInfAdicional = "DF000039";
             infAdicional.Valor = valorBase;

@@ -48,7 +48,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             int periodoId = _ApuracaoStore.ApuracaoPeriodoId;
             ApuracaoPeriodo apuracaoPeriodo = DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoId);
 
-            if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Fechado)
+            if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Fechado)
             {
                 return;
             }
@@ -142,7 +142,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         {
             ApuracaoPeriodo apuracaoPeriodo = DBTaxOne.GetByKey<ApuracaoPeriodo>(apuracaoStore.ApuracaoPeriodoId);
 
-            if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Aberto)
+            if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Aberto)
             {
                 return;
             }
@@ -187,7 +187,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             int periodoId = _ApuracaoStore.ApuracaoPeriodoId;
             ApuracaoPeriodo apuracaoPeriodo = DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoId);
 
-            if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Fechado)
+            if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Fechado)
             {
                 return;
             }
@@ -282,7 +282,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         {
             ApuracaoPeriodo apuracaoPeriodo = DBTaxOne.GetByKey<ApuracaoPeriodo>(apuracaoStore.ApuracaoPeriodoId);
 
-            if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Aberto)
+            if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Aberto)
             {
                 return;
             }
@@ -330,7 +330,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 int periodoId = apuracaoStore.ApuracaoPeriodoId;
                 ApuracaoPeriodo apuracaoPeriodo = DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoId);
 
-                if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Fechado)
+                if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Fechado)
                 {
                     return;
                 }
@@ -480,7 +480,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 throw new Exception("Existem documentos de contabilização gerados. Cancele antes de abrir o periodo.");
             }
 
-            if (apuracaoPeriodo.StatusEnum == GaldeZa.DI.Impostos.StatusPeriodoEnum.Aberto)
+            if (apuracaoPeriodo.StatusEnum == StatusPeriodoEnum.Aberto)
             {
                 return;
             }

@@ -8,7 +8,9 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
     {
         Entrada = 0,
         Saida = 1,
-        Ambos = 2
+        Ambos = 2,
+        Entradas = Entrada,
+        Saidas = Saida
     }
 
     /// <summary>A procedure que grava os movimentos fiscais de um estabelecimento e período na tabela de movimentos.</summary>

@@ -44,7 +44,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos {
             Ajuste.Valor = valorAjuste;
             Ajuste.CodInfAdicional = movimentoAjusteVinculado.CodigoInfAdicional;
             Ajuste.DescInfAdicional = movimentoAjusteVinculado.DescricaoInfAdicional;
-            Ajuste.TipoImposto = (int)TipoImposto.ICMS;
+            Ajuste.TipoImposto = (int)TipoImpostoEnum.ICMS;
             
             _todosOsAjustesApuracaoMovimento.Incluir(Ajuste);
             apuracaoStore.AjusteDaApuracaoMov.Add(Ajuste);
@@ -131,7 +131,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos {
             Ajuste.Valor = valorAjuste;
             Ajuste.CodInfAdicional = movimentoAjusteVinculado.CodigoInfAdicional;
             Ajuste.DescInfAdicional = movimentoAjusteVinculado.DescricaoInfAdicional;
-            Ajuste.TipoImposto = (int)TipoImposto.ICMS;
+            Ajuste.TipoImposto = (int)TipoImpostoEnum.ICMS;
 
             _todosOsAjustesApuracaoMovimento.Incluir(Ajuste);
             apuracaoStore.AjusteDaApuracaoMov.Add(Ajuste);

@@ -137,7 +137,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 }
                 ajuste.Valor = movimento.Sum(c => c.ValorICMSAdicionalFCP);
                 ajuste.CodigoAjusteSefaz = codigoSefaz;
-                ajuste.TipoImposto = moduloImposto.ICMS;
+                ajuste.TipoImposto = (int)TipoImpostoEnum.ICMS;
                 ajustes.Add(ajuste);
                 apuracaoStore.AjusteDaApuracaoMov.Add(ajuste);
             }

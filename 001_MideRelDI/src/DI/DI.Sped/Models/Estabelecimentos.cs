@@ -12,6 +12,7 @@ namespace GaldeZa.DI.Sped.Models
 		public string Nome { get; set; }
 		public string Fantasia { get; set; }
 		public string Cnpj { get; set; }
+		public string CNPJ => Cnpj;
 		public string UF { get; set; }
 		public string IE { get; set; }
 		public int CodigoMunicipio { get; set; }

@@ -135,10 +135,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         {
             var agrupaDebitos = from ajMov in apuracaoStore.AjusteDaApuracaoMov
                                 join imposto in apuracaoStore.Impostos
-                                                   on ajMov.Imposto equals imposto.Id
-                                join ajuste in apuracaoStore.AjusteDaApuracao
-                                                   on ajMov.AjusteApuracao equals ajuste.Codigo
-                                where ajuste.ImpostoId == apuracaoStore.ImpostoId.ToString()
+                                                   on ajMov.Imposto equals imposto.ID
+                                join ajuste in apuracaoStore.ImpostosMovimentoAjuste
+                                                   on ajMov.AjusteApuracao equals ajuste.CodAjusteId
+                                where ajuste.ImpostoId == apuracaoStore.ImpostoId
                                 group new { AjuMov = ajMov, imposto, ajuste } by new { ajMov.DataDocumento, ajuste.CodigoObrigacao, ajuste.CodigoReceita } into agrupado
                                 select new
                                 {

@@ -19,14 +19,14 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             var todosAjustes = _ApuracaoStore.AjusteDaApuracao.ToDictionary(x => x.ID, x => x);
 
-            var codigoSefaz = this.ObterCodigoSefazConformeCodAjusteEUf(_ApuracaoStore, movVinculado.CodAjusteId, UF_Apuracao);
+            var codigoSefaz = ObterCodigoSefazConformeCodAjusteEUf(_ApuracaoStore, movVinculado.CodAjusteId, UF_Apuracao);
             var listAjustesReg = new List<AjusteApuracaoMovimento>();
 
             var codigoAjusteBusca = _ApuracaoStore.AjusteApuracaoUfs.FirstOrDefault(x => x.UF == _ApuracaoStore.Estabelecimento.UF && x.AjusteApuracaoID == movVinculado.CodAjusteId)?.Sefaz ?? string.Empty;
 
             foreach (var movimento in listaMovimento)
             {
-                var movImp = this.ObterNovoMovimentoAjusteVinculado(_ApuracaoStore);
+                var movImp = ObterNovoMovimentoAjusteVinculado(_ApuracaoStore);
 
                 movImp.DataDocumento = movimento.Key.DocLanc;
                 movImp.ObjType = movimento.Key.ObjType;
@@ -46,7 +46,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 movImp.NumeroDeclaracao = movVinculado.NumeroDeclaracao;
 
                 var codigoAjuste = movVinculado.CodAjusteId.ToString();
-                var codGia = this.ObterCodigoGia(_ApuracaoStore, codigoAjuste, UF_Apuracao);
+                var codGia = ObterCodigoGia(_ApuracaoStore, codigoAjuste, UF_Apuracao);
 
                 movImp.GIA = codGia;
                 movImp.Item = movimento.Key.Item;

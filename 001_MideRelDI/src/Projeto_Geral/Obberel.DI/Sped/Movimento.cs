@@ -600,6 +600,9 @@ namespace GaldeZa.DI.Sped
         public decimal BaseIcmsDestacado { get; set; }
         public decimal AliqIcmsDestacado { get; set; }
         public decimal ValorIcmsDestacado { get; set; }
+        /// <summary>Nomes que as informações adicionais automáticas da apuração (RS, MT) usam: a base do ICMS e o valor contábil da operação.</summary>
+        public decimal VlrBcIcms => BaseIcms;
+        public decimal VlrIcmsOperacaoTotal => ValorContabil;
         public decimal BaseIcmsOutraUF { get; set; }
         public decimal AliqIcmsOutraUF { get; set; }
         public decimal ValorIcmsOutraUF { get; set; }

@@ -114,7 +114,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         var valorOutrasEntradas = _ApuracaoStore.Movimentos.SomenteEntradas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIcmsOutras);
                         var valorCreditoMovFiscal = _ApuracaoStore.Movimentos.SomenteEntradas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIcms);
 
-                        var valorAjustesCredito = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int) TipoImpostoEnum.Icms, apuracaoUF, idIndicadorApuracao: "2");
+                        var valorAjustesCredito = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int) TipoImpostoEnum.Icms, apuracaoUF, "2");
 
                         var valorEstornodebito = ObterAjustesApuracaoGrupo("2", _ApuracaoStore);
                         var valorEstornoCredito = ObterAjustesApuracaoGrupo("3", _ApuracaoStore);
@@ -125,7 +125,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         var valorOutrasSaidas = _ApuracaoStore.Movimentos.SomenteSaidas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIcmsOutras);
                         var valorDebitoMovFiscal = _ApuracaoStore.Movimentos.SomenteSaidas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIcms);
 
-                        var valorAjustesdebito = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int) TipoImpostoEnum.Icms, apuracaoUF, idIndicadorApuracao: "0");
+                        var valorAjustesdebito = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int) TipoImpostoEnum.Icms, apuracaoUF, "0");
 
                         var valorEstornoDebitoMovFiscal = ObterAjustesApuracaoGrupo("0", _ApuracaoStore);
                         var valorEstornoCreditoMovFiscal = ObterAjustesApuracaoGrupo("1", _ApuracaoStore);

@@ -35,7 +35,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     UF = apuracaoStore.Estabelecimento.UF,
                     OrigemMovimentoAjuste = true,
                     CodigoAjusteSefaz = codigoSefaz,
-                    TipoImposto = (int)CdTipoImposto.ICMS,
+                    TipoImposto = (int)TipoImpostoEnum.ICMS,
                     AjusteApuracao = movimentoAjusteVinculado.CodAjusteId.ToString()
                 };
 

@@ -7,6 +7,7 @@ using GaldeZa.DI.Automacao;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Comum.Impostos.CalculosFiscais;
 using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Dominio.AjusteApuracaoMov;
 using GaldeZa.Dominio.Indexadores;
 using TaxOne.Infra.IoC;
@@ -71,7 +72,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             ajusteApuracaoMov.BCO = _calculoApuracaoLei5005DF.BCO;
             ajusteApuracaoMov.VCV = _calculoApuracaoLei5005DF.VCV;
             ajusteApuracaoMov.CodigoAjusteSefaz = codigoAjusteSefaz;
-            ajusteApuracaoMov.TipoImposto = TipoImposto.ICMS.To<int>();
+            ajusteApuracaoMov.TipoImposto = TipoImpostoEnum.ICMS.To<int>();
 
             _todosOsAjustesApuracaoMovimento.Incluir(ajusteApuracaoMov);
             apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMov);

@@ -62,7 +62,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             _todosOsAjustesApuracaoMovimento.IncluirEmLote(ajusteApuracaos.ToArray());
         }
-        private IEnumerable<IGrouping<object, Movimento>> ObterMovimentosEntradaComICMSSTRE(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
+        private IEnumerable<IGrouping<dynamic, Movimento>> ObterMovimentosEntradaComICMSSTRE(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
         {
             var movimentosAgrupados = apuracaoStore.Movimentos
                 .Where(c => c.Situacao != "02" && c.IndicadorOperacao.Equals(IndicadorOperacaoEnum.Entrada) && c.ValorICMSSTRERetido > 0)
@@ -76,7 +76,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             return movimentosAgrupados;
         }
-        private IEnumerable<IGrouping<object, Movimento>> ObterMovimentosComICMSAdicionalFCPAgrupados(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
+        private IEnumerable<IGrouping<dynamic, Movimento>> ObterMovimentosComICMSAdicionalFCPAgrupados(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
         {
             var movimentos = apuracaoStore.Movimentos.Where(c => c.Situacao != "02").Where(c => c.Situacao != "02" && c.ValorICMSAdicionalFCP > 0);
 
@@ -97,7 +97,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 movimentos = movimentos.AplicarFiltroApuracao(movimentoAjusteVinculado.OperacaoEnum);
             }
 
-            IEnumerable<IGrouping<object, Movimento>> movimentosAgrupados;
+            IEnumerable<IGrouping<dynamic, Movimento>> movimentosAgrupados;
             if (movimentoAjusteVinculado.Agrupa)
             {
                 movimentosAgrupados = movimentos
@@ -111,7 +111,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             return movimentosAgrupados.ToList();
         }
-        private IEnumerable<IGrouping<object, Movimento>> ObterMovimentosFCPICMSAgrupados(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
+        private IEnumerable<IGrouping<dynamic, Movimento>> ObterMovimentosFCPICMSAgrupados(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movimentoAjusteVinculado)
         {
             var movimentosAgrupados = apuracaoStore.Movimentos.Where(c => c.Situacao != "02" && c.IndicadorOperacao.To<int>() == movimentoAjusteVinculado.IndOperacao && c.ValorFcpIcms > 0)
                 .AplicarFiltroApuracao(movimentoAjusteVinculado.OperacaoEnum)

@@ -4,7 +4,8 @@ namespace GaldeZa.DI.Apuracao
     {
         NaoContabilizado = 1,
         Contabilizado = 2,
-        Pendente =3
+        Pendente =3,
+        ContabilizadoComErros = 4
     }
 
     public enum StatusPeriodoEnum

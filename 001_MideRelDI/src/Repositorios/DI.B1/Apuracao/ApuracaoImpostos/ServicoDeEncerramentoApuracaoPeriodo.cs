@@ -121,15 +121,15 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             if (string.IsNullOrWhiteSpace(apuracaoResumoDetalhe.CodigoReceita))
             {
                 var codigoReceitasEstado = DBGaldeZa.GetAll<ImpostoRecolhimento>(new KeyValuePair<string, object>(ImpostoRecolhimento.FieldsName.ImpostoId, impostoicmsStId), new KeyValuePair<string, object>(ImpostoRecolhimento.FieldsName.Estado, uf));
-                if (codigoReceitasEstado.Any(x => x.CodigoReceitaCfopCfop.LastOrDefault() != '0'))
+                if (codigoReceitasEstado.Any(x => x.CodigoReceita.LastOrDefault() != '0'))
                 {
-                    codigoReceitasEstado = codigoReceitasEstado.Where(x => x.CodigoReceitaCfopCfop.LastOrDefault() != '0').ToList();
+                    codigoReceitasEstado = codigoReceitasEstado.Where(x => x.CodigoReceita.LastOrDefault() != '0').ToList();
                 }
                 apuracaoResumoDetalhe.CodigoReceita = codigoReceitasEstado.Max(x => x.CodigoReceita);
             }
 
             var datasVencimentosDocumentos = apuracaoStore.Movimentos
-                .Where(x => x.UFEmitente != apuracaoStore.UF && x.UFEmitente != "EX" && x.UFDestino == uf && x.VlrBaseST > 0)
+                .Where(x => x.Estado == uf && x.Estado != "EX" && x.BaseIcmsSt > 0)
                 .SomenteSituacoes("00", "06")
                 .GroupBy(x => new { x.Serial, x.DocLanc });
 
@@ -137,13 +137,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             {
                 apuracaoResumoDetalhe.DataVencimentoObrigacao = docLancDaUf.Key.DocLanc;
                 apuracaoResumoDetalhe.Complemento = string.Format("NF {0}", docLancDaUf.Key.Serial);
-                apuracaoResumoDetalhe.ValorRecolher = docLancDaUf.Sum(y =>
-                {
-                    var ipi = (ImpostoCalculado)y.Impostos.FirstOrDefault(z => z.ImpostoId == 6);
-                    ipi = ipi ?? new ImpostoCalculado();
-
-                    return y.ICMSST + ipi.VlrAliquotaEspecifica;
-                });
+                apuracaoResumoDetalhe.ValorRecolher = docLancDaUf.Sum(y => y.ValorIcmsSt);
 
                 if (apuracaoResumoDetalhe.ValorRecolher > 0)
                 {

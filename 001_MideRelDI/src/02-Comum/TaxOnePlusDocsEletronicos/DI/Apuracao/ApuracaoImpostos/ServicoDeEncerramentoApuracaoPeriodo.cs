@@ -27,7 +27,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 {
     public partial class ServicoDeEncerramentoApuracaoPeriodo
     {
-        private IEnumerable<IGrouping<object, Movimento>> ObterMovimentosAgrupadosPeloTipoDeImposto(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movVinculado)
+        private IEnumerable<IGrouping<dynamic, Movimento>> ObterMovimentosAgrupadosPeloTipoDeImposto(IApuracaoStore apuracaoStore, MovimentoAjusteVinculado movVinculado)
         {
             IEnumerable<IGrouping<object, Movimento>> queryMovimentos = new List<Movimento>().GroupBy(c => new { });
 

@@ -445,7 +445,7 @@ namespace GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao
 
         private void ValidarInformacoes(ParametrosContabilizacao parametrosContabilizacao)
         {
-            if (parametrosContabilizacao.ApuracaoPeriodo.Status != (int)Apuracao.StatusPeriodoApuracaoEnum.Fechado)
+            if (parametrosContabilizacao.ApuracaoPeriodo.Status != (int)Apuracao.StatusPeriodoEnum.Fechado)
             {
                 throw new Exception("É necessário fechar o período antes de realizar a contabilização.");
             }

@@ -8,6 +8,8 @@ namespace GaldeZa.DI.Apuracao
         private readonly TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, System.Data.DbType.Int32);
         private readonly TableAdapterField m_Cfop = new TableAdapterField(FieldsName.Cfop, FieldsDescription.Cfop, 4);
         private readonly TableAdapterField m_Description = new TableAdapterField(FieldsName.Description, FieldsDescription.Description, 400);
+        private readonly TableAdapterField m_Ativo = new TableAdapterField("Ativo", "Ativo", System.Data.DbType.Boolean);
+        public bool Ativo { get => m_Ativo.GetBoolean(); set => m_Ativo.Value = value; }
 
         public struct Definition
         {

@@ -87,7 +87,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                                            ObjType = documento.Key.ObjType,
                                            Item = documento.Key.ItemCode,
                                            CodigoAjusteSefaz = codigoAjusteFundapES,
-                                           TipoImposto = (Int32)TipoImposto.Produtos
+                                           TipoImposto = (Int32)TipoImpostoEnum.Icms
                                        };
 
                         ajustesApuracaoMovimento.Add(ajusteVO);
@@ -139,7 +139,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                                  NumeroDeclaracao = movimentoAjusteVinculado.NumeroDeclaracao,
                                  Complemento = movimentoAjusteVinculado.Complemento,
                                  OrigemMovimentoAjuste = true,
-                                 TipoImposto = (Int32)TipoImposto.Produtos,
+                                 TipoImposto = (Int32)TipoImpostoEnum.Icms,
                                  CodigoAjusteSefaz = codigoSefaz
                              };
 

@@ -61,7 +61,9 @@ namespace GaldeZa.DI.Impostos
     {
         None = 0,
         Icms = 1,
+        ICMS = Icms,
         IcmsSt = 2,
+        ICMSST = IcmsSt,
         Pis = 3,
         PisSt = 4,
         Cofins = 5,
@@ -173,7 +175,26 @@ namespace GaldeZa.DI.Impostos
         pDifCBS = 101,
         vDifCBS = 102,
         ICMSAntecipadoSaldoATransportar = 103,
-        FCPStAntecipado = 104
+        FCPStAntecipado = 104,
+
+        // Nomes que o encerramento da apuração usa para os mesmos tipos, e os tipos do regime especial de MG e da sub-apuração.
+        ISS = Iss,
+        ICMSProteGO = ProtegeGO,
+        ICMSFundap = FUNDAP,
+        ICMSSubstituicao = IcmsSt,
+        DifAlqInterEstadual = IcmsDifAliquota,
+        DifDIFALEmenda87 = DifalEC8715,
+        ICMSDifal = IcmsDifAliquota,
+        ICMSDifalST = DifalEC8715,
+        ICMSStAntecipada = IcmsStAnt,
+        FcpStAntecipadoRecolher = FCPStAntecipado,
+        FapoICMS = ICMSFCombatePobreza,
+        ICMSFCPDifal = ICMSFCombatePobreza,
+        IcmsCompPresumidoEntradas = 105,
+        IcmsRcomp = 106,
+        IcmsMetadeAliquotaDevolucao = 107,
+        SubApuracao = 108,
+        ICMSSubApuracao = SubApuracao
 
     }
 
