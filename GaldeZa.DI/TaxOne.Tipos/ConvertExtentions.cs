@@ -11,6 +11,9 @@ namespace TaxOne.Tipos
     /// </summary>
     public static class ConvertExtentions
     {
+        /// <summary>O primeiro item, ou um novo quando não há.</summary>
+        public static T PrimeiroOuNovoObjeto<T>(this System.Collections.Generic.IEnumerable<T> itens) where T : new() => itens.FirstOrDefault() ?? new T();
+
         /// <summary>Se o valor é um dos dados.</summary>
         public static bool In<T>(this T valor, params T[] valores) => valores.Contains(valor);
 
