@@ -28,3 +28,4 @@ global using static GaldeZa.DI.EFDContribuicoes.MovimentoContribExtentions;
 global using static GaldeZa.DI.EFDContribuicoes.MovimentoContribEstabelecimentoExtentions;
 global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
+global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
