@@ -9,9 +9,6 @@ namespace GaldeZa.DI.Sped.Extentions
         public static IEnumerable<Movimento> SomenteEstados(this IEnumerable<Movimento> movimentos, params string[] estados) =>
             movimentos.Where(c => estados.Contains(c.Estado));
 
-        public static IEnumerable<Movimento> SomenteComCstIcms(this IEnumerable<Movimento> movimentos, params string[] csts) =>
-            movimentos.Where(c => csts.Contains(c.CstIcms));
-
         /// <summary>Os serviços com base de cálculo do ISS.</summary>
         public static IEnumerable<Movimento> SomenteValorBaseISS(this IEnumerable<Movimento> movimentos) =>
             movimentos.Where(c => c.ValorBaseIss > 0);
