@@ -25,6 +25,7 @@ using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI;
 using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 using GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP;
 using Xunit;
+using VersaoLayoutEnum = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 
 namespace GaldeZa.DI.Tests
 {

@@ -204,7 +204,7 @@ namespace GaldeZa.DI.Tests
         {
             var valores = new AcaoJudicial().GetInicialValues().Cast<AcaoJudicial>().ToList();
 
-            Assert.Equal(Enum.GetValues(typeof(AcaoJudicialEnum)).Length, valores.Count);
+            Assert.Equal(Enum.GetValues(typeof(AcaoJudicialEnum)).Cast<AcaoJudicialEnum>().Distinct().Count(), valores.Count);
             Assert.Equal(AcaoJudicialEnum.Outros, valores.Last().ID);
             Assert.Equal("Outros", valores.Last().Description);
             Assert.Equal((int)AcaoJudicialEnum.Outros, valores.Last().Collumns["ID"].GetInt32());

@@ -147,7 +147,9 @@ namespace GaldeZa.DI.Tests
             var erro = new InvalidOperationException("falha de teste");
             LogFactory.GetLog<TiposTests>().Error("Erro ao gerar o bloco", erro);
 
-            var texto = File.ReadAllText(LogFactory.ArquivoDeHoje);
+            string texto;
+            using (var leitor = new StreamReader(new FileStream(LogFactory.ArquivoDeHoje, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                texto = leitor.ReadToEnd();
             Assert.StartsWith(LogFactory.PastaDeLog, LogFactory.ArquivoDeHoje);
             Assert.Contains("ERROR " + typeof(TiposTests).FullName + " - Erro ao gerar o bloco", texto);
             Assert.Contains("falha de teste", texto);
