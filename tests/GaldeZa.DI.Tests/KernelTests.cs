@@ -55,6 +55,33 @@ namespace GaldeZa.DI.Tests
             Assert.Same(empresa, this.Resolve<IEmpresaDoSapConectada>());
         }
 
+        // O que os caminhos das tarefas (SPED Fiscal, ECD, Dimob, apuração) pedem ao kernel: cada um sai montado, com o que o seu construtor pede.
+        [Fact]
+        public void KernelMontaTudoQueAsTarefasLhePedem()
+        {
+            AppExtentions.Kernel = null;
+            var pedidos = new[]
+            {
+                typeof(GaldeZa.Dominio.Sbo.Produtos.ITodosOsProdutosDeEstruturaDoSap), typeof(GaldeZa.Dominio.Sbo.Produtos.ITodosOsProdutosDoSap),
+                typeof(GaldeZa.Dominio.Abstracoes.Produtos.ITodosOsPrecosDosProdutosDoSap), typeof(GaldeZa.Dominio.Abstracoes.Produtos.ITodasEstruturasDeProdutosDoSap),
+                typeof(GaldeZa.Dominio.FonteDeDadosFiscais.SPEDFiscal.Ciap.ITodosDocumentosDoCiap), typeof(ITodosOsParceirosDoSap),
+                typeof(GaldeZa.Dominio.ConfiguracoesGerais.Importers.ITodosOsImporters), typeof(IEmpresaDoSap), typeof(ITodosOsParceirosDosDocumentos),
+                typeof(GaldeZa.Dominio.AjusteApuracaoMov.ITodosOsAjusteApuracaoMovimento), typeof(GaldeZa.Dominio.SpedFiscal.ITodosOsFiltrosCardCode),
+                typeof(GaldeZa.Dominio.SpedFiscal.ITodosOsFiltrosCnpj), typeof(GaldeZa.Dominio.Sbo.Depositos.ITodosOsDepositoSap),
+                typeof(GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IProcedureDeGeracaoDeMovimentos),
+                typeof(GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.ITodosOsMovimentosFiscais), typeof(GaldeZa.DI.Sped.Repositories.MovimentoRepositorio),
+                typeof(GaldeZa.DI.Sped.IHistoricoPadraoRepository), typeof(GaldeZa.DI.Sped.IMovimentoContabilRepository),
+                typeof(GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVigenciaDoPlanoDeContasRepository), typeof(GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVinculoDoPlanoReceitaComPlanoEntidadeRepository),
+                typeof(GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado), typeof(GaldeZa.Dominio.Contexto.IDbConnectionString),
+                typeof(TaxOne.Infra.BancoDeDados.DataConnectionFactory), typeof(ITodasAsEntidades), typeof(GaldeZa.Dominio.Contexto.IControleDeTransacao),
+                typeof(GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio.ITodosOsRelatoriosAjusteApuracao), typeof(GaldeZa.Dominio.Apuracao.ITodosOsDetalhesDaApuracaoPeriodo),
+                typeof(ITodosOsSubstitutosTributariosDasEntidades), typeof(TaxOne.Infra.AjusteApuracaoMov.TodosOsAjustesApuracaoMovimento), typeof(ITodasAsLinhasDoLCMDoSAP)
+            };
+
+            foreach (var pedido in pedidos)
+                Assert.IsAssignableFrom(pedido, this.CurrentKernel().Get(pedido));
+        }
+
         [Fact]
         public void DatasDasConsultasSeguemOServidor()
         {
