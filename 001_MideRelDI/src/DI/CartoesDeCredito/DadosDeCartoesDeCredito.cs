@@ -47,6 +47,7 @@ namespace GaldeZa.DI.CartoesDeCredito
         /// Não definido.
         /// </summary>
         NaoDefinido = 0,
+        None = NaoDefinido,
         /// <summary>
         /// Visa.
         /// </summary>
