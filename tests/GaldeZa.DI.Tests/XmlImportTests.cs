@@ -4,6 +4,8 @@ using System.Xml.Serialization;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe400;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe400.Xsd400;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe310;
+using Xsd310 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe310.Xsd310;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
@@ -103,6 +105,20 @@ namespace GaldeZa.DI.Tests
             Assert.Null(itens[2].Imposto.CstForPis);
             Assert.Equal(0m, itens[2].Imposto.TaxForCbs.TaxSum);
             Assert.Null(itens[2].Imposto.Cclasstrib);
+        }
+        [Fact]
+        public void PagamentoDosDoisLeiautesDaOMesmoCodigoDeMeioEBandeira()
+        {
+            var pag400 = new Nfe400PagXml(new TNFeInfNFePagDetPag { tPag = "03", vPag = "131.00", card = new TNFeInfNFePagDetPagCard { tBand = "01" } });
+            var pag310 = new Nfe310PagXml(new Xsd310.TNFeInfNFePag { tPag = Xsd310.TNFeInfNFePagTPag.Item03, vPag = "131.00", card = new Xsd310.TNFeInfNFePagCard { tBand = Xsd310.TNFeInfNFePagCardTBand.Item01 } });
+            var semCartao = new Nfe400PagXml(new TNFeInfNFePagDetPag { tPag = "01", vPag = "10.00" });
+
+            Assert.Equal(3, pag400.TipoPag);
+            Assert.Equal(1, pag400.BandCartao);
+            Assert.Equal(131m, pag400.ValorPag);
+            Assert.Equal(pag400.TipoPag, pag310.TipoPag);
+            Assert.Equal(pag400.BandCartao, pag310.BandCartao);
+            Assert.Equal(0, semCartao.BandCartao);
         }
     }
 }

@@ -22,7 +22,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe310
             switch (bdCartao)
             {
                 case TNFeInfNFePagCardTBand.Item01:
-                    return ((int)MovEcfBandCartaoPagamentoEnum.None).To<int>();
+                    return ((int)MovEcfBandCartaoPagamentoEnum.Visa).To<int>();
                 case TNFeInfNFePagCardTBand.Item02:
                     return ((int)MovEcfBandCartaoPagamentoEnum.MasterCard).To<int>();
                 case TNFeInfNFePagCardTBand.Item03:
