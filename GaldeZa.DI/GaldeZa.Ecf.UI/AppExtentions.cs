@@ -104,6 +104,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.DI.PisCofins.Settings.IF130Servico>().To<GaldeZa.DI.PisCofins.Settings.F130Servico>();
             kernel.Bind<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.IRepositorioConfiguracaoCenarioContabilizacao>().To<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.RepositorioConfiguracaoCenarioContabilizacao>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.ITodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.ITodasLinhasCabecalhosDocumentosSAPRegistroF100>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.TodasLinhasCabecalhosDocumentosSAPRegistroF100>();
             return kernel;
         }
     }

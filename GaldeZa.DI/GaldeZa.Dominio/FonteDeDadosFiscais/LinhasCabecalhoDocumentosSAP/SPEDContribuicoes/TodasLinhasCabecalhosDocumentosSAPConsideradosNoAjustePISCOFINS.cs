@@ -27,9 +27,10 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDC
 
         /// <summary>
         /// A consulta das linhas: sem os cancelados (e sem os documentos de cancelamento), salvo os cancelados depois do
-        /// período quando o ajuste os considera; cada lista vazia não filtra.
+        /// período quando o ajuste os considera; cada lista vazia não filtra. Com os impostos, uma linha por imposto PIS e
+        /// COFINS da linha (XXX4), cujo tipo vem da categoria do imposto na EntidadeCategoriaImposto da entidade (banco do produto).
         /// </summary>
-        public static string Consulta(ParametrosDocumentoSapContrib parametros)
+        public static string Consulta(ParametrosDocumentoSapContrib parametros, bool comImpostosPisCofins = false)
         {
             var companyDb = string.IsNullOrEmpty(parametros.DbInvOneName) ? Connection.Instance.ConnectionParameter?.CompanyDb : parametros.DbInvOneName;
             string T(string tabela, string coluna) => tabela + "." + coluna.Quote();
@@ -41,6 +42,20 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDC
                 $"{T("T1", "LineNum")} AS {"NumeroDaLinha".Quote()}", T("T1", "ItemCode"), T("T1", "Dscription"), T("T1", "Quantity"), T("T1", "Price"),
                 T("T1", "LineTotal"), T("T1", "Usage"), T("T1", "CFOPCode"), T("T1", "CSTfPIS"), T("T1", "CSTfCOFINS"), T("T1", "AcctCode")
             };
+            var impostos = string.Empty;
+            if (comImpostosPisCofins)
+            {
+                int pis = (int)GaldeZa.Dominio.Enumeracao.Imposto.PIS, cofins = (int)GaldeZa.Dominio.Enumeracao.Imposto.COFINS;
+                colunas = colunas.Concat(new[]
+                {
+                    $"CASE {T("EC", "TipoImpostoId")} WHEN {pis} THEN 'PIS' ELSE 'COFINS' END AS {"TipoImposto".Quote()}",
+                    T("T4", "BaseSum"), $"{T("T4", "TaxRate")} AS {"AliqImposto".Quote()}", $"{T("T4", "TaxSum")} AS {"ValorImposto".Quote()}"
+                }).ToArray();
+                impostos = $"INNER JOIN {companyDb.TblFullName(TabelasDoDocumentoDoSap.Impostos(parametros.ObjType))} T4 ON T4.{"DocEntry".Quote()} = T1.{"DocEntry".Quote()} AND T4.{"LineNum".Quote()} = T1.{"LineNum".Quote()} " +
+                           $"INNER JOIN {companyDb.TblFullName("OSTT")} ST ON ST.{"AbsId".Quote()} = T4.{"staType".Quote()} " +
+                           $"INNER JOIN {parametros.DBTaxOne.TblFullName("EntidadeCategoriaImposto")} EC ON {T("EC", "CategoriaImpostoId")} = ST.{"NfTaxId".Quote()} " +
+                           $"AND {T("EC", "EntidadeId")} = {parametros.EntidadeID} AND {T("EC", "TipoImpostoId")} IN ({pis}, {cofins}) ";
+            }
             var filtros = new List<string>
             {
                 $"{T("T0", "DocDate")} BETWEEN {LiteraisSql.Data(parametros.DataInicial)} AND {LiteraisSql.Data(parametros.DataFinal)}",
@@ -65,7 +80,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDC
                 filtros.Add($"{(parametros.ConsiderarProjetoNaLinhaDoItem ? T("T1", "Project") : T("T0", "Project"))} = {LiteraisSql.Texto(parametros.Projeto)}");
 
             return $"SELECT {string.Join(", ", colunas)} FROM {companyDb.TblFullName(TabelasDoDocumentoDoSap.Cabecalho(parametros.ObjType))} T0 " +
-                   $"INNER JOIN {companyDb.TblFullName(TabelasDoDocumentoDoSap.Linhas(parametros.ObjType))} T1 ON T1.{"DocEntry".Quote()} = T0.{"DocEntry".Quote()} " +
+                   $"INNER JOIN {companyDb.TblFullName(TabelasDoDocumentoDoSap.Linhas(parametros.ObjType))} T1 ON T1.{"DocEntry".Quote()} = T0.{"DocEntry".Quote()} {impostos}" +
                    $"WHERE {string.Join(" AND ", filtros)} ORDER BY {T("T0", "DocEntry")}, {T("T1", "LineNum")}";
         }
     }
