@@ -24,6 +24,9 @@ using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI;
 using GaldeZa.Dominio.Sbo.LancamentosContabeis;
 using GaldeZa.Dominio.Sbo.LinhasCabecalhoDocumentosSAP;
+using GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes;
+using GaldeZa.Ecf.UI;
+using Obberel.DI;
 using Xunit;
 using VersaoLayoutEnum = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 
@@ -282,6 +285,106 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(40m, i100.ValorCofins);
             Assert.Equal(new[] { "02", "04" }, i100.i200s.Select(i => i.NumeroCampoI100));
             Assert.Equal(2, i100.i200s.First().i300s.Count);
+        }
+    }
+
+    /// <summary>O serviço da EFD Contribuições e o seu store pelo kernel do programa, e as consultas e o F130 que o kernel lhes dá.</summary>
+    [Collection("Connection")]
+    public class EfdContribuicoesKernelTests : IDisposable
+    {
+        private readonly ConnectionParameter m_Anterior = Connection.Instance.ConnectionParameter;
+
+        public EfdContribuicoesKernelTests()
+        {
+            Connection.Instance.ConnectionParameter = new ConnectionParameter { DbServerType = DbServerType.SqlServer2008, Database = "SBO_TaxOne", CompanyDb = "SBO_DEMO", UserName = "manager" };
+        }
+
+        public void Dispose()
+        {
+            Connection.Instance.ConnectionParameter = m_Anterior;
+            AppExtentions.Kernel = null;
+        }
+
+        [Fact]
+        public void ServicoMontaOStoreComAsDependenciasDoKernel()
+        {
+            AppExtentions.Kernel = null;
+            Assert.NotNull(new PisCofinsServico());
+
+            // O que ObterParametroPisCofins e o construtor do ContribStore pedem ao kernel (o construtor lê depois o usuário do SAP no banco).
+            Assert.NotNull(this.Resolve<TaxOne.Infra.BancoDeDados.IDataConnectionFactory>());
+            Assert.NotNull(this.Resolve<GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado>());
+            Assert.NotNull(this.Resolve<ILancamentosContabeisReceitaBruta>());
+            Assert.IsType<F130Servico>(this.Resolve<IF130Servico>());
+            Assert.NotNull(this.Resolve<IVigenciaDoPlanoDeContasRepository>());
+            Assert.NotNull(this.Resolve<IVinculoDoPlanoReceitaComPlanoEntidadeRepository>());
+            Assert.IsType<TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>(this.Resolve<ITodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>());
+            Assert.NotNull(this.Resolve<ITodosOsLcmsF550>());
+            Assert.NotNull(this.Resolve<ITodasAsLinhasDoLCMDoSAP>());
+            Assert.NotNull(this.Resolve<GaldeZa.Dominio.ConfiguracoesGerais.Entidades.ITodasAsEntidades>());
+            Assert.NotNull(this.Resolve<GaldeZa.Dominio.Sbo.CamposDeUsuarios.ITodosOsCamposDeUsuariosDoSap>());
+        }
+
+        [Fact]
+        public void DocumentosDoAjusteFiltramSoOQueAConfiguracaoInforma()
+        {
+            var parametros = new ParametrosDocumentoSapContrib
+            {
+                ObjType = 13, DataInicial = new DateTime(2025, 1, 1), DataFinal = new DateTime(2025, 1, 31), BPLId = new int[0],
+                CFOPS = new[] { "5102" }, CSTS = new string[0], Utilizacoes = new[] { "9" }, ModelosFiscais = new[] { "55" }
+            };
+            var sql = TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS.Consulta(parametros);
+
+            Assert.Contains("FROM [SBO_DEMO].[dbo].[OINV] T0 INNER JOIN [SBO_DEMO].[dbo].[INV1] T1", sql);
+            Assert.Contains("T1.[CFOPCode] IN ('5102')", sql);
+            Assert.Contains("T1.[Usage] IN (9)", sql);
+            Assert.Contains("T0.[CANCELED] = 'N'", sql);
+            Assert.DoesNotContain("CSTfPIS] IN", sql);
+            Assert.DoesNotContain("BPLId] IN", sql);
+            Assert.DoesNotContain("[Project]", sql);
+
+            parametros.ConsiderarCancelamentoForaPeriodo = true;
+            parametros.Projeto = "P1";
+            parametros.ConsiderarProjetoNaLinhaDoItem = true;
+            parametros.DbInvOneName = "SBO_FILIAL";
+            sql = TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS.Consulta(parametros);
+
+            Assert.Contains("[SBO_FILIAL].[dbo].[OINV]", sql);
+            Assert.Contains("(T0.[CANCELED] = 'N' OR (T0.[CANCELED] = 'Y' AND T0.[CancelDate] > '20250131'))", sql);
+            Assert.Contains("T1.[Project] = 'P1'", sql);
+        }
+
+        [Fact]
+        public void DocumentosDoF100TrazemOPisEACofinsDasCategoriasDaEntidade()
+        {
+            var sql = TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS.Consulta(new ParametrosDocumentoSapContrib
+            {
+                ObjType = 18, DBTaxOne = "SBO_TaxOne", EntidadeID = 3, DataInicial = new DateTime(2025, 1, 1), DataFinal = new DateTime(2025, 1, 31)
+            }, true);
+
+            Assert.Contains("INNER JOIN [SBO_DEMO].[dbo].[PCH4] T4 ON T4.[DocEntry] = T1.[DocEntry] AND T4.[LineNum] = T1.[LineNum]", sql);
+            Assert.Contains("[SBO_TaxOne].[dbo].[EntidadeCategoriaImposto] EC ON EC.[CategoriaImpostoId] = ST.[NfTaxId] AND EC.[EntidadeId] = 3 AND EC.[TipoImpostoId] IN (3, 5)", sql);
+            Assert.Contains("CASE EC.[TipoImpostoId] WHEN 3 THEN 'PIS' ELSE 'COFINS' END AS [TipoImposto]", sql);
+        }
+
+        [Fact]
+        public void F130DivideAAquisicaoPelasParcelasEAplicaAsAliquotas()
+        {
+            var configuracao = new PisCofinsF130DocumentSetting { EntidadeId = 2, CstF130 = "50", AliqPis = 1.65m, AliqCofins = 7.6m, NumeroParcelas = NumeroParcelasEnum.QuarentaOito, BensGrupoId = 1 };
+            var linha = new LinhaCabecalhoDocumentoSAP { DocDate = new DateTime(2025, 1, 10), LineTotal = 4800m, AcctCode = "1.2.3" };
+
+            var f130 = F130Servico.CriarRegistro(linha, configuracao, 9);
+
+            Assert.Equal(4800m, f130.ValorAquisicao);
+            Assert.Equal(100m, f130.ValorBaseCalculoCredito);
+            Assert.Equal(1.65m, f130.ValorPis);
+            Assert.Equal(7.6m, f130.ValorCofins);
+            Assert.Equal("50", f130.CstCofins);
+            Assert.True(f130.GeradoAutomatico);
+            Assert.Equal(9, f130.PisCofinsSettingId);
+
+            configuracao.NumeroParcelas = NumeroParcelasEnum.Integral;
+            Assert.Equal(4800m, F130Servico.CriarRegistro(linha, configuracao, 9).ValorBaseCalculoCredito);
         }
     }
 }
