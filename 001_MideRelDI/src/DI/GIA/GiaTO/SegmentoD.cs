@@ -98,10 +98,10 @@ namespace GaldeZa.DI.GIA.GiaTO
 
                 _baseIcms.Value = movimentosAgrupadas.Sum(c => c.BaseIcms);
                 _baseIcmsNaoContriSaida.Value =
-                    movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entradas
+                    movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entrada
                         ? 0
                         : movimentosAgrupadas
-                            .SomenteNaoContribuinteGia()
+                            .SomenteNaoContribuintes()
                             .SomenteSaidas()
                             .Sum(c => c.BaseIcms);
 
@@ -114,19 +114,19 @@ namespace GaldeZa.DI.GIA.GiaTO
 
                 _valorContabil.Value = movimentosAgrupadas.Sum(c => c.ValorContabil);
 
-                _valorContabilNaoContriSaida.Value = movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entradas
+                _valorContabilNaoContriSaida.Value = movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entrada
                         ? decimal.Zero
                         : movimentosAgrupadas
-                            .SomenteNaoContribuinteGia()
+                            .SomenteNaoContribuintes()
                             .SomenteSaidas()
                             .Sum(c => c.ValorContabil);
 
                 _valorCredImposto.Value = movimentosAgrupadas.Sum(c => c.ValorIcms);
 
-                _valorDebitoImpostoNaoContribSaida.Value = movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entradas
+                _valorDebitoImpostoNaoContribSaida.Value = movimentosAgrupadas.Key.IndicadorOperacao == IndicadorOperacaoEnum.Entrada
                         ? 0
                         : movimentosAgrupadas
-                            .SomenteNaoContribuinteGia()
+                            .SomenteNaoContribuintes()
                             .SomenteSaidas()
                             .Sum(c => c.SaldoDevedor);
 

@@ -54,6 +54,8 @@ namespace GaldeZa.DI.GIA.GiaTO
             AddField(_domicilioFiscal);
         }
 
+        public override void Append(IStringBuilder stringBuilder) => throw new System.NotSupportedException();
+
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
             var entidade = _giaToStore.Entidade;
@@ -83,7 +85,7 @@ namespace GaldeZa.DI.GIA.GiaTO
                 _valorIcmsSt.Value = groupCfop.Sum(c => c.ValorICMSSTDestacado);
                 _valorContabil.Value = groupCfop.Sum(c => c.ValorContabil);
                 _creditoEntDebitoSaida.Value =
-                    firstOrder.IndicadorOperacao == IndicadorOperacao.Entrada
+                    firstOrder.IndicadorOperacao == IndicadorOperacaoEnum.Entrada
                         ? groupCfop.Sum(c => c.ValorIcms)
                         : groupCfop.Sum(c => c.ValorIcms);
 

@@ -56,6 +56,8 @@ namespace GaldeZa.DI.GIA.GiaTO
             AddField( _valorTotalFin);
         }
 
+        public override void Append(IStringBuilder stringBuilder) => throw new System.NotSupportedException();
+
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
             var entidade = _giaToStore.Entidade;

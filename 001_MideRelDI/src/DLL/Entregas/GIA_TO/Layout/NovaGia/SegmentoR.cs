@@ -5,7 +5,6 @@ using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.GIA.Campos;
 using GaldeZa.DI.GIA.GiaSP;
-using GaldeZa.DI.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.Tipos;
 

@@ -61,7 +61,7 @@ namespace GaldeZa.DI.GIA.GiaTO
 
             var ente = movimentos
                 .SomenteEntradasInternas()
-                .SomenteComCst(CstDiferimento)
+                .SomenteComCstIcms(CstDiferimento)
                 .GroupBy(c => new { Estado = c.CodigoIbgeMunicipio, InscrEstadual = c.InscrEstadual })
                 .ToList();
 

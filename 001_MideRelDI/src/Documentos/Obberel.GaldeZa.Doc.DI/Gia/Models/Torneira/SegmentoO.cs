@@ -64,7 +64,7 @@ namespace GaldeZa.DI.GIA.GiaTO
 
             var ente = movimentos
                 .SomenteEntradasInternas()
-                .SomenteComCst(CstDiferimento)
+                .SomenteComCstIcms(CstDiferimento)
                 .GroupBy(c => new { Estado = c.Estado, InscrEstadual = c.InscrEstadual, Serial = c.Serial })
                 .ToList();
 

@@ -1,6 +1,5 @@
 using GaldeZa.DI.GIA.Campos;
 using GaldeZa.DI.GIA.GiaRS.Campos;
-using GaldeZa.DI.GIA.GiaRS.Registros;
 using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.Tipos;
 using System.Collections.Generic;
