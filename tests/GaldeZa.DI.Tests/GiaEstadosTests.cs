@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA.GiaTO;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class GiaEstadosTests
+    {
+        private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop, decimal baseIcms, decimal icms, string estado = "TO") =>
+            new Movimento
+            {
+                IndicadorOperacao = operacao,
+                Cfop = cfop,
+                Estado = estado,
+                BaseIcms = baseIcms,
+                ValorIcms = icms,
+                ValorContabil = baseIcms,
+                Participante = new Participante()
+            };
+
+        /// <summary>A GIA-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class GiaToStoreEmMemoria : GiaToStore, IGiaToStore
+        {
+            public GiaToStoreEmMemoria()
+            {
+                Entidade = new Entidade { IE = "29.012.345-6", CNPJ = "11.222.333/0001-81", CnaeId = "4711302" };
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                DataReferencia = DataInicio;
+                Contabilista = new Contabilista { Nome = "Contador", Crc = "TO-012345/O", Uf = "TO", Fone = "63999990000" };
+                Responsavel = new Responsavel { Nome = "Responsavel", CPF = "12345678909" };
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m };
+                ResumoApuracaoIcmsDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>();
+                AjusteApuracao = new List<AjusteApuracao>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                InventarioItensInicial = new List<InventarioFiscalItem>();
+                InventarioFiscalItemsFinal = new List<InventarioFiscalItem>();
+                Movimentos = new List<Movimento>();
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaTo(IGiaToStore store)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaTo." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                return File.ReadAllLines(new ArquivoGiaTo(store).CreateFile(pasta, "11222333000181"));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        private static GiaToStoreEmMemoria StoreComCompraEVendas(TipoGiaToEnum tipo)
+        {
+            var store = new GiaToStoreEmMemoria { TipoGiaToEnum = tipo };
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m));
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m));
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m));
+            return store;
+        }
+
+        /// <summary>GIA-TO: o segmento A, um B por CFOP com as somas, C, um D por operação e UF, e o Z com o total das linhas antes dele.</summary>
+        [Fact]
+        public void GiaToEscreveOsSegmentosDoMovimento()
+        {
+            var linhas = GerarGiaTo(StoreComCompraEVendas(TipoGiaToEnum.Normal));
+
+            Assert.Equal("ABBCDDZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
+            Assert.StartsWith("A290123456  032024004711302UNF", linhas[0]);
+            // IE, vazio, MMAAAA, retificação, entrada/saída, CFOP, base de cálculo em centavos ... crédito/débito e domicílio
+            Assert.Equal("B290123456  032024001510200000000010000", linhas[2].Substring(0, 39));
+            Assert.EndsWith("00000000001800A", linhas[2]);
+            Assert.EndsWith("00006", linhas[6]);
+        }
+
+        /// <summary>GIA-TO simplificada: os segmentos de movimento e de estoque não saem, e o total do Z conta só o que saiu.</summary>
+        [Fact]
+        public void GiaToSimplesNaoEnviaMovimentos()
+        {
+            var linhas = GerarGiaTo(StoreComCompraEVendas(TipoGiaToEnum.Simples));
+
+            Assert.Equal("AZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
+            Assert.EndsWith("00001", linhas[1]);
+        }
+    }
+}
