@@ -169,6 +169,14 @@ namespace GaldeZa.UI
                     MudancaDomicilio = gia.MudancaDomicilio, InventarioId = gia.InventarioFinId, GerarSegmentoM = gia.GerarSegmentoM
                 }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
+            // GIA-ST: a escrituração da GIA-ST da entidade com as datas escolhidas, gerada pelo serviço da GIA-ST.
+            new Tarefa("GIA-ST", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.GIA.GiaST.GiaSTServico();
+                var gia = servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).First();
+                return servico.GerarArquivoGIAST(entidade, gia, execucao.Pasta);
+            }),
         };
     }
 }

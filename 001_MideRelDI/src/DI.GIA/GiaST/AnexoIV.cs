@@ -4,7 +4,6 @@ using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.DI.GIA.GiaSt;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
-using GaldeZa.DI.Utilitarios;
 using TaxOne.Tipos;
 
 namespace GaldeZa.DI.GIA.GiaST

@@ -172,7 +172,7 @@ namespace GaldeZa.DI.GIA.GiaSt
             TableQuery tRegrasFiscaisEntidade = new TableQuery(ajusteApuracaoUf, false, "T2");
 
             QueryParam pRegrasFiscaisCfopRegrFisFilhoPaiCfop = new QueryParam(
-                ajusteApuracaoMovimento.Collumns[AjusteApuracaoMovimento.FieldsName.AjusteApuracao])
+                ajusteApuracaoMovimento.Collumns[ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.AjusteApuracao])
             {
                 Value1Column = new QueryParam(ajusteApuracao.Collumns[AjusteApuracao.FieldsName.ID]),
                 Relationship = eRelationship.Equal,
@@ -186,7 +186,7 @@ namespace GaldeZa.DI.GIA.GiaSt
             };
 
             QueryParam pRegrasFiscaisCfopRegrFisFilhoPaiIndOper = new QueryParam(
-                ajusteApuracaoMovimento.Collumns[AjusteApuracaoMovimento.FieldsName.UF])
+                ajusteApuracaoMovimento.Collumns[ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.UF])
             {
                 Value1Column = new QueryParam(ajusteApuracaoUf.Collumns[AjusteApuracaoUF.FieldsName.UF]),
                 Relationship = eRelationship.Equal,
@@ -205,17 +205,17 @@ namespace GaldeZa.DI.GIA.GiaSt
             tRegrasFiscaisFilho.Joins.Add(joinTRegrasFiscaisCfopRegFisPai);
 
             tRegrasFiscaisFilho.Where.Add(new QueryParam(
-                ajusteApuracaoMovimento.Collumns[AjusteApuracaoMovimento.FieldsName.Entidade],
+                ajusteApuracaoMovimento.Collumns[ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.Entidade],
                 eCondition.Equal,
                 EntidadeId));
 
             tRegrasFiscaisFilho.Where.Add(new QueryParam(
-                ajusteApuracaoMovimento.Collumns[AjusteApuracaoMovimento.FieldsName.DataDocumento],
+                ajusteApuracaoMovimento.Collumns[ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.DataDocumento],
                 eCondition.Between,
                 DataInicial, DataFinal));
 
             tRegrasFiscaisFilho.Where.Add(new QueryParam(
-                ajusteApuracaoMovimento.Collumns[AjusteApuracaoMovimento.FieldsName.Imposto],
+                ajusteApuracaoMovimento.Collumns[ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.Imposto],
                 eCondition.Equal,
                 imposto.ID
                 ));

@@ -6,7 +6,6 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.Tipos;
 using GaldeZa.Tipos.Log;
-using GaldeZa.DI.GIA.GiaEC;
 using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.DI.GIA.GiaST;
 
@@ -14,7 +13,9 @@ namespace GaldeZa.DI.GIA.GiaSt
 {
     public abstract class RegistroGiaSt : IRegistroGia
     {
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) => throw new NotSupportedException();
+
+        public long GetSum() => (Registros ?? new List<IRegistroGia>()).Sum(registro => registro.Count) + Count;
 
         public virtual IList<ICampo> Campos { get; set; }
         public virtual IList<IRegistroGia> Registros { get; set; }

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using GaldeZa.DI.Alertas;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.GIA.GiaSt;
 using GaldeZa.DI.Impostos;
-using GaldeZa.DI.JobsExecucao;
 using GaldeZa.DI.TabelasTemporarias;
 using TaxOne.Tipos.Log;
 
@@ -61,9 +59,9 @@ namespace GaldeZa.DI.GIA.GiaST
             };
         }
 
-        public void GerarArquivoGIAST(Entidade entidade, GiaStSetting escrituracao, string caminhoDoArquivo)
+        public string GerarArquivoGIAST(Entidade entidade, GiaStSetting escrituracao, string caminhoDoArquivo)
         {
-            new ArquivoGiaSt(ObterParametroGiaSt(escrituracao)).CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
+            return new ArquivoGiaSt(ObterParametroGiaSt(escrituracao)).CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
         }
     }
 }

@@ -28,6 +28,7 @@ namespace GaldeZa.DI.Impostos
         [EnumDescription(10)]
         CodigoImpostoIss = 10,
         ICMS = CodigoImpostoIcms, ICMS_ST = CodigoImpostoIcmsSt, Difal = CodigoImpostoIcmsDifal, Fcp = CodigoImpostoFcp, ISS = CodigoImpostoIss,
+        ICMST = CodigoImpostoIcmsSt, ICMSDif = CodigoImpostoIcmsDifal, FCP = CodigoImpostoFcp,
 
         #region "FUST E FUNTTEL"
 
