@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA.GiaSt;
 using GaldeZa.DI.GIA.GiaTO;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
@@ -96,6 +98,77 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal("AZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
             Assert.EndsWith("00001", linhas[1]);
+        }
+
+        /// <summary>A GIA-ST de um store já carregado: LoadMovimento não vai ao banco. Sem apurações de ICMS-ST no período
+        /// (uma UF apurada pede o substituto tributário da entidade, que só se cria com o banco).</summary>
+        private sealed class GiaStStoreEmMemoria : GiaStStore, IGiaStStore
+        {
+            public GiaStStoreEmMemoria()
+            {
+                Entidade = new Entidade { ID = 1, UF = "SP", IE = "110.042.490.114", CNPJ = "11222333000181" };
+                DataInicial = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                DataReferencia = DataInicial;
+                TipoGiaStId = TipoGiaStEnum.SemMovimento;
+                Responsavel = new List<Contabilista> { new Contabilista { Nome = "Responsavel", Cpf = "12345678909", Fone = "33334444", FoneDDD = "11" } };
+                Movimentos = new List<Movimento>();
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaSt(IGiaStStore store)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaSt." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                return File.ReadAllLines(new ArquivoGiaSt(store).CreateFile(pasta, "11222333000181"));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>GIA-ST sem movimento: o registro mestre A0 sai só com a entidade (IE, sem movimento, não retificadora, UF, CNPJ, responsável).</summary>
+        [Fact]
+        public void GiaStSemMovimentoEscreveORegistroMestre()
+        {
+            var linhas = GerarGiaSt(new GiaStStoreEmMemoria());
+
+            var linha = Assert.Single(linhas);
+            // registro, GST, versão, MMAAAA, IE em 14 posições, sem movimento, substituição
+            Assert.Equal("A0GST03032024110042490114  SN", linha.Substring(0, 29));
+            Assert.Contains("SP", linha.Substring(29));
+            Assert.Contains("11222333000181Responsavel", linha);
+        }
+
+        /// <summary>O registro mestre da GIA-ST só soma as notas normais (situação 00) da UF, com ICMS-ST, retido, DIFAL ou FCP.</summary>
+        [Fact]
+        public void GiaStMestreFiltraNotasNormaisDaUfComSt()
+        {
+            Movimento Nota(string uf, string situacao, decimal st, decimal difal = 0) =>
+                new Movimento { Estado = uf, Situacao = situacao, ValorIcmsSt = st, ValorIcmsICUFD = difal, Participante = new Participante() };
+            var comSt = Nota("RJ", "00", 10m);
+            var comDifal = Nota("RJ", "00", 0m, 3m);
+            var movimentos = new[] { comSt, comDifal, Nota("RJ", "02", 10m), Nota("MG", "00", 10m), Nota("RJ", "00", 0m) };
+
+            Assert.Equal(new[] { comSt, comDifal }, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.FiltrarMovimentosRegistroMestre(movimentos, "RJ"));
+        }
+
+        /// <summary>Vencimento do ICMS da UF de destino: no RS, o 9º dia depois do fim do período; nas outras, o da apuração do DIFAL da UF, ou o lançamento sem ela.</summary>
+        [Fact]
+        public void GiaStVencimentoDoIcmsDestinoPorUf()
+        {
+            var store = new GiaStStoreEmMemoria();
+            store.ResumoApuracaoIcmsDifalDetalhe.Add(new ApuracaoPeriodoDetalhe { UF = "MG", DataVencimentoObrigacao = new DateTime(2024, 4, 20) });
+            var lancamento = new DateTime(2024, 3, 15);
+
+            Assert.Equal(new DateTime(2024, 4, 9), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "RS"));
+            Assert.Equal(new DateTime(2024, 4, 20), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "MG"));
+            Assert.Equal(lancamento, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "BA"));
         }
     }
 }
