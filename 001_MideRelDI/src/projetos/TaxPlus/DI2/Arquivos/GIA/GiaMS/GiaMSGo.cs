@@ -6,7 +6,6 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.Impostos;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.GIA.GiaMS;
-using GaldeZa.DI.GIA.GiaMS.Registros;
 using GaldeZa.DI.GIA.GiaMS.TabelasExternasGiaMs;
 using GaldeZa.DI.Helpers;
 using GaldeZa.DI.TabelasTemporarias;
