@@ -5,11 +5,14 @@ using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA.GiaMS;
+using GaldeZa.DI.GIA.GiaMS.TabelasExternasGiaMs;
 using GaldeZa.DI.GIA.GiaSt;
 using GaldeZa.DI.GIA.GiaTO;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal;
+using GaldeZa.DI.TabelasTemporarias;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
@@ -53,19 +56,22 @@ namespace GaldeZa.DI.Tests
             public new void LoadMovimento() { }
         }
 
-        private static string[] GerarGiaTo(IGiaToStore store)
+        /// <summary>Escreve o arquivo numa pasta temporária e devolve as linhas.</summary>
+        private static string[] Gerar(Func<string, string> criarArquivo)
         {
-            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaTo." + Guid.NewGuid().ToString("N"));
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Gia." + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);
             try
             {
-                return File.ReadAllLines(new ArquivoGiaTo(store).CreateFile(pasta, "11222333000181"));
+                return File.ReadAllLines(criarArquivo(pasta));
             }
             finally
             {
                 Directory.Delete(pasta, true);
             }
         }
+
+        private static string[] GerarGiaTo(IGiaToStore store) => Gerar(pasta => new ArquivoGiaTo(store).CreateFile(pasta, "11222333000181"));
 
         private static GiaToStoreEmMemoria StoreComCompraEVendas(TipoGiaToEnum tipo)
         {
@@ -118,19 +124,7 @@ namespace GaldeZa.DI.Tests
             public new void LoadMovimento() { }
         }
 
-        private static string[] GerarGiaSt(IGiaStStore store)
-        {
-            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaSt." + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(pasta);
-            try
-            {
-                return File.ReadAllLines(new ArquivoGiaSt(store).CreateFile(pasta, "11222333000181"));
-            }
-            finally
-            {
-                Directory.Delete(pasta, true);
-            }
-        }
+        private static string[] GerarGiaSt(IGiaStStore store) => Gerar(pasta => new ArquivoGiaSt(store).CreateFile(pasta, "11222333000181"));
 
         /// <summary>GIA-ST sem movimento: o registro mestre A0 sai só com a entidade (IE, sem movimento, não retificadora, UF, CNPJ, responsável).</summary>
         [Fact]
@@ -169,6 +163,58 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new DateTime(2024, 4, 9), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "RS"));
             Assert.Equal(new DateTime(2024, 4, 20), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "MG"));
             Assert.Equal(lancamento, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "BA"));
+        }
+
+        /// <summary>A GIA-MS de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class StoreGiaMsEmMemoria : StoreGiaMs, IStoreGiaMs
+        {
+            public StoreGiaMsEmMemoria()
+            {
+                Entidade = new Entidade { ID = 1, UF = "MS", IE = "28.123.456-7", CNPJ = "11222333000181" };
+                DataInicial = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                FormaEntrega = FormaEntregaGiaMSEnum.Mensal;
+                TipoGia = TipoGiaEnum.Normal;
+                QuantidadeFuncionarios = 7;
+                FolhaPagamento = 12000m;
+                EncargosTrabalhistas = 3500m;
+                ApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorImpostoRecolher = 6m };
+                Municipios = new List<Municipio>();
+                Movimentos = new List<Movimento>
+                {
+                    Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "MS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "MS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "MS")
+                };
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaMs(IStoreGiaMs store) => Gerar(pasta => new GiaArquivoMS(store).CreateFile(pasta, "11222333000181"));
+
+        /// <summary>GIA-MS: cabeçalho 00, um 01 por CFOP/UF/alíquota com as somas, apuração 02 e 03, e o 08 do emprego.</summary>
+        [Fact]
+        public void GiaMsEscreveOsRegistros()
+        {
+            var linhas = GerarGiaMs(new StoreGiaMsEmMemoria());
+
+            // IE, ano, mês inicial (vazio na mensal), mês final, tipo da GIA e registro
+            Assert.Equal(new[] { "00", "01", "01", "02", "03", "08" }, linhas.Select(l => l.Substring(18, 2)));
+            Assert.All(linhas, l => Assert.StartsWith("281234567202400031", l));
+            // CFOP, carga tributária, UF, valor contábil, base e imposto das duas vendas somadas
+            Assert.StartsWith("5102" + "00000" + "MS" + "000000000010000" + "000000000010000" + "000000000001800", linhas[2].Substring(20));
+            // funcionários, folha de pagamento e encargos
+            Assert.Equal("0000007" + "0000001200000" + "0000000350000", linhas[5].Substring(20));
+        }
+
+        /// <summary>GIA-MS anual: os meses inicial e final do período vão na identificação de cada registro.</summary>
+        [Fact]
+        public void GiaMsAnualLevaOsMesesInicialEFinal()
+        {
+            var store = new StoreGiaMsEmMemoria { FormaEntrega = FormaEntregaGiaMSEnum.Anual, DataInicial = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31) };
+
+            Assert.All(GerarGiaMs(store), l => Assert.StartsWith("28123456720240112", l));
         }
     }
 }
