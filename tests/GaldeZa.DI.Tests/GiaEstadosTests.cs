@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA.GiaMS;
+using GaldeZa.DI.GIA.GiaMS.TabelasExternasGiaMs;
+using GaldeZa.DI.GIA.GiaSt;
+using GaldeZa.DI.GIA.GiaTO;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using GaldeZa.DI.TabelasTemporarias;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class GiaEstadosTests
+    {
+        private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop, decimal baseIcms, decimal icms, string estado = "TO") =>
+            new Movimento
+            {
+                IndicadorOperacao = operacao,
+                Cfop = cfop,
+                Estado = estado,
+                BaseIcms = baseIcms,
+                ValorIcms = icms,
+                ValorContabil = baseIcms,
+                Participante = new Participante()
+            };
+
+        /// <summary>A GIA-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class GiaToStoreEmMemoria : GiaToStore, IGiaToStore
+        {
+            public GiaToStoreEmMemoria()
+            {
+                Entidade = new Entidade { IE = "29.012.345-6", CNPJ = "11.222.333/0001-81", CnaeId = "4711302" };
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                DataReferencia = DataInicio;
+                Contabilista = new Contabilista { Nome = "Contador", Crc = "TO-012345/O", Uf = "TO", Fone = "63999990000" };
+                Responsavel = new Responsavel { Nome = "Responsavel", CPF = "12345678909" };
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m };
+                ResumoApuracaoIcmsDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>();
+                AjusteApuracao = new List<AjusteApuracao>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                InventarioItensInicial = new List<InventarioFiscalItem>();
+                InventarioFiscalItemsFinal = new List<InventarioFiscalItem>();
+                Movimentos = new List<Movimento>();
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        /// <summary>Escreve o arquivo numa pasta temporária e devolve as linhas.</summary>
+        private static string[] Gerar(Func<string, string> criarArquivo)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Gia." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                return File.ReadAllLines(criarArquivo(pasta));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        private static string[] GerarGiaTo(IGiaToStore store) => Gerar(pasta => new ArquivoGiaTo(store).CreateFile(pasta, "11222333000181"));
+
+        private static GiaToStoreEmMemoria StoreComCompraEVendas(TipoGiaToEnum tipo)
+        {
+            var store = new GiaToStoreEmMemoria { TipoGiaToEnum = tipo };
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m));
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m));
+            store.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m));
+            return store;
+        }
+
+        /// <summary>GIA-TO: o segmento A, um B por CFOP com as somas, C, um D por operação e UF, e o Z com o total das linhas antes dele.</summary>
+        [Fact]
+        public void GiaToEscreveOsSegmentosDoMovimento()
+        {
+            var linhas = GerarGiaTo(StoreComCompraEVendas(TipoGiaToEnum.Normal));
+
+            Assert.Equal("ABBCDDZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
+            Assert.StartsWith("A290123456  032024004711302UNF", linhas[0]);
+            // IE, vazio, MMAAAA, retificação, entrada/saída, CFOP, base de cálculo em centavos ... crédito/débito e domicílio
+            Assert.Equal("B290123456  032024001510200000000010000", linhas[2].Substring(0, 39));
+            Assert.EndsWith("00000000001800A", linhas[2]);
+            Assert.EndsWith("00006", linhas[6]);
+        }
+
+        /// <summary>GIA-TO simplificada: os segmentos de movimento e de estoque não saem, e o total do Z conta só o que saiu.</summary>
+        [Fact]
+        public void GiaToSimplesNaoEnviaMovimentos()
+        {
+            var linhas = GerarGiaTo(StoreComCompraEVendas(TipoGiaToEnum.Simples));
+
+            Assert.Equal("AZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
+            Assert.EndsWith("00001", linhas[1]);
+        }
+
+        /// <summary>A GIA-ST de um store já carregado: LoadMovimento não vai ao banco. Sem apurações de ICMS-ST no período
+        /// (uma UF apurada pede o substituto tributário da entidade, que só se cria com o banco).</summary>
+        private sealed class GiaStStoreEmMemoria : GiaStStore, IGiaStStore
+        {
+            public GiaStStoreEmMemoria()
+            {
+                Entidade = new Entidade { ID = 1, UF = "SP", IE = "110.042.490.114", CNPJ = "11222333000181" };
+                DataInicial = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                DataReferencia = DataInicial;
+                TipoGiaStId = TipoGiaStEnum.SemMovimento;
+                Responsavel = new List<Contabilista> { new Contabilista { Nome = "Responsavel", Cpf = "12345678909", Fone = "33334444", FoneDDD = "11" } };
+                Movimentos = new List<Movimento>();
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaSt(IGiaStStore store) => Gerar(pasta => new ArquivoGiaSt(store).CreateFile(pasta, "11222333000181"));
+
+        /// <summary>GIA-ST sem movimento: o registro mestre A0 sai só com a entidade (IE, sem movimento, não retificadora, UF, CNPJ, responsável).</summary>
+        [Fact]
+        public void GiaStSemMovimentoEscreveORegistroMestre()
+        {
+            var linhas = GerarGiaSt(new GiaStStoreEmMemoria());
+
+            var linha = Assert.Single(linhas);
+            // registro, GST, versão, MMAAAA, IE em 14 posições, sem movimento, substituição
+            Assert.Equal("A0GST03032024110042490114  SN", linha.Substring(0, 29));
+            Assert.Contains("SP", linha.Substring(29));
+            Assert.Contains("11222333000181Responsavel", linha);
+        }
+
+        /// <summary>O registro mestre da GIA-ST só soma as notas normais (situação 00) da UF, com ICMS-ST, retido, DIFAL ou FCP.</summary>
+        [Fact]
+        public void GiaStMestreFiltraNotasNormaisDaUfComSt()
+        {
+            Movimento Nota(string uf, string situacao, decimal st, decimal difal = 0) =>
+                new Movimento { Estado = uf, Situacao = situacao, ValorIcmsSt = st, ValorIcmsICUFD = difal, Participante = new Participante() };
+            var comSt = Nota("RJ", "00", 10m);
+            var comDifal = Nota("RJ", "00", 0m, 3m);
+            var movimentos = new[] { comSt, comDifal, Nota("RJ", "02", 10m), Nota("MG", "00", 10m), Nota("RJ", "00", 0m) };
+
+            Assert.Equal(new[] { comSt, comDifal }, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.FiltrarMovimentosRegistroMestre(movimentos, "RJ"));
+        }
+
+        /// <summary>Vencimento do ICMS da UF de destino: no RS, o 9º dia depois do fim do período; nas outras, o da apuração do DIFAL da UF, ou o lançamento sem ela.</summary>
+        [Fact]
+        public void GiaStVencimentoDoIcmsDestinoPorUf()
+        {
+            var store = new GiaStStoreEmMemoria();
+            store.ResumoApuracaoIcmsDifalDetalhe.Add(new ApuracaoPeriodoDetalhe { UF = "MG", DataVencimentoObrigacao = new DateTime(2024, 4, 20) });
+            var lancamento = new DateTime(2024, 3, 15);
+
+            Assert.Equal(new DateTime(2024, 4, 9), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "RS"));
+            Assert.Equal(new DateTime(2024, 4, 20), GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "MG"));
+            Assert.Equal(lancamento, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "BA"));
+        }
+
+        /// <summary>A GIA-MS de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class StoreGiaMsEmMemoria : StoreGiaMs, IStoreGiaMs
+        {
+            public StoreGiaMsEmMemoria()
+            {
+                Entidade = new Entidade { ID = 1, UF = "MS", IE = "28.123.456-7", CNPJ = "11222333000181" };
+                DataInicial = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                FormaEntrega = FormaEntregaGiaMSEnum.Mensal;
+                TipoGia = TipoGiaEnum.Normal;
+                QuantidadeFuncionarios = 7;
+                FolhaPagamento = 12000m;
+                EncargosTrabalhistas = 3500m;
+                ApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorImpostoRecolher = 6m };
+                Municipios = new List<Municipio>();
+                Movimentos = new List<Movimento>
+                {
+                    Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "MS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "MS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "MS")
+                };
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static string[] GerarGiaMs(IStoreGiaMs store) => Gerar(pasta => new GiaArquivoMS(store).CreateFile(pasta, "11222333000181"));
+
+        /// <summary>GIA-MS: cabeçalho 00, um 01 por CFOP/UF/alíquota com as somas, apuração 02 e 03, e o 08 do emprego.</summary>
+        [Fact]
+        public void GiaMsEscreveOsRegistros()
+        {
+            var linhas = GerarGiaMs(new StoreGiaMsEmMemoria());
+
+            // IE, ano, mês inicial (vazio na mensal), mês final, tipo da GIA e registro
+            Assert.Equal(new[] { "00", "01", "01", "02", "03", "08" }, linhas.Select(l => l.Substring(18, 2)));
+            Assert.All(linhas, l => Assert.StartsWith("281234567202400031", l));
+            // CFOP, carga tributária, UF, valor contábil, base e imposto das duas vendas somadas
+            Assert.StartsWith("5102" + "00000" + "MS" + "000000000010000" + "000000000010000" + "000000000001800", linhas[2].Substring(20));
+            // funcionários, folha de pagamento e encargos
+            Assert.Equal("0000007" + "0000001200000" + "0000000350000", linhas[5].Substring(20));
+        }
+
+        /// <summary>GIA-MS anual: os meses inicial e final do período vão na identificação de cada registro.</summary>
+        [Fact]
+        public void GiaMsAnualLevaOsMesesInicialEFinal()
+        {
+            var store = new StoreGiaMsEmMemoria { FormaEntrega = FormaEntregaGiaMSEnum.Anual, DataInicial = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31) };
+
+            Assert.All(GerarGiaMs(store), l => Assert.StartsWith("28123456720240112", l));
+        }
+    }
+}
