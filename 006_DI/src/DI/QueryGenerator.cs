@@ -95,6 +95,7 @@ namespace Obberel.DI
         DataState = eRemove,
         Modified = eUpdate, Altered = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate, srUpdate = eUpdate, StateModify = eUpdate, ModifiedState = eUpdate, InEdition = eUpdate,
         Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove, REMOVE = eRemove, Removido = eRemove, simRemove = eRemove, blnRemove = eRemove, dbsDeleted = eRemove, geDelete = eRemove, delete = eRemove, adDelete = eRemove, osDelete = eRemove, ToRemove = eRemove, RemovedState = eRemove, AwaitsDelete = eRemove,
+        AwaitsApproval = eAdd,
         Perhaps = eDatabase
     }
 

@@ -17,7 +17,6 @@ using GaldeZa.DI.Sped.Repositories;
 using GaldeZa.Tipos;
 using GaldeZa.Tipos.Extentions;
 using GaldeZa.Tipos.Log;
-using DBGaldeZa = Obberel.DI.DataBase;
 #pragma warning disable 400
 
 namespace GaldeZa.DI.DAPI.Settings
@@ -242,7 +241,7 @@ namespace GaldeZa.DI.DAPI.Settings
             TableQuery query = new TableQuery(itemControl);
 
             query.Where.Add(new QueryParam(itemControl.Collumns[UtilizacaoProcesso.FieldsName.EntidadeId], eCondition.Equal, EntidadeId));
-            query.Where.Add(new QueryParam(itemControl.Collumns[UtilizacaoProcesso.FieldsName.UtilizacaoProcessoStatusId], eCondition.Equal, (int)UtilizacaoProcessoStatus.Deferido));
+            query.Where.Add(new QueryParam(itemControl.Collumns[UtilizacaoProcesso.FieldsName.UtilizacaoProcessoStatusId], eCondition.Equal, (int)UtilizacaoProcessoStatusEnum.NfeCreditoPresumidoICMS));
             return itemControl.FillCollection<UtilizacaoProcesso>(query).ToList();
         }
 

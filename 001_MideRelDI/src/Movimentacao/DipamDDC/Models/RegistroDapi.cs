@@ -25,6 +25,8 @@ namespace GaldeZa.DI.DAPI.Settings
 
         public abstract void Append(IStringBuilder stringBuilder);
 
+        public virtual void Append(IStringBuilder stringBuilder, List<Movimento> movimentos) => Append(stringBuilder);
+
         public void AppendLine(IStringBuilder stringBuilder, Action<IStringBuilder> executeBefore = null)
         {
             try

@@ -37,12 +37,12 @@ namespace GaldeZa.DI
         }
         #region Gerar arquivo
 
-        public void GerarArquivoDAPIMG(Entidade entidade, DapiSetting _configuracaoDAPI, string caminhoDoArquivo)
+        public string GerarArquivoDAPIMG(Entidade entidade, DapiSetting _configuracaoDAPI, string caminhoDoArquivo)
         {
             var _parametros = ObterParametrosDAPIMG(_configuracaoDAPI);
             var _arquivo = new ArquivoDapi(_parametros);
 
-            _arquivo.CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
+            return _arquivo.CreateFile(caminhoDoArquivo, entidade.CNPJ ?? entidade.CPF);
         }
 
         public DapiStore ObterParametrosDAPIMG(DapiSetting _configuracaoDAPI)

@@ -1,0 +1,3 @@
+// Namespaces que a DAPI abre com using sem que nada os declare.
+namespace GaldeZa.DI.FCP { }
+namespace GaldeZa.DI.Obrigacao { }
