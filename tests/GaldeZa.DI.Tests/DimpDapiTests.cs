@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DAPI.Settings;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class DimpDapiTests
+    {
+        /// <summary>A DAPI de um store já carregado, em memória: LoadMovimento não vai ao banco.</summary>
+        private sealed class DapiStoreEmMemoria : DapiStore, IDapiStore
+        {
+            public DapiStoreEmMemoria()
+            {
+                Entidade = new Entidade { ID = 1, IE = "062.307.904.0081", CNPJ = "11.222.333/0001-81", CnaeId = "4711302" };
+                EntidadeId = 1;
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                RegimeDeRecolhimetoEnum = RegimeRecolhimetoEnum.DebitoCredito;
+                SubstituiDeclaracaoEntregue = true;
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo();
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>();
+                AjusteApuracaos = new List<AjusteApuracao>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                MovimentosAjustesVinculados = new List<GaldeZa.DI.Impostos.MovimentoAjusteVinculado>();
+                Impostos = new List<GaldeZa.DI.Impostos.Imposto>();
+                IdsUtilizacoesConfiguradas = new int[0];
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop) =>
+            new Movimento { IndicadorOperacao = operacao, Cfop = cfop, Participante = new Participante() };
+
+        /// <summary>
+        /// A DAPI pelo seu arquivo: o registro mestre (00) da inscrição e do período, as linhas dos campos (10)
+        /// e a última (99) com o total de linhas do arquivo.
+        /// </summary>
+        [Fact]
+        public void ArquivoDapiEscreveMestreCamposETotalDeLinhas()
+        {
+            var store = new DapiStoreEmMemoria();
+            var texto = new System.Text.StringBuilder();
+            foreach (var bloco in new ArquivoDapi(store).Blocos)
+                bloco.AppendBlock(new StringBuilderSped(texto));
+            var linhas = texto.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.StartsWith("000623079040081202403310", linhas[0]);
+            Assert.Contains("D1S", linhas[0]);
+            Assert.All(linhas.Skip(1).Take(linhas.Length - 2), l => Assert.StartsWith("10", l));
+            Assert.StartsWith("99", linhas.Last());
+            Assert.EndsWith(linhas.Length.ToString("0000"), linhas.Last());
+        }
+
+        /// <summary>As entradas e as saídas da DAPI são os movimentos dos grupos de CFOP da declaração, de dentro e de fora do estado e do exterior.</summary>
+        [Fact]
+        public void StoreSeparaEntradasESaidasPelosCfopsDaDapi()
+        {
+            var compraMg = Movimento(IndicadorOperacaoEnum.Entrada, "1102");
+            var energiaSp = Movimento(IndicadorOperacaoEnum.Entrada, "2252");
+            var importacao = Movimento(IndicadorOperacaoEnum.Entrada, "3102");
+            var vendaMg = Movimento(IndicadorOperacaoEnum.Saida, "5102");
+            var exportacao = Movimento(IndicadorOperacaoEnum.Saida, "7101");
+            var remessa = Movimento(IndicadorOperacaoEnum.Saida, "5949");
+            var semGrupo = Movimento(IndicadorOperacaoEnum.Saida, "5999");
+            var store = new DapiStoreEmMemoria { Movimentos = new List<Movimento> { compraMg, energiaSp, importacao, vendaMg, exportacao, remessa, semGrupo } };
+
+            Assert.Equal(new[] { compraMg, energiaSp, importacao }, store.ObterMovimentosEntrada());
+            Assert.Equal(new[] { vendaMg, exportacao, remessa }, store.ObterMovimentosSaidas());
+        }
+    }
+}
