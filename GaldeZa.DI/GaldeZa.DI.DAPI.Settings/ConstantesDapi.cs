@@ -43,6 +43,7 @@ namespace GaldeZa.DI.DAPI.Settings
         public static string[] DentroDoEstadoEntradas(string[] cfops) => cfops.Where(c => c.StartsWith("1")).ToArray();
         public static string[] ForaDoEstadoEntradas(string[] cfops) => cfops.Where(c => c.StartsWith("2")).ToArray();
         public static string[] DentroDoEstadoSaidas(string[] cfops) => cfops.Where(c => c.StartsWith("5")).ToArray();
+        public static string[] ForaDoEstadoSaidas(string[] cfops) => cfops.Where(c => c.StartsWith("6")).ToArray();
         public static string[] Exterior(string[] cfops) => cfops.Where(c => c.StartsWith("3") || c.StartsWith("7")).ToArray();
     }
 }

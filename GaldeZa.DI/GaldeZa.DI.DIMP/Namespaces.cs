@@ -1,0 +1,2 @@
+// Namespace que a escrituração da DIMP abre com using sem que nada o declare.
+namespace GaldeZa.Utilidades { }
