@@ -43,7 +43,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
         public void Incluir(DIMPRegistro0005 registro)
         {
-            registro.Id = IncluirComIdentityInt(registro);
+            registro.Id = IncluirComIdentity(registro);
             registro.StateRecord = Obberel.DI.eState.Normal;
         }
 

@@ -1,4 +1,5 @@
 using Obberel.DI;
+using Ninject;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -144,8 +145,8 @@ namespace GaldeZa.DI.DIMP.Infra
 
         private void RemoverRegistrosVinculados(DIMPEscrituracao escrituracao)
         {
-            ((RepositorioDoDbGaldeZa<DIMPRegistro0005>)_registro0005Servico).Remover(escrituracao.DIMPRegistro0005);
-            ((RepositorioDoDbGaldeZa<DIMPRegistro0700>)_registro0700Servico).Remover(escrituracao.DIMPRegistro0700);
+            ((TaxOne.Infra.BancoDeDados.RepositorioDoDbTaxOne<DIMPRegistro0005>)_registro0005Servico).Remover(escrituracao.DIMPRegistro0005);
+            ((TaxOne.Infra.BancoDeDados.RepositorioDoDbTaxOne<DIMPRegistro0700>)_registro0700Servico).Remover(escrituracao.DIMPRegistro0700);
 
             _registro0002Servico.Remover(escrituracao.DIMPRegistros0002.ToArray());
             _registro0100Servico.Remover(escrituracao.DIMPRegistros0100.ToArray());
