@@ -4,6 +4,8 @@ using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.DAPI.Settings;
+using GaldeZa.DI.DIMP.Arquivo;
+using GaldeZa.DI.DIMP.Dominio;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
@@ -75,6 +77,40 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal(new[] { compraMg, energiaSp, importacao }, store.ObterMovimentosEntrada());
             Assert.Equal(new[] { vendaMg, exportacao, remessa }, store.ObterMovimentosSaidas());
+        }
+        /// <summary>A carga da DIMP já preenchida, em memória: nada vai ao banco.</summary>
+        private sealed class CargaDimpEmMemoria : IDIMPCargaDeDados
+        {
+            public DIMPEscrituracao DIMPEscrituracao { get; set; }
+        }
+
+        /// <summary>
+        /// A DIMP pelo seu arquivo: abre com o 0000 da escrituração (versão, finalidade, UF, CNPJ, período)
+        /// e fecha com o 9999, que conta todas as linhas do arquivo.
+        /// </summary>
+        [Fact]
+        public void ArquivoDimpAbreComAEscrituracaoEFechaComOTotalDeLinhas()
+        {
+            var escrituracao = new DIMPEscrituracao
+            {
+                Id = 1, EntidadeId = 1, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31),
+                CodigoVersao = "09", CodigoFinalidade = 1, UF = "MG", CNPJ = "11222333000181", RazaoSocial = "Intermediadora de Pagamentos",
+                TipoAmbiente = 1, MesValidadoh = "032024"
+            };
+            var pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dimp-" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivo = new DIMPArquivo(new CargaDimpEmMemoria { DIMPEscrituracao = escrituracao }).CreateFile(pasta, "11222333000181");
+                var linhas = System.IO.File.ReadAllLines(arquivo).Where(l => l.Length > 0).ToArray();
+
+                Assert.StartsWith("|0000|09|1|MG|11222333000181|Intermediadora de Pagamentos|", linhas[0]);
+                Assert.Equal($"|9999|{linhas.Length}|", linhas.Last());
+            }
+            finally
+            {
+                System.IO.Directory.Delete(pasta, true);
+            }
         }
     }
 }
