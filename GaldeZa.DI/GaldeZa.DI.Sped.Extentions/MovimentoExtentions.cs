@@ -56,6 +56,10 @@ namespace GaldeZa.DI.Sped.Extentions
 
         public static IEnumerable<Movimento> SomenteCancelados(this IEnumerable<Movimento> movimentos) => movimentos.Where(c => c.IsCancelado);
 
+        /// <summary>Movimentos com o CST do ICMS entre os dados (o diferimento dos registros da DMA-BA).</summary>
+        public static IEnumerable<Movimento> SomenteComCst(this IEnumerable<Movimento> movimentos, params string[] csts) =>
+            movimentos.Where(c => csts.Contains(c.CstIcms));
+
         public static IEnumerable<Movimento> SomenteSemEstados(this IEnumerable<Movimento> movimentos, params string[] estados) =>
             movimentos.Where(c => !estados.Contains(c.Estado));
 

@@ -5,7 +5,10 @@ namespace GaldeZa.DI.DmaBA
         DentroEstado = 0,
         ForaEstado = 1,
         Exterior = 2,
-        Totalizador = 9
+        Totalizador = 9,
+        DentroDoEstadoDaBa = DentroEstado,
+        ForaDoEstadoDaBa = ForaEstado,
+        DoExterior = Exterior
     }
 
     public enum NumeroDetalhamentoEnumSaidas
@@ -13,6 +16,9 @@ namespace GaldeZa.DI.DmaBA
         DentroEstado = 0,
         ForaEstado = 1,
         Exterior = 2,
-        Totalizador = 9
+        Totalizador = 9,
+        DentroDoEstadoDaBa = DentroEstado,
+        ForaDoEstadoDaBa = ForaEstado,
+        ParaoExterior = Exterior
     }
 }

@@ -31,7 +31,7 @@ namespace GaldeZa.DI.DmaBA
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            if (ParametroDmaBa.InformacoesContribuinte == TipoInformacoesContribuinte.NaoGerar)
+            if (ParametroDmaBa.InformacoesContribuinte == Settings.ObrigacaoPreenchimentoDmaEnum.SemObrigacao)
                 return;
 
             var movimentos = CfopsDma.ObterMovimentosEntrada(ParametroDmaBa.Movimentos);

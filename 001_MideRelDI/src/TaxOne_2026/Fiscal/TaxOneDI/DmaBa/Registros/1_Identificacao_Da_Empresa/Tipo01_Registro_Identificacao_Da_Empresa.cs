@@ -56,7 +56,7 @@ namespace GaldeZa.DI.DmaBA
             var estab = ParametroDmaBa.Estabelecimento;
             _declaracaoRetificacao.Value = ParametroDmaBa.Retificadora == 1 ? "S" : "N";
             _declaracaoMotivoBaixaEmpresa.Value = ParametroDmaBa.MotivoPreenchimento == MotivoPreenchimentoDmaEnum.MotivoBaixa ? "S" : "N";
-            _informacoesContribuinte.Value = ParametroDmaBa.InformacoesContribuinte == Settings.InformacoesContribuinteEnum.NenhumaInformacao ? "N" : "S";
+            _informacoesContribuinte.Value = ParametroDmaBa.InformacoesContribuinte == Settings.ObrigacaoPreenchimentoDmaEnum.SemObrigacao ? "N" : "S";
             _declaracaoMotivoMudancaCondicaoEmpresa.Value = ParametroDmaBa.MotivoPreenchimento == MotivoPreenchimentoDmaEnum.MotivoCondicao ? "S" : "N";
             _dataEncerramentoBalanco.Value = ParametroDmaBa.EncerramentoBalanco;
             _razaoSocial.Value = estab.Nome.NoSimbols().NoAccents();
