@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DmaBA;
+using GaldeZa.DI.DmaBA.Settings;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class SefDiefDmaTests
+    {
+        /// <summary>Os dados da DMA-BA já carregados, em memória: LoadMovimento não vai ao banco.</summary>
+        private sealed class ParametroDmaBaEmMemoria : IParametroDmaBA
+        {
+            public int EntidadeId { get; set; } = 1;
+            public Estabelecimento Estabelecimento { get; set; } = new Estabelecimento { Codigo = 1, Nome = "Empresa Baiana Ltda", Cnpj = "11222333000181", IE = "123456789", UF = "BA" };
+            public DateTime DataInicio { get; set; } = new DateTime(2024, 3, 1);
+            public DateTime DataFinal { get; set; } = new DateTime(2024, 3, 31);
+            public List<Movimento> Movimentos { get; set; } = new List<Movimento>();
+            public IList<Contabilista> Contabilistas { get; set; } = new List<Contabilista> { new Contabilista { Nome = "Joao Contador", Cpf = "98765432100", Crc = "BA-123456", Uf = "BA" } };
+            public ApuracaoPeriodoResumo ResumoApuracaoIcms { get; set; } = new ApuracaoPeriodoResumo();
+            public List<ApuracaoPeriodoResumo> ResumoApuracaoIcmsSt { get; set; } = new List<ApuracaoPeriodoResumo>();
+            public List<AjusteApuracaoMovimento> AjusteApuracaoIcms { get; set; } = new List<AjusteApuracaoMovimento>();
+            public List<InventarioFiscalItem> InventarioItensInicial { get; set; } = new List<InventarioFiscalItem>();
+            public List<InventarioFiscalItem> InventarioItensFinal { get; set; } = new List<InventarioFiscalItem>();
+            public List<InventarioFiscal> Inventario { get; set; } = new List<InventarioFiscal>();
+            public int Retificadora { get; set; }
+            public MotivoPreenchimentoDmaEnum MotivoPreenchimento { get; set; }
+            public ObrigacaoPreenchimentoDmaEnum InformacoesContribuinte { get; set; } = ObrigacaoPreenchimentoDmaEnum.ComObrigacao;
+            public DateTime EncerramentoBalanco { get; set; } = new DateTime(2023, 12, 31);
+            public DateTime DataReferencia { get; set; } = new DateTime(2024, 3, 1);
+            public int InventarioFiscalIdInicial { get; set; }
+            public int InventarioFiscalIdFinal { get; set; }
+            public StatusEstoqueDmaEnum StatusEstoque { get; set; }
+            public List<int> OutrasSaidasDentroEstadoParaIgnorar { get; set; } = new List<int>();
+            public void LoadMovimento() { }
+        }
+
+        private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop, string estado, decimal valorContabil, decimal baseIcms, decimal icms, string cst = "0.00") =>
+            new Movimento
+            {
+                IndicadorOperacao = operacao, Cfop = cfop, Estado = estado, Model = "55", CstIcms = cst, DocEntry = 1, Entidade = 1, DocLanc = new DateTime(2024, 3, 10),
+                ValorContabil = valorContabil, BaseIcms = baseIcms, ValorIcms = icms, Participante = new Participante()
+            };
+
+        /// <summary>O arquivo da DMA-BA é um só fluxo de registros de tamanho fixo, sem quebra de linha.</summary>
+        private static string GerarDmaBa(IParametroDmaBA parametro)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.DmaBa." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivo = new DmaBaArquivo(parametro).CreateFile(pasta, "11222333000181");
+                Assert.EndsWith("adma.txt", arquivo);
+                return File.ReadAllText(arquivo);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>DMA-BA: o registro mestre do responsável, a identificação da empresa, as saídas por operação do período e o 99 que fecha.</summary>
+        [Fact]
+        public void DmaBaEscreveMestreIdentificacaoESaidasDoPeriodo()
+        {
+            var parametro = new ParametroDmaBaEmMemoria();
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", "BA", 1000m, 1000m, 180m));
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Entrada, "1102", "BA", 500m, 500m, 90m));
+
+            var conteudo = GerarDmaBa(parametro);
+
+            Assert.StartsWith("00DMA  O98765432100Joao Contador", conteudo);
+            Assert.Contains("01202403123456789NNSN31122023Empresa Baiana Ltda", conteudo);
+            Assert.Contains("11202403123456789S001000000100000", conteudo);
+            Assert.Contains("10202403123456789E001000000050000", conteudo);
+            Assert.EndsWith("9900001", conteudo);
+        }
+
+        /// <summary>Sem obrigação de preenchimento, a identificação diz que não há informações do contribuinte e os quadros 30 e 31 (CS-DMA) não saem.</summary>
+        [Fact]
+        public void DmaBaSemObrigacaoDePreenchimentoNaoLevaOsQuadrosCsDma()
+        {
+            var parametro = new ParametroDmaBaEmMemoria { InformacoesContribuinte = ObrigacaoPreenchimentoDmaEnum.SemObrigacao };
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", "BA", 1000m, 1000m, 180m));
+
+            var conteudo = GerarDmaBa(parametro);
+
+            Assert.Contains("01202403123456789NNNN31122023", conteudo);
+            Assert.DoesNotContain("30202403123456789", conteudo);
+            Assert.DoesNotContain("31202403123456789", conteudo);
+        }
+
+        /// <summary>Saídas por operação: a venda para outro estado vai no detalhamento 1, e a do CFOP interestadual com destino na Bahia fica de fora;
+        /// o ICMS diferido (CST x.51) vai no registro 16.</summary>
+        [Fact]
+        public void DmaBaSeparaSaidasForaDoEstadoESomaODiferimento()
+        {
+            var parametro = new ParametroDmaBaEmMemoria();
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "6102", "SP", 300m, 300m, 36m));
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "6102", "BA", 700m, 700m, 84m));
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5102", "BA", 100m, 100m, 18m, "0.51"));
+
+            var conteudo = GerarDmaBa(parametro);
+
+            Assert.Contains("11202403123456789S101000000030000", conteudo);
+            Assert.Contains("16202403123456789" + string.Concat(Enumerable.Repeat("000000000000", 4)) + "000000001800", conteudo);
+        }
+    }
+}
