@@ -60,6 +60,13 @@ namespace GaldeZa.DI.Sped.Extentions
         public static IEnumerable<Movimento> SomenteComCst(this IEnumerable<Movimento> movimentos, params string[] csts) =>
             movimentos.Where(c => csts.Contains(c.CstIcms));
 
+        /// <summary>Sem as compras para o ativo imobilizado (CFOP x551 e x406) nem as de material de uso e consumo (x556 e x407), como na DIEF-PA.</summary>
+        public static IEnumerable<Movimento> SomenteDiferenteDeComprasAtivosPermanentes(this IEnumerable<Movimento> movimentos) =>
+            movimentos.Where(c => !new[] { "1551", "2551", "3551", "1406", "2406" }.Contains(c.Cfop));
+
+        public static IEnumerable<Movimento> SomenteDiferenteDeComprasMaterialConsumo(this IEnumerable<Movimento> movimentos) =>
+            movimentos.Where(c => !new[] { "1556", "2556", "3556", "1407", "2407" }.Contains(c.Cfop));
+
         public static IEnumerable<Movimento> SomenteSemEstados(this IEnumerable<Movimento> movimentos, params string[] estados) =>
             movimentos.Where(c => !estados.Contains(c.Estado));
 

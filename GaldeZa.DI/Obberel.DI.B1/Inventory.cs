@@ -142,8 +142,12 @@ namespace Obberel.DI.B1.ChartOfAccounts
             DBName = companyDb;
         }
 
-        public string AcctCode => m_AcctCode.GetString();
-        public string AcctName => m_AcctName.GetString();
+        public string AcctCode { get => m_AcctCode.GetString(); set => m_AcctCode.Value = value; }
+        public string AcctName { get => m_AcctName.GetString(); set => m_AcctName.Value = value; }
+
+        /// <summary>Saldo da conta (OACT.CurrTotal); a DIEF-PA o preenche com débito menos crédito do período.</summary>
+        public decimal CurrTotal { get => m_CurrTotal.GetDecimal(); set => m_CurrTotal.Value = value; }
+        private readonly TableAdapterField m_CurrTotal = new TableAdapterField("CurrTotal", "Saldo", System.Data.DbType.Decimal);
     }
 }
 

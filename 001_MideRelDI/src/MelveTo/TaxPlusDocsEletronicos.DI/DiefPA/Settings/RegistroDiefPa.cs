@@ -13,7 +13,7 @@ namespace GaldeZa.DI.DiefPA.Settings
     {
         private readonly Alpha _registro = new Alpha("REG", 2, true, true);
         public IList<ICampo> Campos { get; set; }
-        public abstract void Append(Sped.IStringBuilder stringBuilder);
+        public virtual void Append(Sped.IStringBuilder stringBuilder) => throw new NotSupportedException();
         public IList<IRegistroGia> Registros { get; set; }
         public int Count { get; set; }
 
@@ -68,7 +68,7 @@ namespace GaldeZa.DI.DiefPA.Settings
             }
         }
 
-        protected void AddRecords(List<IRegistroGia> registros)
+        protected void AddRecords(IEnumerable<IRegistroGia> registros)
         {
             if (registros.IsEmpty())
             {

@@ -3,6 +3,7 @@ using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.DI.DiefPA.Registros;
+using GaldeZa.DI.DiefPA.Settings;
 using TaxOne.Tipos.Log;
 
 namespace GaldeZa.DI.DiefPA

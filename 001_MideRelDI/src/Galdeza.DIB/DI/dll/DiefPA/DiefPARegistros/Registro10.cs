@@ -13,8 +13,7 @@ using GaldeZa.DI.Sped;
 using GaldeZa.DI.SpedFiscal;
 using GaldeZa.Infra.Transactions;
 using GaldeZa.Tipos;
-using static GaldeZa.DI.DiefPA.Settings.DiefPaHelper;
-using static GaldeZa.DI.Entidades.Entidades;
+using static GaldeZa.DI.DiefPA.DiefPaHelper;
 
 #endregion
 
