@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DiefPA.Registros;
 using GaldeZa.DI.DmaBA;
+using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.DI.DmaBA.Settings;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
@@ -112,6 +114,34 @@ namespace GaldeZa.DI.Tests
 
             Assert.Contains("11202403123456789S101000000030000", conteudo);
             Assert.Contains("16202403123456789" + string.Concat(Enumerable.Repeat("000000000000", 4)) + "000000001800", conteudo);
+        }
+    
+        /// <summary>DIEF-PA, registro 11: as operações do período somadas por CFOP, sem as canceladas nem os modelos 03, 3A, 3B e 99.
+        /// (O registro 10, que o abre no arquivo, lê o tipo de logradouro e o município no banco.)</summary>
+        [Fact]
+        public void DiefPaRegistro11SomaOsMovimentosPorCfopSemCanceladosNemModelosForaDaDief()
+        {
+            var cancelado = Movimento(IndicadorOperacaoEnum.Saida, "5102", "PA", 999m, 999m, 99m);
+            cancelado.Situacao = "02";
+            var cupom = Movimento(IndicadorOperacaoEnum.Saida, "5102", "PA", 999m, 999m, 99m);
+            cupom.Model = "99";
+            var movimentos = new List<Movimento>
+            {
+                Movimento(IndicadorOperacaoEnum.Saida, "6102", "SP", 200m, 200m, 24m),
+                Movimento(IndicadorOperacaoEnum.Saida, "5102", "PA", 100m, 100m, 18m),
+                Movimento(IndicadorOperacaoEnum.Saida, "5102", "PA", 50m, 50m, 9m),
+                cancelado,
+                cupom
+            };
+
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+            new Registro11(new List<IRegistroMovimentoGia>()).Append(texto, movimentos);
+            var linhas = texto.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[]
+            {
+                "8811" + "5102" + "00000000015000" + "00000000015000" + "00000000002700" + "00000000000000" + "00000000000000",
+                "8811" + "6102" + "00000000020000" + "00000000020000" + "00000000002400" + "00000000000000" + "00000000000000"
+            }, linhas);
         }
     }
 }
