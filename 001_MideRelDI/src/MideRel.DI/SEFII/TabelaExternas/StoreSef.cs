@@ -20,21 +20,21 @@ namespace GaldeZa.DI.SefII
         private readonly IReducaoZRepository _reducaoZRepository;
         private readonly IEstabelecimentoRepository _estabelecimentoRepositorio;
         private readonly IMovimentoRepository _movimentoRepository;
-        private readonly PisCofins.IItemRepository _itemRepository;
+        private readonly IItemRepository _itemRepository;
         private readonly IParticipanteRepository _participanteRepository;
-        private readonly PisCofins.INaturezaRepository _naturezaRepository;
-        private readonly PisCofins.IPlanoContaRepository _planoContaRepository;
-        private readonly PisCofins.IEquipamentoRepository _equipamentoRepository;
+        private readonly PisCofins.Repositories.INaturezaRepository _naturezaRepository;
+        private readonly IPlanoContaRepository _planoContaRepository;
+        private readonly IEquipamentoRepository _equipamentoRepository;
         private readonly IPerfilContribuinteRepository _perfilContribuinteRepository;
         private readonly IClasseOperacaoIcmRepository _classeOperacaoIcmsRepository;
         private readonly IApuracaoResumoRepository _apuracaoResumoRepository;
         private readonly IInventarioFiscalItemRepository _inventarioFiscalItemRepository;
 
         public StoreSef(IEstabelecimentoRepository estabelecimentoRepositorio = null, 
-            IMovimentoRepository movimentoRepository = null, PisCofins.IItemRepository itemRepository = null,
-            IParticipanteRepository participanteRepository = null, PisCofins.INaturezaRepository natruezaRepository = null,
-            PisCofins.IPlanoContaRepository planoContaRepository = null, IReducaoZRepository reducaoZRepository = null,
-            PisCofins.IEquipamentoRepository equipamentoRepository = null,
+            IMovimentoRepository movimentoRepository = null, IItemRepository itemRepository = null,
+            IParticipanteRepository participanteRepository = null, PisCofins.Repositories.INaturezaRepository natruezaRepository = null,
+            IPlanoContaRepository planoContaRepository = null, IReducaoZRepository reducaoZRepository = null,
+            IEquipamentoRepository equipamentoRepository = null,
             IPerfilContribuinteRepository perfilContribuinteRepository = null,
             IClasseOperacaoIcmRepository classeOperacaoIcmsRepository = null,
             IApuracaoResumoRepository apuracaoResumoRepository = null,

@@ -4,7 +4,7 @@ namespace GaldeZa.DI.SefII.BlocoE
     using System.Collections.Generic;
     using System.Linq;
     using Sped;
-    using SefII.Repositorios;
+    using SefII.Repositories;
     using Sped.Campos;
     using Sped.Extentions;
     using GaldeZa.Tipos;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
 namespace GaldeZa.DI.SefII.BlocoE
