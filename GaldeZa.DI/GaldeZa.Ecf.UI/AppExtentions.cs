@@ -101,6 +101,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI100>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI100>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI200>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI200>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI300>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI300>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.ITodosOsModelosFiscaisPorReferencia>().To<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.TodosOsModelosFiscaisPorReferencia>();
             return kernel;
         }
     }

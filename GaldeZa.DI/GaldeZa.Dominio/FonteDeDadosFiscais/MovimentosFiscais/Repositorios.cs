@@ -10,7 +10,8 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
         Saida = 1,
         Ambos = 2,
         Entradas = Entrada,
-        Saidas = Saida
+        Saidas = Saida,
+        EntradaContribuinte = Entrada
     }
 
     /// <summary>A procedure que grava os movimentos fiscais de um estabelecimento e período na tabela de movimentos.</summary>

@@ -42,7 +42,7 @@ namespace GaldeZa.DI.IN86.Infra
                 yield return new Arquivo_4_3_2_ItensMercadoriasServicosPJ()
                 {
                     DocEntry = c.DocEntry,
-                    IndicadorMovimento = ObterIndicador(c.IndOper),
+                    IndicadorMovimento = ObterIndicador((IndicadorOperacaoEnum)c.IndOper),
                     ModeloDocumento = c.Model,
                     SerieSubserie = c.SeriesStr,
                     NumeroDocumento = c.Serial,
@@ -121,7 +121,7 @@ namespace GaldeZa.DI.IN86.Infra
 
                 var arquivo = DBTaxOne.CreateObject<Arquivo_4_3_1_MestreMercadoriasServicosPJ>();
                 arquivo.DocEntry = movimentoAgrupado.Key.DocEntry;
-                arquivo.IndicadorMovimento = ObterIndicador(movimentoAgrupado.Key.IndOper);
+                arquivo.IndicadorMovimento = ObterIndicador((IndicadorOperacaoEnum)movimentoAgrupado.Key.IndOper);
                 arquivo.ModeloDocumento = movimentoAgrupado.Key.Model;
                 arquivo.SerieSubserie = movimentoAgrupado.Key.SeriesStr;
                 arquivo.NumeroDocumento = movimentoAgrupado.Key.Serial;

@@ -8,6 +8,8 @@ namespace GaldeZa.DI.IN86.Arquivo.Individual.Registros
 {
     public abstract class ArquivoIN86<T>: IArquivoIN86 where T: class
     {
+        protected const string _chrDelimitadorColuna = "";
+
         [FieldHidden]
         private readonly FileHelperEngine<T> _engine;
 

@@ -4,6 +4,7 @@ using System.Linq;
 using GaldeZa.Dominio.Sbo.ContasAPagar;
 using GaldeZa.DI.IN86.Dominio;
 using GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais;
+using GaldeZa.DI.ModelosFiscais;
 using GaldeZa.Ecf.UI;
 using GaldeZa.Dominio.Sbo.ContasAReceber;
 using GaldeZa.Dominio.Sbo.Documentos;
@@ -69,7 +70,7 @@ namespace GaldeZa.DI.IN86.Infra
                 if (tiposDocumentoResumo.Contains(grupo.Key.InvType))
                 {
                     var documentoSAP = _todosOsDocumentosDoSap.ObterDocumentoDoSapPor(_empresaDoSap, grupo.Key.DocEntry, grupo.Key.InvType);
-                    var modeloFiscal = modelos.FirstOrDefault(c => c.Referencia == documentoSAP.Model) ?? new ModeloFiscalReferencia();
+                    var modeloFiscal = modelos.FirstOrDefault(c => c.Referencia == documentoSAP.Model.ToString()) ?? new ModeloFiscalReferencia();
                     var modeloValido = IN86Constantes.ModelosRegistroC100.Contains(modeloFiscal.ModeloFiscal);
                     if (modeloValido)
                     {
@@ -124,7 +125,7 @@ namespace GaldeZa.DI.IN86.Infra
                 if (tiposDocumentoResumo.Contains(grupo.Key.InvType))
                 {
                     var documentoSAP = _todosOsDocumentosDoSap.ObterDocumentoDoSapPor(_empresaDoSap, grupo.Key.DocEntry, grupo.Key.InvType);
-                    var modeloFiscal = modelos.FirstOrDefault(c => c.Referencia == documentoSAP.Model) ?? new ModeloFiscalReferencia();
+                    var modeloFiscal = modelos.FirstOrDefault(c => c.Referencia == documentoSAP.Model.ToString()) ?? new ModeloFiscalReferencia();
                     var modeloValido = IN86Constantes.ModelosRegistroC100.Contains(modeloFiscal.ModeloFiscal);
                     if (modeloValido)
                     {
