@@ -156,6 +156,15 @@ namespace GaldeZa.UI
                 });
                 return "Períodos de apuração: " + string.Join(", ", periodos.ConvertAll(p => $"{p.ID} ({GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Apuracao.ApuracaoPeriodo>(p.ID).StatusEnum})"));
             }),
+            // IN 86: a apuração do IN 86 da entidade que cobre as datas escolhidas; o serviço carrega os registros do período, grava-os e escreve um arquivo por registro na pasta.
+            new Tarefa("IN 86", execucao =>
+            {
+                var apuracao = new GaldeZa.DI.IN86.Infra.IN86Servico().ObterIN86ApuracoesPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var servico = new GaldeZa.DI.IN86.Infra.IN86Servico(apuracao);
+                servico.CarregarRegistros();
+                servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
+                return execucao.Pasta;
+            }),
         };
     }
 }
