@@ -102,6 +102,8 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI200>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI200>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI300>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI300>();
             kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.ITodosOsModelosFiscaisPorReferencia>().To<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.TodosOsModelosFiscaisPorReferencia>();
+            kernel.Bind<GaldeZa.Dominio.ECFs.ITodasAsEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
+            kernel.Bind<GaldeZa.Dominio.ECFs.IServicoDeEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             return kernel;
         }
     }

@@ -27,6 +27,6 @@ namespace GaldeZa.Dominio.ECFs
 
     public interface ITodasAsEcf
     {
-        void Salvar(Ecf ecf);
+        void Salvar(ref Ecf ecf);
     }
 }
