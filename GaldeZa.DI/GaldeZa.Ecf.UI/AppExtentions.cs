@@ -105,6 +105,9 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.IRepositorioConfiguracaoCenarioContabilizacao>().To<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.RepositorioConfiguracaoCenarioContabilizacao>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.ITodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.ITodasLinhasCabecalhosDocumentosSAPRegistroF100>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.TodasLinhasCabecalhosDocumentosSAPRegistroF100>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.ITodosOsModelosFiscaisPorReferencia>().To<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.TodosOsModelosFiscaisPorReferencia>();
+            kernel.Bind<GaldeZa.Dominio.ECFs.ITodasAsEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
+            kernel.Bind<GaldeZa.Dominio.ECFs.IServicoDeEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             return kernel;
         }
     }
