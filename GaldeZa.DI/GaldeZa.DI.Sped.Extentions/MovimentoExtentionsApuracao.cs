@@ -28,12 +28,6 @@ namespace GaldeZa.DI.Sped.Extentions
             }
         }
 
-        public static IEnumerable<MovimentoAjusteVinculado> SemOperacaoOuOperacaoInterna(this IEnumerable<MovimentoAjusteVinculado> configuracoes) =>
-            configuracoes.Where(c => c.OperacaoEnum == IndTipoApuracaoEnum.NaoDefinido || c.OperacaoEnum == IndTipoApuracaoEnum.Interna);
-
-        public static IEnumerable<MovimentoAjusteVinculado> SemOperacaoOuOperacaoInterestadual(this IEnumerable<MovimentoAjusteVinculado> configuracoes) =>
-            configuracoes.Where(c => c.OperacaoEnum == IndTipoApuracaoEnum.NaoDefinido || c.OperacaoEnum == IndTipoApuracaoEnum.Interestadual);
-
         public static IEnumerable<Movimento> SomenteComIndicadorCreditoEstimulo(this IEnumerable<Movimento> movimentos, int indicadorApuracao) =>
             movimentos.Where(c => c.IndCreditoEst == indicadorApuracao);
 

@@ -50,6 +50,7 @@ namespace GaldeZa.DI.Impostos
         NaoDefinido = -1,
         [EnumDescription(0)]
         Interna = 0,
+        OperacaoInterna = Interna,
         [EnumDescription(1)]
         Interestadual = 1,
         [EnumDescription(2)]
