@@ -60,7 +60,8 @@ namespace Obberel.DI
                 }
             }
 
-            foreach (var procedure in GetObjects<StoredProcedure>())
+            // Só as procedures cujo texto o Assembly traz: as outras não têm como ser criadas.
+            foreach (var procedure in GetObjects<StoredProcedure>().Where(p => p.HasScripts(Connection.Instance.IsHana)))
                 procedure.CreateProcedure();
 
             SetVersion(newVersion);

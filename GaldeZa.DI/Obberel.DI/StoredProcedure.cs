@@ -77,9 +77,20 @@ namespace Obberel.DI
             return commands.Where(c => !string.IsNullOrWhiteSpace(c)).Select(c => c.Trim()).ToList();
         }
 
+        /// <summary>Se o Assembly tem o texto de cada script da procedure no banco dado.</summary>
+        public bool HasScripts(bool isHana)
+        {
+            return Scripts.All(script => FindScript(script + (isHana ? ".Hana.sql" : ".sql")) != null);
+        }
+
+        private string FindScript(string fileName)
+        {
+            return Assembly.GetManifestResourceNames().FirstOrDefault(c => c == fileName || c.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase));
+        }
+
         private string ReadScript(string fileName)
         {
-            var resource = Assembly.GetManifestResourceNames().FirstOrDefault(c => c == fileName || c.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase));
+            var resource = FindScript(fileName);
             if (resource == null)
                 throw new Exception($"Não encontrado o script [{fileName}] da procedure [{ProcedureName}]");
             using (var reader = new StreamReader(Assembly.GetManifestResourceStream(resource)))

@@ -1,0 +1,54 @@
+CREATE PROCEDURE "sp_GetMovimento" (IN Computador NVARCHAR(200), IN Usuario INTEGER, IN Entidade INTEGER, IN Op NVARCHAR(1), IN DataIni TIMESTAMP, IN DataFin TIMESTAMP)
+LANGUAGE SQLSCRIPT AS
+BEGIN
+    -- Os movimentos fiscais (uma linha por linha de nota) da entidade, da operação (0 entrada: notas de entrada e devoluções de venda;
+    -- 1 saída: notas de saída e devoluções de compra) e do período, lidos da empresa do SAP Business One da entidade, na MovFiscal.
+    DECLARE Empresa NVARCHAR(128);
+    SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
+    DELETE FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op;
+    EXEC 'INSERT INTO "MovFiscal" ("Computador", "Usuario", "Entidade", "IndOper", "IndEmit", "ObjType", "DocEntry", "DocNum", "DocCur",
+            "TransID", "SeqCode", "Model", "SeriesStr", "SubStr", "Serial", "DocDate", "DocLanc", "DataEntradaSaida", "DocDueDate", "Situacao",
+            "Cancelado", "Comments", "CardCode", "CardName", "Participante", "Cnpj", "InscrEstadual", "CPF", "Estado", "LineNum", "InvntSttus",
+            "Item", "ItemCode", "Descridao", "Utilizacao", "CstICMS", "CFOP", "UnitMsr", "NameUntMsr", "NumPerMsr", "Qtd", "InvQty",
+            "ValorUnitario", "ValorDesconto", "ValorMercadoria", "BaseICMS", "AliqICMS", "ValorICMS", "BaseICMSDestacado", "AliqICMSDestacado",
+            "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPIS", "BasePIS",
+            "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
+            "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado")
+        SELECT ?, ?, E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
+            H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
+            CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
+            H."CardCode", H."CardName", H."CardCode", X."TaxId0", X."TaxId1", X."TaxId4", X."StateB", L."LineNum", COALESCE(L."InvntSttus", ''O''),
+            L."ItemCode", L."ItemCode", L."Dscription", L."Usage", L."CSTCode", L."CFOPCode", COALESCE(L."unitMsr", ''''), COALESCE(L."unitMsr", ''''),
+            COALESCE(L."NumPerMsr", 1), L."Quantity", COALESCE(L."InvQty", L."Quantity"), L."Price",
+            L."Quantity" * L."Price" - L."LineTotal", L."LineTotal",
+            COALESCE(T."BaseICMS", 0), COALESCE(T."AliqICMS", 0), COALESCE(T."ValorICMS", 0),
+            COALESCE(T."BaseICMS", 0), COALESCE(T."AliqICMS", 0), COALESCE(T."ValorICMS", 0),
+            L."CSTfIPI", COALESCE(T."BaseIPI", 0), COALESCE(T."AliqIPI", 0), COALESCE(T."ValorIPI", 0),
+            COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0),
+            L."CSTfPIS", COALESCE(T."BasePIS", 0), COALESCE(T."AliqPIS", 0), COALESCE(T."ValorPIS", 0),
+            L."CSTfCOFINS", COALESCE(T."BaseCOFINS", 0), COALESCE(T."AliqCOFINS", 0), COALESCE(T."ValorCOFINS", 0),
+            COALESCE(T."BaseIss", 0), COALESCE(T."AliqIss", 0), COALESCE(T."ValorIss", 0),
+            L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
+            L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0
+        FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
+        INNER JOIN "Entidade" E ON E."ID" = ? AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
+        INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
+        LEFT JOIN (SELECT * FROM "' || :Empresa || '"."INV12" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC12" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH12" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN12" D) X ON X."DocEntry" = H."DocEntry" AND X."ObjType" = H."ObjType"
+        LEFT JOIN (SELECT I."DocEntry", I."ObjType", I."LineNum",
+                SUM(CASE WHEN C."Code" = ''ICMS'' THEN I."BaseSum" END) "BaseICMS", MAX(CASE WHEN C."Code" = ''ICMS'' THEN I."TaxRate" END) "AliqICMS", SUM(CASE WHEN C."Code" = ''ICMS'' THEN I."TaxSum" END) "ValorICMS",
+                SUM(CASE WHEN C."Code" = ''IPI'' THEN I."BaseSum" END) "BaseIPI", MAX(CASE WHEN C."Code" = ''IPI'' THEN I."TaxRate" END) "AliqIPI", SUM(CASE WHEN C."Code" = ''IPI'' THEN I."TaxSum" END) "ValorIPI",
+                SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."BaseSum" END) "BaseICMSSt", MAX(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxRate" END) "AliqICMSSt", SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxSum" END) "ValorICMSSt",
+                SUM(CASE WHEN C."Code" = ''PIS'' THEN I."BaseSum" END) "BasePIS", MAX(CASE WHEN C."Code" = ''PIS'' THEN I."TaxRate" END) "AliqPIS", SUM(CASE WHEN C."Code" = ''PIS'' THEN I."TaxSum" END) "ValorPIS",
+                SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."BaseSum" END) "BaseCOFINS", MAX(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxRate" END) "AliqCOFINS", SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxSum" END) "ValorCOFINS",
+                SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss"
+              FROM (SELECT * FROM "' || :Empresa || '"."INV4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC4" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN4" D) I
+              INNER JOIN "' || :Empresa || '"."OSTT" S ON S."AbsId" = I."StaType"
+              INNER JOIN "' || :Empresa || '"."ONFT" C ON C."AbsId" = S."NfTaxId"
+              GROUP BY I."DocEntry", I."ObjType", I."LineNum") T ON T."DocEntry" = L."DocEntry" AND T."ObjType" = L."ObjType" AND T."LineNum" = L."LineNum"
+        LEFT JOIN "' || :Empresa || '"."ONFM" F ON F."AbsEntry" = H."Model"
+        LEFT JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = L."ItemCode"
+        LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"
+        WHERE H."Op" = ? AND H."DocDate" BETWEEN ? AND ?'
+        USING :Computador, :Usuario, :Entidade, :Op, :DataIni, :DataFin;
+    SELECT * FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op ORDER BY "ObjType", "DocEntry", "LineNum";
+END

@@ -1,0 +1,14 @@
+CREATE PROCEDURE "sp_GetItens" (IN Computador NVARCHAR(100), IN Usuario INTEGER, IN Entidade INTEGER)
+LANGUAGE SQLSCRIPT AS
+BEGIN
+    -- Os itens da empresa do SAP Business One da entidade (OITM), com o NCM, na tabela Itens: os de estoque como mercadoria (00), os outros como serviço (09).
+    DECLARE Empresa NVARCHAR(128);
+    SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
+    DELETE FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
+    EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType")
+        SELECT ?, ?, M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
+            CASE WHEN M."InvntItem" = ''N'' THEN ''09'' ELSE ''00'' END, CAST(COALESCE(M."ProductSrc", 0) AS VARCHAR(2)), 1, ''N''
+        FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"'
+        USING :Computador, :Usuario;
+    SELECT * FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
+END

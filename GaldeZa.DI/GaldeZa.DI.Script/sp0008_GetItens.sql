@@ -1,0 +1,17 @@
+CREATE PROCEDURE sp_GetItens (@Computador NVARCHAR(100), @Usuario INT, @Entidade INT)
+AS
+BEGIN
+    -- Os itens da empresa do SAP Business One da entidade (OITM), com o NCM, na tabela Itens: os de estoque como mercadoria (00), os outros como serviço (09).
+    SET NOCOUNT ON;
+    DECLARE @Empresa NVARCHAR(128) = (SELECT MAX("CompanyDb") FROM "Entidade" WHERE "ID" = @Entidade);
+    DELETE FROM "Itens" WHERE "Computador" = @Computador AND "Usuario" = @Usuario;
+    DECLARE @Sql NVARCHAR(MAX);
+    SET @Sql = N'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType")
+        SELECT @Computador, @Usuario, M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
+            CASE WHEN M."InvntItem" = ''N'' THEN ''09'' ELSE ''00'' END, CAST(COALESCE(M."ProductSrc", 0) AS VARCHAR(2)), 1, ''N''
+        FROM [' + @Empresa + N'].dbo."OITM" M LEFT JOIN [' + @Empresa + N'].dbo."ONCM" N ON N."AbsEntry" = M."NCMCode"';
+    EXEC sp_executesql @Sql,
+        N'@Computador NVARCHAR(100), @Usuario INT, @Entidade INT',
+        @Computador, @Usuario, @Entidade;
+    SELECT * FROM "Itens" WHERE "Computador" = @Computador AND "Usuario" = @Usuario;
+END

@@ -1,0 +1,7 @@
+CREATE PROCEDURE "Sp_Dimp" (IN DimpId INTEGER)
+LANGUAGE SQLSCRIPT AS
+BEGIN
+    -- Carga da DIMP da escrituração: criada só quando não existe (a que estiver no banco, customizada, vale); esta não acrescenta registros
+    -- aos que a escrituração já tem e devolve a escrituração.
+    SELECT * FROM "DIMPEscrituracao" WHERE "Id" = :DimpId;
+END

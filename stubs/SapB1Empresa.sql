@@ -1,0 +1,119 @@
+-- Substituto do banco da empresa do SAP Business One: cria, vazias, no esquema da empresa ("SBODEMOBR", o CompanyDb do
+-- App.config), as tabelas do SAP que as procedures do produto, o B1Helper e os stores leem, só com as colunas que eles leem.
+-- Não é o SAP Business One: os documentos, parceiros, itens e lançamentos entram com INSERT (psql), como o README mostra.
+-- Para outra empresa, troque "SBODEMOBR" pelo nome dela.
+
+CREATE SCHEMA "SBODEMOBR";
+
+-- Empresa, usuários, filiais
+CREATE TABLE "SBODEMOBR"."CINF" ("CompnyName" VARCHAR(100), "TaxIdNum" VARCHAR(32), "State" VARCHAR(3), "Country" VARCHAR(3));
+CREATE TABLE "SBODEMOBR"."OADM" ("Code" INTEGER, "CompnyName" VARCHAR(100), "MltpBrnchs" VARCHAR(1));
+CREATE TABLE "SBODEMOBR"."OUSR" ("USERID" INTEGER, "INTERNAL_K" INTEGER, "USER_CODE" VARCHAR(25), "U_NAME" VARCHAR(155), "SUPERUSER" VARCHAR(1));
+CREATE TABLE "SBODEMOBR"."OBPL" ("BPLId" INTEGER, "BPLName" VARCHAR(100), "TaxIdNum" VARCHAR(32));
+
+-- Municípios e países
+CREATE TABLE "SBODEMOBR"."OCNT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Name" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3), "IbgeCode" VARCHAR(20));
+CREATE TABLE "SBODEMOBR"."OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR(10));
+
+-- Parceiros de negócio
+CREATE TABLE "SBODEMOBR"."OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
+    "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
+    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+CREATE TABLE "SBODEMOBR"."CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
+    "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
+    "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
+CREATE TABLE "SBODEMOBR"."CRD7" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AddrType" VARCHAR(1), "TaxId0" VARCHAR(32),
+    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32));
+CREATE TABLE "SBODEMOBR"."OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR(50), "E_MailL" VARCHAR(100), "Active" VARCHAR(1));
+
+-- Itens
+CREATE TABLE "SBODEMOBR"."OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
+    "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+CREATE TABLE "SBODEMOBR"."ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
+CREATE TABLE "SBODEMOBR"."OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));
+CREATE TABLE "SBODEMOBR"."OUSG" ("ID" INTEGER, "Usage" VARCHAR(100));
+CREATE TABLE "SBODEMOBR"."OITT" ("Code" VARCHAR(50), "TreeType" VARCHAR(1), "Qauntity" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."ITT1" ("Father" VARCHAR(50), "ChildNum" INTEGER, "Code" VARCHAR(50), "Quantity" DECIMAL(19,6), "Warehouse" VARCHAR(8));
+CREATE TABLE "SBODEMOBR"."OWHS" ("WhsCode" VARCHAR(8), "WhsName" VARCHAR(100), "BPLid" INTEGER);
+CREATE TABLE "SBODEMOBR"."OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGER, "BASE_REF" VARCHAR(11), "DocLineNum" INTEGER,
+    "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
+    "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8));
+CREATE TABLE "SBODEMOBR"."OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP);
+CREATE TABLE "SBODEMOBR"."IBT1" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "BaseType" INTEGER, "BaseEntry" INTEGER,
+    "BaseLinNum" INTEGER, "Quantity" DECIMAL(19,6));
+
+-- Impostos: tipos (OSTT), categorias da nota fiscal (ONFT: ICMS, IPI, PIS, COFINS, ICMS-ST, ISS...), códigos, modelos de nota (ONFM)
+CREATE TABLE "SBODEMOBR"."ONFT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Descr" VARCHAR(100));
+CREATE TABLE "SBODEMOBR"."OSTT" ("AbsId" INTEGER, "Name" VARCHAR(100), "NfTaxId" INTEGER);
+CREATE TABLE "SBODEMOBR"."OSTA" ("Code" VARCHAR(8), "Type" INTEGER, "Rate" DECIMAL(19,6), "U_Base" DECIMAL(19,6), "U_Outros" DECIMAL(19,6), "U_Isento" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."STC1" ("STCCode" VARCHAR(8), "STACode" VARCHAR(8), "STAType" INTEGER, "CstSuffix" VARCHAR(3));
+CREATE TABLE "SBODEMOBR"."OTCD" ("AbsId" INTEGER, "TransType" INTEGER, "Usage" INTEGER, "CardCode" VARCHAR(15), "ItemCode" VARCHAR(50),
+    "Address" VARCHAR(50), "WhsCode" VARCHAR(8), "BPLId" INTEGER, "TaxCode" VARCHAR(8));
+CREATE TABLE "SBODEMOBR"."OCST" ("Code" VARCHAR(8), "Descr" VARCHAR(254));
+CREATE TABLE "SBODEMOBR"."ONFM" ("AbsEntry" INTEGER, "NfmCode" VARCHAR(10), "NfmName" VARCHAR(100));
+
+-- Documentos de marketing: cabeçalho (OINV), linhas (INV1), impostos das linhas (INV4), parcelas (INV6) e extensão fiscal (INV12);
+-- as outras notas (saída, entrada e devoluções) têm as mesmas colunas.
+CREATE TABLE "SBODEMOBR"."OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20), "DocStatus" VARCHAR(1), "CANCELED" VARCHAR(1),
+    "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "DocDueDate" TIMESTAMP, "CardCode" VARCHAR(15), "CardName" VARCHAR(100), "DocCur" VARCHAR(3),
+    "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
+    "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
+    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254));
+CREATE TABLE "SBODEMOBR"."INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
+    "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
+    "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
+    "WhsCode" VARCHAR(8), "AcctCode" VARCHAR(15), "CFOPCode" VARCHAR(6), "CSTCode" VARCHAR(6), "CSTfIPI" VARCHAR(2), "CSTfPIS" VARCHAR(2),
+    "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
+    "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20));
+CREATE TABLE "SBODEMOBR"."INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
+    "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHAR(32), "TaxId1" VARCHAR(32), "TaxId4" VARCHAR(32),
+    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6));
+CREATE TABLE "SBODEMOBR"."INV21" ("DocEntry" INTEGER, "ObjectType" VARCHAR(20), "LineNum" INTEGER, "RefDocEntr" INTEGER, "RefObjType" VARCHAR(20), "RefDocNum" INTEGER);
+CREATE TABLE "SBODEMOBR"."ODLN" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."DLN1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."DLN4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."DLN12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."ORIN" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."RIN1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."RIN4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."RIN12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."ORDN" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."RDN1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."RDN4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."RDN12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."OPCH" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."PCH1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."PCH4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."PCH12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."OPDN" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."PDN1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."PDN4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."PDN12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."ORPC" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."RPC1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."RPC4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."RPC12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."ORPD" (LIKE "SBODEMOBR"."OINV");   CREATE TABLE "SBODEMOBR"."RPD1" (LIKE "SBODEMOBR"."INV1");
+CREATE TABLE "SBODEMOBR"."RPD4" (LIKE "SBODEMOBR"."INV4");   CREATE TABLE "SBODEMOBR"."RPD12" (LIKE "SBODEMOBR"."INV12");
+CREATE TABLE "SBODEMOBR"."PCH6" (LIKE "SBODEMOBR"."INV6");
+CREATE TABLE "SBODEMOBR"."OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTransf" VARCHAR(1));
+
+-- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
+CREATE TABLE "SBODEMOBR"."OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
+    "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP);
+CREATE TABLE "SBODEMOBR"."OJDT" ("TransId" INTEGER, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "TaxDate" TIMESTAMP,
+    "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER);
+CREATE TABLE "SBODEMOBR"."JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
+    "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
+    "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,
+    "ProfitCode" VARCHAR(8), "Project" VARCHAR(20));
+CREATE TABLE "SBODEMOBR"."OOCR" ("OcrCode" VARCHAR(8), "OcrName" VARCHAR(30), "OcrTotal" DECIMAL(19,6), "Direct" VARCHAR(1), "DimCode" INTEGER);
+CREATE TABLE "SBODEMOBR"."OTRC" ("TrnsCode" VARCHAR(4), "TrnsCodDsc" VARCHAR(30));
+CREATE TABLE "SBODEMOBR"."OACS" ("Code" VARCHAR(20), "Descr" VARCHAR(100), "BPLId" INTEGER);
+CREATE TABLE "SBODEMOBR"."OFRT" ("TemplateId" INTEGER, "Name" VARCHAR(100));
+CREATE TABLE "SBODEMOBR"."OFRC" ("TemplateId" INTEGER, "CatId" INTEGER, "Name" VARCHAR(100), "FatherNum" INTEGER, "Levels" INTEGER, "VisOrder" INTEGER,
+    "GroupMask" INTEGER, "NatAccount" VARCHAR(2), "Reversal" VARCHAR(1), "Notes" VARCHAR(254));
+CREATE TABLE "SBODEMOBR"."FRC1" ("TemplateId" INTEGER, "CatId" INTEGER, "AcctCode" VARCHAR(15));
+
+-- Recebimentos: cabeçalho (ORCT), notas pagas (RCT2), cartões (RCT3, OCRC); retenções na fonte das notas (INV5, OWHT, OWTT)
+CREATE TABLE "SBODEMOBR"."ORCT" ("DocEntry" INTEGER, "DocNum" INTEGER, "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "CardCode" VARCHAR(15),
+    "CardName" VARCHAR(100), "DocTotal" DECIMAL(19,6), "CashAcct" VARCHAR(15), "BPLId" INTEGER, "Canceled" VARCHAR(1));
+CREATE TABLE "SBODEMOBR"."RCT2" ("DocNum" INTEGER, "InvoiceId" INTEGER, "DocEntry" INTEGER, "InvType" VARCHAR(20), "InstId" INTEGER, "SumApplied" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."RCT3" ("DocNum" INTEGER, "LineID" INTEGER, "CreditCard" INTEGER, "CrTypeCode" INTEGER, "CreditSum" DECIMAL(19,6), "CreditAcct" VARCHAR(15));
+CREATE TABLE "SBODEMOBR"."OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
+CREATE TABLE "SBODEMOBR"."INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
+CREATE TABLE "SBODEMOBR"."OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
+CREATE TABLE "SBODEMOBR"."OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
