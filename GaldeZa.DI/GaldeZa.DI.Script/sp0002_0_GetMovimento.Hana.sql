@@ -14,7 +14,7 @@ BEGIN
             "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPIS", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
             "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado")
-        SELECT ?, ?, E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
             H."CardCode", H."CardName", H."CardCode", X."TaxId0", X."TaxId1", X."TaxId4", X."StateB", L."LineNum", COALESCE(L."InvntSttus", ''O''),
@@ -31,7 +31,7 @@ BEGIN
             L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
             L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
-        INNER JOIN "Entidade" E ON E."ID" = ? AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
+        INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
         LEFT JOIN (SELECT * FROM "' || :Empresa || '"."INV12" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC12" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH12" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN12" D) X ON X."DocEntry" = H."DocEntry" AND X."ObjType" = H."ObjType"
         LEFT JOIN (SELECT I."DocEntry", I."ObjType", I."LineNum",
@@ -48,7 +48,6 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."ONFM" F ON F."AbsEntry" = H."Model"
         LEFT JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"
-        WHERE H."Op" = ? AND H."DocDate" BETWEEN ? AND ?'
-        USING :Computador, :Usuario, :Entidade, :Op, :DataIni, :DataFin;
+        WHERE H."Op" = ''' || REPLACE(:Op, '''', '''''') || ''' AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
     SELECT * FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op ORDER BY "ObjType", "DocEntry", "LineNum";
 END

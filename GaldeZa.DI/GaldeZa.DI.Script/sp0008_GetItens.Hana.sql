@@ -6,9 +6,8 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
     EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType")
-        SELECT ?, ?, M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
             CASE WHEN M."InvntItem" = ''N'' THEN ''09'' ELSE ''00'' END, CAST(COALESCE(M."ProductSrc", 0) AS VARCHAR(2)), 1, ''N''
-        FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"'
-        USING :Computador, :Usuario;
+        FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"';
     SELECT * FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

@@ -6,9 +6,8 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Unidades" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
     EXEC 'INSERT INTO "Unidades" ("Computador", "Usuario", "Entidade", "Unidade", "Descricao")
-        SELECT DISTINCT ?, ?, ?, U."Unidade", U."Unidade"
+        SELECT DISTINCT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', ' || :Entidade || ', U."Unidade", U."Unidade"
         FROM (SELECT "InvntryUom" "Unidade" FROM "' || :Empresa || '"."OITM" UNION SELECT "unitMsr" FROM (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) D) U
-        WHERE U."Unidade" IS NOT NULL AND U."Unidade" <> '''''
-        USING :Computador, :Usuario, :Entidade;
+        WHERE U."Unidade" IS NOT NULL AND U."Unidade" <> ''''';
     SELECT * FROM "Unidades" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
 END

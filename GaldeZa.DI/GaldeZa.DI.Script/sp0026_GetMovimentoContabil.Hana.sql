@@ -9,12 +9,11 @@ BEGIN
     EXEC 'INSERT INTO "MovContabil" ("Computador", "Usuario", "Entidade", "MatrizConsolidadora", "TransCode", "TransType", "TransID", "LineID",
             "Account", "Debit", "Credit", "ShortName", "LineMemo", "TaxDate", "RefDate", "DueDate", "ContraAct", "DebCred", "ProfitCode", "Project",
             "BalDueDeb", "BalDueCred", "Indicator")
-        SELECT ?, ?, ?, ?, J."TransCode", L."TransType", L."TransId", L."Line_ID", L."Account", L."Debit", L."Credit", L."ShortName", L."LineMemo",
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', ' || :Entidade || ', ' || :MatrizConsolidadora || ', J."TransCode", L."TransType", L."TransId", L."Line_ID", L."Account", L."Debit", L."Credit", L."ShortName", L."LineMemo",
             J."TaxDate", L."RefDate", L."DueDate", L."ContraAct", CASE WHEN L."Debit" <> 0 THEN ''D'' ELSE ''C'' END, L."ProfitCode", L."Project",
             L."BalDueDeb", L."BalDueCred", J."Indicator"
         FROM "' || :Empresa || '"."OJDT" J INNER JOIN "' || :Empresa || '"."JDT1" L ON L."TransId" = J."TransId"
-        WHERE (CASE WHEN ? = 1 THEN J."TaxDate" ELSE J."RefDate" END) BETWEEN ? AND ?
-          AND (COALESCE(?, '''') = '''' OR L."Account" >= ?) AND (COALESCE(?, '''') = '''' OR L."Account" <= ?)'
-        USING :Computador, :Usuario, :Entidade, :MatrizConsolidadora, :filtrarPelaDataDocumento, :DataIni, :DataFin, :AccountIni, :AccountIni, :AccountFin, :AccountFin;
+        WHERE (CASE WHEN ' || :filtrarPelaDataDocumento || ' = 1 THEN J."TaxDate" ELSE J."RefDate" END) BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''
+          AND (COALESCE(''' || REPLACE(:AccountIni, '''', '''''') || ''', '''') = '''' OR L."Account" >= ''' || REPLACE(:AccountIni, '''', '''''') || ''') AND (COALESCE(''' || REPLACE(:AccountFin, '''', '''''') || ''', '''') = '''' OR L."Account" <= ''' || REPLACE(:AccountFin, '''', '''''') || ''')';
     SELECT * FROM "MovContabil" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

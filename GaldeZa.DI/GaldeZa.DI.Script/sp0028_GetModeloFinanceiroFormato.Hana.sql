@@ -6,9 +6,8 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "ModeloFinanceiroConta" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
     EXEC 'INSERT INTO "ModeloFinanceiroConta" ("Computador", "Usuario", "CatId", "TemplateId", "AcctCode", "VisOrder", "CatCode")
-        SELECT ?, ?, C."CatId", C."TemplateId", A."AcctCode", C."VisOrder", CAST(C."CatId" AS VARCHAR(20))
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', C."CatId", C."TemplateId", A."AcctCode", C."VisOrder", CAST(C."CatId" AS VARCHAR(20))
         FROM "' || :Empresa || '"."OFRC" C INNER JOIN "' || :Empresa || '"."FRC1" A ON A."TemplateId" = C."TemplateId" AND A."CatId" = C."CatId"
-        WHERE C."TemplateId" = ?'
-        USING :Computador, :Usuario, :TemplateId;
+        WHERE C."TemplateId" = ' || :TemplateId || '';
     SELECT * FROM "ModeloFinanceiroConta" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

@@ -7,13 +7,12 @@ BEGIN
     DELETE FROM "MovCartao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
     EXEC 'INSERT INTO "MovCartao" ("Computador", "Usuario", "Entidade", "AbsId", "CreditCard", "CardName", "CrTypeCode", "PayDate", "CreditSum",
             "RctAbs", "RcptLineId", "CreditAcct", "CardCode", "CreateDate")
-        SELECT ?, ?, E."ID", P."DocEntry", K."CreditCard", O."CardName", K."CrTypeCode", P."DocDate", K."CreditSum", P."DocEntry", K."LineID",
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", P."DocEntry", K."CreditCard", O."CardName", K."CrTypeCode", P."DocDate", K."CreditSum", P."DocEntry", K."LineID",
             K."CreditAcct", P."CardCode", P."DocDate"
         FROM "' || :Empresa || '"."ORCT" P
-        INNER JOIN "Entidade" E ON E."ID" = ? AND COALESCE(P."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
+        INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(P."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN "' || :Empresa || '"."RCT3" K ON K."DocNum" = P."DocEntry"
         LEFT JOIN "' || :Empresa || '"."OCRC" O ON O."CreditCard" = K."CreditCard"
-        WHERE P."Canceled" <> ''Y'' AND P."DocDate" BETWEEN ? AND ?'
-        USING :Computador, :Usuario, :Entidade, :DataIni, :DataFin;
+        WHERE P."Canceled" <> ''Y'' AND P."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
     SELECT * FROM "MovCartao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
 END

@@ -6,7 +6,6 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Dimensao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
     EXEC 'INSERT INTO "Dimensao" ("Computador", "Usuario", "OcrCode", "OcrName", "OcrTotal", "Direct")
-        SELECT ?, ?, R."OcrCode", R."OcrName", R."OcrTotal", R."Direct" FROM "' || :Empresa || '"."OOCR" R'
-        USING :Computador, :Usuario;
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', R."OcrCode", R."OcrName", R."OcrTotal", R."Direct" FROM "' || :Empresa || '"."OOCR" R';
     SELECT * FROM "Dimensao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

@@ -6,7 +6,6 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "HistoricoPadrao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
     EXEC 'INSERT INTO "HistoricoPadrao" ("Computador", "Usuario", "Entidade", "CodigoHistorico", "DescricaoHistorico")
-        SELECT ?, ?, ?, T."TrnsCode", T."TrnsCodDsc" FROM "' || :Empresa || '"."OTRC" T'
-        USING :Computador, :Usuario, :Entidade;
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', ' || :Entidade || ', T."TrnsCode", T."TrnsCodDsc" FROM "' || :Empresa || '"."OTRC" T';
     SELECT * FROM "HistoricoPadrao" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
 END

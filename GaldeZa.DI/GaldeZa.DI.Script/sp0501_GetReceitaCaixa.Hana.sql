@@ -11,7 +11,7 @@ BEGIN
             "CNPJ", "Cpf", "DocDate", "DocTotal", "InvType", "TypeDoc", "DocEntryInv", "DocDateInv", "Serial", "InstlmntID", "SumApplied",
             "SumAppliedLine", "PercentSupplied", "LineNum", "ItemCode", "Dscription", "CFOPCode", "CstPis", "CstCofins", "BasePisCalc", "BasePis",
             "AliqPis", "ValorPis", "BaseCofinsCalc", "BaseCofins", "AliqCofins", "ValorCofins", "ModelId")
-        SELECT ?, ?, E."ID", P."DocEntry", CAST(P."DocNum" AS VARCHAR(20)), P."CashAcct", P."DocDate", P."CardCode", P."CardName", X."TaxId0", X."TaxId4",
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", P."DocEntry", CAST(P."DocNum" AS VARCHAR(20)), P."CashAcct", P."DocDate", P."CardCode", P."CardName", X."TaxId0", X."TaxId4",
             P."DocDate", P."DocTotal", ''13'', ''NF'', H."DocEntry", H."DocDate", H."Serial", A."InstId", A."SumApplied",
             L."LineTotal" * A."SumApplied" / H."DocTotal", A."SumApplied" / H."DocTotal" * 100, L."LineNum", L."ItemCode", L."Dscription",
             L."CFOPCode", L."CSTfPIS", L."CSTfCOFINS", L."LineTotal" * A."SumApplied" / H."DocTotal", COALESCE(T."BasePIS", 0) * A."SumApplied" / H."DocTotal",
@@ -19,7 +19,7 @@ BEGIN
             COALESCE(T."BaseCOFINS", 0) * A."SumApplied" / H."DocTotal", COALESCE(T."AliqCOFINS", 0), COALESCE(T."ValorCOFINS", 0) * A."SumApplied" / H."DocTotal",
             F."NfmCode"
         FROM "' || :Empresa || '"."ORCT" P
-        INNER JOIN "Entidade" E ON E."ID" = ? AND COALESCE(P."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
+        INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(P."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN "' || :Empresa || '"."RCT2" A ON A."DocNum" = P."DocEntry" AND A."InvType" = ''13''
         INNER JOIN "' || :Empresa || '"."OINV" H ON H."DocEntry" = A."DocEntry"
         INNER JOIN "' || :Empresa || '"."INV1" L ON L."DocEntry" = H."DocEntry"
@@ -36,7 +36,6 @@ BEGIN
               INNER JOIN "' || :Empresa || '"."OSTT" S ON S."AbsId" = I."StaType"
               INNER JOIN "' || :Empresa || '"."ONFT" C ON C."AbsId" = S."NfTaxId"
               GROUP BY I."DocEntry", I."ObjType", I."LineNum") T ON T."DocEntry" = L."DocEntry" AND T."ObjType" = L."ObjType" AND T."LineNum" = L."LineNum"
-        WHERE P."Canceled" <> ''Y'' AND H."DocTotal" <> 0 AND (CASE WHEN ? = 1 THEN P."TaxDate" ELSE P."DocDate" END) BETWEEN ? AND ?'
-        USING :Computador, :Usuario, :Entidade, :TipoDt, :DataIni, :DataFin;
+        WHERE P."Canceled" <> ''Y'' AND H."DocTotal" <> 0 AND (CASE WHEN ' || :TipoDt || ' = 1 THEN P."TaxDate" ELSE P."DocDate" END) BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
     SELECT * FROM "MovReceitaCaixa" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
 END
