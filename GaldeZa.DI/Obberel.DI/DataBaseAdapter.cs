@@ -60,8 +60,16 @@ namespace Obberel.DI
                 }
             }
 
+            // Só as procedures cujos scripts vêm na biblioteca; a que não tem script fica no log.
+            var log = TaxOne.Tipos.Log.LogFactory.GetLog<DataBaseAdapter>();
             foreach (var procedure in GetObjects<StoredProcedure>())
-                procedure.CreateProcedure();
+            {
+                var semScript = procedure.MissingScripts(Connection.Instance.IsHana);
+                if (semScript.Count == 0)
+                    procedure.CreateProcedure();
+                else
+                    log.WarnFormat("Procedure [{0}] não criada: não encontrado o script [{1}]", procedure.ProcedureName, string.Join("], [", semScript));
+            }
 
             SetVersion(newVersion);
             (created ? OnAfterCreate : OnAfterUpdate)?.Invoke(this, args);

@@ -77,9 +77,20 @@ namespace Obberel.DI
             return commands.Where(c => !string.IsNullOrWhiteSpace(c)).Select(c => c.Trim()).ToList();
         }
 
+        /// <summary>Os scripts da procedure que o Assembly não traz.</summary>
+        public List<string> MissingScripts(bool isHana)
+        {
+            return Scripts.Select(s => s + (isHana ? ".Hana.sql" : ".sql")).Where(s => FindScript(s) == null).ToList();
+        }
+
+        private string FindScript(string fileName)
+        {
+            return Assembly.GetManifestResourceNames().FirstOrDefault(c => c == fileName || c.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase));
+        }
+
         private string ReadScript(string fileName)
         {
-            var resource = Assembly.GetManifestResourceNames().FirstOrDefault(c => c == fileName || c.EndsWith("." + fileName, StringComparison.OrdinalIgnoreCase));
+            var resource = FindScript(fileName);
             if (resource == null)
                 throw new Exception($"Não encontrado o script [{fileName}] da procedure [{ProcedureName}]");
             using (var reader = new StreamReader(Assembly.GetManifestResourceStream(resource)))

@@ -1,0 +1,103 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Npgsql;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>
+    /// Um PostgreSQL só do teste, numa pasta própria e numa porta livre, com o usuário e a senha dados; o banco tem o
+    /// nome do usuário (o que o Sap.Data.Hana abre quando o servidor não diz o banco). Quem roda como root o inicia
+    /// como o usuário postgres, porque o servidor não roda como root.
+    /// </summary>
+    internal sealed class PostgresDeTeste : IDisposable
+    {
+        public const string Usuario = "galdeza";
+        public const string Senha = "s3nh@;Teste";
+
+        private readonly string _pasta;
+        private readonly string _bin;
+        private readonly bool _comoPostgres;
+
+        public PostgresDeTeste()
+        {
+            _pasta = Path.Combine(Path.GetTempPath(), "galdeza-pg-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(_pasta);
+            _bin = Directory.Exists("/usr/lib/postgresql")
+                ? Directory.GetDirectories("/usr/lib/postgresql").OrderBy(d => int.TryParse(Path.GetFileName(d), out var v) ? v : 0).Select(d => Path.Combine(d, "bin")).LastOrDefault(Directory.Exists)
+                : null;
+            _comoPostgres = Environment.UserName == "root";
+            File.WriteAllText(Path.Combine(_pasta, "senha"), Senha);
+            if (_comoPostgres) Rodar("chown", $"-R postgres \"{_pasta}\"");
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            Porta = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var dados = Path.Combine(_pasta, "dados");
+            Servidor("initdb", $"-D \"{dados}\" -U {Usuario} --pwfile=\"{Path.Combine(_pasta, "senha")}\" -A scram-sha-256 -E UTF8 --locale=C");
+            Servidor("pg_ctl", $"-D \"{dados}\" -l \"{Path.Combine(_pasta, "log")}\" -w -o \"-p {Porta} -k {_pasta} -c listen_addresses=127.0.0.1\" start");
+            using (var conexao = new NpgsqlConnection(Conexao("postgres")))
+            {
+                conexao.Open();
+                using (var cmd = new NpgsqlCommand($"CREATE DATABASE {Usuario}", conexao)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        public int Porta { get; }
+
+        /// <summary>O servidor como o Server do HANA o dá: host:porta.</summary>
+        public string Servidor() => "127.0.0.1:" + Porta;
+
+        /// <summary>Roda um comando SQL no banco, como o psql.</summary>
+        public void Sql(string sql)
+        {
+            using (var conexao = new NpgsqlConnection(Conexao(Usuario)))
+            {
+                conexao.Open();
+                using (var cmd = new NpgsqlCommand(sql, conexao)) cmd.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>Cria o schema da empresa do SAP Business One com as tabelas de stubs/SapB1Empresa.sql.</summary>
+        public void EmpresaSap(string schema)
+        {
+            var pasta = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(pasta.FullName, "stubs", "SapB1Empresa.sql"))) pasta = pasta.Parent;
+            Sql($"CREATE SCHEMA \"{schema}\"; SET search_path TO \"{schema}\";\n" + File.ReadAllText(Path.Combine(pasta.FullName, "stubs", "SapB1Empresa.sql")));
+        }
+
+        private string Conexao(string banco) =>
+            new NpgsqlConnectionStringBuilder { Host = "127.0.0.1", Port = Porta, Username = Usuario, Password = Senha, Database = banco, Pooling = false }.ConnectionString;
+
+        public void Dispose()
+        {
+            try { Servidor("pg_ctl", $"-D \"{Path.Combine(_pasta, "dados")}\" -m immediate -w stop"); }
+            finally { Directory.Delete(_pasta, true); }
+        }
+
+        private void Servidor(string programa, string argumentos)
+        {
+            var caminho = _bin == null ? programa : Path.Combine(_bin, programa);
+            if (_comoPostgres) Rodar("runuser", $"-u postgres -- \"{caminho}\" {argumentos}");
+            else Rodar(caminho, argumentos);
+        }
+
+        private void Rodar(string programa, string argumentos)
+        {
+            var info = new ProcessStartInfo(programa, argumentos) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = _pasta };
+            using (var processo = Process.Start(info))
+            {
+                var saida = processo.StandardOutput.ReadToEndAsync();
+                var erro = processo.StandardError.ReadToEnd();
+                processo.WaitForExit();
+                if (processo.ExitCode != 0)
+                    throw new InvalidOperationException($"{programa} {argumentos}: {saida.Result}{erro}");
+            }
+        }
+    }
+}
