@@ -77,10 +77,10 @@ namespace Obberel.DI
             return commands.Where(c => !string.IsNullOrWhiteSpace(c)).Select(c => c.Trim()).ToList();
         }
 
-        /// <summary>Se o Assembly tem o texto de cada script da procedure no banco dado.</summary>
-        public bool HasScripts(bool isHana)
+        /// <summary>Os scripts da procedure que o Assembly não traz.</summary>
+        public List<string> MissingScripts(bool isHana)
         {
-            return Scripts.All(script => FindScript(script + (isHana ? ".Hana.sql" : ".sql")) != null);
+            return Scripts.Select(s => s + (isHana ? ".Hana.sql" : ".sql")).Where(s => FindScript(s) == null).ToList();
         }
 
         private string FindScript(string fileName)
