@@ -11,7 +11,7 @@ BEGIN
             "Cancelado", "Comments", "CardCode", "CardName", "Participante", "Cnpj", "InscrEstadual", "CPF", "Estado", "LineNum", "InvntSttus",
             "Item", "ItemCode", "Descridao", "Utilizacao", "CstICMS", "CFOP", "UnitMsr", "NameUntMsr", "NumPerMsr", "Qtd", "InvQty",
             "ValorUnitario", "ValorDesconto", "ValorMercadoria", "BaseICMS", "AliqICMS", "ValorICMS", "BaseICMSDestacado", "AliqICMSDestacado",
-            "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPIS", "BasePIS",
+            "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPis", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
             "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",

@@ -430,7 +430,7 @@ namespace Obberel.DI.SqlDialects
                     break;
                 case eCondition.ecIn:
                 case eCondition.ecNotIn:
-                    var values = (pQueryParam.Value1 as IEnumerable ?? new object[0]).Cast<object>().ToArray();
+                    var values = (pQueryParam.Value1 is string ? null : pQueryParam.Value1 as IEnumerable)?.Cast<object>().ToArray() ?? new[] { pQueryParam.Value1 };
                     if (!values.Any())
                     {
                         value = "('')";

@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Repositories;
+using GaldeZa.UI;
+using Obberel.DI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    [Collection("Connection")]
+    public class ProceduresTests
+    {
+        // Na empresa do SAP Business One: uma venda (nota 1001, ICMS de 18%) e uma compra (nota 550, ICMS de 12%) de dois itens
+        // cada, da filial 1, e uma venda de outra filial, que a entidade não lê.
+        private const string DocumentosSap = @"
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS'), (3, 'PIS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1), (12, 'PIS', 3);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-01-10', '2026-01-10', 'C001', 'Cliente Alfa', 1001, 39, 1), (2, '13', 'N', '2026-01-11', '2026-01-11', 'C001', 'Cliente Alfa', 7, 39, 2);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 2, 'UN', 500, 1000, '5102', '000'), (1, 1, '13', 'A002', 10, 'UN', 30, 300, '5102', '000'), (2, 0, '13', 'A001', 1, 'UN', 500, 500, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '13', 10, 1000, 18, 180), (1, 1, '13', 10, 300, 18, 54), (1, 0, '13', 12, 1000, 1.65, 16.5);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '13', '11.222.333/0001-81', 'SP');
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '18', 'Y', '2026-01-05', '2026-01-05', 'F001', 'Fornecedor Beta', 550, 39, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '18', 'A001', 2, 'UN', 350, 700, '1102', '000'), (1, 1, '18', 'A002', 10, 'UN', 20, 200, '1102', '000');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '18', 10, 700, 12, 84), (1, 1, '18', 10, 200, 12, 24);";
+
+        /// <summary>
+        /// O programa cria a sp_GetMovimento no servidor HANA (o PostgreSQL do substituto) e o repositório dos movimentos a roda
+        /// nas duas operações: cada linha das duas notas da filial da entidade vira um movimento, com o participante, o modelo, a
+        /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora.
+        /// </summary>
+        [Fact]
+        public void A_sp_GetMovimento_da_os_movimentos_das_notas_da_entidade_no_periodo()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap +
+                                 "INSERT INTO \"SBO_TaxOne\".\"Entidade\" (\"ID\", \"RazaoSocial\", \"CompanyDb\", \"BusinessPlaceId\") VALUES (1, 'EMPRESA', 'SBODEMOBR', 1);");
+
+                    var movimentos = new MovimentoRepositorio().GetAll(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31))
+                        .OrderBy(m => m.ObjType).ThenBy(m => m.LineNum).ToList();
+
+                    Assert.Equal(new[] { "1001/A001/5102/180/16.5", "1001/A002/5102/54/0", "550/A001/1102/84/0", "550/A002/1102/24/0" },
+                        movimentos.Select(m => $"{m.Serial}/{m.ItemCode}/{m.Cfop}/{m.ValorIcms:0.##}/{m.ValorPis:0.##}".Replace(',', '.')));
+                    var venda = movimentos[0];
+                    Assert.Equal((IndicadorOperacaoEnum.Saida, IndicadorEmitenteEnum.EmissaoPropria, "55", "00", "C001", "11.222.333/0001-81", "SP"),
+                        (venda.IndicadorOperacao, venda.IndicadorEmitente, venda.Model, venda.Situacao, venda.CardCode, venda.Cnpj, venda.Estado));
+                    Assert.Equal((1000m, 18m, 2m, 500m), (venda.BaseIcms, venda.AliqIcms, venda.Qtd, venda.ValorUnitario));
+                    Assert.Equal((IndicadorOperacaoEnum.Entrada, IndicadorEmitenteEnum.Terceiros, "02"), (movimentos[2].IndicadorOperacao, movimentos[2].IndicadorEmitente, movimentos[2].Situacao));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
+    }
+}
