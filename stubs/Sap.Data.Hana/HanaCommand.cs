@@ -127,6 +127,9 @@ namespace Sap.Data.Hana
             if (valor is string texto && _dbType.HasValue && _dbType != DbType.String && _dbType != DbType.AnsiString
                 && _dbType != DbType.StringFixedLength && _dbType != DbType.AnsiStringFixedLength && _dbType != DbType.Xml)
                 valor = HanaSql.Converter(texto, HanaSql.TipoClr(_dbType.Value));
+            else if (_dbType == DbType.String && valor != null && Type.GetTypeCode(valor.GetType()) >= TypeCode.SByte && Type.GetTypeCode(valor.GetType()) <= TypeCode.Decimal)
+                // o número comparado a uma coluna de texto: o HANA o converte em texto
+                valor = Convert.ToString(valor is Enum ? Convert.ToInt64(valor) : valor, System.Globalization.CultureInfo.InvariantCulture);
             return HanaSql.Parametro(valor, _dbType.HasValue ? HanaSql.TipoPostgres(_dbType.Value) : NpgsqlDbType.Text);
         }
     }
