@@ -107,10 +107,11 @@ CREATE TABLE "OFRC" ("TemplateId" INTEGER, "CatId" INTEGER, "Name" VARCHAR(100),
     "GroupMask" INTEGER, "NatAccount" VARCHAR(2), "Reversal" VARCHAR(1), "Notes" VARCHAR(254));
 CREATE TABLE "FRC1" ("TemplateId" INTEGER, "CatId" INTEGER, "AcctCode" VARCHAR(15));
 
--- Recebimentos: cabeçalho (ORCT), notas pagas (RCT2), cartões (RCT3, OCRC); retenções na fonte das notas (INV5, OWHT, OWTT)
+-- Recebimentos e pagamentos: cabeçalho (ORCT, OVPM), notas pagas (RCT2, VPM2), cartões (RCT3, OCRC); retenções na fonte das notas (INV5, OWHT, OWTT)
 CREATE TABLE "ORCT" ("DocEntry" INTEGER, "DocNum" INTEGER, "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "CardCode" VARCHAR(15),
-    "CardName" VARCHAR(100), "DocTotal" DECIMAL(19,6), "CashAcct" VARCHAR(15), "BPLId" INTEGER, "Canceled" VARCHAR(1));
+    "CardName" VARCHAR(100), "DocTotal" DECIMAL(19,6), "CashAcct" VARCHAR(15), "BPLId" INTEGER, "Canceled" VARCHAR(1), "Comments" VARCHAR(254));
 CREATE TABLE "RCT2" ("DocNum" INTEGER, "InvoiceId" INTEGER, "DocEntry" INTEGER, "InvType" VARCHAR(20), "InstId" INTEGER, "SumApplied" DECIMAL(19,6));
+CREATE TABLE "OVPM" (LIKE "ORCT");   CREATE TABLE "VPM2" (LIKE "RCT2");
 CREATE TABLE "RCT3" ("DocNum" INTEGER, "LineID" INTEGER, "CreditCard" INTEGER, "CrTypeCode" INTEGER, "CreditSum" DECIMAL(19,6), "CreditAcct" VARCHAR(15));
 CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
 CREATE TABLE "INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
