@@ -38,6 +38,15 @@ namespace Sap.Data.Hana
             (new Regex(@"\bCURRENT_UTCTIMESTAMP\b", Opcoes), "(now() AT TIME ZONE 'UTC')"),
         };
 
+        // O alias sem aspas de uma tabela ou subconsulta (depois do nome entre aspas ou do parêntese): o HANA o guarda em
+        // maiúsculas, e as consultas o citam assim entre aspas ("T0"."ID").
+        private static readonly Regex _consulta = new Regex(@"^\s*(?:SELECT|WITH|INSERT|UPDATE|DELETE)\b", Opcoes);
+        private static readonly Regex _alias = new Regex(@"(?:(?<=\))|^)(\s+)([A-Za-z_]\w*)\b(?!\s*[(.])", RegexOptions.CultureInvariant);
+        private static readonly Regex _aliasCitado = new Regex(@"(?<![\w.$""#:])([A-Za-z_]\w*)\.(\*)?", RegexOptions.CultureInvariant);
+        private static readonly HashSet<string> _palavras = new HashSet<string>(("ON WHERE INNER LEFT RIGHT FULL CROSS OUTER JOIN AS AND OR NOT IN IS " +
+            "BETWEEN LIKE ORDER GROUP BY HAVING UNION ALL EXCEPT INTERSECT MINUS SET VALUES LIMIT OFFSET FROM SELECT INTO THEN ELSE END WHEN CASE " +
+            "ASC DESC NULLS FIRST LAST USING WITH NULL ESCAPE COLLATE OVER FOR RETURNING").Split(' '), StringComparer.OrdinalIgnoreCase);
+
         private const string Nome = @"(?:""(?:[^""]|"""")+""|[A-Za-z_#][\w#$]*)";
         private static readonly Regex _sequencia = new Regex(@"(" + Nome + @"(?:\s*\.\s*" + Nome + @")?)\s*\.\s*(CURRVAL|NEXTVAL)\b", Opcoes);
         private static readonly Regex _setSchema = new Regex(@"^SET\s+SCHEMA\s+(" + Nome + ")$", Opcoes);
@@ -66,6 +75,7 @@ namespace Sap.Data.Hana
             sql = _sequencia.Replace(sql, m => $"{m.Groups[2].Value.ToLowerInvariant()}('{m.Groups[1].Value.Replace("'", "''")}')");
             var saida = new StringBuilder();
             var pedacos = Pedacos(sql).ToList();
+            var consulta = _consulta.IsMatch(sql);
             for (int i = 0; i < pedacos.Count; i++)
             {
                 var (tipo, texto) = pedacos[i];
@@ -78,6 +88,12 @@ namespace Sap.Data.Hana
                 }
                 foreach (var (regex, troca) in _trocas)
                     texto = regex.Replace(texto, troca);
+                if (consulta)
+                    texto = _alias.Replace(texto, m => (m.Index > 0 || (i > 0 && pedacos[i - 1].Item1 == 'q')) && !_palavras.Contains(m.Groups[2].Value)
+                        ? m.Groups[1].Value + "\"" + m.Groups[2].Value.ToUpperInvariant() + "\"" : m.Value);
+                if (consulta)
+                    texto = _aliasCitado.Replace(texto, m => m.Groups[2].Success || (m.Index + m.Length == texto.Length && i + 1 < pedacos.Count && pedacos[i + 1].Item1 == 'q')
+                        ? "\"" + m.Groups[1].Value.ToUpperInvariant() + "\"." + m.Groups[2].Value : m.Value);
                 texto = _variavel.Replace(texto, m => m.Value == "?" ? posicional() : variavel(m.Groups[1].Value));
                 if (nua != null)
                     texto = Regex.Replace(texto, @"(?<![\w.$""])[A-Za-z_][\w#$]*(?![\w(""])", m => nua(m.Value) ?? m.Value);
