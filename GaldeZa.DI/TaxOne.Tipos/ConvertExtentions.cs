@@ -17,6 +17,9 @@ namespace TaxOne.Tipos
         /// <summary>Se o valor é um dos dados.</summary>
         public static bool In<T>(this T valor, params T[] valores) => valores.Contains(valor);
 
+        /// <summary>O valor da propriedade pública com esse nome; nulo quando o objeto não a tem.</summary>
+        public static object GetProperty(this object objeto, string nome) => objeto?.GetType().GetProperty(nome)?.GetValue(objeto);
+
         public static T To<T>(this object value)
         {
             return (T)To(value, typeof(T));
