@@ -30,3 +30,10 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
+global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
+global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
+global using CFeECFInfCFeECFDetImpostoICMS00 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS00;
+global using CFeECFInfCFeECFDetImpostoICMS40 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS40;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN102 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN102;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN900;

@@ -6,6 +6,81 @@ using System.Xml.Serialization;
 
 namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007
 {
+    /// <summary>
+    /// Informações do CF-e SAT (infCFe do CFe) e do seu cancelamento (infCFe do CFeCanc, com a chave cancelada
+    /// em chCanc), com os grupos que a importação lê do documento inteiro.
+    /// </summary>
+    public class envCFeCFeInfCFe
+    {
+        public envCFeCFeInfCFeIde ide { get; set; }
+        public envCFeCFeInfCFeEmit emit { get; set; }
+        public envCFeCFeInfCFeDest dest { get; set; }
+        [XmlElement("det")]
+        public envCFeCFeInfCFeDet[] det { get; set; }
+        public envCFeCFeInfCFeTotal total { get; set; }
+        public envCFeCFeInfCFePgto pgto { get; set; }
+        public envCFeCFeInfCFeInfAdic infAdic { get; set; }
+        [XmlAttribute]
+        public string Id { get; set; }
+        [XmlAttribute]
+        public string versao { get; set; }
+        [XmlAttribute]
+        public string chCanc { get; set; }
+    }
+
+    public class envCFeCFeInfCFeIde
+    {
+        public string mod { get; set; }
+        public string nserieSAT { get; set; }
+        public string nCFe { get; set; }
+        public string dEmi { get; set; }
+        public string hEmi { get; set; }
+        public string tpAmb { get; set; }
+    }
+
+    public class envCFeCFeInfCFeEmit
+    {
+        public string CNPJ { get; set; }
+    }
+
+    public class envCFeCFeInfCFeDest
+    {
+        public string CNPJ { get; set; }
+        public string CPF { get; set; }
+        public string xNome { get; set; }
+    }
+
+    public class envCFeCFeInfCFeTotal
+    {
+        public string vCFe { get; set; }
+        public envCFeCFeInfCFeTotalDescAcrEntr DescAcrEntr { get; set; }
+    }
+
+    /// <summary>Desconto e acréscimo sobre o subtotal.</summary>
+    public class envCFeCFeInfCFeTotalDescAcrEntr
+    {
+        public string vDescSubtot { get; set; }
+        public string vAcresSubtot { get; set; }
+    }
+
+    public class envCFeCFeInfCFePgto
+    {
+        [XmlElement("MP")]
+        public envCFeCFeInfCFePgtoMP[] MP { get; set; }
+    }
+
+    /// <summary>Meio de pagamento (cMP: 01 dinheiro, 03 cartão de crédito...).</summary>
+    public class envCFeCFeInfCFePgtoMP
+    {
+        public string cMP { get; set; }
+        public string vMP { get; set; }
+    }
+
+    public class envCFeCFeInfCFeInfAdic
+    {
+        public string infCpl { get; set; }
+    }
+
     /// <summary>Item do CF-e SAT (det).</summary>
     public class envCFeCFeInfCFeDet
     {

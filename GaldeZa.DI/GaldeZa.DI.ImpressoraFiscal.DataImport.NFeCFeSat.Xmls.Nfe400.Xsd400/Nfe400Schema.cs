@@ -557,6 +557,78 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe400.Xsd400
         public string vTribRegCBS { get; set; }
     }
 
+    /// <summary>Informações da NF-e (infNFe), com os grupos que a importação lê do documento inteiro.</summary>
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFe
+    {
+        public TNFeInfNFeIde ide { get; set; }
+        public TNFeInfNFeEmit emit { get; set; }
+        public TNFeInfNFeDest dest { get; set; }
+        [XmlElement("det")]
+        public TNFeInfNFeDet[] det { get; set; }
+        public TNFeInfNFeTransp transp { get; set; }
+        public TNFeInfNFePag pag { get; set; }
+        public TNFeInfNFeInfAdic infAdic { get; set; }
+        [XmlAttribute]
+        public string versao { get; set; }
+        [XmlAttribute]
+        public string Id { get; set; }
+    }
+
+    /// <summary>Identificação da NF-e (também no leiaute 3.10).</summary>
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFeIde
+    {
+        public string mod { get; set; }
+        public string serie { get; set; }
+        public string nNF { get; set; }
+        public string dhEmi { get; set; }
+        public string tpAmb { get; set; }
+    }
+
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFeEmit
+    {
+        public string CNPJ { get; set; }
+        public string CPF { get; set; }
+    }
+
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFeDest
+    {
+        public string CNPJ { get; set; }
+        public string CPF { get; set; }
+        public string xNome { get; set; }
+    }
+
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFeTransp
+    {
+        public string modFrete { get; set; }
+    }
+
+    /// <summary>Pagamento (4.00: os meios em detPag).</summary>
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFePag
+    {
+        [XmlElement("detPag")]
+        public TNFeInfNFePagDetPag[] detPag { get; set; }
+    }
+
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TNFeInfNFeInfAdic
+    {
+        public string infCpl { get; set; }
+    }
+
+    /// <summary>Protocolo de autorização (protNFe/infProt).</summary>
+    [XmlType(Namespace = Xsd400.Namespace)]
+    public class TProtNFeInfProt
+    {
+        public string chNFe { get; set; }
+        public string cStat { get; set; }
+    }
+
     /// <summary>Duplicata da cobrança.</summary>
     [XmlType(Namespace = Xsd400.Namespace)]
     public class TNFeInfNFeCobrDup

@@ -174,4 +174,19 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls
         string vDup { get; }
         string vLiq { get; }
     }
+
+    /// <summary>Documento referenciado (o CF-e ECF não referencia nenhum).</summary>
+    public interface IXmlInfDoc
+    {
+    }
+
+    /// <summary>Valores da prestação de serviço (o CF-e ECF não os tem).</summary>
+    public interface IXmlVPrest
+    {
+    }
+}
+
+// As classes da impressora fiscal que o leitor de XML abre não têm membros que ele use.
+namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.FiscalPrinter
+{
 }

@@ -24,6 +24,9 @@ namespace TaxOne.Tipos
             return xml?.Name ?? valor.ToString();
         }
 
+        /// <summary>Um código que o leiaute escreve como texto (o CFOP da NF-e 3.10) já é o que o XML traz.</summary>
+        public static string ParseEnumToString(this string valor) => valor;
+
         /// <summary>
         /// O item do enum de um esquema XML cujo nome no XML (XmlEnum) ou no código é o valor dado; se não
         /// houver, o erro diz o valor, o elemento do XML e o campo da tabela de onde ele veio.

@@ -160,6 +160,10 @@ namespace TaxOne.Tipos
             }
         }
 
+        /// <summary>O XML sem as declarações de namespace (xmlns), para ler pelas classes do leiaute sem namespace.</summary>
+        public static string RemoverNameSpaces(this string xml) =>
+            System.Text.RegularExpressions.Regex.Replace(xml, @"\s+xmlns(:\w+)?\s*=\s*(""[^""]*""|'[^']*')", string.Empty);
+
         /// <summary>Valor decimal de um XML (NF-e, CF-e): ponto como separador decimal; vazio é zero.</summary>
         public static decimal ParseDecimalXml(this string valor) =>
             string.IsNullOrWhiteSpace(valor) ? 0M : decimal.Parse(valor.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture);

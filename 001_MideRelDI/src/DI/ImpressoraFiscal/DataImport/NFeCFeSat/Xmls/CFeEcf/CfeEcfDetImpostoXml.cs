@@ -1,6 +1,7 @@
 using System;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeEcf.Mapeamento;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeEcf.Xsd0001;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007;
 using GaldeZa.Tipos;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeEcf;
 using Obberel.DI.B1.Documents;
@@ -30,6 +31,13 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeEcf
         public DocumentTaxAmount TaxForCofins { get; private set; }
         public DocumentTaxAmount TaxForPis { get; private set; }
         public DocumentTaxAmount TaxForIcmsDeson { get; private set; }
+        public DocumentTaxAmount TaxForIbsUf { get; } = new DocumentTaxAmount();
+        public DocumentTaxAmount TaxForIbsMun { get; } = new DocumentTaxAmount();
+        public DocumentTaxAmount TaxForCbs { get; } = new DocumentTaxAmount();
+        public DocumentTaxAmount TaxForIs { get; } = new DocumentTaxAmount();
+        public ReformaTributariaDetImposto ImpostosDaReformaTributaria { get; } = new ReformaTributariaDetImposto();
+        public string CST => null;
+        public string Cclasstrib => null;
 
         public string CstForIcms { get; set; }
         public string CstForIpi { get; set; }
