@@ -37,3 +37,5 @@ global using CFeECFInfCFeECFDetImpostoICMS00 = GaldeZa.DI.ImpressoraFiscal.DataI
 global using CFeECFInfCFeECFDetImpostoICMS40 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS40;
 global using CFeECFInfCFeECFDetImpostoICMSICMSSN102 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN102;
 global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN900;
+// XmlImportService marca os itens do cupom com o tipo de objeto da nota fiscal de saída do SAP Business One.
+global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;

@@ -241,6 +241,58 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // Importação de XML (NF-e 4.00 e 3.10, NFC-e, CF-e SAT, CF-e ECF e os seus cancelamentos): a pasta nomeia o arquivo; o serviço o grava no movimento do
+            // equipamento da entidade do emitente, na empresa do SAP da entidade escolhida, e a janela mostra o cupom gravado com os seus itens.
+            new Tarefa("Importação de XML (NF-e, NFC-e, CF-e)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var xml = new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.XmlProcService().GetXml(System.IO.File.ReadAllText(execucao.Pasta))
+                    ?? throw new InvalidOperationException("O arquivo não é um XML de NF-e, NFC-e ou CF-e.");
+                new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.XmlImportService().ImportFromFile(execucao.Pasta, entidade.CompanyDb);
+                var chave = xml.ChCanc;
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ChaveAcesso, chave));
+                var itens = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfItem>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcfItem.FieldsName.ChaveAcesso, chave));
+                return $"Chave {chave}: {cupons.Count} cupom(ns) gravado(s) ({string.Join(", ", cupons.ConvertAll(c => $"nº {c.NumDoc}, cancelado: {c.CupomCancelado}"))}), {itens.Count} item(ns).";
+            }),
+            // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
+            // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002 e 0300 ela tem depois.
+            new Tarefa("DIMP: importação dos registros (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dimp = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DIMP.Infra.DIMPEscrituracaoServico>(execucao);
+                servico.ImportarRegistros0002Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0300Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0200_0201Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1200_1220Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1500Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1100_1110_1115_1120_Excel(execucao.Pasta, dimp);
+                var registro0002 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                var registro0300 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                return $"Escrituração da DIMP {dimp.Id}: {registro0002} registro(s) 0002 e {registro0300} registro(s) 0300.";
+            }),
+            // Códigos de serviço (planilha): a pasta nomeia a planilha; a primeira folha, com as colunas do cadastro, vira os códigos de serviço da entidade escolhida.
+            new Tarefa("Códigos de serviço (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var folha = new GaldeZa.DI.Excel.ImportadorDeExcel().LeituraDeArquivoExcel(execucao.Pasta).First();
+                foreach (var codigo in new GaldeZa.DI.Servicos.CodigoServico().CarregarArquivoExcel(folha))
+                {
+                    codigo.EntidadeId = entidade.ID;
+                    codigo.Add();
+                }
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoServico>(new KeyValuePair<string, object>(GaldeZa.DI.Servicos.CodigoServico.FieldsName.EntidadeId, entidade.ID));
+                return $"{gravados.Count} código(s) de serviço da entidade: {string.Join(", ", gravados.ConvertAll(c => $"{c.ItemCode} ({c.NumeroCodigoServico})"))}.";
+            }),
+            // Códigos da DMS de Goiânia: a pasta nomeia o arquivo delimitado (código, município, estado); os códigos lidos são gravados e a janela os conta.
+            new Tarefa("Códigos de municípios da DMS Goiânia (arquivo)", execucao =>
+            {
+                var codigos = new GaldeZa.DI.Servicos.CodigoDmsGoianiaService().ReadFromFile(execucao.Pasta);
+                GaldeZa.DI.DBTaxOne.SaveLines(codigos);
+                return $"{codigos.Count} código(s) lido(s); {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoMunicipioDmsGoiania>().Count} na tabela.";
+            }),
         };
     }
 }

@@ -22,7 +22,7 @@ namespace GaldeZa.Dominio.ECFs
     public interface IServicoDeEcf
     {
         /// <summary>Os equipamentos da entidade com o número de série e o modelo de um XML importado (nenhum se não está cadastrado).</summary>
-        List<Ecf> ObterPorXml(int entidadeId, string numeroDeSerie, string modelo);
+        List<Ecf> ObterPorXml(int entidadeId, string numeroDeSerie, int modelo);
     }
 
     public interface ITodasAsEcf

@@ -11,10 +11,10 @@ namespace GaldeZa.Infra.ECFs
     /// <summary>Os equipamentos emissores de cupom (tabela ECF) lidos e gravados como <see cref="Ecf"/>.</summary>
     public class TodasAsEcf : ITodasAsEcf, IServicoDeEcf
     {
-        public List<Ecf> ObterPorXml(int entidadeId, string numeroDeSerie, string modelo)
+        public List<Ecf> ObterPorXml(int entidadeId, string numeroDeSerie, int modelo)
         {
             return DBTaxOne.GetAll<ECF>(new KeyValuePair<string, object>(ECF.FieldsName.Entidade, entidadeId), new KeyValuePair<string, object>(ECF.FieldsName.NSerie, numeroDeSerie))
-                .Where(e => e.ModeloDocumentos == modelo)
+                .Where(e => e.ModeloDocumentos == modelo.ToString())
                 .Select(e => new Ecf
                 {
                     ID = e.ID, Entidade = e.Entidade, NSerie = e.NSerie, ModeloDocumentos = e.ModeloDocumentos, UF = e.UF, ContaContabil = e.ContaContabil,

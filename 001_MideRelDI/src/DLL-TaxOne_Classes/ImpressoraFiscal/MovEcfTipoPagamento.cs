@@ -3,7 +3,7 @@ namespace GaldeZa.DI.ImpressoraFiscal
     using System.Collections.Generic;
     using System.Data;
     using Obberel.DI;
-    using GaldeZa.DI.Sped.Consts;
+    using static GaldeZa.DI.Sped.Consts;
 
     public class MovEcfTipoPagamento : TableAdapterDomain<MovEcfTipoPagamentoEnum>
     {

@@ -102,7 +102,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
         {
             // Inicializa os dados com valores padrão.
 
-            if (GaldeZa.DI.ImpressoraFiscal.DataImport.DBGaldeZa.GetAll<Cat52Setting>().Count == 0)
+            if (DBGaldeZa.GetAll<Cat52Setting>().Count == 0)
             {
                 InicialValues = new List<TableAdapter>()
                 {

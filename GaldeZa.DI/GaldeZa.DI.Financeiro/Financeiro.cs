@@ -1,0 +1,4 @@
+// Cat52ImportService abre GaldeZa.DI.Financeiro, de que não usa nenhuma classe.
+namespace GaldeZa.DI.Financeiro
+{
+}

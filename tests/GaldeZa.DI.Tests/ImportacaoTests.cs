@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Excel;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
+using GaldeZa.DI.Servicos;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    public class ImportacaoTests
+    {
+        private const string Chave = "35260112345678000195650010000004561000004567";
+
+        private static IXml Ler(string xml) => new XmlProcService().GetXml(xml);
+
+        private static string Arquivo(string extensao) => Path.Combine(Path.GetTempPath(), "GaldeZa_" + Guid.NewGuid().ToString("N") + extensao);
+
+        /// <summary>
+        /// A importação de XML pelo leitor que XmlImportService.ImportFromFile usa: a NFC-e autorizada (nfeProc 4.00) dá o
+        /// documento com chave, número, série, modelo, emitente, itens e pagamentos, e a situação do protocolo.
+        /// </summary>
+        [Fact]
+        public void XmlDaNfce400AutorizadaViraDocumentoComItensEPagamentos()
+        {
+            var xml = Ler($@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<nfeProc versao=""4.00"" xmlns=""http://www.portalfiscal.inf.br/nfe""><NFe><infNFe versao=""4.00"" Id=""NFe{Chave}"">
+ <ide><cUF>35</cUF><mod>65</mod><serie>1</serie><nNF>456</nNF><dhEmi>2026-01-10T14:30:00-03:00</dhEmi><tpAmb>1</tpAmb></ide>
+ <emit><CNPJ>12345678000195</CNPJ></emit><dest><CPF>12345678909</CPF><xNome>Maria</xNome></dest>
+ <det nItem=""1""><prod><cProd>A1</cProd><xProd>Café</xProd><CFOP>5102</CFOP><uCom>UN</uCom><qCom>2</qCom><vProd>20.00</vProd></prod>
+  <imposto><ICMS><ICMS00><orig>0</orig><CST>00</CST><vBC>20.00</vBC><pICMS>18.00</pICMS><vICMS>3.60</vICMS></ICMS00></ICMS></imposto></det>
+ <transp><modFrete>9</modFrete></transp><pag><detPag><tPag>03</tPag><vPag>20.00</vPag><card><tBand>02</tBand></card></detPag></pag>
+ <infAdic><infCpl>Volte sempre</infCpl></infAdic></infNFe></NFe>
+ <protNFe versao=""4.00""><infProt><chNFe>{Chave}</chNFe><cStat>100</cStat></infProt></protNFe></nfeProc>");
+
+            Assert.Equal(XmlTypeEnum.Nfe400, xml.XmlType);
+            Assert.Equal(Chave, xml.ChNFe);
+            Assert.Equal("456", xml.Nf);
+            Assert.Equal(65, xml.Model);
+            Assert.Equal("1", xml.SeriesStr);
+            Assert.Equal(9, xml.ModFrete);
+            Assert.Equal("100", xml.Stat);
+            Assert.Equal(new DateTime(2026, 1, 10, 14, 30, 0), xml.DhEmi);
+            Assert.Equal("12345678000195", xml.EmitterCnpj);
+            Assert.Equal("12345678909", xml.DestCpf);
+            Assert.Equal("Volte sempre", xml.InfCpl);
+            Assert.Equal(3.60m, xml.Det.Single().Imposto.TaxForIcms.TaxSum);
+            Assert.Equal(new[] { 3, 20, 2 }, new[] { xml.Pag.Single().TipoPag, (int)xml.Pag.Single().ValorPag, xml.Pag.Single().BandCartao });
+        }
+
+        /// <summary>
+        /// Cada leiaute vai para a sua classe: a NF-e 3.10 com os pagamentos do 3.10; o CF-e SAT com data e hora, desconto no
+        /// subtotal e o número de série do SAT como equipamento; o cancelamento do SAT com a chave cancelada e a situação
+        /// homologada (101); o evento de cancelamento da NF-e com número, série e modelo da chave e o cStat do retorno.
+        /// </summary>
+        [Fact]
+        public void CadaLeiauteViraOSeuDocumento()
+        {
+            var nfe310 = Ler($@"<NFe xmlns=""http://www.portalfiscal.inf.br/nfe""><infNFe versao=""3.10"" Id=""NFe{Chave}""><ide><mod>55</mod><serie>2</serie><nNF>7</nNF></ide>
+ <emit><CNPJ>12345678000195</CNPJ></emit><det nItem=""1""><prod><cProd>B</cProd><CFOP>5405</CFOP><vProd>5.00</vProd></prod><imposto/></det>
+ <pag><tPag>01</tPag><vPag>5.00</vPag></pag></infNFe></NFe>");
+            Assert.Equal(XmlTypeEnum.Nfe310, nfe310.XmlType);
+            Assert.Equal("5405", nfe310.Det.Single().CFOP);
+            Assert.Equal(1, nfe310.Pag.Single().TipoPag);
+            Assert.Equal(string.Empty, nfe310.Stat);
+
+            var sat = Ler(@"<CFe><infCFe versao=""0.07"" Id=""CFe35260112345678000195590001234560000011234567""><ide><mod>59</mod><nserieSAT>000123456</nserieSAT><nCFe>000001</nCFe>
+ <dEmi>20260110</dEmi><hEmi>093015</hEmi></ide><emit><CNPJ>12345678000195</CNPJ></emit>
+ <det nItem=""1""><prod><cProd>C</cProd><CFOP>5102</CFOP><vProd>10.00</vProd></prod></det>
+ <total><vCFe>9.00</vCFe><DescAcrEntr><vDescSubtot>1.00</vDescSubtot></DescAcrEntr></total><pgto><MP><cMP>01</cMP><vMP>9.00</vMP></MP></pgto></infCFe></CFe>");
+            Assert.Equal(XmlTypeEnum.CFeSat, sat.XmlType);
+            Assert.Equal(new DateTime(2026, 1, 10, 9, 30, 15), sat.DhEmi);
+            Assert.Equal(1m, sat.vDescSubtot);
+            Assert.Equal("000123456", sat.NSerieEquipamento);
+            Assert.Equal(59, sat.Model);
+            Assert.Single(sat.Det);
+
+            var cancelamentoSat = Ler(@"<CFeCanc><infCFe Id=""CFe35260112345678000195590001234560000021234561"" chCanc=""CFe35260112345678000195590001234560000011234567"">
+ <ide><mod>59</mod><nserieSAT>000123456</nserieSAT><nCFe>000002</nCFe><dEmi>20260110</dEmi><hEmi>100000</hEmi></ide><emit><CNPJ>12345678000195</CNPJ></emit></infCFe></CFeCanc>");
+            Assert.Equal(XmlTypeEnum.CFeSatCancel, cancelamentoSat.XmlType);
+            Assert.Equal("35260112345678000195590001234560000011234567", cancelamentoSat.ChCanc);
+            Assert.Equal("101", cancelamentoSat.Stat);
+            Assert.Empty(cancelamentoSat.Det);
+
+            var evento = Ler($@"<procEventoNFe versao=""1.00"" xmlns=""http://www.portalfiscal.inf.br/nfe"">
+ <evento versao=""1.00""><infEvento Id=""ID110111{Chave}01""><tpAmb>1</tpAmb><CNPJ>12345678000195</CNPJ><chNFe>{Chave}</chNFe><dhEvento>2026-01-11T08:00:00-03:00</dhEvento><tpEvento>110111</tpEvento></infEvento></evento>
+ <retEvento versao=""1.00""><infEvento><tpAmb>1</tpAmb><cStat>135</cStat><chNFe>{Chave}</chNFe><tpEvento>110111</tpEvento></infEvento></retEvento></procEventoNFe>");
+            Assert.Equal(XmlTypeEnum.EventCancel, evento.XmlType);
+            Assert.Equal(new object[] { Chave, "456", "1", 65, "135" }, new object[] { evento.ChCanc, evento.Nf, evento.SeriesStr, evento.Model, evento.Stat });
+
+            Assert.Null(Ler("não é XML"));
+            Assert.Null(Ler(@"<NFe xmlns=""http://www.portalfiscal.inf.br/nfe""><infNFe versao=""2.00""/></NFe>"));
+        }
+
+        /// <summary>
+        /// Códigos de serviço: a planilha escrita com os títulos do cadastro (pelo ExportadorParaExcel, sobre o SLDocument) é lida
+        /// pelo ImportadorDeExcel, uma tabela por folha, e vira os códigos de serviço, com os números e as marcas convertidos.
+        /// </summary>
+        [Fact]
+        public void PlanilhaDeCodigosDeServicoViraOsCodigos()
+        {
+            var caminho = Arquivo(string.Empty);
+            var d = typeof(CodigoServico.FieldsDescription);
+            string Titulo(string campo) => (string)d.GetField(campo).GetValue(null);
+            var colunas = new[] { "ItemCode", "ItemName", "State", "CountyId", "CountyName", "NumeroCodigoServico", "NumeroCodigoAtividade", "CodigoCTISS", "CodigoCnae",
+                    "DescricaoCnae", "DescricaoServico", "CodigoNBS", "DescricaoNBS", "PercentualIBPT", "DescricaoTributacaoMunicipio", "DiaVencimentoIss",
+                    "NaoEnviarDiaVencimentoIss", "DescCodigoServico", "ConsiderarBeneficioFiscal", "NumeroDoBeneficioMunicipal", "IndicadorDaOperacao" }
+                .ToDictionary(c => c, Titulo);
+            var exportador = new ExportadorParaExcel();
+            exportador.Adicionar(new List<object>
+            {
+                new { ItemCode = "SERV01", State = "SP", CountyId = "3550308", NumeroCodigoServico = "1.05", PercentualIBPT = "13.45", DiaVencimentoIss = "10", NaoEnviarDiaVencimentoIss = "True" },
+                new { ItemCode = "SERV02", State = "RJ", CountyId = "3304557", NumeroCodigoServico = "7.02", PercentualIBPT = "", DiaVencimentoIss = "", NaoEnviarDiaVencimentoIss = "False" }
+            }, colunas, "Codigos");
+            exportador.Exportar(caminho);
+            try
+            {
+                var folhas = new ImportadorDeExcel().LeituraDeArquivoExcel(caminho + ".xlsx");
+                Assert.Equal("Codigos", folhas.Single().TableName);
+
+                var codigos = new CodigoServico().CarregarArquivoExcel(folhas.Single());
+
+                Assert.Equal(new[] { "SERV01", "SERV02" }, codigos.Select(c => c.ItemCode));
+                Assert.Equal(3550308, codigos[0].CountyId);
+                Assert.Equal("1.05", codigos[0].NumeroCodigoServico);
+                Assert.Equal((short)10, codigos[0].DiaVencimentoIss);
+                Assert.True(codigos[0].NaoEnviarDiaVencimentoIss);
+                Assert.Equal(0m, codigos[1].PercentualIBPT);
+                Assert.False(codigos[1].NaoEnviarDiaVencimentoIss);
+            }
+            finally
+            {
+                File.Delete(caminho + ".xlsx");
+            }
+        }
+
+        /// <summary>Os códigos da DMS de Goiânia vêm do arquivo delimitado por ponto e vírgula, com município e estado sem espaços.</summary>
+        [Fact]
+        public void ArquivoDaDmsGoianiaViraOsCodigosDosMunicipios()
+        {
+            var caminho = Arquivo(".txt");
+            File.WriteAllText(caminho, "25300;Goiânia ;GO\n3550308; São Paulo;SP\n");
+            try
+            {
+                var codigos = new CodigoDmsGoianiaService().ReadFromFile(caminho);
+
+                Assert.Equal(new[] { "25300 Goiânia GO", "3550308 São Paulo SP" }, codigos.Select(c => $"{c.Codigo} {c.Municipio} {c.Estado}"));
+                Assert.Throws<Exception>(() => new CodigoDmsGoianiaService().ReadFromFile(caminho + ".faltando"));
+            }
+            finally
+            {
+                File.Delete(caminho);
+            }
+        }
+    }
+}
