@@ -293,6 +293,53 @@ namespace GaldeZa.UI
                 GaldeZa.DI.DBTaxOne.SaveLines(codigos);
                 return $"{codigos.Count} código(s) lido(s); {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoMunicipioDmsGoiania>().Count} na tabela.";
             }),
+            // Download do movimento do PDV (WelmeLor): a integração com o PDV cadastrada por último para a entidade dá a conta e a empresa; o serviço pede ao portal as
+            // NFC-e do mês da data inicial, baixa o arquivo, extrai os XML na pasta e a janela mostra o histórico gravado do download.
+            new Tarefa("Download do movimento do PDV (WelmeLor)", execucao =>
+            {
+                var entidade = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.ServicoIntegracaoWelmeLor();
+                var cadastro = servico.ObterMovimento(entidade, GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvStatusEnum.Nenhum, null, null).OrderByDescending(i => i.Id).FirstOrDefault()
+                    ?? throw new InvalidOperationException("Não há integração com o PDV cadastrada para a entidade.");
+                var integracao = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdv>();
+                integracao.EntidadeId = entidade;
+                integracao.CdEmpresa = cadastro.CdEmpresa;
+                integracao.Usuario = cadastro.Usuario;
+                integracao.Senha = cadastro.Senha;
+                integracao.Situacao = cadastro.Situacao;
+                integracao.FiltrarDocMvPorDataDeSaida = cadastro.FiltrarDocMvPorDataDeSaida;
+                integracao.PeriodoEnum = GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvPeriodoEnum.Mes;
+                integracao.DataConsulta = execucao.Inicio;
+                integracao.DataFormatada = execucao.Inicio.ToString("yyyy-MM");
+                integracao.Caminho = execucao.Pasta;
+                integracao = servico.ObterUrlDeDownloadEcf(servico.AdcionarInfDownload(integracao));
+                if (integracao.StatusEnum == GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvStatusEnum.ConsultaUrl)
+                {
+                    var arquivo = servico.RealizarDownloadDoEcf(integracao);
+                    servico.ExtrairArquivos(integracao, arquivo);
+                    servico.MoverArquivos(integracao, arquivo);
+                }
+                return string.Join(Environment.NewLine, servico.ObterMovimentoHist(integracao.Id).ConvertAll(h => $"{h.Hist} ({h.Quantidade} arquivo(s))"));
+            }),
+            // Sistemas externos (Skill, CashOne, AGL/Tax4All, MasterMaq): cada importação do sistema (IData.All) traz, para a entidade escolhida, o que o banco de
+            // integração dele tem, e a janela mostra quantos registros cada uma deixou.
+            new Tarefa("Sistemas externos: Skill", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.SkillData(), execucao)),
+            new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
+            new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
+            new Tarefa("Sistemas externos: MasterMaq", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.MasterMaqData(), execucao)),
         };
+
+        private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var importados = new List<string>();
+            foreach (var importacao in sistema.All)
+            {
+                importacao.Excute(entidade);
+                var quantidade = importacao.Count(entidade);
+                importados.Add($"{importacao.Name}: {(quantidade < 0 ? "executada" : quantidade + " registro(s)")}");
+            }
+            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
+        }
     }
 }

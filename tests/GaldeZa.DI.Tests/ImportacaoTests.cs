@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using GaldeZa.DI.Excel;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
+using GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor;
 using GaldeZa.DI.Servicos;
+using WelmeLor;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
@@ -151,6 +153,62 @@ namespace GaldeZa.DI.Tests
             finally
             {
                 File.Delete(caminho);
+            }
+        }
+        private static IntegracaoPdv Integracao(string pasta, string senha, string mes) => new IntegracaoPdv
+        {
+            CdEmpresa = "77", Usuario = "loja", Senha = senha, Situacao = 0, Periodo = (int)IntegracaoPdvPeriodoEnum.Mes,
+            DataFormatada = mes, DataConsulta = DateTime.ParseExact(mes, "yyyy-MM", null), Caminho = pasta
+        };
+
+        private static ServidorWelmeLor Portal()
+        {
+            var portal = new ServidorWelmeLor("segredo");
+            ServicoWelmeLorApi.EnderecoDaApi = ServicoWelmeLorApi.EnderecoDosArquivos = ServicoWelmeLorApi.EnderecoDaAutenticacao = portal.Endereco;
+            portal.AdicionarNota("77", new DateTime(2026, 1, 10), "nfce1.xml", "<NFe/>");
+            portal.AdicionarNota("77", new DateTime(2026, 1, 20), "nfce2.xml", "<NFe/>", cancelada: true);
+            portal.AdicionarNota("77", new DateTime(2026, 2, 1), "nfce3.xml", "<NFe/>");
+            portal.AdicionarNota("88", new DateTime(2026, 1, 10), "outra.xml", "<NFe/>");
+            return portal;
+        }
+
+        /// <summary>
+        /// Download do movimento do PDV pelo serviço da integração: a API autentica a conta e acha o arquivo do mês, o serviço o baixa,
+        /// extrai as pastas aa/mm e move os XML da empresa naquele mês para a pasta da integração, sem deixar o arquivo compactado.
+        /// </summary>
+        [Fact]
+        public void DownloadDoMovimentoDoPdvTrazOsXmlDoMesParaAPasta()
+        {
+            var pasta = Directory.CreateDirectory(Arquivo(string.Empty)).FullName;
+            using (Portal())
+            {
+                var integracao = Integracao(pasta, "segredo", "2026-01");
+                var url = new ServicoWelmeLorApi(integracao).ObterUrlDeDownload();
+                Assert.True(url.TemMovimento);
+                integracao.Hash = url.Codigohash;
+
+                var servico = new ServicoIntegracaoWelmeLor();
+                var arquivo = servico.RealizarDownloadDoEcf(integracao);
+                servico.ExtrairArquivos(arquivo);
+                servico.MoverArquivos(integracao, arquivo);
+
+                Assert.Equal(new[] { "nfce1.xml", "nfce2.xml" }, Directory.GetFileSystemEntries(pasta).Select(Path.GetFileName).OrderBy(n => n));
+            }
+            Directory.Delete(pasta, true);
+        }
+
+        /// <summary>O mês sem notas volta sem movimento e com a mensagem do portal; a conta com a senha errada não passa da autenticação.</summary>
+        [Fact]
+        public void PortalSemMovimentoOuComSenhaErrada()
+        {
+            using (Portal())
+            {
+                var semNotas = new ServicoWelmeLorApi(Integracao(Path.GetTempPath(), "segredo", "2026-03")).ObterUrlDeDownload();
+                Assert.False(semNotas.TemMovimento);
+                Assert.Contains("foram encontradas notas", semNotas.Menssagem);
+
+                var erro = Assert.ThrowsAny<Exception>(() => new ServicoWelmeLorApi(Integracao(Path.GetTempPath(), "errado", "2026-01")).ObterUrlDeDownload());
+                Assert.Contains("Cliente não autorizado", erro.Message);
             }
         }
     }

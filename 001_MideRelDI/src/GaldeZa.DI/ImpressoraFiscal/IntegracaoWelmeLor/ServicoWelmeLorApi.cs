@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using RestSharp;
 using RestSharp.Serializers;
+using JsonSerializer = RestSharp.Serialization.Json.JsonSerializer;
 using GaldeZa.Tipos;
 using GaldeZa.Tipos.Log;
 
@@ -12,6 +13,11 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
     public class ServicoWelmeLorApi
     {
         private readonly ILog _log = LogFactory.GetLog<ServicoWelmeLorApi>();
+
+        /// <summary>Endereços do portal (chaves WelmeLorApi, WelmeLorArquivos e WelmeLorAutenticacao do App.config; sem elas, os do portal).</summary>
+        public static string EnderecoDaApi = System.Configuration.ConfigurationManager.AppSettings["WelmeLorApi"] ?? "https://www.portalmenew.com.br";
+        public static string EnderecoDosArquivos = System.Configuration.ConfigurationManager.AppSettings["WelmeLorArquivos"] ?? "https://d1n1cptjrkb33y.cloudfront.net";
+        public static string EnderecoDaAutenticacao = System.Configuration.ConfigurationManager.AppSettings["WelmeLorAutenticacao"] ?? "https://{0}.portalmenew.com.br";
 
         private readonly string _baseUrl;
         private readonly string _baseUrlDownload;
@@ -34,8 +40,8 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
 
         public ServicoWelmeLorApi(IntegracaoPdv integracaoPdv)
         {
-            _baseUrl = "https://www.portalmenew.com.br";
-            _baseUrlDownload = "https://d1n1cptjrkb33y.cloudfront.net";
+            _baseUrl = EnderecoDaApi;
+            _baseUrlDownload = EnderecoDosArquivos;
             _empresa = integracaoPdv.CdEmpresa;
             _usuario = integracaoPdv.Usuario;
             _senha = integracaoPdv.Senha;
@@ -140,14 +146,14 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
                 mes = "0" + mes;
             }
 
-            return _caminho + "\\" + ano + "\\" + mes;
+            return Path.Combine(_caminho, ano, mes);
         }
 
         public string ObterDiretorioAno()
         {
             var ano = _data.Year.To<string>().Substring(2);
 
-            return _caminho + "\\" + ano;
+            return Path.Combine(_caminho, ano);
         }
 
         public string DownLoadDoMovimento(string codigohash)
@@ -234,7 +240,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
 
         private void Autenticar()
         {
-            var client = new RestClient($"https://{_usuario}.portalmenew.com.br");
+            var client = new RestClient(string.Format(EnderecoDaAutenticacao, _usuario));
 
             var request = new RestRequest("/oauth/authenticate", Method.GET)
             {

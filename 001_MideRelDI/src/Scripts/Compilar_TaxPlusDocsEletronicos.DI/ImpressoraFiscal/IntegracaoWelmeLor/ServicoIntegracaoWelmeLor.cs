@@ -224,9 +224,10 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
                         string pastaYYYYMM = Path.GetDirectoryName(arq.FileName);
                         var caminhoDeletar = Path.Combine(dirName, pastaYYYYMM.Substring(0, 2));
 
-                        if (Directory.Exists(caminhoDeletar) && !pastasApagadas.Contains(caminhoDeletar))
+                        if (!pastasApagadas.Contains(caminhoDeletar))
                         {
-                            DeletarDiretorio(caminhoDeletar);
+                            if (Directory.Exists(caminhoDeletar))
+                                DeletarDiretorio(caminhoDeletar);
                             pastasApagadas.Add(caminhoDeletar);
                         }
 
@@ -268,9 +269,10 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
                             pastaYYYYMM = Path.GetDirectoryName(arq.FileName);
                             var caminhoDeletar = Path.Combine(dirName, pastaYYYYMM.Substring(0, 2));
 
-                            if (Directory.Exists(caminhoDeletar) && !pastasApagadas.Contains(caminhoDeletar))
+                            if (!pastasApagadas.Contains(caminhoDeletar))
                             {
-                                DeletarDiretorio(caminhoDeletar);
+                                if (Directory.Exists(caminhoDeletar))
+                                    DeletarDiretorio(caminhoDeletar);
                                 pastasApagadas.Add(caminhoDeletar);
                             }
 
