@@ -241,6 +241,137 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
+            new Tarefa("Apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                foreach (var baseApuracao in servico.ObterApuracaoPisCofinsContrib(escrituracao))
+                    (baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Pis ? store.BaseApuracaoPIS
+                        : baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Cofins ? store.BaseApuracaoCOFINS : store.BaseApuracaoEntradas)
+                        .TryAdd(baseApuracao.ID.ToString(), baseApuracao);
+                store.ApurarImposto();
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Recálculo da apuração PIS/COFINS: o M200 e o M600 gravados da escrituração do período, recalculados com os seus ajustes (M215, M220, M230...), créditos e retenções, e gravados.
+            new Tarefa("Recálculo da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var m200 = servico.ObterRegistrosM200(escrituracao);
+                var m600 = servico.ObterRegistrosM600(escrituracao);
+                new GaldeZa.DI.EFDContribuicoes.ApuracaoImpostoPisCofins(store).RecalcularApuracaoPisCofins(escrituracao, m200, m600,
+                    servico.ObterRegistrosM100(escrituracao), servico.ObterRegistrosM500(escrituracao), servico.ObterRegistros1100(escrituracao), servico.ObterRegistros1500(escrituracao));
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                m200.ForEach(ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo);
+                m600.ForEach(ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo);
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Ajustes das contribuições PIS/COFINS (M220/M620): os ajustes do movimento e os manuais sobre o M210 e o M610 gravados da escrituração do período, que são totalizados e gravados.
+            new Tarefa("Ajustes das contribuições PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
+                    ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
+                }
+                foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
+                    ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
+                }
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Créditos PIS/COFINS por entidade: os créditos (M100/M500) apurados sobre a base de entradas que os registros do arquivo gravaram para a escrituração do período.
+            new Tarefa("Créditos PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var entradas = new System.Collections.Concurrent.ConcurrentDictionary<string, GaldeZa.DI.EFDContribuicoes.ApuracaoPisCofinsContrib>(servico.ObterApuracaoPisCofinsContrib(escrituracao)
+                    .Where(b => b.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Entrada).ToDictionary(b => b.ID.ToString()));
+                var creditos = new GaldeZa.DI.EFDContribuicoes.Detalhamento.ApuracaoDeCreditosPisCofinsPorEntidade(store);
+                creditos.ApurarImposto(entradas);
+                return $"Créditos apurados: PIS {creditos.ObterCreditosApuradosPis():N2}, COFINS {creditos.ObterCreditosApuradosCofins():N2}";
+            }),
+            // Controle de créditos PIS/COFINS (1100/1500): os saldos de crédito da escrituração anterior (a de crédito da configuração) trazidos para a do período, lidos de volta.
+            new Tarefa("Controle de créditos PIS/COFINS (1100/1500)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosPisServico().CarregarCreditoPis(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosCofinsServico().CarregarCreditoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1500>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1500.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"1100: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoCreditoFim):N2}; 1500: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoCreditoFim):N2}";
+            }),
+            // Controle de retenções PIS/COFINS (1300/1700): as retenções com saldo da escrituração anterior trazidas para a do período, lidas de volta.
+            new Tarefa("Controle de retenções PIS/COFINS (1300/1700)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoPISServico().CarregarRetencaoPIS(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoCOFINSServico().CarregarRetencaoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1300>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1300.Name.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1700>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1700.Name.PisCofinsSettingId, escrituracao.Id));
+                return $"1300: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoRetencao):N2}; 1700: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoRetencao):N2}";
+            }),
+            // Regime de caixa PIS/COFINS: a consolidação contábil dos lançamentos das contas configuradas para o registro 1900 da entidade no período.
+            new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
+            {
+                var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
+                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
+            }),
+            // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
+            new Tarefa("Importação do F100 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var f100 = new GaldeZa.DI.PisCofins.Settings.PisCofinsF100Service();
+                f100.preecherRegistroF100DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F100 da escrituração: {gravados.Count}, valor {gravados.Sum(c => c.ValorItem):N2}";
+            }),
+            // Importação do F120 (planilha): a planilha da pasta, com as linhas da entidade, para a escrituração da EFD Contribuições do período; mostra os F120 gravados.
+            new Tarefa("Importação do F120 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF120Service().LerESalvarRegistrosF120DoArquivoExcel(execucao.Pasta, escrituracao.Id, GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(escrituracao.EntidadeId, "Entidade"));
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF120>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF120.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F120 da escrituração: {gravados.Count}";
+            }),
+            // Importação do F600 (planilha): a planilha da pasta para a escrituração da EFD Contribuições do período; mostra os F600 gravados.
+            new Tarefa("Importação do F600 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF600Service().importarRegistroF600DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao.Id);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF600>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF600.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F600 da escrituração: {gravados.Count}";
+            }),
+            // Relação CST × natureza da receita (planilha): as linhas da planilha da pasta que ainda não estão cadastradas, gravadas.
+            new Tarefa("Relação CST × natureza da receita (planilha)", execucao =>
+            {
+                var linhas = new GaldeZa.DI.SpedPisCofins.NaturezaDaReceita.RelacaoCstCodigoNaturezaImport().CarregarLinhasPlanilha(execucao.Pasta);
+                linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
+                return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
+            }),
         };
+
+        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
+        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
+            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
+        }
+
+        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
+        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
+            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
+            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
     }
 }

@@ -35,7 +35,7 @@ namespace GaldeZa.DI.Tests
     public class EfdContribuicoesTests
     {
         /// <summary>O store da EFD Contribuições com os dados em memória, como o ContribStore os deixa depois de LoadMoviment.</summary>
-        private sealed class StoreEmMemoria : IContribStore
+        internal sealed class StoreEmMemoria : IContribStore
         {
             public int EntidadeId { get; set; }
             public DateTime DataInicio { get; set; }
@@ -166,7 +166,7 @@ namespace GaldeZa.DI.Tests
             public List<DefinicoesNcmRegistroC600> DefinicoesNcmRegistroC600List { get; set; } = new List<DefinicoesNcmRegistroC600>();
         }
 
-        private static StoreEmMemoria Store(DateTime inicio, bool consolidada = false) => new StoreEmMemoria
+        internal static StoreEmMemoria Store(DateTime inicio, bool consolidada = false) => new StoreEmMemoria
         {
             EntidadeId = 1,
             DataInicio = inicio,
