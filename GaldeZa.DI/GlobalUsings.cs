@@ -30,3 +30,6 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
+global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+global using IndicadorOperacaoSped = GaldeZa.DI.Sped.IndicadorOperacaoEnum;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
-using GaldeZa.DI.Sped.Consts;
+using static GaldeZa.DI.Sped.Consts;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.Tipos;
 

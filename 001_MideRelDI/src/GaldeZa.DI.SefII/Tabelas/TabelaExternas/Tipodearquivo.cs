@@ -15,6 +15,9 @@ namespace GaldeZa.DI.SefII.TabelaExternas
         ExtratoDocumentosFiscais,
 
         /// <summary>ControlesFiscais</summary> 
-        ControlesFiscais
+        ControlesFiscais,
+
+        /// <summary>LA-ICMS: o mesmo conteúdo dos lançamentos de operações e resultados fiscais</summary>
+        ClassificacaoSefii = LancamentosOperacoesResultadosFiscais
     }
 }

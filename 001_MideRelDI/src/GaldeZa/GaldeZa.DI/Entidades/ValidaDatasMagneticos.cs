@@ -4,7 +4,7 @@ namespace GaldeZa.DI.Entidades
 {
     public static class ValidaDatasMagneticos
     {
-        public static void ValidaDatas(int pEntidadeId, DateTime pDataInicio, DateTime pDataFim, bool permitirFlexibilidadeDataInicialDataFinal = false)
+        public static void ValidaDatas(this int pEntidadeId, DateTime pDataInicio, DateTime pDataFim, bool permitirFlexibilidadeDataInicialDataFinal = false)
         {
             if (pDataInicio == DateTime.MinValue)
             {

@@ -11,7 +11,7 @@ namespace GaldeZa.DI.GIA.Campos
     {
         private readonly ILog log = LogFactory.GetLog<NumericoCodigoIdentificacaoGiaSp>();
 
-        public NumericoCodigoIdentificacaoGiaSp(string mame,  short lentgh, bool isMandatory = true)
+        public NumericoCodigoIdentificacaoGiaSp(string mame,  short lentgh = 5, bool isMandatory = true)
         {
             Name = mame;
             IsMandatory = isMandatory;
