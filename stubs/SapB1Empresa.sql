@@ -1,0 +1,118 @@
+-- Substituto do banco da empresa do SAP Business One: cria, vazias, no schema corrente (o da empresa, o CompanyDb do
+-- App.config), as tabelas do SAP que as procedures do produto, o B1Helper e os stores leem, só com as colunas que eles leem.
+-- Não é o SAP Business One: os documentos, parceiros, itens e lançamentos entram com INSERT (psql), como o README mostra.
+-- Ex.: psql -c 'CREATE SCHEMA "SBODEMOBR"' e PGOPTIONS='-c search_path="SBODEMOBR"' psql -f stubs/SapB1Empresa.sql
+
+-- Empresa, usuários, filiais
+CREATE TABLE "CINF" ("CompnyName" VARCHAR(100), "TaxIdNum" VARCHAR(32), "State" VARCHAR(3), "Country" VARCHAR(3));
+CREATE TABLE "OADM" ("Code" INTEGER, "CompnyName" VARCHAR(100), "MltpBrnchs" VARCHAR(1));
+-- OUSR: os usuários, que cada procedure lê ao nascer (B1Helper.GetUser).
+CREATE TABLE "OUSR" ("USERID" INTEGER, "USER_CODE" VARCHAR(25) PRIMARY KEY, "U_NAME" VARCHAR(155), "SUPERUSER" CHAR(1), "INTERNAL_K" INTEGER);
+CREATE TABLE "OBPL" ("BPLId" INTEGER, "BPLName" VARCHAR(100), "TaxIdNum" VARCHAR(32));
+
+-- Municípios e países
+CREATE TABLE "OCNT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Name" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3), "IbgeCode" VARCHAR(20));
+CREATE TABLE "OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR(10));
+
+-- Parceiros de negócio
+CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
+    "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
+    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
+    "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
+    "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
+CREATE TABLE "CRD7" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AddrType" VARCHAR(1), "TaxId0" VARCHAR(32),
+    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32));
+CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR(50), "E_MailL" VARCHAR(100), "Active" VARCHAR(1));
+
+-- Itens
+CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
+    "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
+CREATE TABLE "ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
+CREATE TABLE "OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));
+CREATE TABLE "OUSG" ("ID" INTEGER, "Usage" VARCHAR(100));
+CREATE TABLE "OITT" ("Code" VARCHAR(50), "TreeType" VARCHAR(1), "Qauntity" DECIMAL(19,6));
+CREATE TABLE "ITT1" ("Father" VARCHAR(50), "ChildNum" INTEGER, "Code" VARCHAR(50), "Quantity" DECIMAL(19,6), "Warehouse" VARCHAR(8));
+CREATE TABLE "OWHS" ("WhsCode" VARCHAR(8), "WhsName" VARCHAR(100), "BPLid" INTEGER);
+CREATE TABLE "OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGER, "BASE_REF" VARCHAR(11), "DocLineNum" INTEGER,
+    "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
+CREATE TABLE "OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
+    "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8));
+CREATE TABLE "OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP);
+CREATE TABLE "IBT1" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "BaseType" INTEGER, "BaseEntry" INTEGER,
+    "BaseLinNum" INTEGER, "Quantity" DECIMAL(19,6));
+
+-- Impostos: tipos (OSTT), categorias da nota fiscal (ONFT: ICMS, IPI, PIS, COFINS, ICMS-ST, ISS...), códigos, modelos de nota (ONFM)
+CREATE TABLE "ONFT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Descr" VARCHAR(100));
+CREATE TABLE "OSTT" ("AbsId" INTEGER, "Name" VARCHAR(100), "NfTaxId" INTEGER);
+CREATE TABLE "OSTA" ("Code" VARCHAR(8), "Type" INTEGER, "Rate" DECIMAL(19,6), "U_Base" DECIMAL(19,6), "U_Outros" DECIMAL(19,6), "U_Isento" DECIMAL(19,6));
+CREATE TABLE "STC1" ("STCCode" VARCHAR(8), "STACode" VARCHAR(8), "STAType" INTEGER, "CstSuffix" VARCHAR(3));
+CREATE TABLE "OTCD" ("AbsId" INTEGER, "TransType" INTEGER, "Usage" INTEGER, "CardCode" VARCHAR(15), "ItemCode" VARCHAR(50),
+    "Address" VARCHAR(50), "WhsCode" VARCHAR(8), "BPLId" INTEGER, "TaxCode" VARCHAR(8));
+CREATE TABLE "OCST" ("Code" VARCHAR(8), "Descr" VARCHAR(254));
+CREATE TABLE "ONFM" ("AbsEntry" INTEGER, "NfmCode" VARCHAR(10), "NfmName" VARCHAR(100));
+
+-- Documentos de marketing: cabeçalho (OINV), linhas (INV1), impostos das linhas (INV4), parcelas (INV6) e extensão fiscal (INV12);
+-- as outras notas (saída, entrada e devoluções) têm as mesmas colunas.
+CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20), "DocStatus" VARCHAR(1), "CANCELED" VARCHAR(1),
+    "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "DocDueDate" TIMESTAMP, "CardCode" VARCHAR(15), "CardName" VARCHAR(100), "DocCur" VARCHAR(3),
+    "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
+    "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
+    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254));
+CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
+    "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
+    "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
+    "WhsCode" VARCHAR(8), "AcctCode" VARCHAR(15), "CFOPCode" VARCHAR(6), "CSTCode" VARCHAR(6), "CSTfIPI" VARCHAR(2), "CSTfPIS" VARCHAR(2),
+    "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
+    "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20));
+CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
+    "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
+CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
+CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHAR(32), "TaxId1" VARCHAR(32), "TaxId4" VARCHAR(32),
+    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6));
+CREATE TABLE "INV21" ("DocEntry" INTEGER, "ObjectType" VARCHAR(20), "LineNum" INTEGER, "RefDocEntr" INTEGER, "RefObjType" VARCHAR(20), "RefDocNum" INTEGER);
+CREATE TABLE "ODLN" (LIKE "OINV");   CREATE TABLE "DLN1" (LIKE "INV1");
+CREATE TABLE "DLN4" (LIKE "INV4");   CREATE TABLE "DLN12" (LIKE "INV12");
+CREATE TABLE "ORIN" (LIKE "OINV");   CREATE TABLE "RIN1" (LIKE "INV1");
+CREATE TABLE "RIN4" (LIKE "INV4");   CREATE TABLE "RIN12" (LIKE "INV12");
+CREATE TABLE "ORDN" (LIKE "OINV");   CREATE TABLE "RDN1" (LIKE "INV1");
+CREATE TABLE "RDN4" (LIKE "INV4");   CREATE TABLE "RDN12" (LIKE "INV12");
+CREATE TABLE "OPCH" (LIKE "OINV");   CREATE TABLE "PCH1" (LIKE "INV1");
+CREATE TABLE "PCH4" (LIKE "INV4");   CREATE TABLE "PCH12" (LIKE "INV12");
+CREATE TABLE "OPDN" (LIKE "OINV");   CREATE TABLE "PDN1" (LIKE "INV1");
+CREATE TABLE "PDN4" (LIKE "INV4");   CREATE TABLE "PDN12" (LIKE "INV12");
+CREATE TABLE "ORPC" (LIKE "OINV");   CREATE TABLE "RPC1" (LIKE "INV1");
+CREATE TABLE "RPC4" (LIKE "INV4");   CREATE TABLE "RPC12" (LIKE "INV12");
+CREATE TABLE "ORPD" (LIKE "OINV");   CREATE TABLE "RPD1" (LIKE "INV1");
+CREATE TABLE "RPD4" (LIKE "INV4");   CREATE TABLE "RPD12" (LIKE "INV12");
+CREATE TABLE "PCH6" (LIKE "INV6");
+CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTransf" VARCHAR(1));
+
+-- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
+CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
+    "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP);
+CREATE TABLE "OJDT" ("TransId" INTEGER, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "TaxDate" TIMESTAMP,
+    "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER);
+CREATE TABLE "JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
+    "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
+    "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,
+    "ProfitCode" VARCHAR(8), "Project" VARCHAR(20));
+CREATE TABLE "OOCR" ("OcrCode" VARCHAR(8), "OcrName" VARCHAR(30), "OcrTotal" DECIMAL(19,6), "Direct" VARCHAR(1), "DimCode" INTEGER);
+CREATE TABLE "OTRC" ("TrnsCode" VARCHAR(4), "TrnsCodDsc" VARCHAR(30));
+CREATE TABLE "OACS" ("Code" VARCHAR(20), "Descr" VARCHAR(100), "BPLId" INTEGER);
+CREATE TABLE "OFRT" ("TemplateId" INTEGER, "Name" VARCHAR(100));
+CREATE TABLE "OFRC" ("TemplateId" INTEGER, "CatId" INTEGER, "Name" VARCHAR(100), "FatherNum" INTEGER, "Levels" INTEGER, "VisOrder" INTEGER,
+    "GroupMask" INTEGER, "NatAccount" VARCHAR(2), "Reversal" VARCHAR(1), "Notes" VARCHAR(254));
+CREATE TABLE "FRC1" ("TemplateId" INTEGER, "CatId" INTEGER, "AcctCode" VARCHAR(15));
+
+-- Recebimentos: cabeçalho (ORCT), notas pagas (RCT2), cartões (RCT3, OCRC); retenções na fonte das notas (INV5, OWHT, OWTT)
+CREATE TABLE "ORCT" ("DocEntry" INTEGER, "DocNum" INTEGER, "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "CardCode" VARCHAR(15),
+    "CardName" VARCHAR(100), "DocTotal" DECIMAL(19,6), "CashAcct" VARCHAR(15), "BPLId" INTEGER, "Canceled" VARCHAR(1));
+CREATE TABLE "RCT2" ("DocNum" INTEGER, "InvoiceId" INTEGER, "DocEntry" INTEGER, "InvType" VARCHAR(20), "InstId" INTEGER, "SumApplied" DECIMAL(19,6));
+CREATE TABLE "RCT3" ("DocNum" INTEGER, "LineID" INTEGER, "CreditCard" INTEGER, "CrTypeCode" INTEGER, "CreditSum" DECIMAL(19,6), "CreditAcct" VARCHAR(15));
+CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
+CREATE TABLE "INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
+CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
+CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
