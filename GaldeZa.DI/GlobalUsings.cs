@@ -33,3 +33,10 @@ global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.Cartoes
 // Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
 global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
 global using IndicadorOperacaoSped = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+// Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
+global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
+global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
+global using CFeECFInfCFeECFDetImpostoICMS00 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS00;
+global using CFeECFInfCFeECFDetImpostoICMS40 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS40;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN102 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN102;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN900;
