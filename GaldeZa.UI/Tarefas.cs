@@ -47,26 +47,7 @@ namespace GaldeZa.UI
                 return new GaldeZa.DI.DCTF.Layout.DctfArquivo(new GaldeZa.DI.DCTF.Layout.DctfStore { EntidadeId = entidade.ID, DctfId = dctf.Id, DataInicio = dctf.DataInicial, DataFinal = dctf.DataFinal, SituacaoDctfEnum = dctf.SituacaoDctfEnum, QualificacaoPessoaJuridicaDctfEnum = dctf.QualificacaoPessoaJuridicaDctfEnum }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DIME (SC): a configuração da DIME (DimeSCSetting) da entidade que cobre as datas escolhidas, com as suas linhas dos quadros 36 e 48.
-            new Tarefa("DIME (SC)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var dime = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIME.Settings.DimeSCSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIME.Settings.DimeSCSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                dime.PreencherLinhas();
-                return new GaldeZa.DI.DIME.ArquivoDime(new GaldeZa.DI.DIME.DimeStore
-                {
-                    EntidadeId = entidade.ID, DataInicio = dime.DataInicial, DataFinal = dime.DataFinal, DimeScSetting = dime,
-                    TipoDeclaracaoEnum = dime.TipoDeclaracaoDimeEnum, RegimeApuracaoEnum = dime.RegimeApuracaoDimeEnum, ApuracaoConsolidadaEnum = dime.ApuracaoConsolidadaDimeEnum,
-                    TransferenciaCreditoPeriodoEnum = dime.TransferenciaCreditoPeriodoDimeEnum, PossuiMovimentoEnum = dime.PossuiMovimentoDimeEnum,
-                    SubstitutoTributarioEnum = dime.SubstitutoTributarioDimeEnum, EscritaContabilEnum = dime.EscritaContabilDimeEnum,
-                    QuantidadeFuncionarios = dime.NumeroFuncionarios, EstoqueInicial = dime.EstoqueInicial, EstoqueFinal = dime.EstoqueFinal, EstoqueTotal = dime.EstoqueTotal,
-                    AtivoPassivoId = dime.AtivoPassivoId, ResultadoId = dime.ResultadoId, DespesasId = dime.DespesasId,
-                    BalancoCheck = dime.BalancoCheck, DataIniBalanco = dime.DataIniBanlanco, DataFimBalanco = dime.DataFimBanlanco,
-                    BaseDeCalculoCreditoPresumido = dime.BaseDeCalculoCreditoPresumido, DebitoSaidaCreditoPresumido = dime.DebitoSaidaCreditoPresumido,
-                    CreditoPresumido = dime.CreditoPresumido, SaldoDevedorCreditoPresumido = dime.SaldoDevedorCreditoPresumido,
-                    ImpostoARecolherCreditoPresumido = dime.ImpostoARecolherCreditoPresumido, PossuiCreditoPresumido = dime.ExisteCreditoPresumido,
-                    InformacoesAdicionaisMunicipio = dime.InformacoesAdicionaisMunicipio, Registros48 = dime.Registros48, Registro36Dime = dime.ConfiguracoesDimeReg36
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
+            new Tarefa("DIME (SC)", execucao => new GaldeZa.DI.DIME.ArquivoDime(StoreDime(execucao)).CreateFile(execucao.Pasta, Documento(execucao))),
             // GIA-SP: a escrituração da GIA-SP da entidade com as datas escolhidas, gerada pelo serviço da GIA-SP.
             new Tarefa("GIA-SP", execucao =>
             {
@@ -241,6 +222,220 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // SEF II (PE) – LA-ICMS: a configuração do SEF II (SettingSef) da entidade que cobre as datas escolhidas, escrita pelo LaIcmsArquivo com o StoreSef.
+            new Tarefa("SEF II (PE) – LA-ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ClassificacaoSefii)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – LA-GIA/ICMS: a mesma configuração, escrita pelo LaGiaIcmsArquivo.
+            new Tarefa("SEF II (PE) – LA-GIA/ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaGiaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – e-Doc: a mesma configuração, escrita pelo EdocArquivo (extrato dos documentos fiscais).
+            new Tarefa("SEF II (PE) – e-Doc", execucao => new GaldeZa.DI.SefII.Arquivos.EdocArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ExtratoDocumentosFiscais)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – LA Inventário: a mesma configuração, com o seu inventário, escrita pelo LaInventarioArquivo.
+            new Tarefa("SEF II (PE) – LA Inventário", execucao => new GaldeZa.DI.SefII.Arquivos.LaInventarioArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.LivroDeRegistroDoInventario)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – Lançamentos de controles fiscais: a mesma configuração, escrita pelo LancamentoControleFiscais.
+            new Tarefa("SEF II (PE) – Lançamentos de controles fiscais", execucao => new GaldeZa.DI.SefII.Arquivos.LancamentoControleFiscais(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ControlesFiscais)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // DIME (SC) – arquivo de análise: a configuração da DIME da entidade que cobre as datas, com o movimento carregado, escrita pelo ArquivoAnalise.
+            new Tarefa("DIME (SC) – arquivo de análise", execucao =>
+            {
+                var store = StoreDime(execucao);
+                store.LoadMovimento();
+                return new GaldeZa.DI.DIME.ArquivoAnalise(store).GerarArquivo(execucao.Pasta, store.EntidadeId, store);
+            }),
+            // Apuração ICMS – geração de ajustes: os períodos de ICMS abertos da entidade nas datas; o serviço gera os ajustes do ICMS diferido configurados para o imposto.
+            new Tarefa("Apuração ICMS – geração de ajustes (ICMS diferido)", execucao => string.Join(Environment.NewLine, StoresDaApuracaoIcms(execucao).Select(store =>
+            {
+                new GaldeZa.DI.Apuracao.ApuracaoImpostos.ServicoGeracaoAjusteApuracao().AdicionarAjustesICMSDIFERIDO(store, store.ImpostosMovimentoAjuste
+                    .Where(c => c.ImpostoId == store.ImpostoId && c.CatImposto == (int)GaldeZa.DI.Impostos.TipoImpostoEnum.ICMSDiferido).ToList());
+                return $"Período {store.ApuracaoPeriodoId}: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>(new KeyValuePair<string, object>(GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.PeriodoApuracao, store.ApuracaoPeriodoId)).Count} ajustes";
+            }))),
+            // Apuração ICMS – relatório dos ajustes do FCP: os mesmos períodos; o FCP das saídas (débito) e das entradas (crédito) vai ao demonstrativo do encerramento.
+            new Tarefa("Apuração ICMS – relatório dos ajustes do FCP", execucao => string.Join(Environment.NewLine, StoresDaApuracaoIcms(execucao).Select(store =>
+            {
+                var debito = store.Movimentos.Where(c => c.IndicadorOperacao == GaldeZa.DI.Sped.IndicadorOperacaoEnum.Saida).Sum(c => c.ValorFcpIcms);
+                var credito = store.Movimentos.Where(c => c.IndicadorOperacao == GaldeZa.DI.Sped.IndicadorOperacaoEnum.Entrada).Sum(c => c.ValorFcpIcms);
+                new GaldeZa.DI.Apuracao.ApuracaoImpostos.ServicoDeEncerramentoApuracaoPeriodo().GerarRelatorioAjustesFCP(store, debito, credito, "FCP ICMS");
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio.RelatorioAjusteApuracaoLinha>(
+                        new KeyValuePair<string, object>(GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio.RelatorioAjusteApuracaoLinha.FieldsName.ApuracaoId, store.ApuracaoPeriodoId))
+                    .Select(l => $"{l.NomeCategoria}: {l.Descricao} = {l.Valor:0.00}"));
+            }))),
+            // Apuração ICMS – informações adicionais: os valores declaratórios da entidade replicados às outras entidades da mesma raiz de CNPJ.
+            new Tarefa("Apuração ICMS – informações adicionais (replicar às filiais)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var servico = new GaldeZa.DI.Apuracao.InormacoesAdicionais.ApuracaoPeriodoInfAdicionalServico();
+                var filiais = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Entidades.Entidade>().Where(e => e.ID != entidade.ID && !string.IsNullOrEmpty(entidade.CNPJ) && TaxOne.Tipos.StringExtentions.OnlyNumbers(e.CNPJ ?? "").StartsWith(TaxOne.Tipos.StringExtentions.OnlyNumbers(entidade.CNPJ).Substring(0, 8))).ToList();
+                servico.ReplicarConfiguracaoEmLote(servico.ObterValoresDeclaratorios(entidade.ID), filiais);
+                return string.Join(Environment.NewLine, filiais.Select(f => $"Entidade {f.ID}: {servico.ObterValoresDeclaratorios(f.ID).Count} informações adicionais"));
+            }),
+            // Apuração ICMS – provisão: os períodos de apuração fechados da entidade nas datas; o serviço lança a nota de entrada do imposto a recolher no SAP Business One.
+            new Tarefa("Apuração de impostos – provisão do imposto apurado", execucao =>
+            {
+                var servico = new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico();
+                var periodos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(int.Parse(execucao.Entidade), 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, execucao.Inicio, execucao.Fim);
+                foreach (var periodo in periodos)
+                    servico.CriarProvisionamento(periodo, EmpresaSap());
+                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoDocumentosGeradosPorApuracao(p).Count} notas de provisão"));
+            }),
+            // Apuração de impostos – contabilização: os mesmos períodos fechados, com os cenários de contabilização ativos do imposto e da entidade.
+            new Tarefa("Apuração de impostos – contabilização", execucao =>
+            {
+                var servico = new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico();
+                var entidade = Entidade(execucao);
+                var periodos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(entidade.ID, 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, execucao.Inicio, execucao.Fim);
+                foreach (var periodo in periodos)
+                {
+                    var imposto = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(periodo.Imposto, "Imposto");
+                    var cenarios = servico.ObterTodosCenariosContabilizacoesAtivosPorImpostoEEntidade(imposto.Tipo, entidade.ID);
+                    servico.CriarContabilizacaoImposto(new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ParametrosContabilizacao
+                    {
+                        Imposto = imposto, ApuracaoPeriodo = periodo, Entidade = entidade, ApuracoesPeriodoResumo = servico.ObterApuracaoPeriodoResumo(periodo),
+                        CenariosContabilizacao = cenarios, AjustesApuracaoMovimentos = servico.ObterAjustesMovimentosDoImposto(periodo, imposto, cenarios)
+                    }, EmpresaSap());
+                }
+                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoContabilizacaoPorApuracao(p).Count} lançamentos"));
+            }),
+            // Apuração de impostos – consulta em PDF: o resumo dos períodos de apuração da entidade nas datas, no layout da consulta, impresso em PDF na pasta.
+            new Tarefa("Apuração de impostos – consulta em PDF", execucao =>
+            {
+                var resumos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(int.Parse(execucao.Entidade), 0, null, execucao.Inicio, execucao.Fim)
+                    .SelectMany(p => new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico().ObterApuracaoPeriodoResumo(p)).ToList();
+                var pdf = System.IO.Path.Combine(execucao.Pasta, $"ApuracaoImpostos{execucao.Inicio:yyyyMM}.pdf");
+                new GaldeZa.DI.Relatorios.ServicoGerarPDFRelatorio().ExportarParaPdf(new GaldeZa.DI.Relatorios.RelatorioServico().ObterArquivoRelatorio("ApuracaoICMS.frx"),
+                    new Dictionary<string, System.Collections.IEnumerable> { ["ApuracaoPeriodoResumo"] = resumos }, pdf);
+                return pdf;
+            }),
+            // CIAP – apropriação: o encerramento do CIAP da entidade nas datas, calculado pelo serviço (índice das saídas tributadas) e com as parcelas dos bens apropriadas.
+            new Tarefa("CIAP – apropriação dos créditos", execucao =>
+            {
+                var servico = new GaldeZa.DI.Ciap.CiapApropriationService();
+                var encerramento = servico.GetEncerramento(EncerramentoCiap(execucao));
+                servico.Save(encerramento);
+                servico.ApropriarCreditosBem(encerramento);
+                servico.Save(encerramento);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Ciap.CiapEncerramento>(encerramento.Id);
+                return $"Encerramento {gravado.Id}: índice {gravado.IndiceApropriacao:0.0000}, apropriado {gravado.TotalApropriado:0.00}, {gravado.EncerramentoStatusEnum}";
+            }),
+            // CIAP – encerramento G126: as linhas G126 do encerramento do CIAP da entidade nas datas, recalculadas pelo serviço e gravadas.
+            new Tarefa("CIAP – encerramento G126", execucao =>
+            {
+                var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
+                var linhas = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.SelectMany(d => servico.ObterTodosPorId(d.ID)).ToList();
+                foreach (var linha in linhas)
+                {
+                    servico.AplicarCalculos(linha);
+                    linha.Update();
+                }
+                return string.Join(Environment.NewLine, linhas.Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, índice {l.IndicePercSaidas:0.0000}, apropriada {l.ValorParcelaApropriada:0.00}"));
+            }),
+            // CIAP – bens (arquivo): a pasta nomeia o arquivo .csv dos bens; cada bem lido ganha as suas parcelas de crédito e é gravado.
+            new Tarefa("CIAP – bens (arquivo)", execucao =>
+            {
+                var bens = new GaldeZa.DI.Ciap.CiapBemLayoutService().AddByFile(execucao.Pasta);
+                foreach (var bem in bens)
+                {
+                    bem.CiapBemMovCreditosList = new GaldeZa.DI.Ciap.CiapCreditService().CreateBy(bem);
+                    GaldeZa.DI.DBTaxOne.Save(bem);
+                }
+                return string.Join(Environment.NewLine, bens.Select(b => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Ciap.CiapBem>(b.ID)).Select(b => $"{b.CodBem} {b.DescricaoBem}: {b.CiapBemMovCreditosList.Count} parcelas de {b.SaldoICMSAcumulado:0.00}"));
+            }),
+            // CIAP – G126 (planilha): a pasta nomeia a planilha; as linhas G126 vão ao primeiro bem do encerramento do CIAP da entidade nas datas.
+            new Tarefa("CIAP – G126 (planilha)", execucao =>
+            {
+                var tabelas = new GaldeZa.DI.Ciap.ExcelServiceCiapEncerramentoG126(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var detalhe = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.First();
+                var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
+                servico.SalvarPorPlanilha(tabelas, detalhe);
+                return string.Join(Environment.NewLine, servico.ObterTodosPorId(detalhe.ID).Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, apropriada {l.ValorParcelaApropriada:0.00}"));
+            }),
+            // SPED Fiscal – Bloco G: a pasta com os arquivos do Bloco G; o período do Bloco G da entidade nas datas recebe os bens, contas, centros de custo e o movimento lidos.
+            new Tarefa("SPED Fiscal – importação do Bloco G", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                new GaldeZa.DI.SpedFiscal.BlocoGImport.DataImport.BlocoGImportService(periodo).ImportFromFolder(execucao.Pasta);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo>(periodo.Id);
+                return $"Bloco G {gravado.Id}: {gravado.Items.Count} bens, {gravado.PlanoContas.Count} contas, {gravado.CentroCustos.Count} centros de custo";
+            }),
+            // SPED Fiscal – registro 1601: a pasta nomeia a planilha; as linhas vão à entidade e são lidas de volta no período.
+            new Tarefa("SPED Fiscal – registro 1601 (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.SpedFiscal.Repositorio.Registro1601Servico();
+                servico.ImpotarArquivoExcel(execucao.Pasta, Entidade(execucao));
+                return string.Join(Environment.NewLine, servico.ObterRegistros1601Por(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim).Select(r => $"{r.DataOperacao:dd/MM/yyyy} {r.CodigoParticipantePagador}: vendas {r.ValorTotalBrutoVendas:0.00}, serviços {r.ValorTotalBrutoPrestacaoServico:0.00}"));
+            }),
+            // SPED Fiscal – índice de participação dos municípios: a pasta nomeia o arquivo; os índices lidos são gravados e mostrados.
+            new Tarefa("SPED Fiscal – índice de participação dos municípios", execucao =>
+                string.Join(Environment.NewLine, ((List<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>)new GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscalImport().Importar(execucao.Pasta))
+                    .Select(i => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>(i.Id)).Select(i => $"{i.Codigo} {i.Descricao} {i.Data:dd/MM/yyyy}"))),
         };
+
+        private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+
+        private static string Documento(Execucao execucao)
+        {
+            var entidade = Entidade(execucao);
+            return entidade.CNPJ ?? entidade.CPF;
+        }
+
+        /// <summary>O store da configuração da DIME (DimeSCSetting) da entidade que cobre as datas escolhidas, com as suas linhas dos quadros 36 e 48.</summary>
+        private static GaldeZa.DI.DIME.DimeStore StoreDime(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var dime = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIME.Settings.DimeSCSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIME.Settings.DimeSCSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+            dime.PreencherLinhas();
+            return new GaldeZa.DI.DIME.DimeStore
+            {
+                EntidadeId = entidade.ID, DataInicio = dime.DataInicial, DataFinal = dime.DataFinal, DimeScSetting = dime,
+                TipoDeclaracaoEnum = dime.TipoDeclaracaoDimeEnum, RegimeApuracaoEnum = dime.RegimeApuracaoDimeEnum, ApuracaoConsolidadaEnum = dime.ApuracaoConsolidadaDimeEnum,
+                TransferenciaCreditoPeriodoEnum = dime.TransferenciaCreditoPeriodoDimeEnum, PossuiMovimentoEnum = dime.PossuiMovimentoDimeEnum,
+                SubstitutoTributarioEnum = dime.SubstitutoTributarioDimeEnum, EscritaContabilEnum = dime.EscritaContabilDimeEnum,
+                QuantidadeFuncionarios = dime.NumeroFuncionarios, EstoqueInicial = dime.EstoqueInicial, EstoqueFinal = dime.EstoqueFinal, EstoqueTotal = dime.EstoqueTotal,
+                AtivoPassivoId = dime.AtivoPassivoId, ResultadoId = dime.ResultadoId, DespesasId = dime.DespesasId,
+                BalancoCheck = dime.BalancoCheck, DataIniBalanco = dime.DataIniBanlanco, DataFimBalanco = dime.DataFimBanlanco,
+                BaseDeCalculoCreditoPresumido = dime.BaseDeCalculoCreditoPresumido, DebitoSaidaCreditoPresumido = dime.DebitoSaidaCreditoPresumido,
+                CreditoPresumido = dime.CreditoPresumido, SaldoDevedorCreditoPresumido = dime.SaldoDevedorCreditoPresumido,
+                ImpostoARecolherCreditoPresumido = dime.ImpostoARecolherCreditoPresumido, PossuiCreditoPresumido = dime.ExisteCreditoPresumido,
+                InformacoesAdicionaisMunicipio = dime.InformacoesAdicionaisMunicipio, Registros48 = dime.Registros48, Registro36Dime = dime.ConfiguracoesDimeReg36
+            };
+        }
+
+        /// <summary>O StoreSef da configuração do SEF II (SettingSef) da entidade que cobre as datas, com o conteúdo do arquivo pedido.</summary>
+        private static GaldeZa.DI.SefII.StoreSef StoreSef(Execucao execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum conteudo)
+        {
+            var sef = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SefII.SettingSef>(new KeyValuePair<string, object>(GaldeZa.DI.SefII.SettingSef.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(s => s.DataInicial <= execucao.Fim && s.DataFinal >= execucao.Inicio);
+            return new GaldeZa.DI.SefII.StoreSef
+            {
+                EntidadeId = sef.EntidadeId, DataInicio = sef.DataInicial, DataFinal = sef.DataFinal, VersaoLayout = sef.LayoutVersaoIdEnum, Finalidade = sef.FinalidadeArquivoEnum,
+                ConteudoArquivo = conteudo, ConteudoArquivoSefEnum = conteudo, GuiaInformacoesEconomicoFiscaisEnum = sef.GuiaInformacoesEconomicoFiscaisEnum,
+                CodigoBeneficiarioIcms = sef.BeneficiarioIcmsId, InventarioId = sef.InventarioFiscalId
+            };
+        }
+
+        /// <summary>Os stores da apuração dos períodos de ICMS abertos da entidade nas datas escolhidas, com o movimento carregado.</summary>
+        private static List<GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore> StoresDaApuracaoIcms(Execucao execucao)
+        {
+            var entidade = int.Parse(execucao.Entidade);
+            return GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(entidade, 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Aberto, execucao.Inicio, execucao.Fim)
+                .Where(p => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(p.Imposto).Tipo == (int)GaldeZa.DI.Impostos.TipoImpostoEnum.Icms)
+                .Select(p =>
+                {
+                    var store = new GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore { EntidadeId = entidade, DataInicio = execucao.Inicio, DataFinal = execucao.Fim, ImpostoId = p.Imposto, ApuracaoPeriodoId = p.ID, Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Aberto };
+                    store.LoadMoviment();
+                    return store;
+                }).ToList();
+        }
+
+        /// <summary>O encerramento do CIAP da entidade que cobre as datas escolhidas, com os seus bens.</summary>
+        private static GaldeZa.DI.Ciap.CiapEncerramento EncerramentoCiap(Execucao execucao) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Ciap.CiapEncerramento>(new KeyValuePair<string, object>(GaldeZa.DI.Ciap.CiapEncerramento.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                .First(e => e.DataRefIn <= execucao.Fim && e.DataReffn >= execucao.Inicio);
+
+        /// <summary>A empresa do SAP Business One da conexão, pela DI API.</summary>
+        private static SAPbobsCOM.Company EmpresaSap()
+        {
+            var parametros = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var empresa = new SAPbobsCOM.Company { Server = parametros.Server, CompanyDB = parametros.CompanyDb, UserName = parametros.UserName, DbUserName = parametros.UserName, DbPassword = parametros.DBPassword };
+            if (empresa.Connect() != 0)
+                throw new InvalidOperationException("SAP Business One: " + empresa.GetLastErrorDescription());
+            return empresa;
+        }
     }
 }

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.Apuracao.ApuracaoImpostos;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.Ciap;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.SefII;
+using GaldeZa.DI.SefII.Arquivos;
+using GaldeZa.DI.SefII.TabelaExternas;
+using GaldeZa.DI.SEFII;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio;
+using Xunit;
+using Item = GaldeZa.DI.Sped.Item;
+using Unidade = GaldeZa.DI.Sped.Unidade;
+
+namespace GaldeZa.DI.Tests
+{
+    [Collection("Connection")]
+    public class SpedSefCiapTests
+    {
+        /// <summary>Os dados do SEF II já carregados, em memória: LoadMoviment não vai ao banco.</summary>
+        private sealed class StoreSefEmMemoria : IStoreSef
+        {
+            public int EntidadeId { get; set; } = 1;
+            public Entidade Entidade { get; set; } = new Entidade { ID = 1, RazaoSocial = "Empresa Pernambucana Ltda", CNPJ = "11222333000181", IE = "123456789" };
+            public DateTime DataInicio { get; set; } = new DateTime(2024, 3, 1);
+            public DateTime DataFinal { get; set; } = new DateTime(2024, 3, 31);
+            public LayoutVersaoSefEnum VersaoLayout { get; set; }
+            public FinalidadeSpedFiscalEnum Finalidade { get; set; }
+            public ConteudoArquivoSefEnum ConteudoArquivo { get; set; }
+            public PerfilContribuinteSef PerfilContribuinte { get; set; } = new PerfilContribuinteSef();
+            public GuiaInformacoesEconomicoFiscaisEnum GuiaInformacoesEconomicoFiscaisEnum { get; set; }
+            public List<Movimento> Movimentos { get; set; } = new List<Movimento>();
+            public ApuracaoPeriodoResumo ResumoApuracaoIcms { get; set; } = new ApuracaoPeriodoResumo();
+            public List<ApuracaoPeriodoDetalhe> ResumoApuracaoIcmsDetalhe { get; set; } = new List<ApuracaoPeriodoDetalhe>();
+            public ApuracaoPeriodoResumo ResumoApuracaoIcmsSt { get; set; } = new ApuracaoPeriodoResumo();
+            public ApuracaoPeriodoResumo ResumoApuracaoIpi { get; set; } = new ApuracaoPeriodoResumo();
+            public List<AjusteApuracaoMovimento> AjusteApuracaoIcms { get; set; } = new List<AjusteApuracaoMovimento>();
+            public List<AjusteApuracaoMovimento> AjusteApuracaoIpi { get; set; } = new List<AjusteApuracaoMovimento>();
+            public List<Participante> Participantes { get; set; } = new List<Participante>();
+            public Estabelecimento Estabelecimento { get; set; } = new Estabelecimento { Codigo = 1, Nome = "Empresa Pernambucana Ltda", Cnpj = "11222333000181", IE = "123456789", UF = "PE", CodigoMunicipio = 2611606 };
+            public Contabilista Contabilistas { get; set; } = new Contabilista { Nome = "Joao Contador", Cpf = "98765432100", Crc = "PE-123456", Uf = "PE" };
+            public Responsavel Responsavel { get; set; } = new Responsavel();
+            public List<Unidade> Unidades { get; set; } = new List<Unidade>();
+            public List<Item> Items { get; set; } = new List<Item>();
+            public IList<Natureza> NaturezasOperacoes { get; set; } = new List<Natureza>();
+            public List<InformacaoComplementar> InformacoesComplementares { get; set; } = new List<InformacaoComplementar>();
+            public IEnumerable<PlanoConta> PlanoContas { get; set; } = new List<PlanoConta>();
+            public IEnumerable<CentroCusto> CentroCustos { get; set; } = new List<CentroCusto>();
+            public List<ReducaoZ> ReducoesZ { get; set; } = new List<ReducaoZ>();
+            public List<EquipamentoEcf> EquipamentosEcfs { get; set; } = new List<EquipamentoEcf>();
+            public List<GaldeZa.DI.SpedFiscal.InventarioFiscalItem> InventarioItens { get; set; } = new List<GaldeZa.DI.SpedFiscal.InventarioFiscalItem>();
+            public string CodigoBeneficiarioIcms { get; set; }
+            public string CodigoBeneficiarioIss { get; set; }
+            public int InventarioId { get; set; }
+            public void LoadMoviment() { }
+        }
+
+        private static string[] Gerar(Func<IStoreSef, Arquivo> arquivo, IStoreSef store)
+        {
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Sef." + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                return File.ReadAllLines(arquivo(store).CreateFile(pasta, "11222333000181"));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>Cada arquivo do SEF II abre com o 0000 do estabelecimento e fecha com o 9999 que conta as suas linhas.</summary>
+        [Theory]
+        [InlineData(ConteudoArquivoSefEnum.ClassificacaoSefii)]
+        [InlineData(ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas)]
+        [InlineData(ConteudoArquivoSefEnum.ExtratoDocumentosFiscais)]
+        [InlineData(ConteudoArquivoSefEnum.LivroDeRegistroDoInventario)]
+        [InlineData(ConteudoArquivoSefEnum.ControlesFiscais)]
+        public void ArquivoDoSefIIAbreCom0000EFechaComOTotalDeLinhas(ConteudoArquivoSefEnum conteudo)
+        {
+            var store = new StoreSefEmMemoria { ConteudoArquivo = conteudo };
+
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+
+            Assert.StartsWith("|0000|", linhas[0]);
+            Assert.Contains("|11222333000181|", linhas[0]);
+            Assert.Equal($"|9999|{linhas.Length}|", linhas.Last());
+        }
+
+        /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
+        [Fact]
+        public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
+        {
+            Movimento M(string cfop, string modelo = "55", IndicadorOperacaoEnum operacao = IndicadorOperacaoEnum.Saida) => new Movimento { Cfop = cfop, Model = modelo, IndicadorOperacao = operacao };
+            var movimentos = new List<Movimento> { M("6108"), M("6102"), M("5307", "22"), M("3102", operacao: IndicadorOperacaoEnum.Entrada), M("7101"), M("5501"), M("6502") };
+
+            Assert.Equal(new[] { "6108" }, movimentos.SomenteNaoContribuinteGia().Select(c => c.Cfop));
+            Assert.Equal(6, movimentos.SomenteContribuinteGia().Count());
+            Assert.Equal(new[] { "5307" }, movimentos.SomenteComunicacao().Select(c => c.Cfop));
+            Assert.DoesNotContain(movimentos.SomenteNaoImportados(), c => c.Cfop == "3102");
+            Assert.Equal(new[] { "7101" }, movimentos.SomenteExportacoesDiretas().Select(c => c.Cfop));
+            Assert.Equal(new[] { "5501", "6502" }, movimentos.SomenteExportacoesIndiretas().Select(c => c.Cfop));
+        }
+
+        private sealed class RelatoriosEmMemoria : ITodosOsRelatoriosAjusteApuracao
+        {
+            public readonly List<RelatorioAjusteApuracao> Salvos = new List<RelatorioAjusteApuracao>();
+            public void Salvar(RelatorioAjusteApuracao relatorio) => Salvos.Add(relatorio);
+            public void RemoverPor(int entidadeId, int apuracaoId, int tipoImposto) => Salvos.RemoveAll(r => r.EntidadeId == entidadeId && r.ApuracaoId == apuracaoId && r.TipoImposto == tipoImposto);
+        }
+
+        /// <summary>O demonstrativo do FCP guarda crédito, débito e o saldo apurado, que não fica negativo.</summary>
+        [Fact]
+        public void RelatorioDoFcpGuardaCreditoDebitoESaldoNuncaNegativo()
+        {
+            var anterior = GaldeZa.Ecf.UI.AppExtentions.Kernel;
+            var relatorios = new RelatoriosEmMemoria();
+            var kernel = GaldeZa.Ecf.UI.AppExtentions.CrieKernel();
+            kernel.Bind<ITodosOsRelatoriosAjusteApuracao>().ToConstant(relatorios);
+            GaldeZa.Ecf.UI.AppExtentions.Kernel = kernel;
+            try
+            {
+                var servico = new ServicoDeEncerramentoApuracaoPeriodo();
+                var store = new ApuracaoStore { EntidadeId = 3, ApuracaoPeriodoId = 70, ImpostoId = 10 };
+
+                servico.GerarRelatorioAjustesFCP(store, 120m, 20m, "FCP ICMS");
+                servico.GerarRelatorioAjustesFCP(store, 10m, 30m, "FCP ST");
+
+                var fcp = relatorios.Salvos[0];
+                Assert.Equal((3, 70, 10, "FCP ICMS"), (fcp.EntidadeId, fcp.ApuracaoId, fcp.TipoImposto, fcp.NomeCategoria));
+                Assert.Equal(new[] { 20m, 120m, 100m }, fcp.Campos.Select(c => c.Valor));
+                Assert.Equal("Demonstrativo FCP ICMS Apurado", fcp.Campos[2].Descricao);
+                Assert.Equal(0m, relatorios.Salvos[1].Campos[2].Valor);
+            }
+            finally
+            {
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = anterior;
+            }
+        }
+
+        /// <summary>As parcelas de crédito de um bem do CIAP vão da parcela seguinte às já tomadas até a 48ª, uma por mês, com o saldo dividido.</summary>
+        [Fact]
+        public void CreditosDoBemDoCiapSaoAsParcelasRestantesMesAMes()
+        {
+            var bem = new CiapBem { ID = 5, Parcelas = 3, DataReferencia = new DateTime(2024, 1, 31), SaldoICMSAcumulado = 300m };
+
+            var parcelas = new CiapCreditService().CreateBy(bem);
+
+            Assert.Equal(new[] { 46, 47, 48 }, parcelas.Select(p => p.ParcelaId));
+            Assert.Equal(new[] { new DateTime(2024, 1, 31), new DateTime(2024, 2, 29), new DateTime(2024, 3, 29) }, parcelas.Select(p => p.DataMov));
+            Assert.All(parcelas, p => Assert.Equal(100m, p.ValorPrevistoApropriacao));
+        }
+
+        /// <summary>G126: o índice é a razão das saídas tributadas sobre o total, e a parcela apropriada é a do ICMS vezes o índice.</summary>
+        [Fact]
+        public void G126CalculaIndiceDasSaidasEParcelaApropriada()
+        {
+            var g126 = new CiapEncerramentoG126 { ValorSaidasTributada = 750m, ValorTotalSaidas = 1000m, ValorParcelaICMS = 40m };
+
+            new CiapEncerramentoG126Servico().AplicarCalculos(g126);
+
+            Assert.Equal(0.75m, g126.IndicePercSaidas);
+            Assert.Equal(30m, g126.ValorParcelaApropriada);
+        }
+
+        /// <summary>Os bens do CIAP lidos do arquivo separado por ponto e vírgula, sem o cabeçalho nem os comentários, com o saldo a apropriar.</summary>
+        [Fact]
+        public void BensDoCiapLidosDoArquivo()
+        {
+            var arquivo = Path.GetTempFileName();
+            File.WriteAllText(arquivo, string.Join(Environment.NewLine,
+                "Entidade;TipoBem;CodBem;Descricao;Ordem;Lre;Folha;Item;Data;Parcelas;Icms;SaldoAnterior;Conta;CentroCusto;Funcao;VidaUtil",
+                "# comentário",
+                "1;1;MAQ01;Torno CNC;1;10;20;IT01;2024-01-31;48;4800;480;4320;1.2.01;CC1;Producao;120"));
+            try
+            {
+                var bem = new CiapBemLayoutService().AddByFile(arquivo).Single();
+
+                Assert.Equal(("MAQ01", "Torno CNC", 48, 4800m, 4320m), (bem.CodBem, bem.DescricaoBem, bem.Parcelas, bem.ValorICMS, bem.SaldoICMSAcumulado));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>A planilha vazia do G126 exportada pelo serviço, preenchida, volta na importação como a tabela do G126, pelos nomes das colunas do registro.</summary>
+        [Fact]
+        public void PlanilhaDoG126ExportadaEPreenchidaVoltaNaImportacao()
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            var servico = new ExcelServiceCiapEncerramentoG126(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel());
+            try
+            {
+                servico.ExportarPlanilhaVaziaAsync(arquivo).Wait();
+                using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo + ".xlsx")))
+                {
+                    var folha = planilha.Workbook.Worksheets.Single();
+                    var colunas = Enumerable.Range(1, folha.Dimension.End.Column).ToDictionary(c => folha.Cells[1, c].Text, c => c);
+                    folha.Cells[2, colunas[CiapEncerramentoG126.FieldsDescription.CodProduto]].Value = "MAQ01";
+                    folha.Cells[2, colunas[CiapEncerramentoG126.FieldsDescription.ValorParcelaICMS]].Value = 40m;
+                    planilha.Save();
+                }
+
+                var tabela = servico.ImportarPlanilhaAsync(arquivo + ".xlsx").Result.Single();
+
+                Assert.Equal(CiapEncerramentoG126.Definition.TableName, tabela.TableName);
+                Assert.Equal("MAQ01", tabela.Rows.Cast<System.Data.DataRow>().Single()[CiapEncerramentoG126.FieldsDescription.CodProduto]);
+            }
+            finally
+            {
+                File.Delete(arquivo + ".xlsx");
+            }
+        }
+    }
+}
