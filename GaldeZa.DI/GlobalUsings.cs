@@ -30,6 +30,9 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
+global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+global using IndicadorOperacaoSped = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
 // Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
 global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
 global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
