@@ -241,6 +241,45 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // GIA-PR: a configuração da GIA-PR (GiaSettingPR) da entidade que cobre as datas escolhidas, escrita pelo GiaArquivoPR com o store que lê o movimento.
+            new Tarefa("GIA-PR", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.Campos.GiaSettingPR>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.Campos.GiaSettingPR.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaPR.GiaArquivoPR(new GaldeZa.DI.GIA.GiaPR.StoreGiaPR
+                {
+                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, TipoGiaId = gia.TipoGiaEnumPR,
+                    TipoRegimeTributarioId = gia.TipoRegimeTributarioEnumPR, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DIAP (AP): a configuração da DIAP (DiapSetting) da entidade que cobre as datas escolhidas, com os seus inventários e respostas.
+            new Tarefa("DIAP (AP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var diap = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIAP.Settings.DiapSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIAP.Settings.DiapSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DIAP.Settings.DiapArquivo(new GaldeZa.DI.DIAP.Settings.StoreDiap
+                {
+                    EntidadeId = entidade.ID, DataInicio = diap.DataInicial, DataFinal = diap.DataFinal, InventarioInicialId = diap.InventarioInicialId, InventarioFinalId = diap.InventarioFinalId,
+                    DiapPeriodicidadeEnum = diap.DiapPeriodicidadeEnum, DiapMotivoEnum = diap.DiapMotivoEnum, DiapTipoEnum = diap.DiapTipoEnum,
+                    DiapOrigemDestinoEnum = diap.DiapOrigemDestinoEnum, DiapDestinoEnum = diap.DiapDestinoEnum,
+                    FuncionariosInicio = diap.FuncionariosInicio, FuncionariosFim = diap.FuncionariosFim, CaixaInicio = diap.CaixaInicio, CaixaFim = diap.CaixaFim,
+                    HouveMovimentacaoEntradaSaida = diap.HouveMovimentacaoEntradaSaida, HouveReducaoBaseCalculo = diap.HouveReducaoBaseCalculo,
+                    HouveOperacaoInterestadual = diap.HouveOperacaoInterestadual, HouveMovimentacaoEstoque = diap.HouveMovimentacaoEstoque
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // FCI: o último arquivo da FCI (ArquivoFci) da entidade criado até a data final, com os seus itens.
+            new Tarefa("FCI", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var arquivo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.FCI.ArquivoFci>(new KeyValuePair<string, object>(GaldeZa.DI.FCI.ArquivoFci.FieldsName.EntidadeId, entidade.ID)).Where(a => a.DataCriacao <= execucao.Fim).OrderBy(a => a.DataCriacao).Last();
+                return new GaldeZa.DI.FCI.FciArquivo(new GaldeZa.DI.FCI.StoreFci(arquivo)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // Convênio ICMS 74/2017: o período do convênio (Convenio742017Periodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
+            new Tarefa("Convênio ICMS 74/2017", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
+            }),
         };
     }
 }
