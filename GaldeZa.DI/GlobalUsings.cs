@@ -30,3 +30,5 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
+global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;

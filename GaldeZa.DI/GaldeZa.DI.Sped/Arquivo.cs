@@ -36,6 +36,9 @@ namespace GaldeZa.DI.Sped
 
         public string TipoArquivo { get; set; }
 
+        /// <summary>Codificação do arquivo; vazia, a do SPED (ISO-8859-1).</summary>
+        public Encoding Encoding { get; set; }
+
         public IList<IRegistro> Registros { get; set; }
 
         protected T AddBloco<T>(T bloco) where T : IBlocoArquivo
@@ -48,7 +51,7 @@ namespace GaldeZa.DI.Sped
         {
             var fileName = GetFileName(pPath, cnpjOuCpf);
 
-            using (var writer = new StreamWriter(fileName, false, Encoding.GetEncoding(SPED_ENCODING)))
+            using (var writer = new StreamWriter(fileName, false, Encoding ?? Encoding.GetEncoding(SPED_ENCODING)))
                 GetContent(new StringBuilderSpedWriter(writer));
 
             return fileName;

@@ -88,7 +88,7 @@ namespace GaldeZa.DI.DIF.DIF_TO
             return field;
         }
 
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) { }
 
         public virtual IList<ICampo> Campos { get; set; }
         public virtual IList<IRegistroGia> Registros { get; set; }

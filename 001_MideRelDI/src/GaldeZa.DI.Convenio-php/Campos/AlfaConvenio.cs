@@ -22,6 +22,13 @@ namespace GaldeZa.DI.Convenio.Campos
             Scale = scale;
         }
 
+        /// <param name="fillRight">preenche à direita as posições em branco</param>
+        /// <param name="notRemoveSimbol">mantém os símbolos do CPF/CNPJ</param>
+        public AlfaConvenio(string mame, short lentgh, bool fillRight, bool notRemoveSimbol)
+            : this(mame, lentgh, isCpfCnpj: !notRemoveSimbol, alinharAEsquerda: !fillRight)
+        {
+        }
+
         /// <summary>
         /// Returns a <see cref="string" /> that represents this instance.
         /// </summary>

@@ -10,7 +10,7 @@ namespace GaldeZa.DI.GIA.GiaRS
 {
     public abstract class RegistroGiaRS : IRegistroGia
     {
-        public abstract void Append(IStringBuilder stringBuilder);
+        public virtual void Append(IStringBuilder stringBuilder) { }
 
         public virtual IList<ICampo> Campos { get; set; }
 

@@ -2,7 +2,6 @@ using Obberel.DI;
 using System;
 using System.Collections.Generic;
 using GaldeZa.DI.BlocoK;
-using GaldeZa.DI.Importacao;
 using GaldeZa.DI.RessarcimentoICMSADRCST;
 using GaldeZa.Dominio.Enum;
 using TaxOne.Tipos;
