@@ -42,3 +42,5 @@ global using CFeECFInfCFeECFDetImpostoICMSICMSSN102 = GaldeZa.DI.ImpressoraFisca
 global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN900;
 // XmlImportService marca os itens do cupom com o tipo de objeto da nota fiscal de saída do SAP Business One.
 global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
+// O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
+global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;
