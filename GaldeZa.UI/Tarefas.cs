@@ -241,6 +241,46 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
+            new Tarefa("DES Curitiba (PR)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrArquivo(new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclaracao,
+                    DesconsiderarNotasDeCuritiba = des.DesconsiderarNotas, ConsiderarNotasDeServicoPrestado = des.ConsiderarNotasDeServicosPrestados,
+                    DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
+            new Tarefa("DES Nova Lima (MG)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
+            new Tarefa("DMS", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dms = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DMS.DmsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DMS.DmsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DMS.ArquivoDms(new GaldeZa.DI.DMS.StoreDms
+                {
+                    EntidadeId = entidade.ID, DataInicial = dms.DataInicial, DataFinal = dms.DataFinal, DataReferencia = dms.DataReferencia,
+                    TipoServicoPrestadoId = dms.TipoServicoPrestadoEnum, SimlesNacional = dms.SimplesNacional
+                }).CreateFile(execucao.Pasta, entidade.IE);
+            }),
+            // DDS: o registro A da DDS (DDSRegistroA) da entidade com a competência nas datas escolhidas.
+            new Tarefa("DDS", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var dds = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DDS.DDSRegistroA>(new KeyValuePair<string, object>(GaldeZa.DI.DDS.DDSRegistroA.FieldsName.EntidadeId, entidadeId)).First(d => d.Competencia >= execucao.Inicio && d.Competencia <= execucao.Fim);
+                return new GaldeZa.DI.DDS.Layout.DdsArquivo(new GaldeZa.DI.DDS.Layout.DDSStore { EntidadeId = entidadeId, DdsId = dds.ID, Competencia = dds.Competencia }).CreateFile(execucao.Pasta, string.Empty);
+            }),
         };
     }
 }

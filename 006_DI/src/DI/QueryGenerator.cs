@@ -30,7 +30,7 @@ namespace Obberel.DI
         ecNotNull = 14,
         ecIn = 15,
         ecNotIn = 16,
-        Equal = ecEqual, Equals = ecEqual, EqualTo = ecEqual, EQUAL = ecEqual, igual = ecEqual, Igual = ecEqual, ceEQ = ecEqual, EQ = ecEqual, eEqual = ecEqual, Egual = ecEqual,
+        Equal = ecEqual, Equals = ecEqual, EqualTo = ecEqual, EQUAL = ecEqual, igual = ecEqual, Igual = ecEqual, ceEQ = ecEqual, EQ = ecEqual, eEqual = ecEqual, Egual = ecEqual, e = ecEqual,
         In = ecIn, IN = ecIn, InList = ecIn, cIn = ecIn, NotIn = ecNotIn, NotInList = ecNotIn, Like = ecLike,
         Between = ecBetween, entre = ecBetween, eBetween = ecBetween, IsNull = ecIsNull, NullQuery = ecIsNull, IsNotNull = ecNotNull, NotIsNull = ecNotNull,
         NotEqual = ecNotEqual, NotEquals = ecNotEqual, Different = ecNotEqual, Diferent = ecNotEqual, DoesNotEqual = ecNotEqual,

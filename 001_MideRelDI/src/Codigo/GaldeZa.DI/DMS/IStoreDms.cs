@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GaldeZa.DI.Entidades;
+using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.ENUM;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal;

@@ -8,7 +8,7 @@ using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.DES.DesCuritibaPr.Registros
 {
-    public class RegistroEmitidos : RegistroDesPr
+    public class RegistroEmitidos : RegistroDesPr, IRegistroMovimentoDesPr
     {
         private readonly IDesPrStore _desPrRepository;
 
@@ -105,6 +105,8 @@ namespace GaldeZa.DI.DES.DesCuritibaPr.Registros
             AddField(_valorPercentualDaAliquota);
             AddField(_caracterFixo);
         }
+
+        public override void Append(IStringBuilder stringBuilder) { }
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {

@@ -8,7 +8,7 @@ using GaldeZa.Tipos;
 
 namespace GaldeZa.DI.DES.DesCuritibaPr.Registros
 {
-    public class RegistroRecebidos : RegistroDesPr
+    public class RegistroRecebidos : RegistroDesPr, IRegistroMovimentoDesPr
     {
         private readonly IDesPrStore _desPrRepository;
 
@@ -107,6 +107,8 @@ namespace GaldeZa.DI.DES.DesCuritibaPr.Registros
             AddField(_valorPercentualDaAliquota);
             AddField(_caracterFixo);
         }
+
+        public override void Append(IStringBuilder stringBuilder) { }
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using DI = Obberel.DI;
 using GaldeZa.DI.DES.DesJundiai.Dominio.TomadorLayoutInterface;
 
 namespace GaldeZa.DI.DES.DesJundiai.Dominio.LayoutInterface
 {
+    using DI = Obberel.DI;
+
     public class DesJundiaiLayoutInterface : DI.TableAdapter
     {
         public List<DesJundiaiTomadorResidenteForaComNota> TomadorResidenteForaComNota =
