@@ -30,3 +30,5 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// A conexão com o banco da empresa do SAP Business One (DES Jundiaí) é a própria Connection.
+global using SBOConnection = Obberel.DI.Connection;

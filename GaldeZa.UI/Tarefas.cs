@@ -263,6 +263,56 @@ namespace GaldeZa.UI
                     EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
                 }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
+            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
+            new Tarefa("DES Porto Alegre (RS)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsArquivo(new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES de Blumenau: a configuração da DES (DesScConfig) da entidade que cobre as datas escolhidas, com o tipo de declaração de serviços.
+            new Tarefa("DES Blumenau (SC)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScArquivo(new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal,
+                    DesconsiderarNotasCanceladas = des.DesconsiderarNotasCanceladas, TipoDeclaracaoServico = des.TipoDeclaracaoServicoEnum
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Belo Horizonte: a escrituração (EscrituracaoDesBh) da entidade que cobre as datas escolhidas; o repositório da DES-BH carrega as notas de serviço e o arquivo as escreve.
+            new Tarefa("DES Belo Horizonte (DES-BH)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_BH.EscrituracaoDesBh>(new KeyValuePair<string, object>(GaldeZa.DI.DES_BH.EscrituracaoDesBh.FieldsName.Entidade, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                GaldeZa.DI.DES_BH.DesBhRepository.ObterInstacia().CarregaNotasDeServico(escrituracao);
+                return new GaldeZa.DI.DES_BH.Registros.EscrituracaoArquivo().GerarArquivo(execucao.Pasta, escrituracao);
+            }),
+            // DES de Jundiaí: a escrituração (DesJundiaiEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega o leiaute de interface e o arquivo o escreve na pasta.
+            new Tarefa("DES Jundiaí (SP)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DesJundiai.Infra.DesJundiaiServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DesJundiai.Arquivo.Registros.EscrituracaoDesJundiai().GerarArquivoLayoutInterface(execucao.Pasta, escrituracao);
+            }),
+            // DES de Santana de Parnaíba: a escrituração (DesSantanaSpEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega as notas tomadas e prestadas e o arquivo as escreve na pasta.
+            new Tarefa("DES Santana de Parnaíba (SP)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES_Santana_SP.Infra.DesSantanaServico();
+                var escrituracao = servico.ObterEscrituracoesDesSantana().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES_Santana_SP.Infra.EscrituracaoDesSantanaSP().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
+            // DES de Japaratinga: a escrituração (EscrituracaoDesJaparatinga) da entidade que cobre as datas escolhidas; o serviço carrega as notas de serviços tomados e o arquivo as escreve na pasta.
+            new Tarefa("DES Japaratinga (AL)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga>(new KeyValuePair<string, object>(GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
             // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
             new Tarefa("DMS", execucao =>
             {
@@ -280,6 +330,14 @@ namespace GaldeZa.UI
                 var entidadeId = int.Parse(execucao.Entidade);
                 var dds = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DDS.DDSRegistroA>(new KeyValuePair<string, object>(GaldeZa.DI.DDS.DDSRegistroA.FieldsName.EntidadeId, entidadeId)).First(d => d.Competencia >= execucao.Inicio && d.Competencia <= execucao.Fim);
                 return new GaldeZa.DI.DDS.Layout.DdsArquivo(new GaldeZa.DI.DDS.Layout.DDSStore { EntidadeId = entidadeId, DdsId = dds.ID, Competencia = dds.Competencia }).CreateFile(execucao.Pasta, string.Empty);
+            }),
+            // DAI (SP): o cadastro da DAI (DaiSpCadastro) da entidade que cobre as datas escolhidas, com os detalhes gravados no período.
+            new Tarefa("DAI (SP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
+                cadastro.Entidade = entidade;
+                return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
             }),
         };
     }

@@ -30,6 +30,9 @@ namespace GaldeZa.DI.Sped
         /// <summary>Sem o delimitador '|' no começo e no fim da linha.</summary>
         public bool NotIncludeLineDelimiter { get; set; }
 
+        /// <summary>Sem o delimitador '|' só no começo da linha (DES de Blumenau).</summary>
+        public bool NotIncludeLineDelimiterOnStart { get; set; }
+
         /// <summary>Linhas que este registro escreveu.</summary>
         public long Count { get; set; }
 
@@ -81,7 +84,7 @@ namespace GaldeZa.DI.Sped
         {
             try
             {
-                if (!NotIncludeLineDelimiter)
+                if (!NotIncludeLineDelimiter && !NotIncludeLineDelimiterOnStart)
                     stringBuilder.Append(Delimiter);
 
                 stringBuilder.Append(_registro.ToString());

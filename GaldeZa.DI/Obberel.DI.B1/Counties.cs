@@ -28,6 +28,7 @@ namespace Obberel.DI.B1.Counties
         }
 
         public int AbsId => m_AbsId.GetInt32();
+        public int AbsID { get => AbsId; set => m_AbsId.Value = value; }
         public string Code => m_Code.GetString();
         public string Name => m_Name.GetString();
         public string State => m_State.GetString();

@@ -18,7 +18,7 @@ namespace Obberel.DI
             DbType = DbType.String;
         }
 
-        public TableAdapterField(string name, string description, DbType dbType)
+        public TableAdapterField(string name, string description, DbType dbType = DbType.String)
         {
             Name = name;
             Description = description;
@@ -65,17 +65,17 @@ namespace Obberel.DI
             Scale = scale;
         }
 
-        /// <param name="notNull">a coluna não aceita nulo (também requiredField)</param>
+        /// <param name="notNull">a coluna não aceita nulo (também requiredField); nulo vale falso</param>
         /// <param name="DefaultOnCreate">se o valor padrão é gravado na inclusão do registro</param>
         public TableAdapterField(string name, string description, DbType dbType, int size, object defaultValue = null, bool primaryKey = false, bool autoIncrement = false,
-            bool notNull = false, bool requiredField = false, bool isUnique = false, bool PrimaryKey = false, bool DefaultOnCreate = true)
+            bool? notNull = false, bool requiredField = false, bool isUnique = false, bool PrimaryKey = false, bool DefaultOnCreate = true)
             : this(name, description, dbType)
         {
             Size = Precision = size;
             DefaultValue = DefaultOnCreate ? defaultValue : null;
             Key = primaryKey || PrimaryKey;
             Identity = autoIncrement;
-            NotNull = notNull || requiredField;
+            NotNull = notNull == true || requiredField;
             Unique = isUnique;
         }
 

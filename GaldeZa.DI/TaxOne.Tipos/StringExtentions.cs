@@ -50,6 +50,9 @@ namespace TaxOne.Tipos
 
         public static string SomenteNumeros(this string valor) => OnlyNumbers(valor);
 
+        /// <summary>Parte o texto nos trechos que a expressão encontra.</summary>
+        public static string[] Split(this string valor, System.Text.RegularExpressions.Regex separador) => separador.Split(valor);
+
         public static long ParaInt64SomenteNumeros(this string valor) => OnlyNumbers(valor).To<long>();
 
         /// <summary>Tira cada um dos caracteres dados, ou os troca pelo texto de substituição.</summary>

@@ -5,8 +5,10 @@ using System.Linq;
 using System.Text;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DES.DESBlumenauSC.Configuracao;
 using GaldeZa.DI.DES.DesCuritibaPr.Settings;
 using GaldeZa.DI.DES.DesNovaLimaMg.Settings;
+using GaldeZa.DI.DES.DesPortoAlegreRs.Settings;
 using GaldeZa.DI.DMS;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
@@ -18,7 +20,7 @@ namespace GaldeZa.DI.Tests
     public class MunicipiosTests
     {
         /// <summary>Os dados das DES de Curitiba, Nova Lima e Porto Alegre em memória, como os stores os deixam depois de LoadMovimento.</summary>
-        private sealed class DesStoreDeTeste : IDesPrStore, IDesNovaLimaMgStore
+        private sealed class DesStoreDeTeste : IDesPrStore, IDesNovaLimaMgStore, IDesPortoAlegreRsStore
         {
             public int EntidadeId { get; set; }
             public List<Estabelecimento> Estabelecimentos { get; set; } = new List<Estabelecimento>
@@ -119,6 +121,86 @@ namespace GaldeZa.DI.Tests
                 Assert.StartsWith("0", linhas[0]);
                 Assert.Contains("555", linhas[1]);
                 Assert.Contains("9999999999", linhas[2]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// O arquivo da DES de Porto Alegre: uma linha por nota de serviço prestado, em ordem de número, com a situação S da cancelada;
+        /// as notas de entrada ficam fora.
+        /// </summary>
+        [Fact]
+        public void DesPortoAlegre_escreve_as_notas_prestadas_em_ordem()
+        {
+            var store = new DesStoreDeTeste
+            {
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "00", SerialNfse = "2", SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 5), ValorContabil = 100m, Participante = Participante() },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "02", SerialNfse = "1", SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 4), ValorContabil = 70m, Participante = Participante() },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, Situacao = "00", SerialNfse = "9", SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 4), ValorContabil = 70m, Participante = Participante() }
+                }
+            };
+            var pasta = NovaPasta();
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesPortoAlegreRsArquivo(store).CreateFile(pasta, "12345678000199")).Where(l => l.Length > 0).ToArray();
+
+                Assert.Equal(2, linhas.Length);
+                Assert.True(linhas[0].IndexOf("S", StringComparison.Ordinal) >= 0);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O movimento da DES de Blumenau em memória, como o DesScStore o deixa depois de CarregarMovimento.</summary>
+        private sealed class DesScStoreDeTeste : IDesScStore
+        {
+            public List<Movimento> Movimentos { get; set; }
+            public GaldeZa.Dominio.ConfiguracoesGerais.Entidades.Entidade Entidade { get; set; }
+            public List<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.Doc> MovimentoNfse { get; set; } = new List<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.Doc>();
+            public bool DesconsiderarNotasCanceladas { get; set; }
+            public TipoDeclaracaoServicoEnum TipoDeclaracaoServico { get; set; }
+            public int EntidadeId { get; set; }
+            public void CarregarMovimento() { }
+        }
+
+        /// <summary>
+        /// O arquivo da DES de Blumenau (serviços prestados): o cabeçalho da entidade e um detalhe por nota; o ISS da nota de serviço
+        /// com natureza 7 (tributação no município do tomador) é recolhido no município do tomador, o da nota sem NFS-e no da entidade.
+        /// </summary>
+        [Fact]
+        public void DesBlumenau_recolhe_o_iss_no_municipio_que_a_natureza_da_nota_de_servico_indica()
+        {
+            var tomador = Participante("3550308");
+            var store = new DesScStoreDeTeste
+            {
+                TipoDeclaracaoServico = TipoDeclaracaoServicoEnum.ServicosPrestados,
+                Entidade = new GaldeZa.Dominio.ConfiguracoesGerais.Entidades.Entidade { ID = 1, CNPJ = "12.345.678/0001-99", IM = "123", UF = "SC", MunicipioCodigoIBGE = "4202404" },
+                MovimentoNfse = new List<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.Doc> { new GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.Doc { EntityId = 1, DocEntry = 1, DocType = 13, TypeOperation = 7 } },
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, DocEntry = 1, ObjType = 13, Serial = 10, SeriesStr = "1", Situacao = "00", DocDate = new DateTime(2024, 1, 5), ValorContabil = 100m, Participante = tomador },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, DocEntry = 2, ObjType = 13, Serial = 11, SeriesStr = "1", Situacao = "00", DocDate = new DateTime(2024, 1, 6), ValorContabil = 200m, Participante = tomador }
+                }
+            };
+            var pasta = NovaPasta();
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesScArquivo(store).CreateFile(pasta, "012024")).Where(l => l.Length > 0).ToArray();
+
+                Assert.Equal(3, linhas.Length);
+                Assert.Contains("4202404", linhas[0]);
+                Assert.DoesNotContain("4202404", linhas[1]);
+                Assert.Contains("|3550308|", linhas[1]);
+                Assert.Contains("4202404", linhas[2]);
             }
             finally
             {

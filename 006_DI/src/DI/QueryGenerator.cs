@@ -90,14 +90,15 @@ namespace Obberel.DI
         eAdd,
         eUpdate,
         eRemove,
-        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Existing = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, Selected = eDatabase, Old = eDatabase, Salvo = eDatabase, Loaded = eDatabase, NotChanged = eDatabase, NoChange = eDatabase, INITIAL = eDatabase, browser = eDatabase, Notmal = eDatabase, seStateOld = eDatabase, none = eDatabase, StateNone = eDatabase, Nothing = eDatabase, Unknown = eDatabase,
+        Unchanged = eDatabase, None = eDatabase, Original = eDatabase, Normal = eDatabase, stNormal = eDatabase, Select = eDatabase, PersistentNull = eDatabase, Unmodified = eDatabase, Retrieved = eDatabase, Readonly = eDatabase, DataBase = eDatabase, NoState = eDatabase, Synced = eDatabase, Existing = eDatabase, Unkown = eDatabase, Inalterado = eDatabase, ecsNoData = eDatabase, Selected = eDatabase, Old = eDatabase, Salvo = eDatabase, Loaded = eDatabase, NotChanged = eDatabase, NoChange = eDatabase, INITIAL = eDatabase, browser = eDatabase, Notmal = eDatabase, seStateOld = eDatabase, none = eDatabase, StateNone = eDatabase, Nothing = eDatabase, Unknown = eDatabase,
         stUndefined = eDatabase,
         New = eAdd, Inserted = eAdd, Insert = eAdd, Incluido = eAdd, stNew = eAdd, Create = eAdd, PersistentNew = eAdd, Novo = eAdd, Added = eAdd, Add = eAdd, adNew = eAdd, NewRecord = eAdd, srInsert = eAdd, geInsert = eAdd, StateInsert = eAdd, Inserting = eAdd, Created = eAdd, FormCreatedState = eAdd, Active = eAdd,
         DataState = eRemove,
         Modified = eUpdate, Altered = eUpdate, Update = eUpdate, Updated = eUpdate, Alterado = eUpdate, stChanged = eUpdate, Edit = eUpdate, PersistentModified = eUpdate, Changed = eUpdate, Edited = eUpdate, UPDATE = eUpdate, seUpdated = eUpdate, Editing = eUpdate, srUpdate = eUpdate, StateModify = eUpdate, ModifiedState = eUpdate, InEdition = eUpdate,
         Removed = eRemove, Deleted = eRemove, Remove = eRemove, Delete = eRemove, ToDelete = eRemove, Deletado = eRemove, Excluido = eRemove, seRemoved = eRemove, REMOVE = eRemove, Removido = eRemove, simRemove = eRemove, blnRemove = eRemove, dbsDeleted = eRemove, geDelete = eRemove, delete = eRemove, adDelete = eRemove, osDelete = eRemove, ToRemove = eRemove, RemovedState = eRemove, AwaitsDelete = eRemove,
         AwaitsApproval = eAdd,
-        Perhaps = eDatabase
+        Perhaps = eDatabase,
+        Empty = 4
     }
 
     public enum eUnionType

@@ -6,6 +6,8 @@ using Obberel.DI;
 
 namespace GaldeZa.DI.DES_BH.Registros
 {
+    using ParceiroDeNegocioDesBh = DesBhRepository.ParceiroDeNegocioDesBh;
+
     public class EscrituracaoArquivo
     {
         private readonly DesBhRepository _repository;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Tipos;
 using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.DAI;
 using GaldeZa.DI.Conv;
 

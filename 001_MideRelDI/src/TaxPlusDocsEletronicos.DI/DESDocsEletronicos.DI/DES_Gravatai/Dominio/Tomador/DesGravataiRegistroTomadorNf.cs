@@ -302,8 +302,8 @@ namespace GaldeZa.DI.DES.DES_Santana_SP.Dominio.Tomador
 
         public void PreencherLinhas()
         {
-            this.NotasDeServicoTomadorItemNf = this.DBTaxOne.GetAll<DesSantanaRegistroTomadorItemNf>(Id, DesSantanaRegistroTomadorItemNf.FieldsName.NotaId).ToList();
-            this.TomadoresServico = this.DBTaxOne.GetAll<DesSantanaRegistroTomador>(Id, DesSantanaRegistroTomador.FieldsName.NotaId).ToList();
+            this.NotasDeServicoTomadorItemNf = DBTaxOne.GetAll<DesSantanaRegistroTomadorItemNf>(Id, DesSantanaRegistroTomadorItemNf.FieldsName.NotaId).ToList();
+            this.TomadoresServico = DBTaxOne.GetAll<DesSantanaRegistroTomador>(Id, DesSantanaRegistroTomador.FieldsName.NotaId).ToList();
 
 
         }
