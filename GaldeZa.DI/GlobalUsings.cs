@@ -30,3 +30,5 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// O DCR-e confere a situação da nota na tabela Process do emissor com a situação dos documentos eletrônicos (DocStatus).
+global using ProcessStatus = GaldeZa.DI.Nfse.DocStatusEnum;

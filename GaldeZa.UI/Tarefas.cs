@@ -241,6 +241,65 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // Dmed: o período da Dmed (DmedPeriodo) da entidade que cobre as datas escolhidas; o store lê o responsável, os movimentos e os beneficiários.
+            new Tarefa("Dmed", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                return new GaldeZa.DI.Dmed.Layout.DmedArquivo(new GaldeZa.DI.Dmed.Layout.DmedStore { EntidadeId = entidade.ID, DmedId = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim, Retificadora = periodo.Retificadora, SituacaoEspecial = periodo.SituacaoEspecial }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // BACEN COSIF (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; um arquivo por documento.
+            new Tarefa("BACEN COSIF 4010/4016", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
+                    .Select(tipo => new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta)));
+            }),
+            // DECRED: a apuração da DECRED da entidade que cobre as datas escolhidas; o serviço carrega e grava os registros R02 a R07 e o arquivo os escreve.
+            new Tarefa("DECRED", execucao =>
+            {
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DECRED.Infra.DecredApuracaoServico>(execucao);
+                var apuracao = servico.ObterDecredApuracaoPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistros(apuracao);
+                return new GaldeZa.DI.DECRED.Arquivo.ArquivoDECRED().GerarArquivo(execucao.Pasta, apuracao);
+            }),
+            // DCI (Suframa, mensal): a configuração da DCI (DCISetting) da entidade que cobre as datas escolhidas, com as notas, os mandados e as retificações que o store lê.
+            new Tarefa("DCI (Suframa)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCI.DCISetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCI.DCISetting.FieldsName.Entidade, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DCI.Mensal.DCIArquivo(new GaldeZa.DI.DCI.DCIStore(setting)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
+            new Tarefa("DCR-e", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var repositorio = new GaldeZa.DI.DCR_e.Repositorio.DcreRepositorio();
+                var arquivos = repositorio.ObterTodosDCREItemPaisPor(execucao.Inicio, execucao.Fim).Where(i => i.EntidadeID == entidade.ID).Select(item =>
+                {
+                    repositorio.dcreItemPai = item;
+                    repositorio.quantLinhasRegistro = 0;
+                    return new GaldeZa.DI.DCR_e.Registros.DCREArquivo(repositorio).CreateFile(execucao.Pasta, (entidade.CNPJ ?? entidade.CPF) + "_" + item.CodigoItem);
+                }).ToList();
+                return arquivos.Count == 0 ? "Nenhum item do DCR-e da entidade nessas datas." : string.Join(Environment.NewLine, arquivos);
+            }),
+            // PER/DCOMP: a apuração do PER/DCOMP da entidade que cobre as datas escolhidas; o serviço carrega os registros do movimento e o arquivo individual escreve os R11, R12 e R13 do mês inicial.
+            new Tarefa("PER/DCOMP", execucao =>
+            {
+                var servico = new GaldeZa.DI.PER_DCOMP.Infra.PERDCOMP_Servico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarMovimentos(apuracao);
+                var mes = new System.Globalization.CultureInfo("pt-BR").DateTimeFormat.GetMonthName(execucao.Inicio.Month);
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR11, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR12, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR13 }.Select(tipo =>
+                {
+                    var parametros = servico.ObterParametros(char.ToUpper(mes[0]) + mes.Substring(1), execucao.Inicio);
+                    parametros.Apuracao = apuracao;
+                    parametros.Servico = servico;
+                    parametros.TipoRegistroIndividual = tipo;
+                    return new GaldeZa.DI.PER_DCOMP.Arquivo.Individual.ArquivoPER_DCOMP(parametros).GerarArquivo(execucao.Pasta);
+                }));
+            }),
         };
     }
 }

@@ -70,6 +70,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.Sbo.Depositos.ITodosOsDepositoSap>().To<GaldeZa.Infra.Sbo.Depositos.TodosOsDepositoSap>();
             kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.DECRED.ITodosOsLancamentosContabeisDecred>().To<GaldeZa.Infra.FonteDeDadosFiscais.DECRED.TodosOsLancamentosContabeisDecred>();
             kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();
             kernel.Bind<ITodasAsContasAPagar>().To<TodasAsContasAPagar>();
             kernel.Bind<ITodasAsContasAReceber>().To<TodasAsContasAReceber>();

@@ -44,9 +44,37 @@ namespace Obberel.DI.B1.Administrations
             DBName = companyDb;
         }
 
+        public int Code { get => m_Code.GetInt32(); set => m_Code.Value = value; }
+
         public string CompnyName => m_CompnyName.GetString();
 
         public eYesNo MltpBrnchs => YesNoClass.ToYesNo(m_MltpBrnchs.GetString());
+    }
+}
+
+namespace Obberel.DI.B1.Administrations
+{
+    /// <summary>Cotação de uma moeda num dia no SAP Business One (tabela ORTT): a chave é a data e a moeda.</summary>
+    public class CurrencyRate : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string RateDate = "RateDate";
+            public static readonly string Currency = "Currency";
+            public static readonly string Rate = "Rate";
+        }
+
+        private readonly TableAdapterField m_RateDate = new TableAdapterField(FieldsName.RateDate, "Data", System.Data.DbType.DateTime) { Key = true };
+        private readonly TableAdapterField m_Currency = new TableAdapterField(FieldsName.Currency, "Moeda", 3) { Key = true };
+        private readonly TableAdapterField m_Rate = new TableAdapterField(FieldsName.Rate, "Cotação", System.Data.DbType.Decimal, 19, 6);
+
+        public CurrencyRate() : base("ORTT", false) { }
+
+        public System.DateTime RateDate => m_RateDate.GetDateTime();
+
+        public string Currency => m_Currency.GetString();
+
+        public decimal Rate => m_Rate.GetDecimal();
     }
 }
 

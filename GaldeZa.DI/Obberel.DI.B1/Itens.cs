@@ -16,6 +16,7 @@ namespace Obberel.DI.B1.Itens
             public static readonly string NCMCode = "NCMCode";
             public static readonly string MatType = "MatType";
             public static readonly string SWeight1 = "SWeight1";
+            public static readonly string NumInSale = "NumInSale";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -27,6 +28,7 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_NCMCode = new TableAdapterField(FieldsName.NCMCode, "NCM", DbType.Int32);
         private readonly TableAdapterField m_MatType = new TableAdapterField(FieldsName.MatType, "Tipo de material", DbType.Int32);
         private readonly TableAdapterField m_SWeight1 = new TableAdapterField(FieldsName.SWeight1, "Peso", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
 
         public Item() : base("OITM", false) { }
 
@@ -41,6 +43,7 @@ namespace Obberel.DI.B1.Itens
         public string DfltWH => m_DfltWH.GetString();
         public string InvntItem => m_InvntItem.GetString();
         public int ProductSrc => m_ProductSrc.GetInt32();
+        public decimal NumInSale => m_NumInSale.GetDecimal();
         public int NCMCode => m_NCMCode.GetInt32();
         public int MatType => m_MatType.GetInt32();
         public decimal SWeight1 => m_SWeight1.GetDecimal();

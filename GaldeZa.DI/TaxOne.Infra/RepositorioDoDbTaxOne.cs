@@ -82,6 +82,11 @@ namespace TaxOne.Infra.BancoDeDados
             return Executar(db => db.InsertWithInt32Identity(registro));
         }
 
+        public TKey IncluirComIdentity<TKey>(T registro)
+        {
+            return (TKey)Convert.ChangeType(Executar(db => db.InsertWithIdentity(registro)), typeof(TKey));
+        }
+
         public void IncluirEmLote(params T[] registros)
         {
             Executar(db => db.BulkCopy(registros));

@@ -388,7 +388,7 @@ namespace GaldeZa.DI.DECRED.Infra
         {
             if (apuracao == (DecredApuracao) null || apuracao.Id.Equals(0))
                 return;
-            this.Executar((Action<GaldeZa.Infra.BancoDeDados.DataConnection>) (db =>
+            this.Executar((Action<DataConnection>) (db =>
             {
                 db.Execute(string.Format("DELETE FROM \"DecredRegistroR02\" WHERE \"DecredApuracaoId\" = {0}", (object) apuracao.Id));
                 db.Execute(string.Format("DELETE FROM \"DecredRegistroR03\" WHERE \"DecredApuracaoId\" = {0}", (object) apuracao.Id));

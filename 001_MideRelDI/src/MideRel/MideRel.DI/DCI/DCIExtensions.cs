@@ -37,7 +37,7 @@ namespace GaldeZa.DI.DCI
         #endregion
 
         #region Função que encontra a primeira ou o primeiro padrão a partir de uma propriedade
-        public static TOut FirstOrDefault<TSource, TOut>(this IEnumerable<TSource> source, Func<TSource, bool> function, Func<TSource, TOut> function2, TOut defaultValue)
+        public static TOut FirstOrDefault<TSource, TOut>(this IEnumerable<TSource> source, Func<TSource, bool> function, Func<TSource, TOut> function2, TOut defaultValue = default)
         {
             foreach (var element in source)
             {

@@ -134,7 +134,7 @@ namespace GaldeZa.DI.DCI
 
         private void GetMovFiscais(DateTime dataInicial, DateTime dataFinal)
         {
-            var configuracoesDci = DBTaxOne.GetAll<DCIConfiguracaoSaidas>(values: Entidade.ID, fieldName: DCIConfiguracaoSaidas.FieldsName.EntidadeId).ToList();
+            var configuracoesDci = DBTaxOne.GetAll<DCIConfiguracaoSaidas>(value: Entidade.ID, fieldName: DCIConfiguracaoSaidas.FieldsName.EntidadeId).ToList();
             var cfops = configuracoesDci.Select(c => c.Cfop).ToList();
             var utilizacoes = configuracoesDci.Select(c => c.Utilizacao).ToList();
             movimentosSaida = _movimentoRepository.GetAll(Entidade.ID, IndicadorOperacaoEnum.Saida, dataInicial, dataFinal);

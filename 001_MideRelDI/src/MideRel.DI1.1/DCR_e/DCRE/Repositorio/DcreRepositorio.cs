@@ -3,6 +3,7 @@ using Obberel.DI.B1;
 using Obberel.DI.B1.Administrations;
 using Obberel.DI.B1.Documents;
 using Obberel.DI.B1.Itens;
+using Item = Obberel.DI.B1.Itens.Item;
 using Obberel.DI.B1.ProductTrees;
 using Obberel.DI.SqlDialects;
 using System;

@@ -20,7 +20,7 @@ namespace GaldeZa.DI.DCR_e.Registros.Campos
         {
             try
             {
-                if (Value == null || String.IsNullOrWhiteSpace(Value.ToString()) || Value.To<decimal>() == 0)
+                if (Value == null || string.IsNullOrWhiteSpace(Value.ToString()) || Value.To<decimal>() == 0)
                 {
                     Value = string.Empty;
                     for (int i = 0; i < Length; i++)
