@@ -46,3 +46,5 @@ global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
 global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;
 // A conexão com o banco da empresa do SAP Business One (DES Jundiaí) é a própria Connection.
 global using SBOConnection = Obberel.DI.Connection;
+// O DCR-e confere a situação da nota na tabela Process do emissor com a situação dos documentos eletrônicos (DocStatus).
+global using ProcessStatus = GaldeZa.DI.Nfse.DocStatusEnum;
