@@ -308,214 +308,6 @@ namespace GaldeZa.UI
             new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
             new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
             new Tarefa("Sistemas externos: MasterMaq", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.MasterMaqData(), execucao)),
-            // GIA-PR: a configuração da GIA-PR (GiaSettingPR) da entidade que cobre as datas escolhidas, escrita pelo GiaArquivoPR com o store que lê o movimento.
-            new Tarefa("GIA-PR", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.Campos.GiaSettingPR>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.Campos.GiaSettingPR.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.GIA.GiaPR.GiaArquivoPR(new GaldeZa.DI.GIA.GiaPR.StoreGiaPR
-                {
-                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, TipoGiaId = gia.TipoGiaEnumPR,
-                    TipoRegimeTributarioId = gia.TipoRegimeTributarioEnumPR, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // DIAP (AP): a configuração da DIAP (DiapSetting) da entidade que cobre as datas escolhidas, com os seus inventários e respostas.
-            new Tarefa("DIAP (AP)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var diap = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIAP.Settings.DiapSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIAP.Settings.DiapSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DIAP.Settings.DiapArquivo(new GaldeZa.DI.DIAP.Settings.StoreDiap
-                {
-                    EntidadeId = entidade.ID, DataInicio = diap.DataInicial, DataFinal = diap.DataFinal, InventarioInicialId = diap.InventarioInicialId, InventarioFinalId = diap.InventarioFinalId,
-                    DiapPeriodicidadeEnum = diap.DiapPeriodicidadeEnum, DiapMotivoEnum = diap.DiapMotivoEnum, DiapTipoEnum = diap.DiapTipoEnum,
-                    DiapOrigemDestinoEnum = diap.DiapOrigemDestinoEnum, DiapDestinoEnum = diap.DiapDestinoEnum,
-                    FuncionariosInicio = diap.FuncionariosInicio, FuncionariosFim = diap.FuncionariosFim, CaixaInicio = diap.CaixaInicio, CaixaFim = diap.CaixaFim,
-                    HouveMovimentacaoEntradaSaida = diap.HouveMovimentacaoEntradaSaida, HouveReducaoBaseCalculo = diap.HouveReducaoBaseCalculo,
-                    HouveOperacaoInterestadual = diap.HouveOperacaoInterestadual, HouveMovimentacaoEstoque = diap.HouveMovimentacaoEstoque
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // FCI: o último arquivo da FCI (ArquivoFci) da entidade criado até a data final, com os seus itens.
-            new Tarefa("FCI", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var arquivo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.FCI.ArquivoFci>(new KeyValuePair<string, object>(GaldeZa.DI.FCI.ArquivoFci.FieldsName.EntidadeId, entidade.ID)).Where(a => a.DataCriacao <= execucao.Fim).OrderBy(a => a.DataCriacao).Last();
-                return new GaldeZa.DI.FCI.FciArquivo(new GaldeZa.DI.FCI.StoreFci(arquivo)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // Convênio ICMS 74/2017: o período do convênio (Convenio742017Periodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
-            new Tarefa("Convênio ICMS 74/2017", execucao =>
-            {
-                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
-                return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
-            // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
-            new Tarefa("DES Curitiba (PR)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrArquivo(new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrStore
-                {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclaracao,
-                    DesconsiderarNotasDeCuritiba = des.DesconsiderarNotas, ConsiderarNotasDeServicoPrestado = des.ConsiderarNotasDeServicosPrestados,
-                    DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
-                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
-            }),
-            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
-            new Tarefa("DES Nova Lima (MG)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
-                {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
-            new Tarefa("DES Porto Alegre (RS)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsArquivo(new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs
-                {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // DES de Blumenau: a configuração da DES (DesScConfig) da entidade que cobre as datas escolhidas, com o tipo de declaração de serviços.
-            new Tarefa("DES Blumenau (SC)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScArquivo(new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScStore
-                {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal,
-                    DesconsiderarNotasCanceladas = des.DesconsiderarNotasCanceladas, TipoDeclaracaoServico = des.TipoDeclaracaoServicoEnum
-                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
-            }),
-            // DES de Belo Horizonte: a escrituração (EscrituracaoDesBh) da entidade que cobre as datas escolhidas; o repositório da DES-BH carrega as notas de serviço e o arquivo as escreve.
-            new Tarefa("DES Belo Horizonte (DES-BH)", execucao =>
-            {
-                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_BH.EscrituracaoDesBh>(new KeyValuePair<string, object>(GaldeZa.DI.DES_BH.EscrituracaoDesBh.FieldsName.Entidade, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                GaldeZa.DI.DES_BH.DesBhRepository.ObterInstacia().CarregaNotasDeServico(escrituracao);
-                return new GaldeZa.DI.DES_BH.Registros.EscrituracaoArquivo().GerarArquivo(execucao.Pasta, escrituracao);
-            }),
-            // DES de Jundiaí: a escrituração (DesJundiaiEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega o leiaute de interface e o arquivo o escreve na pasta.
-            new Tarefa("DES Jundiaí (SP)", execucao =>
-            {
-                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                new GaldeZa.DI.DES.DesJundiai.Infra.DesJundiaiServico().CarregarRegistrosEscrituracao(escrituracao);
-                return new GaldeZa.DI.DES.DesJundiai.Arquivo.Registros.EscrituracaoDesJundiai().GerarArquivoLayoutInterface(execucao.Pasta, escrituracao);
-            }),
-            // DES de Santana de Parnaíba: a escrituração (DesSantanaSpEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega as notas tomadas e prestadas e o arquivo as escreve na pasta.
-            new Tarefa("DES Santana de Parnaíba (SP)", execucao =>
-            {
-                var servico = new GaldeZa.DI.DES_Santana_SP.Infra.DesSantanaServico();
-                var escrituracao = servico.ObterEscrituracoesDesSantana().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                servico.CarregarRegistrosEscrituracao(escrituracao);
-                return new GaldeZa.DI.DES_Santana_SP.Infra.EscrituracaoDesSantanaSP().GerarArquivoServicos(execucao.Pasta, escrituracao);
-            }),
-            // DES de Japaratinga: a escrituração (EscrituracaoDesJaparatinga) da entidade que cobre as datas escolhidas; o serviço carrega as notas de serviços tomados e o arquivo as escreve na pasta.
-            new Tarefa("DES Japaratinga (AL)", execucao =>
-            {
-                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga>(new KeyValuePair<string, object>(GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
-                return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
-            }),
-            // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
-            new Tarefa("DMS", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var dms = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DMS.DmsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DMS.DmsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DMS.ArquivoDms(new GaldeZa.DI.DMS.StoreDms
-                {
-                    EntidadeId = entidade.ID, DataInicial = dms.DataInicial, DataFinal = dms.DataFinal, DataReferencia = dms.DataReferencia,
-                    TipoServicoPrestadoId = dms.TipoServicoPrestadoEnum, SimlesNacional = dms.SimplesNacional
-                }).CreateFile(execucao.Pasta, entidade.IE);
-            }),
-            // DDS: o registro A da DDS (DDSRegistroA) da entidade com a competência nas datas escolhidas.
-            new Tarefa("DDS", execucao =>
-            {
-                var entidadeId = int.Parse(execucao.Entidade);
-                var dds = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DDS.DDSRegistroA>(new KeyValuePair<string, object>(GaldeZa.DI.DDS.DDSRegistroA.FieldsName.EntidadeId, entidadeId)).First(d => d.Competencia >= execucao.Inicio && d.Competencia <= execucao.Fim);
-                return new GaldeZa.DI.DDS.Layout.DdsArquivo(new GaldeZa.DI.DDS.Layout.DDSStore { EntidadeId = entidadeId, DdsId = dds.ID, Competencia = dds.Competencia }).CreateFile(execucao.Pasta, string.Empty);
-            }),
-            // DAI (SP): o cadastro da DAI (DaiSpCadastro) da entidade que cobre as datas escolhidas, com os detalhes gravados no período.
-            new Tarefa("DAI (SP)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
-                cadastro.Entidade = entidade;
-                return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
-            // Dmed: o período da Dmed (DmedPeriodo) da entidade que cobre as datas escolhidas; o store lê o responsável, os movimentos e os beneficiários.
-            new Tarefa("Dmed", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
-                return new GaldeZa.DI.Dmed.Layout.DmedArquivo(new GaldeZa.DI.Dmed.Layout.DmedStore { EntidadeId = entidade.ID, DmedId = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim, Retificadora = periodo.Retificadora, SituacaoEspecial = periodo.SituacaoEspecial }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // BACEN COSIF (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; um arquivo por documento.
-            new Tarefa("BACEN COSIF 4010/4016", execucao =>
-            {
-                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
-                apuracao.PreencherLinhas();
-                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
-                    .Select(tipo => new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta)));
-            }),
-            // DECRED: a apuração da DECRED da entidade que cobre as datas escolhidas; o serviço carrega e grava os registros R02 a R07 e o arquivo os escreve.
-            new Tarefa("DECRED", execucao =>
-            {
-                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DECRED.Infra.DecredApuracaoServico>(execucao);
-                var apuracao = servico.ObterDecredApuracaoPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
-                servico.CarregarRegistros(apuracao);
-                return new GaldeZa.DI.DECRED.Arquivo.ArquivoDECRED().GerarArquivo(execucao.Pasta, apuracao);
-            }),
-            // DCI (Suframa, mensal): a configuração da DCI (DCISetting) da entidade que cobre as datas escolhidas, com as notas, os mandados e as retificações que o store lê.
-            new Tarefa("DCI (Suframa)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCI.DCISetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCI.DCISetting.FieldsName.Entidade, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DCI.Mensal.DCIArquivo(new GaldeZa.DI.DCI.DCIStore(setting)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
-            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
-            new Tarefa("DCR-e", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var repositorio = new GaldeZa.DI.DCR_e.Repositorio.DcreRepositorio();
-                var arquivos = repositorio.ObterTodosDCREItemPaisPor(execucao.Inicio, execucao.Fim).Where(i => i.EntidadeID == entidade.ID).Select(item =>
-                {
-                    repositorio.dcreItemPai = item;
-                    repositorio.quantLinhasRegistro = 0;
-                    return new GaldeZa.DI.DCR_e.Registros.DCREArquivo(repositorio).CreateFile(execucao.Pasta, (entidade.CNPJ ?? entidade.CPF) + "_" + item.CodigoItem);
-                }).ToList();
-                return arquivos.Count == 0 ? "Nenhum item do DCR-e da entidade nessas datas." : string.Join(Environment.NewLine, arquivos);
-            }),
-            // PER/DCOMP: a apuração do PER/DCOMP da entidade que cobre as datas escolhidas; o serviço carrega os registros do movimento e o arquivo individual escreve os R11, R12 e R13 do mês inicial.
-            new Tarefa("PER/DCOMP", execucao =>
-            {
-                var servico = new GaldeZa.DI.PER_DCOMP.Infra.PERDCOMP_Servico();
-                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
-                servico.CarregarMovimentos(apuracao);
-                var mes = new System.Globalization.CultureInfo("pt-BR").DateTimeFormat.GetMonthName(execucao.Inicio.Month);
-                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR11, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR12, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR13 }.Select(tipo =>
-                {
-                    var parametros = servico.ObterParametros(char.ToUpper(mes[0]) + mes.Substring(1), execucao.Inicio);
-                    parametros.Apuracao = apuracao;
-                    parametros.Servico = servico;
-                    parametros.TipoRegistroIndividual = tipo;
-                    return new GaldeZa.DI.PER_DCOMP.Arquivo.Individual.ArquivoPER_DCOMP(parametros).GerarArquivo(execucao.Pasta);
-                }));
-            }),
-        };
-
-        private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
-        {
-            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-            var importados = new List<string>();
-            foreach (var importacao in sistema.All)
-            {
-                importacao.Excute(entidade);
-                var quantidade = importacao.Count(entidade);
-                importados.Add($"{importacao.Name}: {(quantidade < 0 ? "executada" : quantidade + " registro(s)")}");
-            }
-            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
-        }
             // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
             new Tarefa("Apuração PIS/COFINS", execucao =>
             {
@@ -633,21 +425,6 @@ namespace GaldeZa.UI
                 linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
                 return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
             }),
-        };
-
-        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
-        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
-        {
-            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
-            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
-                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
-        }
-
-        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
-        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
-            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
-            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
             // SEF II (PE) – LA-ICMS: a configuração do SEF II (SettingSef) da entidade que cobre as datas escolhidas, escrita pelo LaIcmsArquivo com o StoreSef.
             new Tarefa("SEF II (PE) – LA-ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ClassificacaoSefii)).CreateFile(execucao.Pasta, Documento(execucao))),
             // SEF II (PE) – LA-GIA/ICMS: a mesma configuração, escrita pelo LaGiaIcmsArquivo.
@@ -791,7 +568,259 @@ namespace GaldeZa.UI
             new Tarefa("SPED Fiscal – índice de participação dos municípios", execucao =>
                 string.Join(Environment.NewLine, ((List<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>)new GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscalImport().Importar(execucao.Pasta))
                     .Select(i => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>(i.Id)).Select(i => $"{i.Codigo} {i.Descricao} {i.Data:dd/MM/yyyy}"))),
+            // GIA-PR: a configuração da GIA-PR (GiaSettingPR) da entidade que cobre as datas escolhidas, escrita pelo GiaArquivoPR com o store que lê o movimento.
+            new Tarefa("GIA-PR", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.Campos.GiaSettingPR>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.Campos.GiaSettingPR.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaPR.GiaArquivoPR(new GaldeZa.DI.GIA.GiaPR.StoreGiaPR
+                {
+                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, TipoGiaId = gia.TipoGiaEnumPR,
+                    TipoRegimeTributarioId = gia.TipoRegimeTributarioEnumPR, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DIAP (AP): a configuração da DIAP (DiapSetting) da entidade que cobre as datas escolhidas, com os seus inventários e respostas.
+            new Tarefa("DIAP (AP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var diap = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIAP.Settings.DiapSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIAP.Settings.DiapSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DIAP.Settings.DiapArquivo(new GaldeZa.DI.DIAP.Settings.StoreDiap
+                {
+                    EntidadeId = entidade.ID, DataInicio = diap.DataInicial, DataFinal = diap.DataFinal, InventarioInicialId = diap.InventarioInicialId, InventarioFinalId = diap.InventarioFinalId,
+                    DiapPeriodicidadeEnum = diap.DiapPeriodicidadeEnum, DiapMotivoEnum = diap.DiapMotivoEnum, DiapTipoEnum = diap.DiapTipoEnum,
+                    DiapOrigemDestinoEnum = diap.DiapOrigemDestinoEnum, DiapDestinoEnum = diap.DiapDestinoEnum,
+                    FuncionariosInicio = diap.FuncionariosInicio, FuncionariosFim = diap.FuncionariosFim, CaixaInicio = diap.CaixaInicio, CaixaFim = diap.CaixaFim,
+                    HouveMovimentacaoEntradaSaida = diap.HouveMovimentacaoEntradaSaida, HouveReducaoBaseCalculo = diap.HouveReducaoBaseCalculo,
+                    HouveOperacaoInterestadual = diap.HouveOperacaoInterestadual, HouveMovimentacaoEstoque = diap.HouveMovimentacaoEstoque
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // FCI: o último arquivo da FCI (ArquivoFci) da entidade criado até a data final, com os seus itens.
+            new Tarefa("FCI", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var arquivo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.FCI.ArquivoFci>(new KeyValuePair<string, object>(GaldeZa.DI.FCI.ArquivoFci.FieldsName.EntidadeId, entidade.ID)).Where(a => a.DataCriacao <= execucao.Fim).OrderBy(a => a.DataCriacao).Last();
+                return new GaldeZa.DI.FCI.FciArquivo(new GaldeZa.DI.FCI.StoreFci(arquivo)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // Convênio ICMS 74/2017: o período do convênio (Convenio742017Periodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
+            new Tarefa("Convênio ICMS 74/2017", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
+            }),
+            // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
+            new Tarefa("DES Curitiba (PR)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrArquivo(new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclaracao,
+                    DesconsiderarNotasDeCuritiba = des.DesconsiderarNotas, ConsiderarNotasDeServicoPrestado = des.ConsiderarNotasDeServicosPrestados,
+                    DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
+            new Tarefa("DES Nova Lima (MG)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
+            new Tarefa("DES Porto Alegre (RS)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsArquivo(new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES de Blumenau: a configuração da DES (DesScConfig) da entidade que cobre as datas escolhidas, com o tipo de declaração de serviços.
+            new Tarefa("DES Blumenau (SC)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScArquivo(new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal,
+                    DesconsiderarNotasCanceladas = des.DesconsiderarNotasCanceladas, TipoDeclaracaoServico = des.TipoDeclaracaoServicoEnum
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Belo Horizonte: a escrituração (EscrituracaoDesBh) da entidade que cobre as datas escolhidas; o repositório da DES-BH carrega as notas de serviço e o arquivo as escreve.
+            new Tarefa("DES Belo Horizonte (DES-BH)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_BH.EscrituracaoDesBh>(new KeyValuePair<string, object>(GaldeZa.DI.DES_BH.EscrituracaoDesBh.FieldsName.Entidade, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                GaldeZa.DI.DES_BH.DesBhRepository.ObterInstacia().CarregaNotasDeServico(escrituracao);
+                return new GaldeZa.DI.DES_BH.Registros.EscrituracaoArquivo().GerarArquivo(execucao.Pasta, escrituracao);
+            }),
+            // DES de Jundiaí: a escrituração (DesJundiaiEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega o leiaute de interface e o arquivo o escreve na pasta.
+            new Tarefa("DES Jundiaí (SP)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DesJundiai.Infra.DesJundiaiServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DesJundiai.Arquivo.Registros.EscrituracaoDesJundiai().GerarArquivoLayoutInterface(execucao.Pasta, escrituracao);
+            }),
+            // DES de Santana de Parnaíba: a escrituração (DesSantanaSpEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega as notas tomadas e prestadas e o arquivo as escreve na pasta.
+            new Tarefa("DES Santana de Parnaíba (SP)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES_Santana_SP.Infra.DesSantanaServico();
+                var escrituracao = servico.ObterEscrituracoesDesSantana().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES_Santana_SP.Infra.EscrituracaoDesSantanaSP().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
+            // DES de Japaratinga: a escrituração (EscrituracaoDesJaparatinga) da entidade que cobre as datas escolhidas; o serviço carrega as notas de serviços tomados e o arquivo as escreve na pasta.
+            new Tarefa("DES Japaratinga (AL)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga>(new KeyValuePair<string, object>(GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
+            // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
+            new Tarefa("DMS", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dms = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DMS.DmsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DMS.DmsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DMS.ArquivoDms(new GaldeZa.DI.DMS.StoreDms
+                {
+                    EntidadeId = entidade.ID, DataInicial = dms.DataInicial, DataFinal = dms.DataFinal, DataReferencia = dms.DataReferencia,
+                    TipoServicoPrestadoId = dms.TipoServicoPrestadoEnum, SimlesNacional = dms.SimplesNacional
+                }).CreateFile(execucao.Pasta, entidade.IE);
+            }),
+            // DDS: o registro A da DDS (DDSRegistroA) da entidade com a competência nas datas escolhidas.
+            new Tarefa("DDS", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var dds = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DDS.DDSRegistroA>(new KeyValuePair<string, object>(GaldeZa.DI.DDS.DDSRegistroA.FieldsName.EntidadeId, entidadeId)).First(d => d.Competencia >= execucao.Inicio && d.Competencia <= execucao.Fim);
+                return new GaldeZa.DI.DDS.Layout.DdsArquivo(new GaldeZa.DI.DDS.Layout.DDSStore { EntidadeId = entidadeId, DdsId = dds.ID, Competencia = dds.Competencia }).CreateFile(execucao.Pasta, string.Empty);
+            }),
+            // DAI (SP): o cadastro da DAI (DaiSpCadastro) da entidade que cobre as datas escolhidas, com os detalhes gravados no período.
+            new Tarefa("DAI (SP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
+                cadastro.Entidade = entidade;
+                return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
+            }),
+            // Dmed: o período da Dmed (DmedPeriodo) da entidade que cobre as datas escolhidas; o store lê o responsável, os movimentos e os beneficiários.
+            new Tarefa("Dmed", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                return new GaldeZa.DI.Dmed.Layout.DmedArquivo(new GaldeZa.DI.Dmed.Layout.DmedStore { EntidadeId = entidade.ID, DmedId = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim, Retificadora = periodo.Retificadora, SituacaoEspecial = periodo.SituacaoEspecial }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // BACEN COSIF (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; um arquivo por documento.
+            new Tarefa("BACEN COSIF 4010/4016", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
+                    .Select(tipo => new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta)));
+            }),
+            // DECRED: a apuração da DECRED da entidade que cobre as datas escolhidas; o serviço carrega e grava os registros R02 a R07 e o arquivo os escreve.
+            new Tarefa("DECRED", execucao =>
+            {
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DECRED.Infra.DecredApuracaoServico>(execucao);
+                var apuracao = servico.ObterDecredApuracaoPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistros(apuracao);
+                return new GaldeZa.DI.DECRED.Arquivo.ArquivoDECRED().GerarArquivo(execucao.Pasta, apuracao);
+            }),
+            // DCI (Suframa, mensal): a configuração da DCI (DCISetting) da entidade que cobre as datas escolhidas, com as notas, os mandados e as retificações que o store lê.
+            new Tarefa("DCI (Suframa)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCI.DCISetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCI.DCISetting.FieldsName.Entidade, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DCI.Mensal.DCIArquivo(new GaldeZa.DI.DCI.DCIStore(setting)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
+            new Tarefa("DCR-e", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var repositorio = new GaldeZa.DI.DCR_e.Repositorio.DcreRepositorio();
+                var arquivos = repositorio.ObterTodosDCREItemPaisPor(execucao.Inicio, execucao.Fim).Where(i => i.EntidadeID == entidade.ID).Select(item =>
+                {
+                    repositorio.dcreItemPai = item;
+                    repositorio.quantLinhasRegistro = 0;
+                    return new GaldeZa.DI.DCR_e.Registros.DCREArquivo(repositorio).CreateFile(execucao.Pasta, (entidade.CNPJ ?? entidade.CPF) + "_" + item.CodigoItem);
+                }).ToList();
+                return arquivos.Count == 0 ? "Nenhum item do DCR-e da entidade nessas datas." : string.Join(Environment.NewLine, arquivos);
+            }),
+            // PER/DCOMP: a apuração do PER/DCOMP da entidade que cobre as datas escolhidas; o serviço carrega os registros do movimento e o arquivo individual escreve os R11, R12 e R13 do mês inicial.
+            new Tarefa("PER/DCOMP", execucao =>
+            {
+                var servico = new GaldeZa.DI.PER_DCOMP.Infra.PERDCOMP_Servico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarMovimentos(apuracao);
+                var mes = new System.Globalization.CultureInfo("pt-BR").DateTimeFormat.GetMonthName(execucao.Inicio.Month);
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR11, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR12, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR13 }.Select(tipo =>
+                {
+                    var parametros = servico.ObterParametros(char.ToUpper(mes[0]) + mes.Substring(1), execucao.Inicio);
+                    parametros.Apuracao = apuracao;
+                    parametros.Servico = servico;
+                    parametros.TipoRegistroIndividual = tipo;
+                    return new GaldeZa.DI.PER_DCOMP.Arquivo.Individual.ArquivoPER_DCOMP(parametros).GerarArquivo(execucao.Pasta);
+                }));
+            }),
+            // BACEN COSIF em XML (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas; o serviço do COSIF grava um XML por documento.
+            new Tarefa("BACEN COSIF 4010/4016 (XML)", execucao =>
+            {
+                var servico = new GaldeZa.DI.COSIF.Repositorio.CosifServico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var inicio = DateTime.Now.AddSeconds(-1);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "ACOS0", inicio));
+            }),
+            // ECD, conglomerados econômicos (K100, K200, K210, K300): a pasta nomeia a planilha; o período K030 da entidade que cobre as datas escolhidas recebe o que o serviço lê e é gravado.
+            new Tarefa("ECD - conglomerados econômicos K300 (planilha)", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030>(new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicial <= execucao.Fim && p.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicosServicos().ImpotarArquivoExcel(execucao.Pasta, periodo);
+                periodo.Update();
+                var chave = new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300.FieldsName.BlocoKPeriodoId, periodo.Id);
+                return $"K100: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaConsolidadaK100>(chave).Count}, " +
+                       $"K200: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPlanoDeContaK200>(chave).Count}, " +
+                       $"K300: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300>(chave).Count} gravados no período {periodo.Id}";
+            }),
+            // Atualização do programa: o manifesto do endereço da chave UrlManifestoAtualizacao do App.config; o pacote do add-on mais recente para a versão instalada é baixado na pasta e conferido pelo SHA-256.
+            new Tarefa("Atualização do programa (download)", execucao =>
+            {
+                var servico = new GaldeZa.DI.Atualizacao.ServicoDeAtualizacao(new GaldeZa.DI.Atualizacao.ProdutoDeAtualizacao("GaldeZa", "GaldeZa", "galdeza.json", "GaldeZa", "GaldeZa", () => GaldeZa.DI.DBTaxOne.Instance, true));
+                var pacote = servico.ObterPacotesAplicaveis(servico.ObterManifesto(), GaldeZa.DI.Atualizacao.ComponenteAtualizacaoEnum.AddOn, GaldeZa.DI.Atualizacao.InstalacaoLocal.DoAddOn()).FirstOrDefault();
+                return pacote == null ? "Nenhum pacote de atualização para a versão instalada." : servico.BaixarEConferir(pacote, execucao.Pasta);
+            }),
         };
+
+        private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var importados = new List<string>();
+            foreach (var importacao in sistema.All)
+            {
+                importacao.Excute(entidade);
+                var quantidade = importacao.Count(entidade);
+                importados.Add($"{importacao.Name}: {(quantidade < 0 ? "executada" : quantidade + " registro(s)")}");
+            }
+            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
+        }
+
+        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
+        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
+            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
+        }
+
+        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
+        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
+            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
+            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
 
         private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
 
@@ -862,6 +891,14 @@ namespace GaldeZa.UI
             if (empresa.Connect() != 0)
                 throw new InvalidOperationException("SAP Business One: " + empresa.GetLastErrorDescription());
             return empresa;
+        }
+
+        /// <summary>Os arquivos que um serviço gravou na pasta desde o início, pelo começo do nome; o serviço que junta a pasta e o nome com '\\' os deixa, fora do Windows, ao lado da pasta.</summary>
+        private static IEnumerable<string> ArquivosGravados(string pasta, string prefixo, DateTime desde)
+        {
+            var pai = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(pasta).TrimEnd(System.IO.Path.DirectorySeparatorChar));
+            return System.IO.Directory.GetFiles(pasta, prefixo + "*").Concat(System.IO.Directory.GetFiles(pai, System.IO.Path.GetFileName(pasta.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + "\\" + prefixo + "*"))
+                .Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a);
         }
     }
 }

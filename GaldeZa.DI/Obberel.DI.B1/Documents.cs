@@ -227,39 +227,4 @@ namespace Obberel.DI.B1.Documents
         public decimal U_Reducao1 { get { return m_U_Reducao1.GetDecimal(); } set { m_U_Reducao1.Value = value; } }
         public decimal U_Lucro { get { return m_U_Lucro.GetDecimal(); } set { m_U_Lucro.Value = value; } }
     }
-
-    /// <summary>Modelo de nota fiscal do SAP Business One (tabela ONFM): o código do modelo (55, 65...) e o seu nome.</summary>
-    public class DocumentModel : TableAdapter
-    {
-        public struct FieldsName
-        {
-            public static readonly string AbsEntry = "AbsEntry";
-            public static readonly string NfmName = "NfmName";
-            public static readonly string NfmDescrip = "NfmDescrip";
-            public static readonly string NfmCode = "NfmCode";
-            public static readonly string UserSign = "UserSign";
-            public static readonly string UpdateDate = "UpdateDate";
-        }
-
-        private readonly TableAdapterField m_AbsEntry = new TableAdapterField(FieldsName.AbsEntry, "Modelo", DbType.Int32) { Key = true };
-        private readonly TableAdapterField m_NfmName = new TableAdapterField(FieldsName.NfmName, "Nome", 20);
-        private readonly TableAdapterField m_NfmDescrip = new TableAdapterField(FieldsName.NfmDescrip, "Descrição", 100);
-        private readonly TableAdapterField m_NfmCode = new TableAdapterField(FieldsName.NfmCode, "Código", 3);
-        private readonly TableAdapterField m_UserSign = new TableAdapterField(FieldsName.UserSign, "Usuário", DbType.Int32);
-        private readonly TableAdapterField m_UpdateDate = new TableAdapterField(FieldsName.UpdateDate, "Atualização", DbType.DateTime);
-
-        public DocumentModel() : base("ONFM", false) { }
-
-        public DocumentModel(string companyDb) : this()
-        {
-            DBName = companyDb;
-        }
-
-        public int AbsEntry { get => m_AbsEntry.GetInt32(); set => m_AbsEntry.Value = value; }
-        public string NfmName { get => m_NfmName.GetString(); set => m_NfmName.Value = value; }
-        public string NfmDescrip { get => m_NfmDescrip.GetString(); set => m_NfmDescrip.Value = value; }
-        public string NfmCode { get => m_NfmCode.GetString(); set => m_NfmCode.Value = value; }
-        public int UserSign { get => m_UserSign.GetInt32(); set => m_UserSign.Value = value; }
-        public DateTime UpdateDate { get => m_UpdateDate.GetDateTime(); set => m_UpdateDate.Value = value; }
-    }
 }
