@@ -5,6 +5,8 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Threading;
+using System.Threading.Tasks;
 using Npgsql;
 
 namespace Sap.Data.Hana
@@ -124,6 +126,17 @@ namespace Sap.Data.Hana
         }
 
         protected override DbCommand CreateDbCommand() => new HanaCommand { Connection = this };
+
+        // O linq2db procura estes métodos pelo nome; os do DbConnection do Mono devolvem o ValueTask do mscorlib, que não é
+        // o do System.Threading.Tasks.Extensions com que o linq2db os embrulha.
+        public Task<DbTransaction> BeginTransactionAsync(CancellationToken cancellationToken) => Task.FromResult(BeginTransaction());
+        public Task<DbTransaction> BeginTransactionAsync(IsolationLevel isolationLevel, CancellationToken cancellationToken) => Task.FromResult(BeginTransaction(isolationLevel));
+
+        public Task DisposeAsync()
+        {
+            Dispose();
+            return Task.CompletedTask;
+        }
     }
 
     public sealed class HanaTransaction : DbTransaction
@@ -161,6 +174,12 @@ namespace Sap.Data.Hana
                 if (_connection.CurrentTransaction == this) _connection.CurrentTransaction = null;
             }
             base.Dispose(disposing);
+        }
+
+        public Task DisposeAsync()
+        {
+            Dispose();
+            return Task.CompletedTask;
         }
     }
 }
