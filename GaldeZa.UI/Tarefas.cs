@@ -327,6 +327,24 @@ namespace GaldeZa.UI
             new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
             new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
             new Tarefa("Sistemas externos: MasterMaq", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.MasterMaqData(), execucao)),
+            // Cat 52 (ECF) e NFC-e/SAT: a pasta nomeia o arquivo; o XML vai pela importação de NFC-e/SAT (na empresa do SAP da entidade escolhida), o resto pela de
+            // Cat 52, que acha a entidade pelo CNPJ do arquivo; o serviço move o arquivo para a subpasta do resultado, e a janela mostra essa subpasta e os cupons da entidade.
+            new Tarefa("Cat 52 (ECF) e NFC-e/SAT", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var equipamentos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID));
+                var servico = new GaldeZa.DI.ImpressoraFiscal.DataImport.ServicoDeImportacaoSat();
+                var arquivos = 0;
+                if (execucao.Pasta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+                    servico.ImportarNfceSat(equipamentos.FirstOrDefault(), execucao.Pasta, entidade.CompanyDb, true, ref arquivos);
+                else
+                    servico.ImportarCat52(equipamentos.FirstOrDefault(), execucao.Pasta, true, ref arquivos);
+                var pasta = System.IO.Path.GetDirectoryName(execucao.Pasta);
+                var destino = System.IO.Directory.GetDirectories(pasta).FirstOrDefault(d => System.IO.File.Exists(System.IO.Path.Combine(d, System.IO.Path.GetFileName(execucao.Pasta))));
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID))
+                    .Sum(e => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ECF, e.ID)).Count);
+                return $"Arquivo movido para {destino ?? pasta}; {cupons} movimento(s) de ECF gravado(s) na entidade.";
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -44,7 +44,7 @@ namespace Obberel.DI.B1.Itens
         public string InvntItem => m_InvntItem.GetString();
         public int ProductSrc => m_ProductSrc.GetInt32();
         public int NCMCode => m_NCMCode.GetInt32();
-        public int MatType => m_MatType.GetInt32();
+        public string MatType => m_MatType.GetInt32().ToString();
         public decimal SWeight1 => m_SWeight1.GetDecimal();
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
     }

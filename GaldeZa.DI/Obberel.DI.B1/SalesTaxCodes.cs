@@ -36,12 +36,14 @@ namespace Obberel.DI.B1.SalesTaxCode
             public static readonly string STACode = "STACode";
             public static readonly string STAType = "STAType";
             public static readonly string CstSuffix = "CstSuffix";
+            public static readonly string EfctivRate = "EfctivRate";
         }
 
         private readonly TableAdapterField m_STCCode = new TableAdapterField(FieldsName.STCCode, "Código de imposto", 8) { Key = true };
         private readonly TableAdapterField m_STACode = new TableAdapterField(FieldsName.STACode, "Imposto", 8) { Key = true };
         private readonly TableAdapterField m_STAType = new TableAdapterField(FieldsName.STAType, "Tipo de imposto", System.Data.DbType.Int32);
         private readonly TableAdapterField m_CstSuffix = new TableAdapterField(FieldsName.CstSuffix, "Sufixo do CST", 3);
+        private readonly TableAdapterField m_EfctivRate = new TableAdapterField(FieldsName.EfctivRate, "Alíquota efetiva", System.Data.DbType.Decimal);
 
         public SalesTaxCodesRows() : base("STC1", false) { }
 
@@ -54,6 +56,28 @@ namespace Obberel.DI.B1.SalesTaxCode
         public string STACode => m_STACode.GetString();
         public int STAType => m_STAType.GetInt32();
         public string CstSuffix => m_CstSuffix.GetString();
+        public decimal EfctivRate => m_EfctivRate.GetDecimal();
+    }
+
+    /// <summary>Código de imposto do SAP Business One (tabela OSTC), com o CFOP das entradas e o das saídas.</summary>
+    public class TaxCode : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string Code = "Code";
+            public static readonly string CfopIn = "CfopIn";
+            public static readonly string CfopOut = "CfopOut";
+        }
+
+        private readonly TableAdapterField m_Code = new TableAdapterField(FieldsName.Code, "Código", 8) { Key = true };
+        private readonly TableAdapterField m_CfopIn = new TableAdapterField(FieldsName.CfopIn, "CFOP de entrada", 4);
+        private readonly TableAdapterField m_CfopOut = new TableAdapterField(FieldsName.CfopOut, "CFOP de saída", 4);
+
+        public TaxCode() : base("OSTC", false) { }
+
+        public string Code => m_Code.GetString();
+        public string CfopIn => m_CfopIn.GetString();
+        public string CfopOut => m_CfopOut.GetString();
     }
 
     /// <summary>Imposto do SAP Business One (tabela OSTA): alíquota e os percentuais da base tributada, outras e isentas.</summary>
