@@ -47,7 +47,7 @@ namespace Obberel.DI.B1.Itens
         public int ProductSrc => m_ProductSrc.GetInt32();
         public decimal NumInSale => m_NumInSale.GetDecimal();
         public int NCMCode => m_NCMCode.GetInt32();
-        public int MatType => m_MatType.GetInt32();
+        public string MatType => m_MatType.GetInt32().ToString();
         public decimal SWeight1 => m_SWeight1.GetDecimal();
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
     }
