@@ -30,3 +30,10 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// A provisão e a contabilização PIS/COFINS chamam por outros nomes os enumerados do campo da apuração, do cenário e dos status.
+global using TipoCampoApuracaoEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.CampoApuracaoPISCOFINSEnum;
+global using TipoCenarioEnum = GaldeZa.DI.Impostos.Contabilizacao.Dominio.TipoCenarioContabilizacaoEnum;
+global using HistoricoContabilizacaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using HistoricoProvisaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using ApuracaoPisCofinsStatusEnum = GaldeZa.DI.PisCofins.Settings.StatusApuracaoPisCofinsEnum;
+global using LancamentosContabeisDoRegistroF120Contribuicoes = GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;

@@ -1,5 +1,4 @@
 // Namespaces que os arquivos da EFD Contribuições importam (using) e que ainda não têm classes aqui.
-namespace Dominio.Sped.PisCofins.Models { }
 namespace FileHelpers.RunTime { }
 namespace GaldeZa.DI.Activation { }
 namespace GaldeZa.DI.Atributos { }
@@ -167,3 +166,6 @@ namespace GaldeZa.DI.IcmsIpi.Extentions { }
 namespace GaldeZa.DI.GenericsExtentions { }
 namespace GaldeZa.DI.Sped.Exceptions { }
 namespace GaldeZa.DI.Acervo { }
+namespace GaldeZa.DI.PisCofins.Exceptions.Serivices { }
+namespace GaldeZa.DI.Impostos.Contabilizacao.DI { }
+namespace GaldeZa.DI.Impostos.Contabilizacao.DI.ProvisaoPisCofins { }

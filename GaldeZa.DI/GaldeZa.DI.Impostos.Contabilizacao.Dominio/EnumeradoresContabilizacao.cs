@@ -4,7 +4,9 @@ namespace GaldeZa.DI.Impostos.Contabilizacao.Dominio
     public enum TipoCenarioContabilizacaoEnum
     {
         ImpostoApagar = 1,
-        SaldoTransportar = 2
+        SaldoTransportar = 2,
+        ImpostoAPagar = ImpostoApagar,
+        SaldoCreditoTransportarPeriodoSeguinte = SaldoTransportar
     }
 
     /// <summary>As datas do lançamento contábil da apuração (ConstantesCenarioContabilizacao.GERAR_LCM_*, na mesma ordem).</summary>

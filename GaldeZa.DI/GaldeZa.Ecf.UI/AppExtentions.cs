@@ -101,6 +101,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI100>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI100>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI200>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI200>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI.ITodosOsRegistrosI300>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodosOsRegistrosI300>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>().To<TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI.TodasAsReceitasBlocoI>();
             kernel.Bind<GaldeZa.DI.PisCofins.Settings.IF130Servico>().To<GaldeZa.DI.PisCofins.Settings.F130Servico>();
             kernel.Bind<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.IRepositorioConfiguracaoCenarioContabilizacao>().To<GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.RepositorioConfiguracaoCenarioContabilizacao>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.ITodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.SPEDContribuicoes.TodasLinhasCabecalhosDocumentosSAPConsideradosNoAjustePISCOFINS>();

@@ -1,6 +1,13 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
+using GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI;
+using GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM;
+using GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI;
+using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
 using GaldeZa.DI.EFDContribuicoes;
 using GaldeZa.DI.PisCofins.Settings;
 using GaldeZa.UI;
@@ -25,6 +32,12 @@ namespace GaldeZa.DI.Tests
         [InlineData("Importação do F100 (planilha)")]
         [InlineData("Importação do F120 (planilha)")]
         [InlineData("Importação do F600 (planilha)")]
+        [InlineData("Importação do F200 (planilha)")]
+        [InlineData("Ajustes M220/M620 (planilha)")]
+        [InlineData("Contribuição diferida M230/M630 (planilha)")]
+        [InlineData("Relatório da apuração PIS/COFINS")]
+        [InlineData("Provisão PIS/COFINS")]
+        [InlineData("Contabilização PIS/COFINS (M205/M605, F100, F120)")]
         public void A_tarefa_le_a_escrituracao_pelo_banco_e_mostra_o_erro_de_conexao(string nome)
         {
             var anterior = Connection.Instance.ConnectionParameter;
@@ -98,6 +111,150 @@ namespace GaldeZa.DI.Tests
             {
                 File.Delete(arquivo);
             }
+        }
+
+        private static string Planilha(string folha, params object[][] linhas)
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), $"{folha}-{Guid.NewGuid():N}.xlsx");
+            using (var pacote = new ExcelPackage(new FileInfo(arquivo)))
+            {
+                var planilha = pacote.Workbook.Worksheets.Add(folha);
+                for (var linha = 0; linha < linhas.Length; linha++)
+                    for (var coluna = 0; coluna < linhas[linha].Length; coluna++)
+                        planilha.Cells[linha + 1, coluna + 1].Value = linhas[linha][coluna];
+                pacote.Save();
+            }
+            return arquivo;
+        }
+
+        private sealed class ReceitasEmMemoria : ITodasAsReceitasBlocoI
+        {
+            public List<PisCofinsReceitaBlocoILinqModel> Todas { get; } = new List<PisCofinsReceitaBlocoILinqModel>();
+            public List<PisCofinsReceitaBlocoILinqModel> ObterTodas() => Todas;
+            public void Incluir(params PisCofinsReceitaBlocoILinqModel[] receitas) => Todas.AddRange(receitas);
+            public void Atualizar(params PisCofinsReceitaBlocoILinqModel[] receitas) { }
+            public void Remover(params PisCofinsReceitaBlocoILinqModel[] receitas) { }
+        }
+
+        [Fact]
+        public void As_receitas_do_bloco_I_vem_so_da_folha_Receitas_da_planilha_e_sao_gravadas_pelo_repositorio()
+        {
+            var arquivo = Planilha("Receitas",
+                new object[] { "Id", "Codigo", "Descricao", "DataInicio", "Registro", "NumeroCampo" },
+                new object[] { "0", "R01", "Receita de intermediação", "01/01/2026", "I200", "4" });
+            try
+            {
+                var tabelas = new ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(arquivo).Result;
+                var repositorio = new ReceitasEmMemoria();
+                var servico = new TabelasBlocoIService(repositorio);
+
+                servico.ImportarPlanilha(tabelas);
+                tabelas[0].TableName = "Outra";
+                servico.ImportarPlanilha(tabelas);
+
+                var receita = Assert.Single(servico.ObterTodasReceitas());
+                Assert.Equal("R01", receita.Codigo);
+                Assert.Equal("I200", receita.Registro);
+                Assert.Equal(4, receita.NumeroCampo);
+                Assert.Equal(new DateTime(2026, 1, 1), receita.DataInicio);
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        [Fact]
+        public void Os_ajustes_M220_da_planilha_vao_para_o_M210_escolhido_e_as_linhas_invalidas_sao_contadas()
+        {
+            var tabela = new DataTable("M220");
+            foreach (var coluna in new[] { "Indicador do tipo de ajuste", "Código do ajuste", "Valor Ajuste" })
+                tabela.Columns.Add(coluna);
+            tabela.Rows.Add("1", "6", "150.25");
+            tabela.Rows.Add("0", "x", "10");
+
+            var m220 = new ExcelServiceBlocoM(null, null).MapearM220(tabela, 7, new DateTime(2026, 3, 31), 42, 1, out var ignoradas);
+
+            var ajuste = Assert.Single(m220);
+            Assert.Equal(1, ignoradas);
+            Assert.Equal(42, ajuste.PisCofinsM210Id);
+            Assert.Equal(1, ajuste.CodigoContribSocial);
+            Assert.Equal(7, ajuste.EntidadeId);
+            Assert.Equal(6, ajuste.CodAjuste);
+            Assert.Equal(1, ajuste.IndTipoAjusteId);
+            Assert.Equal(150.25m, ajuste.ValorAjuste);
+        }
+
+        [Fact]
+        public void A_planilha_do_M230_e_lida_com_a_folha_que_o_servico_do_M230_procura()
+        {
+            var arquivo = Planilha(PisCofinsM230.Definition.TableName, new object[] { "Cnpj" }, new object[] { "11222333000181" });
+            try
+            {
+                var tabelas = new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(arquivo).Result;
+
+                Assert.Equal("11222333000181", Assert.Single(tabelas.Single(t => t.TableName == PisCofinsM230.Definition.TableName).Rows.Cast<DataRow>())["Cnpj"]);
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        [Fact]
+        public void As_atividades_da_planilha_comecam_na_terceira_linha_sem_codigos_repetidos_e_com_as_datas_padrao()
+        {
+            var arquivo = Planilha("Atividades",
+                new object[] { "Tabela de atividades" },
+                new object[] { "Código", "Descrição", "NCM", "Alíquota", "Início", "Fim" },
+                new object[] { "1.01", "Fabricação de calçados", "6403.99.90", "1.5", "01012024", "31122024" },
+                new object[] { "1.01", "Repetida", "6403.99.90", "1.5", "01012024", "31122024" },
+                new object[] { "2.02", "Couros", null, "2", "-", "-" });
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
+            try
+            {
+                var codigos = new AtividadeContribuicaoReceitaLayoutService().ReadFromExcelFile(arquivo);
+
+                Assert.Equal(new[] { "101", "202" }, codigos.Select(c => c.Codigo));
+                Assert.Equal("64039990", codigos[0].Ncm);
+                Assert.Equal(1.5m, codigos[0].Aliquota);
+                Assert.Equal(new DateTime(2024, 12, 31), codigos[0].DataFim);
+                Assert.Equal(new DateTime(2010, 1, 1), codigos[1].DataInicio);
+                Assert.Equal(new DateTime(2100, 12, 31), codigos[1].DataFim);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+                File.Delete(arquivo);
+            }
+        }
+
+        [Fact]
+        public void A_provisao_e_a_contabilizacao_so_seguem_com_a_apuracao_gerada()
+        {
+            var servico = new ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+            var escrituracao = new PisCofinsSetting { StatusApuracaoPisCofins = (int)StatusApuracaoPisCofinsEnum.NaoApurado };
+
+            Assert.Equal("Para realizar a contabilização é necessário gerar a apuração", Assert.Throws<Exception>(() => servico.GerarProvisionamentoPISCOFINS(escrituracao, null)).Message);
+            Assert.Equal("Para realizar a contabilização é necessário gerar a apuração", Assert.Throws<Exception>(() => servico.GerarContabilizacaoF120(escrituracao, null)).Message);
+        }
+
+        [Fact]
+        public void A_configuracao_da_provisao_nao_aceita_dois_impostos_iguais_nem_duas_contas_F100_sem_receita()
+        {
+            var servico = new ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+            var configuracao = new ConfiguracaoProvisaoContabilizacaoPISCOFINS();
+            configuracao.ConfiguracoesProvisaoPISCOFINS.Add(new ConfiguracaoProvisaoPISCOFINS { Imposto = "Pis" });
+            configuracao.ConfiguracoesProvisaoPISCOFINS.Add(new ConfiguracaoProvisaoPISCOFINS { Imposto = "Pis" });
+
+            Assert.Equal("Existe mais de uma configuração para o mesmo imposto na provisão.", Assert.Throws<Exception>(() => servico.SalvarConfiguracao(configuracao)).Message);
+
+            configuracao.ConfiguracoesProvisaoPISCOFINS.RemoveAt(1);
+            configuracao.ConfiguracoesContabilizacaoPISCOFINS.Add(new ConfiguracaoContabilizacaoPISCOFINS());
+            configuracao.ConfiguracoesContabilizacaoPISCOFINS.Add(new ConfiguracaoContabilizacaoPISCOFINS { ContaReceita = "3.1.1" });
+
+            Assert.Equal("Existe mais de uma configuração para a contabilização do F100 sem a conta de receita.", Assert.Throws<Exception>(() => servico.SalvarConfiguracao(configuracao)).Message);
         }
     }
 }

@@ -252,6 +252,7 @@ namespace GaldeZa.DI.Tests
             public IEnumerable<LinhaLancamentoContabilComCamposUsuario> ObterTodasAsLinhasDoLCMDoSAPPorContaContabil(List<int> bplIds, DateTime dataInicial, DateTime dataFinal, string contaContabil, string companyDb) =>
                 Enumerable.Empty<LinhaLancamentoContabilComCamposUsuario>();
             public List<int> ObterTransIdsDeLCMSCanceladosPorDocEntry(ParametrosBuscaLCM parametros, int[] docEntrys) => new List<int>();
+            public IEnumerable<(string DocEntry, string ObjType)> ObterLcmsExistentesEmLote(string companyDb, string[] docEntries, string[] objTypes) => Enumerable.Empty<(string, string)>();
         }
 
         private sealed class ConfiguracoesEmMemoria : ITodasAsConfiguracoesContaContabilBlocoI

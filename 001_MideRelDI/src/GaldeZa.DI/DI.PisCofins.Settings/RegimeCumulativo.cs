@@ -37,10 +37,10 @@ namespace GaldeZa.DI.PisCofins.Settings
         {
             base.InicialValues = new List<TableAdapter>()
             {
-                new RegimeCumulativo() { ID = (int) RegimeCumulativoEnum.None, Description = None},
-                new RegimeCumulativo() { ID = (int) RegimeCumulativoEnum.CaixaConsolidada, Description = CaixaConsolidada},
-                new RegimeCumulativo() { ID = (int) RegimeCumulativoEnum.CompetenciaConsolidada, Description =CompetenciaConsolidada},
-                new RegimeCumulativo() { ID = (int) RegimeCumulativoEnum.CompetenciaDetalhada, Description = CompetenciaDetalhada}
+                new RegimeCumulativo() { ID = RegimeCumulativoEnum.None, Description = None},
+                new RegimeCumulativo() { ID = RegimeCumulativoEnum.CaixaConsolidada, Description = CaixaConsolidada},
+                new RegimeCumulativo() { ID = RegimeCumulativoEnum.CompetenciaConsolidada, Description =CompetenciaConsolidada},
+                new RegimeCumulativo() { ID = RegimeCumulativoEnum.CompetenciaDetalhada, Description = CompetenciaDetalhada}
 
             };
         }

@@ -28,8 +28,8 @@ namespace GaldeZa.DI.PisCofins.Settings
         {
             base.InicialValues = new List<TableAdapter>()
             {
-                new TipoContribuicao() { ID = (int) TipoContribuicaoEnum.Basica, Description = Basica},
-                new TipoContribuicao() { ID = (int) TipoContribuicaoEnum.Especifica, Description = Especifica}
+                new TipoContribuicao() { ID = TipoContribuicaoEnum.Basica, Description = Basica},
+                new TipoContribuicao() { ID = TipoContribuicaoEnum.Especifica, Description = Especifica}
             };
         }
         #endregion

@@ -31,11 +31,11 @@ namespace GaldeZa.DI.PisCofins.Settings
         {
             base.InicialValues = new List<TableAdapter>()
             {
-                new UtilizacaoAtivo() { ID = (int) UtilizacaoAtivoEnum.None, Description = None},
-                new UtilizacaoAtivo() { ID = (int) UtilizacaoAtivoEnum.Venda, Description = Venda},
-                new UtilizacaoAtivo() { ID = (int) UtilizacaoAtivoEnum.Servico, Description = Servico},
-                new UtilizacaoAtivo() { ID = (int) UtilizacaoAtivoEnum.Terceiros, Description = Terceiros},
-                new UtilizacaoAtivo() { ID = (int) UtilizacaoAtivoEnum.Outros, Description = Outros}
+                new UtilizacaoAtivo() { ID = UtilizacaoAtivoEnum.None, Description = None},
+                new UtilizacaoAtivo() { ID = UtilizacaoAtivoEnum.Venda, Description = Venda},
+                new UtilizacaoAtivo() { ID = UtilizacaoAtivoEnum.Servico, Description = Servico},
+                new UtilizacaoAtivo() { ID = UtilizacaoAtivoEnum.Terceiros, Description = Terceiros},
+                new UtilizacaoAtivo() { ID = UtilizacaoAtivoEnum.Outros, Description = Outros}
             };
         }
         #endregion

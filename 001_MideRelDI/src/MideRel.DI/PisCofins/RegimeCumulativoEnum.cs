@@ -5,6 +5,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         None = 0,
         CaixaConsolidada = 1,
         CompetenciaConsolidada = 2,
-        CompetenciaDetalhada = 9
+        CompetenciaDetalhada = 9,
+        NaoInformarNaoLCP_17_18 = None
     }
 }

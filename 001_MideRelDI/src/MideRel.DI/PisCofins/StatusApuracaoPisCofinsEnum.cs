@@ -4,6 +4,6 @@ namespace GaldeZa.DI.PisCofins.Settings
     {
         Aberto = 0,
         Apurado = 1,
-        Aberta = Aberto, NaoApurado = Aberto, Fechada = Apurado
+        Aberta = Aberto, NaoApurado = Aberto, Fechada = Apurado, Gerada = Apurado
     }
 }

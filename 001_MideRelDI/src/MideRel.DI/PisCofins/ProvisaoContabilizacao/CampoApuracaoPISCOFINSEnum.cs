@@ -31,6 +31,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
         [Description("Valor de Outras Deduções no Período (Cumulativo)")]
         ValorOutrasDeducoesPeriodoCumulativo = 13,
         [Description("Valor da Apuração do Crédito Proporcional do PIS/COFINS")]
-        ValorDaApuracaoCreditoPropporcionalPISCOFINS = 14
+        ValorDaApuracaoCreditoPropporcionalPISCOFINS = 14,
+        ValorDaContribuicaoNaoCumulativaDevida = ValorTotalDaContribuicaoNaoCumulativaDevida
     }
 }

@@ -13,5 +13,8 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosCo
 
         /// <summary>Os TransIds dos lançamentos, entre os gerados pelos documentos informados, que foram estornados.</summary>
         List<int> ObterTransIdsDeLCMSCanceladosPorDocEntry(ParametrosBuscaLCM parametros, int[] docEntrys);
+
+        /// <summary>Os documentos (DocEntry e tipo de objeto), entre os dados, que já têm lançamento contábil na empresa.</summary>
+        IEnumerable<(string DocEntry, string ObjType)> ObterLcmsExistentesEmLote(string companyDb, string[] docEntries, string[] objTypes);
     }
 }

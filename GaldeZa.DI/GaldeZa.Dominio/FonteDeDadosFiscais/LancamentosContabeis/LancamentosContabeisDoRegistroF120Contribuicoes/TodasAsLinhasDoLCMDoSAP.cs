@@ -63,6 +63,16 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosCo
             return Connection.Instance.Query(sql, reader => Convert.ToInt32(reader[0]));
         }
 
+        /// <summary>Os lançamentos (OJDT) que um documento gerou: o tipo de transação é o tipo do objeto e CreatedBy o DocEntry do documento.</summary>
+        public IEnumerable<(string DocEntry, string ObjType)> ObterLcmsExistentesEmLote(string companyDb, string[] docEntries, string[] objTypes)
+        {
+            if (docEntries == null || docEntries.Length == 0 || objTypes == null || objTypes.Length == 0)
+                return new List<(string, string)>();
+            var sql = $"SELECT DISTINCT {"CreatedBy".Quote()}, {"TransType".Quote()} FROM {companyDb.TblFullName("OJDT")} " +
+                      $"WHERE {"CreatedBy".Quote()} IN ({string.Join(", ", docEntries.Select(int.Parse).Distinct())}) AND {"TransType".Quote()} IN ({LiteraisSql.Textos(objTypes)})";
+            return Connection.Instance.Query(sql, reader => (Convert.ToString(reader[0]), Convert.ToString(reader[1])));
+        }
+
         /// <summary>O filtro das linhas (alias T1 de JDT1): período pela data de lançamento e, quando dados, filiais, contas e tipo de transação.</summary>
         public static string Filtro(ParametrosBuscaLCM parametros)
         {

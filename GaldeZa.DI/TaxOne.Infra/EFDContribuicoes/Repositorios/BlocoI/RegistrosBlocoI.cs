@@ -108,4 +108,21 @@ namespace TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI
 
         public List<ConfiguracaoPorContaContabilBlocoI> ObterTodasPor(int entidadeId) => ObterPor(c => c.EntidadeId == entidadeId);
     }
+
+    /// <summary>As receitas do bloco I (tabela PisCofinsReceitaBlocoI) que a planilha de receitas grava.</summary>
+    public class TodasAsReceitasBlocoI : RepositorioDoDbTaxOne<PisCofinsReceitaBlocoILinqModel>, ITodasAsReceitasBlocoI
+    {
+        public TodasAsReceitasBlocoI(IControleDeTransacao controleDeTransacao, IEmpresaDoSapConectada empresaDoSapConectada)
+            : base(controleDeTransacao, empresaDoSapConectada)
+        {
+        }
+
+        protected override void DefinirExtrutura(FluentMappingBuilder fluentMappingBuilder)
+        {
+            fluentMappingBuilder.Entity<PisCofinsReceitaBlocoILinqModel>().HasTableName("PisCofinsReceitaBlocoI")
+                .Property(r => r.Id).IsPrimaryKey().IsIdentity();
+        }
+
+        public List<PisCofinsReceitaBlocoILinqModel> ObterTodas() => ObterPor(r => true);
+    }
 }

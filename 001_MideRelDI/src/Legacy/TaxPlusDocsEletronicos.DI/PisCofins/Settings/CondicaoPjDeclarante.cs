@@ -19,12 +19,12 @@ namespace GaldeZa.DI.PisCofins.Settings
             {
                 new CondicaoPjDeclarante()
                 {
-                    ID = (int) CondicaoPjDeclaranteEnum.BeneficiariaRetencaoRecolhimento,
+                    ID = CondicaoPjDeclaranteEnum.BeneficiariaRetencaoRecolhimento,
                     Description = BeneficiariaRetencaoRecolhimento
                 },
                 new CondicaoPjDeclarante()
                 {
-                    ID = (int) CondicaoPjDeclaranteEnum.ResponsavelRetencaoRecolhimento,
+                    ID = CondicaoPjDeclaranteEnum.ResponsavelRetencaoRecolhimento,
                     Description = ResponsavelRetencaoRecolhimento
                 },
             };

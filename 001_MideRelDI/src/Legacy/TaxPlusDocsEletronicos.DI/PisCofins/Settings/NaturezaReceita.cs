@@ -19,12 +19,12 @@ namespace GaldeZa.DI.PisCofins.Settings
             {
                 new NaturezaReceita()
                 {
-                    ID = (int) NaturezaReceitaEnum.ReceitaNaturezaNaoCumulativa,
+                    ID = NaturezaReceitaEnum.ReceitaNaturezaNaoCumulativa,
                     Description = ReceitaNaturezaNaoCumulativa
                 },
                 new NaturezaReceita()
                 {
-                    ID = (int) NaturezaReceitaEnum.ReceitaNaturezaCumulativa,
+                    ID = NaturezaReceitaEnum.ReceitaNaturezaCumulativa,
                     Description = ReceitaNaturezaCumulativa
                 },
             };

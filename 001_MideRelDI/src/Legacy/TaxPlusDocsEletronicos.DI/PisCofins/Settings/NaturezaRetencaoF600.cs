@@ -24,32 +24,32 @@ namespace GaldeZa.DI.PisCofins.Settings
             {
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.RetencaoOrgaosAutarquiasFundacoesFederais,
+                    ID = NaturezaRetencaoF600Enum.RetencaoOrgaosAutarquiasFundacoesFederais,
                     Description = RetencaoOrgaosAutarquiasFundacoesFederais
                 },
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.RetencaoOutrasEntidadesAdministracaoPublicaFederal,
+                    ID = NaturezaRetencaoF600Enum.RetencaoOutrasEntidadesAdministracaoPublicaFederal,
                     Description = RetencaoOutrasEntidadesAdministracaoPublicaFederal
                 },
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.RetencaoPessoasJuridicasDireitoPrivado,
+                    ID = NaturezaRetencaoF600Enum.RetencaoPessoasJuridicasDireitoPrivado,
                     Description = RetencaoPessoasJuridicasDireitoPrivado
                 },
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.RecolhimentoSociedadeCooperativa,
+                    ID = NaturezaRetencaoF600Enum.RecolhimentoSociedadeCooperativa,
                     Description = RecolhimentoSociedadeCooperativa
                 },
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.RetencaoFabricanteMaquinasVeiculos,
+                    ID = NaturezaRetencaoF600Enum.RetencaoFabricanteMaquinasVeiculos,
                     Description = RetencaoFabricanteMaquinasVeiculos
                 },
                 new NaturezaRetencaoF600()
                 {
-                    ID = (int) NaturezaRetencaoF600Enum.OutrasRetencoes,
+                    ID = NaturezaRetencaoF600Enum.OutrasRetencoes,
                     Description = OutrasRetencoes
                 }
             };

@@ -5,7 +5,7 @@ using System.Data;
 using System.Globalization;
 using GaldeZa.DI.Excel;
 using GaldeZa.Tipos;
-using static GaldeZa.DI.PisCofins.Settings.Repository.PisCofinsF200;
+using static GaldeZa.DI.PisCofins.Settings.PisCofinsF200;
 
 namespace GaldeZa.DI.PisCofins.Settings.Repository
 {

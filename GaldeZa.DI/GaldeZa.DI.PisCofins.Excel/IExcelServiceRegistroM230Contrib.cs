@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+
+namespace GaldeZa.DI.PisCofins.Excel
+{
+    /// <summary>A planilha do registro M230 (contribuição diferida): o modelo vazio e a leitura das suas linhas.</summary>
+    public interface IExcelServiceRegistroM230Contrib
+    {
+        Task ExportarPlanilhaVaziaAsync(string caminho);
+        Task<List<DataTable>> ImportarPlanilhaAsync(string caminho);
+    }
+}
