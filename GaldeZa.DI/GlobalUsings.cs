@@ -33,6 +33,13 @@ global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.Cartoes
 // Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
 global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
 global using IndicadorOperacaoSped = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+// A provisão e a contabilização PIS/COFINS chamam por outros nomes os enumerados do campo da apuração, do cenário e dos status.
+global using TipoCampoApuracaoEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.CampoApuracaoPISCOFINSEnum;
+global using TipoCenarioEnum = GaldeZa.DI.Impostos.Contabilizacao.Dominio.TipoCenarioContabilizacaoEnum;
+global using HistoricoContabilizacaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using HistoricoProvisaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using ApuracaoPisCofinsStatusEnum = GaldeZa.DI.PisCofins.Settings.StatusApuracaoPisCofinsEnum;
+global using LancamentosContabeisDoRegistroF120Contribuicoes = GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
 // Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
 global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
 global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
