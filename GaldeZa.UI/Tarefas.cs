@@ -300,6 +300,95 @@ namespace GaldeZa.UI
                     return new GaldeZa.DI.PER_DCOMP.Arquivo.Individual.ArquivoPER_DCOMP(parametros).GerarArquivo(execucao.Pasta);
                 }));
             }),
+            // Importação de XML (NF-e 4.00 e 3.10, NFC-e, CF-e SAT, CF-e ECF e os seus cancelamentos): a pasta nomeia o arquivo; o serviço o grava no movimento do
+            // equipamento da entidade do emitente, na empresa do SAP da entidade escolhida, e a janela mostra o cupom gravado com os seus itens.
+            new Tarefa("Importação de XML (NF-e, NFC-e, CF-e)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var xml = new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.XmlProcService().GetXml(System.IO.File.ReadAllText(execucao.Pasta))
+                    ?? throw new InvalidOperationException("O arquivo não é um XML de NF-e, NFC-e ou CF-e.");
+                new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.XmlImportService().ImportFromFile(execucao.Pasta, entidade.CompanyDb);
+                var chave = xml.ChCanc;
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ChaveAcesso, chave));
+                var itens = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfItem>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcfItem.FieldsName.ChaveAcesso, chave));
+                return $"Chave {chave}: {cupons.Count} cupom(ns) gravado(s) ({string.Join(", ", cupons.ConvertAll(c => $"nº {c.NumDoc}, cancelado: {c.CupomCancelado}"))}), {itens.Count} item(ns).";
+            }),
+            // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
+            // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002 e 0300 ela tem depois.
+            new Tarefa("DIMP: importação dos registros (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dimp = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DIMP.Infra.DIMPEscrituracaoServico>(execucao);
+                servico.ImportarRegistros0002Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0300Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0200_0201Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1200_1220Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1500Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1100_1110_1115_1120_Excel(execucao.Pasta, dimp);
+                var registro0002 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                var registro0300 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                return $"Escrituração da DIMP {dimp.Id}: {registro0002} registro(s) 0002 e {registro0300} registro(s) 0300.";
+            }),
+            // Códigos de serviço (planilha): a pasta nomeia a planilha; a primeira folha, com as colunas do cadastro, vira os códigos de serviço da entidade escolhida.
+            new Tarefa("Códigos de serviço (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var folha = new GaldeZa.DI.Excel.ImportadorDeExcel().LeituraDeArquivoExcel(execucao.Pasta).First();
+                foreach (var codigo in new GaldeZa.DI.Servicos.CodigoServico().CarregarArquivoExcel(folha))
+                {
+                    codigo.EntidadeId = entidade.ID;
+                    codigo.Add();
+                }
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoServico>(new KeyValuePair<string, object>(GaldeZa.DI.Servicos.CodigoServico.FieldsName.EntidadeId, entidade.ID));
+                return $"{gravados.Count} código(s) de serviço da entidade: {string.Join(", ", gravados.ConvertAll(c => $"{c.ItemCode} ({c.NumeroCodigoServico})"))}.";
+            }),
+            // Códigos da DMS de Goiânia: a pasta nomeia o arquivo delimitado (código, município, estado); os códigos lidos são gravados e a janela os conta.
+            new Tarefa("Códigos de municípios da DMS Goiânia (arquivo)", execucao =>
+            {
+                var codigos = new GaldeZa.DI.Servicos.CodigoDmsGoianiaService().ReadFromFile(execucao.Pasta);
+                GaldeZa.DI.DBTaxOne.SaveLines(codigos);
+                return $"{codigos.Count} código(s) lido(s); {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoMunicipioDmsGoiania>().Count} na tabela.";
+            }),
+            // BACEN COSIF em XML (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas; o serviço do COSIF grava um XML por documento.
+            new Tarefa("BACEN COSIF 4010/4016 (XML)", execucao =>
+            {
+                var servico = new GaldeZa.DI.COSIF.Repositorio.CosifServico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var inicio = DateTime.Now.AddSeconds(-1);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "ACOS0", inicio));
+            }),
+            // ECD, conglomerados econômicos (K100, K200, K210, K300): a pasta nomeia a planilha; o período K030 da entidade que cobre as datas escolhidas recebe o que o serviço lê e é gravado.
+            new Tarefa("ECD - conglomerados econômicos K300 (planilha)", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030>(new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicial <= execucao.Fim && p.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicosServicos().ImpotarArquivoExcel(execucao.Pasta, periodo);
+                periodo.Update();
+                var chave = new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300.FieldsName.BlocoKPeriodoId, periodo.Id);
+                return $"K100: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaConsolidadaK100>(chave).Count}, " +
+                       $"K200: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPlanoDeContaK200>(chave).Count}, " +
+                       $"K300: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300>(chave).Count} gravados no período {periodo.Id}";
+            }),
+            // Atualização do programa: o manifesto do endereço da chave UrlManifestoAtualizacao do App.config; o pacote do add-on mais recente para a versão instalada é baixado na pasta e conferido pelo SHA-256.
+            new Tarefa("Atualização do programa (download)", execucao =>
+            {
+                var servico = new GaldeZa.DI.Atualizacao.ServicoDeAtualizacao(new GaldeZa.DI.Atualizacao.ProdutoDeAtualizacao("GaldeZa", "GaldeZa", "galdeza.json", "GaldeZa", "GaldeZa", () => GaldeZa.DI.DBTaxOne.Instance, true));
+                var pacote = servico.ObterPacotesAplicaveis(servico.ObterManifesto(), GaldeZa.DI.Atualizacao.ComponenteAtualizacaoEnum.AddOn, GaldeZa.DI.Atualizacao.InstalacaoLocal.DoAddOn()).FirstOrDefault();
+                return pacote == null ? "Nenhum pacote de atualização para a versão instalada." : servico.BaixarEConferir(pacote, execucao.Pasta);
+            }),
         };
+
+        /// <summary>Os arquivos que um serviço gravou na pasta desde o início, pelo começo do nome; o serviço que junta a pasta e o nome com '\\' os deixa, fora do Windows, ao lado da pasta.</summary>
+        private static IEnumerable<string> ArquivosGravados(string pasta, string prefixo, DateTime desde)
+        {
+            var pai = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(pasta).TrimEnd(System.IO.Path.DirectorySeparatorChar));
+            return System.IO.Directory.GetFiles(pasta, prefixo + "*").Concat(System.IO.Directory.GetFiles(pai, System.IO.Path.GetFileName(pasta.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + "\\" + prefixo + "*"))
+                .Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a);
+        }
     }
 }

@@ -173,5 +173,92 @@ namespace GaldeZa.DI.Tests
             Assert.Equal((new DateTime(2024, 4, 1), new DateTime(2024, 6, 30)), (trimestre.DataInicial, trimestre.DataFinal));
             Assert.Equal((new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)), (ano.DataInicial, ano.DataFinal));
         }
+
+        /// <summary>O XML do 4010 pelo serviço do COSIF: a raiz do CNPJ, o mês da data-base, a remessa e uma conta por código COSIF com o saldo somado e arredondado.</summary>
+        [Fact]
+        public void CosifXmlSomaOSaldoPorContaCosif()
+        {
+            var apuracao = new CosifApuracao { CNPJ = "12.345.678/0001-99", DataFinal = new DateTime(2024, 3, 31), TipoRemessa = "S" };
+            apuracao.CosifBalancetes.AddRange(new[] { Conta("1.1.1.10.00-6", 100.004m), Conta("1.1.1.10.00-6", 50m), Conta("7.1.1.10.00-3", -30m) });
+            var pasta = Path.Combine(m_Pasta, "xml");
+            Directory.CreateDirectory(pasta);
+
+            new GaldeZa.DI.COSIF.Repositorio.CosifServico().GerarArquivoXml(pasta, apuracao, TipoRegistroBacenEnum.Registro4010);
+
+            var arquivo = Assert.Single(Directory.GetFiles(m_Pasta, "*ACOS010_COSIF_4010_*.xml", SearchOption.AllDirectories));
+            System.Xml.Linq.XElement documento;
+            using (var fluxo = File.OpenRead(arquivo))
+                documento = System.Xml.Linq.XDocument.Load(fluxo).Root;
+            Assert.Equal(("documento", "4010", "12345678", "2024-03", "S"), (documento.Name.LocalName, (string)documento.Attribute("codigoDocumento"), (string)documento.Attribute("cnpj"), (string)documento.Attribute("dataBase"), (string)documento.Attribute("tipoRemessa")));
+            Assert.Equal(new[] { "11110006=150.00", "71110003=-30" }, documento.Descendants("conta").Select(c => (string)c.Attribute("codigoConta") + "=" + (string)c.Attribute("saldo")));
+        }
+
+        /// <summary>A planilha dos conglomerados (folha K300) pelo serviço da ECD: cada linha vira um saldo consolidado do período, com a situação Credor/Devedor em C/D.</summary>
+        [Fact]
+        public void ConglomeradosLeemOsSaldosK300DaPlanilha()
+        {
+            var planilha = Path.Combine(m_Pasta, "conglomerados.xlsx");
+            using (var pacote = new OfficeOpenXml.ExcelPackage(new FileInfo(planilha)))
+            {
+                var folha = pacote.Workbook.Worksheets.Add("K300");
+                var linhas = new[]
+                {
+                    new[] { "Cód. Plano de Conta", "Desc. Plano de Conta", "Valor Aglutinado", "Situação Aglutinado", "Valor Eliminado", "Situação Eliminado", "Valor Consolidado", "Situação Consolidado" },
+                    new[] { "1.01", "Caixa", "1000", "Devedor", "200", "Credor", "800", "Devedor" },
+                    new[] { "2.01", "Fornecedores", "500", "Credor", "0", "Credor", "500", "Credor" }
+                };
+                for (var l = 0; l < linhas.Length; l++)
+                    for (var c = 0; c < linhas[l].Length; c++)
+                        folha.Cells[l + 1, c + 1].Value = linhas[l][c];
+                pacote.Save();
+            }
+            var periodo = new GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030 { ParametroEcdId = 7 };
+
+            new GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicosServicos().ImpotarArquivoExcel(planilha, periodo);
+
+            Assert.Equal(new[] { "1.01 1000 D 200 C 800 D 7", "2.01 500 C 0 C 500 C 7" }, periodo.SaldoContasConsolidadas.Select(s =>
+                $"{s.CodigoPlanoDeConta} {s.ValorAglutinado:0} {s.SituacaoAglutinado} {s.ValorEliminado:0} {s.SituacaoEliminado} {s.ValorConsolidado:0} {s.SituacaoConsolidado} {s.ParametroEcdId}"));
+            Assert.Empty(periodo.EmpresasConsolidadas);
+        }
+
+        /// <summary>O download da atualização: o pacote servido nesta máquina é gravado na pasta e conferido pelo SHA-256; o que não confere é apagado.</summary>
+        [Fact]
+        public void AtualizacaoBaixaEConfereOPacote()
+        {
+            var conteudo = System.Text.Encoding.UTF8.GetBytes("pacote da versao 2.0.1");
+            var porta = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            porta.Start();
+            var endereco = $"http://127.0.0.1:{((System.Net.IPEndPoint)porta.LocalEndpoint).Port}/";
+            porta.Stop();
+            using (var servidor = new System.Net.HttpListener())
+            {
+                servidor.Prefixes.Add(endereco);
+                servidor.Start();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    while (servidor.IsListening)
+                    {
+                        try
+                        {
+                            var contexto = servidor.GetContext();
+                            contexto.Response.OutputStream.Write(conteudo, 0, conteudo.Length);
+                            contexto.Response.Close();
+                        }
+                        catch (System.Net.HttpListenerException) { return; }
+                        catch (ObjectDisposedException) { return; }
+                    }
+                });
+                var servico = new GaldeZa.DI.Atualizacao.ServicoDeAtualizacao(new GaldeZa.DI.Atualizacao.ProdutoDeAtualizacao("GaldeZa", "GaldeZa", "galdeza.json", "GaldeZa", "GaldeZa", () => DBTaxOne.Instance, true));
+                var sha = BitConverter.ToString(System.Security.Cryptography.SHA256.Create().ComputeHash(conteudo)).Replace("-", "").ToLowerInvariant();
+
+                var baixado = servico.BaixarEConferir(new GaldeZa.DI.Atualizacao.PacoteDeAtualizacao { Url = endereco + "hotfix.zip", Arquivo = "hotfix.zip", Sha256 = sha }, m_Pasta);
+                var erro = Assert.Throws<InvalidOperationException>(() => servico.BaixarEConferir(new GaldeZa.DI.Atualizacao.PacoteDeAtualizacao { Url = endereco + "outro.zip", Arquivo = "outro.zip", Sha256 = "00" }, m_Pasta));
+
+                Assert.Equal(Path.Combine(m_Pasta, "hotfix.zip"), baixado);
+                Assert.Equal(conteudo, File.ReadAllBytes(baixado));
+                Assert.StartsWith("O arquivo baixado não confere", erro.Message);
+                Assert.False(File.Exists(Path.Combine(m_Pasta, "outro.zip")));
+            }
+        }
     }
 }
