@@ -42,6 +42,8 @@ global using ApuracaoPisCofinsStatusEnum = GaldeZa.DI.PisCofins.Settings.StatusA
 global using LancamentosContabeisDoRegistroF120Contribuicoes = GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
 // A conexão com o banco da empresa do SAP Business One (DES Jundiaí) é a própria Connection.
 global using SBOConnection = Obberel.DI.Connection;
+// O DCR-e confere a situação da nota na tabela Process do emissor com a situação dos documentos eletrônicos (DocStatus).
+global using ProcessStatus = GaldeZa.DI.Nfse.DocStatusEnum;
 // Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
 global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
 global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
