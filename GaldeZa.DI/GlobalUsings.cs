@@ -55,7 +55,3 @@ global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFisca
 global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
 // O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
 global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;
-// A conexão com o banco da empresa do SAP Business One (DES Jundiaí) é a própria Connection.
-global using SBOConnection = Obberel.DI.Connection;
-// O DCR-e confere a situação da nota na tabela Process do emissor com a situação dos documentos eletrônicos (DocStatus).
-global using ProcessStatus = GaldeZa.DI.Nfse.DocStatusEnum;

@@ -308,6 +308,24 @@ namespace GaldeZa.UI
             new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
             new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
             new Tarefa("Sistemas externos: MasterMaq", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.MasterMaqData(), execucao)),
+            // Cat 52 (ECF) e NFC-e/SAT: a pasta nomeia o arquivo; o XML vai pela importação de NFC-e/SAT (na empresa do SAP da entidade escolhida), o resto pela de
+            // Cat 52, que acha a entidade pelo CNPJ do arquivo; o serviço move o arquivo para a subpasta do resultado, e a janela mostra essa subpasta e os cupons da entidade.
+            new Tarefa("Cat 52 (ECF) e NFC-e/SAT", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var equipamentos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID));
+                var servico = new GaldeZa.DI.ImpressoraFiscal.DataImport.ServicoDeImportacaoSat();
+                var arquivos = 0;
+                if (execucao.Pasta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+                    servico.ImportarNfceSat(equipamentos.FirstOrDefault(), execucao.Pasta, entidade.CompanyDb, true, ref arquivos);
+                else
+                    servico.ImportarCat52(equipamentos.FirstOrDefault(), execucao.Pasta, true, ref arquivos);
+                var pasta = System.IO.Path.GetDirectoryName(execucao.Pasta);
+                var destino = System.IO.Directory.GetDirectories(pasta).FirstOrDefault(d => System.IO.File.Exists(System.IO.Path.Combine(d, System.IO.Path.GetFileName(execucao.Pasta))));
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID))
+                    .Sum(e => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ECF, e.ID)).Count);
+                return $"Arquivo movido para {destino ?? pasta}; {cupons} movimento(s) de ECF gravado(s) na entidade.";
+            }),
             // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
             new Tarefa("Apuração PIS/COFINS", execucao =>
             {
@@ -424,6 +442,87 @@ namespace GaldeZa.UI
                 var linhas = new GaldeZa.DI.SpedPisCofins.NaturezaDaReceita.RelacaoCstCodigoNaturezaImport().CarregarLinhasPlanilha(execucao.Pasta);
                 linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
                 return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
+            }),
+            // Importação do F200 (planilha): as operações da atividade imobiliária da planilha da pasta, para a escrituração da EFD Contribuições do período; mostra os F200 gravados.
+            new Tarefa("Importação do F200 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.Repository.PisCofinsF200Servico().ImpotarArquivoExcel(execucao.Pasta, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF200>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF200.FieldsName.EntidadeId, escrituracao.EntidadeId));
+                return $"F200 da entidade: {gravados.Count}";
+            }),
+            // Receitas do Bloco I (planilha): a folha "Receitas" da planilha da pasta, gravada pelo serviço das tabelas do bloco I; mostra as receitas cadastradas.
+            new Tarefa("Receitas do Bloco I (planilha)", execucao =>
+            {
+                var tabelas = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var servico = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.TabelasBlocoIService(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>(execucao));
+                servico.ImportarPlanilha(tabelas);
+                return string.Join(Environment.NewLine, servico.ObterTodasReceitas().Select(r => $"{r.Codigo} {r.Descricao} ({r.Registro}, campo {r.NumeroCampo})"));
+            }),
+            // Ajustes M220/M620 (planilha): as folhas "M220" e "M620" da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração da EFD Contribuições do período.
+            new Tarefa("Ajustes M220/M620 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var excel = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM.ExcelServiceBlocoM(null, new GaldeZa.DI.Excel.ImportadorDeExcel());
+                var tabelas = excel.ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var m210 = servico.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                var m610 = servico.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                var m220 = tabelas.Where(t => t.TableName == "M220").SelectMany(t => excel.MapearM220(t, escrituracao.EntidadeId, escrituracao.DataFinal, m210.Id, m210.CodigoContribSocial, out _)).ToList();
+                var m620 = tabelas.Where(t => t.TableName == "M620").SelectMany(t => excel.MapearM620(t, escrituracao.EntidadeId, escrituracao.DataFinal, m610.Id, m610.CodigoContribSocial, out _)).ToList();
+                GaldeZa.DI.DBTaxOne.SaveLines(m220);
+                GaldeZa.DI.DBTaxOne.SaveLines(m620);
+                return $"M220 gravados: {m220.Count}, valor {m220.Sum(m => m.ValorAjuste):N2}; M620 gravados: {m620.Count}, valor {m620.Sum(m => m.ValorAjuste):N2}";
+            }),
+            // Contribuição diferida M230/M630 (planilha): as folhas PisCofinsM230 e PisCofinsM630 da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração do período.
+            new Tarefa("Contribuição diferida M230/M630 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var importador = new GaldeZa.DI.Excel.ImportadorDeExcel();
+                var m230 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM230ContribuicoesServico();
+                var m210 = m230.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                m230.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m210, escrituracao);
+                var m630 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM630ContribuicoesServico();
+                var m610 = m630.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                m630.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m610, escrituracao);
+                m210.LoadListM230();
+                m610.LoadListM630();
+                return $"M230 do M210 {m210.CodigoContribSocial}: {m210.M230List.Count}; M630 do M610 {m610.CodigoContribSocial}: {m610.M630List.Count}";
+            }),
+            // Atividades e códigos de receita da contribuição previdenciária (planilha): as linhas da planilha da pasta, a partir da 3ª, gravadas; mostra as gravadas.
+            new Tarefa("Atividades e códigos de receita (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.PisCofins.Settings.AtividadeContribuicaoReceitaLayoutService();
+                var codigos = servico.ReadFromExcelFile(execucao.Pasta);
+                servico.SaveExcelImportedByTableCodAtivCodReceitaBruta(codigos);
+                return string.Join(Environment.NewLine, codigos.Select(c => $"{c.Codigo} {c.Ncm} {c.Aliquota:N2} {c.DataInicio:dd/MM/yyyy}-{c.DataFim:dd/MM/yyyy}"));
+            }),
+            // Relatório da apuração PIS/COFINS: a base da apuração, o M200/M600 e os créditos da escrituração do período, exportados em PDF na pasta.
+            new Tarefa("Relatório da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var pdf = System.IO.Path.Combine(execucao.Pasta, "ApuracaoPisCofins.pdf");
+                new GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins.RelatorioAPuracaoPisCofinsServico().GerarPdf(servico.ObterApuracaoPisCofinsContrib(escrituracao), escrituracao, pdf);
+                return pdf;
+            }),
+            // Provisão PIS/COFINS: as notas de entrada da provisão do PIS e da COFINS apurados na escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Provisão PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var provisao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                provisao.GerarProvisionamentoPISCOFINS(escrituracao, EmpresaDoSap(escrituracao.EntidadeId));
+                return string.Join(Environment.NewLine, provisao.ObterHistoricoNotasEntradaPorApuracao(escrituracao).Select(h => $"Nota de entrada {h.DocEntry}: {h.Valor:N2}"));
+            }),
+            // Contabilização PIS/COFINS: os lançamentos do M205/M605 pelos cenários, do F100 e do F120 da escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Contabilização PIS/COFINS (M205/M605, F100, F120)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var contabilizacao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                var empresa = EmpresaDoSap(escrituracao.EntidadeId);
+                contabilizacao.GerarContabilizacaoM205_M605(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoPISCOFINS);
+                contabilizacao.GerarContabilizacaoF100(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoF100);
+                contabilizacao.GerarContabilizacaoF120(escrituracao, empresa);
+                return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
+                    .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
             }),
             // SEF II (PE) – LA-ICMS: a configuração do SEF II (SettingSef) da entidade que cobre as datas escolhidas, escrita pelo LaIcmsArquivo com o StoreSef.
             new Tarefa("SEF II (PE) – LA-ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ClassificacaoSefii)).CreateFile(execucao.Pasta, Documento(execucao))),
@@ -815,6 +914,21 @@ namespace GaldeZa.UI
             var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
             return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
                 ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
+        }
+
+        /// <summary>A empresa do SAP Business One da entidade, conectada com o servidor da conexão e o usuário da entidade.</summary>
+        private static SAPbobsCOM.Company EmpresaDoSap(int entidadeId)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(entidadeId, "Entidade");
+            var conexao = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var empresa = new SAPbobsCOM.Company
+            {
+                Server = conexao.Server, CompanyDB = entidade.CompanyDb, UserName = entidade.UserName, Password = entidade.Password,
+                DbUserName = conexao.DBUser, DbPassword = conexao.DBPassword, UseTrusted = false, language = SAPbobsCOM.BoSuppLangs.ln_Portuguese_Br
+            };
+            if (empresa.Connect() != 0)
+                throw new InvalidOperationException($"Não foi possível conectar a empresa [{entidade.CompanyDb}]: [{empresa.GetLastErrorCode()}]-[{empresa.GetLastErrorDescription()}]");
+            return empresa;
         }
 
         /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>

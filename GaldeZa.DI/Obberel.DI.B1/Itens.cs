@@ -18,8 +18,6 @@ namespace Obberel.DI.B1.Itens
             public static readonly string SWeight1 = "SWeight1";
             public static readonly string CardCode = "CardCode";
             public static readonly string NumInSale = "NumInSale";
-            public static readonly string NumInSale = "NumInSale";
-            public static readonly string CardCode = "CardCode";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -33,8 +31,6 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_SWeight1 = new TableAdapterField(FieldsName.SWeight1, "Peso", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Fornecedor preferencial", 15);
         private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
-        private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
-        private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Fornecedor preferencial", 15);
 
         public Item() : base("OITM", false) { }
 
