@@ -6,11 +6,14 @@ using GaldeZa.DI.Excel;
 using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
 using GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor;
 using GaldeZa.DI.Servicos;
+using GaldeZa.UI;
+using Obberel.DI;
 using WelmeLor;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class ImportacaoTests
     {
         private const string Chave = "35260112345678000195650010000004561000004567";
@@ -209,6 +212,38 @@ namespace GaldeZa.DI.Tests
 
                 var erro = Assert.ThrowsAny<Exception>(() => new ServicoWelmeLorApi(Integracao(Path.GetTempPath(), "errado", "2026-01")).ObterUrlDeDownload());
                 Assert.Contains("Cliente não autorizado", erro.Message);
+            }
+        }
+        /// <summary>
+        /// As importações que gravam no banco, pela janela: cada tarefa acha a entidade, a escrituração ou o cadastro pelo banco e chama o
+        /// serviço da importação; sem servidor, mostra o erro de conexão (as de planilha e arquivo leem o arquivo antes).
+        /// </summary>
+        [Theory]
+        [InlineData("Importação de XML (NF-e, NFC-e, CF-e)")]
+        [InlineData("Cat 52 (ECF) e NFC-e/SAT")]
+        [InlineData("DIMP: importação dos registros (planilha)")]
+        [InlineData("Download do movimento do PDV (WelmeLor)")]
+        [InlineData("Sistemas externos: Skill")]
+        [InlineData("Sistemas externos: CashOne")]
+        [InlineData("Sistemas externos: AGL/Tax4All")]
+        [InlineData("Sistemas externos: MasterMaq")]
+        [InlineData("Códigos de municípios da DMS Goiânia (arquivo)")]
+        public void TarefaDeImportacaoChamaOServicoPeloBanco(string nome)
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            Connection.Instance.ConnectionParameter = new ConnectionParameter { DbServerType = DbServerType.SqlServer2008, Server = "127.0.0.1,1", Database = "SBO_TaxOne", UserName = "sa", DBPassword = "x" };
+            var arquivo = Arquivo(".txt");
+            File.WriteAllText(arquivo, "25300;Goiânia;GO\n");
+            try
+            {
+                var erro = Record.Exception(() => Tarefas.Todas.Single(t => t.Nome == nome).Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 1, 1), Fim = new DateTime(2026, 1, 31), Pasta = arquivo }));
+
+                Assert.IsAssignableFrom<System.Data.Common.DbException>(erro);
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                File.Delete(arquivo);
             }
         }
     }
