@@ -10,6 +10,7 @@ using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
 using GaldeZa.DI.EFDContribuicoes;
 using GaldeZa.DI.PisCofins.Settings;
+using GaldeZa.Ecf.UI;
 using GaldeZa.UI;
 using Obberel.DI;
 using OfficeOpenXml;
@@ -26,7 +27,6 @@ namespace GaldeZa.DI.Tests
         [InlineData("Recálculo da apuração PIS/COFINS")]
         [InlineData("Ajustes das contribuições PIS/COFINS")]
         [InlineData("Créditos PIS/COFINS")]
-        [InlineData("Controle de créditos PIS/COFINS (1100/1500)")]
         [InlineData("Controle de retenções PIS/COFINS (1300/1700)")]
         [InlineData("Regime de caixa PIS/COFINS (consolidação contábil)")]
         [InlineData("Importação do F100 (planilha)")]
@@ -255,6 +255,45 @@ namespace GaldeZa.DI.Tests
             configuracao.ConfiguracoesContabilizacaoPISCOFINS.Add(new ConfiguracaoContabilizacaoPISCOFINS { ContaReceita = "3.1.1" });
 
             Assert.Equal("Existe mais de uma configuração para a contabilização do F100 sem a conta de receita.", Assert.Throws<Exception>(() => servico.SalvarConfiguracao(configuracao)).Message);
+        }
+
+        /// <summary>
+        /// O controle de créditos pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o saldo do 1100 da
+        /// escrituração de fevereiro, que a de março aponta como a de crédito, passa para março com o desconto já usado.
+        /// </summary>
+        [Fact]
+        public void O_controle_de_creditos_traz_pela_janela_o_saldo_do_1100_da_escrituracao_anterior()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (7, 'INDUSTRIA TESTE', '11222333000181');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2026-02-01', '2026-02-28');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PisCofinsSettingIdCredito"")
+  SELECT 7, '2026-03-01', '2026-03-31', ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';
+INSERT INTO ""SBO_TaxOne"".""PisCofins1100"" (""EntidadeId"", ""DocDate"", ""PeriodoApuracaoCredito"", ""TipoCredito"", ""ValorCreditoApurado"", ""ValorTotalCreditoApurado"",
+  ""ValorCreditoDescontoEscrituracao"", ""SaldoCreditoFim"", ""PisCofinsSettingId"")
+  SELECT 7, '2026-02-28', '2026-02-01', 101, 100, 100, 30, 70, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';");
+
+                    var resultado = Tarefas.Todas.Single(t => t.Nome == "Controle de créditos PIS/COFINS (1100/1500)")
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." });
+
+                    Assert.StartsWith("1100: 1 registro(s), saldo 70", resultado);
+                    Assert.Contains("1500: 0 registro(s)", resultado);
+                    Assert.Equal(30m, Connection.Instance.SqlExecuteScalar<decimal>(
+                        "SELECT \"ValorCreditoDescontoAnterior\" FROM \"SBO_TaxOne\".\"PisCofins1100\" WHERE \"PisCofinsSettingId\" = (SELECT \"Id\" FROM \"SBO_TaxOne\".\"PisCofinsSetting\" WHERE \"DataInicial\" = '2026-03-01')"));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+            }
         }
     }
 }
