@@ -35,7 +35,6 @@ namespace GaldeZa.DI.Tests
         [InlineData("Importação do F200 (planilha)")]
         [InlineData("Ajustes M220/M620 (planilha)")]
         [InlineData("Contribuição diferida M230/M630 (planilha)")]
-        [InlineData("Relatório da apuração PIS/COFINS")]
         [InlineData("Provisão PIS/COFINS")]
         [InlineData("Contabilização PIS/COFINS (M205/M605, F100, F120)")]
         public void A_tarefa_le_a_escrituracao_pelo_banco_e_mostra_o_erro_de_conexao(string nome)
@@ -293,6 +292,40 @@ INSERT INTO ""SBO_TaxOne"".""PisCofins1100"" (""EntidadeId"", ""DocDate"", ""Per
             {
                 Connection.Instance.ConnectionParameter = anterior;
                 AppExtentions.Kernel = null;
+            }
+        }
+
+        /// <summary>
+        /// O relatório da apuração pela janela, com o banco num PostgreSQL do teste: o serviço lê a entidade, os domínios do regime,
+        /// o M200/M600 e os créditos da escrituração e o leiaute dos recursos, e a exportação pede a impressora PDF, que esta máquina não tem.
+        /// </summary>
+        [Fact]
+        public void O_relatorio_da_apuracao_chega_pela_janela_ate_a_impressora_PDF()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""NomeFantasia"", ""CNPJ"") VALUES (7, 'INDUSTRIA TESTE', 'INDUSTRIA', '11222333000181');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""IncidenciaTributariaId"", ""TipoContribuicaoId"", ""RegimeCumulativoId"")
+  VALUES (7, '2026-03-01', '2026-03-31', 1, 1, 0);");
+
+                    var erro = Assert.Throws<InvalidOperationException>(() => Tarefas.Todas.Single(t => t.Nome == "Relatório da apuração PIS/COFINS")
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
+
+                    Assert.Contains("Microsoft Print to PDF", erro.Message);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
             }
         }
     }
