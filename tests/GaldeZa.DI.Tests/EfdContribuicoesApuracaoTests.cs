@@ -10,6 +10,7 @@ using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
 using GaldeZa.DI.EFDContribuicoes;
 using GaldeZa.DI.PisCofins.Settings;
+using GaldeZa.Ecf.UI;
 using GaldeZa.UI;
 using Obberel.DI;
 using OfficeOpenXml;
@@ -26,7 +27,6 @@ namespace GaldeZa.DI.Tests
         [InlineData("Recálculo da apuração PIS/COFINS")]
         [InlineData("Ajustes das contribuições PIS/COFINS")]
         [InlineData("Créditos PIS/COFINS")]
-        [InlineData("Controle de créditos PIS/COFINS (1100/1500)")]
         [InlineData("Controle de retenções PIS/COFINS (1300/1700)")]
         [InlineData("Regime de caixa PIS/COFINS (consolidação contábil)")]
         [InlineData("Importação do F100 (planilha)")]
@@ -35,7 +35,6 @@ namespace GaldeZa.DI.Tests
         [InlineData("Importação do F200 (planilha)")]
         [InlineData("Ajustes M220/M620 (planilha)")]
         [InlineData("Contribuição diferida M230/M630 (planilha)")]
-        [InlineData("Relatório da apuração PIS/COFINS")]
         [InlineData("Provisão PIS/COFINS")]
         [InlineData("Contabilização PIS/COFINS (M205/M605, F100, F120)")]
         public void A_tarefa_le_a_escrituracao_pelo_banco_e_mostra_o_erro_de_conexao(string nome)
@@ -255,6 +254,79 @@ namespace GaldeZa.DI.Tests
             configuracao.ConfiguracoesContabilizacaoPISCOFINS.Add(new ConfiguracaoContabilizacaoPISCOFINS { ContaReceita = "3.1.1" });
 
             Assert.Equal("Existe mais de uma configuração para a contabilização do F100 sem a conta de receita.", Assert.Throws<Exception>(() => servico.SalvarConfiguracao(configuracao)).Message);
+        }
+
+        /// <summary>
+        /// O controle de créditos pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o saldo do 1100 da
+        /// escrituração de fevereiro, que a de março aponta como a de crédito, passa para março com o desconto já usado.
+        /// </summary>
+        [Fact]
+        public void O_controle_de_creditos_traz_pela_janela_o_saldo_do_1100_da_escrituracao_anterior()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (7, 'INDUSTRIA TESTE', '11222333000181');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2026-02-01', '2026-02-28');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PisCofinsSettingIdCredito"")
+  SELECT 7, '2026-03-01', '2026-03-31', ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';
+INSERT INTO ""SBO_TaxOne"".""PisCofins1100"" (""EntidadeId"", ""DocDate"", ""PeriodoApuracaoCredito"", ""TipoCredito"", ""ValorCreditoApurado"", ""ValorTotalCreditoApurado"",
+  ""ValorCreditoDescontoEscrituracao"", ""SaldoCreditoFim"", ""PisCofinsSettingId"")
+  SELECT 7, '2026-02-28', '2026-02-01', 101, 100, 100, 30, 70, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';");
+
+                    var resultado = Tarefas.Todas.Single(t => t.Nome == "Controle de créditos PIS/COFINS (1100/1500)")
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." });
+
+                    Assert.StartsWith("1100: 1 registro(s), saldo 70", resultado);
+                    Assert.Contains("1500: 0 registro(s)", resultado);
+                    Assert.Equal(30m, Connection.Instance.SqlExecuteScalar<decimal>(
+                        "SELECT \"ValorCreditoDescontoAnterior\" FROM \"SBO_TaxOne\".\"PisCofins1100\" WHERE \"PisCofinsSettingId\" = (SELECT \"Id\" FROM \"SBO_TaxOne\".\"PisCofinsSetting\" WHERE \"DataInicial\" = '2026-03-01')"));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+            }
+        }
+
+        /// <summary>
+        /// O relatório da apuração pela janela, com o banco num PostgreSQL do teste: o serviço lê a entidade, os domínios do regime,
+        /// o M200/M600 e os créditos da escrituração e o leiaute dos recursos, e a exportação pede a impressora PDF, que esta máquina não tem.
+        /// </summary>
+        [Fact]
+        public void O_relatorio_da_apuracao_chega_pela_janela_ate_a_impressora_PDF()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""NomeFantasia"", ""CNPJ"") VALUES (7, 'INDUSTRIA TESTE', 'INDUSTRIA', '11222333000181');
+INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""IncidenciaTributariaId"", ""TipoContribuicaoId"", ""RegimeCumulativoId"")
+  VALUES (7, '2026-03-01', '2026-03-31', 1, 1, 0);");
+
+                    var erro = Assert.Throws<InvalidOperationException>(() => Tarefas.Todas.Single(t => t.Nome == "Relatório da apuração PIS/COFINS")
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
+
+                    Assert.Contains("Microsoft Print to PDF", erro.Message);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
         }
     }
 }
