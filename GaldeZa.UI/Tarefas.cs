@@ -359,7 +359,7 @@ namespace GaldeZa.UI
             {
                 var servico = new GaldeZa.DI.SpedFiscal.Repositorio.Registro1601Servico();
                 servico.ImpotarArquivoExcel(execucao.Pasta, Entidade(execucao));
-                return string.Join(Environment.NewLine, servico.ObterRegistros1601Por(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim).Select(r => $"{r.DataOperacao:dd/MM/yyyy} {r.CodigoParticipantePagador}: vendas {r.ValorTotalBrutoVendas:0.00}, serviços {r.ValorTotalBrutoPrestacaoServico:0.00}"));
+                return string.Join(Environment.NewLine, servico.ObterRegistros1601Por(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim).Select(r => $"{r.DataOperacao:dd/MM/yyyy} {r.CodigoParticipantePagador}: vendas {r.ValorTotalBrutoVendas:0.00} e serviços {r.ValorTotalBrutoPrestacaoServico:0.00}"));
             }),
             // SPED Fiscal – índice de participação dos municípios: a pasta nomeia o arquivo; os índices lidos são gravados e mostrados.
             new Tarefa("SPED Fiscal – índice de participação dos municípios", execucao =>
