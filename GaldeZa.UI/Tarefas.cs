@@ -323,7 +323,7 @@ namespace GaldeZa.UI
                     servico.AplicarCalculos(linha);
                     linha.Update();
                 }
-                return string.Join(Environment.NewLine, linhas.Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, índice {l.IndicePercSaidas:0.0000}, apropriada {l.ValorParcelaApropriada:0.00}"));
+                return string.Join(Environment.NewLine, linhas.Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}; índice {l.IndicePercSaidas:0.0000}; apropriada {l.ValorParcelaApropriada:0.00}"));
             }),
             // CIAP – bens (arquivo): a pasta nomeia o arquivo .csv dos bens; cada bem lido ganha as suas parcelas de crédito e é gravado.
             new Tarefa("CIAP – bens (arquivo)", execucao =>
@@ -343,7 +343,7 @@ namespace GaldeZa.UI
                 var detalhe = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.First();
                 var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
                 servico.SalvarPorPlanilha(tabelas, detalhe);
-                return string.Join(Environment.NewLine, servico.ObterTodosPorId(detalhe.ID).Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, apropriada {l.ValorParcelaApropriada:0.00}"));
+                return string.Join(Environment.NewLine, servico.ObterTodosPorId(detalhe.ID).Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}; apropriada {l.ValorParcelaApropriada:0.00}"));
             }),
             // SPED Fiscal – Bloco G: a pasta com os arquivos do Bloco G; o período do Bloco G da entidade nas datas recebe os bens, contas, centros de custo e o movimento lidos.
             new Tarefa("SPED Fiscal – importação do Bloco G", execucao =>

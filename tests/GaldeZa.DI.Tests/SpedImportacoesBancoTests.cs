@@ -10,6 +10,8 @@ namespace GaldeZa.DI.Tests
     /// <summary>O programa conectado, com as configurações do HANA, a um PostgreSQL só destes testes, com o banco criado pelo início.</summary>
     public sealed class ProgramaConectado : IDisposable
     {
+        public void Sql(string sql) => _servidor.Sql(sql);
+
         private readonly ConnectionParameter _anterior = Connection.Instance.ConnectionParameter;
         private readonly PostgresDeTeste _servidor = new PostgresDeTeste();
 
@@ -31,6 +33,10 @@ namespace GaldeZa.DI.Tests
     [Collection("Connection")]
     public class SpedImportacoesBancoTests : IClassFixture<ProgramaConectado>
     {
+        private readonly ProgramaConectado _programa;
+
+        public SpedImportacoesBancoTests(ProgramaConectado programa) => _programa = programa;
+
         private static string Executar(string tarefa, string pasta) =>
             Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
 
@@ -94,6 +100,50 @@ namespace GaldeZa.DI.Tests
             try
             {
                 Assert.Equal("15/01/2024 CIELO: vendas 1500.50 e serviços 0.00", Executar("SPED Fiscal – registro 1601 (planilha)", arquivo).Replace(',', '.'));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>As informações adicionais da entidade são replicadas só às entidades da mesma raiz de CNPJ.</summary>
+        [Fact]
+        public void InformacoesAdicionaisVaoAsFiliaisDaMesmaRaiz()
+        {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (8, 'INDUSTRIA PERNAMBUCANA FILIAL', '11.222.333/0002-62'), (9, 'OUTRA EMPRESA', '99888777000100');
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoInfAdicionalAutomatico"" (""EntidadeId"", ""CodInfAdicional"", ""Descricao"", ""CodCFOP"") VALUES (7, 'PE000001', 'Diferimento', '5101');");
+
+            Assert.Equal("Entidade 8: 1 informações adicionais", Executar("Apuração ICMS – informações adicionais (replicar às filiais)", Path.GetTempPath()));
+        }
+
+        /// <summary>As linhas G126 da planilha vão ao bem do encerramento do CIAP do período; o encerramento do G126 calcula o índice e a parcela apropriada.</summary>
+        [Fact]
+        public void G126DaPlanilhaEntraNoEncerramentoDoCiapEECalculado()
+        {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""DataRefIn"", ""DataReffn"") VALUES (7, '2024-01-01', '2024-01-31');
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"") SELECT ""Id"" FROM ""SBO_TaxOne"".""CiapEncerramento"";");
+            var arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            var colunas = new[] { Ciap.CiapEncerramentoG126.FieldsDescription.CodProduto, Ciap.CiapEncerramentoG126.FieldsDescription.DataInicio, Ciap.CiapEncerramentoG126.FieldsDescription.DataFinal,
+                Ciap.CiapEncerramentoG126.FieldsDescription.NumeroParcela, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaICMS, Ciap.CiapEncerramentoG126.FieldsDescription.ValorSaidasTributada,
+                Ciap.CiapEncerramentoG126.FieldsDescription.ValorTotalSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.IndicePercSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaApropriada };
+            var valores = new[] { "MAQ01", "2024-01-01", "2024-01-31", "1", "40", "750", "1000", "0", "0" };
+            using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+            {
+                var folha = planilha.Workbook.Worksheets.Add(Ciap.CiapEncerramentoG126.Definition.TableName);
+                for (var c = 0; c < colunas.Length; c++)
+                {
+                    folha.Cells[1, c + 1].Value = colunas[c];
+                    folha.Cells[2, c + 1].Value = valores[c];
+                }
+                planilha.Save();
+            }
+            try
+            {
+                Assert.Equal("MAQ01: parcela 1; apropriada 0.00", Executar("CIAP – G126 (planilha)", arquivo).Replace(',', '.'));
+                Assert.Equal("MAQ01: parcela 1; índice 0.7500; apropriada 30.00", Executar("CIAP – encerramento G126", arquivo).Replace(',', '.'));
             }
             finally
             {

@@ -34,6 +34,7 @@ namespace GaldeZa.DI.Ciap
                 CiapEncerramentoG126 itemCiap = DBTaxOne.CreateObject<CiapEncerramentoG126>();
 
                 itemCiap.IDEncerramento = ciapEncerramentoDetalhe.ID;
+                itemCiap.IDImobilizado = ciapEncerramentoDetalhe.ID;
                 itemCiap.CodProduto = dr.ObterValorString(CiapEncerramentoG126.FieldsDescription.CodProduto);
                 itemCiap.DataInicio = dr.ObterStringParaData(CiapEncerramentoG126.FieldsDescription.DataInicio);
                 itemCiap.DataFinal = dr.ObterStringParaData(CiapEncerramentoG126.FieldsDescription.DataFinal);
