@@ -313,6 +313,17 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
                 return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
             }),
+            // DES-IF: o período da DES-IF (DesIfPeriodo) da entidade que cobre as datas escolhidas, com o seu módulo e tipo de declaração.
+            new Tarefa("DES-IF", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_IF.DesIfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.DES_IF.DesIfPeriodo.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicio <= execucao.Fim && d.DataFim >= execucao.Inicio);
+                return new GaldeZa.DI.DES_IF.Layout.DesIfArquivo(new GaldeZa.DI.DES_IF.Layout.DesIfStore
+                {
+                    EntidadeId = entidade.ID, DesIf = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim,
+                    ModuloDaDeclaracao = periodo.ModuloDaDeclaracaoEnum
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
             // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
             new Tarefa("DMS", execucao =>
             {

@@ -38,6 +38,9 @@ namespace GaldeZa.DI.Sped
 
         public IList<IRegistro> Registros { get; set; }
 
+        /// <summary>A codificação do arquivo: ISO-8859-1, salvo onde a declaração pede outra (DES-IF em UTF-8).</summary>
+        public Encoding Encoding { get; set; } = Encoding.GetEncoding(SPED_ENCODING);
+
         protected T AddBloco<T>(T bloco) where T : IBlocoArquivo
         {
             Blocos.Add(bloco);
@@ -48,7 +51,7 @@ namespace GaldeZa.DI.Sped
         {
             var fileName = GetFileName(pPath, cnpjOuCpf);
 
-            using (var writer = new StreamWriter(fileName, false, Encoding.GetEncoding(SPED_ENCODING)))
+            using (var writer = new StreamWriter(fileName, false, Encoding))
                 GetContent(new StringBuilderSpedWriter(writer));
 
             return fileName;

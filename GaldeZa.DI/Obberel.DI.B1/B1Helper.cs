@@ -59,6 +59,12 @@ namespace Obberel.DI.B1.Helpers
             return GetByKey<Item>(companyDb, itemCode);
         }
 
+        /// <summary>O município (OCNT) pelo AbsId que a entidade ou o parceiro guardam.</summary>
+        public static County GetCounty(this int absId, string companyDb)
+        {
+            return GetByKey<County>(companyDb, absId);
+        }
+
         public static BusinessPartner GetBusinessPartner(string cardCode, string companyDb)
         {
             return GetByKey<BusinessPartner>(companyDb, cardCode);

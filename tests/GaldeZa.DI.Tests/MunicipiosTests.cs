@@ -9,6 +9,8 @@ using GaldeZa.DI.DES.DESBlumenauSC.Configuracao;
 using GaldeZa.DI.DES.DesCuritibaPr.Settings;
 using GaldeZa.DI.DES.DesNovaLimaMg.Settings;
 using GaldeZa.DI.DES.DesPortoAlegreRs.Settings;
+using GaldeZa.DI.DES_IF;
+using GaldeZa.DI.DES_IF.Layout;
 using GaldeZa.DI.DMS;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
@@ -201,6 +203,55 @@ namespace GaldeZa.DI.Tests
                 Assert.DoesNotContain("4202404", linhas[1]);
                 Assert.Contains("|3550308|", linhas[1]);
                 Assert.Contains("4202404", linhas[2]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O período da DES-IF em memória, como o DesIfStore o deixa depois de LoadMovimento.</summary>
+        private sealed class DesIfStoreDeTeste : IDesIfStore
+        {
+            public string Layout { get; set; }
+            public int EntidadeId { get; set; }
+            public int DesIf { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public Estabelecimento Estabelecimento { get; set; }
+            public DesIfPeriodo DesIfPeriodo { get; set; }
+            public List<DesIfRegistro0430> desIfRegistro0430 { get; set; }
+            public List<DesIfRegistro0440> desIfRegistro0440 { get; set; }
+            public DesIfModulodaDeclaracaoEnum ModuloDaDeclaracao { get; set; }
+            public DesIfTipoDeclaracaoEnum TipoDeclaracao { get; set; }
+            public bool SituacaoEspecial { get; set; }
+            public int NumeroDaLinha { get; set; }
+            public void LoadMovimento() { }
+        }
+
+        /// <summary>
+        /// O arquivo da DES-IF no módulo de partidas dos lançamentos contábeis: um registro 1000 por partida do período, numerado a
+        /// partir da linha 2, com o valor com ponto decimal e o tipo (débito ou crédito) da partida.
+        /// </summary>
+        [Fact]
+        public void DesIf_escreve_as_partidas_dos_lancamentos_numeradas()
+        {
+            var periodo = new DesIfPeriodo();
+            periodo.desIfRegistro1000 = new List<DesIfRegistro1000>
+            {
+                new DesIfRegistro1000 { CNPJ_Ctbl = "12345678000199", Cod_Munc_Ctbl = "3550308", Idto_Lanc = "1", Dat_Lanc = new DateTime(2024, 1, 5), Valr_Prda_Lanc = 150.25m, Sub_Titu = "1.1", Tipo_Prda = "D", Cod_Evto = "1", Munc_Vinc = "3550308", Hist_Prda = "TARIFA" },
+                new DesIfRegistro1000 { CNPJ_Ctbl = "12345678000199", Cod_Munc_Ctbl = "3550308", Idto_Lanc = "1", Dat_Lanc = new DateTime(2024, 1, 5), Valr_Prda_Lanc = 150.25m, Sub_Titu = "7.1", Tipo_Prda = "C", Cod_Evto = "1", Munc_Vinc = "3550308", Hist_Prda = "TARIFA" }
+            };
+            var store = new DesIfStoreDeTeste { ModuloDaDeclaracao = DesIfModulodaDeclaracaoEnum.PartidasdosLancamentosContabeis, DesIfPeriodo = periodo };
+            var pasta = NovaPasta();
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesIfArquivo(store).CreateFile(pasta, "12345678000199")).Where(l => l.Length > 0).ToArray();
+
+                Assert.Equal(new[] { "2", "3" }, linhas.Select(l => l.Split('|')[0]));
+                Assert.All(linhas, l => Assert.Equal("1000", l.Split('|')[1]));
+                Assert.Equal(new[] { "150.25", "C" }, new[] { linhas[1].Split('|')[6], linhas[1].Split('|')[8] });
             }
             finally
             {

@@ -82,9 +82,9 @@ namespace GaldeZa.DI.DES_IF.Layout
         private void LoadDesIfPeriodo()
         {
             DesIfPeriodo = DBTaxOne.GetByKey<DesIfPeriodo>(DesIf, "Período da DesIf");
-            if (DesIfPeriodo.TipoDeclaracao == default(DesIfTipoDeclaracaoEnum))
+            if (DesIfPeriodo.TipoDeclaracaoEnum == default(DesIfTipoDeclaracaoEnum))
             {
-                DesIfPeriodo.TipoDeclaracao = DesIfTipoDeclaracaoEnum.Incluir;
+                DesIfPeriodo.TipoDeclaracao = (int)DesIfTipoDeclaracaoEnum.Incluir;
                 DesIfPeriodo.StateRecord = Obberel.DI.eState.Changed;
                 DBTaxOne.Save(DesIfPeriodo);
                 DesIfPeriodo = DBTaxOne.GetByKey<DesIfPeriodo>(DesIf, "Período da DesIf");

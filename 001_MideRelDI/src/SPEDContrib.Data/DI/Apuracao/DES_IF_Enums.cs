@@ -8,4 +8,5 @@ public enum DesIfTipoDeclaracaoEnum
 {
     Normal = 1,
     Retificadora = 2,
+    Incluir = Normal,
 }
