@@ -324,6 +324,18 @@ namespace GaldeZa.UI
                     ModuloDaDeclaracao = periodo.ModuloDaDeclaracaoEnum
                 }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
+            // DES-IF, importação dos módulos: o período da DES-IF da entidade que cobre as datas escolhidas recebe do serviço de importação os registros do seu
+            // módulo (sem agrupar o 0430, como o serviço faz por padrão) e é gravado; a janela mostra quantos registros de cada tipo ficaram, lidos de volta.
+            new Tarefa("DES-IF: importação dos módulos", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_IF.DesIfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.DES_IF.DesIfPeriodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicio <= execucao.Fim && d.DataFim >= execucao.Inicio);
+                periodo = new GaldeZa.DI.DES_IF.DesIfImportService().ImportModulo(periodo, GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado>(execucao).UserId, false);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(periodo);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.DES_IF.DesIfPeriodo>(periodo.Id, "Período da DesIf");
+                return $"0100: {gravado.desIfRegistro0100.Count}, 0200: {gravado.desIfRegistro0200.Count}, 0300: {gravado.desIfRegistro0300.Count}, 0400: {gravado.desIfRegistro0400.Count}, " +
+                       $"0410: {gravado.desIfRegistro0410.Count}, 0430: {gravado.desIfRegistro0430.Count}, 0440: {gravado.desIfRegistro0440.Count}, 1000: {gravado.desIfRegistro1000.Count}";
+            }),
             // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
             new Tarefa("DMS", execucao =>
             {
@@ -349,6 +361,19 @@ namespace GaldeZa.UI
                 var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
                 cadastro.Entidade = entidade;
                 return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
+            }),
+            // DAI (SP), importação da planilha: a pasta nomeia a planilha (.xlsx); as linhas lidas vão para o cadastro da DAI da entidade que cobre as datas
+            // escolhidas, gravado com elas, e a janela mostra quantas ficaram no período e quantas a planilha trouxe sem IPTU.
+            new Tarefa("DAI (SP): importação da planilha", execucao =>
+            {
+                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp();
+                servico.LeituraDeArquivoExcel(execucao.Pasta, Environment.UserName);
+                cadastro.DaiSpDetalhes = servico.DaiSpDetalhes;
+                cadastro.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(cadastro);
+                cadastro.CarregarDaiSpDetalhes();
+                return $"{cadastro.DaiSpDetalhes.Count} detalhe(s) da DAI no período; {servico.QtdDeLinhasNaoImportadas} linha(s) sem IPTU não importada(s).";
             }),
             // Importação de XML (NF-e 4.00 e 3.10, NFC-e, CF-e SAT, CF-e ECF e os seus cancelamentos): a pasta nomeia o arquivo; o serviço o grava no movimento do
             // equipamento da entidade do emitente, na empresa do SAP da entidade escolhida, e a janela mostra o cupom gravado com os seus itens.

@@ -259,6 +259,48 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>
+        /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
+        /// mesmo serviço: a venda vira um detalhe importado com o usuário, a linha sem IPTU fica de fora e é contada.
+        /// </summary>
+        [Fact]
+        public void DaiSp_le_de_volta_a_planilha_padrao_que_exporta()
+        {
+            var pasta = NovaPasta();
+
+            try
+            {
+                var planilha = Path.Combine(pasta, "DAI");
+                new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp().ExportarPlanilhaPadrao(planilha);
+                using (var pacote = new OfficeOpenXml.ExcelPackage(new FileInfo(planilha + ".xlsx")))
+                {
+                    var folha = pacote.Workbook.Worksheets[1];
+                    for (var coluna = 1; coluna <= folha.Dimension.End.Column; coluna++)
+                    {
+                        var cabecalho = folha.Cells[1, coluna].Text;
+                        folha.Cells[2, coluna].Value = cabecalho == "CPF/CNPJ" ? "12345678000199" : cabecalho == "Nº IPTU" ? "17124600556" : cabecalho.StartsWith("Data") ? "" : "1";
+                        folha.Cells[3, coluna].Value = cabecalho == "Nº IPTU" ? "" : folha.Cells[2, coluna].Value;
+                    }
+                    pacote.Save();
+                }
+                var servico = new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp();
+
+                servico.LeituraDeArquivoExcel(planilha + ".xlsx", "fiscal");
+
+                var detalhe = Assert.Single(servico.DaiSpDetalhes);
+                Assert.Equal("17124600556", detalhe.NumeroIptu);
+                Assert.Equal("12345678000199", detalhe.CpfCnpj);
+                Assert.Equal(1m, detalhe.ValorTrasacao);
+                Assert.True(detalhe.Importado);
+                Assert.Equal("fiscal", detalhe.Usuario);
+                Assert.Equal(1, servico.QtdDeLinhasNaoImportadas);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>O movimento da DMS em memória, como o StoreDms o deixa depois de LoadMovimento.</summary>
         private sealed class StoreDmsDeTeste : IStoreDms
         {
