@@ -95,6 +95,41 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
+        /// As regras dos campos da DES de Curitiba: o tipo do documento pelo modelo (RPS 3, 67 6, demais 1), a identificação do serviço
+        /// recebido (sem retenção N, retido por órgão público S, retido pelo tomador R), a do emitido (retenção que não é de órgão público
+        /// continua N) e o local da prestação (D em Curitiba, F fora).
+        /// </summary>
+        [Fact]
+        public void DesCuritiba_identifica_documento_servico_e_local_da_prestacao()
+        {
+            var extensoes = new ExtensoesDesCuritibaPr();
+
+            Assert.Equal(new[] { "3", "6", "1" }, new[] { "RP", "67", "99" }.Select(extensoes.TipoDocumentoDesCuritiba));
+            Assert.Equal("N", extensoes.IdentificacaoServicoDesCuritiba(new Movimento()));
+            Assert.Equal("S", extensoes.IdentificacaoServicoDesCuritiba(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "Y" }));
+            Assert.Equal("R", extensoes.IdentificacaoServicoDesCuritiba(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "N" }));
+            Assert.Equal("N", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "N" }));
+            Assert.Equal("S", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "Y" }));
+            Assert.Equal(new[] { "D", "F" }, new[] { "4106902", "3550308" }.Select(extensoes.LocalPrestacaoDesCuritiba));
+        }
+
+        /// <summary>
+        /// O tipo de lançamento da DES de Porto Alegre: nota de obra com item de serviço de obra M, de obra com outro item S; sem obra,
+        /// T quando o ISS é retido por terceiro e N quando não.
+        /// </summary>
+        [Fact]
+        public void DesPortoAlegre_tipo_de_lancamento_pela_obra_e_pela_retencao()
+        {
+            var extensoes = new ExtensoesDesPortoAlegreRs();
+            var itens = new List<Item> { new Item { Codigo = "OBRA", ItemClass = 1 }, new Item { Codigo = "CONSULTORIA", ItemClass = 2 } };
+
+            Assert.Equal("M", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { CodigoObra = "7", Item = "OBRA" }, itens));
+            Assert.Equal("S", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { CodigoObra = "7", Item = "CONSULTORIA" }, itens));
+            Assert.Equal("T", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { Item = "CONSULTORIA", RetOrgaoPublico = "Y" }, itens));
+            Assert.Equal("N", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { Item = "CONSULTORIA", RetOrgaoPublico = "N" }, itens));
+        }
+
+        /// <summary>
         /// O arquivo da DES de Nova Lima: o registro 0 do estabelecimento, um detalhe por nota de serviço tomado (as linhas de itens da mesma
         /// nota viram uma só) e o trailler; o prestador de fora de Nova Lima leva a inscrição 9999999999.
         /// </summary>
