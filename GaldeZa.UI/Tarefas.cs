@@ -336,6 +336,16 @@ namespace GaldeZa.UI
                 return $"0100: {gravado.desIfRegistro0100.Count}, 0200: {gravado.desIfRegistro0200.Count}, 0300: {gravado.desIfRegistro0300.Count}, 0400: {gravado.desIfRegistro0400.Count}, " +
                        $"0410: {gravado.desIfRegistro0410.Count}, 0430: {gravado.desIfRegistro0430.Count}, 0440: {gravado.desIfRegistro0440.Count}, 1000: {gravado.desIfRegistro1000.Count}";
             }),
+            // NFS-e, importação da AIDF: a pasta nomeia o arquivo da AIDF; o serviço grava os RPS autorizados para a configuração da NFS-e da entidade
+            // (SettingEntityEnv), e a janela mostra os que ficaram disponíveis com a data de hoje, lidos de volta.
+            new Tarefa("NFS-e: importação da AIDF", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var configuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.SettingEntityEnv>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.SettingEntityEnv.FieldsName.EntityId, entidadeId)).First();
+                new GaldeZa.DI.Nfse.BlocoAidf.ServicoDeBlocoAidf().ImportarArquivo(configuracao, execucao.Pasta);
+                var importados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.BlocoAidf.BlocoAidf>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.BlocoAidf.BlocoAidf.FieldsName.EntidadeId, entidadeId)).Where(b => b.DataDeImportacao == DateTime.Now.Date).ToList();
+                return $"{importados.Count} RPS: " + string.Join(", ", importados.Select(b => $"{b.NumeroRps} ({b.CodigoVerificacao})"));
+            }),
             // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
             new Tarefa("DMS", execucao =>
             {

@@ -50,6 +50,10 @@ namespace TaxOne.Tipos
 
         public static string SomenteNumeros(this string valor) => OnlyNumbers(valor);
 
+        /// <summary>O texto da posição informada até o fim; vazio se a linha é mais curta (arquivo da AIDF da NFS-e).</summary>
+        public static string SubStringAteFinal(this string valor, int inicio) =>
+            valor == null || inicio >= valor.Length ? string.Empty : valor.Substring(inicio);
+
         /// <summary>Parte o texto nos trechos que a expressão encontra.</summary>
         public static string[] Split(this string valor, System.Text.RegularExpressions.Regex separador) => separador.Split(valor);
 
