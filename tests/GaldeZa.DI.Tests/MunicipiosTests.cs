@@ -9,6 +9,8 @@ using GaldeZa.DI.DES.DESBlumenauSC.Configuracao;
 using GaldeZa.DI.DES.DesCuritibaPr.Settings;
 using GaldeZa.DI.DES.DesNovaLimaMg.Settings;
 using GaldeZa.DI.DES.DesPortoAlegreRs.Settings;
+using GaldeZa.DI.DES_IF;
+using GaldeZa.DI.DES_IF.Layout;
 using GaldeZa.DI.DMS;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
@@ -90,6 +92,41 @@ namespace GaldeZa.DI.Tests
             {
                 Directory.Delete(pasta, true);
             }
+        }
+
+        /// <summary>
+        /// As regras dos campos da DES de Curitiba: o tipo do documento pelo modelo (RPS 3, 67 6, demais 1), a identificação do serviço
+        /// recebido (sem retenção N, retido por órgão público S, retido pelo tomador R), a do emitido (retenção que não é de órgão público
+        /// continua N) e o local da prestação (D em Curitiba, F fora).
+        /// </summary>
+        [Fact]
+        public void DesCuritiba_identifica_documento_servico_e_local_da_prestacao()
+        {
+            var extensoes = new ExtensoesDesCuritibaPr();
+
+            Assert.Equal(new[] { "3", "6", "1" }, new[] { "RP", "67", "99" }.Select(extensoes.TipoDocumentoDesCuritiba));
+            Assert.Equal("N", extensoes.IdentificacaoServicoDesCuritiba(new Movimento()));
+            Assert.Equal("S", extensoes.IdentificacaoServicoDesCuritiba(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "Y" }));
+            Assert.Equal("R", extensoes.IdentificacaoServicoDesCuritiba(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "N" }));
+            Assert.Equal("N", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "N" }));
+            Assert.Equal("S", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "Y" }));
+            Assert.Equal(new[] { "D", "F" }, new[] { "4106902", "3550308" }.Select(extensoes.LocalPrestacaoDesCuritiba));
+        }
+
+        /// <summary>
+        /// O tipo de lançamento da DES de Porto Alegre: nota de obra com item de serviço de obra M, de obra com outro item S; sem obra,
+        /// T quando o ISS é retido por terceiro e N quando não.
+        /// </summary>
+        [Fact]
+        public void DesPortoAlegre_tipo_de_lancamento_pela_obra_e_pela_retencao()
+        {
+            var extensoes = new ExtensoesDesPortoAlegreRs();
+            var itens = new List<Item> { new Item { Codigo = "OBRA", ItemClass = 1 }, new Item { Codigo = "CONSULTORIA", ItemClass = 2 } };
+
+            Assert.Equal("M", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { CodigoObra = "7", Item = "OBRA" }, itens));
+            Assert.Equal("S", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { CodigoObra = "7", Item = "CONSULTORIA" }, itens));
+            Assert.Equal("T", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { Item = "CONSULTORIA", RetOrgaoPublico = "Y" }, itens));
+            Assert.Equal("N", extensoes.LocalPrestacaoDesPortoAlegreRs(new Movimento { Item = "CONSULTORIA", RetOrgaoPublico = "N" }, itens));
         }
 
         /// <summary>
@@ -201,6 +238,97 @@ namespace GaldeZa.DI.Tests
                 Assert.DoesNotContain("4202404", linhas[1]);
                 Assert.Contains("|3550308|", linhas[1]);
                 Assert.Contains("4202404", linhas[2]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O período da DES-IF em memória, como o DesIfStore o deixa depois de LoadMovimento.</summary>
+        private sealed class DesIfStoreDeTeste : IDesIfStore
+        {
+            public string Layout { get; set; }
+            public int EntidadeId { get; set; }
+            public int DesIf { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public Estabelecimento Estabelecimento { get; set; }
+            public DesIfPeriodo DesIfPeriodo { get; set; }
+            public List<DesIfRegistro0430> desIfRegistro0430 { get; set; }
+            public List<DesIfRegistro0440> desIfRegistro0440 { get; set; }
+            public DesIfModulodaDeclaracaoEnum ModuloDaDeclaracao { get; set; }
+            public DesIfTipoDeclaracaoEnum TipoDeclaracao { get; set; }
+            public bool SituacaoEspecial { get; set; }
+            public int NumeroDaLinha { get; set; }
+            public void LoadMovimento() { }
+        }
+
+        /// <summary>
+        /// O arquivo da DES-IF no módulo de partidas dos lançamentos contábeis: um registro 1000 por partida do período, numerado a
+        /// partir da linha 2, com o valor com ponto decimal e o tipo (débito ou crédito) da partida.
+        /// </summary>
+        [Fact]
+        public void DesIf_escreve_as_partidas_dos_lancamentos_numeradas()
+        {
+            var periodo = new DesIfPeriodo();
+            periodo.desIfRegistro1000 = new List<DesIfRegistro1000>
+            {
+                new DesIfRegistro1000 { CNPJ_Ctbl = "12345678000199", Cod_Munc_Ctbl = "3550308", Idto_Lanc = "1", Dat_Lanc = new DateTime(2024, 1, 5), Valr_Prda_Lanc = 150.25m, Sub_Titu = "1.1", Tipo_Prda = "D", Cod_Evto = "1", Munc_Vinc = "3550308", Hist_Prda = "TARIFA" },
+                new DesIfRegistro1000 { CNPJ_Ctbl = "12345678000199", Cod_Munc_Ctbl = "3550308", Idto_Lanc = "1", Dat_Lanc = new DateTime(2024, 1, 5), Valr_Prda_Lanc = 150.25m, Sub_Titu = "7.1", Tipo_Prda = "C", Cod_Evto = "1", Munc_Vinc = "3550308", Hist_Prda = "TARIFA" }
+            };
+            var store = new DesIfStoreDeTeste { ModuloDaDeclaracao = DesIfModulodaDeclaracaoEnum.PartidasdosLancamentosContabeis, DesIfPeriodo = periodo };
+            var pasta = NovaPasta();
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesIfArquivo(store).CreateFile(pasta, "12345678000199")).Where(l => l.Length > 0).ToArray();
+
+                Assert.Equal(new[] { "2", "3" }, linhas.Select(l => l.Split('|')[0]));
+                Assert.All(linhas, l => Assert.Equal("1000", l.Split('|')[1]));
+                Assert.Equal(new[] { "150.25", "C" }, new[] { linhas[1].Split('|')[6], linhas[1].Split('|')[8] });
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
+        /// mesmo serviço: a venda vira um detalhe importado com o usuário, a linha sem IPTU fica de fora e é contada.
+        /// </summary>
+        [Fact]
+        public void DaiSp_le_de_volta_a_planilha_padrao_que_exporta()
+        {
+            var pasta = NovaPasta();
+
+            try
+            {
+                var planilha = Path.Combine(pasta, "DAI");
+                new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp().ExportarPlanilhaPadrao(planilha);
+                using (var pacote = new OfficeOpenXml.ExcelPackage(new FileInfo(planilha + ".xlsx")))
+                {
+                    var folha = pacote.Workbook.Worksheets[1];
+                    for (var coluna = 1; coluna <= folha.Dimension.End.Column; coluna++)
+                    {
+                        var cabecalho = folha.Cells[1, coluna].Text;
+                        folha.Cells[2, coluna].Value = cabecalho == "CPF/CNPJ" ? "12345678000199" : cabecalho == "Nº IPTU" ? "17124600556" : cabecalho.StartsWith("Data") ? "" : "1";
+                        folha.Cells[3, coluna].Value = cabecalho == "Nº IPTU" ? "" : folha.Cells[2, coluna].Value;
+                    }
+                    pacote.Save();
+                }
+                var servico = new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp();
+
+                servico.LeituraDeArquivoExcel(planilha + ".xlsx", "fiscal");
+
+                var detalhe = Assert.Single(servico.DaiSpDetalhes);
+                Assert.Equal("17124600556", detalhe.NumeroIptu);
+                Assert.Equal("12345678000199", detalhe.CpfCnpj);
+                Assert.Equal(1m, detalhe.ValorTrasacao);
+                Assert.True(detalhe.Importado);
+                Assert.Equal("fiscal", detalhe.Usuario);
+                Assert.Equal(1, servico.QtdDeLinhasNaoImportadas);
             }
             finally
             {
