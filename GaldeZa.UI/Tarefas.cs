@@ -706,6 +706,39 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
             }),
+            // GIA-RS: a configuração da GIA-RS (GiaRsSetting) da entidade que cobre as datas escolhidas, escrita pelo GiaRSArquivo com o parâmetro que lê o movimento.
+            new Tarefa("GIA-RS", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.GiaRS.GiaRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.GiaRS.GiaRsSetting.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaRS.GiaRSArquivo(new GaldeZa.DI.GIA.GiaRS.ParametroGiaRS
+                {
+                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, DataReferencia = gia.DataReferencia, TipoGiaId = gia.TipoGiaEnumRs,
+                    Faturamento = gia.Faturamento, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento,
+                    InicioAtividade = gia.InicioAtividades ? "S" : "N", TerminoAtividade = gia.TerminoAtividades ? "S" : "N", RealizouOperSubsTrib = gia.RealizouOperSubsTrib ? "S" : "N"
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DIF-TO: a configuração da DIF-TO (DifToSetting) da entidade que cobre as datas escolhidas, escrita pelo ArquivoDifTo com o store que lê o movimento.
+            new Tarefa("DIF-TO", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dif = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIF.DIF_TO.DifToSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIF.DIF_TO.DifToSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DIF.DIF_TO.ArquivoDifTo(new GaldeZa.DI.DIF.DIF_TO.DifToStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = dif.DataInicial, DataFinal = dif.DataFinal, DataReferencia = dif.DataReferencia,
+                    TipoDifToEnum = dif.TipoDifToEnum, FinalidadeArquivoDifToEnum = dif.FinalidadeArquivoDifToEnum, TipoEscrituracaoDifToEnum = dif.TipoEscrituracaoDifToEnum,
+                    TipoEstabelecimentoDifToEnum = dif.TipoEstabelecimentoDifToEnum, RetificacaoArquivoDifToEnum = dif.RetificacaoArquivoDifToEnum, MudancaDomicilio = dif.MudancaDomicilio,
+                    InventarioIniId = dif.InventarioIniId, InventarioFinId = dif.InventarioFinId, CodIBGEMunicipioAnterior = dif.CodIBGECidadeAnterior,
+                    DataInicialMunicipioAnterior = dif.DataInicialCidadeAnterior, DataFinalMunicpioAnterior = dif.DataFinalCidadeAnterior,
+                    SaldoCaixaInicial = dif.SaldoCaixaInicial, SaldoCaixaFinal = dif.SaldoCaixaFinal, ValorPatrimonioLiquido = dif.ValorPatrimonioLiquido
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // Convênio ICMS 201/2017: o período do convênio (Convenio2012017Pariodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
+            new Tarefa("Convênio ICMS 201/2017", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Arquivo(new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Store(periodo)).CreateFile(execucao.Pasta, periodo);
+            }),
             // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
             new Tarefa("DES Curitiba (PR)", execucao =>
             {
@@ -778,6 +811,39 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
                 return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
             }),
+            // DES-IF: o período da DES-IF (DesIfPeriodo) da entidade que cobre as datas escolhidas, com o seu módulo e tipo de declaração.
+            new Tarefa("DES-IF", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_IF.DesIfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.DES_IF.DesIfPeriodo.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicio <= execucao.Fim && d.DataFim >= execucao.Inicio);
+                return new GaldeZa.DI.DES_IF.Layout.DesIfArquivo(new GaldeZa.DI.DES_IF.Layout.DesIfStore
+                {
+                    EntidadeId = entidade.ID, DesIf = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim,
+                    ModuloDaDeclaracao = periodo.ModuloDaDeclaracaoEnum
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES-IF, importação dos módulos: o período da DES-IF da entidade que cobre as datas escolhidas recebe do serviço de importação os registros do seu
+            // módulo (sem agrupar o 0430, como o serviço faz por padrão) e é gravado; a janela mostra quantos registros de cada tipo ficaram, lidos de volta.
+            new Tarefa("DES-IF: importação dos módulos", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_IF.DesIfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.DES_IF.DesIfPeriodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicio <= execucao.Fim && d.DataFim >= execucao.Inicio);
+                periodo = new GaldeZa.DI.DES_IF.DesIfImportService().ImportModulo(periodo, GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.Sbo.Configuracoes.IUsuarioDoSapConectado>(execucao).UserId, false);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(periodo);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.DES_IF.DesIfPeriodo>(periodo.Id, "Período da DesIf");
+                return $"0100: {gravado.desIfRegistro0100.Count}, 0200: {gravado.desIfRegistro0200.Count}, 0300: {gravado.desIfRegistro0300.Count}, 0400: {gravado.desIfRegistro0400.Count}, " +
+                       $"0410: {gravado.desIfRegistro0410.Count}, 0430: {gravado.desIfRegistro0430.Count}, 0440: {gravado.desIfRegistro0440.Count}, 1000: {gravado.desIfRegistro1000.Count}";
+            }),
+            // NFS-e, importação da AIDF: a pasta nomeia o arquivo da AIDF; o serviço grava os RPS autorizados para a configuração da NFS-e da entidade
+            // (SettingEntityEnv), e a janela mostra os que ficaram disponíveis com a data de hoje, lidos de volta.
+            new Tarefa("NFS-e: importação da AIDF", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var configuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.SettingEntityEnv>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.SettingEntityEnv.FieldsName.EntityId, entidadeId)).First();
+                new GaldeZa.DI.Nfse.BlocoAidf.ServicoDeBlocoAidf().ImportarArquivo(configuracao, execucao.Pasta);
+                var importados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.BlocoAidf.BlocoAidf>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.BlocoAidf.BlocoAidf.FieldsName.EntidadeId, entidadeId)).Where(b => b.DataDeImportacao == DateTime.Now.Date).ToList();
+                return $"{importados.Count} RPS: " + string.Join(", ", importados.Select(b => $"{b.NumeroRps} ({b.CodigoVerificacao})"));
+            }),
             // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
             new Tarefa("DMS", execucao =>
             {
@@ -803,6 +869,19 @@ namespace GaldeZa.UI
                 var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
                 cadastro.Entidade = entidade;
                 return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
+            }),
+            // DAI (SP), importação da planilha: a pasta nomeia a planilha (.xlsx); as linhas lidas vão para o cadastro da DAI da entidade que cobre as datas
+            // escolhidas, gravado com elas, e a janela mostra quantas ficaram no período e quantas a planilha trouxe sem IPTU.
+            new Tarefa("DAI (SP): importação da planilha", execucao =>
+            {
+                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DAI.ServicoDeExportacaoEImportacaoDaDaiSp();
+                servico.LeituraDeArquivoExcel(execucao.Pasta, Environment.UserName);
+                cadastro.DaiSpDetalhes = servico.DaiSpDetalhes;
+                cadastro.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(cadastro);
+                cadastro.CarregarDaiSpDetalhes();
+                return $"{cadastro.DaiSpDetalhes.Count} detalhe(s) da DAI no período; {servico.QtdDeLinhasNaoImportadas} linha(s) sem IPTU não importada(s).";
             }),
             // Dmed: o período da Dmed (DmedPeriodo) da entidade que cobre as datas escolhidas; o store lê o responsável, os movimentos e os beneficiários.
             new Tarefa("Dmed", execucao =>
@@ -891,6 +970,40 @@ namespace GaldeZa.UI
                 var servico = new GaldeZa.DI.Atualizacao.ServicoDeAtualizacao(new GaldeZa.DI.Atualizacao.ProdutoDeAtualizacao("GaldeZa", "GaldeZa", "galdeza.json", "GaldeZa", "GaldeZa", () => GaldeZa.DI.DBTaxOne.Instance, true));
                 var pacote = servico.ObterPacotesAplicaveis(servico.ObterManifesto(), GaldeZa.DI.Atualizacao.ComponenteAtualizacaoEnum.AddOn, GaldeZa.DI.Atualizacao.InstalacaoLocal.DoAddOn()).FirstOrDefault();
                 return pacote == null ? "Nenhum pacote de atualização para a versão instalada." : servico.BaixarEConferir(pacote, execucao.Pasta);
+            }),
+            // BACEN COSIF, balancete do 4010 (planilha): a pasta nomeia a planilha; a apuração do COSIF da entidade que cobre as datas escolhidas recebe as contas que o serviço lê e é gravada.
+            new Tarefa("BACEN COSIF - balancete 4010 (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.COSIF.Repositorio.CosifServico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.ImpotarCosifBalanceteBalancoArquivoExcel(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010);
+                servico.SalvarApuracaoCofif(apuracao);
+                return $"Apuração {apuracao.Id}: {apuracao.CosifBalancetes.Count} conta(s) do balancete gravada(s) ({string.Join(", ", apuracao.CosifBalancetes.Select(c => c.CodigoContaContabil + " → " + c.CodigoContaCosif))}).";
+            }),
+            // Exportação para o Excel: as contas do balancete da apuração do COSIF da entidade que cobre as datas escolhidas, pelo exportador da biblioteca, numa planilha na pasta.
+            new Tarefa("BACEN COSIF - exportar balancete (Excel)", execucao =>
+            {
+                var apuracao = new GaldeZa.DI.COSIF.Repositorio.CosifServico().ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var exportador = new GaldeZa.DI.Excel.ExportadorParaExcel();
+                exportador.Adicionar(apuracao.CosifBalancetes, ColunasDoBalanceteCosif, "Balancete");
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"Balancete_COSIF_{apuracao.Id}");
+                exportador.Exportar(arquivo, true);
+                return arquivo + ".xlsx";
+            }),
+            // Declaração de exportação (planilha): as declarações de exportação da entidade com data nas datas escolhidas, uma planilha por declaração (cabeçalho, linhas e exemplos), que a importação lê de volta.
+            new Tarefa("Declaração de exportação (planilha)", execucao =>
+            {
+                var declaracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .Where(d => d.DataDeclaracao >= execucao.Inicio && d.DataDeclaracao <= execucao.Fim).ToList();
+                if (declaracoes.Count == 0)
+                    return "Nenhuma declaração de exportação da entidade nessas datas.";
+                return string.Join(Environment.NewLine, declaracoes.Select(d =>
+                {
+                    var arquivo = System.IO.Path.Combine(execucao.Pasta, "DeclaracaoExportacao_" + d.NumeroDeclaracao);
+                    new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExcelDeclaracaoExportacao().ExportDeclaracaoExcel(arquivo, new List<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao> { d });
+                    return arquivo + ".xlsx";
+                }));
             }),
         };
 
@@ -1014,5 +1127,16 @@ namespace GaldeZa.UI
             return System.IO.Directory.GetFiles(pasta, prefixo + "*").Concat(System.IO.Directory.GetFiles(pai, System.IO.Path.GetFileName(pasta.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + "\\" + prefixo + "*"))
                 .Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a);
         }
+
+        /// <summary>As colunas da planilha do balancete do COSIF, com os títulos que a importação lê.</summary>
+        public static readonly Dictionary<string, string> ColunasDoBalanceteCosif = new Dictionary<string, string>
+        {
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.Ordem), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.Ordem },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.CodigoContaContabil), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.CodigoContaContabil },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.NomeContaContabil), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.NomeContaContabil },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.CodigoContaCosif), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.CodigoContaCosif },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.ValorTotalConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.ValorTotalConta },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.TipoConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.TipoConta }
+        };
     }
 }

@@ -36,9 +36,6 @@ namespace GaldeZa.DI.Sped
 
         public string TipoArquivo { get; set; }
 
-        /// <summary>Codificação do arquivo; vazia, a do SPED (ISO-8859-1).</summary>
-        public Encoding Encoding { get; set; }
-
         public IList<IRegistro> Registros { get; set; }
 
         /// <summary>A codificação do arquivo: ISO-8859-1, salvo onde a declaração pede outra (DES-IF em UTF-8).</summary>
@@ -54,7 +51,6 @@ namespace GaldeZa.DI.Sped
         {
             var fileName = GetFileName(pPath, cnpjOuCpf);
 
-            using (var writer = new StreamWriter(fileName, false, Encoding ?? Encoding.GetEncoding(SPED_ENCODING)))
             using (var writer = new StreamWriter(fileName, false, Encoding))
                 GetContent(new StringBuilderSpedWriter(writer));
 

@@ -110,6 +110,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.ITodosOsModelosFiscaisPorReferencia>().To<GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais.TodosOsModelosFiscaisPorReferencia>();
             kernel.Bind<GaldeZa.Dominio.ECFs.ITodasAsEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             kernel.Bind<GaldeZa.Dominio.ECFs.IServicoDeEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
+            kernel.Bind<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.ITodosOsDoc>().To<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.TodosOsDoc>();
             return kernel;
         }
     }
