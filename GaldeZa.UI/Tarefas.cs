@@ -280,6 +280,39 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
             }),
+            // GIA-RS: a configuração da GIA-RS (GiaRsSetting) da entidade que cobre as datas escolhidas, escrita pelo GiaRSArquivo com o parâmetro que lê o movimento.
+            new Tarefa("GIA-RS", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.GiaRS.GiaRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.GiaRS.GiaRsSetting.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaRS.GiaRSArquivo(new GaldeZa.DI.GIA.GiaRS.ParametroGiaRS
+                {
+                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, DataReferencia = gia.DataReferencia, TipoGiaId = gia.TipoGiaEnumRs,
+                    Faturamento = gia.Faturamento, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento,
+                    InicioAtividade = gia.InicioAtividades ? "S" : "N", TerminoAtividade = gia.TerminoAtividades ? "S" : "N", RealizouOperSubsTrib = gia.RealizouOperSubsTrib ? "S" : "N"
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DIF-TO: a configuração da DIF-TO (DifToSetting) da entidade que cobre as datas escolhidas, escrita pelo ArquivoDifTo com o store que lê o movimento.
+            new Tarefa("DIF-TO", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dif = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIF.DIF_TO.DifToSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIF.DIF_TO.DifToSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DIF.DIF_TO.ArquivoDifTo(new GaldeZa.DI.DIF.DIF_TO.DifToStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = dif.DataInicial, DataFinal = dif.DataFinal, DataReferencia = dif.DataReferencia,
+                    TipoDifToEnum = dif.TipoDifToEnum, FinalidadeArquivoDifToEnum = dif.FinalidadeArquivoDifToEnum, TipoEscrituracaoDifToEnum = dif.TipoEscrituracaoDifToEnum,
+                    TipoEstabelecimentoDifToEnum = dif.TipoEstabelecimentoDifToEnum, RetificacaoArquivoDifToEnum = dif.RetificacaoArquivoDifToEnum, MudancaDomicilio = dif.MudancaDomicilio,
+                    InventarioIniId = dif.InventarioIniId, InventarioFinId = dif.InventarioFinId, CodIBGEMunicipioAnterior = dif.CodIBGECidadeAnterior,
+                    DataInicialMunicipioAnterior = dif.DataInicialCidadeAnterior, DataFinalMunicpioAnterior = dif.DataFinalCidadeAnterior,
+                    SaldoCaixaInicial = dif.SaldoCaixaInicial, SaldoCaixaFinal = dif.SaldoCaixaFinal, ValorPatrimonioLiquido = dif.ValorPatrimonioLiquido
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // Convênio ICMS 201/2017: o período do convênio (Convenio2012017Pariodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
+            new Tarefa("Convênio ICMS 201/2017", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Arquivo(new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Store(periodo)).CreateFile(execucao.Pasta, periodo);
+            }),
         };
     }
 }

@@ -6,11 +6,16 @@ using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Convenio.Convenio74_2017;
 using GaldeZa.DI.Convenio.Convenio74_2017.Arquivo;
+using GaldeZa.DI.Convenio.Convenio201_2017;
+using GaldeZa.DI.Convenio.Convenio201_2017.Arquivo;
 using GaldeZa.DI.DIAP.Settings;
+using GaldeZa.DI.DIF.DIF_TO;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.FCI;
 using GaldeZa.DI.GIA.GiaPR;
 using GaldeZa.DI.GIA.GiaPR.TabelasExternasGiaPR;
+using GaldeZa.DI.GIA.GiaRS;
+using GaldeZa.DI.GIA.GiaRS.TabelasExternasGiaRs;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal;
@@ -21,7 +26,7 @@ namespace GaldeZa.DI.Tests
     public class EstadosTests
     {
         private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop, decimal valor, decimal icms, string estado) =>
-            new Movimento { IndicadorOperacao = operacao, Cfop = cfop, Estado = estado, BaseIcms = valor, ValorIcms = icms, ValorContabil = valor, Situacao = "00", Model = "55", Participante = new Participante() };
+            new Movimento { IndicadorOperacao = operacao, Cfop = cfop, Estado = estado, BaseIcms = valor, ValorIcms = icms, ValorContabil = valor, Situacao = "00", Model = "55", CstIcms = "000", Participante = new Participante() };
 
         /// <summary>Escreve o arquivo numa pasta temporária e devolve as linhas.</summary>
         private static string[] Gerar(Func<string, string> criarArquivo)
@@ -175,6 +180,171 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("1122233300018112345678909   ISENTO        Cliente", linha);
             Assert.Contains("SP05032024221  000000015", linha);
             Assert.EndsWith("1133334444  1133334444000000009990", linha);
+        }
+        /// <summary>A GIA-RS de um parâmetro já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class ParametroGiaRsEmMemoria : ParametroGiaRS, IParametroGiaRS
+        {
+            public ParametroGiaRsEmMemoria()
+            {
+                EntidadeId = 1;
+                Entidade = new Entidade { ID = 1, UF = "RS", IE = "0961234567", CNPJ = "11222333000181" };
+                DataInicial = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                DataReferencia = DataInicial;
+                Contabilista = new Contabilista { Nome = "Contador", Crc = "RS012345", Cpf = "12345678909", Fone = "51999990000" };
+                Estabelecimentos = new List<Estabelecimento> { new Estabelecimento { Codigo = 1, IE = "0961234567", UF = "RS" } };
+                Items = new List<Item>();
+                AnexosGiaRses = new List<AnexosGiaRs>();
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorImpostoRecolher = 6m };
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                AjusteApuracaos = new List<AjusteApuracao>();
+                ApuracaoGiaRses = new List<ApuracaoGiaRs>();
+                InicioAtividade = "N";
+                TerminoAtividade = "N";
+                RealizouOperSubsTrib = "N";
+                Movimentos = new List<Movimento>
+                {
+                    Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "RS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "RS"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "6102", 50m, 9m, "SC")
+                };
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        /// <summary>GIA-RS: o mestre (ABCE) com os débitos, os créditos e o saldo, o contribuinte, as observações, um anexo I por CFOP
+        /// de entrada, um anexo V por CFOP de saída e o X10 do ICMS a recolher, cada linha com a sua sequência.</summary>
+        [Fact]
+        public void GiaRsEscreveOsAnexosDoMovimento()
+        {
+            var linhas = Gerar(pasta => new GiaRSArquivo(new ParametroGiaRsEmMemoria()).CreateFile(pasta, "11222333000181"));
+
+            // tipo, versão, período, IE, sequência e identificação do registro
+            Assert.Contains("09612345670001ABCE", linhas[0]);
+            Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0012X05 ", "0013X05 ", "0022X10 " },
+                linhas.Skip(1).Select(l => l.Trim().Substring(26, 8)));
+            Assert.StartsWith("****0800000000N01310320240961234567", linhas[0].Trim());
+            // CFOP 1102 com o valor contábil, a base e o ICMS da compra
+            Assert.StartsWith("011102" + "000000001000000000000100000000000001200", linhas[3].Trim().Substring(34));
+            Assert.StartsWith("016102", linhas[5].Trim().Substring(34));
+            Assert.Contains("000000000600", linhas[6]);
+        }
+
+        /// <summary>A DIF-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class DifToStoreEmMemoria : DifToStore, IDifToStore
+        {
+            public DifToStoreEmMemoria()
+            {
+                EntidadeId = 1;
+                Entidade = new Entidade { ID = 1, UF = "TO", IE = "29.012.345-6", CNPJ = "11222333000181", CnaeId = "4711302" };
+                Estabelecimento = new Estabelecimento { Codigo = 1, IE = "29.012.345-6", UF = "TO", Cnpj = "11222333000181", CodigoMunicipio = 1721000 };
+                DataInicio = new DateTime(2024, 1, 1);
+                DataFinal = new DateTime(2024, 12, 31);
+                DataReferencia = DataInicio;
+                Contabilista = new Contabilista { Nome = "Contador", Crc = "TO012345", Cpf = "12345678909", Uf = "TO", Fone = "63999990000" };
+                Responsavel = new Responsavel { Nome = "Responsavel", CPF = "12345678909" };
+                AjusteApuracao = new List<AjusteApuracao>();
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>();
+                AjusteApuracaoMov = new List<AjusteApuracaoMovimento>();
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>();
+                ResumoApuracaoIcmsDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorImpostoRecolher = 6m };
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                EstoqueIncialAnterior = new List<InventarioFiscalItem>();
+                EstoqueFinalAnterior = new List<InventarioFiscalItem>();
+                EstoqueIncialAtual = new List<InventarioFiscalItem>();
+                EstoqueFinalAtual = new List<InventarioFiscalItem>();
+                InventarioItensInicial = new List<InventarioFiscalItem>();
+                InventarioFiscalItemsFinal = new List<InventarioFiscalItem>();
+                ApuracaoDifTocantins = new List<ApuracaoDifTo>();
+                Movimentos = new List<Movimento>
+                {
+                    Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "TO"),
+                    Movimento(IndicadorOperacaoEnum.Entrada, "2551", 30m, 0m, "GO"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 9m, "TO"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "6102", 50m, 9m, "GO"),
+                    Movimento(IndicadorOperacaoEnum.Saida, "5949", 7m, 0m, "TO")
+                };
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        /// <summary>DIF-TO: o segmento A, um C por tipo de entrada e um E por tipo de saída com as somas pelos grupos de CFOP, D e F por UF,
+        /// o K das outras saídas por CFOP e o Z com o total das linhas.</summary>
+        [Fact]
+        public void DifToEscreveOsSegmentos()
+        {
+            var linhas = Gerar(pasta => new ArquivoDifTo(new DifToStoreEmMemoria()).CreateFile(pasta, "11222333000181"));
+            string Linha(string segmento, string codigo) => linhas.Single(l => l.StartsWith(segmento + "2901234562024" + codigo));
+
+            Assert.Equal("ACCCCCCCCCCDDEEEEEEEEEFFJKZ", string.Concat(linhas.Select(l => l.Substring(0, 1))));
+            // compras (1102), diferencial de alíquota e ativo (2551) nas entradas; vendas (5102 e 6102) e outras saídas (5949)
+            Assert.Equal("A1721000" + "00000000010000", Linha("C", "01").Substring(16, 22));
+            Assert.Equal("A1721000" + "00000000003000", Linha("C", "07").Substring(16, 22));
+            Assert.Equal("A1721000" + "00000000003000", Linha("C", "08").Substring(16, 22));
+            Assert.Equal("A1721000" + "00000000010000", Linha("E", "01").Substring(16, 22));
+            Assert.Equal("A1721000" + "00000000000700", Linha("E", "10").Substring(16, 22));
+            Assert.StartsWith("K2901234562024S5949A1721000" + "00000000000700", Linha("K", "S5949"));
+            Assert.Equal("Z2901234562024026", linhas.Last());
+        }
+
+        /// <summary>Os grupos de CFOP da DIF-TO: cada entrada e cada saída cai num grupo só, ou nas outras.</summary>
+        [Fact]
+        public void DifToAgrupaOMovimentoPelosGruposDeCfop()
+        {
+            var entradas = new[] { "1102", "2152", "1202", "1353", "1303", "1252", "2551", "1556", "1949" }.Select(c => Movimento(IndicadorOperacaoEnum.Entrada, c, 1m, 0m, "TO")).ToList();
+            var saidas = new[] { "6102", "5152", "5202", "5253", "5303", "5353", "5551", "5557", "5949" }.Select(c => Movimento(IndicadorOperacaoEnum.Saida, c, 1m, 0m, "TO")).ToList();
+            var todos = entradas.Concat(saidas).ToList();
+            string Cfops(IEnumerable<Movimento> movimentos) => string.Join(",", movimentos.Select(m => m.Cfop));
+
+            Assert.Equal("1102", Cfops(todos.SomenteCompras()));
+            Assert.Equal("2152", Cfops(todos.SomenteTransferenciasEntradas()));
+            Assert.Equal("1202", Cfops(todos.SomenteVendasCanceladas()));
+            Assert.Equal("1353", Cfops(todos.SomenteEntradasTransportes()));
+            Assert.Equal("1303", Cfops(todos.SomenteEntradasComunicacoes()));
+            Assert.Equal("1252", Cfops(todos.SomenteEntradasEnergiaEletrica()));
+            Assert.Equal("2551", Cfops(todos.SomenteComprasAtivosPermanentes()));
+            Assert.Equal("1556", Cfops(todos.SomenteComprasMaterialConsumo()));
+            Assert.Equal("2551", Cfops(todos.SomenteDiferencialAliquota()));
+            Assert.Equal("1949", Cfops(todos.SomenteOutrasEntradasDIFTO()));
+            Assert.Equal("6102", Cfops(todos.SomenteVendas()));
+            Assert.Equal("5152", Cfops(todos.SomenteTransferenciasSaidas()));
+            Assert.Equal("5202", Cfops(todos.SomenteComprasCanceladas()));
+            Assert.Equal("5253", Cfops(todos.SomenteSaidasEnergiaEletrica()));
+            Assert.Equal("5303", Cfops(todos.SomenteSaidaComunicacoes()));
+            Assert.Equal("5353", Cfops(todos.SomenteSaidaSTransportes()));
+            Assert.Equal("5551", Cfops(todos.SomenteSaidaAtivoPermanente()));
+            Assert.Equal("5557", Cfops(todos.SomenteSaidaMaterialConsumo()));
+            Assert.Equal("5949", Cfops(todos.SomenteOutrasSaidasDIFTO()));
+        }
+
+        private sealed class Convenio2012017StoreEmMemoria : IConvenio2012017Store
+        {
+            public Convenio2012017Pariodo Convenio2012017Pariodo { get; set; }
+        }
+
+        /// <summary>Convênio ICMS 201/2017: o nome do arquivo vem do período, e uma linha por item de fatura gravado nele.</summary>
+        [Fact]
+        public void Convenio2012017EscreveOsItensDasFaturas()
+        {
+            var periodo = new Convenio2012017Pariodo { EntidadeId = 1, DataInicioPeriodo = new DateTime(2024, 3, 1), DataFinalPeriodo = new DateTime(2024, 3, 31), Modelo = "21", Situacao = "N", Cnpj = "11222333000181", Uf = "SP",
+                Convenio2012017S = new List<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017>
+                {
+                    new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017 { CpfCnpjDestinatario = "12345678909", UF = "SP", NomeRazaoSocial = "Cliente", DataEmissaoDaFatura = new DateTime(2024, 3, 5), NumFatura = "F15", NumOrdemItem = 1, ItemCode = "SRV01", ItemName = "Assinatura", ValorDoItem = 99.9m, OrigemDoItem = 0, CnpjSocialParticipante = "11222333000181", RazaoSocialParticipante = "Parceiro", TotalDaFatura = 99.9m, DataEmissaoDaNF = new DateTime(2024, 3, 5), ModeloNF = "21", Serie = "1", Serial = 15, TotalDaNota = 99.9m }
+                } };
+            string nome = null;
+            var linhas = Gerar(pasta => nome = new Convenio2012017Arquivo(new Convenio2012017StoreEmMemoria { Convenio2012017Pariodo = periodo }).CreateFile(pasta, periodo));
+
+            // UF, CNPJ, ano e mês, modelo, série, tipo, situação e volume no nome do arquivo
+            Assert.Equal("SP11222333000181240321001FCN1.txt", Path.GetFileName(nome));
+            var linha = Assert.Single(linhas);
+            Assert.StartsWith("12345678909   SPCliente", linha);
+            Assert.Contains("05032024F15                 001SRV01     Assinatura", linha);
+            Assert.Contains("11222333000181Parceiro", linha);
+            Assert.EndsWith("0000000999005032024211  000000001500000009990", linha);
         }
     }
 }

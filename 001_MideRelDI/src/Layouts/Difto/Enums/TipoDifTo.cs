@@ -13,6 +13,8 @@ namespace GaldeZa.DI.DIF.DIF_TO
         /// <summary>
         /// Simples
         /// </summary>
-        Simples = 1
+        Simples = 1,
+
+        Simplificado = Simples
     }
 }

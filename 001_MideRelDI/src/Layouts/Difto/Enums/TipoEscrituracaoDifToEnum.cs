@@ -14,5 +14,7 @@ namespace GaldeZa.DI.DIF.DIF_TO
         /// Contábil
         /// </summary>
         Contabil = 1,
+
+        Full = Contabil,
     }
 }

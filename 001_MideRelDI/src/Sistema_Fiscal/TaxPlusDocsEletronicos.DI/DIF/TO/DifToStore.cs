@@ -14,6 +14,7 @@ using GaldeZa.DI.SpedFiscal;
 using GaldeZa.DI.TabelasTemporarias;
 using TaxOne.Tipos;
 using Obberel.DI.Storeable;
+using TipoImpostoEnum = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 
 namespace GaldeZa.DI.DIF.DIF_TO
 {

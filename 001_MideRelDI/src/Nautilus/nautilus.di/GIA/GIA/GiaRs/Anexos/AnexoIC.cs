@@ -59,6 +59,8 @@ namespace GaldeZa.DI.GIA.GiaRS
             _especificacao.Value = string.Empty;
         }
 
+        public void Append(IStringBuilder stringBuilder, System.Collections.Generic.List<Movimento> movimentos) => Append(stringBuilder);
+
         public override void Append(IStringBuilder stringBuilder)
         {
             _diaInicialMesReferencia.Value = _parametroGiaRs.DataInicial;

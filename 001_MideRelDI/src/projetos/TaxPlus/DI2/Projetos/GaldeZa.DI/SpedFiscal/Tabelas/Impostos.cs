@@ -27,6 +27,7 @@ namespace GaldeZa.DI.Impostos
         CodigoImpostoFcp = 9,
         [EnumDescription(10)]
         CodigoImpostoIss = 10,
+        ICMSProprio = CodigoImpostoIcms, ICMSSubstituicaoTributaria = CodigoImpostoIcmsSt,
         ICMS = CodigoImpostoIcms, ICMS_ST = CodigoImpostoIcmsSt, Difal = CodigoImpostoIcmsDifal, Fcp = CodigoImpostoFcp, ISS = CodigoImpostoIss,
         ICMST = CodigoImpostoIcmsSt, ICMSDif = CodigoImpostoIcmsDifal, FCP = CodigoImpostoFcp,
 
