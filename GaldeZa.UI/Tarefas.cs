@@ -381,6 +381,26 @@ namespace GaldeZa.UI
                 var pacote = servico.ObterPacotesAplicaveis(servico.ObterManifesto(), GaldeZa.DI.Atualizacao.ComponenteAtualizacaoEnum.AddOn, GaldeZa.DI.Atualizacao.InstalacaoLocal.DoAddOn()).FirstOrDefault();
                 return pacote == null ? "Nenhum pacote de atualização para a versão instalada." : servico.BaixarEConferir(pacote, execucao.Pasta);
             }),
+            // BACEN COSIF, balancete do 4010 (planilha): a pasta nomeia a planilha; a apuração do COSIF da entidade que cobre as datas escolhidas recebe as contas que o serviço lê e é gravada.
+            new Tarefa("BACEN COSIF - balancete 4010 (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.COSIF.Repositorio.CosifServico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.ImpotarCosifBalanceteBalancoArquivoExcel(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010);
+                servico.SalvarApuracaoCofif(apuracao);
+                return $"Apuração {apuracao.Id}: {apuracao.CosifBalancetes.Count} conta(s) do balancete gravada(s) ({string.Join(", ", apuracao.CosifBalancetes.Select(c => c.CodigoContaContabil + " → " + c.CodigoContaCosif))}).";
+            }),
+            // Exportação para o Excel: as contas do balancete da apuração do COSIF da entidade que cobre as datas escolhidas, pelo exportador da biblioteca, numa planilha na pasta.
+            new Tarefa("BACEN COSIF - exportar balancete (Excel)", execucao =>
+            {
+                var apuracao = new GaldeZa.DI.COSIF.Repositorio.CosifServico().ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var exportador = new GaldeZa.DI.Excel.ExportadorParaExcel();
+                exportador.Adicionar(apuracao.CosifBalancetes, ColunasDoBalanceteCosif, "Balancete");
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"Balancete_COSIF_{apuracao.Id}");
+                exportador.Exportar(arquivo, true);
+                return arquivo + ".xlsx";
+            }),
         };
 
         /// <summary>Os arquivos que um serviço gravou na pasta desde o início, pelo começo do nome; o serviço que junta a pasta e o nome com '\\' os deixa, fora do Windows, ao lado da pasta.</summary>
@@ -390,5 +410,16 @@ namespace GaldeZa.UI
             return System.IO.Directory.GetFiles(pasta, prefixo + "*").Concat(System.IO.Directory.GetFiles(pai, System.IO.Path.GetFileName(pasta.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + "\\" + prefixo + "*"))
                 .Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a);
         }
+
+        /// <summary>As colunas da planilha do balancete do COSIF, com os títulos que a importação lê.</summary>
+        public static readonly Dictionary<string, string> ColunasDoBalanceteCosif = new Dictionary<string, string>
+        {
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.Ordem), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.Ordem },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.CodigoContaContabil), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.CodigoContaContabil },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.NomeContaContabil), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.NomeContaContabil },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.CodigoContaCosif), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.CodigoContaCosif },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.ValorTotalConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.ValorTotalConta },
+            { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.TipoConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.TipoConta }
+        };
     }
 }

@@ -260,5 +260,65 @@ namespace GaldeZa.DI.Tests
                 Assert.False(File.Exists(Path.Combine(m_Pasta, "outro.zip")));
             }
         }
+
+        private string PlanilhaCosif(params string[][] linhas)
+        {
+            var planilha = Path.Combine(m_Pasta, "balancete.xlsx");
+            using (var pacote = new OfficeOpenXml.ExcelPackage(new FileInfo(planilha)))
+            {
+                var folha = pacote.Workbook.Worksheets.Add("Balancete");
+                var todas = new[] { new[] { "Ordem", "Código Conta Contábil", "Nome Conta Contábil", "Código Conta Cosif", "Valor do Total da Conta", "Tipo Conta" } }.Concat(linhas).ToArray();
+                for (var l = 0; l < todas.Length; l++)
+                    for (var c = 0; c < todas[l].Length; c++)
+                        folha.Cells[l + 1, c + 1].Value = todas[l][c];
+                pacote.Save();
+            }
+            return planilha;
+        }
+
+        /// <summary>O balancete do 4010 pela planilha: cada linha com conta contábil vira uma conta da apuração, com o tipo Analítica/Sintética em A/S; a linha sem conta não entra.</summary>
+        [Fact]
+        public void CosifBalanceteLidoDaPlanilha()
+        {
+            var apuracao = new CosifApuracao { Id = 3 };
+            var planilha = PlanilhaCosif(new[] { "1", "1.01.001", "Caixa", "1.1.1.10.00-6", "150", "Analítica" }, new[] { "2", "", "Linha em branco", "", "0", "S" }, new[] { "3", "1.01", "Disponível", "1.1.0.00.00-0", "150", "S" });
+
+            new GaldeZa.DI.COSIF.Repositorio.CosifServico().ImpotarCosifBalanceteBalancoArquivoExcel(planilha, apuracao, TipoRegistroBacenEnum.Registro4010);
+
+            Assert.Equal(new[] { "1 1.01.001 1.1.1.10.00-6 150 A 3 1", "3 1.01 1.1.0.00.00-0 150 S 3 1" }, apuracao.CosifBalancetes.Select(c => $"{c.Ordem} {c.CodigoContaContabil} {c.CodigoContaCosif} {c.ValorTotalConta:0} {c.TipoConta} {c.CosifApuracaoId} {c.TipoRegistro}"));
+            Assert.Empty(apuracao.CosifBalancos);
+        }
+
+        /// <summary>Uma conta com tipo que não é Analítica, Sintética, A ou S recusa a planilha inteira.</summary>
+        [Fact]
+        public void CosifBalanceteComTipoDeContaInvalidoNaoEntra()
+        {
+            var apuracao = new CosifApuracao();
+            var planilha = PlanilhaCosif(new[] { "1", "1.01.001", "Caixa", "1.1.1.10.00-6", "150", "X" });
+
+            var erro = Assert.Throws<Exception>(() => new GaldeZa.DI.COSIF.Repositorio.CosifServico().ImpotarCosifBalanceteBalancoArquivoExcel(planilha, apuracao, TipoRegistroBacenEnum.Registro4010));
+
+            Assert.StartsWith("O Campo Tipo Conta deve ser preenchido", erro.Message);
+            Assert.Empty(apuracao.CosifBalancetes);
+        }
+
+        /// <summary>O exportador para o Excel escreve uma planilha com os títulos das colunas dados e uma linha por conta, com os números como números.</summary>
+        [Fact]
+        public void ExportadorParaExcelEscreveTitulosELinhas()
+        {
+            var exportador = new GaldeZa.DI.Excel.ExportadorParaExcel();
+            exportador.Adicionar(new List<CosifBalanceteBalanco> { new CosifBalanceteBalanco { Ordem = 1, CodigoContaContabil = "1.01.001", CodigoContaCosif = "1.1.1.10.00-6", ValorTotalConta = 150.5m, TipoConta = "A" } }, GaldeZa.UI.Tarefas.ColunasDoBalanceteCosif, "Balancete");
+
+            exportador.Exportar(Path.Combine(m_Pasta, "balancete"));
+
+            using (var pacote = new OfficeOpenXml.ExcelPackage(new FileInfo(Path.Combine(m_Pasta, "balancete.xlsx"))))
+            {
+                var folha = pacote.Workbook.Worksheets["Balancete"];
+                Assert.Equal(new object[] { "Ordem", "Código Conta Contábil", "Nome Conta Contábil", "Código Conta Cosif", "Valor do Total da Conta", "Tipo Conta" }, Enumerable.Range(1, 6).Select(c => folha.Cells[1, c].Value));
+                Assert.Equal("1.01.001", folha.Cells[2, 2].Value);
+                Assert.Equal(150.5, Convert.ToDouble(folha.Cells[2, 5].Value));
+                Assert.Null(folha.Cells[3, 1].Value);
+            }
+        }
     }
 }
