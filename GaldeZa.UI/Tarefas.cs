@@ -401,6 +401,20 @@ namespace GaldeZa.UI
                 exportador.Exportar(arquivo, true);
                 return arquivo + ".xlsx";
             }),
+            // Declaração de exportação (planilha): as declarações de exportação da entidade com data nas datas escolhidas, uma planilha por declaração (cabeçalho, linhas e exemplos), que a importação lê de volta.
+            new Tarefa("Declaração de exportação (planilha)", execucao =>
+            {
+                var declaracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .Where(d => d.DataDeclaracao >= execucao.Inicio && d.DataDeclaracao <= execucao.Fim).ToList();
+                if (declaracoes.Count == 0)
+                    return "Nenhuma declaração de exportação da entidade nessas datas.";
+                return string.Join(Environment.NewLine, declaracoes.Select(d =>
+                {
+                    var arquivo = System.IO.Path.Combine(execucao.Pasta, "DeclaracaoExportacao_" + d.NumeroDeclaracao);
+                    new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExcelDeclaracaoExportacao().ExportDeclaracaoExcel(arquivo, new List<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao> { d });
+                    return arquivo + ".xlsx";
+                }));
+            }),
         };
 
         /// <summary>Os arquivos que um serviço gravou na pasta desde o início, pelo começo do nome; o serviço que junta a pasta e o nome com '\\' os deixa, fora do Windows, ao lado da pasta.</summary>

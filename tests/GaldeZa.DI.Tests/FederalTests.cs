@@ -320,5 +320,30 @@ namespace GaldeZa.DI.Tests
                 Assert.Null(folha.Cells[3, 1].Value);
             }
         }
+
+        /// <summary>A planilha da declaração de exportação: o que o serviço escreve (cabeçalho e linhas) ele lê de volta para a declaração do documento.</summary>
+        [Fact]
+        public void DeclaracaoDeExportacaoVaiEVoltaPelaPlanilha()
+        {
+            var declaracao = new GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao { NumeroDeclaracao = "2412345678", NumeroRegistro = "2400001", PaisDestino = "249", UFDestino = "SP", DataDeclaracao = new DateTime(2024, 3, 5), Local = "Santos", NaturezaId = 1, TipoConhecimentoId = 2, TipoDocumentoId = 1 };
+            declaracao.Itens = new List<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItens> { new GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItens { LineNum = 0, ItemCode = "PA001", LineTotal = 1500.25m, qExport = 10m, nRE = "240000112" } };
+            var planilha = Path.Combine(m_Pasta, "declaracao");
+            new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExcelDeclaracaoExportacao().ExportDeclaracaoExcel(planilha, new List<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao> { declaracao });
+            var doDocumento = new GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao();
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR"); // a do programa, que lê os valores com vírgula
+            try
+            {
+                new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExcelDeclaracaoExportacao().InicializeImport(doDocumento, planilha + ".xlsx");
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+            }
+
+            Assert.Equal(("2412345678", "249", "SP", new DateTime(2024, 3, 5), "Santos", 1, 2), (doDocumento.NumeroDeclaracao, doDocumento.PaisDestino, doDocumento.UFDestino, doDocumento.DataDeclaracao, doDocumento.Local, doDocumento.NaturezaId, doDocumento.TipoConhecimentoId));
+            var item = Assert.Single(doDocumento.Itens);
+            Assert.Equal(("PA001", 1500.25m, 10m, "240000112"), (item.ItemCode, item.LineTotal, item.qExport, item.nRE));
+        }
     }
 }
