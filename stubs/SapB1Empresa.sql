@@ -117,3 +117,9 @@ CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
 CREATE TABLE "INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
 CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
 CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
+
+-- Tabela de usuário da Dimob (@DIMOBNF): as vendas de imóveis por nota (U_ChaveNF: o DocEntry da nota de saída)
+CREATE TABLE "@DIMOBNF" ("Code" VARCHAR(50), "Name" VARCHAR(100), "U_ChaveNF" VARCHAR(14), "U_TipoRegistro" VARCHAR(3), "U_CNPJDeclarante" VARCHAR(14),
+    "U_Ano" VARCHAR(4), "U_SeqVenda" INTEGER, "U_CNPJComprador" VARCHAR(14), "U_NomeComprador" VARCHAR(60), "U_CNPJVendedor" VARCHAR(14),
+    "U_NomeVendedor" VARCHAR(60), "U_NumeroContrato" VARCHAR(6), "U_DataContrato" TIMESTAMP, "U_ValorVenda" DECIMAL(19,6), "U_ValorComissao" DECIMAL(19,6),
+    "U_TipoImovel" VARCHAR(1), "U_EndImovel" VARCHAR(60), "U_CEPImovel" VARCHAR(60), "U_MunicipioImovel" VARCHAR(8), "U_EstadoImovel" VARCHAR(2));

@@ -83,7 +83,8 @@ namespace GaldeZa.DI.Dimob
                 spControle.Op = IndicadorOperacaoEnum.Saida.To<short>().ToString(CultureInfo.InvariantCulture);
                 spControle.DataIni = CadastroDaEmpresa.DataInicialDoPeriodo;
                 spControle.DataFin = CadastroDaEmpresa.DataFinalDoPeriodo;
-                spControle.Execute(false);
+                spControle.Computador = CadastroDaEmpresa.Entidade.ID.PrefixoComUsuarioEMaquina();
+                spControle.ExecuteSemValoresPadrao(false);
             }
         }
 
