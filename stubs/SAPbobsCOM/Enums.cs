@@ -87,7 +87,8 @@ namespace SAPbobsCOM
 
     public enum BoWfTransOpt
     {
-        wf_Commit = 0
+        wf_Commit = 0,
+        wf_RollBack = 1
     }
 
     public enum BoFormattedSearchActionEnum

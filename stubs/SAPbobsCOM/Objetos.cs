@@ -1,14 +1,17 @@
 // Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
-// Company.GetBusinessObject. Guardam os valores que o produto lhes dá; como a empresa nunca se
-// conecta, Add/Update/Cancel/Remove devolvem o código de erro da empresa e GetByKey não acha nada.
+// Company.GetBusinessObject. Guardam os valores que o produto lhes dá; o lançamento contábil (JournalEntries)
+// grava na OJDT/JDT1 da empresa conectada; os outros, e qualquer um sem conexão, devolvem o código de erro da
+// empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 
 namespace SAPbobsCOM
 {
     public abstract class ObjetoDoSap
     {
-        private readonly Company _empresa;
+        protected readonly Company _empresa;
 
         protected ObjetoDoSap(Company empresa)
         {
@@ -20,7 +23,7 @@ namespace SAPbobsCOM
             return _empresa.Falhar($"{GetType().Name}.{operacao}: a empresa [{_empresa.CompanyDB}] não está conectada; a DI API do SAP Business One não está nesta máquina (substituto SAPbobsCOM).");
         }
 
-        public int Add() => Falhar("Add");
+        public virtual int Add() => Falhar("Add");
 
         public int Update() => Falhar("Update");
 
@@ -44,6 +47,18 @@ namespace SAPbobsCOM
         }
 
         public void SetCurrentLine(int lineNum) => _corrente = lineNum;
+
+        public int Count => _linhas.Count;
+
+        /// <summary>As linhas com algum valor dado.</summary>
+        internal IEnumerable<Dictionary<string, object>> Preenchidas => _linhas.Where(l => l.Count > 0);
+
+        internal void Limpar()
+        {
+            _linhas.Clear();
+            _linhas.Add(new Dictionary<string, object>());
+            _corrente = 0;
+        }
 
         protected TV Get<TV>(string nome) => _linhas[_corrente].TryGetValue(nome, out var v) ? (TV)v : default;
 
@@ -176,10 +191,71 @@ namespace SAPbobsCOM
         public DateTime DueDate { get; set; }
         public DateTime ReferenceDate { get; set; }
         public DateTime TaxDate { get; set; }
+        public int JdtNum { get; private set; }
 
-        public bool GetByKey(int transId) => NaoAchou(transId);
+        private static readonly string[] _colunas = { "Account", "ShortName", "Debit", "Credit", "DueDate", "RefDate", "TaxDate", "LineMemo", "BPLId", "Project", "ProfitCode", "OcrCode2", "OcrCode3", "OcrCode4", "OcrCode5" };
+        private static readonly string[] _campos = { "AccountCode", "ShortName", "Debit", "Credit", "DueDate", "ReferenceDate1", "TaxDate", "LineMemo", "BPLID", "ProjectCode", "CostingCode", "CostingCode2", "CostingCode3", "CostingCode4", "CostingCode5" };
 
-        public int Cancel() => Falhar("Cancel");
+        /// <summary>Grava o lançamento na OJDT e as linhas na JDT1, com o próximo TransId, que GetNewObjectKey dá.</summary>
+        public override int Add() => _empresa.Gravar("JournalEntries.Add", () => Gravar(null).ToString());
+
+        private int Gravar(int? estornoDe)
+        {
+            var transId = Convert.ToInt32(_empresa.Escalar("SELECT IFNULL(MAX(\"TransId\"), 0) + 1 FROM \"OJDT\""));
+            _empresa.Executar("INSERT INTO \"OJDT\" (\"TransId\", \"Number\", \"RefDate\", \"DueDate\", \"TaxDate\", \"Memo\", \"StornoToTr\") VALUES (?, ?, ?, ?, ?, ?, ?)",
+                transId, transId, ReferenceDate, DueDate, TaxDate, Memo, estornoDe);
+            int linha = 0;
+            foreach (var valores in Lines.Preenchidas)
+            {
+                var dados = _campos.Select(c => valores.TryGetValue(c, out var v) ? v : null).ToList();
+                if (estornoDe != null) { var debito = dados[2]; dados[2] = dados[3]; dados[3] = debito; }
+                _empresa.Executar($"INSERT INTO \"JDT1\" (\"TransId\", \"Line_ID\", {string.Join(", ", _colunas.Select(c => "\"" + c + "\""))}) VALUES (?, ?{string.Concat(_colunas.Select(_ => ", ?"))})",
+                    new object[] { transId, linha++ }.Concat(dados).ToArray());
+            }
+            return transId;
+        }
+
+        /// <summary>Lê o lançamento e as linhas dele.</summary>
+        public bool GetByKey(int transId)
+        {
+            if (!_empresa.Connected) return NaoAchou(transId);
+            var cabecalho = _empresa.Consultar("SELECT * FROM \"OJDT\" WHERE \"TransId\" = ?", transId).Rows.Cast<DataRow>().FirstOrDefault();
+            if (cabecalho == null)
+            {
+                _empresa.Falhar($"JournalEntries.GetByKey: não há o lançamento {transId} na empresa [{_empresa.CompanyDB}].", Company.ErroNaGravacao);
+                return false;
+            }
+            JdtNum = transId;
+            Memo = cabecalho["Memo"] as string;
+            ReferenceDate = Data(cabecalho["RefDate"]);
+            DueDate = Data(cabecalho["DueDate"]);
+            TaxDate = Data(cabecalho["TaxDate"]);
+            Lines.Limpar();
+            var primeira = true;
+            foreach (DataRow linha in _empresa.Consultar("SELECT * FROM \"JDT1\" WHERE \"TransId\" = ? ORDER BY \"Line_ID\"", transId).Rows)
+            {
+                if (!primeira) Lines.Add();
+                primeira = false;
+                Lines.AccountCode = linha["Account"] as string;
+                Lines.ShortName = linha["ShortName"] as string;
+                Lines.Debit = linha["Debit"] is DBNull ? 0 : Convert.ToDouble(linha["Debit"]);
+                Lines.Credit = linha["Credit"] is DBNull ? 0 : Convert.ToDouble(linha["Credit"]);
+                Lines.DueDate = Data(linha["DueDate"]);
+                Lines.TaxDate = Data(linha["TaxDate"]);
+                Lines.ReferenceDate1 = Data(linha["RefDate"]);
+                Lines.LineMemo = linha["LineMemo"] as string;
+            }
+            return true;
+        }
+
+        private static DateTime Data(object valor) => valor is DateTime d ? d : DateTime.MinValue;
+
+        /// <summary>Estorna o lançamento lido: um novo, com débito e crédito trocados, que aponta o original em StornoToTr.</summary>
+        public int Cancel()
+        {
+            if (JdtNum == 0) return Falhar("Cancel");
+            return _empresa.Gravar("JournalEntries.Cancel", () => Gravar(JdtNum).ToString());
+        }
     }
 
     public class JournalEntries_Lines : Linhas
@@ -388,7 +464,7 @@ namespace SAPbobsCOM
             _empresa = empresa;
         }
 
-        private readonly Company _empresa;
+        protected readonly Company _empresa;
 
         public bool EoF => true;
         public Fields Fields { get; } = new Fields();
@@ -398,7 +474,7 @@ namespace SAPbobsCOM
 
     public class CompanyService
     {
-        private readonly Company _empresa;
+        protected readonly Company _empresa;
 
         internal CompanyService(Company empresa)
         {
@@ -411,7 +487,7 @@ namespace SAPbobsCOM
     /// <summary>Serviço de um objeto de usuário (UDO): os dados são montados, mas nada é lido nem gravado.</summary>
     public class GeneralService
     {
-        private readonly Company _empresa;
+        protected readonly Company _empresa;
         private readonly string _codigo;
 
         internal GeneralService(Company empresa, string codigo)

@@ -127,7 +127,8 @@ namespace Sap.Data.Hana
             if (valor is string texto && _dbType.HasValue && _dbType != DbType.String && _dbType != DbType.AnsiString
                 && _dbType != DbType.StringFixedLength && _dbType != DbType.AnsiStringFixedLength && _dbType != DbType.Xml)
                 valor = HanaSql.Converter(texto, HanaSql.TipoClr(_dbType.Value));
-            return HanaSql.Parametro(valor, _dbType.HasValue ? HanaSql.TipoPostgres(_dbType.Value) : NpgsqlDbType.Text);
+            // O nulo sem DbType vai sem tipo: o PostgreSQL o toma pela coluna, como o HANA.
+            return HanaSql.Parametro(valor, _dbType.HasValue ? HanaSql.TipoPostgres(_dbType.Value) : NpgsqlDbType.Unknown);
         }
     }
 
