@@ -130,7 +130,8 @@ namespace Sap.Data.Hana
             else if (_dbType == DbType.String && valor != null && Type.GetTypeCode(valor.GetType()) >= TypeCode.SByte && Type.GetTypeCode(valor.GetType()) <= TypeCode.Decimal)
                 // o número comparado a uma coluna de texto: o HANA o converte em texto
                 valor = Convert.ToString(valor is Enum ? Convert.ToInt64(valor) : valor, System.Globalization.CultureInfo.InvariantCulture);
-            return HanaSql.Parametro(valor, _dbType.HasValue ? HanaSql.TipoPostgres(_dbType.Value) : NpgsqlDbType.Text);
+            // O nulo sem DbType vai sem tipo: o PostgreSQL o toma pela coluna, como o HANA.
+            return HanaSql.Parametro(valor, _dbType.HasValue ? HanaSql.TipoPostgres(_dbType.Value) : NpgsqlDbType.Unknown);
         }
     }
 
