@@ -30,3 +30,28 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
+// Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
+global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+global using IndicadorOperacaoSped = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+// A provisão e a contabilização PIS/COFINS chamam por outros nomes os enumerados do campo da apuração, do cenário e dos status.
+global using TipoCampoApuracaoEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.CampoApuracaoPISCOFINSEnum;
+global using TipoCenarioEnum = GaldeZa.DI.Impostos.Contabilizacao.Dominio.TipoCenarioContabilizacaoEnum;
+global using HistoricoContabilizacaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using HistoricoProvisaoPISCOFINSStatusEnum = GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.StatusHistoricoContabilizacaoPISCOFINSEnum;
+global using ApuracaoPisCofinsStatusEnum = GaldeZa.DI.PisCofins.Settings.StatusApuracaoPisCofinsEnum;
+global using LancamentosContabeisDoRegistroF120Contribuicoes = GaldeZa.Dominio.FonteDeDadosFiscais.LancamentosContabeis.LancamentosContabeisDoRegistroF120Contribuicoes;
+// A conexão com o banco da empresa do SAP Business One (DES Jundiaí) é a própria Connection.
+global using SBOConnection = Obberel.DI.Connection;
+// O DCR-e confere a situação da nota na tabela Process do emissor com a situação dos documentos eletrônicos (DocStatus).
+global using ProcessStatus = GaldeZa.DI.Nfse.DocStatusEnum;
+// Os impostos do item do CF-e ECF são os grupos do CF-e SAT (ICMS 00, 40, SN102 e SN900, PIS e COFINS).
+global using CFeECFInfCFeECFDetImposto = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImposto;
+global using CFeECFInfCFeECFDetImpostoICMS = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMS;
+global using CFeECFInfCFeECFDetImpostoICMS00 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS00;
+global using CFeECFInfCFeECFDetImpostoICMS40 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMS40;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN102 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN102;
+global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat.Xsd007.envCFeCFeInfCFeDetImpostoICMSICMSSN900;
+// XmlImportService marca os itens do cupom com o tipo de objeto da nota fiscal de saída do SAP Business One.
+global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
+// O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
+global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;

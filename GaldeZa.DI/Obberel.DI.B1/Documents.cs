@@ -29,7 +29,11 @@ namespace Obberel.DI.B1.Documents
             public static readonly string CANCELED = "CANCELED";
             public static readonly string SeqCode = "SeqCode";
             public static readonly string SubStr = "SubStr";
+            public static readonly string BPLId = "BPLId";
         }
+
+        /// <summary>Tipo da nota fiscal de entrada (OPCH).</summary>
+        public const eDocumentObjectType TypeDocPi = eDocumentObjectType.PurchaseInvoices;
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
         private readonly TableAdapterField m_DocNum = new TableAdapterField(FieldsName.DocNum, "Número", DbType.Int32);
@@ -48,6 +52,7 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_Canceled = new TableAdapterField(FieldsName.CANCELED, "Cancelado", 1);
         private readonly TableAdapterField m_SeqCode = new TableAdapterField(FieldsName.SeqCode, "Sequência", DbType.Int32);
         private readonly TableAdapterField m_SubStr = new TableAdapterField(FieldsName.SubStr, "Subsérie", 3);
+        private readonly TableAdapterField m_BPLId = new TableAdapterField(FieldsName.BPLId, "Filial", DbType.Int32);
 
         public Document() : base("OINV", false) { }
 
@@ -72,6 +77,7 @@ namespace Obberel.DI.B1.Documents
         public int Model => m_Model.GetInt32();
         public int SeqCode => m_SeqCode.GetInt32();
         public string SubStr => m_SubStr.GetString();
+        public int BPLId => m_BPLId.GetInt32();
 
         public List<Line> Lines { get; private set; } = new List<Line>();
 

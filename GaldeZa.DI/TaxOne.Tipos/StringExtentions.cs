@@ -50,6 +50,9 @@ namespace TaxOne.Tipos
 
         public static string SomenteNumeros(this string valor) => OnlyNumbers(valor);
 
+        /// <summary>Parte o texto nos trechos que a expressão encontra.</summary>
+        public static string[] Split(this string valor, System.Text.RegularExpressions.Regex separador) => separador.Split(valor);
+
         public static long ParaInt64SomenteNumeros(this string valor) => OnlyNumbers(valor).To<long>();
 
         /// <summary>Tira cada um dos caracteres dados, ou os troca pelo texto de substituição.</summary>
@@ -159,6 +162,10 @@ namespace TaxOne.Tipos
                     return false;
             }
         }
+
+        /// <summary>O XML sem as declarações de namespace (xmlns), para ler pelas classes do leiaute sem namespace.</summary>
+        public static string RemoverNameSpaces(this string xml) =>
+            System.Text.RegularExpressions.Regex.Replace(xml, @"\s+xmlns(:\w+)?\s*=\s*(""[^""]*""|'[^']*')", string.Empty);
 
         /// <summary>Valor decimal de um XML (NF-e, CF-e): ponto como separador decimal; vazio é zero.</summary>
         public static decimal ParseDecimalXml(this string valor) =>
