@@ -93,12 +93,14 @@ CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTra
 -- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
 CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
     "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP);
-CREATE TABLE "OJDT" ("TransId" INTEGER, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "TaxDate" TIMESTAMP,
-    "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER);
+-- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
+CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
+    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER);
 CREATE TABLE "JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
-    "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
+    "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "TaxDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
     "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,
-    "ProfitCode" VARCHAR(8), "Project" VARCHAR(20));
+    "ProfitCode" VARCHAR(8), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "Project" VARCHAR(20),
+    PRIMARY KEY ("TransId", "Line_ID"));
 CREATE TABLE "OOCR" ("OcrCode" VARCHAR(8), "OcrName" VARCHAR(30), "OcrTotal" DECIMAL(19,6), "Direct" VARCHAR(1), "DimCode" INTEGER);
 CREATE TABLE "OTRC" ("TrnsCode" VARCHAR(4), "TrnsCodDsc" VARCHAR(30));
 CREATE TABLE "OACS" ("Code" VARCHAR(20), "Descr" VARCHAR(100), "BPLId" INTEGER);
@@ -117,3 +119,9 @@ CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
 CREATE TABLE "INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
 CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
 CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
+
+-- Tabela de usuário da Dimob (@DIMOBNF): as vendas de imóveis por nota (U_ChaveNF: o DocEntry da nota de saída)
+CREATE TABLE "@DIMOBNF" ("Code" VARCHAR(50), "Name" VARCHAR(100), "U_ChaveNF" VARCHAR(14), "U_TipoRegistro" VARCHAR(3), "U_CNPJDeclarante" VARCHAR(14),
+    "U_Ano" VARCHAR(4), "U_SeqVenda" INTEGER, "U_CNPJComprador" VARCHAR(14), "U_NomeComprador" VARCHAR(60), "U_CNPJVendedor" VARCHAR(14),
+    "U_NomeVendedor" VARCHAR(60), "U_NumeroContrato" VARCHAR(6), "U_DataContrato" TIMESTAMP, "U_ValorVenda" DECIMAL(19,6), "U_ValorComissao" DECIMAL(19,6),
+    "U_TipoImovel" VARCHAR(1), "U_EndImovel" VARCHAR(60), "U_CEPImovel" VARCHAR(60), "U_MunicipioImovel" VARCHAR(8), "U_EstadoImovel" VARCHAR(2));
