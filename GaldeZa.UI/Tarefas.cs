@@ -47,26 +47,7 @@ namespace GaldeZa.UI
                 return new GaldeZa.DI.DCTF.Layout.DctfArquivo(new GaldeZa.DI.DCTF.Layout.DctfStore { EntidadeId = entidade.ID, DctfId = dctf.Id, DataInicio = dctf.DataInicial, DataFinal = dctf.DataFinal, SituacaoDctfEnum = dctf.SituacaoDctfEnum, QualificacaoPessoaJuridicaDctfEnum = dctf.QualificacaoPessoaJuridicaDctfEnum }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DIME (SC): a configuração da DIME (DimeSCSetting) da entidade que cobre as datas escolhidas, com as suas linhas dos quadros 36 e 48.
-            new Tarefa("DIME (SC)", execucao =>
-            {
-                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-                var dime = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIME.Settings.DimeSCSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIME.Settings.DimeSCSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                dime.PreencherLinhas();
-                return new GaldeZa.DI.DIME.ArquivoDime(new GaldeZa.DI.DIME.DimeStore
-                {
-                    EntidadeId = entidade.ID, DataInicio = dime.DataInicial, DataFinal = dime.DataFinal, DimeScSetting = dime,
-                    TipoDeclaracaoEnum = dime.TipoDeclaracaoDimeEnum, RegimeApuracaoEnum = dime.RegimeApuracaoDimeEnum, ApuracaoConsolidadaEnum = dime.ApuracaoConsolidadaDimeEnum,
-                    TransferenciaCreditoPeriodoEnum = dime.TransferenciaCreditoPeriodoDimeEnum, PossuiMovimentoEnum = dime.PossuiMovimentoDimeEnum,
-                    SubstitutoTributarioEnum = dime.SubstitutoTributarioDimeEnum, EscritaContabilEnum = dime.EscritaContabilDimeEnum,
-                    QuantidadeFuncionarios = dime.NumeroFuncionarios, EstoqueInicial = dime.EstoqueInicial, EstoqueFinal = dime.EstoqueFinal, EstoqueTotal = dime.EstoqueTotal,
-                    AtivoPassivoId = dime.AtivoPassivoId, ResultadoId = dime.ResultadoId, DespesasId = dime.DespesasId,
-                    BalancoCheck = dime.BalancoCheck, DataIniBalanco = dime.DataIniBanlanco, DataFimBalanco = dime.DataFimBanlanco,
-                    BaseDeCalculoCreditoPresumido = dime.BaseDeCalculoCreditoPresumido, DebitoSaidaCreditoPresumido = dime.DebitoSaidaCreditoPresumido,
-                    CreditoPresumido = dime.CreditoPresumido, SaldoDevedorCreditoPresumido = dime.SaldoDevedorCreditoPresumido,
-                    ImpostoARecolherCreditoPresumido = dime.ImpostoARecolherCreditoPresumido, PossuiCreditoPresumido = dime.ExisteCreditoPresumido,
-                    InformacoesAdicionaisMunicipio = dime.InformacoesAdicionaisMunicipio, Registros48 = dime.Registros48, Registro36Dime = dime.ConfiguracoesDimeReg36
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
-            }),
+            new Tarefa("DIME (SC)", execucao => new GaldeZa.DI.DIME.ArquivoDime(StoreDime(execucao)).CreateFile(execucao.Pasta, Documento(execucao))),
             // GIA-SP: a escrituração da GIA-SP da entidade com as datas escolhidas, gerada pelo serviço da GIA-SP.
             new Tarefa("GIA-SP", execucao =>
             {
@@ -243,6 +224,797 @@ namespace GaldeZa.UI
                 servico.GerarTodosArquivosIN86(execucao.Pasta, apuracao);
                 return execucao.Pasta;
             }),
+            // Importação de XML (NF-e 4.00 e 3.10, NFC-e, CF-e SAT, CF-e ECF e os seus cancelamentos): a pasta nomeia o arquivo; o serviço o grava no movimento do
+            // equipamento da entidade do emitente, na empresa do SAP da entidade escolhida, e a janela mostra o cupom gravado com os seus itens.
+            new Tarefa("Importação de XML (NF-e, NFC-e, CF-e)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var xml = new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.XmlProcService().GetXml(System.IO.File.ReadAllText(execucao.Pasta))
+                    ?? throw new InvalidOperationException("O arquivo não é um XML de NF-e, NFC-e ou CF-e.");
+                new GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.XmlImportService().ImportFromFile(execucao.Pasta, entidade.CompanyDb);
+                var chave = xml.ChCanc;
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ChaveAcesso, chave));
+                var itens = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfItem>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcfItem.FieldsName.ChaveAcesso, chave));
+                return $"Chave {chave}: {cupons.Count} cupom(ns) gravado(s) ({string.Join(", ", cupons.ConvertAll(c => $"nº {c.NumDoc}, cancelado: {c.CupomCancelado}"))}), {itens.Count} item(ns).";
+            }),
+            // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
+            // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002 e 0300 ela tem depois.
+            new Tarefa("DIMP: importação dos registros (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dimp = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPEscrituracao.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DIMP.Infra.DIMPEscrituracaoServico>(execucao);
+                servico.ImportarRegistros0002Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0300Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0200_0201Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1200_1220Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1500Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros1100_1110_1115_1120_Excel(execucao.Pasta, dimp);
+                var registro0002 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                var registro0300 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
+                return $"Escrituração da DIMP {dimp.Id}: {registro0002} registro(s) 0002 e {registro0300} registro(s) 0300.";
+            }),
+            // Códigos de serviço (planilha): a pasta nomeia a planilha; a primeira folha, com as colunas do cadastro, vira os códigos de serviço da entidade escolhida.
+            new Tarefa("Códigos de serviço (planilha)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var folha = new GaldeZa.DI.Excel.ImportadorDeExcel().LeituraDeArquivoExcel(execucao.Pasta).First();
+                foreach (var codigo in new GaldeZa.DI.Servicos.CodigoServico().CarregarArquivoExcel(folha))
+                {
+                    codigo.EntidadeId = entidade.ID;
+                    codigo.Add();
+                }
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoServico>(new KeyValuePair<string, object>(GaldeZa.DI.Servicos.CodigoServico.FieldsName.EntidadeId, entidade.ID));
+                return $"{gravados.Count} código(s) de serviço da entidade: {string.Join(", ", gravados.ConvertAll(c => $"{c.ItemCode} ({c.NumeroCodigoServico})"))}.";
+            }),
+            // Códigos da DMS de Goiânia: a pasta nomeia o arquivo delimitado (código, município, estado); os códigos lidos são gravados e a janela os conta.
+            new Tarefa("Códigos de municípios da DMS Goiânia (arquivo)", execucao =>
+            {
+                var codigos = new GaldeZa.DI.Servicos.CodigoDmsGoianiaService().ReadFromFile(execucao.Pasta);
+                GaldeZa.DI.DBTaxOne.SaveLines(codigos);
+                return $"{codigos.Count} código(s) lido(s); {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Servicos.CodigoMunicipioDmsGoiania>().Count} na tabela.";
+            }),
+            // Download do movimento do PDV (WelmeLor): a integração com o PDV cadastrada por último para a entidade dá a conta e a empresa; o serviço pede ao portal as
+            // NFC-e do mês da data inicial, baixa o arquivo, extrai os XML na pasta e a janela mostra o histórico gravado do download.
+            new Tarefa("Download do movimento do PDV (WelmeLor)", execucao =>
+            {
+                var entidade = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.ServicoIntegracaoWelmeLor();
+                var cadastro = servico.ObterMovimento(entidade, GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvStatusEnum.Nenhum, null, null).OrderByDescending(i => i.Id).FirstOrDefault()
+                    ?? throw new InvalidOperationException("Não há integração com o PDV cadastrada para a entidade.");
+                var integracao = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdv>();
+                integracao.EntidadeId = entidade;
+                integracao.CdEmpresa = cadastro.CdEmpresa;
+                integracao.Usuario = cadastro.Usuario;
+                integracao.Senha = cadastro.Senha;
+                integracao.Situacao = cadastro.Situacao;
+                integracao.FiltrarDocMvPorDataDeSaida = cadastro.FiltrarDocMvPorDataDeSaida;
+                integracao.PeriodoEnum = GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvPeriodoEnum.Mes;
+                integracao.DataConsulta = execucao.Inicio;
+                integracao.DataFormatada = execucao.Inicio.ToString("yyyy-MM");
+                integracao.Caminho = execucao.Pasta;
+                integracao = servico.ObterUrlDeDownloadEcf(servico.AdcionarInfDownload(integracao));
+                if (integracao.StatusEnum == GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor.IntegracaoPdvStatusEnum.ConsultaUrl)
+                {
+                    var arquivo = servico.RealizarDownloadDoEcf(integracao);
+                    servico.ExtrairArquivos(integracao, arquivo);
+                    servico.MoverArquivos(integracao, arquivo);
+                }
+                return string.Join(Environment.NewLine, servico.ObterMovimentoHist(integracao.Id).ConvertAll(h => $"{h.Hist} ({h.Quantidade} arquivo(s))"));
+            }),
+            // Sistemas externos (Skill, CashOne, AGL/Tax4All, MasterMaq): cada importação do sistema (IData.All) traz, para a entidade escolhida, o que o banco de
+            // integração dele tem, e a janela mostra quantos registros cada uma deixou.
+            new Tarefa("Sistemas externos: Skill", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.SkillData(), execucao)),
+            new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
+            new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
+            new Tarefa("Sistemas externos: MasterMaq", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.MasterMaqData(), execucao)),
+            // Cat 52 (ECF) e NFC-e/SAT: a pasta nomeia o arquivo; o XML vai pela importação de NFC-e/SAT (na empresa do SAP da entidade escolhida), o resto pela de
+            // Cat 52, que acha a entidade pelo CNPJ do arquivo; o serviço move o arquivo para a subpasta do resultado, e a janela mostra essa subpasta e os cupons da entidade.
+            new Tarefa("Cat 52 (ECF) e NFC-e/SAT", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var equipamentos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID));
+                var servico = new GaldeZa.DI.ImpressoraFiscal.DataImport.ServicoDeImportacaoSat();
+                var arquivos = 0;
+                if (execucao.Pasta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
+                    servico.ImportarNfceSat(equipamentos.FirstOrDefault(), execucao.Pasta, entidade.CompanyDb, true, ref arquivos);
+                else
+                    servico.ImportarCat52(equipamentos.FirstOrDefault(), execucao.Pasta, true, ref arquivos);
+                var pasta = System.IO.Path.GetDirectoryName(execucao.Pasta);
+                var destino = System.IO.Directory.GetDirectories(pasta).FirstOrDefault(d => System.IO.File.Exists(System.IO.Path.Combine(d, System.IO.Path.GetFileName(execucao.Pasta))));
+                var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID))
+                    .Sum(e => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ECF, e.ID)).Count);
+                return $"Arquivo movido para {destino ?? pasta}; {cupons} movimento(s) de ECF gravado(s) na entidade.";
+            }),
+            // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
+            new Tarefa("Apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                foreach (var baseApuracao in servico.ObterApuracaoPisCofinsContrib(escrituracao))
+                    (baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Pis ? store.BaseApuracaoPIS
+                        : baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Cofins ? store.BaseApuracaoCOFINS : store.BaseApuracaoEntradas)
+                        .TryAdd(baseApuracao.ID.ToString(), baseApuracao);
+                store.ApurarImposto();
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Recálculo da apuração PIS/COFINS: o M200 e o M600 gravados da escrituração do período, recalculados com os seus ajustes (M215, M220, M230...), créditos e retenções, e gravados.
+            new Tarefa("Recálculo da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var m200 = servico.ObterRegistrosM200(escrituracao);
+                var m600 = servico.ObterRegistrosM600(escrituracao);
+                new GaldeZa.DI.EFDContribuicoes.ApuracaoImpostoPisCofins(store).RecalcularApuracaoPisCofins(escrituracao, m200, m600,
+                    servico.ObterRegistrosM100(escrituracao), servico.ObterRegistrosM500(escrituracao), servico.ObterRegistros1100(escrituracao), servico.ObterRegistros1500(escrituracao));
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                m200.ForEach(ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo);
+                m600.ForEach(ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo);
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Ajustes das contribuições PIS/COFINS (M220/M620): os ajustes do movimento e os manuais sobre o M210 e o M610 gravados da escrituração do período, que são totalizados e gravados.
+            new Tarefa("Ajustes das contribuições PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
+                    ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
+                }
+                foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
+                    ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
+                }
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Créditos PIS/COFINS por entidade: os créditos (M100/M500) apurados sobre a base de entradas que os registros do arquivo gravaram para a escrituração do período.
+            new Tarefa("Créditos PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var entradas = new System.Collections.Concurrent.ConcurrentDictionary<string, GaldeZa.DI.EFDContribuicoes.ApuracaoPisCofinsContrib>(servico.ObterApuracaoPisCofinsContrib(escrituracao)
+                    .Where(b => b.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Entrada).ToDictionary(b => b.ID.ToString()));
+                var creditos = new GaldeZa.DI.EFDContribuicoes.Detalhamento.ApuracaoDeCreditosPisCofinsPorEntidade(store);
+                creditos.ApurarImposto(entradas);
+                return $"Créditos apurados: PIS {creditos.ObterCreditosApuradosPis():N2}, COFINS {creditos.ObterCreditosApuradosCofins():N2}";
+            }),
+            // Controle de créditos PIS/COFINS (1100/1500): os saldos de crédito da escrituração anterior (a de crédito da configuração) trazidos para a do período, lidos de volta.
+            new Tarefa("Controle de créditos PIS/COFINS (1100/1500)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosPisServico().CarregarCreditoPis(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosCofinsServico().CarregarCreditoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1500>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1500.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"1100: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoCreditoFim):N2}; 1500: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoCreditoFim):N2}";
+            }),
+            // Controle de retenções PIS/COFINS (1300/1700): as retenções com saldo da escrituração anterior trazidas para a do período, lidas de volta.
+            new Tarefa("Controle de retenções PIS/COFINS (1300/1700)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoPISServico().CarregarRetencaoPIS(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoCOFINSServico().CarregarRetencaoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1300>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1300.Name.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1700>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1700.Name.PisCofinsSettingId, escrituracao.Id));
+                return $"1300: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoRetencao):N2}; 1700: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoRetencao):N2}";
+            }),
+            // Regime de caixa PIS/COFINS: a consolidação contábil dos lançamentos das contas configuradas para o registro 1900 da entidade no período.
+            new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
+            {
+                var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
+                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
+            }),
+            // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
+            new Tarefa("Importação do F100 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var f100 = new GaldeZa.DI.PisCofins.Settings.PisCofinsF100Service();
+                f100.preecherRegistroF100DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F100 da escrituração: {gravados.Count}, valor {gravados.Sum(c => c.ValorItem):N2}";
+            }),
+            // Importação do F120 (planilha): a planilha da pasta, com as linhas da entidade, para a escrituração da EFD Contribuições do período; mostra os F120 gravados.
+            new Tarefa("Importação do F120 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF120Service().LerESalvarRegistrosF120DoArquivoExcel(execucao.Pasta, escrituracao.Id, GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(escrituracao.EntidadeId, "Entidade"));
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF120>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF120.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F120 da escrituração: {gravados.Count}";
+            }),
+            // Importação do F600 (planilha): a planilha da pasta para a escrituração da EFD Contribuições do período; mostra os F600 gravados.
+            new Tarefa("Importação do F600 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF600Service().importarRegistroF600DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao.Id);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF600>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF600.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F600 da escrituração: {gravados.Count}";
+            }),
+            // Relação CST × natureza da receita (planilha): as linhas da planilha da pasta que ainda não estão cadastradas, gravadas.
+            new Tarefa("Relação CST × natureza da receita (planilha)", execucao =>
+            {
+                var linhas = new GaldeZa.DI.SpedPisCofins.NaturezaDaReceita.RelacaoCstCodigoNaturezaImport().CarregarLinhasPlanilha(execucao.Pasta);
+                linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
+                return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
+            }),
+            // Importação do F200 (planilha): as operações da atividade imobiliária da planilha da pasta, para a escrituração da EFD Contribuições do período; mostra os F200 gravados.
+            new Tarefa("Importação do F200 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.Repository.PisCofinsF200Servico().ImpotarArquivoExcel(execucao.Pasta, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF200>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF200.FieldsName.EntidadeId, escrituracao.EntidadeId));
+                return $"F200 da entidade: {gravados.Count}";
+            }),
+            // Receitas do Bloco I (planilha): a folha "Receitas" da planilha da pasta, gravada pelo serviço das tabelas do bloco I; mostra as receitas cadastradas.
+            new Tarefa("Receitas do Bloco I (planilha)", execucao =>
+            {
+                var tabelas = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var servico = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.TabelasBlocoIService(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>(execucao));
+                servico.ImportarPlanilha(tabelas);
+                return string.Join(Environment.NewLine, servico.ObterTodasReceitas().Select(r => $"{r.Codigo} {r.Descricao} ({r.Registro}, campo {r.NumeroCampo})"));
+            }),
+            // Ajustes M220/M620 (planilha): as folhas "M220" e "M620" da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração da EFD Contribuições do período.
+            new Tarefa("Ajustes M220/M620 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var excel = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM.ExcelServiceBlocoM(null, new GaldeZa.DI.Excel.ImportadorDeExcel());
+                var tabelas = excel.ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var m210 = servico.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                var m610 = servico.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                var m220 = tabelas.Where(t => t.TableName == "M220").SelectMany(t => excel.MapearM220(t, escrituracao.EntidadeId, escrituracao.DataFinal, m210.Id, m210.CodigoContribSocial, out _)).ToList();
+                var m620 = tabelas.Where(t => t.TableName == "M620").SelectMany(t => excel.MapearM620(t, escrituracao.EntidadeId, escrituracao.DataFinal, m610.Id, m610.CodigoContribSocial, out _)).ToList();
+                GaldeZa.DI.DBTaxOne.SaveLines(m220);
+                GaldeZa.DI.DBTaxOne.SaveLines(m620);
+                return $"M220 gravados: {m220.Count}, valor {m220.Sum(m => m.ValorAjuste):N2}; M620 gravados: {m620.Count}, valor {m620.Sum(m => m.ValorAjuste):N2}";
+            }),
+            // Contribuição diferida M230/M630 (planilha): as folhas PisCofinsM230 e PisCofinsM630 da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração do período.
+            new Tarefa("Contribuição diferida M230/M630 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var importador = new GaldeZa.DI.Excel.ImportadorDeExcel();
+                var m230 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM230ContribuicoesServico();
+                var m210 = m230.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                m230.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m210, escrituracao);
+                var m630 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM630ContribuicoesServico();
+                var m610 = m630.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                m630.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m610, escrituracao);
+                m210.LoadListM230();
+                m610.LoadListM630();
+                return $"M230 do M210 {m210.CodigoContribSocial}: {m210.M230List.Count}; M630 do M610 {m610.CodigoContribSocial}: {m610.M630List.Count}";
+            }),
+            // Atividades e códigos de receita da contribuição previdenciária (planilha): as linhas da planilha da pasta, a partir da 3ª, gravadas; mostra as gravadas.
+            new Tarefa("Atividades e códigos de receita (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.PisCofins.Settings.AtividadeContribuicaoReceitaLayoutService();
+                var codigos = servico.ReadFromExcelFile(execucao.Pasta);
+                servico.SaveExcelImportedByTableCodAtivCodReceitaBruta(codigos);
+                return string.Join(Environment.NewLine, codigos.Select(c => $"{c.Codigo} {c.Ncm} {c.Aliquota:N2} {c.DataInicio:dd/MM/yyyy}-{c.DataFim:dd/MM/yyyy}"));
+            }),
+            // Relatório da apuração PIS/COFINS: a base da apuração, o M200/M600 e os créditos da escrituração do período, exportados em PDF na pasta.
+            new Tarefa("Relatório da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var pdf = System.IO.Path.Combine(execucao.Pasta, "ApuracaoPisCofins.pdf");
+                new GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins.RelatorioAPuracaoPisCofinsServico().GerarPdf(servico.ObterApuracaoPisCofinsContrib(escrituracao), escrituracao, pdf);
+                return pdf;
+            }),
+            // Provisão PIS/COFINS: as notas de entrada da provisão do PIS e da COFINS apurados na escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Provisão PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var provisao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                provisao.GerarProvisionamentoPISCOFINS(escrituracao, EmpresaDoSap(escrituracao.EntidadeId));
+                return string.Join(Environment.NewLine, provisao.ObterHistoricoNotasEntradaPorApuracao(escrituracao).Select(h => $"Nota de entrada {h.DocEntry}: {h.Valor:N2}"));
+            }),
+            // Contabilização PIS/COFINS: os lançamentos do M205/M605 pelos cenários, do F100 e do F120 da escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Contabilização PIS/COFINS (M205/M605, F100, F120)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var contabilizacao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                var empresa = EmpresaDoSap(escrituracao.EntidadeId);
+                contabilizacao.GerarContabilizacaoM205_M605(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoPISCOFINS);
+                contabilizacao.GerarContabilizacaoF100(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoF100);
+                contabilizacao.GerarContabilizacaoF120(escrituracao, empresa);
+                return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
+                    .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
+            }),
+            // SEF II (PE) – LA-ICMS: a configuração do SEF II (SettingSef) da entidade que cobre as datas escolhidas, escrita pelo LaIcmsArquivo com o StoreSef.
+            new Tarefa("SEF II (PE) – LA-ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ClassificacaoSefii)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – LA-GIA/ICMS: a mesma configuração, escrita pelo LaGiaIcmsArquivo.
+            new Tarefa("SEF II (PE) – LA-GIA/ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaGiaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – e-Doc: a mesma configuração, escrita pelo EdocArquivo (extrato dos documentos fiscais).
+            new Tarefa("SEF II (PE) – e-Doc", execucao => new GaldeZa.DI.SefII.Arquivos.EdocArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ExtratoDocumentosFiscais)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – LA Inventário: a mesma configuração, com o seu inventário, escrita pelo LaInventarioArquivo.
+            new Tarefa("SEF II (PE) – LA Inventário", execucao => new GaldeZa.DI.SefII.Arquivos.LaInventarioArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.LivroDeRegistroDoInventario)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // SEF II (PE) – Lançamentos de controles fiscais: a mesma configuração, escrita pelo LancamentoControleFiscais.
+            new Tarefa("SEF II (PE) – Lançamentos de controles fiscais", execucao => new GaldeZa.DI.SefII.Arquivos.LancamentoControleFiscais(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ControlesFiscais)).CreateFile(execucao.Pasta, Documento(execucao))),
+            // DIME (SC) – arquivo de análise: a configuração da DIME da entidade que cobre as datas, com o movimento carregado, escrita pelo ArquivoAnalise.
+            new Tarefa("DIME (SC) – arquivo de análise", execucao =>
+            {
+                var store = StoreDime(execucao);
+                store.LoadMovimento();
+                return new GaldeZa.DI.DIME.ArquivoAnalise(store).GerarArquivo(execucao.Pasta, store.EntidadeId, store);
+            }),
+            // Apuração ICMS – geração de ajustes: os períodos de ICMS abertos da entidade nas datas; o serviço gera os ajustes do ICMS diferido configurados para o imposto.
+            new Tarefa("Apuração ICMS – geração de ajustes (ICMS diferido)", execucao => string.Join(Environment.NewLine, StoresDaApuracaoIcms(execucao).Select(store =>
+            {
+                new GaldeZa.DI.Apuracao.ApuracaoImpostos.ServicoGeracaoAjusteApuracao().AdicionarAjustesICMSDIFERIDO(store, store.ImpostosMovimentoAjuste
+                    .Where(c => c.ImpostoId == store.ImpostoId && c.CatImposto == (int)GaldeZa.DI.Impostos.TipoImpostoEnum.ICMSDiferido).ToList());
+                return $"Período {store.ApuracaoPeriodoId}: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>(new KeyValuePair<string, object>(GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.PeriodoApuracao, store.ApuracaoPeriodoId)).Count} ajustes";
+            }))),
+            // Apuração ICMS – relatório dos ajustes do FCP: os mesmos períodos; o FCP das saídas (débito) e das entradas (crédito) vai ao demonstrativo do encerramento.
+            new Tarefa("Apuração ICMS – relatório dos ajustes do FCP", execucao => string.Join(Environment.NewLine, StoresDaApuracaoIcms(execucao).Select(store =>
+            {
+                var debito = store.Movimentos.Where(c => c.IndicadorOperacao == GaldeZa.DI.Sped.IndicadorOperacaoEnum.Saida).Sum(c => c.ValorFcpIcms);
+                var credito = store.Movimentos.Where(c => c.IndicadorOperacao == GaldeZa.DI.Sped.IndicadorOperacaoEnum.Entrada).Sum(c => c.ValorFcpIcms);
+                new GaldeZa.DI.Apuracao.ApuracaoImpostos.ServicoDeEncerramentoApuracaoPeriodo().GerarRelatorioAjustesFCP(store, debito, credito, "FCP ICMS");
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio.RelatorioAjusteApuracaoLinha>(
+                        new KeyValuePair<string, object>(GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio.RelatorioAjusteApuracaoLinha.FieldsName.ApuracaoId, store.ApuracaoPeriodoId))
+                    .Select(l => $"{l.NomeCategoria}: {l.Descricao} = {l.Valor:0.00}"));
+            }))),
+            // Apuração ICMS – informações adicionais: os valores declaratórios da entidade replicados às outras entidades da mesma raiz de CNPJ.
+            new Tarefa("Apuração ICMS – informações adicionais (replicar às filiais)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var servico = new GaldeZa.DI.Apuracao.InormacoesAdicionais.ApuracaoPeriodoInfAdicionalServico();
+                var filiais = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Entidades.Entidade>().Where(e => e.ID != entidade.ID && !string.IsNullOrEmpty(entidade.CNPJ) && TaxOne.Tipos.StringExtentions.OnlyNumbers(e.CNPJ ?? "").StartsWith(TaxOne.Tipos.StringExtentions.OnlyNumbers(entidade.CNPJ).Substring(0, 8))).ToList();
+                servico.ReplicarConfiguracaoEmLote(servico.ObterValoresDeclaratorios(entidade.ID), filiais);
+                return string.Join(Environment.NewLine, filiais.Select(f => $"Entidade {f.ID}: {servico.ObterValoresDeclaratorios(f.ID).Count} informações adicionais"));
+            }),
+            // Apuração ICMS – provisão: os períodos de apuração fechados da entidade nas datas; o serviço lança a nota de entrada do imposto a recolher no SAP Business One.
+            new Tarefa("Apuração de impostos – provisão do imposto apurado", execucao =>
+            {
+                var servico = new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico();
+                var periodos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(int.Parse(execucao.Entidade), 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, execucao.Inicio, execucao.Fim);
+                foreach (var periodo in periodos)
+                    servico.CriarProvisionamento(periodo, EmpresaSap());
+                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoDocumentosGeradosPorApuracao(p).Count} notas de provisão"));
+            }),
+            // Apuração de impostos – contabilização: os mesmos períodos fechados, com os cenários de contabilização ativos do imposto e da entidade.
+            new Tarefa("Apuração de impostos – contabilização", execucao =>
+            {
+                var servico = new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico();
+                var entidade = Entidade(execucao);
+                var periodos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(entidade.ID, 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, execucao.Inicio, execucao.Fim);
+                foreach (var periodo in periodos)
+                {
+                    var imposto = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(periodo.Imposto, "Imposto");
+                    var cenarios = servico.ObterTodosCenariosContabilizacoesAtivosPorImpostoEEntidade(imposto.Tipo, entidade.ID);
+                    servico.CriarContabilizacaoImposto(new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ParametrosContabilizacao
+                    {
+                        Imposto = imposto, ApuracaoPeriodo = periodo, Entidade = entidade, ApuracoesPeriodoResumo = servico.ObterApuracaoPeriodoResumo(periodo),
+                        CenariosContabilizacao = cenarios, AjustesApuracaoMovimentos = servico.ObterAjustesMovimentosDoImposto(periodo, imposto, cenarios)
+                    }, EmpresaSap());
+                }
+                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoContabilizacaoPorApuracao(p).Count} lançamentos"));
+            }),
+            // Apuração de impostos – consulta em PDF: o resumo dos períodos de apuração da entidade nas datas, no layout da consulta, impresso em PDF na pasta.
+            new Tarefa("Apuração de impostos – consulta em PDF", execucao =>
+            {
+                var resumos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(int.Parse(execucao.Entidade), 0, null, execucao.Inicio, execucao.Fim)
+                    .SelectMany(p => new GaldeZa.DI.Impostos.Contabilizacao.Repositorio.ContabilizacaoApuracao.ContabilizacaoApuracaoServico().ObterApuracaoPeriodoResumo(p)).ToList();
+                var pdf = System.IO.Path.Combine(execucao.Pasta, $"ApuracaoImpostos{execucao.Inicio:yyyyMM}.pdf");
+                new GaldeZa.DI.Relatorios.ServicoGerarPDFRelatorio().ExportarParaPdf(new GaldeZa.DI.Relatorios.RelatorioServico().ObterArquivoRelatorio("ApuracaoICMS.frx"),
+                    new Dictionary<string, System.Collections.IEnumerable> { ["ApuracaoPeriodoResumo"] = resumos }, pdf);
+                return pdf;
+            }),
+            // CIAP – apropriação: o encerramento do CIAP da entidade nas datas, calculado pelo serviço (índice das saídas tributadas) e com as parcelas dos bens apropriadas.
+            new Tarefa("CIAP – apropriação dos créditos", execucao =>
+            {
+                var servico = new GaldeZa.DI.Ciap.CiapApropriationService();
+                var encerramento = servico.GetEncerramento(EncerramentoCiap(execucao));
+                servico.Save(encerramento);
+                servico.ApropriarCreditosBem(encerramento);
+                servico.Save(encerramento);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Ciap.CiapEncerramento>(encerramento.Id);
+                return $"Encerramento {gravado.Id}: índice {gravado.IndiceApropriacao:0.0000}, apropriado {gravado.TotalApropriado:0.00}, {gravado.EncerramentoStatusEnum}";
+            }),
+            // CIAP – encerramento G126: as linhas G126 do encerramento do CIAP da entidade nas datas, recalculadas pelo serviço e gravadas.
+            new Tarefa("CIAP – encerramento G126", execucao =>
+            {
+                var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
+                var linhas = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.SelectMany(d => servico.ObterTodosPorId(d.ID)).ToList();
+                foreach (var linha in linhas)
+                {
+                    servico.AplicarCalculos(linha);
+                    linha.Update();
+                }
+                return string.Join(Environment.NewLine, linhas.Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, índice {l.IndicePercSaidas:0.0000}, apropriada {l.ValorParcelaApropriada:0.00}"));
+            }),
+            // CIAP – bens (arquivo): a pasta nomeia o arquivo .csv dos bens; cada bem lido ganha as suas parcelas de crédito e é gravado.
+            new Tarefa("CIAP – bens (arquivo)", execucao =>
+            {
+                var bens = new GaldeZa.DI.Ciap.CiapBemLayoutService().AddByFile(execucao.Pasta);
+                foreach (var bem in bens)
+                {
+                    bem.CiapBemMovCreditosList = new GaldeZa.DI.Ciap.CiapCreditService().CreateBy(bem);
+                    GaldeZa.DI.DBTaxOne.Save(bem);
+                }
+                return string.Join(Environment.NewLine, bens.Select(b => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Ciap.CiapBem>(b.ID)).Select(b => $"{b.CodBem} {b.DescricaoBem}: {b.CiapBemMovCreditosList.Count} parcelas de {b.SaldoICMSAcumulado:0.00}"));
+            }),
+            // CIAP – G126 (planilha): a pasta nomeia a planilha; as linhas G126 vão ao primeiro bem do encerramento do CIAP da entidade nas datas.
+            new Tarefa("CIAP – G126 (planilha)", execucao =>
+            {
+                var tabelas = new GaldeZa.DI.Ciap.ExcelServiceCiapEncerramentoG126(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var detalhe = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.First();
+                var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
+                servico.SalvarPorPlanilha(tabelas, detalhe);
+                return string.Join(Environment.NewLine, servico.ObterTodosPorId(detalhe.ID).Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}, apropriada {l.ValorParcelaApropriada:0.00}"));
+            }),
+            // SPED Fiscal – Bloco G: a pasta com os arquivos do Bloco G; o período do Bloco G da entidade nas datas recebe os bens, contas, centros de custo e o movimento lidos.
+            new Tarefa("SPED Fiscal – importação do Bloco G", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                new GaldeZa.DI.SpedFiscal.BlocoGImport.DataImport.BlocoGImportService(periodo).ImportFromFolder(execucao.Pasta);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SpedFiscal.BlocoGImport.BlocoGPeriodo>(periodo.Id);
+                return $"Bloco G {gravado.Id}: {gravado.Items.Count} bens, {gravado.PlanoContas.Count} contas, {gravado.CentroCustos.Count} centros de custo";
+            }),
+            // SPED Fiscal – registro 1601: a pasta nomeia a planilha; as linhas vão à entidade e são lidas de volta no período.
+            new Tarefa("SPED Fiscal – registro 1601 (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.SpedFiscal.Repositorio.Registro1601Servico();
+                servico.ImpotarArquivoExcel(execucao.Pasta, Entidade(execucao));
+                return string.Join(Environment.NewLine, servico.ObterRegistros1601Por(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim).Select(r => $"{r.DataOperacao:dd/MM/yyyy} {r.CodigoParticipantePagador}: vendas {r.ValorTotalBrutoVendas:0.00}, serviços {r.ValorTotalBrutoPrestacaoServico:0.00}"));
+            }),
+            // SPED Fiscal – índice de participação dos municípios: a pasta nomeia o arquivo; os índices lidos são gravados e mostrados.
+            new Tarefa("SPED Fiscal – índice de participação dos municípios", execucao =>
+                string.Join(Environment.NewLine, ((List<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>)new GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscalImport().Importar(execucao.Pasta))
+                    .Select(i => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SpedFiscal.IndiceParticipacaoFiscal>(i.Id)).Select(i => $"{i.Codigo} {i.Descricao} {i.Data:dd/MM/yyyy}"))),
+            // GIA-PR: a configuração da GIA-PR (GiaSettingPR) da entidade que cobre as datas escolhidas, escrita pelo GiaArquivoPR com o store que lê o movimento.
+            new Tarefa("GIA-PR", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.Campos.GiaSettingPR>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.Campos.GiaSettingPR.FieldsName.EntidadeId, entidade.ID)).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaPR.GiaArquivoPR(new GaldeZa.DI.GIA.GiaPR.StoreGiaPR
+                {
+                    EntidadeId = entidade.ID, DataInicial = gia.DataInicial, DataFinal = gia.DataFinal, TipoGiaId = gia.TipoGiaEnumPR,
+                    TipoRegimeTributarioId = gia.TipoRegimeTributarioEnumPR, QuantidadeFuncionarios = gia.NumeroFuncionarios, ValorFolhaPagamento = gia.ValorFolhaPagamento
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DIAP (AP): a configuração da DIAP (DiapSetting) da entidade que cobre as datas escolhidas, com os seus inventários e respostas.
+            new Tarefa("DIAP (AP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var diap = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIAP.Settings.DiapSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIAP.Settings.DiapSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DIAP.Settings.DiapArquivo(new GaldeZa.DI.DIAP.Settings.StoreDiap
+                {
+                    EntidadeId = entidade.ID, DataInicio = diap.DataInicial, DataFinal = diap.DataFinal, InventarioInicialId = diap.InventarioInicialId, InventarioFinalId = diap.InventarioFinalId,
+                    DiapPeriodicidadeEnum = diap.DiapPeriodicidadeEnum, DiapMotivoEnum = diap.DiapMotivoEnum, DiapTipoEnum = diap.DiapTipoEnum,
+                    DiapOrigemDestinoEnum = diap.DiapOrigemDestinoEnum, DiapDestinoEnum = diap.DiapDestinoEnum,
+                    FuncionariosInicio = diap.FuncionariosInicio, FuncionariosFim = diap.FuncionariosFim, CaixaInicio = diap.CaixaInicio, CaixaFim = diap.CaixaFim,
+                    HouveMovimentacaoEntradaSaida = diap.HouveMovimentacaoEntradaSaida, HouveReducaoBaseCalculo = diap.HouveReducaoBaseCalculo,
+                    HouveOperacaoInterestadual = diap.HouveOperacaoInterestadual, HouveMovimentacaoEstoque = diap.HouveMovimentacaoEstoque
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // FCI: o último arquivo da FCI (ArquivoFci) da entidade criado até a data final, com os seus itens.
+            new Tarefa("FCI", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var arquivo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.FCI.ArquivoFci>(new KeyValuePair<string, object>(GaldeZa.DI.FCI.ArquivoFci.FieldsName.EntidadeId, entidade.ID)).Where(a => a.DataCriacao <= execucao.Fim).OrderBy(a => a.DataCriacao).Last();
+                return new GaldeZa.DI.FCI.FciArquivo(new GaldeZa.DI.FCI.StoreFci(arquivo)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // Convênio ICMS 74/2017: o período do convênio (Convenio742017Periodo) da entidade que cobre as datas escolhidas, com as faturas gravadas nele.
+            new Tarefa("Convênio ICMS 74/2017", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Arquivo(new GaldeZa.DI.Convenio.Convenio74_2017.Arquivo.Convenio742017Store(periodo)).CreateFile(execucao.Pasta, periodo);
+            }),
+            // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
+            new Tarefa("DES Curitiba (PR)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrArquivo(new GaldeZa.DI.DES.DesCuritibaPr.Settings.DesPrStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclaracao,
+                    DesconsiderarNotasDeCuritiba = des.DesconsiderarNotas, ConsiderarNotasDeServicoPrestado = des.ConsiderarNotasDeServicosPrestados,
+                    DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
+            new Tarefa("DES Nova Lima (MG)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
+            new Tarefa("DES Porto Alegre (RS)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsArquivo(new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao
+                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DES de Blumenau: a configuração da DES (DesScConfig) da entidade que cobre as datas escolhidas, com o tipo de declaração de serviços.
+            new Tarefa("DES Blumenau (SC)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScConfig.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScArquivo(new GaldeZa.DI.DES.DESBlumenauSC.Configuracao.DesScStore
+                {
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal,
+                    DesconsiderarNotasCanceladas = des.DesconsiderarNotasCanceladas, TipoDeclaracaoServico = des.TipoDeclaracaoServicoEnum
+                }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
+            }),
+            // DES de Belo Horizonte: a escrituração (EscrituracaoDesBh) da entidade que cobre as datas escolhidas; o repositório da DES-BH carrega as notas de serviço e o arquivo as escreve.
+            new Tarefa("DES Belo Horizonte (DES-BH)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES_BH.EscrituracaoDesBh>(new KeyValuePair<string, object>(GaldeZa.DI.DES_BH.EscrituracaoDesBh.FieldsName.Entidade, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                GaldeZa.DI.DES_BH.DesBhRepository.ObterInstacia().CarregaNotasDeServico(escrituracao);
+                return new GaldeZa.DI.DES_BH.Registros.EscrituracaoArquivo().GerarArquivo(execucao.Pasta, escrituracao);
+            }),
+            // DES de Jundiaí: a escrituração (DesJundiaiEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega o leiaute de interface e o arquivo o escreve na pasta.
+            new Tarefa("DES Jundiaí (SP)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesJundiai.Dominio.DesJundiaiEscrituracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DesJundiai.Infra.DesJundiaiServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DesJundiai.Arquivo.Registros.EscrituracaoDesJundiai().GerarArquivoLayoutInterface(execucao.Pasta, escrituracao);
+            }),
+            // DES de Santana de Parnaíba: a escrituração (DesSantanaSpEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega as notas tomadas e prestadas e o arquivo as escreve na pasta.
+            new Tarefa("DES Santana de Parnaíba (SP)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES_Santana_SP.Infra.DesSantanaServico();
+                var escrituracao = servico.ObterEscrituracoesDesSantana().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES_Santana_SP.Infra.EscrituracaoDesSantanaSP().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
+            // DES de Japaratinga: a escrituração (EscrituracaoDesJaparatinga) da entidade que cobre as datas escolhidas; o serviço carrega as notas de serviços tomados e o arquivo as escreve na pasta.
+            new Tarefa("DES Japaratinga (AL)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga>(new KeyValuePair<string, object>(GaldeZa.DI.DESJaparatingaAL.EscrituracaoDesJaparatinga.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.DES.DESJaparatingaAL.DesJaparatingaServico().CarregarRegistrosEscrituracao(escrituracao);
+                return new GaldeZa.DI.DES.DESJaparatingaAL.Registros.DesEscrituracaoJaparatinga().GerarArquivoServicos(execucao.Pasta, escrituracao);
+            }),
+            // DMS: a configuração da DMS (DmsSetting) da entidade que cobre as datas escolhidas, com a data de referência, o tipo de serviço e o Simples Nacional.
+            new Tarefa("DMS", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var dms = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DMS.DmsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DMS.DmsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DMS.ArquivoDms(new GaldeZa.DI.DMS.StoreDms
+                {
+                    EntidadeId = entidade.ID, DataInicial = dms.DataInicial, DataFinal = dms.DataFinal, DataReferencia = dms.DataReferencia,
+                    TipoServicoPrestadoId = dms.TipoServicoPrestadoEnum, SimlesNacional = dms.SimplesNacional
+                }).CreateFile(execucao.Pasta, entidade.IE);
+            }),
+            // DDS: o registro A da DDS (DDSRegistroA) da entidade com a competência nas datas escolhidas.
+            new Tarefa("DDS", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var dds = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DDS.DDSRegistroA>(new KeyValuePair<string, object>(GaldeZa.DI.DDS.DDSRegistroA.FieldsName.EntidadeId, entidadeId)).First(d => d.Competencia >= execucao.Inicio && d.Competencia <= execucao.Fim);
+                return new GaldeZa.DI.DDS.Layout.DdsArquivo(new GaldeZa.DI.DDS.Layout.DDSStore { EntidadeId = entidadeId, DdsId = dds.ID, Competencia = dds.Competencia }).CreateFile(execucao.Pasta, string.Empty);
+            }),
+            // DAI (SP): o cadastro da DAI (DaiSpCadastro) da entidade que cobre as datas escolhidas, com os detalhes gravados no período.
+            new Tarefa("DAI (SP)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var cadastro = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DAI.DaiSpCadastro>(new KeyValuePair<string, object>(GaldeZa.DI.DAI.DaiSpCadastro.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicialDoPeriodo <= execucao.Fim && d.DataFinalDoPeriodo >= execucao.Inicio);
+                cadastro.Entidade = entidade;
+                return new GaldeZa.DI.DAI.GeracaoDeArquivo.DaiSpArquivo(cadastro).CreateFile(execucao.Pasta, cadastro);
+            }),
+            // Dmed: o período da Dmed (DmedPeriodo) da entidade que cobre as datas escolhidas; o store lê o responsável, os movimentos e os beneficiários.
+            new Tarefa("Dmed", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                return new GaldeZa.DI.Dmed.Layout.DmedArquivo(new GaldeZa.DI.Dmed.Layout.DmedStore { EntidadeId = entidade.ID, DmedId = periodo.Id, DataInicio = periodo.DataInicio, DataFinal = periodo.DataFim, Retificadora = periodo.Retificadora, SituacaoEspecial = periodo.SituacaoEspecial }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // BACEN COSIF (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; um arquivo por documento.
+            new Tarefa("BACEN COSIF 4010/4016", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
+                    .Select(tipo => new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta)));
+            }),
+            // DECRED: a apuração da DECRED da entidade que cobre as datas escolhidas; o serviço carrega e grava os registros R02 a R07 e o arquivo os escreve.
+            new Tarefa("DECRED", execucao =>
+            {
+                var servico = GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.DI.DECRED.Infra.DecredApuracaoServico>(execucao);
+                var apuracao = servico.ObterDecredApuracaoPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistros(apuracao);
+                return new GaldeZa.DI.DECRED.Arquivo.ArquivoDECRED().GerarArquivo(execucao.Pasta, apuracao);
+            }),
+            // DCI (Suframa, mensal): a configuração da DCI (DCISetting) da entidade que cobre as datas escolhidas, com as notas, os mandados e as retificações que o store lê.
+            new Tarefa("DCI (Suframa)", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCI.DCISetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCI.DCISetting.FieldsName.Entidade, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.DCI.Mensal.DCIArquivo(new GaldeZa.DI.DCI.DCIStore(setting)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+            }),
+            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
+            new Tarefa("DCR-e", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var repositorio = new GaldeZa.DI.DCR_e.Repositorio.DcreRepositorio();
+                var arquivos = repositorio.ObterTodosDCREItemPaisPor(execucao.Inicio, execucao.Fim).Where(i => i.EntidadeID == entidade.ID).Select(item =>
+                {
+                    repositorio.dcreItemPai = item;
+                    repositorio.quantLinhasRegistro = 0;
+                    return new GaldeZa.DI.DCR_e.Registros.DCREArquivo(repositorio).CreateFile(execucao.Pasta, (entidade.CNPJ ?? entidade.CPF) + "_" + item.CodigoItem);
+                }).ToList();
+                return arquivos.Count == 0 ? "Nenhum item do DCR-e da entidade nessas datas." : string.Join(Environment.NewLine, arquivos);
+            }),
+            // PER/DCOMP: a apuração do PER/DCOMP da entidade que cobre as datas escolhidas; o serviço carrega os registros do movimento e o arquivo individual escreve os R11, R12 e R13 do mês inicial.
+            new Tarefa("PER/DCOMP", execucao =>
+            {
+                var servico = new GaldeZa.DI.PER_DCOMP.Infra.PERDCOMP_Servico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                servico.CarregarMovimentos(apuracao);
+                var mes = new System.Globalization.CultureInfo("pt-BR").DateTimeFormat.GetMonthName(execucao.Inicio.Month);
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR11, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR12, GaldeZa.DI.PER_DCOMP.Dominio.Enums.TipoRegistroIndividualEnum.RegistroR13 }.Select(tipo =>
+                {
+                    var parametros = servico.ObterParametros(char.ToUpper(mes[0]) + mes.Substring(1), execucao.Inicio);
+                    parametros.Apuracao = apuracao;
+                    parametros.Servico = servico;
+                    parametros.TipoRegistroIndividual = tipo;
+                    return new GaldeZa.DI.PER_DCOMP.Arquivo.Individual.ArquivoPER_DCOMP(parametros).GerarArquivo(execucao.Pasta);
+                }));
+            }),
+            // BACEN COSIF em XML (documentos 4010 e 4016): a apuração do COSIF da entidade que cobre as datas escolhidas; o serviço do COSIF grava um XML por documento.
+            new Tarefa("BACEN COSIF 4010/4016 (XML)", execucao =>
+            {
+                var servico = new GaldeZa.DI.COSIF.Repositorio.CosifServico();
+                var apuracao = servico.ObterApuracoesPor(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var inicio = DateTime.Now.AddSeconds(-1);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010);
+                servico.GerarArquivoXml(execucao.Pasta, apuracao, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "ACOS0", inicio));
+            }),
+            // ECD, conglomerados econômicos (K100, K200, K210, K300): a pasta nomeia a planilha; o período K030 da entidade que cobre as datas escolhidas recebe o que o serviço lê e é gravado.
+            new Tarefa("ECD - conglomerados econômicos K300 (planilha)", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030>(new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicial <= execucao.Fim && p.DataFinal >= execucao.Inicio);
+                new GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicosServicos().ImpotarArquivoExcel(execucao.Pasta, periodo);
+                periodo.Update();
+                var chave = new KeyValuePair<string, object>(GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300.FieldsName.BlocoKPeriodoId, periodo.Id);
+                return $"K100: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaConsolidadaK100>(chave).Count}, " +
+                       $"K200: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPlanoDeContaK200>(chave).Count}, " +
+                       $"K300: {GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300>(chave).Count} gravados no período {periodo.Id}";
+            }),
+            // Atualização do programa: o manifesto do endereço da chave UrlManifestoAtualizacao do App.config; o pacote do add-on mais recente para a versão instalada é baixado na pasta e conferido pelo SHA-256.
+            new Tarefa("Atualização do programa (download)", execucao =>
+            {
+                var servico = new GaldeZa.DI.Atualizacao.ServicoDeAtualizacao(new GaldeZa.DI.Atualizacao.ProdutoDeAtualizacao("GaldeZa", "GaldeZa", "galdeza.json", "GaldeZa", "GaldeZa", () => GaldeZa.DI.DBTaxOne.Instance, true));
+                var pacote = servico.ObterPacotesAplicaveis(servico.ObterManifesto(), GaldeZa.DI.Atualizacao.ComponenteAtualizacaoEnum.AddOn, GaldeZa.DI.Atualizacao.InstalacaoLocal.DoAddOn()).FirstOrDefault();
+                return pacote == null ? "Nenhum pacote de atualização para a versão instalada." : servico.BaixarEConferir(pacote, execucao.Pasta);
+            }),
         };
+
+        private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var importados = new List<string>();
+            foreach (var importacao in sistema.All)
+            {
+                importacao.Excute(entidade);
+                var quantidade = importacao.Count(entidade);
+                importados.Add($"{importacao.Name}: {(quantidade < 0 ? "executada" : quantidade + " registro(s)")}");
+            }
+            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
+        }
+
+        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
+        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
+            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
+        }
+
+        /// <summary>A empresa do SAP Business One da entidade, conectada com o servidor da conexão e o usuário da entidade.</summary>
+        private static SAPbobsCOM.Company EmpresaDoSap(int entidadeId)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(entidadeId, "Entidade");
+            var conexao = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var empresa = new SAPbobsCOM.Company
+            {
+                Server = conexao.Server, CompanyDB = entidade.CompanyDb, UserName = entidade.UserName, Password = entidade.Password,
+                DbUserName = conexao.DBUser, DbPassword = conexao.DBPassword, UseTrusted = false, language = SAPbobsCOM.BoSuppLangs.ln_Portuguese_Br
+            };
+            if (empresa.Connect() != 0)
+                throw new InvalidOperationException($"Não foi possível conectar a empresa [{entidade.CompanyDb}]: [{empresa.GetLastErrorCode()}]-[{empresa.GetLastErrorDescription()}]");
+            return empresa;
+        }
+
+        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
+        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
+            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
+            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
+
+        private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+
+        private static string Documento(Execucao execucao)
+        {
+            var entidade = Entidade(execucao);
+            return entidade.CNPJ ?? entidade.CPF;
+        }
+
+        /// <summary>O store da configuração da DIME (DimeSCSetting) da entidade que cobre as datas escolhidas, com as suas linhas dos quadros 36 e 48.</summary>
+        private static GaldeZa.DI.DIME.DimeStore StoreDime(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var dime = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIME.Settings.DimeSCSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DIME.Settings.DimeSCSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+            dime.PreencherLinhas();
+            return new GaldeZa.DI.DIME.DimeStore
+            {
+                EntidadeId = entidade.ID, DataInicio = dime.DataInicial, DataFinal = dime.DataFinal, DimeScSetting = dime,
+                TipoDeclaracaoEnum = dime.TipoDeclaracaoDimeEnum, RegimeApuracaoEnum = dime.RegimeApuracaoDimeEnum, ApuracaoConsolidadaEnum = dime.ApuracaoConsolidadaDimeEnum,
+                TransferenciaCreditoPeriodoEnum = dime.TransferenciaCreditoPeriodoDimeEnum, PossuiMovimentoEnum = dime.PossuiMovimentoDimeEnum,
+                SubstitutoTributarioEnum = dime.SubstitutoTributarioDimeEnum, EscritaContabilEnum = dime.EscritaContabilDimeEnum,
+                QuantidadeFuncionarios = dime.NumeroFuncionarios, EstoqueInicial = dime.EstoqueInicial, EstoqueFinal = dime.EstoqueFinal, EstoqueTotal = dime.EstoqueTotal,
+                AtivoPassivoId = dime.AtivoPassivoId, ResultadoId = dime.ResultadoId, DespesasId = dime.DespesasId,
+                BalancoCheck = dime.BalancoCheck, DataIniBalanco = dime.DataIniBanlanco, DataFimBalanco = dime.DataFimBanlanco,
+                BaseDeCalculoCreditoPresumido = dime.BaseDeCalculoCreditoPresumido, DebitoSaidaCreditoPresumido = dime.DebitoSaidaCreditoPresumido,
+                CreditoPresumido = dime.CreditoPresumido, SaldoDevedorCreditoPresumido = dime.SaldoDevedorCreditoPresumido,
+                ImpostoARecolherCreditoPresumido = dime.ImpostoARecolherCreditoPresumido, PossuiCreditoPresumido = dime.ExisteCreditoPresumido,
+                InformacoesAdicionaisMunicipio = dime.InformacoesAdicionaisMunicipio, Registros48 = dime.Registros48, Registro36Dime = dime.ConfiguracoesDimeReg36
+            };
+        }
+
+        /// <summary>O StoreSef da configuração do SEF II (SettingSef) da entidade que cobre as datas, com o conteúdo do arquivo pedido.</summary>
+        private static GaldeZa.DI.SefII.StoreSef StoreSef(Execucao execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum conteudo)
+        {
+            var sef = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.SefII.SettingSef>(new KeyValuePair<string, object>(GaldeZa.DI.SefII.SettingSef.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(s => s.DataInicial <= execucao.Fim && s.DataFinal >= execucao.Inicio);
+            return new GaldeZa.DI.SefII.StoreSef
+            {
+                EntidadeId = sef.EntidadeId, DataInicio = sef.DataInicial, DataFinal = sef.DataFinal, VersaoLayout = sef.LayoutVersaoIdEnum, Finalidade = sef.FinalidadeArquivoEnum,
+                ConteudoArquivo = conteudo, ConteudoArquivoSefEnum = conteudo, GuiaInformacoesEconomicoFiscaisEnum = sef.GuiaInformacoesEconomicoFiscaisEnum,
+                CodigoBeneficiarioIcms = sef.BeneficiarioIcmsId, InventarioId = sef.InventarioFiscalId
+            };
+        }
+
+        /// <summary>Os stores da apuração dos períodos de ICMS abertos da entidade nas datas escolhidas, com o movimento carregado.</summary>
+        private static List<GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore> StoresDaApuracaoIcms(Execucao execucao)
+        {
+            var entidade = int.Parse(execucao.Entidade);
+            return GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(entidade, 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Aberto, execucao.Inicio, execucao.Fim)
+                .Where(p => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(p.Imposto).Tipo == (int)GaldeZa.DI.Impostos.TipoImpostoEnum.Icms)
+                .Select(p =>
+                {
+                    var store = new GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore { EntidadeId = entidade, DataInicio = execucao.Inicio, DataFinal = execucao.Fim, ImpostoId = p.Imposto, ApuracaoPeriodoId = p.ID, Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Aberto };
+                    store.LoadMoviment();
+                    return store;
+                }).ToList();
+        }
+
+        /// <summary>O encerramento do CIAP da entidade que cobre as datas escolhidas, com os seus bens.</summary>
+        private static GaldeZa.DI.Ciap.CiapEncerramento EncerramentoCiap(Execucao execucao) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Ciap.CiapEncerramento>(new KeyValuePair<string, object>(GaldeZa.DI.Ciap.CiapEncerramento.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                .First(e => e.DataRefIn <= execucao.Fim && e.DataReffn >= execucao.Inicio);
+
+        /// <summary>A empresa do SAP Business One da conexão, pela DI API.</summary>
+        private static SAPbobsCOM.Company EmpresaSap()
+        {
+            var parametros = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var empresa = new SAPbobsCOM.Company { Server = parametros.Server, CompanyDB = parametros.CompanyDb, UserName = parametros.UserName, DbUserName = parametros.UserName, DbPassword = parametros.DBPassword };
+            if (empresa.Connect() != 0)
+                throw new InvalidOperationException("SAP Business One: " + empresa.GetLastErrorDescription());
+            return empresa;
+        }
+
+        /// <summary>Os arquivos que um serviço gravou na pasta desde o início, pelo começo do nome; o serviço que junta a pasta e o nome com '\\' os deixa, fora do Windows, ao lado da pasta.</summary>
+        private static IEnumerable<string> ArquivosGravados(string pasta, string prefixo, DateTime desde)
+        {
+            var pai = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(pasta).TrimEnd(System.IO.Path.DirectorySeparatorChar));
+            return System.IO.Directory.GetFiles(pasta, prefixo + "*").Concat(System.IO.Directory.GetFiles(pai, System.IO.Path.GetFileName(pasta.TrimEnd(System.IO.Path.DirectorySeparatorChar)) + "\\" + prefixo + "*"))
+                .Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a);
+        }
     }
 }
