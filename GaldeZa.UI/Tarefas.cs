@@ -328,204 +328,6 @@ namespace GaldeZa.UI
                     .Sum(e => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ECF, e.ID)).Count);
                 return $"Arquivo movido para {destino ?? pasta}; {cupons} movimento(s) de ECF gravado(s) na entidade.";
             }),
-            // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
-            new Tarefa("Apuração PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var store = servico.ObterParametroPisCofins(escrituracao);
-                store.LoadMoviment();
-                foreach (var baseApuracao in servico.ObterApuracaoPisCofinsContrib(escrituracao))
-                    (baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Pis ? store.BaseApuracaoPIS
-                        : baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Cofins ? store.BaseApuracaoCOFINS : store.BaseApuracaoEntradas)
-                        .TryAdd(baseApuracao.ID.ToString(), baseApuracao);
-                store.ApurarImposto();
-                return ApuracaoGravada(servico, escrituracao);
-            }),
-            // Recálculo da apuração PIS/COFINS: o M200 e o M600 gravados da escrituração do período, recalculados com os seus ajustes (M215, M220, M230...), créditos e retenções, e gravados.
-            new Tarefa("Recálculo da apuração PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var store = servico.ObterParametroPisCofins(escrituracao);
-                store.LoadMoviment();
-                var m200 = servico.ObterRegistrosM200(escrituracao);
-                var m600 = servico.ObterRegistrosM600(escrituracao);
-                new GaldeZa.DI.EFDContribuicoes.ApuracaoImpostoPisCofins(store).RecalcularApuracaoPisCofins(escrituracao, m200, m600,
-                    servico.ObterRegistrosM100(escrituracao), servico.ObterRegistrosM500(escrituracao), servico.ObterRegistros1100(escrituracao), servico.ObterRegistros1500(escrituracao));
-                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
-                m200.ForEach(ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo);
-                m600.ForEach(ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo);
-                return ApuracaoGravada(servico, escrituracao);
-            }),
-            // Ajustes das contribuições PIS/COFINS (M220/M620): os ajustes do movimento e os manuais sobre o M210 e o M610 gravados da escrituração do período, que são totalizados e gravados.
-            new Tarefa("Ajustes das contribuições PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var store = servico.ObterParametroPisCofins(escrituracao);
-                store.LoadMoviment();
-                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
-                foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
-                {
-                    ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
-                    ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
-                }
-                foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
-                {
-                    ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
-                    ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
-                }
-                return ApuracaoGravada(servico, escrituracao);
-            }),
-            // Créditos PIS/COFINS por entidade: os créditos (M100/M500) apurados sobre a base de entradas que os registros do arquivo gravaram para a escrituração do período.
-            new Tarefa("Créditos PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var store = servico.ObterParametroPisCofins(escrituracao);
-                store.LoadMoviment();
-                var entradas = new System.Collections.Concurrent.ConcurrentDictionary<string, GaldeZa.DI.EFDContribuicoes.ApuracaoPisCofinsContrib>(servico.ObterApuracaoPisCofinsContrib(escrituracao)
-                    .Where(b => b.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Entrada).ToDictionary(b => b.ID.ToString()));
-                var creditos = new GaldeZa.DI.EFDContribuicoes.Detalhamento.ApuracaoDeCreditosPisCofinsPorEntidade(store);
-                creditos.ApurarImposto(entradas);
-                return $"Créditos apurados: PIS {creditos.ObterCreditosApuradosPis():N2}, COFINS {creditos.ObterCreditosApuradosCofins():N2}";
-            }),
-            // Controle de créditos PIS/COFINS (1100/1500): os saldos de crédito da escrituração anterior (a de crédito da configuração) trazidos para a do período, lidos de volta.
-            new Tarefa("Controle de créditos PIS/COFINS (1100/1500)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                new GaldeZa.DI.Sped.Repositories.ControleCreditosPisServico().CarregarCreditoPis(escrituracao);
-                new GaldeZa.DI.Sped.Repositories.ControleCreditosCofinsServico().CarregarCreditoCOFINS(escrituracao);
-                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1100.FieldsName.PisCofinsSettingId, escrituracao.Id));
-                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1500>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1500.FieldsName.PisCofinsSettingId, escrituracao.Id));
-                return $"1100: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoCreditoFim):N2}; 1500: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoCreditoFim):N2}";
-            }),
-            // Controle de retenções PIS/COFINS (1300/1700): as retenções com saldo da escrituração anterior trazidas para a do período, lidas de volta.
-            new Tarefa("Controle de retenções PIS/COFINS (1300/1700)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                new GaldeZa.DI.Sped.Repositories.ControleRetencaoPISServico().CarregarRetencaoPIS(escrituracao);
-                new GaldeZa.DI.Sped.Repositories.ControleRetencaoCOFINSServico().CarregarRetencaoCOFINS(escrituracao);
-                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1300>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1300.Name.PisCofinsSettingId, escrituracao.Id));
-                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1700>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1700.Name.PisCofinsSettingId, escrituracao.Id));
-                return $"1300: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoRetencao):N2}; 1700: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoRetencao):N2}";
-            }),
-            // Regime de caixa PIS/COFINS: a consolidação contábil dos lançamentos das contas configuradas para o registro 1900 da entidade no período.
-            new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
-            {
-                var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
-                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
-            }),
-            // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
-            new Tarefa("Importação do F100 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var f100 = new GaldeZa.DI.PisCofins.Settings.PisCofinsF100Service();
-                f100.preecherRegistroF100DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao);
-                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF100.FieldsName.PisCofinsSettingId, escrituracao.Id));
-                return $"F100 da escrituração: {gravados.Count}, valor {gravados.Sum(c => c.ValorItem):N2}";
-            }),
-            // Importação do F120 (planilha): a planilha da pasta, com as linhas da entidade, para a escrituração da EFD Contribuições do período; mostra os F120 gravados.
-            new Tarefa("Importação do F120 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                new GaldeZa.DI.PisCofins.Settings.PisCofinsF120Service().LerESalvarRegistrosF120DoArquivoExcel(execucao.Pasta, escrituracao.Id, GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(escrituracao.EntidadeId, "Entidade"));
-                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF120>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF120.FieldsName.PisCofinsSettingId, escrituracao.Id));
-                return $"F120 da escrituração: {gravados.Count}";
-            }),
-            // Importação do F600 (planilha): a planilha da pasta para a escrituração da EFD Contribuições do período; mostra os F600 gravados.
-            new Tarefa("Importação do F600 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                new GaldeZa.DI.PisCofins.Settings.PisCofinsF600Service().importarRegistroF600DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao.Id);
-                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF600>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF600.FieldsName.PisCofinsSettingId, escrituracao.Id));
-                return $"F600 da escrituração: {gravados.Count}";
-            }),
-            // Relação CST × natureza da receita (planilha): as linhas da planilha da pasta que ainda não estão cadastradas, gravadas.
-            new Tarefa("Relação CST × natureza da receita (planilha)", execucao =>
-            {
-                var linhas = new GaldeZa.DI.SpedPisCofins.NaturezaDaReceita.RelacaoCstCodigoNaturezaImport().CarregarLinhasPlanilha(execucao.Pasta);
-                linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
-                return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
-            }),
-            // Importação do F200 (planilha): as operações da atividade imobiliária da planilha da pasta, para a escrituração da EFD Contribuições do período; mostra os F200 gravados.
-            new Tarefa("Importação do F200 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                new GaldeZa.DI.PisCofins.Settings.Repository.PisCofinsF200Servico().ImpotarArquivoExcel(execucao.Pasta, escrituracao);
-                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF200>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF200.FieldsName.EntidadeId, escrituracao.EntidadeId));
-                return $"F200 da entidade: {gravados.Count}";
-            }),
-            // Receitas do Bloco I (planilha): a folha "Receitas" da planilha da pasta, gravada pelo serviço das tabelas do bloco I; mostra as receitas cadastradas.
-            new Tarefa("Receitas do Bloco I (planilha)", execucao =>
-            {
-                var tabelas = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
-                var servico = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.TabelasBlocoIService(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>(execucao));
-                servico.ImportarPlanilha(tabelas);
-                return string.Join(Environment.NewLine, servico.ObterTodasReceitas().Select(r => $"{r.Codigo} {r.Descricao} ({r.Registro}, campo {r.NumeroCampo})"));
-            }),
-            // Ajustes M220/M620 (planilha): as folhas "M220" e "M620" da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração da EFD Contribuições do período.
-            new Tarefa("Ajustes M220/M620 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var excel = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM.ExcelServiceBlocoM(null, new GaldeZa.DI.Excel.ImportadorDeExcel());
-                var tabelas = excel.ImportarPlanilhaAsync(execucao.Pasta).Result;
-                var m210 = servico.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
-                var m610 = servico.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
-                var m220 = tabelas.Where(t => t.TableName == "M220").SelectMany(t => excel.MapearM220(t, escrituracao.EntidadeId, escrituracao.DataFinal, m210.Id, m210.CodigoContribSocial, out _)).ToList();
-                var m620 = tabelas.Where(t => t.TableName == "M620").SelectMany(t => excel.MapearM620(t, escrituracao.EntidadeId, escrituracao.DataFinal, m610.Id, m610.CodigoContribSocial, out _)).ToList();
-                GaldeZa.DI.DBTaxOne.SaveLines(m220);
-                GaldeZa.DI.DBTaxOne.SaveLines(m620);
-                return $"M220 gravados: {m220.Count}, valor {m220.Sum(m => m.ValorAjuste):N2}; M620 gravados: {m620.Count}, valor {m620.Sum(m => m.ValorAjuste):N2}";
-            }),
-            // Contribuição diferida M230/M630 (planilha): as folhas PisCofinsM230 e PisCofinsM630 da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração do período.
-            new Tarefa("Contribuição diferida M230/M630 (planilha)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var importador = new GaldeZa.DI.Excel.ImportadorDeExcel();
-                var m230 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM230ContribuicoesServico();
-                var m210 = m230.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
-                m230.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m210, escrituracao);
-                var m630 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM630ContribuicoesServico();
-                var m610 = m630.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
-                m630.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m610, escrituracao);
-                m210.LoadListM230();
-                m610.LoadListM630();
-                return $"M230 do M210 {m210.CodigoContribSocial}: {m210.M230List.Count}; M630 do M610 {m610.CodigoContribSocial}: {m610.M630List.Count}";
-            }),
-            // Atividades e códigos de receita da contribuição previdenciária (planilha): as linhas da planilha da pasta, a partir da 3ª, gravadas; mostra as gravadas.
-            new Tarefa("Atividades e códigos de receita (planilha)", execucao =>
-            {
-                var servico = new GaldeZa.DI.PisCofins.Settings.AtividadeContribuicaoReceitaLayoutService();
-                var codigos = servico.ReadFromExcelFile(execucao.Pasta);
-                servico.SaveExcelImportedByTableCodAtivCodReceitaBruta(codigos);
-                return string.Join(Environment.NewLine, codigos.Select(c => $"{c.Codigo} {c.Ncm} {c.Aliquota:N2} {c.DataInicio:dd/MM/yyyy}-{c.DataFim:dd/MM/yyyy}"));
-            }),
-            // Relatório da apuração PIS/COFINS: a base da apuração, o M200/M600 e os créditos da escrituração do período, exportados em PDF na pasta.
-            new Tarefa("Relatório da apuração PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var pdf = System.IO.Path.Combine(execucao.Pasta, "ApuracaoPisCofins.pdf");
-                new GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins.RelatorioAPuracaoPisCofinsServico().GerarPdf(servico.ObterApuracaoPisCofinsContrib(escrituracao), escrituracao, pdf);
-                return pdf;
-            }),
-            // Provisão PIS/COFINS: as notas de entrada da provisão do PIS e da COFINS apurados na escrituração do período, na empresa do SAP Business One da entidade.
-            new Tarefa("Provisão PIS/COFINS", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var provisao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
-                provisao.GerarProvisionamentoPISCOFINS(escrituracao, EmpresaDoSap(escrituracao.EntidadeId));
-                return string.Join(Environment.NewLine, provisao.ObterHistoricoNotasEntradaPorApuracao(escrituracao).Select(h => $"Nota de entrada {h.DocEntry}: {h.Valor:N2}"));
-            }),
-            // Contabilização PIS/COFINS: os lançamentos do M205/M605 pelos cenários, do F100 e do F120 da escrituração do período, na empresa do SAP Business One da entidade.
-            new Tarefa("Contabilização PIS/COFINS (M205/M605, F100, F120)", execucao =>
-            {
-                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
-                var contabilizacao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
-                var empresa = EmpresaDoSap(escrituracao.EntidadeId);
-                contabilizacao.GerarContabilizacaoM205_M605(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoPISCOFINS);
-                contabilizacao.GerarContabilizacaoF100(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoF100);
-                contabilizacao.GerarContabilizacaoF120(escrituracao, empresa);
-                return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
-                    .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
-            }),
             // SEF II (PE) – LA-ICMS: a configuração do SEF II (SettingSef) da entidade que cobre as datas escolhidas, escrita pelo LaIcmsArquivo com o StoreSef.
             new Tarefa("SEF II (PE) – LA-ICMS", execucao => new GaldeZa.DI.SefII.Arquivos.LaIcmsArquivo(StoreSef(execucao, GaldeZa.DI.SefII.TabelaExternas.ConteudoArquivoSefEnum.ClassificacaoSefii)).CreateFile(execucao.Pasta, Documento(execucao))),
             // SEF II (PE) – LA-GIA/ICMS: a mesma configuração, escrita pelo LaGiaIcmsArquivo.
@@ -1007,6 +809,204 @@ namespace GaldeZa.UI
                     return arquivo + ".xlsx";
                 }));
             }),
+            // Apuração PIS/COFINS: a escrituração da EFD Contribuições da entidade no período; o store carrega o movimento, recebe a base que os registros do arquivo gravaram e apura (M100 a M600).
+            new Tarefa("Apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                foreach (var baseApuracao in servico.ObterApuracaoPisCofinsContrib(escrituracao))
+                    (baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Pis ? store.BaseApuracaoPIS
+                        : baseApuracao.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Cofins ? store.BaseApuracaoCOFINS : store.BaseApuracaoEntradas)
+                        .TryAdd(baseApuracao.ID.ToString(), baseApuracao);
+                store.ApurarImposto();
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Recálculo da apuração PIS/COFINS: o M200 e o M600 gravados da escrituração do período, recalculados com os seus ajustes (M215, M220, M230...), créditos e retenções, e gravados.
+            new Tarefa("Recálculo da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var m200 = servico.ObterRegistrosM200(escrituracao);
+                var m600 = servico.ObterRegistrosM600(escrituracao);
+                new GaldeZa.DI.EFDContribuicoes.ApuracaoImpostoPisCofins(store).RecalcularApuracaoPisCofins(escrituracao, m200, m600,
+                    servico.ObterRegistrosM100(escrituracao), servico.ObterRegistrosM500(escrituracao), servico.ObterRegistros1100(escrituracao), servico.ObterRegistros1500(escrituracao));
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                m200.ForEach(ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo);
+                m600.ForEach(ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo);
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Ajustes das contribuições PIS/COFINS (M220/M620): os ajustes do movimento e os manuais sobre o M210 e o M610 gravados da escrituração do período, que são totalizados e gravados.
+            new Tarefa("Ajustes das contribuições PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
+                    ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
+                }
+                foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
+                {
+                    ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
+                    ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
+                }
+                return ApuracaoGravada(servico, escrituracao);
+            }),
+            // Créditos PIS/COFINS por entidade: os créditos (M100/M500) apurados sobre a base de entradas que os registros do arquivo gravaram para a escrituração do período.
+            new Tarefa("Créditos PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var store = servico.ObterParametroPisCofins(escrituracao);
+                store.LoadMoviment();
+                var entradas = new System.Collections.Concurrent.ConcurrentDictionary<string, GaldeZa.DI.EFDContribuicoes.ApuracaoPisCofinsContrib>(servico.ObterApuracaoPisCofinsContrib(escrituracao)
+                    .Where(b => b.TipoApuracao == (int)GaldeZa.DI.EFDContribuicoes.TiposApuracaoContrib.Entrada).ToDictionary(b => b.ID.ToString()));
+                var creditos = new GaldeZa.DI.EFDContribuicoes.Detalhamento.ApuracaoDeCreditosPisCofinsPorEntidade(store);
+                creditos.ApurarImposto(entradas);
+                return $"Créditos apurados: PIS {creditos.ObterCreditosApuradosPis():N2}, COFINS {creditos.ObterCreditosApuradosCofins():N2}";
+            }),
+            // Controle de créditos PIS/COFINS (1100/1500): os saldos de crédito da escrituração anterior (a de crédito da configuração) trazidos para a do período, lidos de volta.
+            new Tarefa("Controle de créditos PIS/COFINS (1100/1500)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosPisServico().CarregarCreditoPis(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleCreditosCofinsServico().CarregarCreditoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1500>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1500.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"1100: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoCreditoFim):N2}; 1500: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoCreditoFim):N2}";
+            }),
+            // Controle de retenções PIS/COFINS (1300/1700): as retenções com saldo da escrituração anterior trazidas para a do período, lidas de volta.
+            new Tarefa("Controle de retenções PIS/COFINS (1300/1700)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoPISServico().CarregarRetencaoPIS(escrituracao);
+                new GaldeZa.DI.Sped.Repositories.ControleRetencaoCOFINSServico().CarregarRetencaoCOFINS(escrituracao);
+                var pis = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1300>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1300.Name.PisCofinsSettingId, escrituracao.Id));
+                var cofins = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofins1700>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofins1700.Name.PisCofinsSettingId, escrituracao.Id));
+                return $"1300: {pis.Count} registro(s), saldo {pis.Sum(c => c.SaldoRetencao):N2}; 1700: {cofins.Count} registro(s), saldo {cofins.Sum(c => c.SaldoRetencao):N2}";
+            }),
+            // Regime de caixa PIS/COFINS: a consolidação contábil dos lançamentos das contas configuradas para o registro 1900 da entidade no período.
+            new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
+            {
+                var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
+                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
+            }),
+            // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
+            new Tarefa("Importação do F100 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var f100 = new GaldeZa.DI.PisCofins.Settings.PisCofinsF100Service();
+                f100.preecherRegistroF100DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF100>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF100.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F100 da escrituração: {gravados.Count}, valor {gravados.Sum(c => c.ValorItem):N2}";
+            }),
+            // Importação do F120 (planilha): a planilha da pasta, com as linhas da entidade, para a escrituração da EFD Contribuições do período; mostra os F120 gravados.
+            new Tarefa("Importação do F120 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF120Service().LerESalvarRegistrosF120DoArquivoExcel(execucao.Pasta, escrituracao.Id, GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(escrituracao.EntidadeId, "Entidade"));
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF120>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF120.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F120 da escrituração: {gravados.Count}";
+            }),
+            // Importação do F600 (planilha): a planilha da pasta para a escrituração da EFD Contribuições do período; mostra os F600 gravados.
+            new Tarefa("Importação do F600 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.PisCofinsF600Service().importarRegistroF600DoArquivoExcel(execucao.Pasta, escrituracao.EntidadeId, escrituracao.Id);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF600>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF600.FieldsName.PisCofinsSettingId, escrituracao.Id));
+                return $"F600 da escrituração: {gravados.Count}";
+            }),
+            // Relação CST × natureza da receita (planilha): as linhas da planilha da pasta que ainda não estão cadastradas, gravadas.
+            new Tarefa("Relação CST × natureza da receita (planilha)", execucao =>
+            {
+                var linhas = new GaldeZa.DI.SpedPisCofins.NaturezaDaReceita.RelacaoCstCodigoNaturezaImport().CarregarLinhasPlanilha(execucao.Pasta);
+                linhas.ForEach(l => GaldeZa.DI.DBTaxOne.Save(l));
+                return $"Relações gravadas: {linhas.Count}" + string.Concat(linhas.Select(l => $"{Environment.NewLine}{l.EntidadeId} {l.ItemCode} CST {l.CstCod} natureza {l.CodigoNatureza}"));
+            }),
+            // Importação do F200 (planilha): as operações da atividade imobiliária da planilha da pasta, para a escrituração da EFD Contribuições do período; mostra os F200 gravados.
+            new Tarefa("Importação do F200 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                new GaldeZa.DI.PisCofins.Settings.Repository.PisCofinsF200Servico().ImpotarArquivoExcel(execucao.Pasta, escrituracao);
+                var gravados = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PisCofins.Settings.PisCofinsF200>(new KeyValuePair<string, object>(GaldeZa.DI.PisCofins.Settings.PisCofinsF200.FieldsName.EntidadeId, escrituracao.EntidadeId));
+                return $"F200 da entidade: {gravados.Count}";
+            }),
+            // Receitas do Bloco I (planilha): a folha "Receitas" da planilha da pasta, gravada pelo serviço das tabelas do bloco I; mostra as receitas cadastradas.
+            new Tarefa("Receitas do Bloco I (planilha)", execucao =>
+            {
+                var tabelas = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var servico = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.TabelasBlocoIService(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>(execucao));
+                servico.ImportarPlanilha(tabelas);
+                return string.Join(Environment.NewLine, servico.ObterTodasReceitas().Select(r => $"{r.Codigo} {r.Descricao} ({r.Registro}, campo {r.NumeroCampo})"));
+            }),
+            // Ajustes M220/M620 (planilha): as folhas "M220" e "M620" da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração da EFD Contribuições do período.
+            new Tarefa("Ajustes M220/M620 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var excel = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM.ExcelServiceBlocoM(null, new GaldeZa.DI.Excel.ImportadorDeExcel());
+                var tabelas = excel.ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var m210 = servico.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                var m610 = servico.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                var m220 = tabelas.Where(t => t.TableName == "M220").SelectMany(t => excel.MapearM220(t, escrituracao.EntidadeId, escrituracao.DataFinal, m210.Id, m210.CodigoContribSocial, out _)).ToList();
+                var m620 = tabelas.Where(t => t.TableName == "M620").SelectMany(t => excel.MapearM620(t, escrituracao.EntidadeId, escrituracao.DataFinal, m610.Id, m610.CodigoContribSocial, out _)).ToList();
+                GaldeZa.DI.DBTaxOne.SaveLines(m220);
+                GaldeZa.DI.DBTaxOne.SaveLines(m620);
+                return $"M220 gravados: {m220.Count}, valor {m220.Sum(m => m.ValorAjuste):N2}; M620 gravados: {m620.Count}, valor {m620.Sum(m => m.ValorAjuste):N2}";
+            }),
+            // Contribuição diferida M230/M630 (planilha): as folhas PisCofinsM230 e PisCofinsM630 da planilha da pasta, sobre o primeiro M210 e o primeiro M610 da escrituração do período.
+            new Tarefa("Contribuição diferida M230/M630 (planilha)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var importador = new GaldeZa.DI.Excel.ImportadorDeExcel();
+                var m230 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM230ContribuicoesServico();
+                var m210 = m230.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
+                m230.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m210, escrituracao);
+                var m630 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM630ContribuicoesServico();
+                var m610 = m630.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
+                m630.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m610, escrituracao);
+                m210.LoadListM230();
+                m610.LoadListM630();
+                return $"M230 do M210 {m210.CodigoContribSocial}: {m210.M230List.Count}; M630 do M610 {m610.CodigoContribSocial}: {m610.M630List.Count}";
+            }),
+            // Atividades e códigos de receita da contribuição previdenciária (planilha): as linhas da planilha da pasta, a partir da 3ª, gravadas; mostra as gravadas.
+            new Tarefa("Atividades e códigos de receita (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.PisCofins.Settings.AtividadeContribuicaoReceitaLayoutService();
+                var codigos = servico.ReadFromExcelFile(execucao.Pasta);
+                servico.SaveExcelImportedByTableCodAtivCodReceitaBruta(codigos);
+                return string.Join(Environment.NewLine, codigos.Select(c => $"{c.Codigo} {c.Ncm} {c.Aliquota:N2} {c.DataInicio:dd/MM/yyyy}-{c.DataFim:dd/MM/yyyy}"));
+            }),
+            // Relatório da apuração PIS/COFINS: a base da apuração, o M200/M600 e os créditos da escrituração do período, exportados em PDF na pasta.
+            new Tarefa("Relatório da apuração PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var pdf = System.IO.Path.Combine(execucao.Pasta, "ApuracaoPisCofins.pdf");
+                new GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins.RelatorioAPuracaoPisCofinsServico().GerarPdf(servico.ObterApuracaoPisCofinsContrib(escrituracao), escrituracao, pdf);
+                return pdf;
+            }),
+            // Provisão PIS/COFINS: as notas de entrada da provisão do PIS e da COFINS apurados na escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Provisão PIS/COFINS", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var provisao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                provisao.GerarProvisionamentoPISCOFINS(escrituracao, EmpresaDoSap(escrituracao.EntidadeId));
+                return string.Join(Environment.NewLine, provisao.ObterHistoricoNotasEntradaPorApuracao(escrituracao).Select(h => $"Nota de entrada {h.DocEntry}: {h.Valor:N2}"));
+            }),
+            // Contabilização PIS/COFINS: os lançamentos do M205/M605 pelos cenários, do F100 e do F120 da escrituração do período, na empresa do SAP Business One da entidade.
+            new Tarefa("Contabilização PIS/COFINS (M205/M605, F100, F120)", execucao =>
+            {
+                var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
+                var contabilizacao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                var empresa = EmpresaDoSap(escrituracao.EntidadeId);
+                contabilizacao.GerarContabilizacaoM205_M605(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoPISCOFINS);
+                contabilizacao.GerarContabilizacaoF100(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoF100);
+                contabilizacao.GerarContabilizacaoF120(escrituracao, empresa);
+                return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
+                    .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1021,35 +1021,6 @@ namespace GaldeZa.UI
             }
             return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
         }
-
-        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
-        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
-        {
-            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
-            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
-            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
-                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
-        }
-
-        /// <summary>A empresa do SAP Business One da entidade, conectada com o servidor da conexão e o usuário da entidade.</summary>
-        private static SAPbobsCOM.Company EmpresaDoSap(int entidadeId)
-        {
-            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(entidadeId, "Entidade");
-            var conexao = Obberel.DI.Connection.Instance.ConnectionParameter;
-            var empresa = new SAPbobsCOM.Company
-            {
-                Server = conexao.Server, CompanyDB = entidade.CompanyDb, UserName = entidade.UserName, Password = entidade.Password,
-                DbUserName = conexao.DBUser, DbPassword = conexao.DBPassword, UseTrusted = false, language = SAPbobsCOM.BoSuppLangs.ln_Portuguese_Br
-            };
-            if (empresa.Connect() != 0)
-                throw new InvalidOperationException($"Não foi possível conectar a empresa [{entidade.CompanyDb}]: [{empresa.GetLastErrorCode()}]-[{empresa.GetLastErrorDescription()}]");
-            return empresa;
-        }
-
-        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
-        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
-            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
-            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
 
         private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
 
@@ -1140,5 +1111,34 @@ namespace GaldeZa.UI
             { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.ValorTotalConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.ValorTotalConta },
             { nameof(GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.TipoConta), GaldeZa.DI.COSIF.Dominio.CosifBalanceteBalanco.FieldsDescription.TipoConta }
         };
+
+        /// <summary>O serviço da EFD Contribuições e a escrituração da entidade com as datas escolhidas, como a tarefa da EFD Contribuições a acha.</summary>
+        private static (GaldeZa.DI.PisCofins.Settings.PisCofinsServico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting) EscrituracaoContribuicoes(Execucao execucao)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+            var servico = new GaldeZa.DI.PisCofins.Settings.PisCofinsServico();
+            return (servico, servico.ObterEscrituracaoPorData(new List<GaldeZa.DI.Entidades.Entidade> { entidade }, execucao.Inicio, execucao.Fim).FirstOrDefault()
+                ?? throw new InvalidOperationException("Não há escrituração da EFD Contribuições da entidade no período."));
+        }
+
+        /// <summary>A empresa do SAP Business One da entidade, conectada com o servidor da conexão e o usuário da entidade.</summary>
+        private static SAPbobsCOM.Company EmpresaDoSap(int entidadeId)
+        {
+            var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(entidadeId, "Entidade");
+            var conexao = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var empresa = new SAPbobsCOM.Company
+            {
+                Server = conexao.Server, CompanyDB = entidade.CompanyDb, UserName = entidade.UserName, Password = entidade.Password,
+                DbUserName = conexao.DBUser, DbPassword = conexao.DBPassword, UseTrusted = false, language = SAPbobsCOM.BoSuppLangs.ln_Portuguese_Br
+            };
+            if (empresa.Connect() != 0)
+                throw new InvalidOperationException($"Não foi possível conectar a empresa [{entidade.CompanyDb}]: [{empresa.GetLastErrorCode()}]-[{empresa.GetLastErrorDescription()}]");
+            return empresa;
+        }
+
+        /// <summary>O M200 e o M600 gravados da escrituração, lidos de volta.</summary>
+        private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
+            string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
+            + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
     }
 }
