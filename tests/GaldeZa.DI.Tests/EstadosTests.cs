@@ -346,5 +346,20 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("11222333000181Parceiro", linha);
             Assert.EndsWith("0000000999005032024211  000000001500000009990", linha);
         }
+
+        /// <summary>DECLAN-IPM: o município vai no código da SEFAZ-RJ (pelo IBGE ou pelo nome) e os valores dos registros sem vírgula, em centavos.</summary>
+        [Fact]
+        public void DeclanEscreveOCodigoDoMunicipioEValoresEmCentavos()
+        {
+            var servico = new GaldeZa.DI.DeclanRJ.ServicoCodigoDeclan();
+            Assert.Equal("618500", servico.ObterCodigoDeclan("3304557"));
+            Assert.Equal("073500", servico.ObterCodigoDeclan("Varre-Sai"));
+            Assert.Equal(string.Empty, servico.ObterCodigoDeclan("3550308"));
+
+            var registro = new GaldeZa.DI.DeclanRJ.Registros.Registro0300 { Campo1 = "0300", Campo2 = "000000000000001", Campo3 = "E", Campo4 = "1102", Campo5 = 1234.5m, Campo6 = string.Empty, Campo7 = 3 };
+            var linha = new FileHelpers.FileHelperEngine<GaldeZa.DI.DeclanRJ.Registros.Registro0300>().WriteString(new[] { registro }).TrimEnd('\r', '\n');
+            Assert.Equal("0300000000000000001E1102 000000000123450", linha.Substring(0, 40));
+            Assert.EndsWith("00003", linha);
+        }
     }
 }

@@ -136,68 +136,68 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		public string Campo10;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo11;
 
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo12;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo13;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo14;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo15;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo16;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo17;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo18;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo19;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo20;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo21;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo22;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo23;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo24;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo25;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo26;
 
 		[FieldFixedLength( 88 )]
@@ -229,7 +229,7 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		public string Campo4;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo5;
 
 		[FieldFixedLength( 315 )]
@@ -267,7 +267,7 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		public string Campo5;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo6;
 
 		[FieldFixedLength( 291 )]
@@ -298,19 +298,19 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		public string Campo4;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo5;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo6;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo7;
 
 		[FieldFixedLength( 15 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo8;
 
 		[FieldFixedLength( 273 )]
@@ -333,7 +333,7 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		public string Campo1;
 
 		[FieldFixedLength( 25 )]
-		[FieldConverter( typeof( global::DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
+		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo2;
 
 		[FieldFixedLength( 5 )]
