@@ -361,5 +361,32 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("0300000000000000001E1102 000000000123450", linha.Substring(0, 40));
             Assert.EndsWith("00003", linha);
         }
+
+        /// <summary>Retorno da FCI: o hash e a validação do registro 0000 e, de cada 5020, a mercadoria com o seu código FCI e o conteúdo de importação.</summary>
+        [Fact]
+        public void RetornoDaFciLeHashEOCodigoFciDeCadaMercadoria()
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.RetornoFci." + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(arquivo, new[]
+            {
+                "0000|11222333000181|Empresa|1.0|HASH0123456789|05/03/2024 10:20:30|REC1|06/03/2024 11:00:00|S",
+                "5020|Parafuso|73181500|P001|7891234567895|UN|1050|420|40|B01F70AF-10BF-4B1F-848C-65FF57F616FE|S"
+            });
+            try
+            {
+                var retorno = new GaldeZa.DI.FCI.DataImport.FciImportService().GetFciReturnFile(arquivo);
+
+                Assert.Equal("HASH0123456789", retorno.HashCode);
+                Assert.Equal(new DateTime(2024, 3, 6, 11, 0, 0), retorno.DataValidacao);
+                var item = Assert.Single(retorno.Items);
+                Assert.Equal("P001", item.CodigoMercadoria);
+                Assert.Equal("B01F70AF-10BF-4B1F-848C-65FF57F616FE", item.CodigoFci);
+                Assert.Equal(40m, item.ConteudoImportacao);
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
     }
 }
