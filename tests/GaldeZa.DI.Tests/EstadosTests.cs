@@ -346,5 +346,47 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("11222333000181Parceiro", linha);
             Assert.EndsWith("0000000999005032024211  000000001500000009990", linha);
         }
+
+        /// <summary>DECLAN-IPM: o município vai no código da SEFAZ-RJ (pelo IBGE ou pelo nome) e os valores dos registros sem vírgula, em centavos.</summary>
+        [Fact]
+        public void DeclanEscreveOCodigoDoMunicipioEValoresEmCentavos()
+        {
+            var servico = new GaldeZa.DI.DeclanRJ.ServicoCodigoDeclan();
+            Assert.Equal("618500", servico.ObterCodigoDeclan("3304557"));
+            Assert.Equal("073500", servico.ObterCodigoDeclan("Varre-Sai"));
+            Assert.Equal(string.Empty, servico.ObterCodigoDeclan("3550308"));
+
+            var registro = new GaldeZa.DI.DeclanRJ.Registros.Registro0300 { Campo1 = "0300", Campo2 = "000000000000001", Campo3 = "E", Campo4 = "1102", Campo5 = 1234.5m, Campo6 = string.Empty, Campo7 = 3 };
+            var linha = new FileHelpers.FileHelperEngine<GaldeZa.DI.DeclanRJ.Registros.Registro0300>().WriteString(new[] { registro }).TrimEnd('\r', '\n');
+            Assert.Equal("0300000000000000001E1102 000000000123450", linha.Substring(0, 40));
+            Assert.EndsWith("00003", linha);
+        }
+
+        /// <summary>Retorno da FCI: o hash e a validação do registro 0000 e, de cada 5020, a mercadoria com o seu código FCI e o conteúdo de importação.</summary>
+        [Fact]
+        public void RetornoDaFciLeHashEOCodigoFciDeCadaMercadoria()
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.RetornoFci." + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(arquivo, new[]
+            {
+                "0000|11222333000181|Empresa|1.0|HASH0123456789|05/03/2024 10:20:30|REC1|06/03/2024 11:00:00|S",
+                "5020|Parafuso|73181500|P001|7891234567895|UN|1050|420|40|B01F70AF-10BF-4B1F-848C-65FF57F616FE|S"
+            });
+            try
+            {
+                var retorno = new GaldeZa.DI.FCI.DataImport.FciImportService().GetFciReturnFile(arquivo);
+
+                Assert.Equal("HASH0123456789", retorno.HashCode);
+                Assert.Equal(new DateTime(2024, 3, 6, 11, 0, 0), retorno.DataValidacao);
+                var item = Assert.Single(retorno.Items);
+                Assert.Equal("P001", item.CodigoMercadoria);
+                Assert.Equal("B01F70AF-10BF-4B1F-848C-65FF57F616FE", item.CodigoFci);
+                Assert.Equal(40m, item.ConteudoImportacao);
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
     }
 }
