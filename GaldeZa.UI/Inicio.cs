@@ -55,6 +55,7 @@ namespace GaldeZa.UI
                     DbServerType = string.Equals(cfg.ServerType, "Hana", StringComparison.OrdinalIgnoreCase) ? DbServerType.Hana : DbServerType.SqlServer2008,
                     Server = cfg.Server,
                     DBUser = cfg.UserName,
+                    UserName = cfg.UserName,
                     DBPassword = cfg.Password,
                     Database = cfg.DataBase,
                     CompanyDb = cfg.CompanyDb

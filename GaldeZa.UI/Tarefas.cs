@@ -1003,7 +1003,7 @@ namespace GaldeZa.UI
         private static SAPbobsCOM.Company EmpresaSap()
         {
             var parametros = Obberel.DI.Connection.Instance.ConnectionParameter;
-            var empresa = new SAPbobsCOM.Company { Server = parametros.Server, CompanyDB = parametros.CompanyDb, UserName = parametros.UserName, DbUserName = parametros.UserName, DbPassword = parametros.DBPassword };
+            var empresa = new SAPbobsCOM.Company { Server = parametros.Server, CompanyDB = parametros.CompanyDb, UserName = parametros.UserName, DbUserName = parametros.DBUser, DbPassword = parametros.DBPassword };
             if (empresa.Connect() != 0)
                 throw new InvalidOperationException("SAP Business One: " + empresa.GetLastErrorDescription());
             return empresa;
