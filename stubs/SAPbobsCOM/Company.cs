@@ -158,7 +158,7 @@ namespace SAPbobsCOM
                 case BoObjectTypes.oPurchaseCreditNotes:
                 case BoObjectTypes.oPurchaseReturns:
                 case BoObjectTypes.oDrafts:
-                    return new Documents(this);
+                    return new Documents(this, tipo);
                 case BoObjectTypes.oJournalEntries: return new JournalEntries(this);
                 case BoObjectTypes.oItems: return new Items(this);
                 case BoObjectTypes.oBusinessPartners: return new BusinessPartners(this);

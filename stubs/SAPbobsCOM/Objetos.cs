@@ -1,6 +1,6 @@
 // Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
 // Company.GetBusinessObject. Guardam os valores que o produto lhes dá; o lançamento contábil (JournalEntries)
-// grava na OJDT/JDT1 da empresa conectada; os outros, e qualquer um sem conexão, devolvem o código de erro da
+// grava na OJDT/JDT1 da empresa conectada e o documento (Documents) no cabeçalho e nas linhas do seu tipo; os outros, e qualquer um sem conexão, devolvem o código de erro da
 // empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
 using System;
 using System.Collections.Generic;
@@ -67,8 +67,9 @@ namespace SAPbobsCOM
 
     public class Documents : ObjetoDoSap
     {
-        internal Documents(Company empresa) : base(empresa)
+        internal Documents(Company empresa, BoObjectTypes tipo) : base(empresa)
         {
+            DocObjectCode = tipo;
         }
 
         public Document_Lines Lines { get; } = new Document_Lines();
@@ -98,6 +99,36 @@ namespace SAPbobsCOM
         public double DocTotal { get; set; }
         public BoYesNoEnum ReserveInvoice { get; set; }
         public BoYesNoEnum ReopenManuallyClosedOrCanceledDocument { get; set; }
+
+        /// <summary>As tabelas (cabeçalho e linhas sem o número) de cada documento que a empresa guarda.</summary>
+        private static readonly Dictionary<BoObjectTypes, string> _tabelas = new Dictionary<BoObjectTypes, string>
+        {
+            [BoObjectTypes.oInvoices] = "INV", [BoObjectTypes.oCreditNotes] = "RIN", [BoObjectTypes.oReturns] = "RDN", [BoObjectTypes.oPurchaseInvoices] = "PCH"
+        };
+
+        private static readonly string[] _colunas = { "ItemCode", "Dscription", "Quantity", "Price", "LineTotal", "AcctCode", "CFOPCode", "CSTCode", "TaxCode", "WhsCode", "Project", "OcrCode", "BaseType", "BaseEntry", "BaseLine" };
+        private static readonly string[] _campos = { "ItemCode", "ItemDescription", "Quantity", "Price", "LineTotal", "AccountCode", "CFOPCode", "CSTCode", "TaxCode", "WarehouseCode", "ProjectCode", "CostingCode", "BaseType", "BaseEntry", "BaseLine" };
+
+        /// <summary>Grava o documento no cabeçalho (O...) e nas linhas (...1) do seu tipo, com o próximo DocEntry, que GetNewObjectKey dá.</summary>
+        public override int Add()
+        {
+            if (!_tabelas.TryGetValue(DocObjectCode, out var tabela)) return Falhar("Add");
+            return _empresa.Gravar("Documents.Add", () =>
+            {
+                var docEntry = Convert.ToInt32(_empresa.Escalar($"SELECT IFNULL(MAX(\"DocEntry\"), 0) + 1 FROM \"O{tabela}\""));
+                var objType = ((int)DocObjectCode).ToString();
+                var linhas = Lines.Preenchidas.ToList();
+                _empresa.Executar($"INSERT INTO \"O{tabela}\" (\"DocEntry\", \"DocNum\", \"ObjType\", \"DocStatus\", \"CANCELED\", \"DocDate\", \"TaxDate\", \"DocDueDate\", \"CardCode\", \"CardName\", " +
+                    "\"DocTotal\", \"SeqCode\", \"BPLId\", \"PeyMethod\", \"NumAtCard\", \"Comments\") VALUES (?, ?, ?, 'O', 'N', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    docEntry, docEntry, objType, DocDate, TaxDate, DocDueDate, CardCode, CardName,
+                    linhas.Sum(l => l.TryGetValue("LineTotal", out var t) ? Convert.ToDouble(t) : 0), SequenceCode, BPL_IDAssignedToInvoice, PaymentMethod, NumAtCard, Comments);
+                int linha = 0;
+                foreach (var valores in linhas)
+                    _empresa.Executar($"INSERT INTO \"{tabela}1\" (\"DocEntry\", \"LineNum\", \"ObjType\", {string.Join(", ", _colunas.Select(c => "\"" + c + "\""))}) VALUES (?, ?, ?{string.Concat(_colunas.Select(_ => ", ?"))})",
+                        new object[] { docEntry, linha++, objType }.Concat(_campos.Select(c => valores.TryGetValue(c, out var v) ? v : null)).ToArray());
+                return docEntry.ToString();
+            });
+        }
 
         public bool GetByKey(int docEntry) => NaoAchou(docEntry);
 

@@ -54,5 +54,47 @@ INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizac
                 Connection.Instance.ConnectionParameter = anterior;
             }
         }
+
+        /// <summary>
+        /// A provisão do imposto apurado, pela janela: para o período fechado, a configuração de provisionamento do imposto
+        /// lança a nota de entrada do valor a recolher no parceiro configurado (OPCH/PCH1), e o histórico guarda o DocEntry.
+        /// </summary>
+        [Fact]
+        public void A_provisao_do_periodo_fechado_grava_a_nota_de_entrada_na_OPCH_e_PCH1()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    servidor.Sql($@"INSERT INTO ""SBODEMOBR"".""OUSR"" VALUES (1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1);");
+                    var cfg = new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" };
+                    Assert.Null(Inicio.Conectar(cfg));
+
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""CompanyDb"") VALUES (7, 'COMERCIO BOA VISTA', '12345678000199', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Descricao"", ""Tipo"") VALUES (3, 'ICMS', 1);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"", ""StatusContabilizacao"") VALUES (11, 7, 3, '2024-03-01', '2024-03-31', 2, 1);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoDetalhe"" (""PeriodoApuracaoId"", ""CodigoObrigacao"", ""ValorRecolher"", ""UF"") VALUES (11, '000', 1200, 'SP');
+INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId"", ""CodParceiro"", ""NomeParceiro"", ""CFOP"", ""CodSeq"", ""ModelId"", ""CodigoImposto"", ""CodigoConta"", ""Obervacoes"")
+  VALUES (3, 'F0001', 'SECRETARIA DA FAZENDA', '1949', 1, 39, 'ISENTO', '2.1.3.01', 'ICMS 03/2024');");
+
+                    var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – provisão do imposto apurado")
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() });
+
+                    var docEntry = Connection.Instance.SqlExecuteScalar<int>("SELECT \"DocEntry\" FROM \"SBO_TaxOne\".\"HistoricoContabilizacaoDocumentoGerado\" WHERE \"ApuracaoId\" = 11");
+                    Assert.Equal("F0001 2024-03-31 1200.00 ICMS 03/2024", Connection.Instance.SqlExecuteScalar<string>(
+                        $"SELECT \"CardCode\" || ' ' || to_char(\"DocDate\", 'YYYY-MM-DD') || ' ' || round(\"DocTotal\", 2) || ' ' || \"Comments\" FROM \"SBODEMOBR\".\"OPCH\" WHERE \"DocEntry\" = {docEntry}"));
+                    Assert.Equal("ICMS 2.1.3.01 1949 ISENTO 1200.00", Connection.Instance.SqlExecuteScalar<string>(
+                        $"SELECT string_agg(\"Dscription\" || ' ' || \"AcctCode\" || ' ' || \"CFOPCode\" || ' ' || \"TaxCode\" || ' ' || round(\"LineTotal\", 2), '|') FROM \"SBODEMOBR\".\"PCH1\" WHERE \"DocEntry\" = {docEntry}"));
+                    Assert.Equal("Período 11: 1 notas de provisão", saida);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
     }
 }
