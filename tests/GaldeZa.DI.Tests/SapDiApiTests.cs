@@ -18,41 +18,20 @@ namespace GaldeZa.DI.Tests
         [Fact]
         public void A_contabilizacao_do_periodo_fechado_grava_o_lancamento_na_OJDT_e_JDT1()
         {
-            var anterior = Connection.Instance.ConnectionParameter;
-            try
-            {
-                using (var servidor = new PostgresDeTeste())
-                {
-                    servidor.EmpresaSap("SBODEMOBR");
-                    servidor.Sql($@"INSERT INTO ""SBODEMOBR"".""OUSR"" VALUES (1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1);");
-                    var cfg = new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" };
-                    Assert.Null(Inicio.Conectar(cfg));
-
-                    servidor.Sql(@"
-INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""CompanyDb"") VALUES (7, 'COMERCIO BOA VISTA', '12345678000199', 'SBODEMOBR');
-INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Descricao"", ""Tipo"") VALUES (3, 'ICMS', 1);
+            ExecutarNaEmpresa("Apuração de impostos – contabilização", @"
 INSERT INTO ""SBO_TaxOne"".""ImpostoRecolhimento"" (""ImpostoId"", ""EntidadeId"", ""DiasVencimento"", ""Estado"") VALUES (3, 7, 10, 'SP');
-INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"", ""StatusContabilizacao"") VALUES (11, 7, 3, '2024-03-01', '2024-03-31', 2, 1);
 INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoResumo"" (""Entidade"", ""Imposto"", ""PeriodoApuracao"", ""UF"", ""ValorDebitoMovFiscal"", ""ValorCreditoMovFiscal"", ""ValorImpostoRecolher"", ""ValorSaldoCredorTransp"")
   VALUES (7, 3, 11, 'SP', 1800, 600, 1200, 0);
 INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacao"" (""Id"", ""TipoImpostoId"", ""EntidadeId"", ""TipoCenario"", ""Status"", ""Observacao"", ""TipoDataContabilizacao"") VALUES (5, 1, 7, 1, 1, 'ICMS A RECOLHER', 1);
 INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizacaoId"", ""CampoApuracao"", ""CodigoContaDebito"", ""CodigoContaCredito"", ""Observacoes"")
-  VALUES (5, 1, '3.1.1.01', '2.1.3.01', 'ICMS 03/2024');");
-
-                    var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – contabilização")
-                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() });
-
-                    var transId = Connection.Instance.SqlExecuteScalar<int>("SELECT \"DocEntry\" FROM \"SBO_TaxOne\".\"HistoricoContabilizacaoDocumentoGerado\" WHERE \"ApuracaoId\" = 11");
-                    Assert.Equal("ICMS A RECOLHER", Connection.Instance.SqlExecuteScalar<string>($"SELECT \"Memo\" FROM \"SBODEMOBR\".\"OJDT\" WHERE \"TransId\" = {transId}"));
-                    Assert.Equal("3.1.1.01 D 1200.00|2.1.3.01 C 1200.00", Connection.Instance.SqlExecuteScalar<string>(
-                        $"SELECT string_agg(\"Account\" || CASE WHEN \"Debit\" > 0 THEN ' D ' || round(\"Debit\", 2) ELSE ' C ' || round(\"Credit\", 2) END, '|' ORDER BY \"Line_ID\") FROM \"SBODEMOBR\".\"JDT1\" WHERE \"TransId\" = {transId}"));
-                    Assert.Equal("Período 11: 1 lançamentos", saida);
-                }
-            }
-            finally
+  VALUES (5, 1, '3.1.1.01', '2.1.3.01', 'ICMS 03/2024');", saida =>
             {
-                Connection.Instance.ConnectionParameter = anterior;
-            }
+                var transId = Connection.Instance.SqlExecuteScalar<int>("SELECT \"DocEntry\" FROM \"SBO_TaxOne\".\"HistoricoContabilizacaoDocumentoGerado\" WHERE \"ApuracaoId\" = 11");
+                Assert.Equal("ICMS A RECOLHER", Connection.Instance.SqlExecuteScalar<string>($"SELECT \"Memo\" FROM \"SBODEMOBR\".\"OJDT\" WHERE \"TransId\" = {transId}"));
+                Assert.Equal("3.1.1.01 D 1200.00|2.1.3.01 C 1200.00", Connection.Instance.SqlExecuteScalar<string>(
+                    $"SELECT string_agg(\"Account\" || CASE WHEN \"Debit\" > 0 THEN ' D ' || round(\"Debit\", 2) ELSE ' C ' || round(\"Credit\", 2) END, '|' ORDER BY \"Line_ID\") FROM \"SBODEMOBR\".\"JDT1\" WHERE \"TransId\" = {transId}"));
+                Assert.Equal("Período 11: 1 lançamentos", saida);
+            });
         }
 
         /// <summary>
@@ -61,6 +40,26 @@ INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizac
         /// </summary>
         [Fact]
         public void A_provisao_do_periodo_fechado_grava_a_nota_de_entrada_na_OPCH_e_PCH1()
+        {
+            ExecutarNaEmpresa("Apuração de impostos – provisão do imposto apurado", @"
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoDetalhe"" (""PeriodoApuracaoId"", ""CodigoObrigacao"", ""ValorRecolher"", ""UF"") VALUES (11, '000', 1200, 'SP');
+INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId"", ""CodParceiro"", ""NomeParceiro"", ""CFOP"", ""CodSeq"", ""ModelId"", ""CodigoImposto"", ""CodigoConta"", ""Obervacoes"")
+  VALUES (3, 'F0001', 'SECRETARIA DA FAZENDA', '1949', 1, 39, 'ISENTO', '2.1.3.01', 'ICMS 03/2024');", saida =>
+            {
+                var docEntry = Connection.Instance.SqlExecuteScalar<int>("SELECT \"DocEntry\" FROM \"SBO_TaxOne\".\"HistoricoContabilizacaoDocumentoGerado\" WHERE \"ApuracaoId\" = 11");
+                Assert.Equal("F0001 2024-03-31 1200.00 ICMS 03/2024", Connection.Instance.SqlExecuteScalar<string>(
+                    $"SELECT \"CardCode\" || ' ' || to_char(\"DocDate\", 'YYYY-MM-DD') || ' ' || round(\"DocTotal\", 2) || ' ' || \"Comments\" FROM \"SBODEMOBR\".\"OPCH\" WHERE \"DocEntry\" = {docEntry}"));
+                Assert.Equal("ICMS 2.1.3.01 1949 ISENTO 1200.00", Connection.Instance.SqlExecuteScalar<string>(
+                    $"SELECT string_agg(\"Dscription\" || ' ' || \"AcctCode\" || ' ' || \"CFOPCode\" || ' ' || \"TaxCode\" || ' ' || round(\"LineTotal\", 2), '|') FROM \"SBODEMOBR\".\"PCH1\" WHERE \"DocEntry\" = {docEntry}"));
+                Assert.Equal("Período 11: 1 notas de provisão", saida);
+            });
+        }
+
+        /// <summary>
+        /// Conecta o programa a um PostgreSQL novo com a empresa SBODEMOBR (o usuário do banco na OUSR), grava a entidade 7,
+        /// o ICMS e o período fechado 11 (03/2024) com o SQL dado, executa a tarefa da janela no período e confere a saída e as tabelas.
+        /// </summary>
+        private static void ExecutarNaEmpresa(string tarefa, string sql, Action<string> conferir)
         {
             var anterior = Connection.Instance.ConnectionParameter;
             try
@@ -71,24 +70,13 @@ INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizac
                     servidor.Sql($@"INSERT INTO ""SBODEMOBR"".""OUSR"" VALUES (1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1);");
                     var cfg = new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" };
                     Assert.Null(Inicio.Conectar(cfg));
-
                     servidor.Sql(@"
 INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""CompanyDb"") VALUES (7, 'COMERCIO BOA VISTA', '12345678000199', 'SBODEMOBR');
 INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Descricao"", ""Tipo"") VALUES (3, 'ICMS', 1);
 INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"", ""StatusContabilizacao"") VALUES (11, 7, 3, '2024-03-01', '2024-03-31', 2, 1);
-INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoDetalhe"" (""PeriodoApuracaoId"", ""CodigoObrigacao"", ""ValorRecolher"", ""UF"") VALUES (11, '000', 1200, 'SP');
-INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId"", ""CodParceiro"", ""NomeParceiro"", ""CFOP"", ""CodSeq"", ""ModelId"", ""CodigoImposto"", ""CodigoConta"", ""Obervacoes"")
-  VALUES (3, 'F0001', 'SECRETARIA DA FAZENDA', '1949', 1, 39, 'ISENTO', '2.1.3.01', 'ICMS 03/2024');");
-
-                    var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – provisão do imposto apurado")
-                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() });
-
-                    var docEntry = Connection.Instance.SqlExecuteScalar<int>("SELECT \"DocEntry\" FROM \"SBO_TaxOne\".\"HistoricoContabilizacaoDocumentoGerado\" WHERE \"ApuracaoId\" = 11");
-                    Assert.Equal("F0001 2024-03-31 1200.00 ICMS 03/2024", Connection.Instance.SqlExecuteScalar<string>(
-                        $"SELECT \"CardCode\" || ' ' || to_char(\"DocDate\", 'YYYY-MM-DD') || ' ' || round(\"DocTotal\", 2) || ' ' || \"Comments\" FROM \"SBODEMOBR\".\"OPCH\" WHERE \"DocEntry\" = {docEntry}"));
-                    Assert.Equal("ICMS 2.1.3.01 1949 ISENTO 1200.00", Connection.Instance.SqlExecuteScalar<string>(
-                        $"SELECT string_agg(\"Dscription\" || ' ' || \"AcctCode\" || ' ' || \"CFOPCode\" || ' ' || \"TaxCode\" || ' ' || round(\"LineTotal\", 2), '|') FROM \"SBODEMOBR\".\"PCH1\" WHERE \"DocEntry\" = {docEntry}"));
-                    Assert.Equal("Período 11: 1 notas de provisão", saida);
+" + sql);
+                    conferir(Tarefas.Todas.Single(t => t.Nome == tarefa)
+                        .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
                 }
             }
             finally
