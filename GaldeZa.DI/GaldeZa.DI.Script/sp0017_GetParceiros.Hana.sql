@@ -15,7 +15,7 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = C."CardCode" AND A."AdresType" = ''B'' AND A."Address" = C."BillToDef"
         LEFT JOIN "' || :Empresa || '"."OCNT" M ON CAST(M."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = A."Country"
-        WHERE (' || :FiltrarPeloCardCode || ' = 0 OR C."CardCode" IN (SELECT "CardCode" FROM "TabelaFiltroCardCode" WHERE "Usuario" = ' || :Usuario || ' AND "Computador" = ''' || REPLACE(:Computador, '''', '''''') || '''))
-          AND (' || :FiltrarPeloCnpj || ' = 0 OR F."TaxId0" IN (SELECT "CNPJ" FROM "TabelaFiltroCnpj" WHERE "Usuario" = ' || :Usuario || ' AND "Computador" = ''' || REPLACE(:Computador, '''', '''''') || '''))';
+        WHERE (' || IFNULL(:FiltrarPeloCardCode, 0) || ' = 0 OR C."CardCode" IN (SELECT "CardCode" FROM "TabelaFiltroCardCode" WHERE "Usuario" = ' || :Usuario || ' AND "Computador" = ''' || REPLACE(:Computador, '''', '''''') || '''))
+          AND (' || IFNULL(:FiltrarPeloCnpj, 0) || ' = 0 OR F."TaxId0" IN (SELECT "CNPJ" FROM "TabelaFiltroCnpj" WHERE "Usuario" = ' || :Usuario || ' AND "Computador" = ''' || REPLACE(:Computador, '''', '''''') || '''))';
     SELECT * FROM "Parceiros" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

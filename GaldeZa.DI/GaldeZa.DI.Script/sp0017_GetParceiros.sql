@@ -16,8 +16,8 @@ BEGIN
         LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = C."CardCode" AND A."AdresType" = ''B'' AND A."Address" = C."BillToDef"
         LEFT JOIN [' + @Empresa + N'].dbo."OCNT" M ON CAST(M."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = A."Country"
-        WHERE (@FiltrarPeloCardCode = 0 OR C."CardCode" IN (SELECT "CardCode" FROM "TabelaFiltroCardCode" WHERE "Usuario" = @Usuario AND "Computador" = @Computador))
-          AND (@FiltrarPeloCnpj = 0 OR F."TaxId0" IN (SELECT "CNPJ" FROM "TabelaFiltroCnpj" WHERE "Usuario" = @Usuario AND "Computador" = @Computador))';
+        WHERE (ISNULL(@FiltrarPeloCardCode, 0) = 0 OR C."CardCode" IN (SELECT "CardCode" FROM "TabelaFiltroCardCode" WHERE "Usuario" = @Usuario AND "Computador" = @Computador))
+          AND (ISNULL(@FiltrarPeloCnpj, 0) = 0 OR F."TaxId0" IN (SELECT "CNPJ" FROM "TabelaFiltroCnpj" WHERE "Usuario" = @Usuario AND "Computador" = @Computador))';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(100), @Usuario INT, @Entidade INT, @FiltrarPeloCardCode INT, @FiltrarPeloCnpj INT',
         @Computador, @Usuario, @Entidade, @FiltrarPeloCardCode, @FiltrarPeloCnpj;

@@ -9,9 +9,10 @@ namespace TaxOne.Infra.BancoDeDados
     public class DataConnection : LinqToDB.Data.DataConnection
     {
         public DataConnection(DbConnectionString dbConnectionString)
-            : base(new DataOptions().UseConnectionString(dbConnectionString.IsHana ? ProviderName.SapHana : ProviderName.SqlServer2008, dbConnectionString.ConnectionString))
+            : base(new DataOptions().UseConnectionString(dbConnectionString.IsHana ? ProviderName.SapHana : ProviderName.SqlServer2008, dbConnectionString.ConnectionString).UseGuardGrouping(false))
         {
             DbConnectionString = dbConnectionString;
+            AddMappingSchema(new LinqToDB.Mapping.MappingSchema()); // um esquema só desta conexão, que o mapeamento fluente pode mudar
         }
 
         public DbConnectionString DbConnectionString { get; }

@@ -105,10 +105,28 @@ namespace TaxOne.Infra.BancoDeDados
 
     public static class MappingSchemaExtensions
     {
-        /// <summary>O construtor do mapeamento fluente sobre o esquema (o linq2db o aplica em Build()).</summary>
+        /// <summary>
+        /// O construtor do mapeamento fluente do esquema; o que se define nele vale nas consultas seguintes sem Build(): o
+        /// esquema o lê, construído na primeira consulta que o pede.
+        /// </summary>
         public static FluentMappingBuilder GetFluentMappingBuilder(this MappingSchema mappingSchema)
         {
-            return new FluentMappingBuilder(mappingSchema);
+            var definido = new MappingSchema();
+            var builder = new FluentMappingBuilder(definido);
+            mappingSchema.AddMetadataReader(new LeitorDoMapeamentoFluente(new Lazy<MappingSchema>(() => { builder.Build(); return definido; })));
+            return builder;
+        }
+
+        private sealed class LeitorDoMapeamentoFluente : LinqToDB.Metadata.IMetadataReader
+        {
+            private readonly Lazy<MappingSchema> _definido;
+            private readonly string _id = Guid.NewGuid().ToString("N");
+
+            public LeitorDoMapeamentoFluente(Lazy<MappingSchema> definido) => _definido = definido;
+            public MappingAttribute[] GetAttributes(Type type) => _definido.Value.GetAttributes<MappingAttribute>(type);
+            public MappingAttribute[] GetAttributes(Type type, System.Reflection.MemberInfo memberInfo) => _definido.Value.GetAttributes<MappingAttribute>(type, memberInfo, false);
+            public System.Reflection.MemberInfo[] GetDynamicColumns(Type type) => new System.Reflection.MemberInfo[0];
+            public string GetObjectID() => _id;
         }
     }
 }

@@ -1,8 +1,9 @@
 // Substituto do provider ADO.NET do SAP HANA (Sap.Data.Hana): a tradução do SQL do HANA para o do PostgreSQL.
 // Só muda o que o PostgreSQL não aceita: parâmetros ? e :nome, CREATE COLUMN TABLE, ALTER TABLE .. ADD (..) e
-// ALTER (..), os tipos de coluna do HANA, IFNULL, CURRENT_IDENTITY_VALUE(), "schema"."sequência".CURRVAL.
+// ALTER (..), os tipos de coluna do HANA, CURRENT_IDENTITY_VALUE(), "schema"."sequência".CURRVAL.
 // DUMMY, as visões de catálogo (SCHEMAS, M_CS_TABLES, M_CS_COLUMNS, PROCEDURES, FUNCTIONS, SYS.TABLES,
-// SEQUENCES, TABLE_COLUMNS) e as funções do HANA (DAYS_BETWEEN, ADD_DAYS, TO_NVARCHAR...) ficam no schema sys.
+// SEQUENCES, TABLE_COLUMNS) e as funções do HANA (DAYS_BETWEEN, ADD_DAYS, TO_NVARCHAR, IFNULL com o texto vazio numa data, TO_CHAR...)
+// ficam no schema sys, com o = entre texto e número, que o HANA compara como números.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -33,7 +34,6 @@ namespace Sap.Data.Hana
             (new Regex(@"\b(?:NCLOB|CLOB|NTEXT)\b", Opcoes), "TEXT"),
             (new Regex(@"\bVARBINARY(?:\s*\(\s*(?:\d+|MAX)\s*\))?|\bBLOB\b", Opcoes), "BYTEA"),
             (new Regex(@"\buniqueidentifier\b", Opcoes), "UUID"),
-            (new Regex(@"\bIFNULL\s*\(", Opcoes), "COALESCE("),
             (new Regex(@"\bCURRENT_IDENTITY_VALUE\s*\(\s*\)", Opcoes), "lastval()"),
             (new Regex(@"\bCURRENT_UTCTIMESTAMP\b", Opcoes), "(now() AT TIME ZONE 'UTC')"),
         };
@@ -297,6 +297,11 @@ CREATE OR REPLACE FUNCTION sys.to_bigint(v ANYELEMENT) RETURNS BIGINT LANGUAGE s
 CREATE OR REPLACE FUNCTION sys.to_date(v TEXT) RETURNS DATE LANGUAGE sql IMMUTABLE AS 'SELECT v::DATE';
 CREATE OR REPLACE FUNCTION sys.to_date(v TIMESTAMP) RETURNS DATE LANGUAGE sql IMMUTABLE AS 'SELECT v::DATE';
 CREATE OR REPLACE FUNCTION sys.locate(h TEXT, n TEXT) RETURNS INT LANGUAGE sql IMMUTABLE AS 'SELECT strpos(h, n)';
+CREATE OR REPLACE FUNCTION sys.ifnull(a ANYCOMPATIBLE, b ANYCOMPATIBLE) RETURNS ANYCOMPATIBLE LANGUAGE sql IMMUTABLE AS 'SELECT COALESCE(a, b)';
+CREATE OR REPLACE FUNCTION sys.ifnull(a TIMESTAMP, b TEXT) RETURNS TIMESTAMP LANGUAGE sql IMMUTABLE AS 'SELECT COALESCE(a, NULLIF(b, '''')::TIMESTAMP)';
+CREATE OR REPLACE FUNCTION sys.to_char(v ANYELEMENT) RETURNS TEXT LANGUAGE sql IMMUTABLE AS 'SELECT v::TEXT';
+CREATE OR REPLACE FUNCTION sys.texto_igual_numero(a TEXT, b NUMERIC) RETURNS BOOLEAN LANGUAGE sql IMMUTABLE AS 'SELECT a::NUMERIC = b';
+DO $$ BEGIN CREATE OPERATOR sys.= (LEFTARG = TEXT, RIGHTARG = NUMERIC, FUNCTION = sys.texto_igual_numero); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
 ";
 
         /// <summary>Cria o schema sys no banco da conexão, uma vez por banco em cada processo.</summary>

@@ -58,6 +58,10 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
                         (venda.IndicadorOperacao, venda.IndicadorEmitente, venda.Model, venda.Situacao, venda.CardCode, venda.Cnpj, venda.Estado));
                     Assert.Equal((1000m, 18m, 2m, 500m), (venda.BaseIcms, venda.AliqIcms, venda.Qtd, venda.ValorUnitario));
                     Assert.Equal((IndicadorOperacaoEnum.Entrada, IndicadorEmitenteEnum.Terceiros, "02"), (movimentos[2].IndicadorOperacao, movimentos[2].IndicadorEmitente, movimentos[2].Situacao));
+
+                    // Em lotes (os livros e a apuração): a operação e o emitente de cada movimento vêm das colunas IndOper e IndEmit.
+                    var emLotes = new MovimentoRepositorio().GetAllFromMovFiscalInBatches(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31)).OrderBy(m => m.ObjType).ThenBy(m => m.LineNum);
+                    Assert.Equal(new[] { "Saida/Proprio", "Saida/Proprio", "Entrada/Terceiros", "Entrada/Terceiros" }, emLotes.Select(m => $"{m.IndicadorOperacao}/{m.IndicadorEmitente}"));
                 }
             }
             finally

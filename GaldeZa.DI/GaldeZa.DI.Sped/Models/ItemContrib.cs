@@ -23,9 +23,9 @@ namespace GaldeZa.DI.Sped
         public string NatRec { get; set; }
         public int CodigoClassificacaoItem { get; set; }
         /// <summary>O estabelecimento do item, que o ContribStore marca ao ler a tabela de itens; o bloco P o filtra por ele.</summary>
-        public int EstabelecimentoId { get; set; }
+        [LinqToDB.Mapping.NotColumn] public int EstabelecimentoId { get; set; }
         /// <summary>O código do item (Item) e o NCM (Ncm) com os nomes que o bloco P usa.</summary>
-        public string Codigo { get => Item; set => Item = value; }
-        public string CodigoNcm { get => Ncm; set => Ncm = value; }
+        [LinqToDB.Mapping.NotColumn] public string Codigo { get => Item; set => Item = value; }
+        [LinqToDB.Mapping.NotColumn] public string CodigoNcm { get => Ncm; set => Ncm = value; }
     }
 }

@@ -30,4 +30,16 @@ namespace GaldeZa.Dominio.SpedFiscal
             });
         }
     }
+
+    /// <summary>A tabela TabelaFiltroCardCode, que a atualização do banco cria, com as colunas que o repositório acima grava.</summary>
+    public class TabelaDoFiltroCardCode : Obberel.DI.TableAdapter
+    {
+        private readonly Obberel.DI.TableAdapterField m_CardCode = new Obberel.DI.TableAdapterField("CardCode", "Código do parceiro", 50);
+        private readonly Obberel.DI.TableAdapterField m_Usuario = new Obberel.DI.TableAdapterField("Usuario", "Usuário", System.Data.DbType.Int32);
+        private readonly Obberel.DI.TableAdapterField m_Computador = new Obberel.DI.TableAdapterField("Computador", "Computador", 100);
+
+        public TabelaDoFiltroCardCode() : base(nameof(TabelaFiltroCardCode))
+        {
+        }
+    }
 }

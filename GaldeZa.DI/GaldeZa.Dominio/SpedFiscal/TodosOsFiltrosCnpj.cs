@@ -30,4 +30,16 @@ namespace GaldeZa.Dominio.SpedFiscal
             });
         }
     }
+
+    /// <summary>A tabela TabelaFiltroCnpj, que a atualização do banco cria, com as colunas que o repositório acima grava.</summary>
+    public class TabelaDoFiltroCnpj : Obberel.DI.TableAdapter
+    {
+        private readonly Obberel.DI.TableAdapterField m_CNPJ = new Obberel.DI.TableAdapterField("CNPJ", "CNPJ do participante", 20);
+        private readonly Obberel.DI.TableAdapterField m_Usuario = new Obberel.DI.TableAdapterField("Usuario", "Usuário", System.Data.DbType.Int32);
+        private readonly Obberel.DI.TableAdapterField m_Computador = new Obberel.DI.TableAdapterField("Computador", "Computador", 100);
+
+        public TabelaDoFiltroCnpj() : base(nameof(TabelaFiltroCnpj))
+        {
+        }
+    }
 }

@@ -37,7 +37,8 @@ namespace GaldeZa.Infra.FonteDeDadosFiscais.MovimentosFiscais
 
     /// <summary>
     /// Os movimentos que a sp_GetMovimento gravou na MovFiscal para esta máquina, o estabelecimento e o período (sem os de
-    /// ObjType 99), em lotes; cada coluna vai à propriedade de mesmo nome do movimento.
+    /// ObjType 99), em lotes; cada coluna vai à propriedade de mesmo nome do movimento, e IndOper e IndEmit também aos
+    /// indicadores de operação e de emitente.
     /// </summary>
     public class TodosOsMovimentosFiscais : ITodosOsMovimentosFiscais
     {
@@ -56,7 +57,10 @@ namespace GaldeZa.Infra.FonteDeDadosFiscais.MovimentosFiscais
             {
                 if (lote.Count == tamanhoDoLote)
                     lotes.Add(lote = new List<Movimento>());
-                lote.Add(LeitorDeRegistros.Ler<Movimento>(reader));
+                var movimento = LeitorDeRegistros.Ler<Movimento>(reader);
+                movimento.IndicadorOperacao = (GaldeZa.DI.Sped.IndicadorOperacaoEnum)movimento.IndOper;
+                movimento.IndicadorEmitente = Convert.ToInt32(reader["IndEmit"], CultureInfo.InvariantCulture);
+                lote.Add(movimento);
             });
             return lotes.FindAll(l => l.Count > 0);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using GaldeZa.Dominio.Contexto;
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI;
@@ -8,6 +9,7 @@ using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI;
 using GaldeZa.Dominio.Sbo.Empresas;
 using LinqToDB;
 using LinqToDB.Mapping;
+using Obberel.DI;
 using TaxOne.Infra.BancoDeDados;
 
 namespace TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI
@@ -107,6 +109,24 @@ namespace TaxOne.Infra.EFDContribuicoes.Repositorios.BlocoI
         }
 
         public List<ConfiguracaoPorContaContabilBlocoI> ObterTodasPor(int entidadeId) => ObterPor(c => c.EntidadeId == entidadeId);
+    }
+
+    /// <summary>A tabela ConfiguracaoPorContaContabilBlocoI, que a atualização do banco cria, com as colunas que o repositório acima lê.</summary>
+    public class TabelaConfiguracaoPorContaContabilBlocoI : TableAdapter
+    {
+        private readonly TableAdapterField m_Id = new TableAdapterField("Id", "Id", DbType.Int32, 11, null, true, true);
+        private readonly TableAdapterField m_EntidadeId = new TableAdapterField("EntidadeId", "Estabelecimento", DbType.Int32);
+        private readonly TableAdapterField m_ContaContabil = new TableAdapterField("ContaContabil", "Conta contábil", 100);
+        private readonly TableAdapterField m_CstPisCofins = new TableAdapterField("CstPisCofins", "CST do PIS/COFINS", 2);
+        private readonly TableAdapterField m_AliqPis = new TableAdapterField("AliqPis", "Alíquota do PIS", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_AliqCofins = new TableAdapterField("AliqCofins", "Alíquota da COFINS", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_NumeroCampo = new TableAdapterField("NumeroCampo", "Campo do I100 detalhado no I200", DbType.Int32);
+        private readonly TableAdapterField m_CodigoComplemento = new TableAdapterField("CodigoComplemento", "Código do complemento (I300)", 60);
+        private readonly TableAdapterField m_CompoeReducaoBase = new TableAdapterField("CompoeReducaoBase", "Base que a dedução reduz", DbType.Int32);
+
+        public TabelaConfiguracaoPorContaContabilBlocoI() : base("ConfiguracaoPorContaContabilBlocoI")
+        {
+        }
     }
 
     /// <summary>As receitas do bloco I (tabela PisCofinsReceitaBlocoI) que a planilha de receitas grava.</summary>
