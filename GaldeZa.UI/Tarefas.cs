@@ -543,6 +543,13 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Arquivo(new GaldeZa.DI.Convenio.Convenio201_2017.Arquivo.Convenio2012017Store(periodo)).CreateFile(execucao.Pasta, periodo);
             }),
+            // DECLAN-IPM (RJ): a escrituração da DECLAN (EscrituracaoDeclan) da entidade cujo período cobre as datas escolhidas, com o resumo das operações gravado nela, escrita pelo EscrituracaoDeclanArquivo.
+            new Tarefa("DECLAN-IPM (RJ)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclanRJ.EscrituracaoDeclan>(new KeyValuePair<string, object>(GaldeZa.DI.DeclanRJ.EscrituracaoDeclan.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(e => e.DataInicial <= execucao.Fim && e.DataFinal >= execucao.Inicio);
+                escrituracao.LoadResumoOperacoes();
+                return new GaldeZa.DI.DeclanRJ.Registros.EscrituracaoDeclanArquivo().GerarArquivo(execucao.Pasta, escrituracao);
+            }),
             // DES de Curitiba: a configuração da DES (DesPrSetting) da entidade que cobre as datas escolhidas; o mês e o ano vão no nome do arquivo.
             new Tarefa("DES Curitiba (PR)", execucao =>
             {
