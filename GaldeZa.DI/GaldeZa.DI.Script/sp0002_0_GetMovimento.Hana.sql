@@ -13,7 +13,8 @@ BEGIN
             "ValorUnitario", "ValorDesconto", "ValorMercadoria", "BaseICMS", "AliqICMS", "ValorICMS", "BaseICMSDestacado", "AliqICMSDestacado",
             "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPis", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
-            "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado")
+            "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado",
+            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -29,7 +30,8 @@ BEGIN
             L."CSTfCOFINS", COALESCE(T."BaseCOFINS", 0), COALESCE(T."AliqCOFINS", 0), COALESCE(T."ValorCOFINS", 0),
             COALESCE(T."BaseIss", 0), COALESCE(T."AliqIss", 0), COALESCE(T."ValorIss", 0),
             L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
-            L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0
+            L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0,
+            A."Street", A."StreetNo", IFNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum"
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
@@ -48,6 +50,10 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."ONFM" F ON F."AbsEntry" = H."Model"
         LEFT JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"
+        LEFT JOIN "' || :Empresa || '"."OCRD" B ON B."CardCode" = H."CardCode"
+        LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
+        LEFT JOIN "' || :Empresa || '"."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
+        LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = A."Country"
         WHERE H."Op" = ''' || REPLACE(:Op, '''', '''''') || ''' AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
     SELECT * FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op ORDER BY "ObjType", "DocEntry", "LineNum";
 END

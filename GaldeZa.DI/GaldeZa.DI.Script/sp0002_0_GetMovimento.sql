@@ -14,7 +14,8 @@ BEGIN
             "ValorUnitario", "ValorDesconto", "ValorMercadoria", "BaseICMS", "AliqICMS", "ValorICMS", "BaseICMSDestacado", "AliqICMSDestacado",
             "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPis", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
-            "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado")
+            "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado",
+            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais")
         SELECT @Computador, @Usuario, E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -30,7 +31,8 @@ BEGIN
             L."CSTfCOFINS", COALESCE(T."BaseCOFINS", 0), COALESCE(T."AliqCOFINS", 0), COALESCE(T."ValorCOFINS", 0),
             COALESCE(T."BaseIss", 0), COALESCE(T."AliqIss", 0), COALESCE(T."ValorIss", 0),
             L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
-            L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0
+            L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0,
+            A."Street", A."StreetNo", ISNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum"
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = @Entidade AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM [' + @Empresa + N'].dbo."INV1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RPC1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."PCH1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
@@ -49,6 +51,10 @@ BEGIN
         LEFT JOIN [' + @Empresa + N'].dbo."ONFM" F ON F."AbsEntry" = H."Model"
         LEFT JOIN [' + @Empresa + N'].dbo."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN [' + @Empresa + N'].dbo."ONCM" N ON N."AbsEntry" = M."NCMCode"
+        LEFT JOIN [' + @Empresa + N'].dbo."OCRD" B ON B."CardCode" = H."CardCode"
+        LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
+        LEFT JOIN [' + @Empresa + N'].dbo."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
+        LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = A."Country"
         WHERE H."Op" = @Op AND H."DocDate" BETWEEN @DataIni AND @DataFin';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(200), @Usuario INT, @Entidade INT, @Op NVARCHAR(1), @DataIni DATETIME, @DataFin DATETIME',

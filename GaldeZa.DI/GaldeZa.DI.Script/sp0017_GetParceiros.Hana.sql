@@ -9,7 +9,7 @@ BEGIN
     EXEC 'INSERT INTO "Parceiros" ("Computador", "Usuario", "CardType", "CardCode", "CardName", "CNPJ", "CPF", "IE", "Pais", "UF", "Municipio",
             "Bairro", "CEP", "Endereco", "Numero", "Compl", "CodIBGE", "Phone", "Fax", "Participante", "NomePais")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', C."CardType", C."CardCode", C."CardName", F."TaxId0", F."TaxId4", F."TaxId1", P."CntCodNum", A."State", M."Name",
-            A."Block", A."ZipCode", A."Street", A."StreetNo", A."Building", M."IbgeCode", C."Phone1", C."Fax", C."CardCode", P."Name"
+            A."Block", A."ZipCode", A."Street", A."StreetNo", IFNULL(A."Building", ''''), M."IbgeCode", C."Phone1", C."Fax", C."CardCode", P."Name"
         FROM "' || :Empresa || '"."OCRD" C
         LEFT JOIN "' || :Empresa || '"."CRD7" F ON F."CardCode" = C."CardCode" AND COALESCE(F."Address", '''') = ''''
         LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = C."CardCode" AND A."AdresType" = ''B'' AND A."Address" = C."BillToDef"

@@ -10,7 +10,7 @@ BEGIN
     SET @Sql = N'INSERT INTO "Parceiros" ("Computador", "Usuario", "CardType", "CardCode", "CardName", "CNPJ", "CPF", "IE", "Pais", "UF", "Municipio",
             "Bairro", "CEP", "Endereco", "Numero", "Compl", "CodIBGE", "Phone", "Fax", "Participante", "NomePais")
         SELECT @Computador, @Usuario, C."CardType", C."CardCode", C."CardName", F."TaxId0", F."TaxId4", F."TaxId1", P."CntCodNum", A."State", M."Name",
-            A."Block", A."ZipCode", A."Street", A."StreetNo", A."Building", M."IbgeCode", C."Phone1", C."Fax", C."CardCode", P."Name"
+            A."Block", A."ZipCode", A."Street", A."StreetNo", ISNULL(A."Building", ''''), M."IbgeCode", C."Phone1", C."Fax", C."CardCode", P."Name"
         FROM [' + @Empresa + N'].dbo."OCRD" C
         LEFT JOIN [' + @Empresa + N'].dbo."CRD7" F ON F."CardCode" = C."CardCode" AND COALESCE(F."Address", '''') = ''''
         LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = C."CardCode" AND A."AdresType" = ''B'' AND A."Address" = C."BillToDef"

@@ -31,7 +31,7 @@ namespace GaldeZa.DI.IN86.Infra
                     IN86ApuracaoId = _iN86Apuracao.ID,
                     DataDeAtualizacao = _iN86Apuracao.DataFinal,
                     CodigoDoParticipante = parceiro.CodigoParticipante,
-                    CnpjCpf = string.IsNullOrEmpty(parceiro.Cnpj) ? parceiro.Cpf : parceiro.Cnpj,
+                    CnpjCpf = (string.IsNullOrEmpty(parceiro.Cnpj) ? parceiro.Cpf : parceiro.Cnpj).SomenteNumeros(),
                     InscricaoEstadual = parceiro.Ie,
                     InscricaoMunicipal = parceiro.Im,
                     NomeOuRazaoSocial = parceiro.Nome,
@@ -40,7 +40,7 @@ namespace GaldeZa.DI.IN86.Infra
                     Municipio = parceiro.NomeMunicipio,
                     UnidadeDaFederacao = parceiro.State,
                     Pais = parceiro.CodigoPais,
-                    Cep = parceiro.Cep
+                    Cep = parceiro.Cep.SomenteNumeros()
                 };
             }
         }

@@ -1,37 +1,42 @@
+using LinqToDB.Mapping;
+
 namespace GaldeZa.DI.Sped
 {
-    /// <summary>Participante (parceiro de negócio) dos documentos de um estabelecimento: registro 0150 e afins.</summary>
+    /// <summary>
+    /// Participante (parceiro de negócio) dos documentos de um estabelecimento: registro 0150 e afins. As colunas são as da tabela
+    /// Parceiros (que a Sp_GetParceiros grava), onde o linq2db a lê; o estabelecimento vem do computador da linha.
+    /// </summary>
     public class Participante
     {
         /// <summary>Código do Brasil na tabela de países do BACEN.</summary>
         public const string CodigoPaisBrasil = "1058";
 
-        public int EstabelecimentoId { get; set; }
-        public string Codigo { get; set; }
-        public string CodigoParticipante { get; set; }
+        [NotColumn] public int EstabelecimentoId { get; set; }
+        [Column("CardCode")] public string Codigo { get; set; }
+        [Column("Participante")] public string CodigoParticipante { get; set; }
         public string CardCode { get; set; }
-        public string Nome { get; set; }
-        public string Cnpj { get; set; }
-        public string Cpf { get; set; }
-        public string Ie { get; set; }
-        public int IndicadorIe { get; set; }
-        public string Im { get; set; }
+        [Column("CardName")] public string Nome { get; set; }
+        [Column("CNPJ")] public string Cnpj { get; set; }
+        [Column("CPF")] public string Cpf { get; set; }
+        [Column("IE")] public string Ie { get; set; }
+        [NotColumn] public int IndicadorIe { get; set; }
+        [NotColumn] public string Im { get; set; }
         public string Suframa { get; set; }
-        public string IdEstrangeiro { get; set; }
-        public string CodigoPais { get; set; }
-        public string CodigoMunicipio { get; set; }
-        public string OrigemIbge { get; set; }
-        public string NomeMunicipio { get; set; }
-        public string State { get; set; }
-        public string Cep { get; set; }
+        [NotColumn] public string IdEstrangeiro { get; set; }
+        [Column("Pais")] public string CodigoPais { get; set; }
+        [Column("CodIBGE")] public string CodigoMunicipio { get; set; }
+        [NotColumn] public string OrigemIbge { get; set; }
+        [Column("Municipio")] public string NomeMunicipio { get; set; }
+        [Column("UF")] public string State { get; set; }
+        [Column("CEP")] public string Cep { get; set; }
         public string Endereco { get; set; }
         public string Numero { get; set; }
-        public string Complemento { get; set; }
+        [Column("Compl")] public string Complemento { get; set; }
         public string Bairro { get; set; }
-        public string Email { get; set; }
-        public string Fone1 { get; set; }
-        public string Fone2 { get; set; }
-        public string FoneFax { get; set; }
+        [NotColumn] public string Email { get; set; }
+        [Column("Phone")] public string Fone1 { get; set; }
+        [NotColumn] public string Fone2 { get; set; }
+        [Column("Fax")] public string FoneFax { get; set; }
         public string ProdutorRural { get; set; }
         public int Usuario { get; set; }
         public string Computador { get; set; }
