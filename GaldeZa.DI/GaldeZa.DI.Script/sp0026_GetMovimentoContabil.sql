@@ -19,5 +19,21 @@ BEGIN
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(100), @Usuario INT, @MatrizConsolidadora INT, @Entidade INT, @DataIni DATETIME, @DataFin DATETIME, @AccountIni NVARCHAR(30), @AccountFin NVARCHAR(30), @filtrarPelaDataDocumento INT, @SomenteContasComMovimento INT',
         @Computador, @Usuario, @MatrizConsolidadora, @Entidade, @DataIni, @DataFin, @AccountIni, @AccountFin, @filtrarPelaDataDocumento, @SomenteContasComMovimento;
+    -- O plano de contas (OACT) nas mesmas contas, com o saldo anterior ao período, na tabela PlanoContas; só as contas analíticas com
+    -- movimento no período (e as sintéticas), quando pedido.
+    DELETE FROM "PlanoContas" WHERE "Computador" = @Computador AND "Usuario" = @Usuario;
+    SET @Sql = N'INSERT INTO "PlanoContas" ("Computador", "Usuario", "DataCadastro", "Entidade", "MatrizConsolidadora", "Account", "AccountName", "FatherNum",
+            "GrpLine", "GroupMask", "PosTable", "Levels", "ActType", "SldAnterior", "NatAccount", "NaturezaReceita", "CodigoContaFormatCode", "CodigoContaAcctCode")
+        SELECT @Computador, @Usuario, A."CreateDate", @Entidade, @MatrizConsolidadora, A."AcctCode", A."AcctName", A."FatherNum",
+            A."GrpLine", A."GroupMask", A."Postable", A."Levels", A."ActType",
+            COALESCE((SELECT SUM(S."Debit" - S."Credit") FROM [' + @Empresa + N'].dbo."JDT1" S WHERE S."Account" = A."AcctCode" AND S."RefDate" < @DataIni), 0),
+            A."U_TX_NatAccount", A."U_TX_NAT_REC", A."FormatCode", A."AcctCode"
+        FROM [' + @Empresa + N'].dbo."OACT" A
+        WHERE (COALESCE(@AccountIni, '''') = '''' OR A."AcctCode" >= @AccountIni) AND (COALESCE(@AccountFin, '''') = '''' OR A."AcctCode" <= @AccountFin)
+          AND (ISNULL(@SomenteContasComMovimento, 0) = 0 OR A."Postable" <> ''Y'' OR EXISTS (SELECT 1 FROM "MovContabil" M WHERE M."Account" = A."AcctCode"
+            AND M."Computador" = @Computador AND M."Usuario" = @Usuario))';
+    EXEC sp_executesql @Sql,
+        N'@Computador NVARCHAR(100), @Usuario INT, @MatrizConsolidadora INT, @Entidade INT, @DataIni DATETIME, @AccountIni NVARCHAR(30), @AccountFin NVARCHAR(30), @SomenteContasComMovimento INT',
+        @Computador, @Usuario, @MatrizConsolidadora, @Entidade, @DataIni, @AccountIni, @AccountFin, @SomenteContasComMovimento;
     SELECT * FROM "MovContabil" WHERE "Computador" = @Computador AND "Usuario" = @Usuario;
 END

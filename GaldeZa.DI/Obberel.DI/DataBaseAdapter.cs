@@ -43,9 +43,11 @@ namespace Obberel.DI
             var args = new DBEventArgs(oldVersion, newVersion);
             OnBeforeUpdate?.Invoke(this, args);
 
+            var novas = new List<TableAdapter>();
             foreach (var table in GetTables())
             {
                 var exists = Connection.Instance.ExistsTable(DataBaseName, table.TableName);
+                if (!exists) novas.Add(table);
                 foreach (var command in GetTableCommands(table, exists, c => Connection.Instance.ExistsColumn(DataBaseName, table.TableName, c)))
                     Connection.Instance.SqlServerExecute(command.Item1, command.Item2);
                 var keyField = GetInicialFieldName(table);
@@ -59,6 +61,10 @@ namespace Obberel.DI
                     line.Update();
                 }
             }
+
+            // Os valores que cada tabela nova grava depois de criada (OnAfterCreate), com todas as tabelas já no banco.
+            foreach (var table in novas)
+                table.AfterCreate();
 
             // Só as procedures cujos scripts vêm na biblioteca; a que não tem script fica no log.
             var log = TaxOne.Tipos.Log.LogFactory.GetLog<DataBaseAdapter>();

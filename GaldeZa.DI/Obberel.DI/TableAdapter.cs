@@ -311,8 +311,11 @@ namespace Obberel.DI
         {
             if (Connection.Instance.ExistsTable(DBName, TableName)) return;
             Execute(SqlDialectFactory.Generator.GetCreateCommand(this));
-            OnAfterCreate?.Invoke(this, new TableAdapterEventArgs());
+            AfterCreate();
         }
+
+        /// <summary>Avisa que a tabela acaba de ser criada (OnAfterCreate), para que ela grave os seus valores.</summary>
+        internal void AfterCreate() => OnAfterCreate?.Invoke(this, new TableAdapterEventArgs());
 
         #endregion
 

@@ -48,7 +48,7 @@ namespace GaldeZa.DI.DAPI
         private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia");
         private readonly NumericoCodigoIdentificacaoDmaBa _linha = new NumericoCodigoIdentificacaoDmaBa("Linha", 3);
         private readonly NumericoCodigoIdentificacaoDmaBa _coluna = new NumericoCodigoIdentificacaoDmaBa("Coluna", 2);
-        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15);
+        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, scale: 2);
 
         public SaidasForaEstado(IDapiStore dapiStore)
             : base("10")

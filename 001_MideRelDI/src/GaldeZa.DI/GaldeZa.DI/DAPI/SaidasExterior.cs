@@ -22,7 +22,7 @@ namespace GaldeZa.DI.DAPI
         readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia", true);
         readonly NumericoCodigoIdentificacaoDmaBa _linha = new NumericoCodigoIdentificacaoDmaBa("Linha", 3, true);
         readonly NumericoCodigoIdentificacaoDmaBa _coluna = new NumericoCodigoIdentificacaoDmaBa("Coluna", 2, true);
-        readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true);
+        readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true, scale: 2);
 
         #endregion Campos
 

@@ -19,7 +19,7 @@ namespace GaldeZa.DI.DAPI
         private readonly NumericoDia _diaInical = new NumericoDia("DiaInicialReferencia");
         private readonly NumericoCodigoIdentificacaoDmaBa _linha = new NumericoCodigoIdentificacaoDmaBa("Linha", 3);
         private readonly NumericoCodigoIdentificacaoDmaBa _coluna = new NumericoCodigoIdentificacaoDmaBa("Coluna", 2);
-        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true, true);
+        private readonly NumericoGiaSp _valor = new NumericoGiaSp("Valor", 15, true, true, 2);
 
         public enum TipoOperacaoSaidaDentroEstado {
             VendasDentro = 44,
