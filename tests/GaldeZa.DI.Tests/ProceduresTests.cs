@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Repositories;
@@ -67,6 +68,43 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
             finally
             {
                 Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
+
+        /// <summary>
+        /// A tarefa IN 86 pela janela, no servidor HANA do substituto: a Sp_GetParceiros grava o cliente da venda na tabela Parceiros,
+        /// o linq2db a lê como Participante (colunas CardName, CNPJ, IE, UF, CEP...) e o arquivo 4.9.1 traz o cadastro dele, sem as máscaras.
+        /// </summary>
+        [Fact]
+        public void A_tarefa_IN_86_escreve_o_cadastro_do_parceiro_da_nota_lido_da_tabela_Parceiros()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap + @"
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""BillToDef"") VALUES ('C001', 'Cliente Alfa', 'C', 'COB');
+INSERT INTO ""CRD1"" (""CardCode"", ""Address"", ""AdresType"", ""Street"", ""Block"", ""ZipCode"", ""County"", ""State"", ""Country"") VALUES ('C001', 'COB', 'B', 'Rua das Flores', 'Centro', '01010-000', '1', 'SP', 'BR');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId1"") VALUES ('C001', '', '11.222.333/0001-81', '110042490114');
+INSERT INTO ""OCNT"" (""AbsId"", ""Name"", ""State"", ""IbgeCode"") VALUES (1, 'São Paulo', 'SP', '3550308');
+INSERT INTO ""OCRY"" (""Code"", ""Name"", ""CntCodNum"") VALUES ('BR', 'Brasil', '1058');
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (1, 'EMPRESA', '12345678000195', 'SBODEMOBR', 1);
+INSERT INTO ""SBO_TaxOne"".""IN86Apuracao"" (""ID"", ""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (1, 1, '2026-01-01', '2026-01-31');");
+
+                    Tarefas.Todas.Single(t => t.Nome == "IN 86").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 1, 1), Fim = new DateTime(2026, 1, 31), Pasta = pasta });
+
+                    var cadastro = File.ReadAllText(Directory.GetFiles(pasta, "*_491_*").Single());
+                    Assert.Matches(@"C001\s*11222333000181\s*110042490114\s+Cliente Alfa\s+Rua das Flores\s+Centro\s+São Paulo\s*SP\s+105801010000", cadastro);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                Directory.Delete(pasta, true);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
 		private readonly Alpha _codigoModelo = new Alpha("COD_MOD", 2, isMandatory: false, isFixed: true);
 		private readonly NumericoData _dataEmissaoInicial = new NumericoData("DT_DOC_INI", isMandatory: true);
 		private readonly NumericoData _dataEmissaoFinal = new NumericoData("DT_DOC_FIN", isMandatory: true);
-		private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: false, isFixed: true);
+		private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, isMandatory: false, isFixed: false);
 		private readonly NumericoCodigoIdentificacao _codigoNcm = new NumericoCodigoIdentificacao("COD_NCM", 8, isMandatory: false);
 		private readonly NumericoCodigoIdentificacao _codigoIncidenciaIpi = new NumericoCodigoIdentificacao("EX_IPI", 3, isMandatory: false);
 		private readonly Numerico _valorTotalItem = new Numerico("VL_TOT_ITEM", 19, isMandatory: true, isFixed: false, 2);

@@ -92,7 +92,6 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
                     else
                         _contagensDeRegistros.Add(item.Key, item.Value);
                 }
-                stringBuilder.AppendLine();
                 stringBuilder.Append(stringBuilderLocal);
             }
         }
