@@ -71,7 +71,10 @@ CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20
     "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
 CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHAR(32), "TaxId1" VARCHAR(32), "TaxId4" VARCHAR(32),
-    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6));
+    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6),
+    "AddrTypeS" VARCHAR(100), "StreetS" VARCHAR(100), "StreetNoS" VARCHAR(100), "BuildingS" VARCHAR(100), "BlockS" VARCHAR(100),
+    "CountyS" VARCHAR(100), "ZipCodeS" VARCHAR(20), "State" VARCHAR(3), "Carrier" VARCHAR(15), "Vehicle" VARCHAR(20), "QoP" VARCHAR(20),
+    "NetWeight" DECIMAL(19,6), "GrsWeight" DECIMAL(19,6));
 CREATE TABLE "INV21" ("DocEntry" INTEGER, "ObjectType" VARCHAR(20), "LineNum" INTEGER, "RefDocEntr" INTEGER, "RefObjType" VARCHAR(20), "RefDocNum" INTEGER);
 CREATE TABLE "ODLN" (LIKE "OINV");   CREATE TABLE "DLN1" (LIKE "INV1");
 CREATE TABLE "DLN4" (LIKE "INV4");   CREATE TABLE "DLN12" (LIKE "INV12");
