@@ -851,13 +851,16 @@ namespace GaldeZa.UI
                 var store = servico.ObterParametroPisCofins(escrituracao);
                 store.LoadMoviment();
                 var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                // O serviço refaz os ajustes automáticos e devolve ao M210/M610 os manuais, que o store guardou ao carregar: os gravados saem antes, como na apuração.
                 foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
                 {
+                    m200.M210List.ForEach(m210 => { m210.M220List.ForEach(a => a.Remove()); m210.M220List.Clear(); m210.M230List.ForEach(a => a.Remove()); m210.M230List.Clear(); });
                     ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
                     ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
                 }
                 foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
                 {
+                    m600.M610List.ForEach(m610 => { m610.M620List.ForEach(a => a.Remove()); m610.M620List.Clear(); m610.M630List.ForEach(a => a.Remove()); m610.M630List.Clear(); });
                     ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
                     ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
                 }
@@ -899,7 +902,7 @@ namespace GaldeZa.UI
             new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
             {
                 var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
-                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
+                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.SumAppliedLine:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
             }),
             // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
             new Tarefa("Importação do F100 (planilha)", execucao =>

@@ -96,7 +96,7 @@ CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCod
     "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
-    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER);
+    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER, "CreatedBy" INTEGER);
 CREATE TABLE "JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
     "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "TaxDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
     "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,

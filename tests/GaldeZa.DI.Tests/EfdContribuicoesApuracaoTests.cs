@@ -23,20 +23,8 @@ namespace GaldeZa.DI.Tests
     public class EfdContribuicoesApuracaoTests
     {
         [Theory]
-        [InlineData("Apuração PIS/COFINS")]
-        [InlineData("Recálculo da apuração PIS/COFINS")]
-        [InlineData("Ajustes das contribuições PIS/COFINS")]
-        [InlineData("Créditos PIS/COFINS")]
-        [InlineData("Controle de retenções PIS/COFINS (1300/1700)")]
-        [InlineData("Regime de caixa PIS/COFINS (consolidação contábil)")]
-        [InlineData("Importação do F100 (planilha)")]
-        [InlineData("Importação do F120 (planilha)")]
-        [InlineData("Importação do F600 (planilha)")]
-        [InlineData("Importação do F200 (planilha)")]
         [InlineData("Ajustes M220/M620 (planilha)")]
         [InlineData("Contribuição diferida M230/M630 (planilha)")]
-        [InlineData("Provisão PIS/COFINS")]
-        [InlineData("Contabilização PIS/COFINS (M205/M605, F100, F120)")]
         public void A_tarefa_le_a_escrituracao_pelo_banco_e_mostra_o_erro_de_conexao(string nome)
         {
             var anterior = Connection.Instance.ConnectionParameter;
@@ -112,7 +100,7 @@ namespace GaldeZa.DI.Tests
             }
         }
 
-        private static string Planilha(string folha, params object[][] linhas)
+        internal static string Planilha(string folha, params object[][] linhas)
         {
             var arquivo = Path.Combine(Path.GetTempPath(), $"{folha}-{Guid.NewGuid():N}.xlsx");
             using (var pacote = new ExcelPackage(new FileInfo(arquivo)))

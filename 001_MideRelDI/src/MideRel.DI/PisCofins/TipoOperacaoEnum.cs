@@ -5,7 +5,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         IncidenciaPisCofins = 0,
         PagamentoContribuicao = 1,
         NaoSujeitaPisCofins = 2,
-        Faturamento = PagamentoContribuicao
+        Faturamento = IncidenciaPisCofins
 
     }
 }
