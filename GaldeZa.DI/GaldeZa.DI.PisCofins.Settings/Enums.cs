@@ -109,6 +109,14 @@ namespace GaldeZa.DI.PisCofins.Settings
         Debito = 1,
         Credito = 2
     }
+
+    /// <summary>IND_ORIG_CRED do registro 1100/1500: a origem do crédito.</summary>
+    public enum IndicadorOrigemCreditoEnum
+    {
+        None = 0,
+        CreditoDecorrentedeOperacoesProprias = 1,
+        CreditoTransferidoporPessoaJuridicaSucedida = 2
+    }
 }
 
 namespace GaldeZa.DI.Sped.Extentions

@@ -65,3 +65,58 @@ namespace Obberel.DI.B1.Countries
         public string CntCodNum => m_CntCodNum.GetString();
     }
 }
+
+namespace Obberel.DI.B1.States
+{
+    /// <summary>Estado do SAP Business One (tabela OCST), pelo código.</summary>
+    public class State : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string Code = "Code";
+            public static readonly string Country = "Country";
+            public static readonly string Name = "Name";
+        }
+
+        private readonly TableAdapterField m_Code = new TableAdapterField(FieldsName.Code, "Código", 3) { Key = true };
+        private readonly TableAdapterField m_Country = new TableAdapterField(FieldsName.Country, "País", 3);
+        private readonly TableAdapterField m_Name = new TableAdapterField(FieldsName.Name, "Nome", 100);
+
+        public State() : base("OCST", false) { }
+
+        public State(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string Code => m_Code.GetString();
+        public string Country => m_Country.GetString();
+        public string Name => m_Name.GetString();
+    }
+}
+
+namespace Obberel.DI.B1.Projects
+{
+    /// <summary>Projeto do SAP Business One (tabela OPRJ), pelo código.</summary>
+    public class ProjectCode : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string PrjCode = "PrjCode";
+            public static readonly string PrjName = "PrjName";
+        }
+
+        private readonly TableAdapterField m_PrjCode = new TableAdapterField(FieldsName.PrjCode, "Código", 20) { Key = true };
+        private readonly TableAdapterField m_PrjName = new TableAdapterField(FieldsName.PrjName, "Nome", 100);
+
+        public ProjectCode() : base("OPRJ", false) { }
+
+        public ProjectCode(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string PrjCode => m_PrjCode.GetString();
+        public string PrjName => m_PrjName.GetString();
+    }
+}

@@ -44,13 +44,11 @@ namespace Obberel.DI.B1.PaymentTerms { }
 namespace Obberel.DI.B1.Payments { }
 namespace Obberel.DI.B1.ProductTrees { }
 namespace Obberel.DI.B1.ProductionOrders { }
-namespace Obberel.DI.B1.Projects { }
 namespace Obberel.DI.B1.Reports { }
 namespace Obberel.DI.B1.SalesTaxCode { }
 namespace Obberel.DI.B1.Services { }
 namespace Obberel.DI.B1.Services.Interfaces { }
 namespace Obberel.DI.B1.Servicos { }
-namespace Obberel.DI.B1.States { }
 namespace Obberel.DI.B1.Tecnologia.Extensoes { }
 namespace Obberel.DI.B1.Tools { }
 namespace Obberel.DI.B1.Usages { }
