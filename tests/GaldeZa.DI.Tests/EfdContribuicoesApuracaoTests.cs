@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI;
-using GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM;
 using GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao;
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI;
 using GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Models.BlocoI;
@@ -22,25 +21,6 @@ namespace GaldeZa.DI.Tests
     [Collection("Connection")]
     public class EfdContribuicoesApuracaoTests
     {
-        [Theory]
-        [InlineData("Ajustes M220/M620 (planilha)")]
-        [InlineData("Contribuição diferida M230/M630 (planilha)")]
-        public void A_tarefa_le_a_escrituracao_pelo_banco_e_mostra_o_erro_de_conexao(string nome)
-        {
-            var anterior = Connection.Instance.ConnectionParameter;
-            Connection.Instance.ConnectionParameter = new ConnectionParameter { DbServerType = DbServerType.SqlServer2008, Server = "127.0.0.1,1", Database = "SBO_TaxOne", UserName = "sa", DBPassword = "x" };
-            try
-            {
-                var erro = Record.Exception(() => Tarefas.Todas.Single(t => t.Nome == nome).Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." }));
-
-                Assert.IsAssignableFrom<System.Data.Common.DbException>(erro);
-            }
-            finally
-            {
-                Connection.Instance.ConnectionParameter = anterior;
-            }
-        }
-
         [Fact]
         public void O_codigo_da_contribuicao_do_M210_vem_do_CST_da_aliquota_e_da_incidencia_da_escrituracao()
         {
@@ -144,43 +124,6 @@ namespace GaldeZa.DI.Tests
                 Assert.Equal("I200", receita.Registro);
                 Assert.Equal(4, receita.NumeroCampo);
                 Assert.Equal(new DateTime(2026, 1, 1), receita.DataInicio);
-            }
-            finally
-            {
-                File.Delete(arquivo);
-            }
-        }
-
-        [Fact]
-        public void Os_ajustes_M220_da_planilha_vao_para_o_M210_escolhido_e_as_linhas_invalidas_sao_contadas()
-        {
-            var tabela = new DataTable("M220");
-            foreach (var coluna in new[] { "Indicador do tipo de ajuste", "Código do ajuste", "Valor Ajuste" })
-                tabela.Columns.Add(coluna);
-            tabela.Rows.Add("1", "6", "150.25");
-            tabela.Rows.Add("0", "x", "10");
-
-            var m220 = new ExcelServiceBlocoM(null, null).MapearM220(tabela, 7, new DateTime(2026, 3, 31), 42, 1, out var ignoradas);
-
-            var ajuste = Assert.Single(m220);
-            Assert.Equal(1, ignoradas);
-            Assert.Equal(42, ajuste.PisCofinsM210Id);
-            Assert.Equal(1, ajuste.CodigoContribSocial);
-            Assert.Equal(7, ajuste.EntidadeId);
-            Assert.Equal(6, ajuste.CodAjuste);
-            Assert.Equal(1, ajuste.IndTipoAjusteId);
-            Assert.Equal(150.25m, ajuste.ValorAjuste);
-        }
-
-        [Fact]
-        public void A_planilha_do_M230_e_lida_com_a_folha_que_o_servico_do_M230_procura()
-        {
-            var arquivo = Planilha(PisCofinsM230.Definition.TableName, new object[] { "Cnpj" }, new object[] { "11222333000181" });
-            try
-            {
-                var tabelas = new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(arquivo).Result;
-
-                Assert.Equal("11222333000181", Assert.Single(tabelas.Single(t => t.TableName == PisCofinsM230.Definition.TableName).Rows.Cast<DataRow>())["Cnpj"]);
             }
             finally
             {

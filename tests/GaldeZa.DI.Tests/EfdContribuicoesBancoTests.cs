@@ -224,14 +224,16 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
             Assert.Equal(1, Escalar<int>($@"SELECT ""StatusApuracaoPisCofins"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""Id"" = {id}"));
         }
 
-        /// <summary>Grava o M200 e o M600 da escrituração, cada um com um M210/M610 de código 01 sobre a base dada, e devolve o Id do M210.</summary>
+        /// <summary>Grava o M200 e o M600 da escrituração, com um M210 de código 01 sobre a base dada e um M610 de código 01 sem base, e devolve o Id do M210.</summary>
         private int Apurado(int id, DateTime data, decimal basePis)
         {
             _programa.Sql($@"
 INSERT INTO ""SBO_TaxOne"".""PisCofinsM200"" (""EntidadeId"", ""DocDate"", ""ValorContribNaoCumulativa"", ""ValorTotalContribRecolherPagar"", ""PisCofinsSettingId"") VALUES (7, '{data:yyyy-MM-dd}', 999, 999, {id});
 INSERT INTO ""SBO_TaxOne"".""PisCofinsM210"" (""EntidadeId"", ""DocDate"", ""CodigoContribSocial"", ""ValorReceitaBruta"", ""ValorBaseCalculoContribuicao"", ""ValorBaseCalculoContribuicaoAjustada"", ""AliqPis"", ""ValorTotalContribuicao"", ""ValorTotalContribPeriodo"", ""PisCofinsM200Id"")
   SELECT 7, '{data:yyyy-MM-dd}', 1, {basePis}, {basePis}, {basePis}, 1.65, 999, 999, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsM200"" WHERE ""PisCofinsSettingId"" = {id};
-INSERT INTO ""SBO_TaxOne"".""PisCofinsM600"" (""EntidadeId"", ""DocDate"", ""ValorContribNaoCumulativa"", ""ValorTotalContribRecolherPagar"", ""PisCofinsSettingId"") VALUES (7, '{data:yyyy-MM-dd}', 0, 0, {id});");
+INSERT INTO ""SBO_TaxOne"".""PisCofinsM600"" (""EntidadeId"", ""DocDate"", ""ValorContribNaoCumulativa"", ""ValorTotalContribRecolherPagar"", ""PisCofinsSettingId"") VALUES (7, '{data:yyyy-MM-dd}', 0, 0, {id});
+INSERT INTO ""SBO_TaxOne"".""PisCofinsM610"" (""EntidadeId"", ""DocDate"", ""CodigoContribSocial"", ""AliqCofins"", ""PisCofinsM600Id"")
+  SELECT 7, '{data:yyyy-MM-dd}', 1, 7.6, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsM600"" WHERE ""PisCofinsSettingId"" = {id};");
             return Escalar<int>($@"SELECT m.""Id"" FROM ""SBO_TaxOne"".""PisCofinsM210"" m JOIN ""SBO_TaxOne"".""PisCofinsM200"" c ON c.""Id"" = m.""PisCofinsM200Id"" WHERE c.""PisCofinsSettingId"" = {id}");
         }
 
@@ -278,6 +280,44 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
          (7, {id}, 'E70', 3, 'C170', '70', 0, 0, 0, '70', 0, 0, 0, 300, 300, 101, 1);");
 
             Assert.Equal($"Créditos apurados: PIS {8.25m:N2}, COFINS {38m:N2}", Executar("Créditos PIS/COFINS", 13));
+        }
+    
+        /// <summary>
+        /// Os ajustes da planilha pela janela: a linha válida da folha M220 vira um M220 do M210 gravado da escrituração, com o código
+        /// da contribuição dele; a linha com código de ajuste inválido fica de fora.
+        /// </summary>
+        [Fact]
+        public void Os_ajustes_M220_da_planilha_sao_gravados_no_M210_da_escrituracao()
+        {
+            var id = Escrituracao(14, @", ""IncidenciaTributariaId""", ", 1");
+            var m210 = Apurado(id, new DateTime(2026, 2, 28), 1000m);
+
+            var saida = Importar("Ajustes M220/M620 (planilha)", 14, "M220",
+                new object[] { "Indicador do tipo de ajuste", "Código do ajuste", "Valor Ajuste" },
+                new object[] { "1", "6", "150.25" },
+                new object[] { "0", "x", "10" });
+
+            Assert.Equal($"M220 gravados: 1, valor {150.25m:N2}; M620 gravados: 0, valor {0m:N2}", saida);
+            Assert.Equal("1 6 1 150.25", Escalar<string>($@"SELECT ""IndTipoAjusteId"" || ' ' || ""CodAjuste"" || ' ' || ""CodigoContribSocial"" || ' ' || round(""ValorAjuste"", 2) FROM ""SBO_TaxOne"".""PisCofinsM220"" WHERE ""PisCofinsM210Id"" = {m210}"));
+        }
+    
+        /// <summary>
+        /// A contribuição diferida da planilha pela janela: a linha da folha PisCofinsM230 vira um M230 manual do M210 gravado da
+        /// escrituração, com o código da contribuição dele, e volta na lista do M210.
+        /// </summary>
+        [Fact]
+        public void A_contribuicao_diferida_da_planilha_e_gravada_no_M230_do_M210_da_escrituracao()
+        {
+            var id = Escrituracao(15, @", ""IncidenciaTributariaId""", ", 1");
+            var m210 = Apurado(id, new DateTime(2026, 3, 31), 1000m);
+
+            var saida = Importar("Contribuição diferida M230/M630 (planilha)", 15, "PisCofinsM230",
+                new object[] { "Data de Operação", "CNPJ da pessoa jurídica de direito público", "Código de Tipo de Crédito diferido no período", "Valor Total das vendas no período",
+                    "Valor Total não recebido no período", "Valor da Contribuição diferida no período", "Valor do Crédito diferido no período" },
+                new object[] { "2026-03-15", "00394460000141", "101", "1000", "400", "6.6", "0" });
+
+            Assert.Equal("M230 do M210 1: 1; M630 do M610 1: 0", saida);
+            Assert.Equal("00394460000141 101 6.60 false", Escalar<string>($@"SELECT ""Cnpj"" || ' ' || ""CodigoTipoCredito"" || ' ' || round(""ValorContribDiferida"", 2) || ' ' || (""GeradoAutomatico"" = 1) FROM ""SBO_TaxOne"".""PisCofinsM230"" WHERE ""PisCofinsM210Id"" = {m210}"));
         }
     }
 }
