@@ -131,7 +131,7 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>A DIME de um store já carregado: LoadMovimento não vai ao banco.</summary>
-        private sealed class DimeStoreEmMemoria : DimeStore, IDimeStore
+        internal sealed class DimeStoreEmMemoria : DimeStore, IDimeStore
         {
             /// <summary>Os movimentos vêm do teste: o repositório do banco não é chamado.</summary>
             private sealed class SemMovimentoDoBanco : IMovimentoRepository

@@ -151,6 +151,95 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"") 
             }
         }
 
+        /// <summary>O CIAP da entidade no período: o serviço calcula o índice das saídas (sem movimento, zero), apropria a parcela aberta do bem, baixa o saldo do bem e fecha o encerramento.</summary>
+        [Fact]
+        public void ApropriacaoDoCiapFechaOEncerramentoEApropriaAParcelaDoBem()
+        {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (17, 'INDUSTRIA DO CIAP', '33444555000199', '987654321', 'SBODEMOBR', 1);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (17, 1, '2024-01-01', '2024-01-31', 0);
+INSERT INTO ""SBO_TaxOne"".""CiapCfopsEncerramento"" (""EntidadeId"", ""Cfop"") VALUES (17, '5102');
+INSERT INTO ""SBO_TaxOne"".""CiapBem"" (""EntidadeId"", ""TipoBem"", ""CodBem"", ""DescricaoBem"", ""NumeroOrdem"", ""Parcelas"", ""ValorICMS"", ""SaldoICMSAcumulado"") VALUES (17, 1, 'PRENSA', 'Prensa hidraulica', '1', 48, 4800, 4800);
+INSERT INTO ""SBO_TaxOne"".""CiapBemMovCreditos"" (""CiapBemId"", ""DataMov"", ""ParcelaId"", ""ParcelaStatusId"", ""ValorPrevistoApropriacao"") SELECT ""ID"", '2024-01-31', 1, 0, 100 FROM ""SBO_TaxOne"".""CiapBem"" WHERE ""CodBem"" = 'PRENSA';
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", ""DataRefIn"", ""DataReffn"") SELECT 17, ""ID"", '2024-01-01', '2024-01-31' FROM ""SBO_TaxOne"".""ApuracaoPeriodo"" WHERE ""Entidade"" = 17;");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "CIAP – apropriação dos créditos").Executar(new Execucao { Entidade = "17", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = Path.GetTempPath() });
+
+            Assert.Matches(@": índice 0[.,]0000, apropriado 0[.,]00, Fechado$", saida);
+            var bem = DBTaxOne.GetAll<Ciap.CiapBem>(new System.Collections.Generic.KeyValuePair<string, object>(Ciap.CiapBem.FieldsName.EntidadeId, 17)).Single();
+            Assert.Equal(4700m, bem.SaldoICMSAcumulado);
+            Assert.Equal(Ciap.CiapBemMovCreditosStatusEnum.Apropriada, bem.CiapBemMovCreditosList.Single().ParcelaStatusEnum);
+        }
+
+        /// <summary>Os arquivos do Bloco G da pasta (bens 0300/0305 e plano de contas 0500) vão ao período do Bloco G da entidade.</summary>
+        [Fact]
+        public void BlocoGDaPastaEntraNoPeriodoDaEntidade()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""BlocoGPeriodo"" (""EntidadeId"", ""DataInicio"", ""DataFim"") VALUES (7, '2024-01-01', '2024-01-31');");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.BlocoG." + Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllLines(Path.Combine(pasta, "bens.txt"), new[] { "|0300|MAQ01|1|Torno CNC||1.2.01|48|", "|0305|CC01|Usinagem|120|", "|0300|PECA01|2|Peca do torno|MAQ01|1.2.01|48|" });
+            File.WriteAllLines(Path.Combine(pasta, "contas.txt"), new[] { "|0500|01012024|01|A|5|1.2.01|Maquinas e equipamentos|" });
+            try
+            {
+                Assert.EndsWith(": 2 bens, 1 contas, 0 centros de custo", Executar("SPED Fiscal – importação do Bloco G", pasta));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O ajuste do ICMS diferido: um por documento e CFOP cuja utilização é a da configuração, com o ICMS diferido em "outros"; o documento de outra utilização fica de fora.</summary>
+        [Fact]
+        public void AjustesDoIcmsDiferidoSaoGravadosPorDocumentoDaUtilizacao()
+        {
+            Sped.Movimento Nota(int docEntry, int utilizacao, decimal diferido) => new Sped.Movimento
+            {
+                IndicadorOperacao = Sped.IndicadorOperacaoEnum.Saida, Entidade = 7, DocEntry = docEntry, Serial = docEntry, Cfop = "5101", Utilizacao = utilizacao,
+                ValorICMSDiferido = diferido, DocLanc = new DateTime(2024, 1, 10), Participante = new Sped.Participante()
+            };
+            var store = new Apuracao.ApuracaoImpostos.ApuracaoStore
+            {
+                EntidadeId = 7, ImpostoId = 1, ApuracaoPeriodoId = 9001, DataInicio = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 1, 31),
+                Estabelecimento = new Sped.Models.Estabelecimento { UF = "PR" },
+                AjusteApuracaoUfs = new System.Collections.Generic.List<ApuracaoAjustes.AjusteApuracaoUF> { new ApuracaoAjustes.AjusteApuracaoUF { AjusteApuracaoID = "D01", UF = "PR", Sefaz = "PR10000001" } },
+                AjusteDaApuracaoMov = new System.Collections.Generic.List<Dominio.AjusteApuracaoMov.AjusteApuracaoMovimento>(),
+                Movimentos = new System.Collections.Generic.List<Sped.Movimento> { Nota(1, 3, 250.40m), Nota(1, 3, 100m), Nota(2, 4, 80m) }
+            };
+
+            new Apuracao.ApuracaoImpostos.ServicoGeracaoAjusteApuracao().AdicionarAjustesICMSDIFERIDO(store, new System.Collections.Generic.List<Impostos.MovimentoAjusteVinculado>
+            {
+                new Impostos.MovimentoAjusteVinculado { CodAjusteId = "D01", CatImposto = (int)Impostos.TipoImpostoEnum.ICMSDiferido, CodigoUtilizacao = 3 }
+            });
+
+            var ajuste = Assert.Single(DBTaxOne.GetAll<ApuracaoAjustes.AjusteApuracaoMovimento>(new System.Collections.Generic.KeyValuePair<string, object>(ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName.PeriodoApuracao, 9001)));
+            Assert.Equal(350.40m, ajuste.ValorOutros);
+            Assert.Equal("PR10000001", ajuste.CodigoAjusteSefaz);
+        }
+
+        /// <summary>O arquivo de análise da DIME: a identificação da entidade do banco e as saídas do movimento somadas por CFOP.</summary>
+        [Fact]
+        public void ArquivoDeAnaliseDaDimeSomaAsSaidasPorCfop()
+        {
+            var store = new DimeGiaSpTests.DimeStoreEmMemoria();
+            foreach (var valor in new[] { 600.50m, 400m })
+                store.Movimentos.Add(new Sped.Movimento { IndicadorOperacao = Sped.IndicadorOperacaoEnum.Saida, Cfop = "5102", Estado = "SC", ValorContabil = valor, BaseIcms = valor, Participante = new Sped.Participante() });
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Dime." + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivo = new DIME.ArquivoAnalise(store).GerarArquivo(pasta, 7, store);
+                var texto = File.ReadAllText(arquivo).Replace(',', '.');
+                File.Delete(arquivo);
+
+                Assert.Contains("Nome do Contribuinte: Cadastro de Entidade --> Razão Social --> Empresa Catarinense", texto);
+                Assert.Contains("Tipo de Registro: 23\nQuadro: 02\nCFOP: Movimento Fiscal --> CFOP --> 5102\nValor Contábil: Movimento Fiscal --> Soma por CFOP. Valor contábil --> 1000.50", texto.Replace("\r", ""));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>A consulta em PDF só imprime pela impressora "Microsoft Print to PDF"; sem ela, o serviço recusa antes de gerar.</summary>
         [Fact]
         public void ConsultaEmPdfPedeAImpressoraPdf()

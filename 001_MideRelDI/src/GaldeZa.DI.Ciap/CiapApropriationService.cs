@@ -199,10 +199,10 @@ namespace GaldeZa.DI.Ciap
         private List<CiapBemMovCreditos> GetCreditos(int entidateId, DateTime dataInicial, DateTime dataFinal)
         {
             var ciapBemMove = DBTaxOne.CreateObject<CiapBemMovCreditos>();
-            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true);
+            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true, alias: "T0");
 
             var ciapBem = DBTaxOne.CreateObject<CiapBem>();
-            var ciapBemT = new TableQuery(ciapBem);
+            var ciapBemT = new TableQuery(ciapBem, false, "T1");
 
             var joinBens = new QueryParam(ciapBem.Collumns[CiapBem.FieldsName.ID]) { Value1Column = new QueryParam(ciapBemMove.Collumns[CiapBemMovCreditos.FieldsName.CiapBemId]) };
             ciapBemMovT.Joins.Add(new Join(ciapBemT, new WhereCollection(joinBens)));
@@ -217,10 +217,10 @@ namespace GaldeZa.DI.Ciap
         private List<CiapBemMov> GetBaixaAtivo(int entidateId, DateTime dataInicial, DateTime dataFinal)
         {
             var ciapBemMove = DBTaxOne.CreateObject<CiapBemMov>();
-            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true);
+            var ciapBemMovT = new TableQuery(ciapBemMove, addFields: true, alias: "T0");
 
             var ciapBem = DBTaxOne.CreateObject<CiapBem>();
-            var ciapBemT = new TableQuery(ciapBem);
+            var ciapBemT = new TableQuery(ciapBem, false, "T1");
 
             var movTypes = new[] { "BA", "AT", "PE", "OT" };
 
