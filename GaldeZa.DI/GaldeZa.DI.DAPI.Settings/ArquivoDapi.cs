@@ -32,8 +32,8 @@ namespace GaldeZa.DI.DAPI.Settings
                 {
                     new RegistroMestre(s, new List<IRegistroMovimentoGia>
                     {
-                        new EntradasForaEstado(s), new EntradasExterior(s), new EntradasTotalGeral(s),
-                        new SaidasDentroEstado(s), new SaidasForaEstado(s), new SaidasExterior(s),
+                        new EntradasDentroEstado(s), new EntradasForaEstado(s), new EntradasExterior(s), new EntradasTotalGeral(s),
+                        new SaidasDentroEstado(s), new SaidasForaEstado(s), new SaidasExterior(s), new SaidasTotalGeral(s),
                         new Campo29(s), new Campo67(s), new Campo71(s), new Campo72(s), new Campo74(s), new Campo75(s),
                         new Campo76(s), new Campo77(s), new Campo78(s), new Campo79(s), new Campo80(s), new Campo81(s),
                         new Campo82(s), new Campo83(s), new Campo84(s), new Campo85(s), new Campo86(s), new Campo87(s),

@@ -32,4 +32,43 @@ namespace GaldeZa.DI.Sped
 
         public T Detalhamentos { get; }
     }
+
+    /// <summary>Os itens de um quadro da declaração (DAPI, saídas total geral, linha 065).</summary>
+    public class Tipo<T>
+    {
+        public Tipo(Detalhamento<T>[] detalhamentos)
+        {
+            Detalhamentos = detalhamentos;
+        }
+
+        public Detalhamento<T>[] Detalhamentos { get; }
+    }
+
+    /// <summary>Uma linha de um quadro da declaração (o tipo da operação) com as suas colunas (DAPI, entradas dentro do estado).</summary>
+    public class TipoOperacaoDetalhada<TTipo, TDetalhes>
+    {
+        public TipoOperacaoDetalhada(TTipo tipoOperacao, TDetalhes detalhamentos)
+        {
+            TipoOperacao = tipoOperacao;
+            Detalhamentos = detalhamentos;
+        }
+
+        public TTipo TipoOperacao { get; }
+
+        public TDetalhes Detalhamentos { get; }
+    }
+
+    /// <summary>Uma coluna de uma linha do quadro: o valor fiscal e os CFOPs que a somam.</summary>
+    public class TipoValorFiscalDetalhe<TValor, TCfops>
+    {
+        public TipoValorFiscalDetalhe(TValor tipoValor, TCfops cfops)
+        {
+            TipoValor = tipoValor;
+            Cfops = cfops;
+        }
+
+        public TValor TipoValor { get; }
+
+        public TCfops Cfops { get; }
+    }
 }

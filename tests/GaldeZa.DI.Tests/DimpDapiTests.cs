@@ -62,6 +62,31 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith(linhas.Length.ToString("0000"), linhas.Last());
         }
 
+        /// <summary>
+        /// As compras de dentro de Minas vão à linha 016 (valor contábil, base e imposto creditado nas colunas 01 a 03) e todas as
+        /// saídas à linha 065 do total geral; uma coluna sem valor também é escrita, zerada.
+        /// </summary>
+        [Fact]
+        public void DapiEscreveEntradasDentroDoEstadoESaidasTotalGeral()
+        {
+            var compra = Movimento(IndicadorOperacaoEnum.Entrada, "1102");
+            compra.ValorContabil = 1000m; compra.BaseIcms = 1000m; compra.ValorIcms = 180m; compra.CstIcms = "000";
+            var venda = Movimento(IndicadorOperacaoEnum.Saida, "5102");
+            venda.ValorContabil = 500.25m; venda.BaseIcms = 500.25m; venda.ValorIcms = 90.05m; venda.CstIcms = "000";
+            var store = new DapiStoreEmMemoria { Movimentos = new List<Movimento> { compra, venda } };
+            var texto = new System.Text.StringBuilder();
+            foreach (var bloco in new ArquivoDapi(store).Blocos)
+                bloco.AppendBlock(new StringBuilderSped(texto));
+            var linhas = texto.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+
+            const string inicio = "10" + "0623079040081" + "20240331" + "01";
+            Assert.Contains(inicio + "01601" + "000000000100000", linhas);
+            Assert.Contains(inicio + "01603" + "000000000018000", linhas);
+            Assert.Contains(inicio + "01604" + "000000000000000", linhas);
+            Assert.Contains(inicio + "06501" + "000000000050025", linhas);
+            Assert.Contains(inicio + "06503" + "000000000009005", linhas);
+        }
+
         /// <summary>As entradas e as saídas da DAPI são os movimentos dos grupos de CFOP da declaração, de dentro e de fora do estado e do exterior.</summary>
         [Fact]
         public void StoreSeparaEntradasESaidasPelosCfopsDaDapi()
