@@ -5,3 +5,4 @@ namespace GaldeZa.DI.Sped.Helpers { }
 namespace GaldeZa.DI.Sped.Registros { }
 namespace GaldeZa.DI.Sped.Interfaces { }
 namespace GaldeZa.DI.Sped.Utils { }
+namespace GaldeZa.DI.Sped.Tabelas.FiscalEletronico { }

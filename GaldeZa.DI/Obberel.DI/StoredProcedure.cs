@@ -36,6 +36,9 @@ namespace Obberel.DI
 
         public DataTable Result { get; protected set; }
 
+        /// <summary>O gerador de SQL do banco da conexão, para as procedures que montam a sua consulta ou a sua chamada.</summary>
+        protected static ISqlQueryGenerator SqlQueryGenerator => SqlDialectFactory.Generator;
+
         public virtual bool Execute(bool withResult = true)
         {
             var command = SqlDialectFactory.Generator.GetExecute(this);
