@@ -55,3 +55,8 @@ global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFisca
 global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
 // O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
 global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;
+// O ressarcimento ADRC-ST e o da CAT 42 chamam IndOperacaoEnum e IndOper o indicador da operação (0 entrada, 1 saída).
+global using IndOperacaoEnum = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+global using IndOper = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
+// O ressarcimento ADRC-ST compara o ObjType do movimento com os tipos de documento do SAP Business One pelo nome GaldeZaObjectEnum.
+global using GaldeZaObjectEnum = Obberel.DI.B1.Documents.eDocumentObjectType;

@@ -43,6 +43,12 @@ namespace Obberel.DI.B1.Documents
         Return = GoodsReturn,
         PurchaseOrder = 22,
         Quotation = 23,
+        ReturnNfe = DeliveryNoteReturn,
+        PurchaseReturnNfe = GoodsReturn,
+        TaxInvoiceNfe = Invoice,
+        PurchaseInvoiceNfe = PurchaseInvoices,
+        ReturnRequestNfe = 234000031,
+        PurchaseReturnRequestNfe = 234000032,
         InventoryGenEntry = 59,
         InventoryGenExit = 60,
         oDrafts = 112,
@@ -82,6 +88,8 @@ namespace Obberel.DI.B1.Documents
                 case eDocumentObjectType.InventoryGenEntry: return "IGN";
                 case eDocumentObjectType.InventoryGenExit: return "IGE";
                 case eDocumentObjectType.oDrafts: return "DRF";
+                case eDocumentObjectType.ReturnRequestNfe: return "RRR";
+                case eDocumentObjectType.PurchaseReturnRequestNfe: return "PRR";
                 default: throw new ArgumentOutOfRangeException(nameof(type), type, "Tipo de documento sem tabela");
             }
         }

@@ -1,9 +1,7 @@
 using System;
 using System.Text;
-using GaldeZa.DI.Ecf.Application.Tipo;
 using Obberel.DI;
 using GaldeZa.Tipos;
-using GaldeZa.DI.Ecf.Persistence;
 using GaldeZa.Infra.UnitOfWorks;
 using System.Data;
 

@@ -6,7 +6,6 @@ using GaldeZa.DI.RessarcimentoICMS_ADRC_ST;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Models;
-using GaldeZa.DI.Sped.Ressarcimento;
 using Obberel.DI.B1.Documents;
 using Obberel.DI;
 using GaldeZa.Tipos;
