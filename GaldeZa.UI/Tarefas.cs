@@ -1014,6 +1014,29 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
                     .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
             }),
+            // DAC (AL): o ParametroDac da entidade e das datas escolhidas, com a finalidade original e a periodicidade mensal que ele tem por padrão; o DacArquivo carrega o movimento e a apuração.
+            new Tarefa("DAC (AL)", execucao => new GaldeZa.DI.DAC.Settings.DacArquivo(new GaldeZa.DI.DAC.Settings.ParametroDac { EntidadeId = int.Parse(execucao.Entidade), DataInicio = execucao.Inicio, DataFinal = execucao.Fim })
+                .CreateFile(execucao.Pasta, Documento(execucao))),
+            // Ressarcimento ICMS-ST ADRC-ST (cálculo): o ressarcimento (RessarcimentoIcmsADRCST) da entidade que cobre as datas escolhidas, calculado pelo RessarcimentoICMSADRCSTServico e gravado fechado; mostra o que ficou gravado.
+            new Tarefa("Ressarcimento ICMS-ST ADRC-ST (cálculo)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoICMSADRCSTServico();
+                var ressarcimento = servico.CarregarRessarcimento(RessarcimentoAdrcSt(execucao));
+                servico.Salvar(ressarcimento);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST>(ressarcimento.ID);
+                return $"Ressarcimento ADRC-ST {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoEntradas.Count} entrada(s), {gravado.RessarcimentoSaidas.Count} saída(s), "
+                    + $"{gravado.RessarcimentoDevolucoesEntradas.Count} devolução(ões) de entrada, {gravado.RessarcimentoDevolucoesSaidas.Count} devolução(ões) de saída";
+            }),
+            // Ressarcimento ICMS-ST ADRC-ST (arquivo): o ressarcimento da entidade que cobre as datas escolhidas, com o que o cálculo gravou, escrito pelo RessarcimentoADRCSTArquivo.
+            new Tarefa("Ressarcimento ICMS-ST ADRC-ST (arquivo)", execucao =>
+            {
+                var ressarcimento = RessarcimentoAdrcSt(execucao);
+                return new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTArquivo(new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTStore
+                {
+                    EntidadeId = ressarcimento.EntidadeId, DataInicio = ressarcimento.DataInicial, DataFinal = ressarcimento.DataFinal, RessarcimentoADRCSTId = ressarcimento.ID,
+                    Finalidade = ressarcimento.ressarcimentoStFinalidadeEnum, RessarcimentoIcmsADRCST = ressarcimento
+                }, ressarcimento).CreateFile(execucao.Pasta, Documento(execucao));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1028,6 +1051,11 @@ namespace GaldeZa.UI
             }
             return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
         }
+
+        /// <summary>O ressarcimento ADRC-ST (RessarcimentoIcmsADRCST) da entidade que cobre as datas escolhidas, com as entradas e saídas gravadas nele.</summary>
+        private static GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST RessarcimentoAdrcSt(Execucao execucao) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
 
         private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
 

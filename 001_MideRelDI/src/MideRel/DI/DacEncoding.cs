@@ -11,10 +11,10 @@ namespace GaldeZa.DI.DAC.Settings
         {
             var sb = new StringBuilderSped(new StringBuilder());
             GetContent(sb);
-            var filePath = $@"{pPath}\{cnpjOrCpf}";
+            var filePath = Path.Combine(pPath, cnpjOrCpf);
             var fileName = GetFileName(filePath);
-            var bufferText = sb.ToString().Replace(Environment.NewLine, string.Empty);
-            bufferText = bufferText.Replace("\n", Environment.NewLine);
+            var bufferText = sb.ToString().Replace("\r\n", string.Empty);
+            bufferText = bufferText.Replace("\n", "\r\n");
 
             File.WriteAllText(fileName, bufferText, new UTF8Encoding(false));
             return fileName;

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Apuracao;
+using GaldeZa.DI.ApuracaoAjustes;
+using GaldeZa.DI.DAC.Settings;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.DI.SpedFiscal;
+using GaldeZa.DI.SpedFiscal.SpedFiscal1700;
+using GaldeZa.Ecf.UI;
+using GaldeZa.UI;
+using Obberel.DI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>A DAC de Alagoas e o ressarcimento do ICMS-ST ADRC-ST.</summary>
+    public class RessarcimentoDacTests
+    {
+        /// <summary>A DAC de um parâmetro já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class ParametroDacEmMemoria : ParametroDac, IParametroDac
+        {
+            public ParametroDacEmMemoria(params AjusteApuracaoMovimento[] ajustes)
+            {
+                EntidadeId = 1;
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                Estabelecimento = new Estabelecimento { Codigo = 1, IE = "240012345", Cnpj = "11222333000181", Nome = "COMERCIO TESTE", UF = "AL", Email = " fiscal@teste.com.br " };
+                Contabilista = new Contabilista { Nome = "Contador", Cpf = "12345678909", Crc = "AL012345" };
+                Responsavel = new Responsavel();
+                FinalidadeArquivo = DAC.Enuns.FinalidadeDacEnum.Retificadora;
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorAjusteDebito = 5m, ValorAjusteCredito = 3m };
+                ResumoApuracaoIcmsSt = new List<ApuracaoPeriodoResumo>();
+                AjusteApuracaoIcms = ajustes.ToList();
+                ResumoApuracaoIcmsDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsStDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIpiDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoDifalDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoFcpDetalhe = new List<ApuracaoPeriodoDetalhe>();
+                ResumoApuracaoIcmsInfAdicional = new List<GaldeZa.DI.Apuracao.InormacoesAdicionais.ApuracaoPeriodoInfAdicional>();
+                ImpostosRecolhimento = new List<GaldeZa.DI.Impostos.ImpostoRecolhimento>();
+                DocumentosFiscaisUtilizados = new List<DocumentosFiscaisUtilizados1700>();
+                InventarioItensInicial = new List<InventarioFiscalItem>();
+                InventarioFiscalItemsFinal = new List<InventarioFiscalItem>();
+                Movimentos = new List<Movimento>();
+            }
+
+            public new void LoadMovimento() { }
+
+            public new bool NaoPossuiMovimento() => ResumoApuracaoIcmsDetalhe.Count == 0;
+        }
+
+        private static string[] GerarDac(IParametroDac parametro)
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Dac." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            string arquivo = null;
+            try
+            {
+                arquivo = new DacArquivo(parametro).CreateFile(pasta, "11222333000181");
+                return File.ReadAllLines(arquivo);
+            }
+            finally
+            {
+                if (arquivo != null) File.Delete(arquivo);
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// DAC: o cabeçalho 00 (CACEAL, data e hora, finalidade retificadora 2, periodicidade mensal 1), o e-mail 01 sem os espaços,
+        /// o 10 e os 33 dos outros débitos (D) e outros créditos (C), um por código e histórico, sem o estorno de crédito.
+        /// </summary>
+        [Fact]
+        public void DacEscreveCabecalhoEmailEOsOutrosDebitosECreditos()
+        {
+            var linhas = GerarDac(new ParametroDacEmMemoria(
+                new AjusteApuracaoMovimento { AjusteApuracao = "AL000001", Valor = 2m, Complemento = "Diferença de alíquota" },
+                new AjusteApuracaoMovimento { AjusteApuracao = "AL000001", Valor = 3m, Complemento = "Diferença de alíquota" },
+                new AjusteApuracaoMovimento { AjusteApuracao = "AL020002", Valor = 3m },
+                new AjusteApuracaoMovimento { AjusteApuracao = "AL010003", Valor = 9m, Complemento = "Estorno" }));
+
+            Assert.Matches(@"^00240012345\d{8}\d{6}21$", linhas[0]);
+            Assert.Equal("01fiscal@teste.com.br".PadRight(102), linhas[1]);
+            Assert.StartsWith("10240012345", linhas[2]);
+            var tipo33 = linhas.Where(l => l.StartsWith("33")).ToList();
+            Assert.Equal(2, tipo33.Count);
+            Assert.Equal("33202403202403D00000000000500" + "Diferença de alíquota".PadRight(100), tipo33[0]);
+            Assert.Equal("33202403202403C00000000000300" + "AL020002".PadRight(100), tipo33[1]);
+        }
+
+        /// <summary>Sem e-mail no cadastro do estabelecimento, a DAC não escreve o registro 01.</summary>
+        [Fact]
+        public void DacSemEmailNaoEscreveORegistro01()
+        {
+            var parametro = new ParametroDacEmMemoria();
+            parametro.Estabelecimento.Email = "  ";
+
+            var linhas = GerarDac(parametro);
+
+            Assert.DoesNotContain(linhas, l => l.StartsWith("01"));
+            Assert.DoesNotContain(linhas, l => l.StartsWith("33"));
+        }
+
+        /// <summary>
+        /// O ressarcimento ADRC-ST pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o cálculo do período
+        /// sem notas grava o ressarcimento fechado, o arquivo sai com a abertura e o encerramento, e um segundo cálculo do período fechado é recusado.
+        /// </summary>
+        [Fact]
+        public void RessarcimentoAdrcStCalculaGravaFechadoEEscreveOArquivo()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Adrc." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '9012345678', 'PR', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"", ""FinalidadeArquivoId"")
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);");
+                    var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta };
+
+                    var calculo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (cálculo)").Executar(execucao);
+                    var arquivo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (arquivo)").Executar(execucao);
+
+                    Assert.EndsWith("(Fechado): 0 entrada(s), 0 saída(s), 0 devolução(ões) de entrada, 0 devolução(ões) de saída", calculo);
+                    var linhas = File.ReadAllLines(arquivo);
+                    Assert.StartsWith("0000", linhas[0]);
+                    Assert.StartsWith("9999", linhas.Last());
+                    Assert.Equal("Já existe um Ressarcimento para esta entidade e período !",
+                        Assert.ThrowsAny<Exception>(() => Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (cálculo)").Executar(execucao)).Message);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
+        }
+    }
+}
