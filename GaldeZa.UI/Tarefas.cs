@@ -1037,6 +1037,17 @@ namespace GaldeZa.UI
                     Finalidade = ressarcimento.ressarcimentoStFinalidadeEnum, RessarcimentoIcmsADRCST = ressarcimento
                 }, ressarcimento).CreateFile(execucao.Pasta, Documento(execucao));
             }),
+            // Ressarcimento ICMS-ST: o ressarcimento (RessarcimentoIcmsSt) da entidade que cobre as datas escolhidas, calculado pelo RessarcimentoService, fechado e gravado; mostra o que ficou gravado.
+            new Tarefa("Ressarcimento ICMS-ST (cálculo)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoSt.RessarcimentoService();
+                var ressarcimento = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
+                servico.Save(servico.CalcularRessarcimentoSt(ressarcimento));
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt>(ressarcimento.ID);
+                return $"Ressarcimento ICMS-ST {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoIcmsStEntradasList.Count} entrada(s), {gravado.RessarcimentoIcmsStSaidasList.Count} saída(s), "
+                    + $"a ressarcir {gravado.TotalRessarcimento:N2} (ICMS {gravado.TotalRessarcimentoICMS:N2}), saldo {gravado.SaldoRessarcimento:N2} (ICMS {gravado.SaldoRessarcimentoICMS:N2})";
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -144,5 +144,38 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""Period
                 Directory.Delete(pasta, true);
             }
         }
+
+        /// <summary>
+        /// O ressarcimento do ICMS-ST pela janela, com o banco num PostgreSQL do teste: o período sem notas fecha com os totais zerados e
+        /// é lido de volta; um segundo cálculo do mesmo período é recusado, e um período sem o de apuração também.
+        /// </summary>
+        [Fact]
+        public void RessarcimentoIcmsStCalculaEGravaFechado()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsSt"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"")
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0), (7, 0, '2026-04-01', '2026-04-01', '2026-04-30', 0);");
+                    var tarefa = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST (cálculo)");
+                    var marco = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." };
+
+                    Assert.EndsWith("(Fechado): 0 entrada(s), 0 saída(s), a ressarcir 0,00 (ICMS 0,00), saldo 0,00 (ICMS 0,00)", tarefa.Executar(marco).Replace("0.00", "0,00"));
+                    Assert.Equal("Já existe um Ressarcimento para esta entidade e período !", Assert.ThrowsAny<Exception>(() => tarefa.Executar(marco)).Message);
+                    Assert.Equal("Favor selecionar um período de apuração.", Assert.ThrowsAny<Exception>(() => tarefa.Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 4, 1), Fim = new DateTime(2026, 4, 30), Pasta = "." })).Message);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+            }
+        }
     }
 }

@@ -1,0 +1,91 @@
+using System;
+using FileHelpers;
+
+namespace GaldeZa.DI.RessarcimentoSt
+{
+    /// <summary>Linha do CSV das entradas do ressarcimento de ICMS-ST (RessarcimentoService.ExoprtToCsvEntradas), na ordem do cabeçalho de ObterCabecalhoEntradas.</summary>
+    [DelimitedRecord(";")]
+    public class RessarcimentoIcmsStEntradasFileHelpers
+    {
+        public int DocEntry;
+        public int RessarcimentoStId;
+        public int EntidadeId;
+        public int PeriodoId;
+        public int ObjType;
+        public DateTime DataMov;
+        public string Modelo;
+        public string Serie;
+        public int Serial;
+        [FieldConverter(typeof(RessarcimentoConvertToString))]
+        public string ChaveAcesso;
+        [FieldConverter(typeof(RessarcimentoConvertToString))]
+        public string Participante;
+        public string BPCode;
+        public string BPName;
+        [FieldConverter(typeof(RessarcimentoConvertToString))]
+        public string CNPJ;
+        [FieldConverter(typeof(RessarcimentoConvertToString))]
+        public string CPF;
+        public string SUFRAMA;
+        [FieldConverter(typeof(RessarcimentoConvertToString))]
+        public string IE;
+        public string UF;
+        public string PkAddres;
+        public string Municipio;
+        public string Endereco;
+        public string Numero;
+        public string Complemento;
+        public string Bairro;
+        public string Cep;
+        public string Pais;
+        public string CodIBGE;
+        public int SequencialItem;
+        public string Item;
+        public string Descricao;
+        public string Unidade;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal Quantidade;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal SaldoQuantidade;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorUnitario;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorMercadorias;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorContabil;
+        public string CFOP;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal BaseIcms;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal AliqIcms;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorIcms;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal MVASt;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal BaseIcmsUnitario;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorIcmsUnitario;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal BaseIcmsSt;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal AliqIcmsSt;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorIcmsSt;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal BaseIcmsStUnitario;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal BaseUnitariaLimite;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorUnitarioRessarcimento;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorRessarcir;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorRessarcirICMS;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorIPIDestacado;
+        public string CodigoRestituicao;
+        [FieldConverter(typeof(RessarcimentoMoneyConvert))]
+        public decimal ValorFcpIcmsST;
+    }
+}
