@@ -60,3 +60,5 @@ global using IndOperacaoEnum = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
 global using IndOper = GaldeZa.DI.Sped.IndicadorOperacaoEnum;
 // O ressarcimento ADRC-ST compara o ObjType do movimento com os tipos de documento do SAP Business One pelo nome GaldeZaObjectEnum.
 global using GaldeZaObjectEnum = Obberel.DI.B1.Documents.eDocumentObjectType;
+// O store da GIA-RJ lê a apuração pelo código do imposto com o nome TributosEnum.
+global using TributosEnum = GaldeZa.DI.Impostos.ImpostoTipoEnum;

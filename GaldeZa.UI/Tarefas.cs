@@ -1048,6 +1048,14 @@ namespace GaldeZa.UI
                 return $"Ressarcimento ICMS-ST {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoIcmsStEntradasList.Count} entrada(s), {gravado.RessarcimentoIcmsStSaidasList.Count} saída(s), "
                     + $"a ressarcir {gravado.TotalRessarcimento:N2} (ICMS {gravado.TotalRessarcimentoICMS:N2}), saldo {gravado.SaldoRessarcimento:N2} (ICMS {gravado.SaldoRessarcimentoICMS:N2})";
             }),
+            // GIA-RJ: a configuração da GIA-RJ (GiaRjSetting) da entidade que cobre as datas escolhidas, escrita pelo GiaRjArquivo com o store que lê o movimento e a apuração.
+            new Tarefa("GIA-RJ", execucao =>
+            {
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjSetting>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjSetting.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjArquivo(new GaldeZa.DI.GIA.GiaRJ.Settings.StoreGiaRj { EntidadeId = gia.EntidadeId, DataInicio = gia.DataInicial, DataFinal = gia.DataFinal })
+                    .CreateFile(execucao.Pasta, Documento(execucao));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -5,6 +5,8 @@ using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.DAC.Settings;
+using GaldeZa.DI.Entidades;
+using GaldeZa.DI.GIA.GiaRJ.Settings;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
 using GaldeZa.DI.SpedFiscal;
@@ -16,7 +18,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>A DAC de Alagoas e o ressarcimento do ICMS-ST ADRC-ST.</summary>
+    /// <summary>A DAC de Alagoas, a GIA-RJ e os ressarcimentos do ICMS-ST (ADRC-ST e o da substituição tributária).</summary>
     public class RessarcimentoDacTests
     {
         /// <summary>A DAC de um parâmetro já carregado: LoadMovimento não vai ao banco.</summary>
@@ -175,6 +177,67 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsSt"" (""EntidadeId"", ""PeriodoId"
             {
                 Connection.Instance.ConnectionParameter = anterior;
                 AppExtentions.Kernel = null;
+            }
+        }
+
+        /// <summary>A GIA-RJ de um store já carregado: LoadMovimento não vai ao banco.</summary>
+        private sealed class StoreGiaRjEmMemoria : StoreGiaRj, IGiaRjStore
+        {
+            public StoreGiaRjEmMemoria()
+            {
+                EntidadeId = 1;
+                Entidade = new Entidade { ID = 1, UF = "RJ", IE = "12345678", CNPJ = "11222333000181" };
+                Estabelecimentos = new List<Estabelecimento> { new Estabelecimento { Codigo = 1, UF = "RJ", IE = "12345678", Cnpj = "11222333000181" } };
+                DataInicio = new DateTime(2024, 3, 1);
+                DataFinal = new DateTime(2024, 3, 31);
+                Movimentos = new List<Movimento>();
+                Contabilistas = new Contabilista { Nome = "Contador", Cpf = "12345678909", Crc = "RJ012345" };
+                Responsavel = new Responsavel();
+                ResumoApuracaoIcms = new ApuracaoPeriodoResumo { ValorDebitoMovFiscal = 18m, ValorCreditoMovFiscal = 12m, ValorDeducoesApuracao = 4m };
+                ResumoApuracaoIcmsSt = new ApuracaoPeriodoResumo();
+                // ajustes ligados às ocorrências 301 (subtipo 3, estorno de crédito) e 1401 (subtipo 14, dedução); o de outra UF não vale
+                AjusteApuracaoIcms = new List<AjusteApuracaoMovimento>
+                {
+                    new AjusteApuracaoMovimento { AjusteApuracao = "RJ010001", Valor = 7m, Complemento = "Estorno" },
+                    new AjusteApuracaoMovimento { AjusteApuracao = "RJ040001", Valor = 1.5m, Complemento = "Incentivo" },
+                    new AjusteApuracaoMovimento { AjusteApuracao = "RJ040001", Valor = 2.5m, Complemento = "Incentivo" }
+                };
+                AjusteApuracaoUfs = new List<AjusteApuracaoUF>
+                {
+                    new AjusteApuracaoUF { AjusteApuracaoID = "RJ010001", UF = "RJ", Gia = "301" },
+                    new AjusteApuracaoUF { AjusteApuracaoID = "RJ040001", UF = "RJ", Gia = "1401" }
+                };
+                ApuracaoGiaRio = new List<ApuracaoGiaRj>
+                {
+                    new ApuracaoGiaRj { SequencialCorrencia = 301, SubTipo = 3 },
+                    new ApuracaoGiaRj { SequencialCorrencia = 1401, SubTipo = 14 }
+                };
+            }
+
+            public new void LoadMovimento() { }
+        }
+
+        /// <summary>GIA-RJ: o estorno de crédito (0150) pelo subtipo 3 e as deduções (0180) pelo subtipo 14, somadas por ocorrência, entre o header e o trailler.</summary>
+        [Fact]
+        public void GiaRjEscreveEstornosEDeducoesPelasOcorrencias()
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaRj." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var linhas = File.ReadAllLines(new GiaRjArquivo(new StoreGiaRjEmMemoria()).CreateFile(pasta, "11222333000181")).Where(l => l.Length > 0).ToList();
+
+                Assert.StartsWith("0000", linhas[0]);
+                Assert.StartsWith("9999", linhas.Last());
+                var estorno = linhas.Single(l => l.StartsWith("0150"));
+                Assert.StartsWith("0150" + "000000000000002" + "00301" + "000000000000700" + "Estorno", estorno);
+                var deducao = linhas.Single(l => l.StartsWith("0180"));
+                Assert.StartsWith("0180" + "000000000000002" + "01401" + "000000000000400" + "Incentivo", deducao);
+                Assert.True(linhas.IndexOf(deducao) > linhas.IndexOf(estorno));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
             }
         }
     }

@@ -8,7 +8,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroEntradasInterestaduais : RegistroGiaRj
+    public class RegistroEntradasInterestaduais : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
 

@@ -8,7 +8,7 @@ using GaldeZa.DI.Sped;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroEstornosCredito : RegistroGiaRj
+    public class RegistroEstornosCredito : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
 

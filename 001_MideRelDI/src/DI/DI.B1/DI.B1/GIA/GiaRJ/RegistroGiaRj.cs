@@ -42,6 +42,8 @@ namespace GaldeZa.DI.GIA.GiaRJ.Settings
 
         public virtual void Append(IStringBuilder stringBuilder) { }
 
+        public virtual void Append(IStringBuilder stringBuilder, List<GaldeZa.DI.Sped.Movimento> movimentos) { }
+
         public virtual int Count { get; set; } = 0;
 
         public int Contador { get; set; } = 0;

@@ -7,7 +7,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroSaidas : RegistroGiaRj
+    public class RegistroSaidas : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
 

@@ -7,7 +7,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroSaidasInterestaduais : RegistroGiaRj
+    public class RegistroSaidasInterestaduais : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
 

@@ -7,7 +7,7 @@ using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroSaidasZFMALC : RegistroGiaRj
+    public class RegistroSaidasZFMALC : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
 

@@ -7,7 +7,7 @@ using GaldeZa.DI.Sped;
 
 namespace GaldeZa.DI.GIA.GiaRJ.Registros
 {
-    public class RegistroOutrosIcmsDevido : RegistroGiaRj
+    public class RegistroOutrosIcmsDevido : RegistroGiaRj, IRegistroMovimentoGiaRj
     {
         private readonly IGiaRjStore _giaRjStore;
         private readonly NumericoGiaSp _identificador = new NumericoGiaSp("identificador", 15, true, true);

@@ -29,7 +29,7 @@ namespace GaldeZa.DI.Impostos
         CodigoImpostoIss = 10,
         ICMSProprio = CodigoImpostoIcms, ICMSSubstituicaoTributaria = CodigoImpostoIcmsSt,
         ICMS = CodigoImpostoIcms, ICMS_ST = CodigoImpostoIcmsSt, Difal = CodigoImpostoIcmsDifal, Fcp = CodigoImpostoFcp, ISS = CodigoImpostoIss,
-        ICMST = CodigoImpostoIcmsSt, ICMSDif = CodigoImpostoIcmsDifal, FCP = CodigoImpostoFcp,
+        ICMST = CodigoImpostoIcmsSt, ICMSDif = CodigoImpostoIcmsDifal, FCP = CodigoImpostoFcp, Icms = CodigoImpostoIcms, IcmsSt = CodigoImpostoIcmsSt,
 
         #region "FUST E FUNTTEL"
 
