@@ -19,6 +19,7 @@ using Xunit;
 namespace GaldeZa.DI.Tests
 {
     /// <summary>A DAC de Alagoas, a GIA-RJ e os ressarcimentos do ICMS-ST (ADRC-ST e o da substituição tributária).</summary>
+    [Collection("Connection")]
     public class RessarcimentoDacTests
     {
         /// <summary>A DAC de um parâmetro já carregado: LoadMovimento não vai ao banco.</summary>
