@@ -1014,6 +1014,24 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
                     .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
             }),
+            // DCTF, suspensões (planilha): a pasta nomeia a planilha com as folhas "Lista de Suspensões" e "Lista de Débitos Suspensos"; o repositório do processo grava as
+            // suspensões com os seus débitos para a declaração da entidade que cobre as datas escolhidas; voltam do banco as suspensões da entidade.
+            new Tarefa("DCTF - suspensões (planilha)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var dctf = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var repositorio = new GaldeZa.DI.DCTF.Repositorio.DadosDoProcessoRepository();
+                repositorio.ImportarPlanilha(new GaldeZa.DI.Excel.ImportadorDeExcel().LeituraDeArquivoExcel(execucao.Pasta), dctf.Id);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.ListaSuspensoes>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.ListaSuspensoes.FieldsName.EntidadeId, entidade.ID))
+                    .Select(l => $"Suspensão {l.Id} do débito {l.DebitoId}, processo {l.NumeroProcesso}: {string.Join(", ", repositorio.GetListaDebitosSuspensosByListaSuspensaoId(l.Id).Select(d => d.ValorSuspenso.ToString("N2")))}"));
+            }),
+            // E-mail da entidade (SMTP): o e-mail de teste do serviço de envio, pelo servidor, a porta, a conta e o TLS do cadastro da entidade, ao endereço de e-mail dela (e à cópia cadastrada).
+            new Tarefa("E-mail de teste da entidade (SMTP)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                new GaldeZa.DI.Entidades.SendMailService().SendTest(entidade, entidade.EmailSMTPEmail);
+                return $"E-mail de teste enviado por {entidade.EnderecoSMTPEmail}:{entidade.PortaSMTPEmail} de {entidade.EmailSMTPEmail} para {entidade.EmailSMTPEmail}" + (string.IsNullOrWhiteSpace(entidade.EnviarCopiaEmail) ? "." : $", com cópia para {entidade.EnviarCopiaEmail}.");
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -80,7 +80,8 @@ namespace MailServers
         public void Tls(X509Certificate2 certificado)
         {
             var ssl = new SslStream(_fluxo, false);
-            ssl.AuthenticateAsServer(certificado, false, SslProtocols.Tls12, false);
+            // o SmtpClient do .NET Framework (SendMailService), no Mono, negocia o TLS 1.0; o MailKit, o 1.2
+            ssl.AuthenticateAsServer(certificado, false, SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12, false);
             _fluxo = ssl;
             _inicio = _fim = 0;
         }

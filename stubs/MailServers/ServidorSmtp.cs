@@ -1,5 +1,6 @@
 // Substituto de um servidor SMTP (o do Gmail ou do Outlook) em 127.0.0.1: EHLO, STARTTLS com o
-// certificado dado, AUTH XOAUTH2 com um token emitido pelo ServidorDeToken, MAIL, RCPT e DATA;
+// certificado dado, AUTH XOAUTH2 com um token emitido pelo ServidorDeToken (ou LOGIN e PLAIN com uma
+// das contas de ServidoresDeEmail.Senhas, como o servidor SMTP da entidade), MAIL, RCPT e DATA;
 // cada mensagem vai, inteira, para a caixa de entrada de cada destinatário.
 using System;
 using System.Collections.Generic;
@@ -37,7 +38,7 @@ namespace MailServers
                         conexao.Escrever("250-127.0.0.1");
                         if (!tls)
                             conexao.Escrever("250-STARTTLS");
-                        conexao.Escrever("250 AUTH XOAUTH2");
+                        conexao.Escrever("250 AUTH XOAUTH2 LOGIN PLAIN");
                         break;
                     case "HELO":
                     case "NOOP":
@@ -51,18 +52,30 @@ namespace MailServers
                         break;
                     case "AUTH":
                         var partes = argumento.Split(' ');
-                        if (!partes[0].Equals("XOAUTH2", StringComparison.OrdinalIgnoreCase))
+                        var mecanismo = partes[0].ToUpperInvariant();
+                        if (mecanismo != "XOAUTH2" && mecanismo != "LOGIN" && mecanismo != "PLAIN")
                         {
-                            conexao.Escrever("504 5.5.4 Só XOAUTH2");
+                            conexao.Escrever("504 5.5.4 Só XOAUTH2, LOGIN e PLAIN");
                             break;
                         }
                         var resposta = partes.Length > 1 ? partes[1] : null;
                         if (resposta == null)
                         {
-                            conexao.Escrever("334 ");
+                            conexao.Escrever(mecanismo == "LOGIN" ? "334 VXNlcm5hbWU6" : "334 ");
                             resposta = conexao.Ler();
                         }
-                        usuario = _servidores.Autenticar(resposta);
+                        if (mecanismo == "LOGIN")
+                        {
+                            conexao.Escrever("334 UGFzc3dvcmQ6");
+                            usuario = _servidores.AutenticarSenha(Texto(resposta), Texto(conexao.Ler()));
+                        }
+                        else if (mecanismo == "PLAIN")
+                        {
+                            var credenciais = (Texto(resposta) ?? string.Empty).Split('\0');
+                            usuario = credenciais.Length == 3 ? _servidores.AutenticarSenha(credenciais[1], credenciais[2]) : null;
+                        }
+                        else
+                            usuario = _servidores.Autenticar(resposta);
                         conexao.Escrever(usuario != null ? "235 2.7.0 Aceito" : "535 5.7.8 Token inválido");
                         break;
                     case "MAIL":
@@ -108,6 +121,19 @@ namespace MailServers
                         conexao.Escrever("502 5.5.2 Comando desconhecido");
                         break;
                 }
+            }
+        }
+
+        /// <summary>O texto de uma resposta em base64; null se não for base64.</summary>
+        private static string Texto(string base64)
+        {
+            try
+            {
+                return base64 == null ? null : System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(base64));
+            }
+            catch (FormatException)
+            {
+                return null;
             }
         }
 

@@ -1,6 +1,7 @@
 // Substitutos, nesta máquina, dos serviços de entrada do Google e da Microsoft e dos seus servidores
 // de e-mail, para o serviço de e-mail do produto (GaldeZa.Comum.Email): um endereço de token OAuth2,
-// um servidor SMTP e um IMAP em 127.0.0.1 que aceitam XOAUTH2 com o token emitido, guardam o que é
+// um servidor SMTP e um IMAP em 127.0.0.1 que aceitam XOAUTH2 com o token emitido (o SMTP também
+// LOGIN e PLAIN com as contas de Senhas), guardam o que é
 // enviado e o devolvem. Quem os usa (um teste, o exemplo do README) os inicia e para.
 using System;
 using System.Collections.Concurrent;
@@ -32,6 +33,9 @@ namespace MailServers
         public int PortaSmtp => _smtp.Porta;
 
         public int PortaImap => _imap.Porta;
+
+        /// <summary>As contas (usuário e senha) que o SMTP aceita por AUTH LOGIN e PLAIN, como o servidor SMTP de uma entidade.</summary>
+        public ConcurrentDictionary<string, string> Senhas { get; } = new ConcurrentDictionary<string, string>();
 
         /// <summary>Os access tokens emitidos, que o SMTP e o IMAP aceitam.</summary>
         internal ConcurrentDictionary<string, bool> Tokens { get; } = new ConcurrentDictionary<string, bool>();
@@ -82,6 +86,10 @@ namespace MailServers
             }
             return usuario != null && token != null && Tokens.ContainsKey(token) ? usuario : null;
         }
+
+        /// <summary>O usuário, se a senha é a da sua conta em Senhas; null se não.</summary>
+        internal string AutenticarSenha(string usuario, string senha) =>
+            usuario != null && Senhas.TryGetValue(usuario, out var certa) && certa == senha ? usuario : null;
 
         public void Dispose()
         {

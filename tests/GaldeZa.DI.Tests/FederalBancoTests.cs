@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.Comum.Email;
+using GaldeZa.Comum.Email.Modelo;
+using GaldeZa.Comum.Email.ProvedoresOAuth2;
+using GaldeZa.UI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>As importações e os serviços federais pela lista de tarefas da janela, com o banco num PostgreSQL e os servidores de e-mail substitutos.</summary>
+    [Collection("Connection")]
+    public class FederalBancoTests : IClassFixture<ProgramaConectado>, IClassFixture<ServidoresDeEmailFixture>
+    {
+        private readonly ProgramaConectado _programa;
+        private readonly ServidoresDeEmailFixture _email;
+
+        public FederalBancoTests(ProgramaConectado programa, ServidoresDeEmailFixture email)
+        {
+            _programa = programa;
+            _email = email;
+        }
+
+        private static string Executar(string tarefa, string pasta) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
+
+        /// <summary>Uma planilha com uma folha por nome, a primeira linha de cada uma com os títulos.</summary>
+        private static string Planilha(Dictionary<string, string[][]> folhas)
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+            {
+                foreach (var folha in folhas)
+                {
+                    var celulas = planilha.Workbook.Worksheets.Add(folha.Key).Cells;
+                    for (var l = 0; l < folha.Value.Length; l++)
+                        for (var c = 0; c < folha.Value[l].Length; c++)
+                            celulas[l + 1, c + 1].Value = folha.Value[l][c];
+                }
+                planilha.Save();
+            }
+            return arquivo;
+        }
+
+        /// <summary>A suspensão da planilha é gravada com o seu débito suspenso, ligado pelo número que a suspensão recebe no banco.</summary>
+        [Fact]
+        public void DctfSuspensoesDaPlanilhaSaoGravadasComOsDebitos()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DeclaracaoDebitoCreditoSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Lista de Suspensões"] = new[]
+                {
+                    new[] { "IdDebito", "Nº", "Entidade", "Descrição da Entidade", "Tipo da Suspensão", "Motivo da Suspensão", "Indicador de Depósito", "Número do Processo", "Indicador do Processo", "Data da decisão", "Código de Identificação da Vara", "Código Município" },
+                    new[] { "15", "900", "7", "INDUSTRIA PERNAMBUCANA", "1", "2", "0", "00012345620244058300", "1", "2024-01-10", "5", "2611606" }
+                },
+                ["Lista de Débitos Suspensos"] = new[] { new[] { "ID Suspensão", "ID Débito", "Valor Total" }, new[] { "900", "1", "1500" } }
+            });
+            try
+            {
+                Assert.Matches(@"^Suspensão \d+ do débito 15, processo 00012345620244058300: 1[.,]500[.,]00$", Executar("DCTF - suspensões (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
+        [Fact]
+        public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
+        {
+            var servidores = _email.Servidores;
+            servidores.Senhas["fiscal@industria.com.br"] = "s3nha";
+            _programa.Sql($@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""EnderecoSMTPEmail"" = '{servidores.Host}', ""PortaSMTPEmail"" = '{servidores.PortaSmtp}', ""EmailSMTPEmail"" = 'fiscal@industria.com.br',
+                ""UsuarioEmail"" = 'fiscal@industria.com.br', ""SenhaEmail"" = 's3nha', ""UsarTLSSSL"" = 1, ""EnviarCopiaEmail"" = 'contador@escritorio.com.br' WHERE ""ID"" = 7;");
+
+            Executar("E-mail de teste da entidade (SMTP)", Path.GetTempPath());
+
+            var servico = new ServicoDeEnvioDeEmailOAuth2();
+            foreach (var caixa in new[] { "fiscal@industria.com.br", "contador@escritorio.com.br" })
+            {
+                var leitura = new ConfiguracoesDeEmail { Provedor = ProvedorDeEmailEnum.OutlookOAuth2, TenantId = "common", RefreshToken = ServidoresDeEmailFixture.RefreshToken, EnderecoSmtp = servidores.Host, PortaSmtp = servidores.PortaImap, Remetente = caixa, SeenUids = new List<string>(), MaxRegistroEmail = 50 };
+                var provedor = new ProvedorMicrosoftAuth2(leitura);
+                var mensagem = Assert.Single(servico.ObterMensagens(provedor, leitura, provedor.ObterAccesToken()));
+                Assert.Equal("[Teste de Envio de E-Mail]", mensagem.Subject);
+                Assert.Equal("fiscal@industria.com.br", mensagem.From.Mailboxes.Single().Address);
+            }
+        }
+    }
+}
