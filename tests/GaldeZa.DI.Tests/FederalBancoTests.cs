@@ -68,6 +68,31 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada.</summary>
+        [Fact]
+        public void DemonstracoesDoBacenVaoEmPdfParaAPasta()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (31, 7, '11222333', '2024-01-01', '2024-01-31');
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""DRValorDtBase1Apresentado"") VALUES (31, 1, '7.1.1', 'Receitas de crédito', 2500);");
+            var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivos = Executar("BACEN - demonstrações financeiras (PDF)", pasta).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "DRE_31.pdf", "DRA_31.pdf", "DMPL_31.pdf", "DFC_31.pdf", "BalancoPatrimonial_31.pdf" }, arquivos.Select(Path.GetFileName));
+                Assert.All(arquivos, a => Assert.StartsWith("%PDF", File.ReadAllText(a)));
+                var dre = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
+                Assert.Contains("NomeFantasia: BANCO PERNAMBUCANO; CNPJ: 11222333", dre);
+                Assert.Contains("CodigoConta: 7.1.1; DescricaoConta: Receitas de crédito", dre);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
