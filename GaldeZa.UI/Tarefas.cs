@@ -1054,6 +1054,19 @@ namespace GaldeZa.UI
                 System.IO.File.WriteAllBytes(arquivos.Last(), new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoBalancoPatrimonialServico().CriarRelatorioTemporario(apuracao));
                 return string.Join(Environment.NewLine, arquivos);
             }),
+            // Dmed, importação: o período da Dmed da entidade que cobre as datas escolhidas, com os seus filtros (notas 55 e 99 autorizadas, filiais, data de pagamento); os movimentos
+            // que o serviço de importação lê das notas de saída do SAP Business One substituem os do período e voltam do banco.
+            new Tarefa("Dmed - importação dos movimentos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                var movimentos = new GaldeZa.DI.Dmed.DmedImportService().Import(entidade.ID, periodo.DataInicio, periodo.DataFim, periodo.FiltrarPorNotasDeSaida55e99Autorizadas, periodo.ConsiderarFiliais, periodo.FiltrarNotasDeSaidaPorDataDePagamento);
+                periodo.DmedMovimentos.ForEach(m => m.Remove());
+                movimentos.ForEach(m => m.DmedPeriodoId = periodo.Id);
+                GaldeZa.DI.DBTaxOne.SaveLines(movimentos);
+                periodo.LoadDmedMovimento();
+                return string.Join(Environment.NewLine, periodo.DmedMovimentos.Select(m => $"Nota {m.DocEntry}: {m.Nome} ({m.Cpf}) {m.ValorPago:N2}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

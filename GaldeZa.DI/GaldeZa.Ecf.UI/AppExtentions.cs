@@ -71,6 +71,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<IServicoDeParceirosDoSap>().To<ServicoDeParceirosDoSap>();
             kernel.Bind<ITodasAsLinhasDoLCMDoSAP>().To<TodasAsLinhasDoLCMDoSAP>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.DECRED.ITodosOsLancamentosContabeisDecred>().To<GaldeZa.Infra.FonteDeDadosFiscais.DECRED.TodosOsLancamentosContabeisDecred>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.Dmed.ITodosOsMovimentosDaDmed>().To<GaldeZa.Infra.FonteDeDadosFiscais.Dmed.TodosOsMovimentosDaDmed>();
             kernel.Bind<ILancamentosContabeisReceitaBruta>().To<LancamentosContabeisReceitaBruta>();
             kernel.Bind<ITodasAsContasAPagar>().To<TodasAsContasAPagar>();
             kernel.Bind<ITodasAsContasAReceber>().To<TodasAsContasAReceber>();

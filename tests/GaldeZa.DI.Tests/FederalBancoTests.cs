@@ -93,6 +93,20 @@ INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ord
             }
         }
 
+        /// <summary>Pela data de pagamento, a Dmed importa o que os recebimentos do período aplicaram nas notas com CPF; a nota cancelada e a sem CPF ficam de fora.</summary>
+        [Fact]
+        public void DmedImportaPelaDataDePagamentoAsNotasComCpf()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""FiltrarNotasDeSaidaPorDataDePagamento"") VALUES (41, 7, '2024-01-01', '2024-01-31', 1);
+INSERT INTO ""SBODEMOBR"".""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardName"", ""DocTotal"", ""Model"") VALUES (501, 'N', '2023-12-20', 'José da Silva', 300, 39), (502, 'Y', '2024-01-05', 'Ana Lima', 80, 39), (503, 'N', '2024-01-06', 'Clínica X', 90, 39);
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (501, '13', '987.654.321-00'), (502, '13', '111.222.333-44'), (503, '13', '');
+INSERT INTO ""SBODEMOBR"".""ORCT"" (""DocEntry"", ""DocDate"", ""Canceled"") VALUES (1, '2024-01-10', 'N'), (2, '2024-02-10', 'N'), (3, '2024-01-11', 'N');
+INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""SumApplied"") VALUES (1, 501, '13', 100), (2, 501, '13', 50), (3, 502, '13', 80), (3, 503, '13', 90);");
+
+            Assert.Equal("Nota 501: José da Silva (987.654.321-00) 100.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
