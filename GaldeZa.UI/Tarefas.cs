@@ -1032,8 +1032,8 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.Entidades.SendMailService().SendTest(entidade, entidade.EmailSMTPEmail);
                 return $"E-mail de teste enviado por {entidade.EnderecoSMTPEmail}:{entidade.PortaSMTPEmail} de {entidade.EmailSMTPEmail} para {entidade.EmailSMTPEmail}" + (string.IsNullOrWhiteSpace(entidade.EnviarCopiaEmail) ? "." : $", com cópia para {entidade.EnviarCopiaEmail}.");
             }),
-            // BACEN, demonstrações financeiras: a apuração do BACEN da entidade que cobre as datas escolhidas, com as suas demonstrações; a DRE, a DRA, a DMPL, a DFC e o resumo do
-            // balanço patrimonial em PDF, que os serviços dos relatórios gravam na pasta temporária, vão para a pasta.
+            // BACEN, demonstrações financeiras: a apuração do BACEN da entidade que cobre as datas escolhidas, com as suas demonstrações; a DRE, a DRA, a DMPL, a DFC, o balanço
+            // patrimonial (ativo e passivo pela natureza da conta) e o seu resumo em PDF, que os serviços dos relatórios gravam na pasta temporária, vão para a pasta.
             new Tarefa("BACEN - demonstrações financeiras (PDF)", execucao =>
             {
                 var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.BACEN.Dominio.BacenApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.BACEN.Dominio.BacenApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
@@ -1051,6 +1051,8 @@ namespace GaldeZa.UI
                     return arquivo;
                 }).ToList();
                 arquivos.Add(System.IO.Path.Combine(execucao.Pasta, $"BalancoPatrimonial_{apuracao.Id}.pdf"));
+                System.IO.File.WriteAllBytes(arquivos.Last(), new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioBalancoPatrimonialServico().CriarRelatorioTemporario(apuracao));
+                arquivos.Add(System.IO.Path.Combine(execucao.Pasta, $"ResumoBalancoPatrimonial_{apuracao.Id}.pdf"));
                 System.IO.File.WriteAllBytes(arquivos.Last(), new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoBalancoPatrimonialServico().CriarRelatorioTemporario(apuracao));
                 return string.Join(Environment.NewLine, arquivos);
             }),

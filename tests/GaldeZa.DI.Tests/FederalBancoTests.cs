@@ -68,24 +68,27 @@ namespace GaldeZa.DI.Tests
             }
         }
 
-        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada.</summary>
+        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço com a conta devedora no ativo e a credora no passivo.</summary>
         [Fact]
         public void DemonstracoesDoBacenVaoEmPdfParaAPasta()
         {
             _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
 INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (31, 7, '11222333', '2024-01-01', '2024-01-31');
-INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""DRValorDtBase1Apresentado"") VALUES (31, 1, '7.1.1', 'Receitas de crédito', 2500);");
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""DRValorDtBase1Apresentado"") VALUES (31, 1, '7.1.1', 'Receitas de crédito', 2500);
+INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""NaturezaConta"") VALUES (31, 1, '1.1', 'Disponibilidades', 1), (31, 2, '4.1', 'Depósitos', 2);");
             var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);
             try
             {
                 var arquivos = Executar("BACEN - demonstrações financeiras (PDF)", pasta).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 
-                Assert.Equal(new[] { "DRE_31.pdf", "DRA_31.pdf", "DMPL_31.pdf", "DFC_31.pdf", "BalancoPatrimonial_31.pdf" }, arquivos.Select(Path.GetFileName));
+                Assert.Equal(new[] { "DRE_31.pdf", "DRA_31.pdf", "DMPL_31.pdf", "DFC_31.pdf", "BalancoPatrimonial_31.pdf", "ResumoBalancoPatrimonial_31.pdf" }, arquivos.Select(Path.GetFileName));
                 Assert.All(arquivos, a => Assert.StartsWith("%PDF", File.ReadAllText(a)));
                 var dre = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
                 Assert.Contains("NomeFantasia: BANCO PERNAMBUCANO; CNPJ: 11222333", dre);
                 Assert.Contains("CodigoConta: 7.1.1; DescricaoConta: Receitas de crédito", dre);
+                var balanco = File.ReadAllText(arquivos[4], System.Text.Encoding.GetEncoding(1252));
+                Assert.Matches(@"\[Ativos\]\) '\n\(CodigoConta: 1\.1; DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\(CodigoConta: 4\.1; DescricaoConta: Dep", balanco);
             }
             finally
             {
