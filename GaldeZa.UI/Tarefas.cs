@@ -1069,6 +1069,18 @@ namespace GaldeZa.UI
                 periodo.LoadDmedMovimento();
                 return string.Join(Environment.NewLine, periodo.DmedMovimentos.Select(m => $"Nota {m.DocEntry}: {m.Nome} ({m.Cpf}) {m.ValorPago:N2}"));
             }),
+            // BACEN CADOC 4111: o CADOC 4111 da entidade que cobre as datas escolhidas; o serviço troca os saldos diários pelo movimento de cada dia do SAP Business One nas contas
+            // do plano COSIF dele (as contas sem movimento com zero) e os grava; voltam do banco os saldos de cada dia.
+            new Tarefa("BACEN CADOC 4111 - saldos contábeis diários", execucao =>
+            {
+                var servico = new GaldeZa.DI.CADOC4111.Repositorio.Cadoc4111Servico();
+                var cadoc = servico.ObterPor(int.Parse(execucao.Entidade)).First(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                servico.DefinirMovimentacoesContabeis(cadoc);
+                cadoc.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarCadoc4111(cadoc);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
+                    .OrderBy(d => d.DataLanc).ThenBy(d => d.Ordem).Select(d => $"{d.DataLanc:dd/MM/yyyy} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -93,7 +93,7 @@ CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTra
 -- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
 CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
     "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP,
-    "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1));
+    "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1), "U_TX_ContaCOSIF" VARCHAR(20));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
     "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER);

@@ -110,6 +110,19 @@ INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""Sum
             Assert.Equal("Nota 501: José da Silva (987.654.321-00) 100.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
         }
 
+        /// <summary>O CADOC 4111 grava, por dia, os débitos menos os créditos de cada conta do plano COSIF; a conta e os dias sem movimento entram com zero.</summary>
+        [Fact]
+        public void Cadoc4111GravaOMovimentoDeCadaDiaNasContasDoPlanoCosif()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Cadoc4111"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PlanoCosif"", ""UnidadeMedida"") VALUES (51, 7, '2024-01-01', '2024-01-02', '61', 0);
+INSERT INTO ""SBO_TaxOne"".""PlanoContasCosif"" (""PlanoContasCosifPeriodoId"", ""ContaContabil"") VALUES (61, '1.1.1'), (61, '1.1.2');
+INSERT INTO ""SBODEMOBR"".""OACT"" (""AcctCode"", ""AcctName"", ""Levels"", ""U_TX_ContaCOSIF"") VALUES ('1.1.1', 'Caixa', 5, '1.1.1.10.00-6'), ('1.1.2', 'Bancos', 5, '1.1.2.10.00-9'), ('3.1.1', 'Receitas', 5, '7.1.1.10.00-3');
+INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""RefDate"", ""Debit"", ""Credit"") VALUES (1, 0, '1.1.1', '2024-01-02', 100, 0), (1, 1, '3.1.1', '2024-01-02', 0, 100), (2, 0, '1.1.1', '2024-01-02', 0, 30), (2, 1, '3.1.1', '2024-01-02', 30, 0);");
+
+            Assert.Equal(new[] { "01/01/2024 1.1.1 (1.1.1.10.00-6)  0.00", "01/01/2024 1.1.2 (1.1.2.10.00-9)  0.00", "02/01/2024 1.1.1 (1.1.1.10.00-6) D 70.00", "02/01/2024 1.1.2 (1.1.2.10.00-9)  0.00" },
+                Executar("BACEN CADOC 4111 - saldos contábeis diários", Path.GetTempPath()).Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()

@@ -260,7 +260,7 @@ namespace GaldeZa.DI.CADOC4111.Repositorio
             var query = new Obberel.DI.TableQuery(planoContasCosif, false);
             query.Where.Add(new Obberel.DI.QueryParam(planoContasCosif.Collumns[PlanoContasCosif.FieldsName.PlanoContasCosifPeriodoId], cadoc4111.PlanoCosif.To<int>()));
 
-            return planoContasCosif.FillCollection(query).ToArray();
+            return planoContasCosif.FillCollection<PlanoContasCosif>(query).ToArray();
         }
 
         private void DefinirSaldosContabeis(Cadoc4111 cadoc4111, IEnumerable<SaldoContabilDiarioFiscal> planosContas)
