@@ -1081,6 +1081,29 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
                     .OrderBy(d => d.DataLanc).ThenBy(d => d.Ordem).Select(d => $"{d.DataLanc:dd/MM/yyyy} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
             }),
+            // BACEN, plano COSIF padrão (planilha): a pasta nomeia a planilha (folha PlanoContasCosifPadrao); as contas que o serviço lê entram no período do plano COSIF da entidade
+            // em vigor na data final, que é gravado; voltam do banco as contas do período.
+            new Tarefa("BACEN - plano COSIF padrão (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.PlanoContasCosifPadraoServico();
+                var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
+                servico.SalvarPlanoContasPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServicePlanoContasCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarPlanoContasCosifPeriodo(periodo);
+                return string.Join(Environment.NewLine, servico.ObterPor(periodo.Id).Select(c => $"{c.ContaContabil} {c.DescricaoContaContabil} (nível {c.Nivel}, pai {c.ContaPai})"));
+            }),
+            // BACEN, vínculos do plano COSIF com o plano de contas do SAP (planilha): a pasta nomeia a planilha (folha VinculosPlanoContas); os vínculos que o serviço lê entram nas
+            // contas do período do plano COSIF da entidade em vigor na data final, que são gravadas; voltam do banco os vínculos de cada conta.
+            new Tarefa("BACEN - vínculos do plano COSIF (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.MapeamentoPlanoContasServico();
+                var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
+                servico.SalvarVinculosPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceMapeamentoPlanoContas(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                periodo.PlanosContasCosifPadrao.ForEach(c => c.StateRecord = Obberel.DI.eState.Edit);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(periodo);
+                return string.Join(Environment.NewLine, servico.ObterPor(periodo.Id).Where(c => c.VinculosContas.Any()).Select(c => $"{c.ContaContabil}: {string.Join(", ", c.VinculosContas.Select(v => v.ContaSAPCodigo))}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1095,6 +1118,10 @@ namespace GaldeZa.UI
             }
             return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
         }
+
+        /// <summary>O período do plano COSIF padrão da entidade em vigor na data final escolhida, com as suas contas.</summary>
+        private static GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo PeriodoDoPlanoCosif(IEnumerable<GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo> periodos, Execucao execucao) =>
+            periodos.Where(p => p.DataVigencia <= execucao.Fim).OrderByDescending(p => p.DataVigencia).First();
 
         private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
 

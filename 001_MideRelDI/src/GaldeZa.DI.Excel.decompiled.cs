@@ -12,6 +12,8 @@ namespace GaldeZa.DI.Excel
 
 		void Exportar(string diretorio, bool autoFitColumnRow = false);
 
+		void Exportar(bool exibirMsg, string pCaminhoNomeDoArquivo);
+
 		void AdicionarInformacoes<T>(List<T> linhas, Dictionary<string, string> colunas, string nomeDaPagina);
 
 		void ExportarComProgresso(string diretorio, BackgroundWorker backgroundWorker, StatusProgressoBase statusProgressoBase);

@@ -123,6 +123,31 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
                 Executar("BACEN CADOC 4111 - saldos contábeis diários", Path.GetTempPath()).Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
         }
 
+        /// <summary>As contas da planilha do plano COSIF entram no período em vigor; depois, os vínculos da outra planilha, em contas separadas por vírgula, entram nas suas contas (a conta fora do plano fica de fora).</summary>
+        [Fact]
+        public void PlanoCosifEVinculosDasPlanilhasSaoGravadosNoPeriodoEmVigor()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadraoPeriodo"" (""Id"", ""EntidadeId"", ""DataVigencia"") VALUES (70, 7, '2022-01-01'), (71, 7, '2023-12-01'), (72, 7, '2024-02-01');");
+            var plano = Planilha(new Dictionary<string, string[][]>
+            {
+                ["PlanoContasCosifPadrao"] = new[] { new[] { "Conta Contábil", "Descrição Conta Contábil", "Nível", "Conta Pai" }, new[] { "1.1.1.10.00-6", "Caixa", "5", "1.1.1.00.00-0" }, new[] { "1.1.2.10.00-9", "Bancos", "5", "1.1.2.00.00-3" } }
+            });
+            var vinculos = Planilha(new Dictionary<string, string[][]>
+            {
+                ["VinculosPlanoContas"] = new[] { new[] { "Código Conta COSIF", "Código Conta SAP" }, new[] { "1.1.1.10.00-6", "1.1.1, 1.1.9" }, new[] { "9.9.9.99.99-9", "3.1.1" } }
+            });
+            try
+            {
+                Assert.Equal("1.1.1.10.00-6 Caixa (nível 5, pai 1.1.1.00.00-0)" + Environment.NewLine + "1.1.2.10.00-9 Bancos (nível 5, pai 1.1.2.00.00-3)", Executar("BACEN - plano COSIF padrão (planilha)", plano));
+                Assert.Equal("1.1.1.10.00-6: 1.1.1, 1.1.9", Executar("BACEN - vínculos do plano COSIF (planilha)", vinculos));
+            }
+            finally
+            {
+                File.Delete(plano);
+                File.Delete(vinculos);
+            }
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()

@@ -79,6 +79,9 @@ namespace GaldeZa.DI.Excel
             return typeof(T).Name;
         }
 
+        /// <summary>Gera o arquivo excel no caminho dado; a biblioteca não mostra mensagem (exibirMsg é da tela).</summary>
+        public void Exportar(bool exibirMsg, string pCaminhoNomeDoArquivo) => Exportar(pCaminhoNomeDoArquivo);
+
         /// <summary>
         ///     Gera o Arquivo excel.
         /// </summary>

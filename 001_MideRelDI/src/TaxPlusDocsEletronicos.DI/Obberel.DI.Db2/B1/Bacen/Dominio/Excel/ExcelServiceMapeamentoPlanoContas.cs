@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
-using GaldeZa.DI.Dominio.Entidades.Entidades;
 using GaldeZa.DI.Excel;
 
 namespace GaldeZa.DI.BACEN.Dominio.Excel
