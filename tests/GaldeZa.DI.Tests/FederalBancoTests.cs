@@ -23,8 +23,8 @@ namespace GaldeZa.DI.Tests
             _email = email;
         }
 
-        private static string Executar(string tarefa, string pasta) =>
-            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
+        private static string Executar(string tarefa, string pasta, string entidade = "7", int mes = 1) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = entidade, Inicio = new DateTime(2024, mes, 1), Fim = new DateTime(2024, mes, 1).AddMonths(1).AddDays(-1), Pasta = pasta });
 
         /// <summary>Uma planilha com uma folha por nome, a primeira linha de cada uma com os títulos.</summary>
         private static string Planilha(Dictionary<string, string[][]> folhas)
@@ -108,6 +108,20 @@ INSERT INTO ""SBODEMOBR"".""ORCT"" (""DocEntry"", ""DocDate"", ""Canceled"") VAL
 INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""SumApplied"") VALUES (1, 501, '13', 100), (2, 501, '13', 50), (3, 502, '13', 80), (3, 503, '13', 90);");
 
             Assert.Equal("Nota 501: José da Silva (987.654.321-00) 100.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
+        }
+
+        /// <summary>Com o filtro das notas 55 e 99 autorizadas, a Dmed deixa de fora a nota 55 sem chave de acesso e a de outro modelo; pela data do documento, o valor é o total da nota.</summary>
+        [Fact]
+        public void DmedSoConsideraAsNotas55e99ComChaveQuandoOPeriodoPede()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (8, 'CLINICA FILIAL', '11222333000262');
+INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""FiltrarPorNotasDeSaida55e99Autorizadas"") VALUES (42, 8, '2024-03-01', '2024-03-31', 1);
+INSERT INTO ""SBODEMOBR"".""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (44, '99'), (45, '01');
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardName"", ""DocTotal"", ""Model"", ""U_ChaveAcesso"") VALUES
+    (601, 'N', '2024-03-05', 'Paula Reis', 250, 44, '35240311222333000181990010000006011000006010'), (602, 'N', '2024-03-06', 'Rui Alves', 80, 44, NULL), (603, 'N', '2024-03-07', 'Ivo Melo', 60, 45, '35240311222333000181010010000006031000006030');
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (601, '13', '222.333.444-55'), (602, '13', '333.444.555-66'), (603, '13', '444.555.666-77');");
+
+            Assert.Equal("Nota 601: Paula Reis (222.333.444-55) 250.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath(), "8", 3).Replace(',', '.'));
         }
 
         /// <summary>O CADOC 4111 grava, por dia, os débitos menos os créditos de cada conta do plano COSIF; a conta e os dias sem movimento entram com zero.</summary>
