@@ -1069,6 +1069,22 @@ namespace GaldeZa.UI
                 periodo.LoadDmedMovimento();
                 return string.Join(Environment.NewLine, periodo.DmedMovimentos.Select(m => $"Nota {m.DocEntry}: {m.Nome} ({m.Cpf}) {m.ValorPago:N2}"));
             }),
+            // Dmed, movimentos por CPF (Excel): os movimentos gravados do período da Dmed da entidade que cobre as datas escolhidas, agrupados pelo CPF com o total pago de cada um,
+            // pelo exportador da biblioteca, numa planilha na pasta.
+            new Tarefa("Dmed - movimentos por CPF (Excel)", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"Dmed_{periodo.Id}");
+                new GaldeZa.DI.Helpers.ExportadorDeExcelComProgressBar<GaldeZa.DI.Dmed.DmedMovimento>().ExportarExcel(new GaldeZa.DI.Helpers.ParametrosExcel<GaldeZa.DI.Dmed.DmedMovimento>
+                {
+                    FilePath = arquivo,
+                    NomeArquivo = "Dmed",
+                    Grupos = periodo.DmedMovimentos.GroupBy(m => m.Cpf).ToList(),
+                    Colunas = new[] { GaldeZa.DI.Dmed.DmedMovimento.FieldsName.Cpf, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.Nome, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.ValorPago, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.DocEntry }
+                        .ToDictionary(c => c, c => typeof(GaldeZa.DI.Dmed.DmedMovimento.FieldsDescription).GetField(c).GetValue(null).ToString())
+                });
+                return arquivo + ".xlsx";
+            }),
             // BACEN CADOC 4111: o CADOC 4111 da entidade que cobre as datas escolhidas; o serviço troca os saldos diários pelo movimento de cada dia do SAP Business One nas contas
             // do plano COSIF dele (as contas sem movimento com zero) e os grava; voltam do banco os saldos de cada dia.
             new Tarefa("BACEN CADOC 4111 - saldos contábeis diários", execucao =>

@@ -124,6 +124,35 @@ INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALU
             Assert.Equal("Nota 601: Paula Reis (222.333.444-55) 250.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath(), "8", 3).Replace(',', '.'));
         }
 
+        /// <summary>A planilha da Dmed agrupa os movimentos gravados pelo CPF: a linha do grupo com o CPF, as linhas dos documentos e, no fim, o total geral.</summary>
+        [Fact]
+        public void DmedExportaOsMovimentosAgrupadosPorCpf()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"") VALUES (43, 7, '2024-05-01', '2024-05-31');
+INSERT INTO ""SBO_TaxOne"".""DmedMovimento"" (""DmedPeriodoId"", ""Cpf"", ""Nome"", ""ValorPago"", ""DocEntry"") VALUES (43, '111.222.333-44', 'Ana', 100, 701), (43, '555.666.777-88', 'Bia', 40, 702), (43, '111.222.333-44', 'Ana', 60, 703);");
+            var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivo = Executar("Dmed - movimentos por CPF (Excel)", pasta, mes: 5);
+
+                using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+                {
+                    var celulas = planilha.Workbook.Worksheets["Dmed"].Cells;
+                    Assert.Equal(new object[] { "Cpf", "Nome", "ValorPago", "Nº Documento" }, Enumerable.Range(1, 4).Select(c => celulas[1, c].Value));
+                    Assert.StartsWith("CPF: 111.222.333-44 Valor Pago", (string)celulas[2, 1].Value);
+                    Assert.Equal(new[] { 701, 703 }, new[] { 3, 4 }.Select(l => Convert.ToInt32(celulas[l, 4].Value)));
+                    Assert.StartsWith("CPF: 555.666.777-88 Valor Pago", (string)celulas[5, 1].Value);
+                    Assert.Equal(702, Convert.ToInt32(celulas[6, 4].Value));
+                    Assert.Contains("200", ((string)celulas[7, 2].Value).Replace(".", "").Replace(",00", ""));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>O CADOC 4111 grava, por dia, os débitos menos os créditos de cada conta do plano COSIF; a conta e os dias sem movimento entram com zero.</summary>
         [Fact]
         public void Cadoc4111GravaOMovimentoDeCadaDiaNasContasDoPlanoCosif()
