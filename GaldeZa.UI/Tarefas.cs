@@ -1097,6 +1097,18 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
                     .OrderBy(d => d.DataLanc).ThenBy(d => d.Ordem).Select(d => $"{d.DataLanc:dd/MM/yyyy} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
             }),
+            // BACEN CADOC 4111, saldos (planilha): a pasta nomeia a planilha; os saldos que o serviço lê entram, no dia da data inicial, no CADOC 4111 da entidade que cobre as datas
+            // escolhidas, que é gravado; voltam do banco os saldos desse dia.
+            new Tarefa("BACEN CADOC 4111 - saldos (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.CADOC4111.Repositorio.Cadoc4111Servico();
+                var cadoc = servico.ObterPor(int.Parse(execucao.Entidade)).First(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                servico.ImportarArquivoExcel(execucao.Pasta, cadoc, execucao.Inicio.Date);
+                cadoc.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarCadoc4111(cadoc);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
+                    .Where(d => d.DataLanc == execucao.Inicio.Date).OrderBy(d => d.Ordem).Select(d => $"{d.Ordem} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
+            }),
             // BACEN, plano COSIF padrão (planilha): a pasta nomeia a planilha (folha PlanoContasCosifPadrao); as contas que o serviço lê entram no período do plano COSIF da entidade
             // em vigor na data final, que é gravado; voltam do banco as contas do período.
             new Tarefa("BACEN - plano COSIF padrão (planilha)", execucao =>

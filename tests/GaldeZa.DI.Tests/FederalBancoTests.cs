@@ -166,6 +166,30 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
                 Executar("BACEN CADOC 4111 - saldos contábeis diários", Path.GetTempPath()).Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
         }
 
+        /// <summary>Os saldos da planilha do CADOC 4111 entram no dia da data inicial; a linha sem conta contábil fica de fora.</summary>
+        [Fact]
+        public void Cadoc4111SaldosDaPlanilhaEntramNoDia()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Cadoc4111"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PlanoCosif"", ""UnidadeMedida"") VALUES (52, 7, '2024-06-01', '2024-06-30', '62', 0);");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Saldos"] = new[]
+                {
+                    new[] { "Ordem", "Código Conta Contábil", "Descrição Conta Contábil", "Código Conta Cosif", "Valor Total da Conta", "Tipo Conta", "Tipo Remessa" },
+                    new[] { "1", "1.1.1", "Caixa", "1.1.1.10.00-6", "1500", "A", "I" },
+                    new[] { "2", "", "Sem conta", "1.1.2.10.00-9", "9", "A", "I" }
+                }
+            });
+            try
+            {
+                Assert.Equal("1 1.1.1 (1.1.1.10.00-6) A 1.500.00", Executar("BACEN CADOC 4111 - saldos (planilha)", arquivo, mes: 6).Replace(',', '.'));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
         /// <summary>As contas da planilha do plano COSIF entram no período em vigor; depois, os vínculos da outra planilha, em contas separadas por vírgula, entram nas suas contas (a conta fora do plano fica de fora).</summary>
         [Fact]
         public void PlanoCosifEVinculosDasPlanilhasSaoGravadosNoPeriodoEmVigor()
