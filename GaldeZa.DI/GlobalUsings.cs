@@ -55,3 +55,5 @@ global using CFeECFInfCFeECFDetImpostoICMSICMSSN900 = GaldeZa.DI.ImpressoraFisca
 global using BoObjectTypes = SAPbobsCOM.BoObjectTypes;
 // O repositório de itens tem o nome completo GaldeZa.DI.PisCofins.IItemRepository (GIA-RS, ressarcimento ADRC-ST); os outros o chamam só IItemRepository.
 global using IItemRepository = GaldeZa.DI.PisCofins.IItemRepository;
+// O cancelamento de documentos (SboDocumentCancel) compara a linha só de imposto com o sim/não do SAP sem abrir Obberel.DI.B1.
+global using eYesNo = Obberel.DI.B1.eYesNo;

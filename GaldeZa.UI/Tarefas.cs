@@ -1014,6 +1014,33 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
                     .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
             }),
+            // Provisionamento de impostos retidos: para cada imposto retido com provisionamento configurado na entidade, as linhas dos lançamentos das notas de entrada
+            // do período nas contas do imposto, agrupadas como o imposto manda, viram a nota de provisão no SAP Business One; a saída lê de volta o histórico gravado.
+            new Tarefa("Provisionamento de impostos retidos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var configuracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWt>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWt.FieldsName.EntityId, entidade.ID));
+                foreach (var imposto in configuracoes.Select(c => c.TaxTypeId).Distinct().Select(id => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.ProvisioningWts.WtType>(id)))
+                {
+                    var lancamentos = new GaldeZa.DI.ProvisioningWts.ProvisioningWtQuery().GetData(entidade.ID, imposto.Id, execucao.Inicio, execucao.Fim).Select(l => new GaldeZa.DI.ProvisioningWts.ProvisioningJournalEntry
+                    {
+                        TransId = l.TransId, TransLineId = l.TransLineId, CardCode = l.CardCode, Account = l.Account, LineMemo = l.LineMemo, RefDate = l.RefDate, Credit = l.Credit, Debit = l.Debit,
+                        Saldo = l.Saldo, OcrCode = l.ProfitCode, OcrCode2 = l.OcrCode2, OcrCode3 = l.OcrCode3, OcrCode4 = l.OcrCode4, OcrCode5 = l.OcrCode5, TaxTypeId = imposto.Id
+                    }).ToList();
+                    if (lancamentos.Count == 0) continue;
+                    foreach (var provisionamento in new GaldeZa.DI.ProvisioningWts.ProvisionamentoServicos().Agrupar(lancamentos, configuracoes, imposto))
+                    {
+                        var sbo = new GaldeZa.DI.ProvisioningWts.ProvisioningSbo(provisionamento);
+                        var documento = sbo.GetDocument();
+                        sbo.Add(new GaldeZa.DI.ProvisioningWts.ProvisionamentoAuxiliar
+                        {
+                            ProvisioningSbo = sbo, DocProvisionamento = new GaldeZa.DI.ProvisioningWts.DocProvisionamento(documento), ProvisioningWt = provisionamento, Linhas = documento.Lines, WtType = imposto
+                        });
+                    }
+                }
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument.FieldsName.EntityId, entidade.ID))
+                    .Select(d => $"Nota de provisão {d.DocEntry}{(d.IsDraft ? " (esboço)" : "")}: lançamento {d.TransId}, linha {d.TransLineId}{(d.Canceled == "Y" ? ", cancelada" : "")}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

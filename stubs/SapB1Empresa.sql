@@ -4,7 +4,7 @@
 -- Ex.: psql -c 'CREATE SCHEMA "SBODEMOBR"' e PGOPTIONS='-c search_path="SBODEMOBR"' psql -f stubs/SapB1Empresa.sql
 
 -- Empresa, usuários, filiais
-CREATE TABLE "CINF" ("CompnyName" VARCHAR(100), "TaxIdNum" VARCHAR(32), "State" VARCHAR(3), "Country" VARCHAR(3));
+CREATE TABLE "CINF" ("CompnyName" VARCHAR(100), "TaxIdNum" VARCHAR(32), "State" VARCHAR(3), "Country" VARCHAR(3), "Version" INTEGER);
 CREATE TABLE "OADM" ("Code" INTEGER, "CompnyName" VARCHAR(100), "MltpBrnchs" VARCHAR(1));
 -- OUSR: os usuários, que cada procedure lê ao nascer (B1Helper.GetUser).
 CREATE TABLE "OUSR" ("USERID" INTEGER, "USER_CODE" VARCHAR(25) PRIMARY KEY, "U_NAME" VARCHAR(155), "SUPERUSER" CHAR(1), "INTERNAL_K" INTEGER);
@@ -40,7 +40,7 @@ CREATE TABLE "OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGE
     "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
 CREATE TABLE "OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
     "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8));
-CREATE TABLE "OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP);
+CREATE TABLE "OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP, "Quantity" DECIMAL(19,6));
 CREATE TABLE "IBT1" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "BaseType" INTEGER, "BaseEntry" INTEGER,
     "BaseLinNum" INTEGER, "Quantity" DECIMAL(19,6));
 
@@ -60,34 +60,49 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "DocDueDate" TIMESTAMP, "CardCode" VARCHAR(15), "CardName" VARCHAR(100), "DocCur" VARCHAR(3),
     "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
     "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
-    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254));
+    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
+    "SlpCode" INTEGER, "VersionNum" VARCHAR(11));
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
     "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
     "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
     "WhsCode" VARCHAR(8), "AcctCode" VARCHAR(15), "CFOPCode" VARCHAR(6), "CSTCode" VARCHAR(6), "CSTfIPI" VARCHAR(2), "CSTfPIS" VARCHAR(2),
     "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
-    "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20));
+    "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20),
+    "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1));
 CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
     "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
 CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHAR(32), "TaxId1" VARCHAR(32), "TaxId4" VARCHAR(32),
-    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6));
+    "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6),
+    "NfRef" VARCHAR(100), "Vehicle" VARCHAR(20), "VidState" VARCHAR(3), "Carrier" VARCHAR(15), "PackDesc" VARCHAR(50));
+-- Despesas adicionais do documento (INV3) e das linhas (INV13).
+CREATE TABLE "INV3" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "TaxCode" VARCHAR(8), "LineTotal" DECIMAL(19,6), "DistrbMthd" VARCHAR(1));
+CREATE TABLE "INV13" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "LineTotal" DECIMAL(19,6));
 CREATE TABLE "INV21" ("DocEntry" INTEGER, "ObjectType" VARCHAR(20), "LineNum" INTEGER, "RefDocEntr" INTEGER, "RefObjType" VARCHAR(20), "RefDocNum" INTEGER);
 CREATE TABLE "ODLN" (LIKE "OINV");   CREATE TABLE "DLN1" (LIKE "INV1");
 CREATE TABLE "DLN4" (LIKE "INV4");   CREATE TABLE "DLN12" (LIKE "INV12");
+CREATE TABLE "DLN3" (LIKE "INV3");   CREATE TABLE "DLN13" (LIKE "INV13");
 CREATE TABLE "ORIN" (LIKE "OINV");   CREATE TABLE "RIN1" (LIKE "INV1");
 CREATE TABLE "RIN4" (LIKE "INV4");   CREATE TABLE "RIN12" (LIKE "INV12");
+CREATE TABLE "RIN3" (LIKE "INV3");   CREATE TABLE "RIN13" (LIKE "INV13");
 CREATE TABLE "ORDN" (LIKE "OINV");   CREATE TABLE "RDN1" (LIKE "INV1");
 CREATE TABLE "RDN4" (LIKE "INV4");   CREATE TABLE "RDN12" (LIKE "INV12");
+CREATE TABLE "RDN3" (LIKE "INV3");   CREATE TABLE "RDN13" (LIKE "INV13");
 CREATE TABLE "OPCH" (LIKE "OINV");   CREATE TABLE "PCH1" (LIKE "INV1");
 CREATE TABLE "PCH4" (LIKE "INV4");   CREATE TABLE "PCH12" (LIKE "INV12");
+CREATE TABLE "PCH3" (LIKE "INV3");   CREATE TABLE "PCH13" (LIKE "INV13");
 CREATE TABLE "OPDN" (LIKE "OINV");   CREATE TABLE "PDN1" (LIKE "INV1");
 CREATE TABLE "PDN4" (LIKE "INV4");   CREATE TABLE "PDN12" (LIKE "INV12");
+CREATE TABLE "PDN3" (LIKE "INV3");   CREATE TABLE "PDN13" (LIKE "INV13");
 CREATE TABLE "ORPC" (LIKE "OINV");   CREATE TABLE "RPC1" (LIKE "INV1");
 CREATE TABLE "RPC4" (LIKE "INV4");   CREATE TABLE "RPC12" (LIKE "INV12");
+CREATE TABLE "RPC3" (LIKE "INV3");   CREATE TABLE "RPC13" (LIKE "INV13");
 CREATE TABLE "ORPD" (LIKE "OINV");   CREATE TABLE "RPD1" (LIKE "INV1");
 CREATE TABLE "RPD4" (LIKE "INV4");   CREATE TABLE "RPD12" (LIKE "INV12");
+CREATE TABLE "RPD3" (LIKE "INV3");   CREATE TABLE "RPD13" (LIKE "INV13");
 CREATE TABLE "PCH6" (LIKE "INV6");
+-- Esboços (ODRF/DRF1): o documento ainda não lançado, com o tipo do documento em ObjType.
+CREATE TABLE "ODRF" (LIKE "OINV");   CREATE TABLE "DRF1" (LIKE "INV1");
 CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTransf" VARCHAR(1));
 
 -- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
@@ -96,7 +111,7 @@ CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCod
     "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
-    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER);
+    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER, "Project" VARCHAR(20));
 CREATE TABLE "JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
     "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "TaxDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
     "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,
@@ -117,7 +132,8 @@ CREATE TABLE "RCT2" ("DocNum" INTEGER, "InvoiceId" INTEGER, "DocEntry" INTEGER, 
 CREATE TABLE "OVPM" (LIKE "ORCT");   CREATE TABLE "VPM2" (LIKE "RCT2");
 CREATE TABLE "RCT3" ("DocNum" INTEGER, "LineID" INTEGER, "CreditCard" INTEGER, "CrTypeCode" INTEGER, "CreditSum" DECIMAL(19,6), "CreditAcct" VARCHAR(15));
 CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
-CREATE TABLE "INV5" ("AbsEntry" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
+CREATE TABLE "INV5" ("AbsEntry" INTEGER, "LineNum" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
+CREATE TABLE "PCH5" (LIKE "INV5");   CREATE TABLE "DRF5" (LIKE "INV5");
 CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
 CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
 

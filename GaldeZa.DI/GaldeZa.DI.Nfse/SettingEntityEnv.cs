@@ -21,6 +21,7 @@ namespace GaldeZa.DI.Nfse
             public static readonly string AlqIssSimplesNacional = nameof(SettingEntityEnv.AlqIssSimplesNacional);
             public static readonly string SaveNumDfe = nameof(SettingEntityEnv.SaveNumDfe);
             public static readonly string VisualizarImpNfseViaLink = nameof(SettingEntityEnv.VisualizarImpNfseViaLink);
+            public static readonly string CancelDocByDevolution = nameof(SettingEntityEnv.CancelDocByDevolution);
         }
 
         public struct FieldsDescription
@@ -33,6 +34,7 @@ namespace GaldeZa.DI.Nfse
             public static readonly string AlqIssSimplesNacional = "Alíquota do ISS do Simples Nacional";
             public static readonly string SaveNumDfe = "Salvar Número Fiscal Eletrônico";
             public static readonly string VisualizarImpNfseViaLink = "Visualizar a impressão da NFS-e pelo link";
+            public static readonly string CancelDocByDevolution = "Cancelar o documento por devolução";
         }
 
         private readonly TableAdapterField m_EntityId = new TableAdapterField(FieldsName.EntityId, FieldsDescription.EntityId, DbType.Int32) { Key = true };
@@ -44,6 +46,7 @@ namespace GaldeZa.DI.Nfse
 
         private readonly TableAdapterField m_SaveNumDfe = new TableAdapterField(FieldsName.SaveNumDfe, FieldsDescription.SaveNumDfe, DbType.Boolean);
         private readonly TableAdapterField m_VisualizarImpNfseViaLink = new TableAdapterField(FieldsName.VisualizarImpNfseViaLink, FieldsDescription.VisualizarImpNfseViaLink, DbType.Boolean);
+        private readonly TableAdapterField m_CancelDocByDevolution = new TableAdapterField(FieldsName.CancelDocByDevolution, FieldsDescription.CancelDocByDevolution, DbType.Boolean);
 
         public SettingEntityEnv() : base(Definition.TableName, false)
         {
@@ -95,6 +98,12 @@ namespace GaldeZa.DI.Nfse
         {
             get { return m_VisualizarImpNfseViaLink.GetBoolean(); }
             set { m_VisualizarImpNfseViaLink.Value = value; }
+        }
+
+        public bool CancelDocByDevolution
+        {
+            get { return m_CancelDocByDevolution.GetBoolean(); }
+            set { m_CancelDocByDevolution.Value = value; }
         }
     }
 }

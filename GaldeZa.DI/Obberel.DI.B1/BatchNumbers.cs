@@ -15,6 +15,7 @@ namespace Obberel.DI.B1.BatchNumbers
             public static readonly string WhsCode = "WhsCode";
             public static readonly string PrdDate = "PrdDate";
             public static readonly string ExpDate = "ExpDate";
+            public static readonly string Quantity = "Quantity";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Item", 50) { Key = true };
@@ -22,6 +23,7 @@ namespace Obberel.DI.B1.BatchNumbers
         private readonly TableAdapterField m_WhsCode = new TableAdapterField(FieldsName.WhsCode, "Depósito", 8) { Key = true };
         private readonly TableAdapterField m_PrdDate = new TableAdapterField(FieldsName.PrdDate, "Fabricação", DbType.DateTime);
         private readonly TableAdapterField m_ExpDate = new TableAdapterField(FieldsName.ExpDate, "Validade", DbType.DateTime);
+        private readonly TableAdapterField m_Quantity = new TableAdapterField(FieldsName.Quantity, "Quantidade", DbType.Decimal, 19, 6);
 
         public BatchNumber() : base("OIBT", false) { }
 
@@ -30,6 +32,7 @@ namespace Obberel.DI.B1.BatchNumbers
         public string WhsCode => m_WhsCode.GetString();
         public DateTime PrdDate => m_PrdDate.GetDateTime();
         public DateTime ExpDate => m_ExpDate.GetDateTime();
+        public decimal Quantity => m_Quantity.GetDecimal();
     }
 
     /// <summary>Lote movimentado por uma linha de documento (tabela IBT1), com as datas do lote quando pedidas.</summary>

@@ -40,4 +40,14 @@ namespace Obberel.DI.B1.Documents
         public DateTime UpdateDate { get { return m_UpdateDate.GetDateTime(); } set { m_UpdateDate.Value = value; } }
         public string NfmCode { get { return m_NfmCode.GetString(); } set { m_NfmCode.Value = value; } }
     }
+
+    /// <summary>Modelo da nota fiscal de um documento: o número do modelo (AbsEntry da ONFM) que o documento guarda em Model.</summary>
+    public enum eDocumentModelID
+    {
+    }
+
+    public static class DocumentModelID
+    {
+        public static int ToInt32(eDocumentModelID model) => (int)model;
+    }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using Obberel.DI.B1.BatchNumbers;
 
 namespace Obberel.DI.B1.Documents
 {
@@ -30,6 +32,14 @@ namespace Obberel.DI.B1.Documents
             public static readonly string SeqCode = "SeqCode";
             public static readonly string SubStr = "SubStr";
             public static readonly string BPLId = "BPLId";
+            public static readonly string DocDueDate = "DocDueDate";
+            public static readonly string Project = "Project";
+            public static readonly string JrnlMemo = "JrnlMemo";
+            public static readonly string Comments = "Comments";
+            public static readonly string PayToCode = "PayToCode";
+            public static readonly string NumAtCard = "NumAtCard";
+            public static readonly string SlpCode = "SlpCode";
+            public static readonly string VersionNum = "VersionNum";
         }
 
         /// <summary>Tipo da nota fiscal de entrada (OPCH).</summary>
@@ -53,35 +63,68 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_SeqCode = new TableAdapterField(FieldsName.SeqCode, "Sequência", DbType.Int32);
         private readonly TableAdapterField m_SubStr = new TableAdapterField(FieldsName.SubStr, "Subsérie", 3);
         private readonly TableAdapterField m_BPLId = new TableAdapterField(FieldsName.BPLId, "Filial", DbType.Int32);
+        private readonly TableAdapterField m_DocDueDate = new TableAdapterField(FieldsName.DocDueDate, "Data de vencimento", DbType.DateTime);
+        private readonly TableAdapterField m_Project = new TableAdapterField(FieldsName.Project, "Projeto", 20);
+        private readonly TableAdapterField m_JrnlMemo = new TableAdapterField(FieldsName.JrnlMemo, "Observação do diário", 50);
+        private readonly TableAdapterField m_Comments = new TableAdapterField(FieldsName.Comments, "Observações", 254);
+        private readonly TableAdapterField m_PayToCode = new TableAdapterField(FieldsName.PayToCode, "Endereço de cobrança", 50);
+        private readonly TableAdapterField m_NumAtCard = new TableAdapterField(FieldsName.NumAtCard, "Referência do parceiro", 100);
+        private readonly TableAdapterField m_SlpCode = new TableAdapterField(FieldsName.SlpCode, "Vendedor", DbType.Int32);
+        private readonly TableAdapterField m_VersionNum = new TableAdapterField(FieldsName.VersionNum, "Versão do SAP", 11);
 
         public Document() : base("OINV", false) { }
 
         public Document(string companyDb, eDocumentObjectType type) : base("O" + DocumentObjectType.GetTableNameSufix(type), false)
         {
             DBName = companyDb;
+            m_ObjType.Value = DocumentObjectType.ToInt32(type).ToString();
         }
 
         public int DocEntry { get { return m_DocEntry.GetInt32(); } set { m_DocEntry.Value = value; } }
         public int DocNum => m_DocNum.GetInt32();
         public eDocumentObjectType ObjType => DocumentObjectType.ToDocumentObjectTypeEnum(m_ObjType.GetString());
-        public string DocStatus => m_DocStatus.GetString();
-        public DateTime DocDate => m_DocDate.GetDateTime();
-        public DateTime TaxDate => m_TaxDate.GetDateTime();
-        public string CardCode => m_CardCode.GetString();
-        public string CardName => m_CardName.GetString();
-        public decimal DocTotal => m_DocTotal.GetDecimal();
-        public int Serial => m_Serial.GetInt32();
-        public string SeriesStr => m_SeriesStr.GetString();
-        public int GroupNum => m_GroupNum.GetInt32();
-        public string PeyMethod => m_PeyMethod.GetString();
-        public int Model => m_Model.GetInt32();
-        public int SeqCode => m_SeqCode.GetInt32();
+        public eDocStatus DocStatus => m_DocStatus.GetString() == "C" ? eDocStatus.Closed : eDocStatus.Open;
+        public DateTime DocDate { get { return m_DocDate.GetDateTime(); } set { m_DocDate.Value = value; } }
+        public DateTime DocDueDate { get { return m_DocDueDate.GetDateTime(); } set { m_DocDueDate.Value = value; } }
+        public DateTime TaxDate { get { return m_TaxDate.GetDateTime(); } set { m_TaxDate.Value = value; } }
+        public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
+        public string CardName { get { return m_CardName.GetString(); } set { m_CardName.Value = value; } }
+        public decimal DocTotal { get { return m_DocTotal.GetDecimal(); } set { m_DocTotal.Value = value; } }
+        public int Serial { get { return m_Serial.GetInt32(); } set { m_Serial.Value = value; } }
+        public string SeriesStr { get { return m_SeriesStr.GetString(); } set { m_SeriesStr.Value = value; } }
+        public string SerieStr { get { return SeriesStr; } set { SeriesStr = value; } }
+        public int GroupNum { get { return m_GroupNum.GetInt32(); } set { m_GroupNum.Value = value; } }
+        public string PeyMethod { get { return m_PeyMethod.GetString(); } set { m_PeyMethod.Value = value; } }
+        public eDocumentModelID Model { get { return (eDocumentModelID)m_Model.GetInt32(); } set { m_Model.Value = (int)value; } }
+        public int SeqCode { get { return m_SeqCode.GetInt32(); } set { m_SeqCode.Value = value; } }
         public string SubStr => m_SubStr.GetString();
-        public int BPLId => m_BPLId.GetInt32();
+        public int BPLId { get { return m_BPLId.GetInt32(); } set { m_BPLId.Value = value; } }
+        public string Project { get { return m_Project.GetString(); } set { m_Project.Value = value; } }
+        public string JrnlMemo { get { return m_JrnlMemo.GetString(); } set { m_JrnlMemo.Value = value; } }
+        public string Comments { get { return m_Comments.GetString(); } set { m_Comments.Value = value; } }
+        public string PayToCode => m_PayToCode.GetString();
+        public string NumAtCard => m_NumAtCard.GetString();
+        public int SlpCode => m_SlpCode.GetInt32();
+        public string VersionNum => m_VersionNum.GetString();
 
         public List<Line> Lines { get; private set; } = new List<Line>();
 
         public List<Installment> Installments { get; private set; } = new List<Installment>();
+
+        public List<DocumentAdditionalExpenses> Expenses { get; private set; } = new List<DocumentAdditionalExpenses>();
+
+        /// <summary>A extensão fiscal (sufixo + 12): transporte, incoterms e a nota referenciada.</summary>
+        public DocumentTaxExtension TaxExtension { get; private set; } = new DocumentTaxExtension();
+
+        public void FillExpenses()
+        {
+            Expenses = Children<DocumentAdditionalExpenses>("3");
+        }
+
+        public void FillTaxExtension()
+        {
+            TaxExtension = Children<DocumentTaxExtension>("12").FirstOrDefault() ?? new DocumentTaxExtension();
+        }
 
         /// <summary>Lê as linhas do documento; já lidas, só as lê de novo com reload.</summary>
         public void FillLines(bool reload = false)
@@ -126,6 +169,18 @@ namespace Obberel.DI.B1.Documents
             public static readonly string UomCode = "UomCode";
             public static readonly string DocDate = "DocDate";
             public static readonly string Dscription = "Dscription";
+            public static readonly string ObjType = "ObjType";
+            public static readonly string TaxOnly = "TaxOnly";
+            public static readonly string AcctCode = "AcctCode";
+            public static readonly string PriceBefDi = "PriceBefDi";
+            public static readonly string CSTCode = "CSTCode";
+            public static readonly string CSTfPIS = "CSTfPIS";
+            public static readonly string Project = "Project";
+            public static readonly string OcrCode = "OcrCode";
+            public static readonly string OcrCode2 = "OcrCode2";
+            public static readonly string OcrCode3 = "OcrCode3";
+            public static readonly string OcrCode4 = "OcrCode4";
+            public static readonly string OcrCode5 = "OcrCode5";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -145,30 +200,78 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_UomCode = new TableAdapterField(FieldsName.UomCode, "Unidade", 20);
         private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, "Data de lançamento", DbType.DateTime);
         private readonly TableAdapterField m_Dscription = new TableAdapterField(FieldsName.Dscription, "Descrição do item", 200);
+        private readonly TableAdapterField m_ObjType = new TableAdapterField(FieldsName.ObjType, "Tipo", 20);
+        private readonly TableAdapterField m_TaxOnly = new TableAdapterField(FieldsName.TaxOnly, "Só imposto", 1);
+        private readonly TableAdapterField m_AcctCode = new TableAdapterField(FieldsName.AcctCode, "Conta contábil", 15);
+        private readonly TableAdapterField m_PriceBefDi = new TableAdapterField(FieldsName.PriceBefDi, "Preço antes do desconto", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_CSTCode = new TableAdapterField(FieldsName.CSTCode, "CST do ICMS", 4);
+        private readonly TableAdapterField m_CSTfPIS = new TableAdapterField(FieldsName.CSTfPIS, "CST do PIS", 4);
+        private readonly TableAdapterField m_Project = new TableAdapterField(FieldsName.Project, "Projeto", 20);
+        private readonly TableAdapterField m_OcrCode = new TableAdapterField(FieldsName.OcrCode, "Centro de custo", 8);
+        private readonly TableAdapterField m_OcrCode2 = new TableAdapterField(FieldsName.OcrCode2, "Centro de custo 2", 8);
+        private readonly TableAdapterField m_OcrCode3 = new TableAdapterField(FieldsName.OcrCode3, "Centro de custo 3", 8);
+        private readonly TableAdapterField m_OcrCode4 = new TableAdapterField(FieldsName.OcrCode4, "Centro de custo 4", 8);
+        private readonly TableAdapterField m_OcrCode5 = new TableAdapterField(FieldsName.OcrCode5, "Centro de custo 5", 8);
 
         public Line() : base("INV1", false) { }
 
         public Line(string companyDb, eDocumentObjectType type) : base(DocumentObjectType.GetTableNameSufix(type) + "1", false)
         {
             DBName = companyDb;
+            m_ObjType.Value = DocumentObjectType.ToInt32(type).ToString();
         }
 
         public int DocEntry => m_DocEntry.GetInt32();
         public int LineNum => m_LineNum.GetInt32();
         public string ItemCode => m_ItemCode.GetString();
-        public string Dscription => m_Dscription.GetString();
+        public string Dscription { get { return m_Dscription.GetString(); } set { m_Dscription.Value = value; } }
         public decimal Quantity => m_Quantity.GetDecimal();
         public decimal Price => m_Price.GetDecimal();
-        public decimal LineTotal => m_LineTotal.GetDecimal();
+        public decimal LineTotal { get { return m_LineTotal.GetDecimal(); } set { m_LineTotal.Value = value; } }
         public decimal StockSum => m_StockSum.GetDecimal();
         public string Currency => m_Currency.GetString();
         public string WhsCode => m_WhsCode.GetString();
-        public string CFOPCode => m_CFOPCode.GetString();
+        public string CFOPCode { get { return m_CFOPCode.GetString(); } set { m_CFOPCode.Value = value; } }
         public int Usage => m_Usage.GetInt32();
-        public string TaxCode => m_TaxCode.GetString();
+        public string TaxCode { get { return m_TaxCode.GetString(); } set { m_TaxCode.Value = value; } }
         public decimal OpenCreQty => m_OpenCreQty.GetDecimal();
         public decimal NumPerMsr => m_NumPerMsr.GetDecimal();
         public string UomCode => m_UomCode.GetString();
+        public eDocumentObjectType ObjType => DocumentObjectType.ToDocumentObjectTypeEnum(m_ObjType.GetString());
+        public string AcctCode { get { return m_AcctCode.GetString(); } set { m_AcctCode.Value = value; } }
+        public decimal PriceBefDi => m_PriceBefDi.GetDecimal();
+        public string CSTCode { get { return m_CSTCode.GetString(); } set { m_CSTCode.Value = value; } }
+        public string CSTfPIS { get { return m_CSTfPIS.GetString(); } set { m_CSTfPIS.Value = value; } }
+        public string Project { get { return m_Project.GetString(); } set { m_Project.Value = value; } }
+        public string OcrCode { get { return m_OcrCode.GetString(); } set { m_OcrCode.Value = value; } }
+        public string OcrCode2 { get { return m_OcrCode2.GetString(); } set { m_OcrCode2.Value = value; } }
+        public string OcrCode3 { get { return m_OcrCode3.GetString(); } set { m_OcrCode3.Value = value; } }
+        public string OcrCode4 { get { return m_OcrCode4.GetString(); } set { m_OcrCode4.Value = value; } }
+        public string OcrCode5 { get { return m_OcrCode5.GetString(); } set { m_OcrCode5.Value = value; } }
+
+        public eYesNo TaxOnly => YesNoClass.ToYesNo(m_TaxOnly.GetString());
+
+        /// <summary>Os lotes e os números de série que a linha movimenta.</summary>
+        public List<BatchNumber> BatchNumbes { get; set; } = new List<BatchNumber>();
+        public List<SerialNumber> SerialNumbers { get; set; } = new List<SerialNumber>();
+
+        /// <summary>Os impostos retidos da linha (tabela sufixo + 5).</summary>
+        public List<WithholdingTax> WithholdingTaxes { get; set; } = new List<WithholdingTax>();
+    }
+
+    /// <summary>Imposto retido na fonte de um documento de marketing (INV5, PCH5, ...): código, base e valor retido.</summary>
+    public class WithholdingTax : TableAdapter
+    {
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField("AbsEntry", "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_WTCode = new TableAdapterField("WTCode", "Código do imposto retido", 4) { Key = true };
+        private readonly TableAdapterField m_TaxbleAmnt = new TableAdapterField("TaxbleAmnt", "Base", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_WTAmnt = new TableAdapterField("WTAmnt", "Valor retido", DbType.Decimal, 19, 6);
+
+        public WithholdingTax() : base("INV5", false) { }
+
+        public string WTCode { get { return m_WTCode.GetString(); } set { m_WTCode.Value = value; } }
+        public decimal TaxbleAmnt { get { return m_TaxbleAmnt.GetDecimal(); } set { m_TaxbleAmnt.Value = value; } }
+        public decimal WTAmnt { get { return m_WTAmnt.GetDecimal(); } set { m_WTAmnt.Value = value; } }
     }
 
     /// <summary>Parcela de um documento de marketing (INV6, PCH6, ...).</summary>
@@ -226,5 +329,85 @@ namespace Obberel.DI.B1.Documents
         public decimal TaxSum { get { return m_TaxSum.GetDecimal(); } set { m_TaxSum.Value = value; } }
         public decimal U_Reducao1 { get { return m_U_Reducao1.GetDecimal(); } set { m_U_Reducao1.Value = value; } }
         public decimal U_Lucro { get { return m_U_Lucro.GetDecimal(); } set { m_U_Lucro.Value = value; } }
+    }
+
+    /// <summary>Despesa adicional do cabeçalho de um documento de marketing (INV3, PCH3, ...).</summary>
+    public class DocumentAdditionalExpenses : TableAdapter
+    {
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField("DocEntry", "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_ExpnsCode = new TableAdapterField("ExpnsCode", "Despesa", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_TaxCode = new TableAdapterField("TaxCode", "Código de imposto", 8);
+        private readonly TableAdapterField m_LineTotal = new TableAdapterField("LineTotal", "Total", DbType.Decimal, 19, 6);
+
+        public DocumentAdditionalExpenses() : base("INV3", false) { }
+
+        public DocumentAdditionalExpenses(string companyDb, eDocumentObjectType type) : base(DocumentObjectType.GetTableNameSufix(type) + "3", false)
+        {
+            DBName = companyDb;
+        }
+
+        public int DocEntry { get { return m_DocEntry.GetInt32(); } set { m_DocEntry.Value = value; } }
+        public int ExpnsCode { get { return m_ExpnsCode.GetInt32(); } set { m_ExpnsCode.Value = value; } }
+        public string TaxCode { get { return m_TaxCode.GetString(); } set { m_TaxCode.Value = value; } }
+        public decimal LineTotal { get { return m_LineTotal.GetDecimal(); } set { m_LineTotal.Value = value; } }
+    }
+
+    /// <summary>Despesa adicional de uma linha de um documento de marketing (INV13, PCH13, ...).</summary>
+    public class LineFreightRow : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string DocEntry = "DocEntry";
+            public static readonly string LineNum = "LineNum";
+        }
+
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_LineNum = new TableAdapterField(FieldsName.LineNum, "Linha", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_ExpnsCode = new TableAdapterField("ExpnsCode", "Despesa", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_LineTotal = new TableAdapterField("LineTotal", "Total", DbType.Decimal, 19, 6);
+
+        public LineFreightRow() : base("INV13", false) { }
+
+        public LineFreightRow(string companyDb, eDocumentObjectType type) : base(DocumentObjectType.GetTableNameSufix(type) + "13", false)
+        {
+            DBName = companyDb;
+        }
+
+        public int ExpnsCode => m_ExpnsCode.GetInt32();
+        public decimal LineTotal => m_LineTotal.GetDecimal();
+    }
+
+    /// <summary>Situação do documento (DocStatus): aberto (O) ou fechado (C).</summary>
+    public enum eDocStatus
+    {
+        Open = 'O',
+        Closed = 'C'
+    }
+
+    /// <summary>Número de série de um item movimentado por uma linha de documento.</summary>
+    public class SerialNumber
+    {
+        public int SystemSerialNumber { get; set; }
+    }
+
+    /// <summary>Extensão fiscal de um documento de marketing (INV12, PCH12, ...): transporte, incoterms e a nota referenciada.</summary>
+    public class DocumentTaxExtension : TableAdapter
+    {
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField("DocEntry", "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_NfRef = new TableAdapterField("NfRef", "Nota referenciada", 100);
+        private readonly TableAdapterField m_Incoterms = new TableAdapterField("Incoterms", "Incoterms", 6);
+        private readonly TableAdapterField m_Vehicle = new TableAdapterField("Vehicle", "Veículo", 20);
+        private readonly TableAdapterField m_VidState = new TableAdapterField("VidState", "UF do veículo", 3);
+        private readonly TableAdapterField m_Carrier = new TableAdapterField("Carrier", "Transportadora", 15);
+        private readonly TableAdapterField m_PackDesc = new TableAdapterField("PackDesc", "Embalagem", 50);
+
+        public DocumentTaxExtension() : base("INV12", false) { }
+
+        public string NfRef => m_NfRef.GetString();
+        public string Incoterms => m_Incoterms.GetString();
+        public string Vehicle => m_Vehicle.GetString();
+        public string VidState => m_VidState.GetString();
+        public string Carrier => m_Carrier.GetString();
+        public string PackDesc => m_PackDesc.GetString();
     }
 }

@@ -55,7 +55,6 @@ namespace Obberel.DI.B1.Tecnologia.Extensoes { }
 namespace Obberel.DI.B1.Tools { }
 namespace Obberel.DI.B1.Usages { }
 namespace Obberel.DI.B1.Users { }
-namespace Obberel.DI.B1.Version { }
 namespace Obberel.DI.B1.Vouchers { }
 namespace Obberel.DI.B1.Warehouses { }
 namespace Obberel.DI.B1.WhseJournal { }

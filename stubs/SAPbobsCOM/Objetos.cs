@@ -25,7 +25,7 @@ namespace SAPbobsCOM
 
         public virtual int Add() => Falhar("Add");
 
-        public int Update() => Falhar("Update");
+        public virtual int Update() => Falhar("Update");
 
         protected bool NaoAchou(object chave)
         {
@@ -60,6 +60,9 @@ namespace SAPbobsCOM
             _corrente = 0;
         }
 
+        /// <summary>Os valores da linha corrente.</summary>
+        internal Dictionary<string, object> Valores => _linhas[_corrente];
+
         protected TV Get<TV>(string nome) => _linhas[_corrente].TryGetValue(nome, out var v) ? (TV)v : default;
 
         protected void Set(string nome, object valor) => _linhas[_corrente][nome] = valor;
@@ -67,9 +70,13 @@ namespace SAPbobsCOM
 
     public class Documents : ObjetoDoSap
     {
+        /// <summary>Esboço (oDrafts): grava na ODRF/DRF1, com o tipo do documento (DocObjectCode) em ObjType.</summary>
+        private readonly bool _esboco;
+
         internal Documents(Company empresa, BoObjectTypes tipo) : base(empresa)
         {
             DocObjectCode = tipo;
+            _esboco = tipo == BoObjectTypes.oDrafts;
         }
 
         public Document_Lines Lines { get; } = new Document_Lines();
@@ -103,39 +110,128 @@ namespace SAPbobsCOM
         /// <summary>As tabelas (cabeçalho e linhas sem o número) de cada documento que a empresa guarda.</summary>
         private static readonly Dictionary<BoObjectTypes, string> _tabelas = new Dictionary<BoObjectTypes, string>
         {
-            [BoObjectTypes.oInvoices] = "INV", [BoObjectTypes.oCreditNotes] = "RIN", [BoObjectTypes.oReturns] = "RDN", [BoObjectTypes.oPurchaseInvoices] = "PCH"
+            [BoObjectTypes.oInvoices] = "INV", [BoObjectTypes.oCreditNotes] = "RIN", [BoObjectTypes.oReturns] = "RDN", [BoObjectTypes.oPurchaseInvoices] = "PCH",
+            [BoObjectTypes.oPurchaseCreditNotes] = "RPC", [BoObjectTypes.oPurchaseReturns] = "RPD"
         };
 
-        private static readonly string[] _colunas = { "ItemCode", "Dscription", "Quantity", "Price", "LineTotal", "AcctCode", "CFOPCode", "CSTCode", "TaxCode", "WhsCode", "Project", "OcrCode", "BaseType", "BaseEntry", "BaseLine" };
-        private static readonly string[] _campos = { "ItemCode", "ItemDescription", "Quantity", "Price", "LineTotal", "AccountCode", "CFOPCode", "CSTCode", "TaxCode", "WarehouseCode", "ProjectCode", "CostingCode", "BaseType", "BaseEntry", "BaseLine" };
+        private static readonly string[] _colunas = { "ItemCode", "Dscription", "Quantity", "Price", "LineTotal", "AcctCode", "CFOPCode", "CSTCode", "TaxCode", "WhsCode", "Project",
+            "OcrCode", "OcrCode2", "OcrCode3", "OcrCode4", "OcrCode5", "Usage", "BaseType", "BaseEntry", "BaseLine" };
+        private static readonly string[] _campos = { "ItemCode", "ItemDescription", "Quantity", "Price", "LineTotal", "AccountCode", "CFOPCode", "CSTCode", "TaxCode", "WarehouseCode", "ProjectCode",
+            "CostingCode", "CostingCode2", "CostingCode3", "CostingCode4", "CostingCode5", "Usage", "BaseType", "BaseEntry", "BaseLine" };
 
-        /// <summary>Grava o documento no cabeçalho (O...) e nas linhas (...1) do seu tipo, com o próximo DocEntry, que GetNewObjectKey dá.</summary>
+        /// <summary>
+        /// Grava o documento no cabeçalho (O...) e nas linhas (...1) do seu tipo, ou da ODRF/DRF1 se for esboço, e os impostos retidos
+        /// das linhas (...5), com o próximo DocEntry, que GetNewObjectKey dá.
+        /// </summary>
         public override int Add()
         {
             if (!_tabelas.TryGetValue(DocObjectCode, out var tabela)) return Falhar("Add");
+            if (_esboco) tabela = "DRF";
             return _empresa.Gravar("Documents.Add", () =>
             {
                 var docEntry = Convert.ToInt32(_empresa.Escalar($"SELECT IFNULL(MAX(\"DocEntry\"), 0) + 1 FROM \"O{tabela}\""));
                 var objType = ((int)DocObjectCode).ToString();
                 var linhas = Lines.Preenchidas.ToList();
+                if (_cancela != 0)
+                    _empresa.Executar($"UPDATE \"O{tabela}\" SET \"CANCELED\" = 'Y', \"DocStatus\" = 'C' WHERE \"DocEntry\" = ?", _cancela);
                 _empresa.Executar($"INSERT INTO \"O{tabela}\" (\"DocEntry\", \"DocNum\", \"ObjType\", \"DocStatus\", \"CANCELED\", \"DocDate\", \"TaxDate\", \"DocDueDate\", \"CardCode\", \"CardName\", " +
-                    "\"DocTotal\", \"SeqCode\", \"BPLId\", \"PeyMethod\", \"NumAtCard\", \"Comments\") VALUES (?, ?, ?, 'O', 'N', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    docEntry, docEntry, objType, DocDate, TaxDate, DocDueDate, CardCode, CardName,
-                    linhas.Sum(l => l.TryGetValue("LineTotal", out var t) ? Convert.ToDouble(t) : 0), SequenceCode, BPL_IDAssignedToInvoice, PaymentMethod, NumAtCard, Comments);
+                    "\"DocTotal\", \"SeqCode\", \"BPLId\", \"PeyMethod\", \"NumAtCard\", \"Comments\", \"GroupNum\", \"Model\", \"Serial\", \"SeriesStr\", \"Project\", \"JrnlMemo\") " +
+                    "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    docEntry, docEntry, objType, _cancela != 0 ? "C" : "O", _cancela != 0 ? "C" : "N", DocDate, TaxDate, DocDueDate, CardCode, CardName,
+                    linhas.Sum(l => l.TryGetValue("LineTotal", out var t) ? Convert.ToDouble(t) : 0), SequenceCode, BPL_IDAssignedToInvoice, PaymentMethod, NumAtCard, Comments,
+                    PaymentGroupCode, int.TryParse(SequenceModel, out var modelo) ? modelo : (object)null, SequenceSerial, SeriesString, Project, JournalMemo);
                 int linha = 0;
                 foreach (var valores in linhas)
+                {
                     _empresa.Executar($"INSERT INTO \"{tabela}1\" (\"DocEntry\", \"LineNum\", \"ObjType\", {string.Join(", ", _colunas.Select(c => "\"" + c + "\""))}) VALUES (?, ?, ?{string.Concat(_colunas.Select(_ => ", ?"))})",
-                        new object[] { docEntry, linha++, objType }.Concat(_campos.Select(c => valores.TryGetValue(c, out var v) ? v : null)).ToArray());
+                        new object[] { docEntry, linha, objType }.Concat(_campos.Select(c => valores.TryGetValue(c, out var v) ? (c == "Usage" ? int.Parse((string)v) : v) : null)).ToArray());
+                    if (valores.TryGetValue(nameof(Document_Lines.WithholdingTaxLines), out var retidos))
+                        foreach (var retido in ((WithholdingTaxLines)retidos).Preenchidas)
+                            _empresa.Executar($"INSERT INTO \"{tabela}5\" (\"AbsEntry\", \"LineNum\", \"WTCode\", \"TaxbleAmnt\", \"WTAmnt\") VALUES (?, ?, ?, ?, ?)",
+                                docEntry, linha, retido.TryGetValue("WTCode", out var c) ? c : null, retido.TryGetValue("TaxableAmount", out var b) ? b : null, retido.TryGetValue("WTAmount", out var r) ? r : null);
+                    linha++;
+                }
                 return docEntry.ToString();
             });
         }
 
-        public bool GetByKey(int docEntry) => NaoAchou(docEntry);
+        /// <summary>O DocEntry do documento lido (GetByKey), e o do que o documento de cancelamento cancela.</summary>
+        private int _lido;
+        private int _cancela;
 
+        private string Tabela => _esboco ? "DRF" : _tabelas.TryGetValue(DocObjectCode, out var tabela) ? tabela : null;
+
+        /// <summary>Lê o cabeçalho e as linhas do documento.</summary>
+        public bool GetByKey(int docEntry)
+        {
+            if (!_empresa.Connected || Tabela == null) return NaoAchou(docEntry);
+            var cabecalho = _empresa.Consultar($"SELECT * FROM \"O{Tabela}\" WHERE \"DocEntry\" = ?", docEntry).Rows.Cast<DataRow>().FirstOrDefault();
+            if (cabecalho == null)
+            {
+                _empresa.Falhar($"Documents.GetByKey: não há o documento {docEntry} na O{Tabela} da empresa [{_empresa.CompanyDB}].", Company.ErroNaGravacao);
+                return false;
+            }
+            _lido = docEntry;
+            CardCode = cabecalho["CardCode"] as string;
+            CardName = cabecalho["CardName"] as string;
+            DocDate = Data(cabecalho["DocDate"]);
+            DocDueDate = Data(cabecalho["DocDueDate"]);
+            TaxDate = Data(cabecalho["TaxDate"]);
+            Comments = cabecalho["Comments"] as string;
+            NumAtCard = cabecalho["NumAtCard"] as string;
+            PaymentMethod = cabecalho["PeyMethod"] as string;
+            BPL_IDAssignedToInvoice = cabecalho["BPLId"] is DBNull ? 0 : Convert.ToInt32(cabecalho["BPLId"]);
+            SequenceCode = cabecalho["SeqCode"] is DBNull ? 0 : Convert.ToInt32(cabecalho["SeqCode"]);
+            Lines.Limpar();
+            var primeira = true;
+            foreach (DataRow linha in _empresa.Consultar($"SELECT * FROM \"{Tabela}1\" WHERE \"DocEntry\" = ? ORDER BY \"LineNum\"", docEntry).Rows)
+            {
+                if (!primeira) Lines.Add();
+                primeira = false;
+                for (var i = 0; i < _colunas.Length; i++)
+                    if (!(linha[_colunas[i]] is DBNull)) Lines.Valores[_campos[i]] = _campos[i] == "Usage" ? linha[_colunas[i]].ToString() : linha[_colunas[i]];
+            }
+            return true;
+        }
+
+        private static DateTime Data(object valor) => valor is DateTime d ? d : DateTime.MinValue;
+
+        /// <summary>O documento de cancelamento do documento lido: o mesmo documento, que Add grava como cancelamento (CANCELED = 'C') e marca o original cancelado ('Y').</summary>
         public Documents CreateCancellationDocument()
         {
-            Falhar("CreateCancellationDocument");
-            return null;
+            if (_lido == 0)
+            {
+                Falhar("CreateCancellationDocument");
+                return null;
+            }
+            var cancelamento = (Documents)MemberwiseClone();
+            cancelamento._cancela = _lido;
+            cancelamento._lido = 0;
+            return cancelamento;
+        }
+
+        /// <summary>Grava no documento lido a reabertura pedida (DocStatus 'O') e as datas e observações dadas.</summary>
+        public override int Update()
+        {
+            if (_lido == 0) return Falhar("Update");
+            return _empresa.Gravar("Documents.Update", () =>
+            {
+                _empresa.Executar($"UPDATE \"O{Tabela}\" SET \"DocDueDate\" = ?, \"Comments\" = ?, \"DocStatus\" = CASE WHEN ? = 1 THEN 'O' ELSE \"DocStatus\" END WHERE \"DocEntry\" = ?",
+                    DocDueDate, Comments, (int)ReopenManuallyClosedOrCanceledDocument, _lido);
+                return _lido.ToString();
+            });
+        }
+
+        /// <summary>Apaga o esboço lido.</summary>
+        public int Remove()
+        {
+            if (_lido == 0 || !_esboco) return Falhar("Remove");
+            return _empresa.Gravar("Documents.Remove", () =>
+            {
+                _empresa.Executar("DELETE FROM \"DRF1\" WHERE \"DocEntry\" = ?", _lido);
+                _empresa.Executar("DELETE FROM \"ODRF\" WHERE \"DocEntry\" = ?", _lido);
+                return _lido.ToString();
+            });
         }
     }
 
@@ -144,7 +240,16 @@ namespace SAPbobsCOM
         public DocumentLinesBatchNumbers BatchNumbers { get; } = new DocumentLinesBatchNumbers();
         public SerialNumbers SerialNumbers { get; } = new SerialNumbers();
         public DocumentLinesAdditionalExpenses Expenses { get; } = new DocumentLinesAdditionalExpenses();
-        public WithholdingTaxLines WithholdingTaxLines { get; } = new WithholdingTaxLines();
+        /// <summary>Os impostos retidos da linha corrente.</summary>
+        public WithholdingTaxLines WithholdingTaxLines
+        {
+            get
+            {
+                var retidos = Get<WithholdingTaxLines>(nameof(WithholdingTaxLines));
+                if (retidos == null) Set(nameof(WithholdingTaxLines), retidos = new WithholdingTaxLines());
+                return retidos;
+            }
+        }
         public int BaseEntry { get => Get<int>(nameof(BaseEntry)); set => Set(nameof(BaseEntry), value); }
         public int BaseLine { get => Get<int>(nameof(BaseLine)); set => Set(nameof(BaseLine), value); }
         public int BaseType { get => Get<int>(nameof(BaseType)); set => Set(nameof(BaseType), value); }

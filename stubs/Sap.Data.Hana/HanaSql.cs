@@ -38,10 +38,12 @@ namespace Sap.Data.Hana
             (new Regex(@"\bCURRENT_UTCTIMESTAMP\b", Opcoes), "(now() AT TIME ZONE 'UTC')"),
         };
 
-        // O alias sem aspas de uma tabela ou subconsulta (depois do nome entre aspas ou do parêntese): o HANA o guarda em
+        // O alias sem aspas de uma tabela ou subconsulta (depois do nome entre aspas ou do parêntese, com ou sem AS): o HANA o guarda em
         // maiúsculas, e as consultas o citam assim entre aspas ("T0"."ID").
         private static readonly Regex _consulta = new Regex(@"^\s*(?:SELECT|WITH|INSERT|UPDATE|DELETE)\b", Opcoes);
         private static readonly Regex _alias = new Regex(@"(?:(?<=\))|^)(\s+)([A-Za-z_]\w*)\b(?!\s*[(.])", RegexOptions.CultureInvariant);
+        // Com AS, não o tipo de um CAST(x AS INTEGER), que o parêntese fecha.
+        private static readonly Regex _aliasComAs = new Regex(@"(?:(?<=\))|^)(\s+AS\s+)([A-Za-z_]\w*)\b(?!\s*[(.)])", Opcoes);
         private static readonly Regex _aliasCitado = new Regex(@"(?<![\w.$""#:])([A-Za-z_]\w*)\.(\*)?", RegexOptions.CultureInvariant);
         private static readonly HashSet<string> _palavras = new HashSet<string>(("ON WHERE INNER LEFT RIGHT FULL CROSS OUTER JOIN AS AND OR NOT IN IS " +
             "BETWEEN LIKE ORDER GROUP BY HAVING UNION ALL EXCEPT INTERSECT MINUS SET VALUES LIMIT OFFSET FROM SELECT INTO THEN ELSE END WHEN CASE " +
@@ -89,8 +91,9 @@ namespace Sap.Data.Hana
                 foreach (var (regex, troca) in _trocas)
                     texto = regex.Replace(texto, troca);
                 if (consulta)
-                    texto = _alias.Replace(texto, m => (m.Index > 0 || (i > 0 && pedacos[i - 1].Item1 == 'q')) && !_palavras.Contains(m.Groups[2].Value)
-                        ? m.Groups[1].Value + "\"" + m.Groups[2].Value.ToUpperInvariant() + "\"" : m.Value);
+                    foreach (var alias in new[] { _alias, _aliasComAs })
+                        texto = alias.Replace(texto, m => (m.Index > 0 || (i > 0 && pedacos[i - 1].Item1 == 'q')) && !_palavras.Contains(m.Groups[2].Value)
+                            ? m.Groups[1].Value + "\"" + m.Groups[2].Value.ToUpperInvariant() + "\"" : m.Value);
                 if (consulta)
                     texto = _aliasCitado.Replace(texto, m => m.Groups[2].Success || (m.Index + m.Length == texto.Length && i + 1 < pedacos.Count && pedacos[i + 1].Item1 == 'q')
                         ? "\"" + m.Groups[1].Value.ToUpperInvariant() + "\"." + m.Groups[2].Value : m.Value);
@@ -279,6 +282,7 @@ CREATE OR REPLACE VIEW sys.sequences AS SELECT n.nspname::VARCHAR AS schema_name
   WHERE s.relkind = 'S';
 CREATE OR REPLACE VIEW sys.procedures AS SELECT schema_name, object_name AS procedure_name, definition FROM sys.hana_objetos WHERE object_type = 'PROCEDURE';
 CREATE OR REPLACE VIEW sys.functions AS SELECT schema_name, object_name AS function_name, definition FROM sys.hana_objetos WHERE object_type = 'FUNCTION';
+CREATE OR REPLACE FUNCTION sys.to_boolean(n INT) RETURNS BOOLEAN LANGUAGE sql IMMUTABLE AS 'SELECT n <> 0';
 CREATE OR REPLACE FUNCTION sys.days_between(a TIMESTAMP, b TIMESTAMP) RETURNS INT LANGUAGE sql IMMUTABLE AS 'SELECT b::date - a::date';
 CREATE OR REPLACE FUNCTION sys.add_days(d TIMESTAMP, n INT) RETURNS TIMESTAMP LANGUAGE sql IMMUTABLE AS 'SELECT d + n * INTERVAL ''1 day''';
 CREATE OR REPLACE FUNCTION sys.add_months(d TIMESTAMP, n INT) RETURNS TIMESTAMP LANGUAGE sql IMMUTABLE AS 'SELECT d + n * INTERVAL ''1 month''';

@@ -56,6 +56,71 @@ INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId""
         }
 
         /// <summary>
+        /// O encerramento e a contabilização pela janela, um depois do outro: o período de ICMS aberto (03/2024) com a venda de
+        /// ICMS 180 fecha, com o imposto a recolher no resumo, e a contabilização lança esse valor nas contas do cenário (OJDT/JDT1).
+        /// </summary>
+        [Fact]
+        public void O_encerramento_fecha_o_periodo_aberto_e_a_contabilizacao_lanca_o_imposto_apurado()
+        {
+            ExecutarNaEmpresa("Apuração de impostos (encerramento do período)", @"
+UPDATE ""SBO_TaxOne"".""ApuracaoPeriodo"" SET ""Status"" = 1 WHERE ""ID"" = 11;
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""UF"" = 'SP', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""ImpostoRecolhimento"" (""ImpostoId"", ""EntidadeId"", ""DiasVencimento"", ""Estado"") VALUES (3, 7, 10, 'SP');
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacao"" (""Id"", ""TipoImpostoId"", ""EntidadeId"", ""TipoCenario"", ""Status"", ""Observacao"", ""TipoDataContabilizacao"") VALUES (5, 1, 7, 1, 1, 'ICMS A RECOLHER', 1);
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizacaoId"", ""CampoApuracao"", ""CodigoContaDebito"", ""CodigoContaCredito"", ""Observacoes"")
+  VALUES (5, 1, '3.1.1.01', '2.1.3.01', 'ICMS 03/2024');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2024-03-10', '2024-03-10', 'C001', 'Cliente Alfa', 1001, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 2, 'UN', 500, 1000, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '13', '11.222.333/0001-81', 'SP');", saida =>
+            {
+                Assert.Equal("Períodos de apuração: 11 (Fechado)", saida);
+                Assert.Equal(180m, Connection.Instance.SqlExecuteScalar<decimal>("SELECT \"ValorImpostoRecolher\" FROM \"SBO_TaxOne\".\"ApuracaoPeriodoResumo\" WHERE \"PeriodoApuracao\" = 11"));
+                Assert.Equal("Período 11: 1 lançamentos", Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – contabilização")
+                    .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
+                Assert.Equal("3.1.1.01 D 180.00|2.1.3.01 C 180.00", Connection.Instance.SqlExecuteScalar<string>(
+                    "SELECT string_agg(\"Account\" || CASE WHEN \"Debit\" > 0 THEN ' D ' || round(\"Debit\", 2) ELSE ' C ' || round(\"Credit\", 2) END, '|' ORDER BY \"Line_ID\") FROM \"SBODEMOBR\".\"JDT1\""));
+            });
+        }
+
+        /// <summary>
+        /// O provisionamento de impostos retidos, pela janela: a linha do IRRF retido (conta 2.1.4.01) no lançamento da nota de
+        /// entrada do período vira a nota de provisão para a Receita Federal (OPCH/PCH1, pela DI API), e o histórico
+        /// (ProvisioningWtDocument) guarda a nota, o lançamento e a linha; a provisão já feita não se repete.
+        /// </summary>
+        [Fact]
+        public void O_provisionamento_de_impostos_retidos_grava_a_nota_de_provisao_na_OPCH_e_o_historico()
+        {
+            ExecutarNaEmpresa("Provisionamento de impostos retidos", @"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""UserName"" = 'galdeza' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""WtType"" (""Id"", ""Description"") VALUES (1, 'IRRF');
+INSERT INTO ""SBO_TaxOne"".""ProvisioningWt"" (""Id"", ""TaxTypeId"", ""EntityId"", ""CardCode"", ""CardName"", ""CfopCode"", ""ModelId"", ""TaxCode"", ""LineMemo"", ""SeqCode"")
+  VALUES (1, 1, 7, 'F0002', 'RECEITA FEDERAL', '1949', 39, 'ISENTO', 'IRRF 03/2024', 0);
+INSERT INTO ""SBO_TaxOne"".""ProvisioningWtAcctCode"" (""ProvisioningWtId"", ""AcctCode"") VALUES (1, '2.1.4.01');
+INSERT INTO ""SBODEMOBR"".""CINF"" (""CompnyName"", ""Version"") VALUES ('COMERCIO BOA VISTA', 1000230);
+INSERT INTO ""SBODEMOBR"".""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""GroupNum"", ""PymCode"") VALUES ('F0002', 'RECEITA FEDERAL', 'S', 1, 'DARF');
+INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""CardCode"", ""DocTotal"") VALUES (1, 1, '18', 'N', '2024-03-15', 'F0001', 1000);
+INSERT INTO ""SBODEMOBR"".""OJDT"" (""TransId"", ""Number"", ""TransType"", ""BaseRef"", ""RefDate"") VALUES (40, 40, '18', '1', '2024-03-15');
+INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""ShortName"", ""Debit"", ""Credit"", ""LineMemo"") VALUES
+  (40, 0, '3.1.2.01', '3.1.2.01', 1000, 0, 'Serviços de consultoria'), (40, 1, '2.1.1.01', 'F0001', 0, 985, 'Serviços de consultoria'),
+  (40, 2, '2.1.4.01', '2.1.4.01', 0, 15, 'IRRF retido');", saida =>
+            {
+                Assert.Equal("Nota de provisão 2: lançamento 40, linha 2", saida);
+                Assert.Equal("F0002 RECEITA FEDERAL 15.00 IRRF retido 2.1.4.01 1949 ISENTO", Connection.Instance.SqlExecuteScalar<string>(
+                    "SELECT O.\"CardCode\" || ' ' || O.\"CardName\" || ' ' || round(O.\"DocTotal\", 2) || ' ' || L.\"Dscription\" || ' ' || L.\"AcctCode\" || ' ' || L.\"CFOPCode\" || ' ' || L.\"TaxCode\" " +
+                    "FROM \"SBODEMOBR\".\"OPCH\" O JOIN \"SBODEMOBR\".\"PCH1\" L ON L.\"DocEntry\" = O.\"DocEntry\" WHERE O.\"DocEntry\" = 2"));
+                Assert.Equal(saida, Tarefas.Todas.Single(t => t.Nome == "Provisionamento de impostos retidos")
+                    .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
+            });
+        }
+
+        /// <summary>
         /// Conecta o programa a um PostgreSQL novo com a empresa SBODEMOBR (o usuário do banco na OUSR), grava a entidade 7,
         /// o ICMS e o período fechado 11 (03/2024) com o SQL dado, executa a tarefa da janela no período e confere a saída e as tabelas.
         /// </summary>

@@ -8,6 +8,8 @@ namespace Obberel.DI
     public enum eEndTrans
     {
         eRollBack,
-        eCommit
+        eCommit,
+        scRollback = eRollBack,
+        scCommit = eCommit
     }
 }

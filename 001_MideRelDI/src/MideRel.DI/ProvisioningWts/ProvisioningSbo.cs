@@ -216,10 +216,10 @@ namespace GaldeZa.DI.ProvisioningWts
             }
             else
             {
-                notas = (Documents)this.GetSboCompany().GetBusinessObject(BoObjectTypes.oInvoices);
+                notas = (Documents)this.GetSboCompany().GetBusinessObject(BoObjectTypes.oPurchaseInvoices);
             }
 
-            notas.DocObjectCode = BoObjectTypes.oInvoices;
+            notas.DocObjectCode = BoObjectTypes.oPurchaseInvoices;
 
             this.DefinirCabecalhoNota(provisionamentoAuxiliar, notas);
 

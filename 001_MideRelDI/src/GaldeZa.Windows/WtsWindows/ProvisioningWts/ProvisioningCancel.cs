@@ -63,20 +63,20 @@ namespace GaldeZa.DI.ProvisioningWts
                 else
                 {
                     // Localiza o documento no Sbo
-                    var invoice = B1Helper.GetDocument(_docEntry, eDocumentObjectType.oInvoices, _entidade.CompanyDb);
+                    var invoice = B1Helper.GetDocument(_docEntry, eDocumentObjectType.oPurchaseInvoices, _entidade.CompanyDb);
 
                     // Se não localizou
                     if (!invoice.GetByKey(_docEntry.To<int>()))
                     {
                         // Lança uma exceção
                         throw new Exception(string.Format("Não encontrado Documento [{0}], Número [{1}] na Empresa [{2}]"
-                            , DocumentObjectType.GetName(eDocumentObjectType.oInvoices)
+                            , DocumentObjectType.GetName(eDocumentObjectType.oPurchaseInvoices)
                             , _docEntry
                             , _entidade.CompanyDb));
                     }
 
                     // Recupera o documento de nota fiscal de saída
-                    var document = (company.GetBusinessObject(((BoObjectTypes)eDocumentObjectType.oInvoices.To<int>())) as Documents);
+                    var document = (company.GetBusinessObject(((BoObjectTypes)eDocumentObjectType.oPurchaseInvoices.To<int>())) as Documents);
 
                     // Se o documento do SBO existe
                     if (document != null && document.GetByKey(invoice.DocEntry))

@@ -67,7 +67,7 @@ namespace GaldeZa.DI.ProvisioningWts
                                                                "T1.\"RefDate\", " +
                                                                "T0.\"Credit\", " +
                                                                "T0.\"Debit\", " +
-                                                               "T0.\"ProfitCode\", " +
+                                                               "T0.\"ProfitCode\" as \"OcrCode\", T0.\"OcrCode2\", T0.\"OcrCode3\", T0.\"OcrCode4\", T0.\"OcrCode5\", T0.\"Line_ID\" as \"TransLineId\", " +
                                                                "(\"Credit\"-\"Debit\") as \"Saldo\" " +
                                                               "From " +
                                                               " \"{0}\".\"JDT1\" as T0 " +
@@ -133,7 +133,7 @@ namespace GaldeZa.DI.ProvisioningWts
                                                                "T1.RefDate, " +
                                                                "T0.Credit, " +
                                                                "T0.Debit, " +
-                                                               "T0.ProfitCode, " +
+                                                               "OcrCode = T0.ProfitCode, T0.OcrCode2, T0.OcrCode3, T0.OcrCode4, T0.OcrCode5, TransLineId = T0.Line_ID, " +
                                                                "Saldo=(Credit-Debit) " +
                                                               "From " +
                                                               " [{0}]..[JDT1] T0 " +
@@ -193,6 +193,7 @@ namespace GaldeZa.DI.ProvisioningWts
             {
                 Sel = false,
                 TransId = x.Field<int>("TransId"),
+                TransLineId = x.Field<int>("TransLineId"),
                 CardCode = x.Field<string>("CardCode"),
                 Account = x.Field<string>("Account"),
                 LineMemo = x.Field<string>("LineMemo"),
