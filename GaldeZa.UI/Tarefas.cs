@@ -1038,10 +1038,26 @@ namespace GaldeZa.UI
                         });
                     }
                 }
-                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument.FieldsName.EntityId, entidade.ID))
-                    .Select(d => $"Nota de provisão {d.DocEntry}{(d.IsDraft ? " (esboço)" : "")}: lançamento {d.TransId}, linha {d.TransLineId}{(d.Canceled == "Y" ? ", cancelada" : "")}"));
+                return HistoricoDoProvisionamento(entidade);
+            }),
+            // Provisionamento de impostos retidos – cancelamento: as notas de provisão ainda não canceladas dos lançamentos do período, de cada imposto retido configurado na
+            // entidade, como o histórico as lista (ProvisioningWtDocQuery, pela data do lançamento), são canceladas no SAP Business One (o esboço, apagado) e marcadas no histórico.
+            new Tarefa("Provisionamento de impostos retidos – cancelamento", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var impostos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWt>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWt.FieldsName.EntityId, entidade.ID)).Select(c => c.TaxTypeId).Distinct();
+                var notas = impostos.SelectMany(imposto => new GaldeZa.DI.ProvisioningWts.ProvisioningWtDocQuery().GetData(entidade.ID, imposto, execucao.Inicio, execucao.Fim, 1).Rows.Cast<System.Data.DataRow>())
+                    .Where(nota => Convert.ToString(nota["CANCELED"]) != "Y").Select(nota => (DocEntry: Convert.ToInt32(nota["DocEntry"]), Esboco: Convert.ToInt32(nota["IsDraft"]) == 1)).Distinct().ToList();
+                foreach (var nota in notas)
+                    new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
+                return HistoricoDoProvisionamento(entidade);
             }),
         };
+
+        /// <summary>As notas de provisão de impostos retidos da entidade, lidas do histórico (ProvisioningWtDocument).</summary>
+        private static string HistoricoDoProvisionamento(GaldeZa.DI.Entidades.Entidade entidade) =>
+            string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument.FieldsName.EntityId, entidade.ID))
+                .Select(d => $"Nota de provisão {d.DocEntry}{(d.IsDraft ? " (esboço)" : "")}: lançamento {d.TransId}, linha {d.TransLineId}{(d.Canceled == "Y" ? ", cancelada" : "")}"));
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
         {

@@ -92,10 +92,11 @@ INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
         /// <summary>
         /// O provisionamento de impostos retidos, pela janela: a linha do IRRF retido (conta 2.1.4.01) no lançamento da nota de
         /// entrada do período vira a nota de provisão para a Receita Federal (OPCH/PCH1, pela DI API), e o histórico
-        /// (ProvisioningWtDocument) guarda a nota, o lançamento e a linha; a provisão já feita não se repete.
+        /// (ProvisioningWtDocument) guarda a nota, o lançamento e a linha; a provisão já feita não se repete. O cancelamento
+        /// cancela a nota no SAP (o documento de cancelamento na OPCH, a nota com CANCELED 'Y') e a marca no histórico.
         /// </summary>
         [Fact]
-        public void O_provisionamento_de_impostos_retidos_grava_a_nota_de_provisao_na_OPCH_e_o_historico()
+        public void O_provisionamento_de_impostos_retidos_grava_a_nota_de_provisao_na_OPCH_e_o_cancelamento_a_cancela()
         {
             ExecutarNaEmpresa("Provisionamento de impostos retidos", @"
 UPDATE ""SBO_TaxOne"".""Entidade"" SET ""UserName"" = 'galdeza' WHERE ""ID"" = 7;
@@ -107,16 +108,20 @@ INSERT INTO ""SBODEMOBR"".""CINF"" (""CompnyName"", ""Version"") VALUES ('COMERC
 INSERT INTO ""SBODEMOBR"".""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""GroupNum"", ""PymCode"") VALUES ('F0002', 'RECEITA FEDERAL', 'S', 1, 'DARF');
 INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""CardCode"", ""DocTotal"") VALUES (1, 1, '18', 'N', '2024-03-15', 'F0001', 1000);
 INSERT INTO ""SBODEMOBR"".""OJDT"" (""TransId"", ""Number"", ""TransType"", ""BaseRef"", ""RefDate"") VALUES (40, 40, '18', '1', '2024-03-15');
-INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""ShortName"", ""Debit"", ""Credit"", ""LineMemo"") VALUES
-  (40, 0, '3.1.2.01', '3.1.2.01', 1000, 0, 'Serviços de consultoria'), (40, 1, '2.1.1.01', 'F0001', 0, 985, 'Serviços de consultoria'),
-  (40, 2, '2.1.4.01', '2.1.4.01', 0, 15, 'IRRF retido');", saida =>
+INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""ShortName"", ""Debit"", ""Credit"", ""LineMemo"", ""RefDate"") VALUES
+  (40, 0, '3.1.2.01', '3.1.2.01', 1000, 0, 'Serviços de consultoria', '2024-03-15'), (40, 1, '2.1.1.01', 'F0001', 0, 985, 'Serviços de consultoria', '2024-03-15'),
+  (40, 2, '2.1.4.01', '2.1.4.01', 0, 15, 'IRRF retido', '2024-03-15');", saida =>
             {
                 Assert.Equal("Nota de provisão 2: lançamento 40, linha 2", saida);
                 Assert.Equal("F0002 RECEITA FEDERAL 15.00 IRRF retido 2.1.4.01 1949 ISENTO", Connection.Instance.SqlExecuteScalar<string>(
                     "SELECT O.\"CardCode\" || ' ' || O.\"CardName\" || ' ' || round(O.\"DocTotal\", 2) || ' ' || L.\"Dscription\" || ' ' || L.\"AcctCode\" || ' ' || L.\"CFOPCode\" || ' ' || L.\"TaxCode\" " +
                     "FROM \"SBODEMOBR\".\"OPCH\" O JOIN \"SBODEMOBR\".\"PCH1\" L ON L.\"DocEntry\" = O.\"DocEntry\" WHERE O.\"DocEntry\" = 2"));
-                Assert.Equal(saida, Tarefas.Todas.Single(t => t.Nome == "Provisionamento de impostos retidos")
-                    .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
+                var periodo = new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() };
+                Assert.Equal(saida, Tarefas.Todas.Single(t => t.Nome == "Provisionamento de impostos retidos").Executar(periodo));
+
+                Assert.Equal("Nota de provisão 2: lançamento 40, linha 2, cancelada", Tarefas.Todas.Single(t => t.Nome == "Provisionamento de impostos retidos – cancelamento").Executar(periodo));
+                Assert.Equal("2 Y|3 C", Connection.Instance.SqlExecuteScalar<string>(
+                    "SELECT string_agg(\"DocEntry\" || ' ' || \"CANCELED\", '|' ORDER BY \"DocEntry\") FROM \"SBODEMOBR\".\"OPCH\" WHERE \"CardCode\" = 'F0002'"));
             });
         }
 
