@@ -137,6 +137,14 @@ CREATE TABLE "PCH5" (LIKE "INV5");   CREATE TABLE "DRF5" (LIKE "INV5");
 CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
 CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
 
+-- Definições das tabelas (OUTB), campos (CUFD, valores válidos em UFD1) e objetos (OUDO) de usuário, que o substituto SAPbobsCOM grava.
+CREATE TABLE "OUTB" ("TableName" VARCHAR(19), "Descr" VARCHAR(30), "ObjectType" INTEGER);
+CREATE TABLE "CUFD" ("TableID" VARCHAR(20), "FieldID" INTEGER, "AliasID" VARCHAR(18), "Descr" VARCHAR(80), "TypeID" VARCHAR(1), "EditSize" INTEGER,
+    "NotNull" VARCHAR(1), "RTable" VARCHAR(20));
+CREATE TABLE "UFD1" ("TableID" VARCHAR(20), "FieldID" INTEGER, "IndexID" INTEGER, "FldValue" VARCHAR(254), "Descr" VARCHAR(254));
+CREATE TABLE "OUDO" ("Code" VARCHAR(20), "Name" VARCHAR(100), "TableName" VARCHAR(20), "TYPE" INTEGER, "CanCancel" VARCHAR(1), "CanClose" VARCHAR(1),
+    "CanDelete" VARCHAR(1), "CanFind" VARCHAR(1), "MngSeries" VARCHAR(1));
+
 -- Tabela de usuário da Dimob (@DIMOBNF): as vendas de imóveis por nota (U_ChaveNF: o DocEntry da nota de saída)
 CREATE TABLE "@DIMOBNF" ("Code" VARCHAR(50), "Name" VARCHAR(100), "U_ChaveNF" VARCHAR(14), "U_TipoRegistro" VARCHAR(3), "U_CNPJDeclarante" VARCHAR(14),
     "U_Ano" VARCHAR(4), "U_SeqVenda" INTEGER, "U_CNPJComprador" VARCHAR(14), "U_NomeComprador" VARCHAR(60), "U_CNPJVendedor" VARCHAR(14),

@@ -17,6 +17,9 @@ namespace Obberel.DI.B1.Version
         public static bool EqualOrMoreThenSap92Pl05() =>
             Connection.Instance.ConnectionParameter.CompanyDb.GetAll<CompanyVersion>().Select(c => c.Version).DefaultIfEmpty().Max() >= Sap92Pl05;
 
+        /// <summary>Se a empresa usa várias filiais (OADM.MltpBrnchs).</summary>
+        public static bool IsMultFilialEnabled(string companyDb) => B1Helper.GetAdministration(companyDb).MltpBrnchs == eYesNo.Y;
+
         public static bool WasCreatedInSap9(string companyDb, eDocumentObjectType docType, int docEntry)
         {
             var documento = new Document(companyDb, docType) { DocEntry = docEntry };

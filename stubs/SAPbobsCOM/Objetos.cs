@@ -1,7 +1,8 @@
 // Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
 // Company.GetBusinessObject. Guardam os valores que o produto lhes dá; o lançamento contábil (JournalEntries)
-// grava na OJDT/JDT1 da empresa conectada e o documento (Documents) no cabeçalho e nas linhas do seu tipo; os outros, e qualquer um sem conexão, devolvem o código de erro da
-// empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
+// grava na OJDT/JDT1 da empresa conectada, o documento (Documents) no cabeçalho e nas linhas do seu tipo (o esboço na
+// ODRF/DRF1), a tabela, o campo e o objeto de usuário na sua definição (OUTB, CUFD/UFD1, OUDO); os outros, e qualquer
+// um sem conexão, devolvem o código de erro da empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -24,6 +25,8 @@ namespace SAPbobsCOM
         }
 
         public virtual int Add() => Falhar("Add");
+
+        protected int SemNome() => _empresa.Falhar($"{GetType().Name}.Add: falta o nome do objeto.", Company.ErroNaGravacao);
 
         public virtual int Update() => Falhar("Update");
 
@@ -487,9 +490,32 @@ namespace SAPbobsCOM
         public string TableDescription { get; set; }
         public BoUTBTableType TableType { get; set; }
 
-        public bool GetByKey(string tableName) => NaoAchou(tableName);
+        /// <summary>Grava a definição da tabela de usuário na OUTB e cria a tabela @NOME com Code e Name.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(TableName) ? SemNome() : _empresa.Gravar("UserTablesMD.Add", () =>
+        {
+            _empresa.Executar("INSERT INTO \"OUTB\" (\"TableName\", \"Descr\", \"ObjectType\") VALUES (?, ?, ?)", TableName, TableDescription, (int)TableType);
+            _empresa.Executar($"CREATE TABLE \"@{TableName}\" (\"Code\" VARCHAR(50) PRIMARY KEY, \"Name\" VARCHAR(100))");
+            return TableName;
+        });
 
-        public int Remove() => Falhar("Remove");
+        public bool GetByKey(string tableName)
+        {
+            var definicao = _empresa.Connected ? _empresa.Consultar("SELECT * FROM \"OUTB\" WHERE \"TableName\" = ?", tableName).Rows.Cast<DataRow>().FirstOrDefault() : null;
+            if (definicao == null) return NaoAchou(tableName);
+            TableName = tableName;
+            TableDescription = definicao["Descr"] as string;
+            TableType = (BoUTBTableType)Convert.ToInt32(definicao["ObjectType"]);
+            return true;
+        }
+
+        /// <summary>Apaga a definição lida, os seus campos de usuário e a tabela.</summary>
+        public int Remove() => string.IsNullOrEmpty(TableName) || !_empresa.Connected ? Falhar("Remove") : _empresa.Gravar("UserTablesMD.Remove", () =>
+        {
+            _empresa.Executar("DELETE FROM \"CUFD\" WHERE \"TableID\" = ?", "@" + TableName);
+            _empresa.Executar("DELETE FROM \"OUTB\" WHERE \"TableName\" = ?", TableName);
+            _empresa.Executar($"DROP TABLE \"@{TableName}\"");
+            return TableName;
+        });
     }
 
     public class UserFieldsMD : ObjetoDoSap
@@ -507,6 +533,27 @@ namespace SAPbobsCOM
         public int EditSize { get; set; }
         public BoYesNoEnum Mandatory { get; set; }
         public string LinkedTable { get; set; }
+
+        private static readonly Dictionary<BoFieldTypes, string> _tipos = new Dictionary<BoFieldTypes, string>
+        {
+            [BoFieldTypes.db_Alpha] = "VARCHAR", [BoFieldTypes.db_Numeric] = "INTEGER", [BoFieldTypes.db_Date] = "TIMESTAMP", [BoFieldTypes.db_Float] = "DECIMAL(19,6)"
+        };
+
+        /// <summary>Grava o campo na CUFD (o próximo FieldID da tabela) e os seus valores válidos na UFD1, e cria a coluna U_ na tabela.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(TableName) || string.IsNullOrEmpty(Name) ? SemNome() : _empresa.Gravar("UserFieldsMD.Add", () =>
+        {
+            var campo = Convert.ToInt32(_empresa.Escalar("SELECT IFNULL(MAX(\"FieldID\"), -1) + 1 FROM \"CUFD\" WHERE \"TableID\" = ?", TableName));
+            _empresa.Executar("INSERT INTO \"CUFD\" (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\", \"NotNull\", \"RTable\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                TableName, campo, Name, Description, ((char)(Type == BoFieldTypes.db_Alpha ? 'A' : Type == BoFieldTypes.db_Numeric ? 'N' : Type == BoFieldTypes.db_Date ? 'D' : 'B')).ToString(),
+                EditSize, Mandatory == BoYesNoEnum.tYES ? "Y" : "N", LinkedTable);
+            var indice = 0;
+            foreach (var valor in ValidValues.Preenchidas)
+                _empresa.Executar("INSERT INTO \"UFD1\" (\"TableID\", \"FieldID\", \"IndexID\", \"FldValue\", \"Descr\") VALUES (?, ?, ?, ?, ?)",
+                    TableName, campo, indice++, valor.TryGetValue("Value", out var v) ? v : null, valor.TryGetValue("Description", out var d) ? d : null);
+            var tipo = _tipos[Type] + (Type == BoFieldTypes.db_Alpha ? $"({(EditSize > 0 ? EditSize : 254)})" : string.Empty);
+            _empresa.Executar($"ALTER TABLE \"{TableName}\" ADD \"U_{Name}\" {tipo}");
+            return $"{TableName}\t{campo}";
+        });
     }
 
     public class ValidValuesMD : Linhas
@@ -537,9 +584,33 @@ namespace SAPbobsCOM
         public BoYesNoEnum CanFind { get; set; }
         public string FormSRF { get; set; }
 
-        public bool GetByKey(string code) => NaoAchou(code);
+        /// <summary>Grava a definição do objeto de usuário na OUDO.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(Code) ? SemNome() : _empresa.Gravar("UserObjectsMD.Add", () =>
+        {
+            _empresa.Executar("INSERT INTO \"OUDO\" (\"Code\", \"Name\", \"TableName\", \"TYPE\", \"CanCancel\", \"CanClose\", \"CanDelete\", \"CanFind\", \"MngSeries\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                Code, Name, TableName, (int)ObjectType, SimNao(CanCancel), SimNao(CanClose), SimNao(CanDelete), SimNao(CanFind), SimNao(ManageSeries));
+            return Code;
+        });
 
-        public int Remove() => Falhar("Remove");
+        private static string SimNao(BoYesNoEnum valor) => valor == BoYesNoEnum.tYES ? "Y" : "N";
+
+        public bool GetByKey(string code)
+        {
+            var definicao = _empresa.Connected ? _empresa.Consultar("SELECT * FROM \"OUDO\" WHERE \"Code\" = ?", code).Rows.Cast<DataRow>().FirstOrDefault() : null;
+            if (definicao == null) return NaoAchou(code);
+            Code = code;
+            Name = definicao["Name"] as string;
+            TableName = definicao["TableName"] as string;
+            ObjectType = (BoUDOObjType)Convert.ToInt32(definicao["TYPE"]);
+            return true;
+        }
+
+        /// <summary>Apaga a definição lida.</summary>
+        public int Remove() => string.IsNullOrEmpty(Code) || !_empresa.Connected ? Falhar("Remove") : _empresa.Gravar("UserObjectsMD.Remove", () =>
+        {
+            _empresa.Executar("DELETE FROM \"OUDO\" WHERE \"Code\" = ?", Code);
+            return Code;
+        });
     }
 
     public class UserObjectMD_FormColumns : Linhas
