@@ -1,7 +1,8 @@
 // Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
 // Company.GetBusinessObject. Guardam os valores que o produto lhes dá; o lançamento contábil (JournalEntries)
 // grava na OJDT/JDT1 da empresa conectada, o documento (Documents) no cabeçalho e nas linhas do seu tipo (o esboço na
-// ODRF/DRF1), a tabela, o campo e o objeto de usuário na sua definição (OUTB, CUFD/UFD1, OUDO); os outros, e qualquer
+// ODRF/DRF1), a tabela, o campo e o objeto de usuário na sua definição (OUTB, CUFD/UFD1, OUDO) e os registros do objeto
+// de usuário (GeneralService) na tabela dele; os outros, e qualquer
 // um sem conexão, devolvem o código de erro da empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
 using System;
 using System.Collections.Generic;
@@ -691,7 +692,7 @@ namespace SAPbobsCOM
         public GeneralService GetGeneralService(string serviceCode) => new GeneralService(_empresa, serviceCode);
     }
 
-    /// <summary>Serviço de um objeto de usuário (UDO): os dados são montados, mas nada é lido nem gravado.</summary>
+    /// <summary>Serviço de um objeto de usuário (UDO): lê e grava os registros na tabela do objeto (@ + OUDO.TableName).</summary>
     public class GeneralService
     {
         protected readonly Company _empresa;
@@ -708,22 +709,53 @@ namespace SAPbobsCOM
             return tipo == GeneralServiceDataInterfaces.gsGeneralData ? new GeneralData() : (object)new GeneralDataParams();
         }
 
-        public GeneralData GetByParams(GeneralDataParams parametros) => throw _empresa.SemConexao();
+        private string Tabela()
+        {
+            if (!_empresa.Connected) throw _empresa.SemConexao();
+            var tabela = _empresa.Escalar("SELECT \"TableName\" FROM \"OUDO\" WHERE \"Code\" = ?", _codigo) as string;
+            if (tabela != null) return "@" + tabela;
+            _empresa.Falhar($"GeneralService: não há o objeto de usuário [{_codigo}] na empresa [{_empresa.CompanyDB}].", Company.ErroNaGravacao);
+            throw new InvalidOperationException(_empresa.GetLastErrorDescription());
+        }
 
-        public GeneralDataParams Add(GeneralData dados) => throw _empresa.SemConexao();
+        /// <summary>O registro do Code dado; sem ele, a exceção, como na DI API.</summary>
+        public GeneralData GetByParams(GeneralDataParams parametros)
+        {
+            var linha = _empresa.Consultar($"SELECT * FROM \"{Tabela()}\" WHERE \"Code\" = ?", parametros.Propriedades["Code"]).Rows.Cast<DataRow>().FirstOrDefault()
+                ?? throw new InvalidOperationException($"GeneralService.GetByParams: não há o registro [{parametros.Propriedades["Code"]}] do objeto [{_codigo}].");
+            var dados = new GeneralData();
+            foreach (DataColumn coluna in linha.Table.Columns)
+                dados.SetProperty(coluna.ColumnName, linha[coluna] is DBNull ? null : linha[coluna]);
+            return dados;
+        }
+
+        /// <summary>Grava o registro com as propriedades dadas.</summary>
+        public GeneralDataParams Add(GeneralData dados)
+        {
+            var tabela = Tabela();
+            if (_empresa.Gravar("GeneralService.Add", () =>
+            {
+                _empresa.Executar($"INSERT INTO \"{tabela}\" ({string.Join(", ", dados.Propriedades.Keys.Select(c => "\"" + c + "\""))}) VALUES ({string.Join(", ", dados.Propriedades.Select(_ => "?"))})",
+                    dados.Propriedades.Values.ToArray());
+                return dados.Propriedades.TryGetValue("Code", out var code) ? Convert.ToString(code) : string.Empty;
+            }) != 0) throw new InvalidOperationException(_empresa.GetLastErrorDescription());
+            var chave = new GeneralDataParams();
+            chave.SetProperty("Code", _empresa.GetNewObjectKey());
+            return chave;
+        }
     }
 
     public class GeneralData
     {
-        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> Propriedades = new Dictionary<string, object>();
 
-        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+        public void SetProperty(string nome, object valor) => Propriedades[nome] = valor;
     }
 
     public class GeneralDataParams
     {
-        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> Propriedades = new Dictionary<string, object>();
 
-        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+        public void SetProperty(string nome, object valor) => Propriedades[nome] = valor;
     }
 }
