@@ -851,13 +851,16 @@ namespace GaldeZa.UI
                 var store = servico.ObterParametroPisCofins(escrituracao);
                 store.LoadMoviment();
                 var ajustes = new GaldeZa.DI.EFDContribuicoes.CalcularAjustesContribuicoesServico();
+                // O serviço refaz os ajustes automáticos e devolve ao M210/M610 os manuais, que o store guardou ao carregar: os gravados saem antes, como na apuração.
                 foreach (var m200 in servico.ObterRegistrosM200(escrituracao))
                 {
+                    m200.M210List.ForEach(m210 => { m210.M220List.ForEach(a => a.Remove()); m210.M220List.Clear(); m210.M230List.ForEach(a => a.Remove()); m210.M230List.Clear(); });
                     ajustes.DefinirAjustesContribuicoesPIS(m200.M210List, store);
                     ajustes.AtualizarValorTotalContribuicaoPISNoPeriodo(m200);
                 }
                 foreach (var m600 in servico.ObterRegistrosM600(escrituracao))
                 {
+                    m600.M610List.ForEach(m610 => { m610.M620List.ForEach(a => a.Remove()); m610.M620List.Clear(); m610.M630List.ForEach(a => a.Remove()); m610.M630List.Clear(); });
                     ajustes.DefinirAjustesContribuicoesCOFINS(m600.M610List, store);
                     ajustes.AtualizarValorTotalContribuicaoCOFINSDoNoPeriodo(m600);
                 }
@@ -899,7 +902,7 @@ namespace GaldeZa.UI
             new Tarefa("Regime de caixa PIS/COFINS (consolidação contábil)", execucao =>
             {
                 var consolidacao = new GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa.ConfiguracaoLCMRegimeCompetenciaCaixaServico().ObterConsolidacaoContabil(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
-                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.DocTotal:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
+                return string.Join(Environment.NewLine, consolidacao.Select(c => $"{c.AcctCode} CST PIS {c.CstPis} COFINS {c.CstCofins}: {c.SumAppliedLine:N2}").DefaultIfEmpty("Nenhum lançamento das contas do registro 1900 no período."));
             }),
             // Importação do F100 (planilha): a planilha da pasta, com as linhas das entidades da matriz, para a escrituração da EFD Contribuições do período; mostra os F100 gravados.
             new Tarefa("Importação do F100 (planilha)", execucao =>
@@ -1013,6 +1016,204 @@ namespace GaldeZa.UI
                 contabilizacao.GerarContabilizacaoF120(escrituracao, empresa);
                 return string.Join(Environment.NewLine, Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>()
                     .SelectMany(tipo => contabilizacao.ObterHistoricoLCMPorApuracao(escrituracao, tipo)).Select(h => $"LCM {h.TransId}: PIS {h.ValorPIS:N2}, COFINS {h.ValorCOFINS:N2}"));
+            }),
+            // DAC (AL): o ParametroDac da entidade e das datas escolhidas, com a finalidade original e a periodicidade mensal que ele tem por padrão; o DacArquivo carrega o movimento e a apuração.
+            new Tarefa("DAC (AL)", execucao => new GaldeZa.DI.DAC.Settings.DacArquivo(new GaldeZa.DI.DAC.Settings.ParametroDac { EntidadeId = int.Parse(execucao.Entidade), DataInicio = execucao.Inicio, DataFinal = execucao.Fim })
+                .CreateFile(execucao.Pasta, Documento(execucao))),
+            // Ressarcimento ICMS-ST ADRC-ST (cálculo): o ressarcimento (RessarcimentoIcmsADRCST) da entidade que cobre as datas escolhidas, calculado pelo RessarcimentoICMSADRCSTServico e gravado fechado; mostra o que ficou gravado.
+            new Tarefa("Ressarcimento ICMS-ST ADRC-ST (cálculo)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoICMSADRCSTServico();
+                var ressarcimento = servico.CarregarRessarcimento(RessarcimentoAdrcSt(execucao));
+                servico.Salvar(ressarcimento);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST>(ressarcimento.ID);
+                return $"Ressarcimento ADRC-ST {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoEntradas.Count} entrada(s), {gravado.RessarcimentoSaidas.Count} saída(s), "
+                    + $"{gravado.RessarcimentoDevolucoesEntradas.Count} devolução(ões) de entrada, {gravado.RessarcimentoDevolucoesSaidas.Count} devolução(ões) de saída";
+            }),
+            // Ressarcimento ICMS-ST ADRC-ST (arquivo): o ressarcimento da entidade que cobre as datas escolhidas, com o que o cálculo gravou, escrito pelo RessarcimentoADRCSTArquivo.
+            new Tarefa("Ressarcimento ICMS-ST ADRC-ST (arquivo)", execucao =>
+            {
+                var ressarcimento = RessarcimentoAdrcSt(execucao);
+                return new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTArquivo(new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTStore
+                {
+                    EntidadeId = ressarcimento.EntidadeId, DataInicio = ressarcimento.DataInicial, DataFinal = ressarcimento.DataFinal, RessarcimentoADRCSTId = ressarcimento.ID,
+                    Finalidade = ressarcimento.ressarcimentoStFinalidadeEnum, RessarcimentoIcmsADRCST = ressarcimento
+                }, ressarcimento).CreateFile(execucao.Pasta, Documento(execucao));
+            }),
+            // Ressarcimento ICMS-ST: o ressarcimento (RessarcimentoIcmsSt) da entidade que cobre as datas escolhidas, calculado pelo RessarcimentoService, fechado e gravado; mostra o que ficou gravado.
+            new Tarefa("Ressarcimento ICMS-ST (cálculo)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoSt.RessarcimentoService();
+                var ressarcimento = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
+                servico.Save(servico.CalcularRessarcimentoSt(ressarcimento));
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt>(ressarcimento.ID);
+                return $"Ressarcimento ICMS-ST {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoIcmsStEntradasList.Count} entrada(s), {gravado.RessarcimentoIcmsStSaidasList.Count} saída(s), "
+                    + $"a ressarcir {gravado.TotalRessarcimento:N2} (ICMS {gravado.TotalRessarcimentoICMS:N2}), saldo {gravado.SaldoRessarcimento:N2} (ICMS {gravado.SaldoRessarcimentoICMS:N2})";
+            }),
+            // GIA-RJ: a configuração da GIA-RJ (GiaRjSetting) da entidade que cobre as datas escolhidas, escrita pelo GiaRjArquivo com o store que lê o movimento e a apuração.
+            new Tarefa("GIA-RJ", execucao =>
+            {
+                var gia = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjSetting>(new KeyValuePair<string, object>(GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjSetting.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.GIA.GiaRJ.Settings.GiaRjArquivo(new GaldeZa.DI.GIA.GiaRJ.Settings.StoreGiaRj { EntidadeId = gia.EntidadeId, DataInicio = gia.DataInicial, DataFinal = gia.DataFinal })
+                    .CreateFile(execucao.Pasta, Documento(execucao));
+            }),
+            // DCTF, suspensões (planilha): a pasta nomeia a planilha com as folhas "Lista de Suspensões" e "Lista de Débitos Suspensos"; o repositório do processo grava as
+            // suspensões com os seus débitos para a declaração da entidade que cobre as datas escolhidas; voltam do banco as suspensões da entidade.
+            new Tarefa("DCTF - suspensões (planilha)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var dctf = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var repositorio = new GaldeZa.DI.DCTF.Repositorio.DadosDoProcessoRepository();
+                repositorio.ImportarPlanilha(new GaldeZa.DI.Excel.ImportadorDeExcel().LeituraDeArquivoExcel(execucao.Pasta), dctf.Id);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.ListaSuspensoes>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.ListaSuspensoes.FieldsName.EntidadeId, entidade.ID))
+                    .Select(l => $"Suspensão {l.Id} do débito {l.DebitoId}, processo {l.NumeroProcesso}: {string.Join(", ", repositorio.GetListaDebitosSuspensosByListaSuspensaoId(l.Id).Select(d => d.ValorSuspenso.ToString("N2")))}"));
+            }),
+            // E-mail da entidade (SMTP): o e-mail de teste do serviço de envio, pelo servidor, a porta, a conta e o TLS do cadastro da entidade, ao endereço de e-mail dela (e à cópia cadastrada).
+            new Tarefa("E-mail de teste da entidade (SMTP)", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                new GaldeZa.DI.Entidades.SendMailService().SendTest(entidade, entidade.EmailSMTPEmail);
+                return $"E-mail de teste enviado por {entidade.EnderecoSMTPEmail}:{entidade.PortaSMTPEmail} de {entidade.EmailSMTPEmail} para {entidade.EmailSMTPEmail}" + (string.IsNullOrWhiteSpace(entidade.EnviarCopiaEmail) ? "." : $", com cópia para {entidade.EnviarCopiaEmail}.");
+            }),
+            // BACEN, demonstrações financeiras: a apuração do BACEN da entidade que cobre as datas escolhidas, com as suas demonstrações; a DRE, a DRA, a DMPL, a DFC, o balanço
+            // patrimonial (ativo e passivo pela natureza da conta) e o seu resumo em PDF, que os serviços dos relatórios gravam na pasta temporária, vão para a pasta.
+            new Tarefa("BACEN - demonstrações financeiras (PDF)", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.BACEN.Dominio.BacenApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.BACEN.Dominio.BacenApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var pdfs = new Dictionary<string, Func<string>>
+                {
+                    ["DRE"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioDemonstracaoResultadoServico().CriarRelatorioTemporario(apuracao),
+                    ["DRA"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioDemonstracaoResultadoAbrangenteServico().CriarRelatorioTemporario(apuracao),
+                    ["DMPL"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioDemostracaoDasMutacoesDoPatrimonioServico().CriarRelatorioTemporario(apuracao),
+                    ["DFC"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioDemonstracaoDoFluxoDeCaixaServico().CriarRelatorioTemporario(apuracao),
+                };
+                var arquivos = pdfs.Select(pdf =>
+                {
+                    var arquivo = System.IO.Path.Combine(execucao.Pasta, $"{pdf.Key}_{apuracao.Id}.pdf");
+                    System.IO.File.Copy(pdf.Value(), arquivo, true);
+                    return arquivo;
+                }).ToList();
+                arquivos.Add(System.IO.Path.Combine(execucao.Pasta, $"BalancoPatrimonial_{apuracao.Id}.pdf"));
+                System.IO.File.WriteAllBytes(arquivos.Last(), new GaldeZa.DI.BACEN.Repositorio.Relatorio.RelatorioBalancoPatrimonialServico().CriarRelatorioTemporario(apuracao));
+                arquivos.Add(System.IO.Path.Combine(execucao.Pasta, $"ResumoBalancoPatrimonial_{apuracao.Id}.pdf"));
+                System.IO.File.WriteAllBytes(arquivos.Last(), new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoBalancoPatrimonialServico().CriarRelatorioTemporario(apuracao));
+                return string.Join(Environment.NewLine, arquivos);
+            }),
+            // Dmed, importação: o período da Dmed da entidade que cobre as datas escolhidas, com os seus filtros (notas 55 e 99 autorizadas, filiais, data de pagamento); os movimentos
+            // que o serviço de importação lê das notas de saída do SAP Business One substituem os do período e voltam do banco.
+            new Tarefa("Dmed - importação dos movimentos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                var movimentos = new GaldeZa.DI.Dmed.DmedImportService().Import(entidade.ID, periodo.DataInicio, periodo.DataFim, periodo.FiltrarPorNotasDeSaida55e99Autorizadas, periodo.ConsiderarFiliais, periodo.FiltrarNotasDeSaidaPorDataDePagamento);
+                periodo.DmedMovimentos.ForEach(m => m.Remove());
+                movimentos.ForEach(m => m.DmedPeriodoId = periodo.Id);
+                GaldeZa.DI.DBTaxOne.SaveLines(movimentos);
+                periodo.LoadDmedMovimento();
+                return string.Join(Environment.NewLine, periodo.DmedMovimentos.Select(m => $"Nota {m.DocEntry}: {m.Nome} ({m.Cpf}) {m.ValorPago:N2}"));
+            }),
+            // Dmed, movimentos por CPF (Excel): os movimentos gravados do período da Dmed da entidade que cobre as datas escolhidas, agrupados pelo CPF com o total pago de cada um,
+            // pelo exportador da biblioteca, numa planilha na pasta.
+            new Tarefa("Dmed - movimentos por CPF (Excel)", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dmed.DmedPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dmed.DmedPeriodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"Dmed_{periodo.Id}");
+                new GaldeZa.DI.Helpers.ExportadorDeExcelComProgressBar<GaldeZa.DI.Dmed.DmedMovimento>().ExportarExcel(new GaldeZa.DI.Helpers.ParametrosExcel<GaldeZa.DI.Dmed.DmedMovimento>
+                {
+                    FilePath = arquivo,
+                    NomeArquivo = "Dmed",
+                    Grupos = periodo.DmedMovimentos.GroupBy(m => m.Cpf).ToList(),
+                    Colunas = new[] { GaldeZa.DI.Dmed.DmedMovimento.FieldsName.Cpf, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.Nome, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.ValorPago, GaldeZa.DI.Dmed.DmedMovimento.FieldsName.DocEntry }
+                        .ToDictionary(c => c, c => typeof(GaldeZa.DI.Dmed.DmedMovimento.FieldsDescription).GetField(c).GetValue(null).ToString())
+                });
+                return arquivo + ".xlsx";
+            }),
+            // BACEN CADOC 4111: o CADOC 4111 da entidade que cobre as datas escolhidas; o serviço troca os saldos diários pelo movimento de cada dia do SAP Business One nas contas
+            // do plano COSIF dele (as contas sem movimento com zero) e os grava; voltam do banco os saldos de cada dia.
+            new Tarefa("BACEN CADOC 4111 - saldos contábeis diários", execucao =>
+            {
+                var servico = new GaldeZa.DI.CADOC4111.Repositorio.Cadoc4111Servico();
+                var cadoc = servico.ObterPor(int.Parse(execucao.Entidade)).First(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                servico.DefinirMovimentacoesContabeis(cadoc);
+                cadoc.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarCadoc4111(cadoc);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
+                    .OrderBy(d => d.DataLanc).ThenBy(d => d.Ordem).Select(d => $"{d.DataLanc:dd/MM/yyyy} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
+            }),
+            // BACEN CADOC 4111, saldos (planilha): a pasta nomeia a planilha; os saldos que o serviço lê entram, no dia da data inicial, no CADOC 4111 da entidade que cobre as datas
+            // escolhidas, que é gravado; voltam do banco os saldos desse dia.
+            new Tarefa("BACEN CADOC 4111 - saldos (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.CADOC4111.Repositorio.Cadoc4111Servico();
+                var cadoc = servico.ObterPor(int.Parse(execucao.Entidade)).First(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                servico.ImportarArquivoExcel(execucao.Pasta, cadoc, execucao.Inicio.Date);
+                cadoc.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarCadoc4111(cadoc);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario>(new KeyValuePair<string, object>(GaldeZa.DI.CADOC4111.Dominio.SaldoContabilDiario.FieldsName.Cadoc4111Id, cadoc.Id))
+                    .Where(d => d.DataLanc == execucao.Inicio.Date).OrderBy(d => d.Ordem).Select(d => $"{d.Ordem} {d.CodigoContaContabil} ({d.CodigoContaCosif}) {d.TipoConta} {d.ValorTotalConta:N2}"));
+            }),
+            // BACEN, plano COSIF padrão (planilha): a pasta nomeia a planilha (folha PlanoContasCosifPadrao); as contas que o serviço lê entram no período do plano COSIF da entidade
+            // em vigor na data final, que é gravado; voltam do banco as contas do período.
+            new Tarefa("BACEN - plano COSIF padrão (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.PlanoContasCosifPadraoServico();
+                var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
+                servico.SalvarPlanoContasPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServicePlanoContasCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarPlanoContasCosifPeriodo(periodo);
+                return string.Join(Environment.NewLine, servico.ObterPor(periodo.Id).Select(c => $"{c.ContaContabil} {c.DescricaoContaContabil} (nível {c.Nivel}, pai {c.ContaPai})"));
+            }),
+            // BACEN, vínculos do plano COSIF com o plano de contas do SAP (planilha): a pasta nomeia a planilha (folha VinculosPlanoContas); os vínculos que o serviço lê entram nas
+            // contas do período do plano COSIF da entidade em vigor na data final, que são gravadas; voltam do banco os vínculos de cada conta.
+            new Tarefa("BACEN - vínculos do plano COSIF (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.MapeamentoPlanoContasServico();
+                var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
+                servico.SalvarVinculosPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceMapeamentoPlanoContas(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                periodo.PlanosContasCosifPadrao.ForEach(c => c.StateRecord = Obberel.DI.eState.Edit);
+                periodo.StateRecord = Obberel.DI.eState.Edit;
+                GaldeZa.DI.DBTaxOne.Save(periodo);
+                return string.Join(Environment.NewLine, servico.ObterPor(periodo.Id).Where(c => c.VinculosContas.Any()).Select(c => $"{c.ContaContabil}: {string.Join(", ", c.VinculosContas.Select(v => v.ContaSAPCodigo))}"));
+            }),
+            // Provisionamento de impostos retidos: para cada imposto retido com provisionamento configurado na entidade, as linhas dos lançamentos das notas de entrada
+            // do período nas contas do imposto, agrupadas como o imposto manda, viram a nota de provisão no SAP Business One; a saída lê de volta o histórico gravado.
+            new Tarefa("Provisionamento de impostos retidos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var configuracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWt>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWt.FieldsName.EntityId, entidade.ID));
+                foreach (var imposto in configuracoes.Select(c => c.TaxTypeId).Distinct().Select(id => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.ProvisioningWts.WtType>(id)))
+                {
+                    var lancamentos = new GaldeZa.DI.ProvisioningWts.ProvisioningWtQuery().GetData(entidade.ID, imposto.Id, execucao.Inicio, execucao.Fim).Select(l => new GaldeZa.DI.ProvisioningWts.ProvisioningJournalEntry
+                    {
+                        TransId = l.TransId, TransLineId = l.TransLineId, CardCode = l.CardCode, Account = l.Account, LineMemo = l.LineMemo, RefDate = l.RefDate, Credit = l.Credit, Debit = l.Debit,
+                        Saldo = l.Saldo, OcrCode = l.ProfitCode, OcrCode2 = l.OcrCode2, OcrCode3 = l.OcrCode3, OcrCode4 = l.OcrCode4, OcrCode5 = l.OcrCode5, TaxTypeId = imposto.Id
+                    }).ToList();
+                    if (lancamentos.Count == 0) continue;
+                    foreach (var provisionamento in new GaldeZa.DI.ProvisioningWts.ProvisionamentoServicos().Agrupar(lancamentos, configuracoes, imposto))
+                    {
+                        var sbo = new GaldeZa.DI.ProvisioningWts.ProvisioningSbo(provisionamento);
+                        var documento = sbo.GetDocument();
+                        sbo.Add(new GaldeZa.DI.ProvisioningWts.ProvisionamentoAuxiliar
+                        {
+                            ProvisioningSbo = sbo, DocProvisionamento = new GaldeZa.DI.ProvisioningWts.DocProvisionamento(documento), ProvisioningWt = provisionamento, Linhas = documento.Lines, WtType = imposto
+                        });
+                    }
+                }
+                return HistoricoDoProvisionamento(entidade);
+            }),
+            // Provisionamento de impostos retidos – cancelamento: as notas de provisão ainda não canceladas dos lançamentos do período, de cada imposto retido configurado na
+            // entidade, como o histórico as lista (ProvisioningWtDocQuery, pela data do lançamento), são canceladas no SAP Business One (o esboço, apagado) e marcadas no histórico.
+            new Tarefa("Provisionamento de impostos retidos – cancelamento", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var impostos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWt>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWt.FieldsName.EntityId, entidade.ID)).Select(c => c.TaxTypeId).Distinct();
+                var notas = impostos.SelectMany(imposto => new GaldeZa.DI.ProvisioningWts.ProvisioningWtDocQuery().GetData(entidade.ID, imposto, execucao.Inicio, execucao.Fim, 1).Rows.Cast<System.Data.DataRow>())
+                    .Where(nota => Convert.ToString(nota["CANCELED"]) != "Y").Select(nota => (DocEntry: Convert.ToInt32(nota["DocEntry"]), Esboco: Convert.ToInt32(nota["IsDraft"]) == 1)).Distinct().ToList();
+                foreach (var nota in notas)
+                    new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
+                return HistoricoDoProvisionamento(entidade);
             }),
         };
 
@@ -1147,5 +1348,19 @@ namespace GaldeZa.UI
         private static string ApuracaoGravada(GaldeZa.DI.PisCofins.Settings.PisCofinsServico servico, GaldeZa.DI.PisCofins.Settings.PisCofinsSetting escrituracao) =>
             string.Concat(servico.ObterRegistrosM200(escrituracao).Select(m => $"M200: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"))
             + string.Concat(servico.ObterRegistrosM600(escrituracao).Select(m => $"M600: não cumulativa {m.ValorContribNaoCumulativa:N2}, cumulativa {m.ValorTotalContribCumulativaPeriodo:N2}, a recolher {m.ValorTotalContribRecolherPagar:N2}{Environment.NewLine}"));
+
+        /// <summary>O ressarcimento ADRC-ST (RessarcimentoIcmsADRCST) da entidade que cobre as datas escolhidas, com as entradas e saídas gravadas nele.</summary>
+        private static GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST RessarcimentoAdrcSt(Execucao execucao) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
+
+        /// <summary>O período do plano COSIF padrão da entidade em vigor na data final escolhida, com as suas contas.</summary>
+        private static GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo PeriodoDoPlanoCosif(IEnumerable<GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo> periodos, Execucao execucao) =>
+            periodos.Where(p => p.DataVigencia <= execucao.Fim).OrderByDescending(p => p.DataVigencia).First();
+
+        /// <summary>As notas de provisão de impostos retidos da entidade, lidas do histórico (ProvisioningWtDocument).</summary>
+        private static string HistoricoDoProvisionamento(GaldeZa.DI.Entidades.Entidade entidade) =>
+            string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument.FieldsName.EntityId, entidade.ID))
+                .Select(d => $"Nota de provisão {d.DocEntry}{(d.IsDraft ? " (esboço)" : "")}: lançamento {d.TransId}, linha {d.TransLineId}{(d.Canceled == "Y" ? ", cancelada" : "")}"));
     }
 }

@@ -1,7 +1,9 @@
 // Substituto da DI API do SAP Business One (SAPbobsCOM): os objetos de negócio que o produto pede a
 // Company.GetBusinessObject. Guardam os valores que o produto lhes dá; o lançamento contábil (JournalEntries)
-// grava na OJDT/JDT1 da empresa conectada e o documento (Documents) no cabeçalho e nas linhas do seu tipo; os outros, e qualquer um sem conexão, devolvem o código de erro da
-// empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
+// grava na OJDT/JDT1 da empresa conectada, o documento (Documents) no cabeçalho e nas linhas do seu tipo (o esboço na
+// ODRF/DRF1), a tabela, o campo e o objeto de usuário na sua definição (OUTB, CUFD/UFD1, OUDO) e os registros do objeto
+// de usuário (GeneralService) na tabela dele; os outros, e qualquer
+// um sem conexão, devolvem o código de erro da empresa em Add/Update/Cancel/Remove, e GetByKey não acha nada.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -25,7 +27,9 @@ namespace SAPbobsCOM
 
         public virtual int Add() => Falhar("Add");
 
-        public int Update() => Falhar("Update");
+        protected int SemNome() => _empresa.Falhar($"{GetType().Name}.Add: falta o nome do objeto.", Company.ErroNaGravacao);
+
+        public virtual int Update() => Falhar("Update");
 
         protected bool NaoAchou(object chave)
         {
@@ -60,6 +64,9 @@ namespace SAPbobsCOM
             _corrente = 0;
         }
 
+        /// <summary>Os valores da linha corrente.</summary>
+        internal Dictionary<string, object> Valores => _linhas[_corrente];
+
         protected TV Get<TV>(string nome) => _linhas[_corrente].TryGetValue(nome, out var v) ? (TV)v : default;
 
         protected void Set(string nome, object valor) => _linhas[_corrente][nome] = valor;
@@ -67,9 +74,13 @@ namespace SAPbobsCOM
 
     public class Documents : ObjetoDoSap
     {
+        /// <summary>Esboço (oDrafts): grava na ODRF/DRF1, com o tipo do documento (DocObjectCode) em ObjType.</summary>
+        private readonly bool _esboco;
+
         internal Documents(Company empresa, BoObjectTypes tipo) : base(empresa)
         {
             DocObjectCode = tipo;
+            _esboco = tipo == BoObjectTypes.oDrafts;
         }
 
         public Document_Lines Lines { get; } = new Document_Lines();
@@ -103,39 +114,128 @@ namespace SAPbobsCOM
         /// <summary>As tabelas (cabeçalho e linhas sem o número) de cada documento que a empresa guarda.</summary>
         private static readonly Dictionary<BoObjectTypes, string> _tabelas = new Dictionary<BoObjectTypes, string>
         {
-            [BoObjectTypes.oInvoices] = "INV", [BoObjectTypes.oCreditNotes] = "RIN", [BoObjectTypes.oReturns] = "RDN", [BoObjectTypes.oPurchaseInvoices] = "PCH"
+            [BoObjectTypes.oInvoices] = "INV", [BoObjectTypes.oCreditNotes] = "RIN", [BoObjectTypes.oReturns] = "RDN", [BoObjectTypes.oPurchaseInvoices] = "PCH",
+            [BoObjectTypes.oPurchaseCreditNotes] = "RPC", [BoObjectTypes.oPurchaseReturns] = "RPD"
         };
 
-        private static readonly string[] _colunas = { "ItemCode", "Dscription", "Quantity", "Price", "LineTotal", "AcctCode", "CFOPCode", "CSTCode", "TaxCode", "WhsCode", "Project", "OcrCode", "BaseType", "BaseEntry", "BaseLine" };
-        private static readonly string[] _campos = { "ItemCode", "ItemDescription", "Quantity", "Price", "LineTotal", "AccountCode", "CFOPCode", "CSTCode", "TaxCode", "WarehouseCode", "ProjectCode", "CostingCode", "BaseType", "BaseEntry", "BaseLine" };
+        private static readonly string[] _colunas = { "ItemCode", "Dscription", "Quantity", "Price", "LineTotal", "AcctCode", "CFOPCode", "CSTCode", "TaxCode", "WhsCode", "Project",
+            "OcrCode", "OcrCode2", "OcrCode3", "OcrCode4", "OcrCode5", "Usage", "BaseType", "BaseEntry", "BaseLine" };
+        private static readonly string[] _campos = { "ItemCode", "ItemDescription", "Quantity", "Price", "LineTotal", "AccountCode", "CFOPCode", "CSTCode", "TaxCode", "WarehouseCode", "ProjectCode",
+            "CostingCode", "CostingCode2", "CostingCode3", "CostingCode4", "CostingCode5", "Usage", "BaseType", "BaseEntry", "BaseLine" };
 
-        /// <summary>Grava o documento no cabeçalho (O...) e nas linhas (...1) do seu tipo, com o próximo DocEntry, que GetNewObjectKey dá.</summary>
+        /// <summary>
+        /// Grava o documento no cabeçalho (O...) e nas linhas (...1) do seu tipo, ou da ODRF/DRF1 se for esboço, e os impostos retidos
+        /// das linhas (...5), com o próximo DocEntry, que GetNewObjectKey dá.
+        /// </summary>
         public override int Add()
         {
             if (!_tabelas.TryGetValue(DocObjectCode, out var tabela)) return Falhar("Add");
+            if (_esboco) tabela = "DRF";
             return _empresa.Gravar("Documents.Add", () =>
             {
                 var docEntry = Convert.ToInt32(_empresa.Escalar($"SELECT IFNULL(MAX(\"DocEntry\"), 0) + 1 FROM \"O{tabela}\""));
                 var objType = ((int)DocObjectCode).ToString();
                 var linhas = Lines.Preenchidas.ToList();
+                if (_cancela != 0)
+                    _empresa.Executar($"UPDATE \"O{tabela}\" SET \"CANCELED\" = 'Y', \"DocStatus\" = 'C' WHERE \"DocEntry\" = ?", _cancela);
                 _empresa.Executar($"INSERT INTO \"O{tabela}\" (\"DocEntry\", \"DocNum\", \"ObjType\", \"DocStatus\", \"CANCELED\", \"DocDate\", \"TaxDate\", \"DocDueDate\", \"CardCode\", \"CardName\", " +
-                    "\"DocTotal\", \"SeqCode\", \"BPLId\", \"PeyMethod\", \"NumAtCard\", \"Comments\") VALUES (?, ?, ?, 'O', 'N', ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
-                    docEntry, docEntry, objType, DocDate, TaxDate, DocDueDate, CardCode, CardName,
-                    linhas.Sum(l => l.TryGetValue("LineTotal", out var t) ? Convert.ToDouble(t) : 0), SequenceCode, BPL_IDAssignedToInvoice, PaymentMethod, NumAtCard, Comments);
+                    "\"DocTotal\", \"SeqCode\", \"BPLId\", \"PeyMethod\", \"NumAtCard\", \"Comments\", \"GroupNum\", \"Model\", \"Serial\", \"SeriesStr\", \"Project\", \"JrnlMemo\") " +
+                    "VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    docEntry, docEntry, objType, _cancela != 0 ? "C" : "O", _cancela != 0 ? "C" : "N", DocDate, TaxDate, DocDueDate, CardCode, CardName,
+                    linhas.Sum(l => l.TryGetValue("LineTotal", out var t) ? Convert.ToDouble(t) : 0), SequenceCode, BPL_IDAssignedToInvoice, PaymentMethod, NumAtCard, Comments,
+                    PaymentGroupCode, int.TryParse(SequenceModel, out var modelo) ? modelo : (object)null, SequenceSerial, SeriesString, Project, JournalMemo);
                 int linha = 0;
                 foreach (var valores in linhas)
+                {
                     _empresa.Executar($"INSERT INTO \"{tabela}1\" (\"DocEntry\", \"LineNum\", \"ObjType\", {string.Join(", ", _colunas.Select(c => "\"" + c + "\""))}) VALUES (?, ?, ?{string.Concat(_colunas.Select(_ => ", ?"))})",
-                        new object[] { docEntry, linha++, objType }.Concat(_campos.Select(c => valores.TryGetValue(c, out var v) ? v : null)).ToArray());
+                        new object[] { docEntry, linha, objType }.Concat(_campos.Select(c => valores.TryGetValue(c, out var v) ? (c == "Usage" ? int.Parse((string)v) : v) : null)).ToArray());
+                    if (valores.TryGetValue(nameof(Document_Lines.WithholdingTaxLines), out var retidos))
+                        foreach (var retido in ((WithholdingTaxLines)retidos).Preenchidas)
+                            _empresa.Executar($"INSERT INTO \"{tabela}5\" (\"AbsEntry\", \"LineNum\", \"WTCode\", \"TaxbleAmnt\", \"WTAmnt\") VALUES (?, ?, ?, ?, ?)",
+                                docEntry, linha, retido.TryGetValue("WTCode", out var c) ? c : null, retido.TryGetValue("TaxableAmount", out var b) ? b : null, retido.TryGetValue("WTAmount", out var r) ? r : null);
+                    linha++;
+                }
                 return docEntry.ToString();
             });
         }
 
-        public bool GetByKey(int docEntry) => NaoAchou(docEntry);
+        /// <summary>O DocEntry do documento lido (GetByKey), e o do que o documento de cancelamento cancela.</summary>
+        private int _lido;
+        private int _cancela;
 
+        private string Tabela => _esboco ? "DRF" : _tabelas.TryGetValue(DocObjectCode, out var tabela) ? tabela : null;
+
+        /// <summary>Lê o cabeçalho e as linhas do documento.</summary>
+        public bool GetByKey(int docEntry)
+        {
+            if (!_empresa.Connected || Tabela == null) return NaoAchou(docEntry);
+            var cabecalho = _empresa.Consultar($"SELECT * FROM \"O{Tabela}\" WHERE \"DocEntry\" = ?", docEntry).Rows.Cast<DataRow>().FirstOrDefault();
+            if (cabecalho == null)
+            {
+                _empresa.Falhar($"Documents.GetByKey: não há o documento {docEntry} na O{Tabela} da empresa [{_empresa.CompanyDB}].", Company.ErroNaGravacao);
+                return false;
+            }
+            _lido = docEntry;
+            CardCode = cabecalho["CardCode"] as string;
+            CardName = cabecalho["CardName"] as string;
+            DocDate = Data(cabecalho["DocDate"]);
+            DocDueDate = Data(cabecalho["DocDueDate"]);
+            TaxDate = Data(cabecalho["TaxDate"]);
+            Comments = cabecalho["Comments"] as string;
+            NumAtCard = cabecalho["NumAtCard"] as string;
+            PaymentMethod = cabecalho["PeyMethod"] as string;
+            BPL_IDAssignedToInvoice = cabecalho["BPLId"] is DBNull ? 0 : Convert.ToInt32(cabecalho["BPLId"]);
+            SequenceCode = cabecalho["SeqCode"] is DBNull ? 0 : Convert.ToInt32(cabecalho["SeqCode"]);
+            Lines.Limpar();
+            var primeira = true;
+            foreach (DataRow linha in _empresa.Consultar($"SELECT * FROM \"{Tabela}1\" WHERE \"DocEntry\" = ? ORDER BY \"LineNum\"", docEntry).Rows)
+            {
+                if (!primeira) Lines.Add();
+                primeira = false;
+                for (var i = 0; i < _colunas.Length; i++)
+                    if (!(linha[_colunas[i]] is DBNull)) Lines.Valores[_campos[i]] = _campos[i] == "Usage" ? linha[_colunas[i]].ToString() : linha[_colunas[i]];
+            }
+            return true;
+        }
+
+        private static DateTime Data(object valor) => valor is DateTime d ? d : DateTime.MinValue;
+
+        /// <summary>O documento de cancelamento do documento lido: o mesmo documento, que Add grava como cancelamento (CANCELED = 'C') e marca o original cancelado ('Y').</summary>
         public Documents CreateCancellationDocument()
         {
-            Falhar("CreateCancellationDocument");
-            return null;
+            if (_lido == 0)
+            {
+                Falhar("CreateCancellationDocument");
+                return null;
+            }
+            var cancelamento = (Documents)MemberwiseClone();
+            cancelamento._cancela = _lido;
+            cancelamento._lido = 0;
+            return cancelamento;
+        }
+
+        /// <summary>Grava no documento lido a reabertura pedida (DocStatus 'O') e as datas e observações dadas.</summary>
+        public override int Update()
+        {
+            if (_lido == 0) return Falhar("Update");
+            return _empresa.Gravar("Documents.Update", () =>
+            {
+                _empresa.Executar($"UPDATE \"O{Tabela}\" SET \"DocDueDate\" = ?, \"Comments\" = ?, \"DocStatus\" = CASE WHEN ? = 1 THEN 'O' ELSE \"DocStatus\" END WHERE \"DocEntry\" = ?",
+                    DocDueDate, Comments, (int)ReopenManuallyClosedOrCanceledDocument, _lido);
+                return _lido.ToString();
+            });
+        }
+
+        /// <summary>Apaga o esboço lido.</summary>
+        public int Remove()
+        {
+            if (_lido == 0 || !_esboco) return Falhar("Remove");
+            return _empresa.Gravar("Documents.Remove", () =>
+            {
+                _empresa.Executar("DELETE FROM \"DRF1\" WHERE \"DocEntry\" = ?", _lido);
+                _empresa.Executar("DELETE FROM \"ODRF\" WHERE \"DocEntry\" = ?", _lido);
+                return _lido.ToString();
+            });
         }
     }
 
@@ -144,7 +244,16 @@ namespace SAPbobsCOM
         public DocumentLinesBatchNumbers BatchNumbers { get; } = new DocumentLinesBatchNumbers();
         public SerialNumbers SerialNumbers { get; } = new SerialNumbers();
         public DocumentLinesAdditionalExpenses Expenses { get; } = new DocumentLinesAdditionalExpenses();
-        public WithholdingTaxLines WithholdingTaxLines { get; } = new WithholdingTaxLines();
+        /// <summary>Os impostos retidos da linha corrente.</summary>
+        public WithholdingTaxLines WithholdingTaxLines
+        {
+            get
+            {
+                var retidos = Get<WithholdingTaxLines>(nameof(WithholdingTaxLines));
+                if (retidos == null) Set(nameof(WithholdingTaxLines), retidos = new WithholdingTaxLines());
+                return retidos;
+            }
+        }
         public int BaseEntry { get => Get<int>(nameof(BaseEntry)); set => Set(nameof(BaseEntry), value); }
         public int BaseLine { get => Get<int>(nameof(BaseLine)); set => Set(nameof(BaseLine), value); }
         public int BaseType { get => Get<int>(nameof(BaseType)); set => Set(nameof(BaseType), value); }
@@ -382,9 +491,32 @@ namespace SAPbobsCOM
         public string TableDescription { get; set; }
         public BoUTBTableType TableType { get; set; }
 
-        public bool GetByKey(string tableName) => NaoAchou(tableName);
+        /// <summary>Grava a definição da tabela de usuário na OUTB e cria a tabela @NOME com Code e Name.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(TableName) ? SemNome() : _empresa.Gravar("UserTablesMD.Add", () =>
+        {
+            _empresa.Executar("INSERT INTO \"OUTB\" (\"TableName\", \"Descr\", \"ObjectType\") VALUES (?, ?, ?)", TableName, TableDescription, (int)TableType);
+            _empresa.Executar($"CREATE TABLE \"@{TableName}\" (\"Code\" VARCHAR(50) PRIMARY KEY, \"Name\" VARCHAR(100))");
+            return TableName;
+        });
 
-        public int Remove() => Falhar("Remove");
+        public bool GetByKey(string tableName)
+        {
+            var definicao = _empresa.Connected ? _empresa.Consultar("SELECT * FROM \"OUTB\" WHERE \"TableName\" = ?", tableName).Rows.Cast<DataRow>().FirstOrDefault() : null;
+            if (definicao == null) return NaoAchou(tableName);
+            TableName = tableName;
+            TableDescription = definicao["Descr"] as string;
+            TableType = (BoUTBTableType)Convert.ToInt32(definicao["ObjectType"]);
+            return true;
+        }
+
+        /// <summary>Apaga a definição lida, os seus campos de usuário e a tabela.</summary>
+        public int Remove() => string.IsNullOrEmpty(TableName) || !_empresa.Connected ? Falhar("Remove") : _empresa.Gravar("UserTablesMD.Remove", () =>
+        {
+            _empresa.Executar("DELETE FROM \"CUFD\" WHERE \"TableID\" = ?", "@" + TableName);
+            _empresa.Executar("DELETE FROM \"OUTB\" WHERE \"TableName\" = ?", TableName);
+            _empresa.Executar($"DROP TABLE \"@{TableName}\"");
+            return TableName;
+        });
     }
 
     public class UserFieldsMD : ObjetoDoSap
@@ -402,6 +534,27 @@ namespace SAPbobsCOM
         public int EditSize { get; set; }
         public BoYesNoEnum Mandatory { get; set; }
         public string LinkedTable { get; set; }
+
+        private static readonly Dictionary<BoFieldTypes, string> _tipos = new Dictionary<BoFieldTypes, string>
+        {
+            [BoFieldTypes.db_Alpha] = "VARCHAR", [BoFieldTypes.db_Numeric] = "INTEGER", [BoFieldTypes.db_Date] = "TIMESTAMP", [BoFieldTypes.db_Float] = "DECIMAL(19,6)"
+        };
+
+        /// <summary>Grava o campo na CUFD (o próximo FieldID da tabela) e os seus valores válidos na UFD1, e cria a coluna U_ na tabela.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(TableName) || string.IsNullOrEmpty(Name) ? SemNome() : _empresa.Gravar("UserFieldsMD.Add", () =>
+        {
+            var campo = Convert.ToInt32(_empresa.Escalar("SELECT IFNULL(MAX(\"FieldID\"), -1) + 1 FROM \"CUFD\" WHERE \"TableID\" = ?", TableName));
+            _empresa.Executar("INSERT INTO \"CUFD\" (\"TableID\", \"FieldID\", \"AliasID\", \"Descr\", \"TypeID\", \"EditSize\", \"NotNull\", \"RTable\") VALUES (?, ?, ?, ?, ?, ?, ?, ?)",
+                TableName, campo, Name, Description, ((char)(Type == BoFieldTypes.db_Alpha ? 'A' : Type == BoFieldTypes.db_Numeric ? 'N' : Type == BoFieldTypes.db_Date ? 'D' : 'B')).ToString(),
+                EditSize, Mandatory == BoYesNoEnum.tYES ? "Y" : "N", LinkedTable);
+            var indice = 0;
+            foreach (var valor in ValidValues.Preenchidas)
+                _empresa.Executar("INSERT INTO \"UFD1\" (\"TableID\", \"FieldID\", \"IndexID\", \"FldValue\", \"Descr\") VALUES (?, ?, ?, ?, ?)",
+                    TableName, campo, indice++, valor.TryGetValue("Value", out var v) ? v : null, valor.TryGetValue("Description", out var d) ? d : null);
+            var tipo = _tipos[Type] + (Type == BoFieldTypes.db_Alpha ? $"({(EditSize > 0 ? EditSize : 254)})" : string.Empty);
+            _empresa.Executar($"ALTER TABLE \"{TableName}\" ADD \"U_{Name}\" {tipo}");
+            return $"{TableName}\t{campo}";
+        });
     }
 
     public class ValidValuesMD : Linhas
@@ -432,9 +585,33 @@ namespace SAPbobsCOM
         public BoYesNoEnum CanFind { get; set; }
         public string FormSRF { get; set; }
 
-        public bool GetByKey(string code) => NaoAchou(code);
+        /// <summary>Grava a definição do objeto de usuário na OUDO.</summary>
+        public override int Add() => !_empresa.Connected ? Falhar("Add") : string.IsNullOrEmpty(Code) ? SemNome() : _empresa.Gravar("UserObjectsMD.Add", () =>
+        {
+            _empresa.Executar("INSERT INTO \"OUDO\" (\"Code\", \"Name\", \"TableName\", \"TYPE\", \"CanCancel\", \"CanClose\", \"CanDelete\", \"CanFind\", \"MngSeries\") VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                Code, Name, TableName, (int)ObjectType, SimNao(CanCancel), SimNao(CanClose), SimNao(CanDelete), SimNao(CanFind), SimNao(ManageSeries));
+            return Code;
+        });
 
-        public int Remove() => Falhar("Remove");
+        private static string SimNao(BoYesNoEnum valor) => valor == BoYesNoEnum.tYES ? "Y" : "N";
+
+        public bool GetByKey(string code)
+        {
+            var definicao = _empresa.Connected ? _empresa.Consultar("SELECT * FROM \"OUDO\" WHERE \"Code\" = ?", code).Rows.Cast<DataRow>().FirstOrDefault() : null;
+            if (definicao == null) return NaoAchou(code);
+            Code = code;
+            Name = definicao["Name"] as string;
+            TableName = definicao["TableName"] as string;
+            ObjectType = (BoUDOObjType)Convert.ToInt32(definicao["TYPE"]);
+            return true;
+        }
+
+        /// <summary>Apaga a definição lida.</summary>
+        public int Remove() => string.IsNullOrEmpty(Code) || !_empresa.Connected ? Falhar("Remove") : _empresa.Gravar("UserObjectsMD.Remove", () =>
+        {
+            _empresa.Executar("DELETE FROM \"OUDO\" WHERE \"Code\" = ?", Code);
+            return Code;
+        });
     }
 
     public class UserObjectMD_FormColumns : Linhas
@@ -515,7 +692,7 @@ namespace SAPbobsCOM
         public GeneralService GetGeneralService(string serviceCode) => new GeneralService(_empresa, serviceCode);
     }
 
-    /// <summary>Serviço de um objeto de usuário (UDO): os dados são montados, mas nada é lido nem gravado.</summary>
+    /// <summary>Serviço de um objeto de usuário (UDO): lê e grava os registros na tabela do objeto (@ + OUDO.TableName).</summary>
     public class GeneralService
     {
         protected readonly Company _empresa;
@@ -532,22 +709,53 @@ namespace SAPbobsCOM
             return tipo == GeneralServiceDataInterfaces.gsGeneralData ? new GeneralData() : (object)new GeneralDataParams();
         }
 
-        public GeneralData GetByParams(GeneralDataParams parametros) => throw _empresa.SemConexao();
+        private string Tabela()
+        {
+            if (!_empresa.Connected) throw _empresa.SemConexao();
+            var tabela = _empresa.Escalar("SELECT \"TableName\" FROM \"OUDO\" WHERE \"Code\" = ?", _codigo) as string;
+            if (tabela != null) return "@" + tabela;
+            _empresa.Falhar($"GeneralService: não há o objeto de usuário [{_codigo}] na empresa [{_empresa.CompanyDB}].", Company.ErroNaGravacao);
+            throw new InvalidOperationException(_empresa.GetLastErrorDescription());
+        }
 
-        public GeneralDataParams Add(GeneralData dados) => throw _empresa.SemConexao();
+        /// <summary>O registro do Code dado; sem ele, a exceção, como na DI API.</summary>
+        public GeneralData GetByParams(GeneralDataParams parametros)
+        {
+            var linha = _empresa.Consultar($"SELECT * FROM \"{Tabela()}\" WHERE \"Code\" = ?", parametros.Propriedades["Code"]).Rows.Cast<DataRow>().FirstOrDefault()
+                ?? throw new InvalidOperationException($"GeneralService.GetByParams: não há o registro [{parametros.Propriedades["Code"]}] do objeto [{_codigo}].");
+            var dados = new GeneralData();
+            foreach (DataColumn coluna in linha.Table.Columns)
+                dados.SetProperty(coluna.ColumnName, linha[coluna] is DBNull ? null : linha[coluna]);
+            return dados;
+        }
+
+        /// <summary>Grava o registro com as propriedades dadas.</summary>
+        public GeneralDataParams Add(GeneralData dados)
+        {
+            var tabela = Tabela();
+            if (_empresa.Gravar("GeneralService.Add", () =>
+            {
+                _empresa.Executar($"INSERT INTO \"{tabela}\" ({string.Join(", ", dados.Propriedades.Keys.Select(c => "\"" + c + "\""))}) VALUES ({string.Join(", ", dados.Propriedades.Select(_ => "?"))})",
+                    dados.Propriedades.Values.ToArray());
+                return dados.Propriedades.TryGetValue("Code", out var code) ? Convert.ToString(code) : string.Empty;
+            }) != 0) throw new InvalidOperationException(_empresa.GetLastErrorDescription());
+            var chave = new GeneralDataParams();
+            chave.SetProperty("Code", _empresa.GetNewObjectKey());
+            return chave;
+        }
     }
 
     public class GeneralData
     {
-        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> Propriedades = new Dictionary<string, object>();
 
-        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+        public void SetProperty(string nome, object valor) => Propriedades[nome] = valor;
     }
 
     public class GeneralDataParams
     {
-        private readonly Dictionary<string, object> _propriedades = new Dictionary<string, object>();
+        internal readonly Dictionary<string, object> Propriedades = new Dictionary<string, object>();
 
-        public void SetProperty(string nome, object valor) => _propriedades[nome] = valor;
+        public void SetProperty(string nome, object valor) => Propriedades[nome] = valor;
     }
 }

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.Comum.Email;
+using GaldeZa.Comum.Email.Modelo;
+using GaldeZa.Comum.Email.ProvedoresOAuth2;
+using GaldeZa.UI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>As importações e os serviços federais pela lista de tarefas da janela, com o banco num PostgreSQL e os servidores de e-mail substitutos.</summary>
+    [Collection("Connection")]
+    public class FederalBancoTests : IClassFixture<ProgramaConectado>, IClassFixture<ServidoresDeEmailFixture>
+    {
+        private readonly ProgramaConectado _programa;
+        private readonly ServidoresDeEmailFixture _email;
+
+        public FederalBancoTests(ProgramaConectado programa, ServidoresDeEmailFixture email)
+        {
+            _programa = programa;
+            _email = email;
+        }
+
+        private static string Executar(string tarefa, string pasta, string entidade = "7", int mes = 1) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = entidade, Inicio = new DateTime(2024, mes, 1), Fim = new DateTime(2024, mes, 1).AddMonths(1).AddDays(-1), Pasta = pasta });
+
+        /// <summary>Uma planilha com uma folha por nome, a primeira linha de cada uma com os títulos.</summary>
+        private static string Planilha(Dictionary<string, string[][]> folhas)
+        {
+            var arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+            {
+                foreach (var folha in folhas)
+                {
+                    var celulas = planilha.Workbook.Worksheets.Add(folha.Key).Cells;
+                    for (var l = 0; l < folha.Value.Length; l++)
+                        for (var c = 0; c < folha.Value[l].Length; c++)
+                            celulas[l + 1, c + 1].Value = folha.Value[l][c];
+                }
+                planilha.Save();
+            }
+            return arquivo;
+        }
+
+        /// <summary>A suspensão da planilha é gravada com o seu débito suspenso, ligado pelo número que a suspensão recebe no banco.</summary>
+        [Fact]
+        public void DctfSuspensoesDaPlanilhaSaoGravadasComOsDebitos()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DeclaracaoDebitoCreditoSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Lista de Suspensões"] = new[]
+                {
+                    new[] { "IdDebito", "Nº", "Entidade", "Descrição da Entidade", "Tipo da Suspensão", "Motivo da Suspensão", "Indicador de Depósito", "Número do Processo", "Indicador do Processo", "Data da decisão", "Código de Identificação da Vara", "Código Município" },
+                    new[] { "15", "900", "7", "INDUSTRIA PERNAMBUCANA", "1", "2", "0", "00012345620244058300", "1", "2024-01-10", "5", "2611606" }
+                },
+                ["Lista de Débitos Suspensos"] = new[] { new[] { "ID Suspensão", "ID Débito", "Valor Total" }, new[] { "900", "1", "1500" } }
+            });
+            try
+            {
+                Assert.Matches(@"^Suspensão \d+ do débito 15, processo 00012345620244058300: 1[.,]500[.,]00$", Executar("DCTF - suspensões (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço com a conta devedora no ativo e a credora no passivo.</summary>
+        [Fact]
+        public void DemonstracoesDoBacenVaoEmPdfParaAPasta()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (31, 7, '11222333', '2024-01-01', '2024-01-31');
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""DRValorDtBase1Apresentado"") VALUES (31, 1, '7.1.1', 'Receitas de crédito', 2500);
+INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""NaturezaConta"") VALUES (31, 1, '1.1', 'Disponibilidades', 1), (31, 2, '4.1', 'Depósitos', 2);");
+            var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivos = Executar("BACEN - demonstrações financeiras (PDF)", pasta).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "DRE_31.pdf", "DRA_31.pdf", "DMPL_31.pdf", "DFC_31.pdf", "BalancoPatrimonial_31.pdf", "ResumoBalancoPatrimonial_31.pdf" }, arquivos.Select(Path.GetFileName));
+                Assert.All(arquivos, a => Assert.StartsWith("%PDF", File.ReadAllText(a)));
+                var dre = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
+                Assert.Contains("NomeFantasia: BANCO PERNAMBUCANO; CNPJ: 11222333", dre);
+                Assert.Contains("CodigoConta: 7.1.1; DescricaoConta: Receitas de crédito", dre);
+                var balanco = File.ReadAllText(arquivos[4], System.Text.Encoding.GetEncoding(1252));
+                Assert.Matches(@"\[Ativos\]\) '\n\(CodigoConta: 1\.1; DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\(CodigoConta: 4\.1; DescricaoConta: Dep", balanco);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>Pela data de pagamento, a Dmed importa o que os recebimentos do período aplicaram nas notas com CPF; a nota cancelada e a sem CPF ficam de fora.</summary>
+        [Fact]
+        public void DmedImportaPelaDataDePagamentoAsNotasComCpf()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""FiltrarNotasDeSaidaPorDataDePagamento"") VALUES (41, 7, '2024-01-01', '2024-01-31', 1);
+INSERT INTO ""SBODEMOBR"".""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardName"", ""DocTotal"", ""Model"") VALUES (501, 'N', '2023-12-20', 'José da Silva', 300, 39), (502, 'Y', '2024-01-05', 'Ana Lima', 80, 39), (503, 'N', '2024-01-06', 'Clínica X', 90, 39);
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (501, '13', '987.654.321-00'), (502, '13', '111.222.333-44'), (503, '13', '');
+INSERT INTO ""SBODEMOBR"".""ORCT"" (""DocEntry"", ""DocDate"", ""Canceled"") VALUES (1, '2024-01-10', 'N'), (2, '2024-02-10', 'N'), (3, '2024-01-11', 'N');
+INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""SumApplied"") VALUES (1, 501, '13', 100), (2, 501, '13', 50), (3, 502, '13', 80), (3, 503, '13', 90);");
+
+            Assert.Equal("Nota 501: José da Silva (987.654.321-00) 100.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
+        }
+
+        /// <summary>Com o filtro das notas 55 e 99 autorizadas, a Dmed deixa de fora a nota 55 sem chave de acesso e a de outro modelo; pela data do documento, o valor é o total da nota.</summary>
+        [Fact]
+        public void DmedSoConsideraAsNotas55e99ComChaveQuandoOPeriodoPede()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (8, 'CLINICA FILIAL', '11222333000262');
+INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""FiltrarPorNotasDeSaida55e99Autorizadas"") VALUES (42, 8, '2024-03-01', '2024-03-31', 1);
+INSERT INTO ""SBODEMOBR"".""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (44, '99'), (45, '01');
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardName"", ""DocTotal"", ""Model"", ""U_ChaveAcesso"") VALUES
+    (601, 'N', '2024-03-05', 'Paula Reis', 250, 44, '35240311222333000181990010000006011000006010'), (602, 'N', '2024-03-06', 'Rui Alves', 80, 44, NULL), (603, 'N', '2024-03-07', 'Ivo Melo', 60, 45, '35240311222333000181010010000006031000006030');
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (601, '13', '222.333.444-55'), (602, '13', '333.444.555-66'), (603, '13', '444.555.666-77');");
+
+            Assert.Equal("Nota 601: Paula Reis (222.333.444-55) 250.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath(), "8", 3).Replace(',', '.'));
+        }
+
+        /// <summary>A planilha da Dmed agrupa os movimentos gravados pelo CPF: a linha do grupo com o CPF, as linhas dos documentos e, no fim, o total geral.</summary>
+        [Fact]
+        public void DmedExportaOsMovimentosAgrupadosPorCpf()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"") VALUES (43, 7, '2024-05-01', '2024-05-31');
+INSERT INTO ""SBO_TaxOne"".""DmedMovimento"" (""DmedPeriodoId"", ""Cpf"", ""Nome"", ""ValorPago"", ""DocEntry"") VALUES (43, '111.222.333-44', 'Ana', 100, 701), (43, '555.666.777-88', 'Bia', 40, 702), (43, '111.222.333-44', 'Ana', 60, 703);");
+            var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var arquivo = Executar("Dmed - movimentos por CPF (Excel)", pasta, mes: 5);
+
+                using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+                {
+                    var celulas = planilha.Workbook.Worksheets["Dmed"].Cells;
+                    Assert.Equal(new object[] { "Cpf", "Nome", "ValorPago", "Nº Documento" }, Enumerable.Range(1, 4).Select(c => celulas[1, c].Value));
+                    Assert.StartsWith("CPF: 111.222.333-44 Valor Pago", (string)celulas[2, 1].Value);
+                    Assert.Equal(new[] { 701, 703 }, new[] { 3, 4 }.Select(l => Convert.ToInt32(celulas[l, 4].Value)));
+                    Assert.StartsWith("CPF: 555.666.777-88 Valor Pago", (string)celulas[5, 1].Value);
+                    Assert.Equal(702, Convert.ToInt32(celulas[6, 4].Value));
+                    Assert.Contains("200", ((string)celulas[7, 2].Value).Replace(".", "").Replace(",00", ""));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O CADOC 4111 grava, por dia, os débitos menos os créditos de cada conta do plano COSIF; a conta e os dias sem movimento entram com zero.</summary>
+        [Fact]
+        public void Cadoc4111GravaOMovimentoDeCadaDiaNasContasDoPlanoCosif()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Cadoc4111"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PlanoCosif"", ""UnidadeMedida"") VALUES (51, 7, '2024-01-01', '2024-01-02', '61', 0);
+INSERT INTO ""SBO_TaxOne"".""PlanoContasCosif"" (""PlanoContasCosifPeriodoId"", ""ContaContabil"") VALUES (61, '1.1.1'), (61, '1.1.2');
+INSERT INTO ""SBODEMOBR"".""OACT"" (""AcctCode"", ""AcctName"", ""Levels"", ""U_TX_ContaCOSIF"") VALUES ('1.1.1', 'Caixa', 5, '1.1.1.10.00-6'), ('1.1.2', 'Bancos', 5, '1.1.2.10.00-9'), ('3.1.1', 'Receitas', 5, '7.1.1.10.00-3');
+INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""RefDate"", ""Debit"", ""Credit"") VALUES (1, 0, '1.1.1', '2024-01-02', 100, 0), (1, 1, '3.1.1', '2024-01-02', 0, 100), (2, 0, '1.1.1', '2024-01-02', 0, 30), (2, 1, '3.1.1', '2024-01-02', 30, 0);");
+
+            Assert.Equal(new[] { "01/01/2024 1.1.1 (1.1.1.10.00-6)  0.00", "01/01/2024 1.1.2 (1.1.2.10.00-9)  0.00", "02/01/2024 1.1.1 (1.1.1.10.00-6) D 70.00", "02/01/2024 1.1.2 (1.1.2.10.00-9)  0.00" },
+                Executar("BACEN CADOC 4111 - saldos contábeis diários", Path.GetTempPath()).Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
+
+        /// <summary>Os saldos da planilha do CADOC 4111 entram no dia da data inicial; a linha sem conta contábil fica de fora.</summary>
+        [Fact]
+        public void Cadoc4111SaldosDaPlanilhaEntramNoDia()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Cadoc4111"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""PlanoCosif"", ""UnidadeMedida"") VALUES (52, 7, '2024-06-01', '2024-06-30', '62', 0);");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Saldos"] = new[]
+                {
+                    new[] { "Ordem", "Código Conta Contábil", "Descrição Conta Contábil", "Código Conta Cosif", "Valor Total da Conta", "Tipo Conta", "Tipo Remessa" },
+                    new[] { "1", "1.1.1", "Caixa", "1.1.1.10.00-6", "1500", "A", "I" },
+                    new[] { "2", "", "Sem conta", "1.1.2.10.00-9", "9", "A", "I" }
+                }
+            });
+            try
+            {
+                Assert.Equal("1 1.1.1 (1.1.1.10.00-6) A 1.500.00", Executar("BACEN CADOC 4111 - saldos (planilha)", arquivo, mes: 6).Replace(',', '.'));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>As contas da planilha do plano COSIF entram no período em vigor; depois, os vínculos da outra planilha, em contas separadas por vírgula, entram nas suas contas (a conta fora do plano fica de fora).</summary>
+        [Fact]
+        public void PlanoCosifEVinculosDasPlanilhasSaoGravadosNoPeriodoEmVigor()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadraoPeriodo"" (""Id"", ""EntidadeId"", ""DataVigencia"") VALUES (70, 7, '2022-01-01'), (71, 7, '2023-12-01'), (72, 7, '2024-02-01');");
+            var plano = Planilha(new Dictionary<string, string[][]>
+            {
+                ["PlanoContasCosifPadrao"] = new[] { new[] { "Conta Contábil", "Descrição Conta Contábil", "Nível", "Conta Pai" }, new[] { "1.1.1.10.00-6", "Caixa", "5", "1.1.1.00.00-0" }, new[] { "1.1.2.10.00-9", "Bancos", "5", "1.1.2.00.00-3" } }
+            });
+            var vinculos = Planilha(new Dictionary<string, string[][]>
+            {
+                ["VinculosPlanoContas"] = new[] { new[] { "Código Conta COSIF", "Código Conta SAP" }, new[] { "1.1.1.10.00-6", "1.1.1, 1.1.9" }, new[] { "9.9.9.99.99-9", "3.1.1" } }
+            });
+            try
+            {
+                Assert.Equal("1.1.1.10.00-6 Caixa (nível 5, pai 1.1.1.00.00-0)" + Environment.NewLine + "1.1.2.10.00-9 Bancos (nível 5, pai 1.1.2.00.00-3)", Executar("BACEN - plano COSIF padrão (planilha)", plano));
+                Assert.Equal("1.1.1.10.00-6: 1.1.1, 1.1.9", Executar("BACEN - vínculos do plano COSIF (planilha)", vinculos));
+            }
+            finally
+            {
+                File.Delete(plano);
+                File.Delete(vinculos);
+            }
+        }
+
+        /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
+        [Fact]
+        public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
+        {
+            var servidores = _email.Servidores;
+            servidores.Senhas["fiscal@industria.com.br"] = "s3nha";
+            _programa.Sql($@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""EnderecoSMTPEmail"" = '{servidores.Host}', ""PortaSMTPEmail"" = '{servidores.PortaSmtp}', ""EmailSMTPEmail"" = 'fiscal@industria.com.br',
+                ""UsuarioEmail"" = 'fiscal@industria.com.br', ""SenhaEmail"" = 's3nha', ""UsarTLSSSL"" = 1, ""EnviarCopiaEmail"" = 'contador@escritorio.com.br' WHERE ""ID"" = 7;");
+
+            Executar("E-mail de teste da entidade (SMTP)", Path.GetTempPath());
+
+            var servico = new ServicoDeEnvioDeEmailOAuth2();
+            foreach (var caixa in new[] { "fiscal@industria.com.br", "contador@escritorio.com.br" })
+            {
+                var leitura = new ConfiguracoesDeEmail { Provedor = ProvedorDeEmailEnum.OutlookOAuth2, TenantId = "common", RefreshToken = ServidoresDeEmailFixture.RefreshToken, EnderecoSmtp = servidores.Host, PortaSmtp = servidores.PortaImap, Remetente = caixa, SeenUids = new List<string>(), MaxRegistroEmail = 50 };
+                var provedor = new ProvedorMicrosoftAuth2(leitura);
+                var mensagem = Assert.Single(servico.ObterMensagens(provedor, leitura, provedor.ObterAccesToken()));
+                Assert.Equal("[Teste de Envio de E-Mail]", mensagem.Subject);
+                Assert.Equal("fiscal@industria.com.br", mensagem.From.Mailboxes.Single().Address);
+            }
+        }
+    }
+}
