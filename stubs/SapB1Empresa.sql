@@ -17,7 +17,8 @@ CREATE TABLE "OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR
 -- Parceiros de negócio
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
-    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP,
+    "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1));
 CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
     "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
     "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
@@ -28,7 +29,7 @@ CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR
 -- Itens
 CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
-    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP);
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
 CREATE TABLE "ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));
@@ -60,7 +61,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "DocDate" TIMESTAMP, "TaxDate" TIMESTAMP, "DocDueDate" TIMESTAMP, "CardCode" VARCHAR(15), "CardName" VARCHAR(100), "DocCur" VARCHAR(3),
     "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
     "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
-    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254));
+    "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_TX_OrigemIbge" VARCHAR(20), "U_ChaveAcesso" VARCHAR(100));
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
     "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
     "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
@@ -93,7 +94,8 @@ CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTra
 -- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro
 CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
     "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP,
-    "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1));
+    "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1),
+    "U_TX_CodigoDesIf" VARCHAR(20), "U_TX_ContaCOSIF" VARCHAR(20), "U_TX_Des_Mista" VARCHAR(2), "U_TX_OutrosProdServDesIf" VARCHAR(20), "U_TX_Des_ContaSuperior" VARCHAR(20));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
     "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER);

@@ -223,7 +223,21 @@ namespace Obberel.DI
                 Collumns[coluna.ColumnName]?.LoadValue(row[coluna]);
             DataRow = row;
             StateRecord = eState.eDatabase;
-            OnAfterSelect?.Invoke(this, new TableAdapterEventArgs());
+            AposSelecionar();
+        }
+
+        [ThreadStatic] private static HashSet<Type> _tiposEmSelecao;
+
+        /// <summary>
+        /// Dispara OnAfterSelect; as linhas do mesmo tipo que o evento carrega (DesIfOutrosProdutoseServicos lê as de mesmo código, ela
+        /// inclusive) não o disparam de novo, senão a leitura se repetiria sem fim.
+        /// </summary>
+        private void AposSelecionar()
+        {
+            var tipos = _tiposEmSelecao ?? (_tiposEmSelecao = new HashSet<Type>());
+            if (OnAfterSelect == null || !tipos.Add(GetType())) return;
+            try { OnAfterSelect(this, new TableAdapterEventArgs()); }
+            finally { tipos.Remove(GetType()); }
         }
 
         public void LoadFrom(IDataRecord record)
@@ -231,7 +245,7 @@ namespace Obberel.DI
             for (var i = 0; i < record.FieldCount; i++)
                 Collumns[record.GetName(i)]?.LoadValue(record.GetValue(i));
             StateRecord = eState.eDatabase;
-            OnAfterSelect?.Invoke(this, new TableAdapterEventArgs());
+            AposSelecionar();
         }
 
         #endregion

@@ -1,0 +1,173 @@
+using System;
+using System.IO;
+using System.Linq;
+using GaldeZa.UI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>As declarações municipais pela lista de tarefas da janela, com o banco num PostgreSQL.</summary>
+    [Collection("Connection")]
+    public class MunicipiosBancoTests : IClassFixture<ProgramaConectado>
+    {
+        private readonly ProgramaConectado _programa;
+        private static ProgramaConectado _preparado;
+
+        // A entidade 7 é a filial 1 da empresa do SAP Business One; em janeiro de 2024 toma um serviço (NFS-e, modelo 99, nota 321, R$ 1.500)
+        // da CONSULTORIA PAULISTA (F001), de São Paulo.
+        public MunicipiosBancoTests(ProgramaConectado programa)
+        {
+            _programa = programa;
+            if (_preparado == programa) return;
+            _preparado = programa;
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (40, '99');
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""E_Mail"") VALUES ('F001', 'CONSULTORIA PAULISTA LTDA', 'S', '1133334444', 'contato@paulista.com');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId3"") VALUES ('F001', '', '98.765.432/0001-10', '7654321');
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '18', 'N', '2024-01-10', '2024-01-10', 'F001', 'CONSULTORIA PAULISTA LTDA', 321, 40, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '18', 'S001', 1, 'UN', 1500, 1500, '1933', '000');
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '18', '98.765.432/0001-10', 'SP');");
+        }
+
+        private static string Executar(string tarefa, string pasta, int mes = 1) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, mes, 1), Fim = new DateTime(2024, mes, 1).AddMonths(1).AddDays(-1), Pasta = pasta });
+
+        private static string NovaPasta() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+        /// <summary>O arquivo que o serviço gravou juntando a pasta e o nome com '\': fora do Windows ele fica ao lado da pasta.</summary>
+        private static string[] LinhasAoLadoDaPasta(string pasta) =>
+            Directory.GetFiles(Path.GetDirectoryName(pasta), Path.GetFileName(pasta) + "\\EXP_DES_*").SelectMany(File.ReadAllLines).ToArray();
+
+        /// <summary>
+        /// A DES-BH: o cabeçalho H da entidade e um registro R do serviço tomado, com o pagamento na data de emissão (a escrituração
+        /// reconhece o crédito pela emissão), o número da nota com o ano, os valores e o prestador lido do cadastro do parceiro.
+        /// </summary>
+        [Fact]
+        public void DesBh_escreve_o_cabecalho_e_o_servico_tomado()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""EscrituracaoDesBh"" (""Descricao"", ""DataInicial"", ""DataFinal"", ""Entidade"", ""VersaoSistema"", ""TipoReconhecimentoCredito"", ""GerarNotasServicosPrestados"", ""InformarModelo28SomenteParaParceiroMEI"")
+  VALUES ('JANEIRO', '2024-01-01', '2024-01-31', 7, '1.0', 'E', 1, 0);");
+
+            var linhas = File.ReadAllLines(Executar("DES Belo Horizonte (DES-BH)", NovaPasta()));
+
+            Assert.Equal(2, linhas.Length);
+            Assert.Equal("H|01234560019|11222333000181|1.0", linhas[0]);
+            Assert.StartsWith("R|10012024|10012024|", linhas[1]);
+            Assert.Contains("|2024321|1500.00|1500.00|", linhas[1]);
+            Assert.Contains("|98765432000110||CONSULTORIA PAULISTA LTDA|", linhas[1]);
+        }
+
+        /// <summary>A DES de Jundiaí de um mês sem serviço tomado: o arquivo do leiaute de interface é gravado, sem tomadores.</summary>
+        [Fact]
+        public void DesJundiai_grava_o_leiaute_de_interface_do_mes()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DesJundiaiEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-02-01', '2024-02-29');");
+            var pasta = NovaPasta();
+
+            Assert.Equal(pasta, Executar("DES Jundiaí (SP)", pasta, 2));
+            Assert.Empty(LinhasAoLadoDaPasta(pasta));
+            Assert.Single(Directory.GetFiles(Path.GetDirectoryName(pasta), Path.GetFileName(pasta) + "\\EXP_DES_*"));
+        }
+
+        /// <summary>
+        /// A DES de Santana de Parnaíba: o cabeçalho 1 com o período, o registro 2 da nota tomada (número, data e valor), o 3 do seu item,
+        /// o 4 do tomador e o rodapé 9 com a contagem.
+        /// </summary>
+        [Fact]
+        public void DesSantana_escreve_a_nota_tomada_com_item_e_tomador()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DesSantanaSpEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+            var pasta = NovaPasta();
+
+            Executar("DES Santana de Parnaíba (SP)", pasta);
+            var linhas = LinhasAoLadoDaPasta(pasta).Where(l => l.Length > 0).ToArray();
+
+            Assert.Equal(new[] { "1", "2", "3", "4", "9" }, linhas.Select(l => l.Substring(0, 1)));
+            Assert.Equal("1   000000002024010120240131", linhas[0]);
+            Assert.StartsWith("2         32120240110", linhas[1]);
+            Assert.Contains("000000015000000", linhas[2]);
+            Assert.Equal("90000003", linhas[4]);
+        }
+
+        /// <summary>
+        /// A DES de Japaratinga recusa o serviço tomado de um prestador sem o cadastro que a prefeitura pede, e diz a nota, o parceiro
+        /// e cada campo que falta.
+        /// </summary>
+        [Fact]
+        public void DesJaparatinga_recusa_prestador_sem_cadastro_completo()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""EscrituracaoDesJaparatinga"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+
+            var erro = Assert.Throws<Exception>(() => Executar("DES Japaratinga (AL)", NovaPasta()));
+
+            Assert.StartsWith("Prestador inválido (DocEntry=1, Nota=321,", erro.Message);
+            Assert.Contains("PN=F001-CONSULTORIA PAULISTA LTDA", erro.Message);
+            Assert.Contains("CEP é obrigatório", erro.Message);
+            Assert.Contains("Logradouro é obrigatório", erro.Message);
+        }
+
+        /// <summary>O arquivo da DAI-SP: o cabeçalho da entidade com o mês e o detalhe da venda do período, com a data, o IPTU e o valor.</summary>
+        [Fact]
+        public void DaiSp_escreve_a_transacao_do_periodo()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DaiSpCadastro"" (""EntidadeId"", ""RazaoSocial"", ""DataInicialDoPeriodo"", ""DataFinalDoPeriodo"") VALUES (7, 'INDUSTRIA', '2024-01-01', '2024-01-31');
+INSERT INTO ""SBO_TaxOne"".""DaiSpDetalhe"" (""EntidadeId"", ""CpfCnpj"", ""DataDaTransacao"", ""CodDaNatureza"", ""NumeroIptu"", ""ValorTrasacao"") VALUES
+  (7, '98765432000110', '2024-01-15', 1, '17124600556', 250000), (7, '98765432000110', '2024-02-15', 1, '17124600557', 1);");
+
+            var linhas = File.ReadAllLines(Executar("DAI (SP)", NovaPasta()));
+
+            Assert.Equal(2, linhas.Length);
+            Assert.StartsWith("00211222333000181INDUSTRIA PERNAMBUCANA", linhas[0]);
+            Assert.EndsWith("2202401", linhas[0].TrimEnd());
+            Assert.StartsWith("101501202410171246005560000250000000", linhas[1]);
+        }
+
+        /// <summary>
+        /// A DDS do mês: o registro A da declaração, o C do contribuinte com o contador, o E e o O do prestador do serviço tomado (com
+        /// o valor da nota) e o Z com as contagens.
+        /// </summary>
+        [Fact]
+        public void Dds_escreve_o_prestador_e_a_nota_do_mes()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'JOSE DIRETOR', '123.456.789-01', 203), (2, 'MARIA CONTADORA', '987.654.321-00', 900);
+INSERT INTO ""SBO_TaxOne"".""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 1), (7, 2);
+INSERT INTO ""SBO_TaxOne"".""DDSRegistroA"" (""ID"", ""EntidadeId"", ""RazaoSocial"", ""InscricaoMunicipal"", ""Competencia"", ""TipoDDS"", ""CodigoVersao"", ""CodigoPrefeitura"", ""EspecieDDS"", ""IndicacaoMovimento"", ""TipoServico"")
+  VALUES (1, 7, 'INDUSTRIA', '0123456', '2024-01-01', 1, 1, '1234', '01', 0, 1);");
+
+            var linhas = File.ReadAllLines(Executar("DDS", NovaPasta()));
+
+            Assert.Equal(new[] { "A", "C", "E", "O", "Z" }, linhas.Select(l => l.Substring(0, 1)));
+            Assert.StartsWith("A0123456202401", linhas[0]);
+            Assert.Contains("MARIA CONTADORA", linhas[1]);
+            Assert.StartsWith("E98765432000110", linhas[2]);
+            Assert.Contains("0000015000", linhas[3]);
+        }
+
+        /// <summary>
+        /// A importação do módulo do demonstrativo contábil da DES-IF: a dependência (0400) da entidade e o balancete (0410) da conta de
+        /// receita com código DES-IF do plano de contas do SAP Business One, gravados no período e lidos de volta.
+        /// </summary>
+        [Fact]
+        public void DesIf_importa_o_demonstrativo_contabil()
+        {
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OACT"" (""AcctCode"", ""AcctName"", ""FatherNum"", ""Levels"", ""U_TX_CodigoDesIf"", ""U_TX_ContaCOSIF"") VALUES ('7.1.1', 'RENDAS DE TARIFAS', '7.1', 3, '711000', '7.1.1.00-0');
+INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""DataFim"", ""Cnpj"", ""ModuloDaDeclaracao"", ""ContabilidadePropria"") VALUES (7, '2024-01-01', '2024-01-31', '11222333000181', 1, 1);");
+
+            Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
+        }
+
+        /// <summary>A importação da AIDF: as linhas entre o cabeçalho e o rodapé viram RPS disponíveis, com o número e o código de verificação.</summary>
+        [Fact]
+        public void Aidf_importa_os_rps_entre_cabecalho_e_rodape()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (7);");
+            var arquivo = Path.Combine(NovaPasta(), "aidf.txt");
+            File.WriteAllLines(arquivo, new[] { "CABECALHO", "R2024011500" + "0000000101ABCD1234", "R2024011500" + "0000000102EFGH5678", "RODAPE" });
+
+            Assert.Equal("2 RPS: 101 (ABCD1234), 102 (EFGH5678)", Executar("NFS-e: importação da AIDF", arquivo));
+        }
+    }
+}
