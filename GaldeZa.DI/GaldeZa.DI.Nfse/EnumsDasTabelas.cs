@@ -36,6 +36,78 @@ namespace GaldeZa.DI.Nfse
         TributadoFixo = 11,
         ConstrucaoCivil = 12
     }
+    /// <summary>Método de envio do lote à prefeitura (tabela MetodoDeEnvio).</summary>
+    public enum MetodoDeEnvioEnum
+    {
+        Sincrono = 0,
+        Assincrono = 1
+    }
+
+    /// <summary>Regime de apuração dos tributos do optante do Simples Nacional na NFS-e nacional (tabela RegimeApuracaoSimplesNacional).</summary>
+    public enum RegimeApuracaoSimplesNacionalEnum
+    {
+        NaoInformado = 0,
+        TributosFederaisMunicipalPeloSn = 1,
+        TributosFederaisPeloSnEIssqnPelaNfse = 2,
+        TributosFederaisMunicipalPelaNfse = 3
+    }
+
+    /// <summary>Porte da empresa (tabela ClassificacaoDaEmpresa).</summary>
+    public enum ClassificacaoDaEmpresaEnum
+    {
+        NaoInformada = 0,
+        MicroEmpresa = 1,
+        EmpresaDePequenoPorte = 2,
+        EmpresaDeMedioPorte = 3,
+        EmpresaDeGrandePorte = 4
+    }
+
+    /// <summary>Quem autoriza a NFS-e: o município ou o emissor nacional (tabela EmissorDaAutorizacao).</summary>
+    public enum EmissorDaAutorizacaoEnum
+    {
+        Municipal = 0,
+        Nacional = 1
+    }
+
+    /// <summary>Fila do serviço de autorização (tabela ServicosDeAutorizacao).</summary>
+    public enum ServicosDeAutorizacaoEnum
+    {
+        Fila00 = 0, Fila01 = 1, Fila02 = 2, Fila03 = 3, Fila04 = 4, Fila05 = 5, Fila06 = 6,
+        Fila07 = 7, Fila08 = 8, Fila09 = 9, Fila10 = 10, Fila11 = 11, Fila12 = 12
+    }
+
+    /// <summary>Regime tributário do emitente, como o CRT da nota: Simples, Simples com excesso de sublimite, normal (tabela TaxRegime).</summary>
+    public enum TaxRegimeEnum
+    {
+        None = 0,
+        Simple = 1,
+        Excess = 2,
+        Normal = 3
+    }
+
+    /// <summary>Motivo do cancelamento da NFS-e (tabela DocCancel).</summary>
+    public enum DocCancelEnum
+    {
+        None = 0,
+        ErrorInIssuing = 1,
+        ServiceNotProvided = 2,
+        DuplicityNote = 3,
+        Others = 4
+    }
+
+    /// <summary>Ambiente da NFS-e, com os códigos do tpAmb: 1 produção, 2 homologação (tabela EnvironmentInv).</summary>
+    public enum EnvironmentInvEnum
+    {
+        Production = 1,
+        Ratification = 2
+    }
+
+    /// <summary>Versão da integração com a prefeitura: 1.00 Ginfes, 2.00 GissOnline (tabela VersaoIntegracao).</summary>
+    public enum VersaoIntegracaoEnum
+    {
+        Ginfes = 1,
+        GissOnline = 2
+    }
 }
 
 namespace GaldeZa.DI

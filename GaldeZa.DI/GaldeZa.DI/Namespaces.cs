@@ -32,3 +32,4 @@ namespace GaldeZa.DI.Cat15Text.Entradas { }
 namespace GaldeZa.DI.RessarcimentoICMSADRCS.Bloco1 { }
 namespace GaldeZa.DI.BaseConhecimentoFrete { }
 namespace TaxOne.BLL.DeclanRio { }
+namespace GaldeZa.DI.DeclaracaoREST.Infra { }
