@@ -9,11 +9,13 @@ namespace Obberel.DI.B1.BusinessPartners
         BILL_TO = B,
         bo_BillTo = B,
         advsBilllTo = B,
+        atBillTo = B,
         S = 'S',
         SHIP_TO = S,
         ShipTo = S,
         Shipping = S,
-        advsShipTo = S
+        advsShipTo = S,
+        atShipTo = S
     }
 
     /// <summary>Tipo do parceiro (OCRD.CardType): cliente, fornecedor ou cliente potencial.</summary>
@@ -73,7 +75,7 @@ namespace Obberel.DI.B1.BusinessPartners
 
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
         public string CardName => m_CardName.GetString();
-        public string CardType => m_CardType.GetString();
+        public eCardType CardType => (eCardType)(string.IsNullOrEmpty(m_CardType.GetString()) ? default(char) : m_CardType.GetString()[0]);
         public string AliasName => m_AliasName.GetString();
         public string Phone1 => m_Phone1.GetString();
         public string Phone2 => m_Phone2.GetString();
