@@ -33,3 +33,4 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCS.Bloco1 { }
 namespace GaldeZa.DI.BaseConhecimentoFrete { }
 namespace TaxOne.BLL.DeclanRio { }
 namespace GaldeZa.DI.Base { }
+namespace GaldeZa.DI.DeclaracaoREST.Infra { }
