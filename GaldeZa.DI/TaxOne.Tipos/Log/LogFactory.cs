@@ -43,7 +43,10 @@ namespace TaxOne.Tipos.Log
             lock (Trava)
             {
                 Directory.CreateDirectory(PastaDeLog);
-                File.AppendAllText(ArquivoDeHoje, linha.AppendLine().ToString(), Encoding.UTF8);
+                // O programa e os processos que ele inicia escrevem no mesmo arquivo do dia: cada um o abre deixando os outros escreverem.
+                using (var arquivo = new FileStream(ArquivoDeHoje, FileMode.Append, FileAccess.Write, FileShare.ReadWrite))
+                using (var escritor = new StreamWriter(arquivo, Encoding.UTF8))
+                    escritor.Write(linha.AppendLine().ToString());
             }
         }
 
