@@ -308,10 +308,14 @@ CREATE OR REPLACE FUNCTION sys.texto_igual_numero(a TEXT, b NUMERIC) RETURNS BOO
 DO $$ BEGIN CREATE OPERATOR sys.= (LEFTARG = TEXT, RIGHTARG = NUMERIC, FUNCTION = sys.texto_igual_numero); EXCEPTION WHEN duplicate_function THEN NULL; END $$;
 ";
 
-        /// <summary>Cria o schema sys no banco da conexão, uma vez por banco em cada processo.</summary>
+        /// <summary>Cria o schema sys no banco da conexão, uma vez por banco em cada processo; o identificador do
+        /// cluster entra na chave, porque um servidor novo pode vir na porta de outro que já parou.</summary>
         public static void Garantir(NpgsqlConnection conexao)
         {
-            var chave = conexao.Host + ":" + conexao.Port + "/" + conexao.Database;
+            string cluster;
+            using (var cmd = new NpgsqlCommand("SELECT system_identifier::TEXT FROM pg_control_system()", conexao))
+                cluster = (string)cmd.ExecuteScalar();
+            var chave = conexao.Host + ":" + conexao.Port + "/" + conexao.Database + "#" + cluster;
             lock (_prontos)
             {
                 if (_prontos.Contains(chave)) return;
