@@ -1215,6 +1215,29 @@ namespace GaldeZa.UI
                     new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
                 return HistoricoDoProvisionamento(entidade);
             }),
+            // DOT-ES: a declaração da DOT (DeclaracaoDotES) da entidade que cobre as datas escolhidas; o ServicoDotES grava os quadros e os detalhamentos do movimento,
+            // e o GeradorXMLDotEs escreve o XML na pasta.
+            new Tarefa("DOT-ES", execucao =>
+            {
+                var declaracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DotES.Dominio.Configuracoes.DeclaracaoDotES>(new KeyValuePair<string, object>(GaldeZa.DI.DotES.Dominio.Configuracoes.DeclaracaoDotES.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                var inicio = DateTime.Now.AddSeconds(-1);
+                new GaldeZa.DI.DotES.Infra.ServicoDotES(declaracao).CarregarRegistros();
+                GaldeZa.DI.DotES.Arquivo.GeradorXMLDotEs.Escrever(GaldeZa.DI.DotES.Arquivo.GeradorXMLDotEs.ObterXmlDotEs(declaracao,
+                    GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.DotES.Dominio.Quadros.QuadroA>(declaracao.QuadroAId), GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.DotES.Dominio.Quadros.QuadroBCD>(declaracao.QuadroBCDId), Entidade(execucao).IE), execucao.Pasta);
+                return ArquivosGravados(execucao.Pasta, "arquivo_dot_es_", inicio).Last();
+            }),
+            // Ressarcimento ICMS CAT 42: o ressarcimento (RessarcimentoIcmsCat42) da entidade que cobre as datas escolhidas, calculado pelo RessarcimentoICMSCat42Service e gravado fechado; mostra o que ficou gravado.
+            new Tarefa("Ressarcimento ICMS CAT 42 (cálculo)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoICMSCat42.RessarcimentoICMSCat42Service();
+                var ressarcimento = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoICMSCat42.RessarcimentoIcmsCat42>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoICMSCat42.RessarcimentoIcmsCat42.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
+                servico.Save(servico.CalcularRessarcimentoCat42(ressarcimento));
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.RessarcimentoICMSCat42.RessarcimentoIcmsCat42>(ressarcimento.ID);
+                return $"Ressarcimento CAT 42 {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoIcmsCat42DocumentoFiscalList.Count} documento(s), {gravado.RessarcimentoIcmsCat42RegistroSaldosList.Count} saldo(s), "
+                    + $"ressarcimento {gravado.TotalRessarcimento:N2}, complemento {gravado.TotalComplemento:N2}, ICMS da operação própria {gravado.TotalICMSOperacao:N2}";
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

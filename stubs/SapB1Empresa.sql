@@ -27,7 +27,7 @@ CREATE TABLE "CRD7" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AddrType" V
 CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR(50), "E_MailL" VARCHAR(100), "Active" VARCHAR(1));
 
 -- Itens
-CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
+CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "CodeBars" VARCHAR(254), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
     "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));

@@ -18,6 +18,8 @@ namespace Obberel.DI.B1.Itens
             public static readonly string SWeight1 = "SWeight1";
             public static readonly string CardCode = "CardCode";
             public static readonly string NumInSale = "NumInSale";
+            public static readonly string CodeBars = "CodeBars";
+            public static readonly string InvntryUom = "InvntryUom";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -31,6 +33,8 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_SWeight1 = new TableAdapterField(FieldsName.SWeight1, "Peso", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Fornecedor preferencial", 15);
         private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_CodeBars = new TableAdapterField(FieldsName.CodeBars, "Código de barras", 254);
+        private readonly TableAdapterField m_InvntryUom = new TableAdapterField(FieldsName.InvntryUom, "Unidade de estoque", 100);
 
         public Item() : base("OITM", false) { }
 
@@ -50,6 +54,8 @@ namespace Obberel.DI.B1.Itens
         public string MatType => m_MatType.GetInt32().ToString();
         public decimal SWeight1 => m_SWeight1.GetDecimal();
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
+        public string CodeBars => m_CodeBars.GetString();
+        public string InvntryUom => m_InvntryUom.GetString();
     }
 }
 

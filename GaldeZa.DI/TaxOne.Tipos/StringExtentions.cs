@@ -45,6 +45,22 @@ namespace TaxOne.Tipos
         public static string RemoverFormatacao(this string valor) =>
             valor == null ? null : new string(valor.Where(char.IsLetterOrDigit).ToArray());
 
+        /// <summary>Põe o texto na máscara: cada marcador recebe o caractere seguinte do texto, os outros caracteres da máscara ficam ("###.###.##-#" para a IE do ES).</summary>
+        public static string Mask(this string valor, string mascara, char marcador)
+        {
+            if (valor == null)
+                return null;
+            var resultado = new StringBuilder();
+            var posicao = 0;
+            foreach (var c in mascara)
+            {
+                if (posicao >= valor.Length)
+                    break;
+                resultado.Append(c == marcador ? valor[posicao++] : c);
+            }
+            return resultado.ToString();
+        }
+
         public static string OnlyNumbers(this string valor) =>
             valor == null ? null : new string(valor.Where(char.IsDigit).ToArray());
 

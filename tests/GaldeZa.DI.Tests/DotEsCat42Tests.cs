@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.Ecf.UI;
+using GaldeZa.UI;
+using Obberel.DI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>A DOT-ES e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
+    [Collection("Connection")]
+    public class DotEsCat42Tests
+    {
+        private static void ComBanco(string sql, Action teste)
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(sql);
+                    teste();
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                AppExtentions.Kernel = null;
+            }
+        }
+
+        /// <summary>
+        /// DOT-ES: a declaração do período sem notas grava os quadros A e B/C/D e liga-os à declaração; o XML sai na pasta com a IE na máscara do ES,
+        /// as datas e o município da declaração.
+        /// </summary>
+        [Fact]
+        public void DotEsGravaOsQuadrosEEscreveOXml()
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.DotEs." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                ComBanco(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '081.234.56-7', 'ES', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoDotES"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""Municipio"", ""Apresentacao"", ""QuadroAId"", ""QuadroBCDId"")
+  VALUES (7, '2026-01-01', '2026-12-31', 50301, 1, 0, 0);", () =>
+                {
+                    var arquivo = Tarefas.Todas.Single(t => t.Nome == "DOT-ES").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 1, 1), Fim = new DateTime(2026, 12, 31), Pasta = pasta });
+
+                    var declaracao = DBTaxOne.GetAll<DotES.Dominio.Configuracoes.DeclaracaoDotES>().Single();
+                    Assert.NotEqual(0, declaracao.QuadroAId);
+                    Assert.NotEqual(0, declaracao.QuadroBCDId);
+                    var xml = System.Xml.Linq.XDocument.Load(arquivo).Root;
+                    Assert.Equal("IMPORTAR_DOTS", xml.Name.LocalName);
+                    var dot = xml.Element("DECLARACAO");
+                    Assert.Equal("081.234.56-7", dot.Element("NUM_INSCEST").Value);
+                    Assert.Equal("20260101", dot.Element("DATA_INICIO_DECLARACAO").Value);
+                    Assert.Equal("20261231", dot.Element("DATA_FIM_DECLARACAO").Value);
+                    Assert.Equal("50301", dot.Element("CODG_MUNICIPIO").Value);
+                    Assert.Equal(0m, decimal.Parse(dot.Element("VALR_VENDA_DEVOLUCAO").Value, System.Globalization.CultureInfo.InvariantCulture));
+                });
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>Os filtros da DOT-ES: ficam as compras, vendas e transferências; saem o ativo e o uso e consumo, os ressarcimentos e as outras operações; transporte pelos modelos.</summary>
+        [Fact]
+        public void DotEsSeparaAsOperacoesPeloCfopEOTransportePeloModelo()
+        {
+            var movimentos = new[] { "1102", "5102", "6152", "1551", "1407", "5603", "5949" }.Select(cfop => new Movimento { Cfop = cfop, Model = cfop == "5102" ? "57" : "55" }).ToList();
+
+            Assert.Equal(new[] { "1102", "5102", "6152" }, movimentos.SomenteComCfopsDOTES().Select(m => m.Cfop));
+            Assert.Equal("5102", movimentos.SomenteTransporte().Single().Cfop);
+        }
+
+        /// <summary>
+        /// Ressarcimento CAT 42: o período sem notas fecha com os totais zerados e é lido de volta; um segundo cálculo do mesmo período é recusado.
+        /// </summary>
+        [Fact]
+        public void RessarcimentoCat42CalculaEGravaFechado()
+        {
+            ComBanco(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"", ""FinalidadeArquivoId"")
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);", () =>
+            {
+                var tarefa = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS CAT 42 (cálculo)");
+                var marco = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." };
+
+                Assert.EndsWith("(Fechado): 0 documento(s), 0 saldo(s), ressarcimento 0,00, complemento 0,00, ICMS da operação própria 0,00", tarefa.Executar(marco).Replace("0.00", "0,00"));
+                Assert.Equal("Já existe um Ressarcimento para esta entidade e período !", Assert.ThrowsAny<Exception>(() => tarefa.Executar(marco)).Message);
+            });
+        }
+    }
+}
