@@ -29,6 +29,7 @@ global using static GaldeZa.DI.EFDContribuicoes.MovimentoContribEstabelecimentoE
 global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
+global using EntidadeCategoriaImpostoTipoImposto = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
 // Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
 global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;

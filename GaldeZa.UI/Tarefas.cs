@@ -1238,6 +1238,15 @@ namespace GaldeZa.UI
                 return $"Ressarcimento CAT 42 {gravado.ID} ({gravado.RessarcimentoStStatusEnum}): {gravado.RessarcimentoIcmsCat42DocumentoFiscalList.Count} documento(s), {gravado.RessarcimentoIcmsCat42RegistroSaldosList.Count} saldo(s), "
                     + $"ressarcimento {gravado.TotalRessarcimento:N2}, complemento {gravado.TotalComplemento:N2}, ICMS da operação própria {gravado.TotalICMSOperacao:N2}";
             }),
+            // Portaria CAT 17/99: a configuração (Cat1799Setting) da entidade que cobre as datas escolhidas, escrita pelo Cat1799Arquivo com o store que lê o movimento,
+            // os saldos iniciais do inventário e as reduções Z.
+            new Tarefa("Portaria CAT 17/99", execucao =>
+            {
+                var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Cat1799.Cat1799Setting>(new KeyValuePair<string, object>(GaldeZa.DI.Cat1799.Cat1799Setting.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                return new GaldeZa.DI.Cat1799.Cat1799Arquivo(new GaldeZa.DI.Cat1799.Cat1799Store { EntidadeId = setting.EntidadeId, DataInicio = setting.DataInicial, DataFinal = setting.DataFinal })
+                    .CreateFile(execucao.Pasta, Documento(execucao));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

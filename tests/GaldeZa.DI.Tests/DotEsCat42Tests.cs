@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
+using GaldeZa.DI.Sped.Models;
 using GaldeZa.Ecf.UI;
 using GaldeZa.UI;
 using Obberel.DI;
@@ -11,7 +12,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>A DOT-ES e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
+    /// <summary>A DOT-ES, o arquivo da Portaria CAT 17/99 e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
     [Collection("Connection")]
     public class DotEsCat42Tests
     {
@@ -99,6 +100,53 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""Periodo
                 Assert.EndsWith("(Fechado): 0 documento(s), 0 saldo(s), ressarcimento 0,00, complemento 0,00, ICMS da operação própria 0,00", tarefa.Executar(marco).Replace("0.00", "0,00"));
                 Assert.Equal("Já existe um Ressarcimento para esta entidade e período !", Assert.ThrowsAny<Exception>(() => tarefa.Executar(marco)).Message);
             });
+        }
+
+        /// <summary>O arquivo da CAT 17/99 de um store já carregado: LoadMoviment não vai ao banco.</summary>
+        private sealed class StoreCat1799EmMemoria : Cat1799.Cat1799Store, Cat1799.ICat1799Store
+        {
+            public new void LoadMoviment() { }
+        }
+
+        /// <summary>
+        /// CAT 17/99: o 01 do estabelecimento; um 03 M por documento (o saldo inicial como a série SK), com os 03 A por CFOP e alíquota e os 03 P dos itens;
+        /// o 04 e o 05 da mercadoria; o 06 conta as linhas de cada registro.
+        /// </summary>
+        [Fact]
+        public void Cat1799EscreveOsDocumentosComAnaliticosEProdutosEOsTotais()
+        {
+            var store = new StoreCat1799EmMemoria
+            {
+                EntidadeId = 1, DataInicio = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31),
+                Estabelecimento = new Estabelecimento { Codigo = 1, Cnpj = "11.222.333/0001-81", IE = "110.042.490.114", Nome = "COMERCIO TESTE", UF = "SP" },
+                Items = new List<Item> { new Item { Codigo = "A001", Descricao = "Parafuso", Unidade = "UN" } },
+                EquipamentosEcfs = new List<EquipamentoEcf>(), ReducoesZ = new List<ReducaoZ>(),
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, ObjType = 18, DocEntry = 5, Serial = 550, SeriesStr = "1", Model = "55", DocLanc = new DateTime(2024, 3, 5), Cnpj = "44555666000172", Estado = "SP",
+                        Item = "A001", Cfop = "1403", Qtd = 10, ValorMercadoria = 100m, ValorContabil = 118m, BaseIcmsSt = 118m, ValorIcmsSt = 18m, AliqIcms = 18m },
+                    new Movimento { DocEntry = 0, Serial = 0, SeriesStr = "SK", Cfop = "2", DocLanc = new DateTime(2024, 3, 31), Item = "A001", Qtd = 4 }
+                }
+            };
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Cat1799." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                var linhas = File.ReadAllLines(new Cat1799.Cat1799Arquivo(store).CreateFile(pasta, "11222333000181"));
+
+                Assert.Equal("01" + "11222333000181" + "110042490114  " + "COMERCIO TESTE".PadRight(35) + "20240301" + "20240331", linhas[0]);
+                Assert.Equal(new[] { "03M", "03A", "03P", "03M", "03A", "03P" }, linhas.Where(l => l.StartsWith("03")).Select(l => l.Substring(0, 3)));
+                Assert.Equal("03M" + "0" + "20240305" + "44555666000172" + "SP" + "55" + "1  " + "000000550" + "0000000011800", linhas[1]);
+                Assert.Equal("03A" + "1403" + "0000000011800" + "0000000000000" + "1800" + "0000000000000" + "0000000011800" + "0000000001800", linhas[2]);
+                Assert.Equal("03P" + "A001".PadRight(14) + "1403" + "00000010000" + "0000000010000" + "0000000011800" + "0000000001800", linhas[3]);
+                Assert.Equal("SK ", linhas[4].Substring(30, 3));
+                Assert.Contains("04" + "A001".PadRight(14) + "Parafuso".PadRight(75) + "UN ", linhas);
+                Assert.Contains(linhas, l => l.StartsWith("06") && l.Substring(2, 4).Trim() == "03" && l.EndsWith("6"));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
         }
     }
 }
