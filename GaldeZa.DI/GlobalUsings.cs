@@ -30,6 +30,9 @@ global using LayoutVersions = GaldeZa.DI.EFDContribuicoes.VersaoLayoutEnum;
 global using static GaldeZa.DI.EFDContribuicoes.ContribuicaoPrevidenciariaExtentions;
 global using TOTipoImpostoEnum = GaldeZa.DI.Impostos.TipoImpostoEnum;
 global using EntidadeCategoriaImpostoTipoImposto = GaldeZa.DI.Impostos.TipoImpostoEnum;
+// A FciService grava a origem do custo e a do cálculo pelos nomes eOrigemCustoFCI e eOrigemCalculoFCI, com membros gêmeos dos de OrigemCustoEnum e OrigemCalculoEnum.
+global using eOrigemCustoFCI = GaldeZa.DI.FCI.OrigemCustoEnum;
+global using eOrigemCalculoFCI = GaldeZa.DI.FCI.OrigemCalculoEnum;
 global using MovEcfBandCartaoPagamentoEnum = GaldeZa.DI.CartoesDeCredito.CartoesCreditoBandeiraEnum;
 // Os registros do SEF II comparam o Movimento.IndicadorOperacao com IndicadorOperacao e IndicadorOperacaoSped.
 global using IndicadorOperacao = GaldeZa.DI.Sped.IndicadorOperacaoEnum;

@@ -1247,6 +1247,16 @@ namespace GaldeZa.UI
                 return new GaldeZa.DI.Cat1799.Cat1799Arquivo(new GaldeZa.DI.Cat1799.Cat1799Store { EntidadeId = setting.EntidadeId, DataInicio = setting.DataInicial, DataFinal = setting.DataFinal })
                     .CreateFile(execucao.Pasta, Documento(execucao));
             }),
+            // FCI, importação do retorno: a pasta nomeia o arquivo de retorno da FCI, lido pelo FciImportService; a FciService copia o hash, as datas e os códigos FCI
+            // para o último arquivo da FCI da entidade criado até a data final, como a tarefa da FCI o acha, e ele é gravado; voltam do banco os itens com o seu código FCI.
+            new Tarefa("FCI: importação do retorno", execucao =>
+            {
+                var arquivo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.FCI.ArquivoFci>(new KeyValuePair<string, object>(GaldeZa.DI.FCI.ArquivoFci.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).Where(a => a.DataCriacao <= execucao.Fim).OrderBy(a => a.DataCriacao).Last();
+                new GaldeZa.DI.FCI.FciService().ProcessaRetornoArquivoFci(arquivo, new GaldeZa.DI.FCI.DataImport.FciImportService().GetFciReturnFile(execucao.Pasta));
+                GaldeZa.DI.DBTaxOne.Save(arquivo);
+                var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.FCI.ArquivoFci>(arquivo.Id);
+                return $"Arquivo da FCI {gravado.Id} (hash {gravado.HashCode}, validado em {gravado.DataValidacao:dd/MM/yyyy}): " + string.Join(", ", gravado.Items.Select(i => $"{i.CodigoMercadoria} {i.CodigoFci}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -8,7 +8,8 @@ namespace GaldeZa.DI.FCI
 		[Description("Filial")]
 		Filial,
 		[Description("Estrutura")]
-		Estrutura
+		Estrutura,
+		ItemFilho = Filial
 	}
 	public interface IStoreFci
 	{
@@ -36,7 +37,10 @@ namespace GaldeZa.DI.FCI
 		[Description("Saídas Internas")]
 		OrigemVendaInternas,
 		[Description("Preço de venda")]
-		OrigemPrecoVenda
+		OrigemPrecoVenda,
+		Interestadual = OrigemVendaInterestaduais,
+		Estadual = OrigemVendaInternas,
+		ListaPreco = OrigemPrecoVenda
 	}
 	public enum OrigemCustoEnum
 	{
@@ -53,6 +57,12 @@ namespace GaldeZa.DI.FCI
 		[Description("Depósito da Estrutura")]
 		DepositoEstrutura,
 		[Description("Nota Entrada II")]
-		NotaEntradaII
+		NotaEntradaII,
+		CustoBrutoNota = NotaEntrada,
+		CustoMercadoria = Item,
+		CustoDepositoItem = DepositoItem,
+		CustoDepositoFilial = DepositoPadrao,
+		CustoDepositoEstrutura = DepositoEstrutura,
+		ValorCustomizado = NotaEntradaII
 	}
 }

@@ -31,11 +31,13 @@ namespace Obberel.DI.B1.Administrations
             public static readonly string Code = "Code";
             public static readonly string CompnyName = "CompnyName";
             public static readonly string MltpBrnchs = "MltpBrnchs";
+            public static readonly string PriceSys = "PriceSys";
         }
 
         private readonly TableAdapterField m_Code = new TableAdapterField(FieldsName.Code, "Código", System.Data.DbType.Int32) { Key = true };
         private readonly TableAdapterField m_CompnyName = new TableAdapterField(FieldsName.CompnyName, "Empresa", 100);
         private readonly TableAdapterField m_MltpBrnchs = new TableAdapterField(FieldsName.MltpBrnchs, "Multiplas filiais", 1);
+        private readonly TableAdapterField m_PriceSys = new TableAdapterField(FieldsName.PriceSys, "Custo por depósito", 1);
 
         public Administration() : base("OADM", false) { }
 
@@ -49,6 +51,32 @@ namespace Obberel.DI.B1.Administrations
         public string CompnyName => m_CompnyName.GetString();
 
         public eYesNo MltpBrnchs => YesNoClass.ToYesNo(m_MltpBrnchs.GetString());
+
+        /// <summary>Custo do item por depósito (Y) ou pelo preço médio do item (N).</summary>
+        public eYesNo PriceSys => YesNoClass.ToYesNo(m_PriceSys.GetString());
+    }
+
+    /// <summary>Filial do SAP Business One (tabela OBPL), com o seu depósito padrão.</summary>
+    public class BusinessPlace : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string BPLId = "BPLId";
+            public static readonly string DflWhs = "DflWhs";
+        }
+
+        private readonly TableAdapterField m_BPLId = new TableAdapterField(FieldsName.BPLId, "Filial", System.Data.DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_DflWhs = new TableAdapterField(FieldsName.DflWhs, "Depósito padrão", 8);
+
+        public BusinessPlace() : base("OBPL", false) { }
+
+        public BusinessPlace(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public int BPLId => m_BPLId.GetInt32();
+        public string DflWhs => m_DflWhs.GetString();
     }
 }
 

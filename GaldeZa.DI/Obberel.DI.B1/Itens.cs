@@ -20,6 +20,7 @@ namespace Obberel.DI.B1.Itens
             public static readonly string NumInSale = "NumInSale";
             public static readonly string CodeBars = "CodeBars";
             public static readonly string InvntryUom = "InvntryUom";
+            public static readonly string AvgPrice = "AvgPrice";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -35,6 +36,7 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_CodeBars = new TableAdapterField(FieldsName.CodeBars, "Código de barras", 254);
         private readonly TableAdapterField m_InvntryUom = new TableAdapterField(FieldsName.InvntryUom, "Unidade de estoque", 100);
+        private readonly TableAdapterField m_AvgPrice = new TableAdapterField(FieldsName.AvgPrice, "Preço médio", DbType.Decimal, 19, 6);
 
         public Item() : base("OITM", false) { }
 
@@ -56,6 +58,31 @@ namespace Obberel.DI.B1.Itens
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
         public string CodeBars => m_CodeBars.GetString();
         public string InvntryUom => m_InvntryUom.GetString();
+        public decimal AvgPrice => m_AvgPrice.GetDecimal();
+    }
+
+    /// <summary>O item num depósito do SAP Business One (tabela OITW), com o seu custo médio.</summary>
+    public class ItemWareHouse : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string ItemCode = "ItemCode";
+            public static readonly string WhsCode = "WhsCode";
+            public static readonly string AvgPrice = "AvgPrice";
+        }
+
+        private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Item", 50) { Key = true };
+        private readonly TableAdapterField m_WhsCode = new TableAdapterField(FieldsName.WhsCode, "Depósito", 8) { Key = true };
+        private readonly TableAdapterField m_AvgPrice = new TableAdapterField(FieldsName.AvgPrice, "Preço médio", DbType.Decimal, 19, 6);
+
+        public ItemWareHouse() : base("OITW", false) { }
+
+        public ItemWareHouse(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public decimal AvgPrice => m_AvgPrice.GetDecimal();
     }
 }
 

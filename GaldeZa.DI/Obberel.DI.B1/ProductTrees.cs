@@ -79,6 +79,7 @@ namespace Obberel.DI.B1.ProductTrees
         public ProductTreeLine() : base("ITT1", false) { }
 
         public string Father { get { return m_Father.GetString(); } set { m_Father.Value = value; } }
+        public int ChildNum { get { return m_ChildNum.GetInt32(); } set { m_ChildNum.Value = value; } }
         public string Code { get { return m_Code.GetString(); } set { m_Code.Value = value; } }
         public decimal Quantity { get { return m_Quantity.GetDecimal(); } set { m_Quantity.Value = value; } }
         public string Warehouse { get { return m_Warehouse.GetString(); } set { m_Warehouse.Value = value; } }

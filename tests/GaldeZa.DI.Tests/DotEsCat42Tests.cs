@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>A DOT-ES, o arquivo da Portaria CAT 17/99 e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
+    /// <summary>A DOT-ES, o arquivo da Portaria CAT 17/99, o retorno da FCI e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
     [Collection("Connection")]
     public class DotEsCat42Tests
     {
@@ -146,6 +146,39 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""Periodo
             finally
             {
                 Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// FCI, retorno: o arquivo de retorno (0000 com o hash e as datas, 5020 com o código FCI de cada mercadoria) atualiza o último arquivo da FCI da entidade;
+        /// o item que o retorno não traz fica sem código.
+        /// </summary>
+        [Fact]
+        public void FciRetornoGravaOHashEOsCodigosFciDoArquivo()
+        {
+            var retorno = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.FciRetorno." + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllLines(retorno, new[]
+            {
+                "0000|11222333000181|COMERCIO TESTE|1.0|a1b2c3|10/04/2026 09:30:00|123|11/04/2026 10:00:00|S",
+                "5020|Parafuso|73181500|A001|7891234567895|UN|10000|4000|40|b7c4f1a0-12ab-4cde-9f00-0123456789ab|S"
+            });
+            try
+            {
+                ComBanco(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');", () =>
+                {
+                    var arquivo = new FCI.ArquivoFci { EntidadeId = 7, DataCriacao = new DateTime(2026, 3, 31) };
+                    arquivo.Items.Add(new FCI.ArquivoFciItem { CodigoMercadoria = "A001" });
+                    arquivo.Items.Add(new FCI.ArquivoFciItem { CodigoMercadoria = "A002" });
+                    DBTaxOne.Save(arquivo);
+
+                    var resposta = Tarefas.Todas.Single(t => t.Nome == "FCI: importação do retorno").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = retorno });
+
+                    Assert.EndsWith("(hash a1b2c3, validado em 11/04/2026): A001 B7C4F1A0-12AB-4CDE-9F00-0123456789AB, A002 ", resposta);
+                });
+            }
+            finally
+            {
+                File.Delete(retorno);
             }
         }
     }

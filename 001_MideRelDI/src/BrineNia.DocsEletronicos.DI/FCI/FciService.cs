@@ -27,7 +27,8 @@ using GaldeZa.Dominio.Interface.Sbo;
 using GaldeZa.Dominio.Sbo.Empresas;
 using GaldeZa.Dominio.Sbo.Produtos;
 using GaldeZa.Ecf.UI;
-using Log = GaldeZa.Dominio.Sbo.Base.Log;
+using Log = Obberel.DI.Log;
+using Item = Obberel.DI.B1.Itens.Item;
 
 namespace GaldeZa.DI.FCI
 {
