@@ -1257,6 +1257,19 @@ namespace GaldeZa.UI
                 var gravado = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.FCI.ArquivoFci>(arquivo.Id);
                 return $"Arquivo da FCI {gravado.Id} (hash {gravado.HashCode}, validado em {gravado.DataValidacao:dd/MM/yyyy}): " + string.Join(", ", gravado.Items.Select(i => $"{i.CodigoMercadoria} {i.CodigoFci}"));
             }),
+            // Ressarcimento ICMS-ST (CSV): as entradas e as saídas que o cálculo gravou no ressarcimento da entidade que cobre as datas escolhidas, exportadas pelo RessarcimentoService
+            // em dois CSV na pasta.
+            new Tarefa("Ressarcimento ICMS-ST (CSV)", execucao =>
+            {
+                var servico = new GaldeZa.DI.RessarcimentoSt.RessarcimentoService();
+                var ressarcimento = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt>(new KeyValuePair<string, object>(GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsSt.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .First(r => r.DataInicial <= execucao.Fim && r.DataFinal >= execucao.Inicio);
+                var entradas = System.IO.Path.Combine(execucao.Pasta, $"RessarcimentoIcmsSt_{ressarcimento.ID}_Entradas.csv");
+                var saidas = System.IO.Path.Combine(execucao.Pasta, $"RessarcimentoIcmsSt_{ressarcimento.ID}_Saidas.csv");
+                servico.ExoprtToCsvEntradas(ressarcimento.RessarcimentoIcmsStEntradasList.Select(e => new GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsStEntradasFileHelpers(e)).ToList(), entradas);
+                servico.ExoprtToCsvSaidas(ressarcimento.RessarcimentoIcmsStSaidasList.Select(e => new GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsStSaidasFileHelpers(e)).ToList(), saidas);
+                return entradas + Environment.NewLine + saidas;
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -87,5 +87,68 @@ namespace GaldeZa.DI.RessarcimentoSt
         public string CodigoRestituicao;
         [FieldConverter(typeof(RessarcimentoMoneyConvert))]
         public decimal ValorFcpIcmsST;
+
+        public RessarcimentoIcmsStEntradasFileHelpers()
+        {
+        }
+
+        /// <summary>A linha do CSV de uma entrada calculada, campo a campo, como a das saídas (RessarcimentoIcmsStSaidasFileHelpers).</summary>
+        public RessarcimentoIcmsStEntradasFileHelpers(RessarcimentoIcmsStEntradas ressarcimento)
+        {
+            this.DocEntry = ressarcimento.DocEntry;
+            this.RessarcimentoStId = ressarcimento.RessarcimentoStId;
+            this.EntidadeId = ressarcimento.EntidadeId;
+            this.PeriodoId = ressarcimento.PeriodoId;
+            this.ObjType = ressarcimento.ObjType;
+            this.DataMov = ressarcimento.DataMov;
+            this.Modelo = ressarcimento.Modelo;
+            this.Serie = ressarcimento.Serie;
+            this.Serial = ressarcimento.Serial;
+            this.ChaveAcesso = ressarcimento.ChaveAcesso;
+            this.Participante = ressarcimento.Participante;
+            this.BPCode = ressarcimento.BPCode;
+            this.BPName = ressarcimento.BPName;
+            this.CNPJ = ressarcimento.CNPJ;
+            this.CPF = ressarcimento.CPF;
+            this.SUFRAMA = ressarcimento.SUFRAMA;
+            this.IE = ressarcimento.IE;
+            this.UF = ressarcimento.UF;
+            this.PkAddres = ressarcimento.PkAddres;
+            this.Municipio = ressarcimento.Municipio;
+            this.Endereco = ressarcimento.Endereco;
+            this.Numero = ressarcimento.Numero;
+            this.Complemento = ressarcimento.Complemento;
+            this.Bairro = ressarcimento.Bairro;
+            this.Cep = ressarcimento.Cep;
+            this.Pais = ressarcimento.Pais;
+            this.CodIBGE = ressarcimento.CodIBGE;
+            this.SequencialItem = ressarcimento.SequencialItem;
+            this.Item = ressarcimento.Item;
+            this.Descricao = ressarcimento.Descricao;
+            this.Unidade = ressarcimento.Unidade;
+            this.Quantidade = ressarcimento.Quantidade;
+            this.SaldoQuantidade = ressarcimento.SaldoQuantidade;
+            this.ValorUnitario = ressarcimento.ValorUnitario;
+            this.ValorMercadorias = ressarcimento.ValorMercadorias;
+            this.ValorContabil = ressarcimento.ValorContabil;
+            this.CFOP = ressarcimento.CFOP;
+            this.BaseIcms = ressarcimento.BaseIcms;
+            this.AliqIcms = ressarcimento.AliqIcms;
+            this.ValorIcms = ressarcimento.ValorIcms;
+            this.MVASt = ressarcimento.MVASt;
+            this.BaseIcmsUnitario = ressarcimento.BaseIcmsUnitario;
+            this.ValorIcmsUnitario = ressarcimento.ValorIcmsUnitario;
+            this.BaseIcmsSt = ressarcimento.BaseIcmsSt;
+            this.AliqIcmsSt = ressarcimento.AliqIcmsSt;
+            this.ValorIcmsSt = ressarcimento.ValorIcmsSt;
+            this.BaseIcmsStUnitario = ressarcimento.BaseIcmsStUnitario;
+            this.BaseUnitariaLimite = ressarcimento.BaseUnitariaLimite;
+            this.ValorUnitarioRessarcimento = ressarcimento.ValorUnitarioRessarcimento;
+            this.ValorRessarcir = ressarcimento.ValorRessarcir;
+            this.ValorRessarcirICMS = ressarcimento.ValorRessarcirICMS;
+            this.ValorIPIDestacado = ressarcimento.ValorIPIDestacado;
+            this.CodigoRestituicao = ressarcimento.CodigoRestituicao;
+            this.ValorFcpIcmsST = ressarcimento.ValorFcpIcmsST;
+        }
     }
 }

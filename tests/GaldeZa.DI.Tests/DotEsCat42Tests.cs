@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>A DOT-ES, o arquivo da Portaria CAT 17/99, o retorno da FCI e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
+    /// <summary>A DOT-ES, o arquivo da Portaria CAT 17/99, o retorno da FCI, o CSV do ressarcimento do ICMS-ST e o ressarcimento do ICMS pela Portaria CAT 42, pela lista de tarefas, com o banco num PostgreSQL do teste atrás do provider do HANA.</summary>
     [Collection("Connection")]
     public class DotEsCat42Tests
     {
@@ -179,6 +179,38 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""Periodo
             finally
             {
                 File.Delete(retorno);
+            }
+        }
+
+        /// <summary>Ressarcimento ICMS-ST (CSV): a entrada gravada no ressarcimento sai no CSV das entradas, depois do cabeçalho; o das saídas fica só com o cabeçalho.</summary>
+        [Fact]
+        public void RessarcimentoIcmsStExportaAsEntradasGravadasEmCsv()
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.RessarcimentoCsv." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
+            {
+                ComBanco(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsSt"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"")
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 2);
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsStEntradas"" (""RessarcimentoStId"", ""EntidadeId"", ""DocEntry"", ""Item"", ""CFOP"", ""Quantidade"")
+  SELECT ""ID"", 7, 550, 'A001', '1403', 10 FROM ""SBO_TaxOne"".""RessarcimentoIcmsSt"";", () =>
+                {
+                    var arquivos = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST (CSV)").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta })
+                        .Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                    var entradas = File.ReadAllLines(arquivos[0]);
+                    Assert.Equal(2, entradas.Length);
+                    Assert.StartsWith("550;", entradas[1]);
+                    Assert.Contains(";A001;", entradas[1]);
+                    Assert.Contains(";1403;", entradas[1]);
+                    Assert.Single(File.ReadAllLines(arquivos[1]));
+                });
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
             }
         }
     }
