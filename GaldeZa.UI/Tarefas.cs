@@ -1215,6 +1215,24 @@ namespace GaldeZa.UI
                     new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
                 return HistoricoDoProvisionamento(entidade);
             }),
+            // NFS-e, importação do bloco de Pré-NFS-e: a pasta nomeia o XML do bloco; a inscrição sequencial é a inscrição municipal da entidade (só os dígitos) e o
+            // sequencial do bloco, o do cabeçalho do XML; o serviço grava o bloco e as suas notas para a configuração da NFS-e da entidade (SettingEntityEnv), e a janela as mostra, lidas de volta.
+            new Tarefa("NFS-e: importação do bloco de Pré-NFS-e", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var configuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.SettingEntityEnv>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.SettingEntityEnv.FieldsName.EntityId, entidade.ID)).First();
+                GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML xml;
+                using (var arquivo = System.IO.File.OpenRead(execucao.Pasta))
+                    xml = (GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML)new System.Xml.Serialization.XmlSerializer(typeof(GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML)).Deserialize(arquivo);
+                var inscricao = new string((entidade.IM ?? "").Where(char.IsDigit).ToArray());
+                var servico = new GaldeZa.DI.Nfse.Bloco.ServicoDeBloco();
+                servico.ImportarBloco(inscricao, xml.cabecalho.Cab_Bloco_Pre_NFS_e, execucao.Pasta, configuracao);
+                var bloco = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.Bloco.Bloco>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.EntidadeId, entidade.ID),
+                    new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.InscricaoSequencial, long.Parse(inscricao)),
+                    new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.SequencialDoBloco, long.Parse(xml.cabecalho.Cab_Bloco_Pre_NFS_e))).Single();
+                return $"Bloco {bloco.SequencialDoBloco} ({bloco.StatusIdEnum}): " + string.Join(", ", servico.ObterNotasPorBloco(bloco.Id).Rows.Cast<System.Data.DataRow>()
+                    .Select(n => $"{n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.SeqAprovado]} ({n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.CodigoValidacao]})"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -20,7 +20,8 @@ namespace GaldeZa.DI.Tests
             _programa = programa;
             if (_preparado == programa) return;
             _preparado = programa;
-            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (7);
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
 SET search_path TO ""SBODEMOBR"";
 INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (40, '99');
 INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""E_Mail"") VALUES ('F001', 'CONSULTORIA PAULISTA LTDA', 'S', '1133334444', 'contato@paulista.com');
@@ -163,11 +164,22 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
         [Fact]
         public void Aidf_importa_os_rps_entre_cabecalho_e_rodape()
         {
-            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (7);");
             var arquivo = Path.Combine(NovaPasta(), "aidf.txt");
             File.WriteAllLines(arquivo, new[] { "CABECALHO", "R2024011500" + "0000000101ABCD1234", "R2024011500" + "0000000102EFGH5678", "RODAPE" });
 
             Assert.Equal("2 RPS: 101 (ABCD1234), 102 (EFGH5678)", Executar("NFS-e: importação da AIDF", arquivo));
+        }
+
+        /// <summary>A importação do bloco de Pré-NFS-e: o bloco do cabeçalho, na inscrição municipal da entidade, aberto, com as notas do XML.</summary>
+        [Fact]
+        public void Bloco_de_pre_nfse_grava_o_bloco_e_as_notas()
+        {
+            var arquivo = Path.Combine(NovaPasta(), "bloco.xml");
+            File.WriteAllText(arquivo, "<Pre_NFS_E_XML><cabecalho><Cab_CNPJ>11222333000181</Cab_CNPJ><Cab_Bloco_Pre_NFS_e>5</Cab_Bloco_Pre_NFS_e></cabecalho><Detalhes_Pre_NFS_e>" +
+                "<Reg_Detalhe><Pre_NFS_E_Det_Seq>201</Pre_NFS_E_Det_Seq><Pre_NFS_E_Det_Cod_Validacao>X1Y2</Pre_NFS_E_Det_Cod_Validacao></Reg_Detalhe>" +
+                "<Reg_Detalhe><Pre_NFS_E_Det_Seq>202</Pre_NFS_E_Det_Seq><Pre_NFS_E_Det_Cod_Validacao>Z3W4</Pre_NFS_E_Det_Cod_Validacao></Reg_Detalhe></Detalhes_Pre_NFS_e></Pre_NFS_E_XML>");
+
+            Assert.Equal("Bloco 5 (Aberto): 201 (X1Y2), 202 (Z3W4)", Executar("NFS-e: importação do bloco de Pré-NFS-e", arquivo));
         }
     }
 }
