@@ -1233,6 +1233,28 @@ namespace GaldeZa.UI
                 return $"Bloco {bloco.SequencialDoBloco} ({bloco.StatusIdEnum}): " + string.Join(", ", servico.ObterNotasPorBloco(bloco.Id).Rows.Cast<System.Data.DataRow>()
                     .Select(n => $"{n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.SeqAprovado]} ({n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.CodigoValidacao]})"));
             }),
+            // Declaração REST (Goiânia): a apuração da REST (RESTApuracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de entrada de serviço (ISS)
+            // pagas no período, grava os registros na apuração e escreve o arquivo na pasta, que a janela mostra.
+            new Tarefa("Declaração REST", execucao =>
+            {
+                var desde = DateTime.Now.AddSeconds(-1);
+                var apuracao = new GaldeZa.DI.DeclaracaoREST.Infra.RESTServico().ObterRESTApuracoesPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DeclaracaoREST.Infra.RESTServico(apuracao);
+                servico.CarregarRegistros();
+                servico.GerarArquivo(execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "", desde));
+            }),
+            // Declaração REST, novo leiaute: a apuração (RESTNovoLayoutApuracao) da entidade que cobre as datas escolhidas, com o código do serviço contratado; o serviço
+            // lê as notas de entrada de serviço (ISS) pagas no período, grava o cabeçalho e os detalhes na apuração e escreve o arquivo na pasta, que a janela mostra.
+            new Tarefa("Declaração REST (novo leiaute)", execucao =>
+            {
+                var desde = DateTime.Now.AddSeconds(-1);
+                var apuracao = new GaldeZa.DI.DeclaracaoREST.Infra.RESTNovoLayoutServico().ObterRESTNovoLayoutApuracoesPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DeclaracaoREST.Infra.RESTNovoLayoutServico(apuracao);
+                servico.CarregarRegistros();
+                servico.GerarArquivo(execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "", desde));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -112,6 +112,8 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.ECFs.ITodasAsEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             kernel.Bind<GaldeZa.Dominio.ECFs.IServicoDeEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             kernel.Bind<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.ITodosOsDoc>().To<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.TodosOsDoc>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodasNotasDeEntradaDeServico>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodasNotasDeEntradaDeServico>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodosOsImpostosRetidosDoDocumento>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodosOsImpostosRetidosDoDocumento>();
             return kernel;
         }
     }

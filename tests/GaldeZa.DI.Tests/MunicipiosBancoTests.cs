@@ -181,5 +181,58 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
 
             Assert.Equal("Bloco 5 (Aberto): 201 (X1Y2), 202 (Z3W4)", Executar("NFS-e: importação do bloco de Pré-NFS-e", arquivo));
         }
+
+        private static bool _notaDeMarco;
+
+        /// <summary>Em março de 2024 a entidade toma outro serviço da CONSULTORIA PAULISTA (nota 654, R$ 800, ISS de 2%, série externa), pago no dia 20.</summary>
+        private void NotaDeServicoPagaEmMarco()
+        {
+            if (_notaDeMarco) return;
+            _notaDeMarco = true;
+            _programa.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"", ""Descr"") VALUES (9, 'ISS', 'ISS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (90, 'ISS', 9);
+INSERT INTO ""OCNT"" (""AbsId"", ""Code"", ""Name"", ""State"", ""Country"", ""IbgeCode"") VALUES (9001, '3550308', 'São Paulo', 'SP', 'BR', '3550308');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""DocDueDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"", ""SeqCode"", ""DiscSum"") VALUES
+  (2, 2, '18', 'N', '2024-03-10', '2024-03-10', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 654, 40, 1, -2, 0);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"") VALUES (2, 0, '18', 'S001', 1, 800, 800, '1933');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaCode"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (2, 0, '18', 'ISS', 90, 800, 2, 16);
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"", ""CountyB"") VALUES (2, '18', '98.765.432/0001-10', 'SP', 9001);
+INSERT INTO ""OVPM"" (""DocEntry"", ""DocNum"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""DocTotal"", ""BPLId"", ""Canceled"") VALUES (2, 2, '2024-03-20', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 800, 1, 'N');
+INSERT INTO ""VPM2"" (""DocNum"", ""InvoiceId"", ""DocEntry"", ""InvType"", ""InstId"", ""SumApplied"") VALUES (2, 0, 2, '18', 1, 800);");
+        }
+
+        /// <summary>A Declaração REST: o cabeçalho H da entidade e o detalhe D do serviço tomado de fora de Goiânia, pago, com o município da IN GSF 302.</summary>
+        [Fact]
+        public void Rest_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""RESTApuracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""ItensDeServicoDemonstradosPorLinha"") VALUES (7, '2024-03-01', '2024-03-31', 0);");
+
+            var arquivo = Executar("Declaração REST", NovaPasta(), 3);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.EndsWith("01234524.R03", arquivo);
+            Assert.Equal(3, linhas.Length);
+            Assert.StartsWith("H0123456202403", linhas[0]);
+            Assert.StartsWith("D0001     7654321", linhas[1]);
+            Assert.Contains("CONSULTORIA PAULISTA LTDA987654320001100000000654000000000020240320", linhas[1]);
+            Assert.Contains("20240310071440", linhas[1]);
+        }
+
+        /// <summary>A Declaração REST no novo leiaute: o mesmo serviço tomado, no cabeçalho e no detalhe do novo arquivo.</summary>
+        [Fact]
+        public void Rest_novo_leiaute_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""RESTNovoLayoutApuracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CodigoServicoContratado"") VALUES (7, '2024-03-01', '2024-03-31', '0701');");
+
+            var arquivo = Executar("Declaração REST (novo leiaute)", NovaPasta(), 3);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.EndsWith("REST_NovoLayout_012345_03_2024.txt", arquivo);
+            Assert.StartsWith("01234560019;03;2024;", linhas[0]);
+            Assert.Equal("4;654;800.00;800.00;0.0;10032024;20032024;98765432000110;CONSULTORIA PAULISTA LTDA;7654321;0;;;;;São Paulo;SP;;;;0;", linhas[1]);
+        }
     }
 }
