@@ -1,9 +1,10 @@
+using System;
 using System.Data;
 using Obberel.DI;
 
 namespace GaldeZa.DI.Nfse
 {
-    /// <summary>Configuração da NFS-e por entidade (ambiente, senha do parceiro, padrão nacional, PDF).</summary>
+    /// <summary>Configuração da NFS-e por entidade (ambiente, senha do parceiro, padrão nacional, PDF, AIDF).</summary>
     public class SettingEntityEnv : TableAdapter
     {
         public struct Definition
@@ -22,6 +23,8 @@ namespace GaldeZa.DI.Nfse
             public static readonly string SaveNumDfe = nameof(SettingEntityEnv.SaveNumDfe);
             public static readonly string VisualizarImpNfseViaLink = nameof(SettingEntityEnv.VisualizarImpNfseViaLink);
             public static readonly string CancelDocByDevolution = nameof(SettingEntityEnv.CancelDocByDevolution);
+            public static readonly string NumeroAidf = nameof(SettingEntityEnv.NumeroAidf);
+            public static readonly string DataAidf = nameof(SettingEntityEnv.DataAidf);
         }
 
         public struct FieldsDescription
@@ -35,6 +38,8 @@ namespace GaldeZa.DI.Nfse
             public static readonly string SaveNumDfe = "Salvar Número Fiscal Eletrônico";
             public static readonly string VisualizarImpNfseViaLink = "Visualizar a impressão da NFS-e pelo link";
             public static readonly string CancelDocByDevolution = "Cancelar o documento por devolução";
+            public static readonly string NumeroAidf = "Número da AIDF";
+            public static readonly string DataAidf = "Data da AIDF";
         }
 
         private readonly TableAdapterField m_EntityId = new TableAdapterField(FieldsName.EntityId, FieldsDescription.EntityId, DbType.Int32) { Key = true };
@@ -47,6 +52,8 @@ namespace GaldeZa.DI.Nfse
         private readonly TableAdapterField m_SaveNumDfe = new TableAdapterField(FieldsName.SaveNumDfe, FieldsDescription.SaveNumDfe, DbType.Boolean);
         private readonly TableAdapterField m_VisualizarImpNfseViaLink = new TableAdapterField(FieldsName.VisualizarImpNfseViaLink, FieldsDescription.VisualizarImpNfseViaLink, DbType.Boolean);
         private readonly TableAdapterField m_CancelDocByDevolution = new TableAdapterField(FieldsName.CancelDocByDevolution, FieldsDescription.CancelDocByDevolution, DbType.Boolean);
+        private readonly TableAdapterField m_NumeroAidf = new TableAdapterField(FieldsName.NumeroAidf, FieldsDescription.NumeroAidf, 20);
+        private readonly TableAdapterField m_DataAidf = new TableAdapterField(FieldsName.DataAidf, FieldsDescription.DataAidf, DbType.DateTime);
 
         public SettingEntityEnv() : base(Definition.TableName, false)
         {
@@ -104,6 +111,18 @@ namespace GaldeZa.DI.Nfse
         {
             get { return m_CancelDocByDevolution.GetBoolean(); }
             set { m_CancelDocByDevolution.Value = value; }
+        }
+
+        public string NumeroAidf
+        {
+            get { return m_NumeroAidf.GetString(); }
+            set { m_NumeroAidf.Value = value; }
+        }
+
+        public DateTime DataAidf
+        {
+            get { return m_DataAidf.GetDateTime(); }
+            set { m_DataAidf.Value = value; }
         }
     }
 }

@@ -34,3 +34,5 @@ namespace GaldeZa.DI.BaseConhecimentoFrete { }
 namespace TaxOne.BLL.DeclanRio { }
 namespace GaldeZa.DI.Base { }
 namespace GaldeZa.DI.DeclaracaoREST.Infra { }
+namespace GaldeZa.DI.Preferences { }
+namespace TaxOne.Ecf.Dominio.Entity { }
