@@ -1233,6 +1233,16 @@ namespace GaldeZa.UI
                 return $"Bloco {bloco.SequencialDoBloco} ({bloco.StatusIdEnum}): " + string.Join(", ", servico.ObterNotasPorBloco(bloco.Id).Rows.Cast<System.Data.DataRow>()
                     .Select(n => $"{n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.SeqAprovado]} ({n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.CodigoValidacao]})"));
             }),
+            // DES de Vitória: a escrituração (DESVitoriaEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega os serviços tomados (as notas de entrada
+            // pagas no período) e os prestados, e o arquivo escreve a declaração de cada um na pasta; a janela mostra os dois arquivos.
+            new Tarefa("DES Vitória (ES)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES.DESVitoria.Infra.DESVitoriaServico();
+                var escrituracao = servico.ObterEscrituracoesDESVitoria().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistrosEscrituracao(escrituracao);
+                var arquivo = new GaldeZa.DI.DES.DESVitoria.Arquivo.Registros.EscrituracaoArquivoDESVitoria();
+                return arquivo.GerarArquivoServicosTomados(execucao.Pasta, escrituracao) + Environment.NewLine + arquivo.GerarArquivoServicosPrestados(execucao.Pasta, escrituracao);
+            }),
             // Declaração REST (Goiânia): a apuração da REST (RESTApuracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de entrada de serviço (ISS)
             // pagas no período, grava os registros na apuração e escreve o arquivo na pasta, que a janela mostra.
             new Tarefa("Declaração REST", execucao =>

@@ -62,7 +62,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
     "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
     "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_ChaveAcesso" VARCHAR(44), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
-    "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20));
+    "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT);
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
     "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
     "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),

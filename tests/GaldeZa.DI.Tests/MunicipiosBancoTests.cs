@@ -193,13 +193,28 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
 INSERT INTO ""ONFT"" (""AbsId"", ""Code"", ""Descr"") VALUES (9, 'ISS', 'ISS');
 INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (90, 'ISS', 9);
 INSERT INTO ""OCNT"" (""AbsId"", ""Code"", ""Name"", ""State"", ""Country"", ""IbgeCode"") VALUES (9001, '3550308', 'São Paulo', 'SP', 'BR', '3550308');
-INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""DocDueDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"", ""SeqCode"", ""DiscSum"") VALUES
-  (2, 2, '18', 'N', '2024-03-10', '2024-03-10', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 654, 40, 1, -2, 0);
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""DocDueDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"", ""SeqCode"", ""DiscSum"", ""Installmnt"") VALUES
+  (2, 2, '18', 'N', '2024-03-10', '2024-03-10', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 654, 40, 1, -2, 0, 1);
 INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"") VALUES (2, 0, '18', 'S001', 1, 800, 800, '1933');
 INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaCode"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (2, 0, '18', 'ISS', 90, 800, 2, 16);
 INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"", ""CountyB"") VALUES (2, '18', '98.765.432/0001-10', 'SP', 9001);
 INSERT INTO ""OVPM"" (""DocEntry"", ""DocNum"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""DocTotal"", ""BPLId"", ""Canceled"") VALUES (2, 2, '2024-03-20', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 800, 1, 'N');
 INSERT INTO ""VPM2"" (""DocNum"", ""InvoiceId"", ""DocEntry"", ""InvType"", ""InstId"", ""SumApplied"") VALUES (2, 0, 2, '18', 1, 800);");
+        }
+
+        /// <summary>A DES de Vitória: o serviço tomado pago em março, com o ISS da nota, no arquivo dos serviços tomados; o dos prestados sai vazio.</summary>
+        [Fact]
+        public void DesVitoria_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESVitoriaEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-03-01', '2024-03-31');");
+
+            var arquivos = Executar("DES Vitória (ES)", NovaPasta(), 3).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            var tomados = File.ReadAllLines(arquivos[0]);
+            Assert.Equal("DST|01234560019|03|2024|1|800,00|0,00||", tomados[0]);
+            Assert.Equal("654|99||Nota Fiscal||10/03/2024|20/03/2024|Normal|2,00|800,00|0,00|0,00|0,00|0,00|98765432000110||", tomados[1]);
+            Assert.StartsWith("DSP|01234560019|03|2024|0|", File.ReadAllLines(arquivos[1])[0]);
         }
 
         /// <summary>A Declaração REST: o cabeçalho H da entidade e o detalhe D do serviço tomado de fora de Goiânia, pago, com o município da IN GSF 302.</summary>

@@ -12,7 +12,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.Docum
 {
     /// <summary>
     /// As notas de entrada de serviço da empresa do SAP conectada (cabeçalho, linhas e extensão fiscal do tipo do documento), com o parceiro:
-    /// uma linha por imposto da linha (XXX4), com o código do tipo do imposto (ONFT) em TipoImposto e a sua alíquota.
+    /// uma linha por imposto da linha (XXX4), com o código do tipo do imposto (ONFT) em TipoImposto, a alíquota, a base e o valor.
     /// </summary>
     public class TodasNotasDeEntradaDeServico : ITodasNotasDeEntradaDeServico
     {
@@ -23,7 +23,10 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.Docum
             _empresa = empresa;
         }
 
-        /// <summary>As linhas dos documentos pedidos, com os campos de usuário do cabeçalho pedidos que existem; com os impostos, também a base e o valor de cada imposto.</summary>
+        /// <summary>
+        /// As linhas dos documentos pedidos, com os campos de usuário do cabeçalho pedidos que existem. As linhas vêm sempre com os seus impostos
+        /// (tipo, alíquota, base e valor), que os dois chamadores filtram pelo tipo, com ou sem pedir os impostos.
+        /// </summary>
         public List<LinhaCabecalhoDocumentoSAP> ObterNotasDEEntradaDeServicoPorDocEntry(ParametrosDocumentosSAP parametros, bool comImpostos)
         {
             var docEntrys = parametros.DocEntrys?.Distinct().ToList() ?? new List<int>();
@@ -35,7 +38,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.Docum
             var colunas = new List<string>
             {
                 C("T0", "DocEntry"), C("T0", "DocNum"), C("T0", "ObjType"), C("T0", "DocDate"), C("T0", "DocDueDate"), C("T0", "TaxDate"), C("T0", "Serial"),
-                C("T0", "SeriesStr"), C("T0", "SeqCode"), C("T0", "CANCELED"), C("T0", "DocTotal"), C("T0", "DiscSum"), C("T0", "CardCode"), C("T0", "CardName"),
+                C("T0", "SeriesStr"), C("T0", "SeqCode"), C("T0", "Installmnt"), C("T0", "CANCELED"), C("T0", "DocTotal"), C("T0", "DiscSum"), C("T0", "CardCode"), C("T0", "CardName"),
                 $"{C("T0", "BPLId")} AS {"BplId".Quote()}",
                 $"(SELECT MAX(M.{"NfmCode".Quote()}) FROM {db.TblFullName("ONFM")} M WHERE M.{"AbsEntry".Quote()} = T0.{"Model".Quote()}) AS {"Model".Quote()}",
                 $"{C("X", "TaxId0")} AS {"CNPJ".Quote()}", $"{C("X", "TaxId4")} AS {"CPF".Quote()}", $"{C("X", "TaxId1")} AS {"IE".Quote()}", $"{C("X", "StateB")} AS {"Estado".Quote()}",
@@ -43,10 +46,8 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.Docum
                 $"(SELECT MAX(P.{"TaxId3".Quote()}) FROM {db.TblFullName("CRD7")} P WHERE P.{"CardCode".Quote()} = T0.{"CardCode".Quote()}) AS {"IM".Quote()}",
                 $"{C("PN", "U_TX_SN")} AS {"SimplesNacional".Quote()}",
                 $"{C("T1", "LineNum")} AS {"NumeroDaLinha".Quote()}", C("T1", "ItemCode"), C("T1", "Dscription"), C("T1", "Quantity"), C("T1", "Price"), C("T1", "LineTotal"),
-                C("T1", "CFOPCode"), C("T1", "AcctCode"), $"{C("TI", "Code")} AS {"TipoImposto".Quote()}", $"{C("T4", "TaxRate")} AS {"AliqImposto".Quote()}"
+                C("T1", "CFOPCode"), C("T1", "AcctCode"), $"{C("TI", "Code")} AS {"TipoImposto".Quote()}", $"{C("T4", "TaxRate")} AS {"AliqImposto".Quote()}", C("T4", "BaseSum"), $"{C("T4", "TaxSum")} AS {"ValorImposto".Quote()}"
             };
-            if (comImpostos)
-                colunas.AddRange(new[] { C("T4", "BaseSum"), $"{C("T4", "TaxSum")} AS {"ValorImposto".Quote()}" });
             var camposDeUsuario = (parametros.CamposDeUsuario ?? new string[0]).Where(c => Connection.Instance.ExistsColumn(db, TabelasDoDocumentoDoSap.Cabecalho(objType), c)).ToList();
             colunas.AddRange(camposDeUsuario.Select(c => C("T0", c)));
             var sql = $"SELECT {string.Join(", ", colunas)} FROM {db.TblFullName(TabelasDoDocumentoDoSap.Cabecalho(objType))} T0 " +
