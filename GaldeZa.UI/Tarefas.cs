@@ -1243,6 +1243,24 @@ namespace GaldeZa.UI
                 var arquivo = new GaldeZa.DI.DES.DESVitoria.Arquivo.Registros.EscrituracaoArquivoDESVitoria();
                 return arquivo.GerarArquivoServicosTomados(execucao.Pasta, escrituracao) + Environment.NewLine + arquivo.GerarArquivoServicosPrestados(execucao.Pasta, escrituracao);
             }),
+            // NFTS (São Paulo), lote: as notas de serviço tomado da entidade nas datas escolhidas, ainda sem lote, vão para um lote novo; o lote é processado no leiaute
+            // escolhido na versão da NFTS (LayoutVersaoNfts) e escrito na pasta; a janela mostra o arquivo.
+            new Tarefa("NFTS (São Paulo): lote", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.NFTS.ServiceNfts();
+                servico.FillLoteByRvs(entidadeId, servico.GetNotaServico(entidadeId, execucao.Inicio, execucao.Fim, null, DateTime.MinValue, DateTime.MinValue), null);
+                var lote = servico.GetLoteOpened(entidadeId).OrderBy(l => l.Id).Last();
+                var versao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.NFTS.NftsSelectVersao>().First();
+                var registros = servico.GetNfsByLote(lote.Id);
+                if (versao.Versao == 1)
+                    servico.ProcessarLote(lote, execucao.Pasta, registros, versao);
+                else if (versao.Versao == 2)
+                    servico.ProcessarLoteVersao24Layout001(lote, execucao.Pasta, registros, versao);
+                else
+                    servico.ProcessarLoteVersao28(lote, execucao.Pasta, registros, versao);
+                return System.IO.Path.Combine(execucao.Pasta, lote.Name);
+            }),
             // Declaração REST (Goiânia): a apuração da REST (RESTApuracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de entrada de serviço (ISS)
             // pagas no período, grava os registros na apuração e escreve o arquivo na pasta, que a janela mostra.
             new Tarefa("Declaração REST", execucao =>

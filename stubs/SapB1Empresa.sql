@@ -17,7 +17,7 @@ CREATE TABLE "OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR
 -- Parceiros de negócio
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
-    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP,
+    "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "AddID" VARCHAR(64), "Address" VARCHAR(100),
     "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1));
 CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
     "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
@@ -29,7 +29,8 @@ CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR
 -- Itens
 CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
-    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20));
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20), "ISvcCode" INTEGER);
+CREATE TABLE "OSCD" ("AbsEntry" INTEGER, "ServiceCD" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
 CREATE TABLE "ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));

@@ -51,6 +51,8 @@ namespace Obberel.DI.B1.BusinessPartners
             public static readonly string State1 = "State1";
             public static readonly string GroupNum = "GroupNum";
             public static readonly string PymCode = "PymCode";
+            public static readonly string AddID = "AddID";
+            public static readonly string Address = "Address";
         }
 
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Código", 15) { Key = true };
@@ -65,6 +67,8 @@ namespace Obberel.DI.B1.BusinessPartners
         private readonly TableAdapterField m_State1 = new TableAdapterField(FieldsName.State1, "Estado", 3);
         private readonly TableAdapterField m_GroupNum = new TableAdapterField(FieldsName.GroupNum, "Condição de pagamento", DbType.Int16);
         private readonly TableAdapterField m_PymCode = new TableAdapterField(FieldsName.PymCode, "Forma de pagamento", 15);
+        private readonly TableAdapterField m_AddID = new TableAdapterField(FieldsName.AddID, "Identificação adicional", 64);
+        private readonly TableAdapterField m_Address = new TableAdapterField(FieldsName.Address, "Endereço", 100);
 
         public BusinessPartner() : base("OCRD", false) { }
 
@@ -85,6 +89,8 @@ namespace Obberel.DI.B1.BusinessPartners
         public string State1 => m_State1.GetString();
         public int GroupNum => m_GroupNum.GetInt32();
         public string PymCode => m_PymCode.GetString();
+        public string AddID => m_AddID.GetString();
+        public string Address => m_Address.GetString();
     }
 
     /// <summary>Identificações fiscais do parceiro (tabela CRD7); as do próprio parceiro ficam na linha sem endereço.</summary>

@@ -18,6 +18,7 @@ namespace Obberel.DI.B1.Itens
             public static readonly string SWeight1 = "SWeight1";
             public static readonly string CardCode = "CardCode";
             public static readonly string NumInSale = "NumInSale";
+            public static readonly string ISvcCode = "ISvcCode";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -31,6 +32,7 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_SWeight1 = new TableAdapterField(FieldsName.SWeight1, "Peso", DbType.Decimal, 19, 6);
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Fornecedor preferencial", 15);
         private readonly TableAdapterField m_NumInSale = new TableAdapterField(FieldsName.NumInSale, "Itens por unidade de venda", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_ISvcCode = new TableAdapterField(FieldsName.ISvcCode, "Código de serviço", DbType.Int32);
 
         public Item() : base("OITM", false) { }
 
@@ -50,6 +52,7 @@ namespace Obberel.DI.B1.Itens
         public string MatType => m_MatType.GetInt32().ToString();
         public decimal SWeight1 => m_SWeight1.GetDecimal();
         public string CardCode { get { return m_CardCode.GetString(); } set { m_CardCode.Value = value; } }
+        public int ISvcCode => m_ISvcCode.GetInt32();
     }
 }
 
@@ -103,5 +106,26 @@ namespace Obberel.DI.B1.Itens
         }
 
         public decimal Price => m_Price.GetDecimal();
+    }
+}
+
+namespace Obberel.DI.B1.Itens
+{
+    /// <summary>Código de serviço da localização Brasil do SAP Business One (tabela OSCD), pela chave que o item guarda (ISvcCode).</summary>
+    public class ServiceCodeTable : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string AbsEntry = "AbsEntry";
+            public static readonly string ServiceCD = "ServiceCD";
+        }
+
+        private readonly TableAdapterField m_AbsEntry = new TableAdapterField(FieldsName.AbsEntry, "Chave", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_ServiceCD = new TableAdapterField(FieldsName.ServiceCD, "Código do serviço", 20);
+
+        public ServiceCodeTable() : base("OSCD", false) { }
+
+        public int AbsEntry => m_AbsEntry.GetInt32();
+        public string ServiceCD => m_ServiceCD.GetString();
     }
 }

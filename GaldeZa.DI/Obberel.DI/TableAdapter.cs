@@ -183,6 +183,19 @@ namespace Obberel.DI
             return FillCollection<T>(query);
         }
 
+        /// <summary>Lê as linhas da consulta neste registro, uma a uma, e entrega à ação o leitor na linha e o registro carregado dela.</summary>
+        public void FillCollection(TableQuery query, Action<IDataReader, TableAdapter> acao)
+        {
+            var tabela = GetData(query);
+            using (var leitor = tabela.CreateDataReader())
+                foreach (DataRow row in tabela.Rows)
+                {
+                    leitor.Read();
+                    LoadFrom(row);
+                    acao(leitor, this);
+                }
+        }
+
         public List<T> FillCollection<T>(DataRowCollection rows) where T : TableAdapter, new()
         {
             var lista = new List<T>();

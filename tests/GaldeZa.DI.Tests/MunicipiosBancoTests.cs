@@ -217,6 +217,37 @@ INSERT INTO ""VPM2"" (""DocNum"", ""InvoiceId"", ""DocEntry"", ""InvType"", ""In
             Assert.StartsWith("DSP|01234560019|03|2024|0|", File.ReadAllLines(arquivos[1])[0]);
         }
 
+        /// <summary>
+        /// O lote da NFTS: em abril de 2024 a entidade toma um serviço (nota 777, R$ 300) da ASSESSORIA CAMPINEIRA (F002), de Campinas; a nota vai para
+        /// um lote novo, escrito no leiaute da versão 1 com o prestador e o seu endereço de entrega.
+        /// </summary>
+        [Fact]
+        public void Nfts_escreve_o_lote_da_nota_tomada()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""LayoutVersaoNfts"" (""Versao"", ""Layout"") VALUES (1, 1);
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""BillToDef"", ""AddID"", ""Address"", ""E_Mail"") VALUES ('F002', 'ASSESSORIA CAMPINEIRA LTDA', 'S', 'SEDE', 'RUA', 'RUA DAS FLORES', 'nfts@campineira.com');
+INSERT INTO ""CRD1"" (""CardCode"", ""Address"", ""AdresType"", ""Street"", ""StreetNo"", ""Block"", ""ZipCode"", ""City"", ""State"") VALUES ('F002', 'SEDE', 'S', 'RUA DAS FLORES', '10', 'CENTRO', '13010-000', 'CAMPINAS', 'SP');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"") VALUES ('F002', '', '12.345.678/0001-95');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (3, 3, '18', 'N', '2024-04-10', '2024-04-10', 'F002', 'ASSESSORIA CAMPINEIRA LTDA', 777, 40, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Dscription"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (3, 0, '18', 'S001', 'ASSESSORIA FISCAL', 1, 'UN', 300, 300, '1933', '000');
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (3, '18', '12.345.678/0001-95', 'SP');");
+
+            var arquivo = Executar("NFTS (São Paulo): lote", NovaPasta(), 4);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.StartsWith("NTFS_", Path.GetFileName(arquivo));
+            Assert.Equal(3, linhas.Length);
+            Assert.StartsWith("000000002024040120240430", linhas[0]);
+            Assert.Contains("20240410000000000030000", linhas[1]);
+            Assert.Contains("12345678000195", linhas[1]);
+            Assert.Contains("ASSESSORIA CAMPINEIRA LTDA", linhas[1]);
+            Assert.Contains("SP13010000nfts@campineira.com", linhas[1]);
+            Assert.StartsWith("0000001000000000030000", linhas[2]);
+        }
+
         /// <summary>A Declaração REST: o cabeçalho H da entidade e o detalhe D do serviço tomado de fora de Goiânia, pago, com o município da IN GSF 302.</summary>
         [Fact]
         public void Rest_escreve_o_servico_tomado_pago()
