@@ -64,3 +64,5 @@ global using GaldeZaObjectEnum = Obberel.DI.B1.Documents.eDocumentObjectType;
 global using TributosEnum = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 // O cancelamento de documentos (SboDocumentCancel) compara a linha só de imposto com o sim/não do SAP sem abrir Obberel.DI.B1.
 global using eYesNo = Obberel.DI.B1.eYesNo;
+// A DES de Baixa Grande do Ribeiro tira atributos do XML (Attributes().Remove()) sem importar System.Xml.Linq.
+global using static System.Xml.Linq.Extensions;

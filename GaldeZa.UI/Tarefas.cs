@@ -562,15 +562,20 @@ namespace GaldeZa.UI
                     DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
                 }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
             }),
-            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
+            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital ou,
+            // quando a versão da configuração é a Abaco 1.0, no XML do lote de NFS-e, que a janela mostra.
             new Tarefa("DES Nova Lima (MG)", execucao =>
             {
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
                 var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
+                var store = new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore { EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao };
+                if (des.Versao == (int)GaldeZa.DI.DES.DesNovaLimaMg.DesNovaLimaDesVersaoEnum.AbacoV100)
                 {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+                    var desde = DateTime.Now.AddSeconds(-1);
+                    new GaldeZa.DI.DES.DesNovaLimaMg.Registros.AbacoVersao100.DesNovaLimaMgArquivoXml(store).NovaLimaFileCreatorService(store, execucao.Pasta);
+                    return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "DES_NOVALIMA_", desde));
+                }
+                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(store).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
             new Tarefa("DES Porto Alegre (RS)", execucao =>
@@ -1260,6 +1265,16 @@ namespace GaldeZa.UI
                 else
                     servico.ProcessarLoteVersao28(lote, execucao.Pasta, registros, versao);
                 return System.IO.Path.Combine(execucao.Pasta, lote.Name);
+            }),
+            // DES de Baixa Grande do Ribeiro: a configuração (DESBaixaGrandeRibeiroConfiguracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de
+            // serviço tomado do período e escreve o XML da declaração na pasta, que a janela mostra.
+            new Tarefa("DES Baixa Grande do Ribeiro (PI)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES.DESBaixaGrandeDoRibeiro.Repositorio.DESBaixaGrandeDoRibeiroServico();
+                var configuracao = servico.ObterTodasConfiguracoes().First(c => c.EntidadeId == int.Parse(execucao.Entidade) && c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                var desde = DateTime.Now.AddSeconds(-1);
+                servico.GerarArquivoXML(configuracao, execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "DES_BAIXA_GRANDE_DO_RIBEIRO_", desde));
             }),
             // Declaração REST (Goiânia): a apuração da REST (RESTApuracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de entrada de serviço (ISS)
             // pagas no período, grava os registros na apuração e escreve o arquivo na pasta, que a janela mostra.

@@ -160,6 +160,19 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
             Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
         }
 
+        /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade) e a referência do mês.</summary>
+        [Fact]
+        public void DesBaixaGrande_escreve_a_declaracao_do_tomador()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESBaixaGrandeRibeiroConfiguracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+
+            var arquivo = Executar("DES Baixa Grande do Ribeiro (PI)", NovaPasta());
+
+            Assert.StartsWith("DES_BAIXA_GRANDE_DO_RIBEIRO_11222333000181_", Path.GetFileName(arquivo));
+            Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?><loteNotaFiscalTomador><Tomador><CodEmpresa>1</CodEmpresa><CpfCnpj><Cnpj>11222333000181</Cnpj></CpfCnpj>" +
+                "<InscricaoMunicipal>01234560019</InscricaoMunicipal></Tomador><Referencia>01/2024</Referencia><QuantidadeNotas>0</QuantidadeNotas><LoteNotaFiscalTomador /></loteNotaFiscalTomador>", File.ReadAllText(arquivo));
+        }
+
         /// <summary>A importação da AIDF: as linhas entre o cabeçalho e o rodapé viram RPS disponíveis, com o número e o código de verificação.</summary>
         [Fact]
         public void Aidf_importa_os_rps_entre_cabecalho_e_rodape()

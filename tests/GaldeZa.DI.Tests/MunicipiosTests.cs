@@ -130,6 +130,43 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
+        /// O XML da DES de Nova Lima (Abaco 1.0): o lote com o sequencial do arquivo, a entidade e uma NFS-e por nota tomada, com o número, os valores,
+        /// o prestador (CNPJ, município, e-mail) e a entidade tomadora pelo CNPJ.
+        /// </summary>
+        [Fact]
+        public void DesNovaLima_abaco_escreve_o_lote_em_xml()
+        {
+            var store = new DesStoreDeTeste
+            {
+                Entidade = new Entidade { CNPJ = "11.222.333/0001-81", IM = "0123456" }, SequencialArquivo = 3,
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, SerialNfse = "11", SeriesStr = "A", DataEntradaSaida = new DateTime(2024, 1, 5), ValorContabil = 100m,
+                        ValorIss = 2m, AliqIssValor = 2m, CodigoIbgeMunicipio = "3106200", Descricao = "CONSULTORIA", Participante = new Participante { CodigoPais = "1058", Cnpj = "98765432000110", Nome = "PARCEIRO", Email = "p@parceiro.com" } }
+                }
+            };
+            var pasta = NovaPasta();
+
+            try
+            {
+                new GaldeZa.DI.DES.DesNovaLimaMg.Registros.AbacoVersao100.DesNovaLimaMgArquivoXml(store).NovaLimaFileCreatorService(new DesNovaLimaMgStore { Movimentos = store.Movimentos }, pasta);
+
+                var xml = File.ReadAllText(Directory.GetFiles(pasta, "DES_NOVALIMA_3_11222333000181_*.xml").Single());
+                Assert.StartsWith("<?xml version=\"1.0\" encoding=\"utf-8\"?><EnviarLoteNFSenvio><LoteNfse id=\"3\"><NumeroLote>3</NumeroLote><Cnpj>11222333000181</Cnpj>", xml);
+                Assert.Contains("<QuantidadeNfs>1</QuantidadeNfs>", xml);
+                Assert.Contains("<InfNfse id=\"11\"><Numero>11</Numero><DataEmissao>2024-01-05</DataEmissao><Serie>A</Serie>", xml);
+                Assert.Contains("<ValorServicos>100</ValorServicos>", xml);
+                Assert.Contains("<IssRetido>2</IssRetido><ValorIss>2</ValorIss>", xml);
+                Assert.Contains("<IdentificacaoPrestador><Cnpj>98765432000110</Cnpj></IdentificacaoPrestador><RazaoSocial>PARCEIRO</RazaoSocial><Endereco><CodigoMunicipio>3106200</CodigoMunicipio>", xml);
+                Assert.Contains("<IdentificacaoTomador><CpfCnpj><Cnpj>11222333000181</Cnpj></CpfCnpj>", xml);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
         /// O arquivo da DES de Nova Lima: o registro 0 do estabelecimento, um detalhe por nota de serviço tomado (as linhas de itens da mesma
         /// nota viram uma só) e o trailler; o prestador de fora de Nova Lima leva a inscrição 9999999999.
         /// </summary>
