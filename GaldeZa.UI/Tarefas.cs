@@ -562,15 +562,20 @@ namespace GaldeZa.UI
                     DeconsiderarNotasCanceladasDeServicosPrestados = des.DesconsiderarNotasCanceladasDeServicosPrestados
                 }).CreateFile(execucao.Pasta, des.DataInicial.ToString("MMyyyy"));
             }),
-            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital.
+            // DES de Nova Lima: a configuração da DES (DesNovaLimaMgSetting) da entidade que cobre as datas escolhidas, no leiaute texto do ISS Digital ou,
+            // quando a versão da configuração é a Abaco 1.0, no XML do lote de NFS-e, que a janela mostra.
             new Tarefa("DES Nova Lima (MG)", execucao =>
             {
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
                 var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
-                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore
+                var store = new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgStore { EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao };
+                if (des.Versao == (int)GaldeZa.DI.DES.DesNovaLimaMg.DesNovaLimaDesVersaoEnum.AbacoV100)
                 {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoDeclaracao = des.TipoDeclacao
-                }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
+                    var desde = DateTime.Now.AddSeconds(-1);
+                    new GaldeZa.DI.DES.DesNovaLimaMg.Registros.AbacoVersao100.DesNovaLimaMgArquivoXml(store).NovaLimaFileCreatorService(store, execucao.Pasta);
+                    return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "DES_NOVALIMA_", desde));
+                }
+                return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(store).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
             new Tarefa("DES Porto Alegre (RS)", execucao =>
@@ -1269,6 +1274,84 @@ namespace GaldeZa.UI
                 servico.ExoprtToCsvEntradas(ressarcimento.RessarcimentoIcmsStEntradasList.Select(e => new GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsStEntradasFileHelpers(e)).ToList(), entradas);
                 servico.ExoprtToCsvSaidas(ressarcimento.RessarcimentoIcmsStSaidasList.Select(e => new GaldeZa.DI.RessarcimentoSt.RessarcimentoIcmsStSaidasFileHelpers(e)).ToList(), saidas);
                 return entradas + Environment.NewLine + saidas;
+            }),
+            // NFS-e, importação do bloco de Pré-NFS-e: a pasta nomeia o XML do bloco; a inscrição sequencial é a inscrição municipal da entidade (só os dígitos) e o
+            // sequencial do bloco, o do cabeçalho do XML; o serviço grava o bloco e as suas notas para a configuração da NFS-e da entidade (SettingEntityEnv), e a janela as mostra, lidas de volta.
+            new Tarefa("NFS-e: importação do bloco de Pré-NFS-e", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var configuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.SettingEntityEnv>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.SettingEntityEnv.FieldsName.EntityId, entidade.ID)).First();
+                GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML xml;
+                using (var arquivo = System.IO.File.OpenRead(execucao.Pasta))
+                    xml = (GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML)new System.Xml.Serialization.XmlSerializer(typeof(GaldeZa.DI.Nfse.Bloco.Pre_NFS_E_XML)).Deserialize(arquivo);
+                var inscricao = new string((entidade.IM ?? "").Where(char.IsDigit).ToArray());
+                var servico = new GaldeZa.DI.Nfse.Bloco.ServicoDeBloco();
+                servico.ImportarBloco(inscricao, xml.cabecalho.Cab_Bloco_Pre_NFS_e, execucao.Pasta, configuracao);
+                var bloco = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.Bloco.Bloco>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.EntidadeId, entidade.ID),
+                    new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.InscricaoSequencial, long.Parse(inscricao)),
+                    new KeyValuePair<string, object>(GaldeZa.DI.Nfse.Bloco.Bloco.FieldsName.SequencialDoBloco, long.Parse(xml.cabecalho.Cab_Bloco_Pre_NFS_e))).Single();
+                return $"Bloco {bloco.SequencialDoBloco} ({bloco.StatusIdEnum}): " + string.Join(", ", servico.ObterNotasPorBloco(bloco.Id).Rows.Cast<System.Data.DataRow>()
+                    .Select(n => $"{n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.SeqAprovado]} ({n[GaldeZa.DI.Nfse.Bloco.BlocoNfse.FieldsName.CodigoValidacao]})"));
+            }),
+            // DES de Vitória: a escrituração (DESVitoriaEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega os serviços tomados (as notas de entrada
+            // pagas no período) e os prestados, e o arquivo escreve a declaração de cada um na pasta; a janela mostra os dois arquivos.
+            new Tarefa("DES Vitória (ES)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES.DESVitoria.Infra.DESVitoriaServico();
+                var escrituracao = servico.ObterEscrituracoesDESVitoria().First(d => d.EntidadeId == int.Parse(execucao.Entidade) && d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                servico.CarregarRegistrosEscrituracao(escrituracao);
+                var arquivo = new GaldeZa.DI.DES.DESVitoria.Arquivo.Registros.EscrituracaoArquivoDESVitoria();
+                return arquivo.GerarArquivoServicosTomados(execucao.Pasta, escrituracao) + Environment.NewLine + arquivo.GerarArquivoServicosPrestados(execucao.Pasta, escrituracao);
+            }),
+            // NFTS (São Paulo), lote: as notas de serviço tomado da entidade nas datas escolhidas, ainda sem lote, vão para um lote novo; o lote é processado no leiaute
+            // escolhido na versão da NFTS (LayoutVersaoNfts) e escrito na pasta; a janela mostra o arquivo.
+            new Tarefa("NFTS (São Paulo): lote", execucao =>
+            {
+                var entidadeId = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.NFTS.ServiceNfts();
+                servico.FillLoteByRvs(entidadeId, servico.GetNotaServico(entidadeId, execucao.Inicio, execucao.Fim, null, DateTime.MinValue, DateTime.MinValue), null);
+                var lote = servico.GetLoteOpened(entidadeId).OrderBy(l => l.Id).Last();
+                var versao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.NFTS.NftsSelectVersao>().First();
+                var registros = servico.GetNfsByLote(lote.Id);
+                if (versao.Versao == 1)
+                    servico.ProcessarLote(lote, execucao.Pasta, registros, versao);
+                else if (versao.Versao == 2)
+                    servico.ProcessarLoteVersao24Layout001(lote, execucao.Pasta, registros, versao);
+                else
+                    servico.ProcessarLoteVersao28(lote, execucao.Pasta, registros, versao);
+                return System.IO.Path.Combine(execucao.Pasta, lote.Name);
+            }),
+            // DES de Baixa Grande do Ribeiro: a configuração (DESBaixaGrandeRibeiroConfiguracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de
+            // serviço tomado do período e escreve o XML da declaração na pasta, que a janela mostra.
+            new Tarefa("DES Baixa Grande do Ribeiro (PI)", execucao =>
+            {
+                var servico = new GaldeZa.DI.DES.DESBaixaGrandeDoRibeiro.Repositorio.DESBaixaGrandeDoRibeiroServico();
+                var configuracao = servico.ObterTodasConfiguracoes().First(c => c.EntidadeId == int.Parse(execucao.Entidade) && c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio);
+                var desde = DateTime.Now.AddSeconds(-1);
+                servico.GerarArquivoXML(configuracao, execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "DES_BAIXA_GRANDE_DO_RIBEIRO_", desde));
+            }),
+            // Declaração REST (Goiânia): a apuração da REST (RESTApuracao) da entidade que cobre as datas escolhidas; o serviço lê as notas de entrada de serviço (ISS)
+            // pagas no período, grava os registros na apuração e escreve o arquivo na pasta, que a janela mostra.
+            new Tarefa("Declaração REST", execucao =>
+            {
+                var desde = DateTime.Now.AddSeconds(-1);
+                var apuracao = new GaldeZa.DI.DeclaracaoREST.Infra.RESTServico().ObterRESTApuracoesPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DeclaracaoREST.Infra.RESTServico(apuracao);
+                servico.CarregarRegistros();
+                servico.GerarArquivo(execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "", desde));
+            }),
+            // Declaração REST, novo leiaute: a apuração (RESTNovoLayoutApuracao) da entidade que cobre as datas escolhidas, com o código do serviço contratado; o serviço
+            // lê as notas de entrada de serviço (ISS) pagas no período, grava o cabeçalho e os detalhes na apuração e escreve o arquivo na pasta, que a janela mostra.
+            new Tarefa("Declaração REST (novo leiaute)", execucao =>
+            {
+                var desde = DateTime.Now.AddSeconds(-1);
+                var apuracao = new GaldeZa.DI.DeclaracaoREST.Infra.RESTNovoLayoutServico().ObterRESTNovoLayoutApuracoesPorEntidade(int.Parse(execucao.Entidade)).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var servico = new GaldeZa.DI.DeclaracaoREST.Infra.RESTNovoLayoutServico(apuracao);
+                servico.CarregarRegistros();
+                servico.GerarArquivo(execucao.Pasta);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "", desde));
             }),
         };
 

@@ -21,6 +21,7 @@ namespace Obberel.DI.B1.Itens
             public static readonly string CodeBars = "CodeBars";
             public static readonly string InvntryUom = "InvntryUom";
             public static readonly string AvgPrice = "AvgPrice";
+            public static readonly string ISvcCode = "ISvcCode";
         }
 
         private readonly TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, "Código", 50) { Key = true };
@@ -37,6 +38,7 @@ namespace Obberel.DI.B1.Itens
         private readonly TableAdapterField m_CodeBars = new TableAdapterField(FieldsName.CodeBars, "Código de barras", 254);
         private readonly TableAdapterField m_InvntryUom = new TableAdapterField(FieldsName.InvntryUom, "Unidade de estoque", 100);
         private readonly TableAdapterField m_AvgPrice = new TableAdapterField(FieldsName.AvgPrice, "Preço médio", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_ISvcCode = new TableAdapterField(FieldsName.ISvcCode, "Código de serviço", DbType.Int32);
 
         public Item() : base("OITM", false) { }
 
@@ -83,6 +85,7 @@ namespace Obberel.DI.B1.Itens
         }
 
         public decimal AvgPrice => m_AvgPrice.GetDecimal();
+        public int ISvcCode => m_ISvcCode.GetInt32();
     }
 }
 
@@ -136,5 +139,26 @@ namespace Obberel.DI.B1.Itens
         }
 
         public decimal Price => m_Price.GetDecimal();
+    }
+}
+
+namespace Obberel.DI.B1.Itens
+{
+    /// <summary>Código de serviço da localização Brasil do SAP Business One (tabela OSCD), pela chave que o item guarda (ISvcCode).</summary>
+    public class ServiceCodeTable : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string AbsEntry = "AbsEntry";
+            public static readonly string ServiceCD = "ServiceCD";
+        }
+
+        private readonly TableAdapterField m_AbsEntry = new TableAdapterField(FieldsName.AbsEntry, "Chave", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_ServiceCD = new TableAdapterField(FieldsName.ServiceCD, "Código do serviço", 20);
+
+        public ServiceCodeTable() : base("OSCD", false) { }
+
+        public int AbsEntry => m_AbsEntry.GetInt32();
+        public string ServiceCD => m_ServiceCD.GetString();
     }
 }

@@ -20,7 +20,8 @@ namespace GaldeZa.DI.Tests
             _programa = programa;
             if (_preparado == programa) return;
             _preparado = programa;
-            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (7);
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
 SET search_path TO ""SBODEMOBR"";
 INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (40, '99');
 INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""E_Mail"") VALUES ('F001', 'CONSULTORIA PAULISTA LTDA', 'S', '1133334444', 'contato@paulista.com');
@@ -159,15 +160,138 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
             Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
         }
 
+        /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade) e a referência do mês.</summary>
+        [Fact]
+        public void DesBaixaGrande_escreve_a_declaracao_do_tomador()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESBaixaGrandeRibeiroConfiguracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+
+            var arquivo = Executar("DES Baixa Grande do Ribeiro (PI)", NovaPasta());
+
+            Assert.StartsWith("DES_BAIXA_GRANDE_DO_RIBEIRO_11222333000181_", Path.GetFileName(arquivo));
+            Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?><loteNotaFiscalTomador><Tomador><CodEmpresa>1</CodEmpresa><CpfCnpj><Cnpj>11222333000181</Cnpj></CpfCnpj>" +
+                "<InscricaoMunicipal>01234560019</InscricaoMunicipal></Tomador><Referencia>01/2024</Referencia><QuantidadeNotas>0</QuantidadeNotas><LoteNotaFiscalTomador /></loteNotaFiscalTomador>", File.ReadAllText(arquivo));
+        }
+
         /// <summary>A importação da AIDF: as linhas entre o cabeçalho e o rodapé viram RPS disponíveis, com o número e o código de verificação.</summary>
         [Fact]
         public void Aidf_importa_os_rps_entre_cabecalho_e_rodape()
         {
-            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (7);");
             var arquivo = Path.Combine(NovaPasta(), "aidf.txt");
             File.WriteAllLines(arquivo, new[] { "CABECALHO", "R2024011500" + "0000000101ABCD1234", "R2024011500" + "0000000102EFGH5678", "RODAPE" });
 
             Assert.Equal("2 RPS: 101 (ABCD1234), 102 (EFGH5678)", Executar("NFS-e: importação da AIDF", arquivo));
+        }
+
+        /// <summary>A importação do bloco de Pré-NFS-e: o bloco do cabeçalho, na inscrição municipal da entidade, aberto, com as notas do XML.</summary>
+        [Fact]
+        public void Bloco_de_pre_nfse_grava_o_bloco_e_as_notas()
+        {
+            var arquivo = Path.Combine(NovaPasta(), "bloco.xml");
+            File.WriteAllText(arquivo, "<Pre_NFS_E_XML><cabecalho><Cab_CNPJ>11222333000181</Cab_CNPJ><Cab_Bloco_Pre_NFS_e>5</Cab_Bloco_Pre_NFS_e></cabecalho><Detalhes_Pre_NFS_e>" +
+                "<Reg_Detalhe><Pre_NFS_E_Det_Seq>201</Pre_NFS_E_Det_Seq><Pre_NFS_E_Det_Cod_Validacao>X1Y2</Pre_NFS_E_Det_Cod_Validacao></Reg_Detalhe>" +
+                "<Reg_Detalhe><Pre_NFS_E_Det_Seq>202</Pre_NFS_E_Det_Seq><Pre_NFS_E_Det_Cod_Validacao>Z3W4</Pre_NFS_E_Det_Cod_Validacao></Reg_Detalhe></Detalhes_Pre_NFS_e></Pre_NFS_E_XML>");
+
+            Assert.Equal("Bloco 5 (Aberto): 201 (X1Y2), 202 (Z3W4)", Executar("NFS-e: importação do bloco de Pré-NFS-e", arquivo));
+        }
+
+        private static bool _notaDeMarco;
+
+        /// <summary>Em março de 2024 a entidade toma outro serviço da CONSULTORIA PAULISTA (nota 654, R$ 800, ISS de 2%, série externa), pago no dia 20.</summary>
+        private void NotaDeServicoPagaEmMarco()
+        {
+            if (_notaDeMarco) return;
+            _notaDeMarco = true;
+            _programa.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"", ""Descr"") VALUES (9, 'ISS', 'ISS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (90, 'ISS', 9);
+INSERT INTO ""OCNT"" (""AbsId"", ""Code"", ""Name"", ""State"", ""Country"", ""IbgeCode"") VALUES (9001, '3550308', 'São Paulo', 'SP', 'BR', '3550308');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""DocDueDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"", ""SeqCode"", ""DiscSum"", ""Installmnt"") VALUES
+  (2, 2, '18', 'N', '2024-03-10', '2024-03-10', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 654, 40, 1, -2, 0, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"") VALUES (2, 0, '18', 'S001', 1, 800, 800, '1933');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaCode"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (2, 0, '18', 'ISS', 90, 800, 2, 16);
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"", ""CountyB"") VALUES (2, '18', '98.765.432/0001-10', 'SP', 9001);
+INSERT INTO ""OVPM"" (""DocEntry"", ""DocNum"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""DocTotal"", ""BPLId"", ""Canceled"") VALUES (2, 2, '2024-03-20', '2024-03-20', 'F001', 'CONSULTORIA PAULISTA LTDA', 800, 1, 'N');
+INSERT INTO ""VPM2"" (""DocNum"", ""InvoiceId"", ""DocEntry"", ""InvType"", ""InstId"", ""SumApplied"") VALUES (2, 0, 2, '18', 1, 800);");
+        }
+
+        /// <summary>A DES de Vitória: o serviço tomado pago em março, com o ISS da nota, no arquivo dos serviços tomados; o dos prestados sai vazio.</summary>
+        [Fact]
+        public void DesVitoria_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESVitoriaEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-03-01', '2024-03-31');");
+
+            var arquivos = Executar("DES Vitória (ES)", NovaPasta(), 3).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+            var tomados = File.ReadAllLines(arquivos[0]);
+            Assert.Equal("DST|01234560019|03|2024|1|800,00|0,00||", tomados[0]);
+            Assert.Equal("654|99||Nota Fiscal||10/03/2024|20/03/2024|Normal|2,00|800,00|0,00|0,00|0,00|0,00|98765432000110||", tomados[1]);
+            Assert.StartsWith("DSP|01234560019|03|2024|0|", File.ReadAllLines(arquivos[1])[0]);
+        }
+
+        /// <summary>
+        /// O lote da NFTS: em abril de 2024 a entidade toma um serviço (nota 777, R$ 300) da ASSESSORIA CAMPINEIRA (F002), de Campinas; a nota vai para
+        /// um lote novo, escrito no leiaute da versão 1 com o prestador e o seu endereço de entrega.
+        /// </summary>
+        [Fact]
+        public void Nfts_escreve_o_lote_da_nota_tomada()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""LayoutVersaoNfts"" (""Versao"", ""Layout"") VALUES (1, 1);
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""BillToDef"", ""AddID"", ""Address"", ""E_Mail"") VALUES ('F002', 'ASSESSORIA CAMPINEIRA LTDA', 'S', 'SEDE', 'RUA', 'RUA DAS FLORES', 'nfts@campineira.com');
+INSERT INTO ""CRD1"" (""CardCode"", ""Address"", ""AdresType"", ""Street"", ""StreetNo"", ""Block"", ""ZipCode"", ""City"", ""State"") VALUES ('F002', 'SEDE', 'S', 'RUA DAS FLORES', '10', 'CENTRO', '13010-000', 'CAMPINAS', 'SP');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"") VALUES ('F002', '', '12.345.678/0001-95');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (3, 3, '18', 'N', '2024-04-10', '2024-04-10', 'F002', 'ASSESSORIA CAMPINEIRA LTDA', 777, 40, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Dscription"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (3, 0, '18', 'S001', 'ASSESSORIA FISCAL', 1, 'UN', 300, 300, '1933', '000');
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (3, '18', '12.345.678/0001-95', 'SP');");
+
+            var arquivo = Executar("NFTS (São Paulo): lote", NovaPasta(), 4);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.StartsWith("NTFS_", Path.GetFileName(arquivo));
+            Assert.Equal(3, linhas.Length);
+            Assert.StartsWith("000000002024040120240430", linhas[0]);
+            Assert.Contains("20240410000000000030000", linhas[1]);
+            Assert.Contains("12345678000195", linhas[1]);
+            Assert.Contains("ASSESSORIA CAMPINEIRA LTDA", linhas[1]);
+            Assert.Contains("SP13010000nfts@campineira.com", linhas[1]);
+            Assert.StartsWith("0000001000000000030000", linhas[2]);
+        }
+
+        /// <summary>A Declaração REST: o cabeçalho H da entidade e o detalhe D do serviço tomado de fora de Goiânia, pago, com o município da IN GSF 302.</summary>
+        [Fact]
+        public void Rest_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""RESTApuracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""ItensDeServicoDemonstradosPorLinha"") VALUES (7, '2024-03-01', '2024-03-31', 0);");
+
+            var arquivo = Executar("Declaração REST", NovaPasta(), 3);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.EndsWith("01234524.R03", arquivo);
+            Assert.Equal(3, linhas.Length);
+            Assert.StartsWith("H0123456202403", linhas[0]);
+            Assert.StartsWith("D0001     7654321", linhas[1]);
+            Assert.Contains("CONSULTORIA PAULISTA LTDA987654320001100000000654000000000020240320", linhas[1]);
+            Assert.Contains("20240310071440", linhas[1]);
+        }
+
+        /// <summary>A Declaração REST no novo leiaute: o mesmo serviço tomado, no cabeçalho e no detalhe do novo arquivo.</summary>
+        [Fact]
+        public void Rest_novo_leiaute_escreve_o_servico_tomado_pago()
+        {
+            NotaDeServicoPagaEmMarco();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""RESTNovoLayoutApuracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CodigoServicoContratado"") VALUES (7, '2024-03-01', '2024-03-31', '0701');");
+
+            var arquivo = Executar("Declaração REST (novo leiaute)", NovaPasta(), 3);
+
+            var linhas = File.ReadAllLines(arquivo);
+            Assert.EndsWith("REST_NovoLayout_012345_03_2024.txt", arquivo);
+            Assert.StartsWith("01234560019;03;2024;", linhas[0]);
+            Assert.Equal("4;654;800.00;800.00;0.0;10032024;20032024;98765432000110;CONSULTORIA PAULISTA LTDA;7654321;0;;;;;São Paulo;SP;;;;0;", linhas[1]);
         }
     }
 }
