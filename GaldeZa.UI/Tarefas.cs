@@ -1215,6 +1215,26 @@ namespace GaldeZa.UI
                     new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
                 return HistoricoDoProvisionamento(entidade);
             }),
+            // DCIP (SC): o período da DCIP da entidade que começa nas datas; os créditos de DCIP da apuração da DIME (ajustes de outros créditos com a declaração),
+            // com o tipo de crédito e o SAT da relação dos ajustes, vão ao registro 40, gravado na pasta.
+            new Tarefa("DCIP (SC)", execucao =>
+            {
+                var store = StoreDime(execucao);
+                store.LoadMovimento();
+                var servico = new GaldeZa.DI.DCIP.Repositorio.DCIPServico();
+                var informacoes = new GaldeZa.DI.DCIP.Dominio.DCIPInformacoesFiscais
+                {
+                    Entidade = Entidade(execucao),
+                    DCIPPeriodo = servico.ObterDCIPPeriodoPorEntidade(store.EntidadeId).First(p => p.DataInicial >= execucao.Inicio && p.DataInicial <= execucao.Fim),
+                    Registros40 = store.ObterCreditosAutorizacaoEspeciais(GaldeZa.DI.DIME.Settings.Dominio.TipoCreditoAutorizacaoEspecial.CreditoDCIP),
+                    RelacaoAjusteDCIPOutrosCreditos = servico.ObterRelacaoAjusteDCIPOutrosCreditosPorEntidade(store.EntidadeId)
+                };
+                var texto = new GaldeZa.DI.Sped.StringBuilderSped(new System.Text.StringBuilder());
+                new GaldeZa.DI.DCIP.Arquivo.Registros.Registro40(informacoes).Append(texto);
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"DCIP{informacoes.DCIPPeriodo.DataInicial:yyyyMM}.txt");
+                System.IO.File.WriteAllText(arquivo, texto.ToString());
+                return arquivo;
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -34,3 +34,13 @@ namespace GaldeZa.DI.BaseConhecimentoFrete { }
 namespace TaxOne.BLL.DeclanRio { }
 namespace GaldeZa.DI.Base { }
 namespace GaldeZa.DI.DeclaracaoREST.Infra { }
+namespace GaldeZa.DI.Documentos.Settings { }
+namespace GaldeZa.DI.Geral { }
+namespace GaldeZa.DI.Geral.Base { }
+namespace GaldeZa.DI.Geral.Settings { }
+namespace GaldeZa.DI.Geral.Startups { }
+namespace GaldeZa.DI.PontosControle { }
+namespace GaldeZa.DI.Terceiros.Settings { }
+namespace GaldeZa.DI.Downloads { }
+namespace GaldeZa.DI.Downloads.Utils { }
+namespace TaxOne.DominioLegado.Sbo { }

@@ -248,5 +248,52 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
 
             Assert.Contains("Microsoft Print to PDF", erro.Message);
         }
+
+        /// <summary>A provisão do imposto apurado: o período fechado da entidade vira, pela configuração de provisão do imposto, a nota de entrada do valor a recolher (OPCH/PCH1), e o histórico guarda o DocEntry.</summary>
+        [Fact]
+        public void ProvisaoDoPeriodoFechadoLancaANotaDeEntradaDoValorARecolher()
+        {
+            _programa.Sql($@"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""UserName"" = '{PostgresDeTeste.Usuario}' WHERE ""ID"" = 7;
+INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
+INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (41, 1, 'ICMS PE');
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (7, 41, '2024-02-01', '2024-02-29', 2);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoDetalhe"" (""PeriodoApuracaoId"", ""ValorRecolher"") SELECT ""ID"", 1234.56 FROM ""SBO_TaxOne"".""ApuracaoPeriodo"" WHERE ""Imposto"" = 41;
+INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId"", ""CodParceiro"", ""NomeParceiro"", ""CFOP"", ""CodSeq"", ""ModelId"", ""CodigoImposto"", ""CodigoConta"", ""Obervacoes"")
+  VALUES (41, 'F0001', 'SEFAZ PE', '1949', 1, '39', 'ISENTO', '2.1.3.01', 'ICMS 02/2024');");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – provisão do imposto apurado").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 2, 1), Fim = new DateTime(2024, 2, 29), Pasta = Path.GetTempPath() });
+
+            Assert.Matches(@"^Período \d+: 1 notas de provisão$", saida);
+            var docEntry = Connection.Instance.SqlExecuteScalar<int>(@"SELECT h.""DocEntry"" FROM ""SBO_TaxOne"".""HistoricoContabilizacaoDocumentoGerado"" h JOIN ""SBO_TaxOne"".""ApuracaoPeriodo"" p ON p.""ID"" = h.""ApuracaoId"" WHERE p.""Imposto"" = 41");
+            Assert.Equal("F0001 2024-02-29 1234.56 ICMS 02/2024", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT ""CardCode"" || ' ' || to_char(""DocDate"", 'YYYY-MM-DD') || ' ' || round(""DocTotal"", 2) || ' ' || ""Comments"" FROM ""SBODEMOBR"".""OPCH"" WHERE ""DocEntry"" = {docEntry}"));
+            Assert.Equal("ICMS PE 2.1.3.01 1949 ISENTO", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT ""Dscription"" || ' ' || ""AcctCode"" || ' ' || ""CFOPCode"" || ' ' || ""TaxCode"" FROM ""SBODEMOBR"".""PCH1"" WHERE ""DocEntry"" = {docEntry}"));
+        }
+
+        /// <summary>O registro 40 da DCIP: os créditos de DCIP da apuração da DIME (outros créditos com declaração) somados por código Sefaz, com o tipo de crédito e o SAT da relação e o mês do período lidos do banco pelo serviço; o ajuste sem declaração fica de fora.</summary>
+        [Fact]
+        public void Registro40DaDcipSomaOsCreditosPorCodigoComOTipoEOSatDaRelacao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DCIPPeriodo"" (""EntidadeId"", ""DataInicial"") VALUES (7, '2024-03-01');
+INSERT INTO ""SBO_TaxOne"".""RelacaoAjusteDCIPOutrosCreditos"" (""EntidadeId"", ""CodigoAjuste"", ""CodigoDCIPOutrosCreditos"", ""NumeroSAT"") VALUES (7, 'SC10000010', '21', '123456789');");
+            var store = new DimeGiaSpTests.DimeStoreEmMemoria();
+            store.AjusteDaApuracao.Add(new ApuracaoAjustes.AjusteApuracao { ID = "101", Grupo = "2" });
+            store.AjusteApuracaoUfs.Add(new ApuracaoAjustes.AjusteApuracaoUF { AjusteApuracaoID = "101", UF = "SC", Sefaz = "SC10000010" });
+            foreach (var (valor, declaracao) in new[] { (300m, "DCIP-77"), (200.50m, "DCIP-78"), (999m, "") })
+                store.AjusteDaApuracaoMov.Add(new ApuracaoAjustes.AjusteApuracaoMovimento { AjusteApuracao = "101", UF = "SC", DataDocumento = new DateTime(2024, 3, 10), NumeroDeclaracao = declaracao, Valor = valor });
+            var servico = new DCIP.Repositorio.DCIPServico();
+            var informacoes = new DCIP.Dominio.DCIPInformacoesFiscais
+            {
+                Entidade = store.Entidade, DCIPPeriodo = servico.ObterDCIPPeriodoPorEntidade(7).Single(), RelacaoAjusteDCIPOutrosCreditos = servico.ObterRelacaoAjusteDCIPOutrosCreditosPorEntidade(7),
+                Registros40 = store.ObterCreditosAutorizacaoEspeciais(DIME.Settings.Dominio.TipoCreditoAutorizacaoEspecial.CreditoDCIP)
+            };
+            var texto = new Sped.StringBuilderSped(new System.Text.StringBuilder());
+
+            new DCIP.Arquivo.Registros.Registro40(informacoes).Append(texto);
+
+            Assert.Equal("  " + "254010930" + "202403" + "040" + "021" + "00000000000050050" + "000000123456789", texto.ToString());
+        }
     }
 }
