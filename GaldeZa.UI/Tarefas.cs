@@ -1235,6 +1235,15 @@ namespace GaldeZa.UI
                 System.IO.File.WriteAllText(arquivo, texto.ToString());
                 return arquivo;
             }),
+            // Apuração ICMS – ajustes da planilha: a pasta nomeia a planilha; cada linha vira um ajuste da apuração (com o código da Sefaz da UF, o tipo do imposto e a
+            // operação), e os ajustes da entidade nas datas são lidos de volta.
+            new Tarefa("Apuração ICMS – ajustes da apuração (planilha)", execucao =>
+            {
+                var movimento = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>();
+                new GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoServicoImportacaoExcel().ImportarAjutesDeApuracaoExcel(execucao.Pasta, ref movimento);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>().GetByPeriod(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
+                    .Select(a => $"{a.DataDocumento:dd/MM/yyyy} {a.AjusteApuracao} {a.CodigoAjusteSefaz}: {a.Valor:0.00}, imposto {a.TipoImposto}, {a.IndicadorOperacaoEnum}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -94,6 +94,9 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodosOsDetalhesDaApuracaoPeriodo>().To<TodosOsDetalhesDaApuracaoPeriodo>();
             kernel.Bind<ITodosOsSubstitutosTributariosDasEntidades>().To<TodosOsSubstitutosTributariosDasEntidades>();
             kernel.Bind<ITodosOsRelatoriosAjusteApuracao>().To<TodosOsRelatoriosAjusteApuracao>();
+            kernel.Bind<GaldeZa.Dominio.ApuracaoAjuste.ITodosOsAjustesDeApuracaoUF>().To<GaldeZa.Dominio.ApuracaoAjuste.TodosOsAjustesDeApuracaoUF>();
+            kernel.Bind<GaldeZa.Dominio.ApuracaoAjuste.ITodosOsAjustesDeApuracao>().To<GaldeZa.Dominio.ApuracaoAjuste.TodosOsAjustesDeApuracao>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.Impostos.ITodosOsImpostos>().To<GaldeZa.Dominio.ConfiguracoesGerais.Impostos.TodosOsImpostos>();
             kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVigenciaDoPlanoDeContasRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VigenciaDoPlanoDeContasRepository>();
             kernel.Bind<GaldeZa.Dominio.SpedEcf.PlanoDeContas.IVinculoDoPlanoReceitaComPlanoEntidadeRepository>().To<GaldeZa.Infra.SpedEcf.PlanoDeContas.VinculoDoPlanoReceitaComPlanoEntidadeRepository>();
             kernel.Bind<GaldeZa.DI.Sped.IMovimentoContabilRepository>().To<GaldeZa.DI.Sped.Repositories.MovimentoContabilRepositorio>();

@@ -295,5 +295,28 @@ INSERT INTO ""SBO_TaxOne"".""RelacaoAjusteDCIPOutrosCreditos"" (""EntidadeId"", 
 
             Assert.Equal("  " + "254010930" + "202403" + "040" + "021" + "00000000000050050" + "000000123456789", texto.ToString());
         }
+
+        /// <summary>Os ajustes da planilha: cada linha é gravada com o código da Sefaz do ajuste na UF, o tipo do imposto e a operação (pelo documento; sem ele, pelo grupo do ajuste: crédito é entrada).</summary>
+        [Fact]
+        public void AjustesDaPlanilhaSaoGravadosComOCodigoDaSefazOImpostoEAOperacao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (43, 1, 'ICMS SP');
+INSERT INTO ""SBO_TaxOne"".""AjusteApuracao"" (""ID"", ""Descricao"", ""Grupo"") VALUES ('902', 'Outros creditos', '2');
+INSERT INTO ""SBO_TaxOne"".""AjusteApuracaoUF"" (""AjusteApuracaoID"", ""UF"", ""Sefaz"") VALUES ('902', 'SP', 'SP020799'), ('902', 'RJ', 'RJ020001');");
+            var colunas = typeof(ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName).GetFields().Select(c => (string)c.GetValue(null)).ToArray();
+            object[] Linha(string data, string valor, string objType, string docEntry) => colunas.Select(c => (object)(
+                c == "Entidade" ? "7" : c == "Imposto" ? "43" : c == "AjusteApuracao" ? "902" : c == "UF" ? "SP" : c == "DataDocumento" ? data : c == "Valor" ? valor : c == "ObjType" ? objType : c == "DocEntry" ? docEntry : null)).ToArray();
+            var arquivo = EfdContribuicoesApuracaoTests.Planilha("Ajustes", colunas, Linha("2024-01-15", "150,25", "0", "0"), Linha("2024-01-16", "80", "13", "55"));
+            try
+            {
+                var saida = Executar("Apuração ICMS – ajustes da apuração (planilha)", arquivo).Replace('.', ',');
+
+                Assert.Equal(new[] { "15/01/2024 902 SP020799: 150,25, imposto 1, Entrada", "16/01/2024 902 SP020799: 80,00, imposto 1, Saida" }, saida.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
     }
 }
