@@ -318,5 +318,28 @@ INSERT INTO ""SBO_TaxOne"".""AjusteApuracaoUF"" (""AjusteApuracaoID"", ""UF"", "
                 File.Delete(arquivo);
             }
         }
+
+        /// <summary>A contabilização do período fechado: o cenário "imposto a pagar" ativo do tipo do imposto e da entidade lança a dívida do resumo da apuração (débito e crédito nas contas da linha) no último dia do período, e o histórico registra o LCM.</summary>
+        [Fact]
+        public void ContabilizacaoDoPeriodoFechadoLancaADividaNasContasDoCenario()
+        {
+            _programa.Sql($@"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""UserName"" = '{PostgresDeTeste.Usuario}' WHERE ""ID"" = 7;
+INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
+INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (44, 1, 'ICMS PE');
+INSERT INTO ""SBO_TaxOne"".""ImpostoRecolhimento"" (""ImpostoId"", ""Estado"", ""DiasVencimento"") VALUES (44, 'PE', '10');
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (7, 44, '2024-03-01', '2024-03-31', 2);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoResumo"" (""Entidade"", ""Imposto"", ""PeriodoApuracao"", ""ValorImpostoRecolher"", ""UF"") SELECT 7, 44, ""ID"", 500, 'PE' FROM ""SBO_TaxOne"".""ApuracaoPeriodo"" WHERE ""Imposto"" = 44;
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacao"" (""TipoImpostoId"", ""EntidadeId"", ""TipoCenario"", ""Status"", ""Observacao"") VALUES (1, 7, 1, 1, 'ICMS 03/2024');
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizacaoId"", ""CampoApuracao"", ""CodigoContaDebito"", ""CodigoContaCredito"") SELECT ""Id"", 1, '3.1.1.01', '2.1.3.01' FROM ""SBO_TaxOne"".""CenarioContabilizacao"" WHERE ""EntidadeId"" = 7;");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – contabilização").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() });
+
+            Assert.Matches(@"^Período \d+: 1 lançamentos$", saida);
+            var transId = Connection.Instance.SqlExecuteScalar<int>(@"SELECT h.""DocEntry"" FROM ""SBO_TaxOne"".""HistoricoContabilizacaoDocumentoGerado"" h JOIN ""SBO_TaxOne"".""ApuracaoPeriodo"" p ON p.""ID"" = h.""ApuracaoId"" WHERE p.""Imposto"" = 44");
+            Assert.Equal("ICMS 03/2024 2024-03-31", Connection.Instance.SqlExecuteScalar<string>($@"SELECT ""Memo"" || ' ' || to_char(""RefDate"", 'YYYY-MM-DD') FROM ""SBODEMOBR"".""OJDT"" WHERE ""TransId"" = {transId}"));
+            Assert.Equal("3.1.1.01 D 500.00|2.1.3.01 C 500.00", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT string_agg(""Account"" || CASE WHEN ""Debit"" > 0 THEN ' D ' || round(""Debit"", 2) ELSE ' C ' || round(""Credit"", 2) END, '|' ORDER BY ""Line_ID"") FROM ""SBODEMOBR"".""JDT1"" WHERE ""TransId"" = {transId}"));
+        }
     }
 }
