@@ -43,4 +43,3 @@ namespace GaldeZa.DI.PontosControle { }
 namespace GaldeZa.DI.Terceiros.Settings { }
 namespace GaldeZa.DI.Downloads { }
 namespace GaldeZa.DI.Downloads.Utils { }
-namespace TaxOne.DominioLegado.Sbo { }
