@@ -43,3 +43,6 @@ namespace GaldeZa.DI.PontosControle { }
 namespace GaldeZa.DI.Terceiros.Settings { }
 namespace GaldeZa.DI.Downloads { }
 namespace GaldeZa.DI.Downloads.Utils { }
+namespace TaxOne.DominioLegado.Sbo { }
+namespace GaldeZa.DI.Script._EFD_BlockK { }
+namespace GaldeZa.DI.Sped.Models.Report { }

@@ -181,6 +181,7 @@ namespace Obberel.DI.B1.Documents
             public static readonly string OcrCode3 = "OcrCode3";
             public static readonly string OcrCode4 = "OcrCode4";
             public static readonly string OcrCode5 = "OcrCode5";
+            public static readonly string BaseEntry = "BaseEntry";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -212,6 +213,7 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_OcrCode3 = new TableAdapterField(FieldsName.OcrCode3, "Centro de custo 3", 8);
         private readonly TableAdapterField m_OcrCode4 = new TableAdapterField(FieldsName.OcrCode4, "Centro de custo 4", 8);
         private readonly TableAdapterField m_OcrCode5 = new TableAdapterField(FieldsName.OcrCode5, "Centro de custo 5", 8);
+        private readonly TableAdapterField m_BaseEntry = new TableAdapterField(FieldsName.BaseEntry, "Documento base", DbType.Int32);
 
         public Line() : base("INV1", false) { }
 

@@ -36,5 +36,12 @@ namespace Obberel.DI
             field.Alias = alias;
             Add(field);
         }
+
+        /// <summary>Inclui o campo com o alias da tabela, com o nome da coluna no resultado.</summary>
+        public void Add(TableAdapterField field, string tableAlias)
+        {
+            field.TableAlias = tableAlias;
+            Add(field);
+        }
     }
 }

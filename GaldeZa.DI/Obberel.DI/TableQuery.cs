@@ -63,7 +63,7 @@ namespace Obberel.DI
         {
             TableQuery = tableQuery;
             On = on;
-            RelationShip = relationShip;
+            RelationShip = on != null && on.RelationShip != eJoinRelationShip.ejrNone ? on.RelationShip : relationShip;
         }
 
         public TableQuery TableQuery { get; set; }

@@ -19,6 +19,9 @@ namespace Obberel.DI
 
         public eRelationship Relation { get; set; }
 
+        /// <summary>Ligação da tabela do Join que tem este grupo por condição (Left, Inner...); ejrNone deixa a do Join.</summary>
+        public eJoinRelationShip RelationShip { get; set; }
+
         public bool IsEmpty() => Count == 0;
     }
 }

@@ -20,6 +20,7 @@ using WhseJournal = Obberel.DI.B1.WhseJournal.WhseJournal;
 
 namespace GaldeZa.DI.Sped.Repositories
 {
+    using Item = Obberel.DI.B1.Itens.Item;
     /// <summary>
     /// Repositório responsável por obter os itens produzidos
     /// </summary>
@@ -1218,16 +1219,16 @@ namespace GaldeZa.DI.Sped.Repositories
             }
         }
 
-        private SpedFiscal.BlocoKImport.IndicadorEstoqueEnum ObterEstoque(string codPropriedade)
+        private IndicadorEstoqueEnum ObterEstoque(string codPropriedade)
         {
             switch (codPropriedade)
             {
                 case "1":
-                    return SpedFiscal.BlocoKImport.IndicadorEstoqueEnum.PropriedadeDoInformanteEmSeuPoder;
+                    return IndicadorEstoqueEnum.PropriedadeDoInformanteEmSeuPoder;
                 case "2":
-                    return SpedFiscal.BlocoKImport.IndicadorEstoqueEnum.PropriedadeDoInformateEmPosseDeTerceiros;
+                    return IndicadorEstoqueEnum.PropriedadeDoInformateEmPosseDeTerceiros;
                 default:
-                    return SpedFiscal.BlocoKImport.IndicadorEstoqueEnum.PropriedadeDeTerceirosEmPosseDoInformante;
+                    return IndicadorEstoqueEnum.PropriedadeDeTerceirosEmPosseDoInformante;
             }
         }
 
@@ -1315,7 +1316,7 @@ namespace GaldeZa.DI.Sped.Repositories
                 DataSaidaInsumo = ObterData(reader, WhseJournal.FieldsName.DocDate, ref record),
                 TransType = reader.FieldInt32(WhseJournal.FieldsName.TransType, ref record),
                 QtdConsumida = reader.FieldDecimal(WhseJournal.FieldsName.OutQty, ref record),
-                IndicadorEstoque = SpedFiscal.BlocoKImport.IndicadorEstoqueEnum.PropriedadeDoInformanteEmSeuPoder,
+                IndicadorEstoque = IndicadorEstoqueEnum.PropriedadeDoInformanteEmSeuPoder,
                 TipoOp = ObterTipoOp(reader, ref record),
                 ItemNameInsumo = reader.FieldString(Item.FieldsName.ItemName, ref record)
             });

@@ -27,6 +27,7 @@ using WhseJournal = Obberel.DI.B1.WhseJournal.WhseJournal;
 
 namespace GaldeZa.DI.Sped.Repositories
 {
+    using Item = Obberel.DI.B1.Itens.Item;
     public class MovimentoProducaoRepositorioCalroTro : DataReaderRepositoryBase, IMovimentoProducaoRepository
     {
         private Parametros _parametros;

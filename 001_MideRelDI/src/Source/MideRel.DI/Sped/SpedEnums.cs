@@ -12,7 +12,10 @@ namespace GaldeZa.DI.Sped.Models
     public enum TipoOrdemProducaoEnum
     {
         Normal,
-        Terceiros
+        Terceiros,
+        Desmontagem,
+        Propria = Normal,
+        Produção = Normal
     }
     public enum TipoMovimentoProdutoEnum
     {
