@@ -1244,6 +1244,19 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>().GetByPeriod(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
                     .Select(a => $"{a.DataDocumento:dd/MM/yyyy} {a.AjusteApuracao} {a.CodigoAjusteSefaz}: {a.Valor:0.00}, imposto {a.TipoImposto}, {a.IndicadorOperacaoEnum}"));
             }),
+            // SPED Fiscal – Bloco K: importa do SAP o estoque escriturado, as ordens de produção e as desmontagens da entidade nas datas (a apuração do período aberta)
+            // no período do Bloco K, e o estoque (K200) e a produção (K230/K250) gravados são lidos de volta.
+            new Tarefa("SPED Fiscal – Bloco K (importação da produção)", execucao =>
+            {
+                var servico = new GaldeZa.DI.SpedFiscal.BlocoKImport.BlocoKImportService();
+                servico.Import(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim, false);
+                var periodo = servico.GetBlocoKPeriodoOrNull(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
+                periodo.LoadEstoquesEscriturados();
+                periodo.LoadItensProduzidos();
+                periodo.LoadIndTerItensProduzidos();
+                return string.Join(Environment.NewLine, periodo.EstoquesEscriturados.Select(k => $"K200 {k.CodigoItem}: {k.QuantidadeEstoque:0.000} ({k.IndicadorEstoqueEnum})")
+                    .Append($"K230: {periodo.ItensProduzidos.Count} ordem(ns), K250: {periodo.IndTerItensProduzidos.Count} item(ns) industrializado(s) por terceiros"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
