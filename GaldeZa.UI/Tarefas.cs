@@ -1255,7 +1255,7 @@ namespace GaldeZa.UI
                 periodo.LoadItensProduzidos();
                 periodo.LoadIndTerItensProduzidos();
                 return string.Join(Environment.NewLine, periodo.EstoquesEscriturados.Select(k => $"K200 {k.CodigoItem}: {k.QuantidadeEstoque:0.000} ({k.IndicadorEstoqueEnum})")
-                    .Append($"K230: {periodo.ItensProduzidos.Count} ordem(ns), K250: {periodo.IndTerItensProduzidos.Count} item(ns) industrializado(s) por terceiros"));
+                    .Append($"K230: {periodo.ItensProduzidos.Count} ordem(ns); K250: {periodo.IndTerItensProduzidos.Count} item(ns) industrializado(s) por terceiros"));
             }),
         };
 

@@ -38,8 +38,9 @@ CREATE TABLE "OITT" ("Code" VARCHAR(50), "TreeType" VARCHAR(1), "Qauntity" DECIM
 CREATE TABLE "ITT1" ("Father" VARCHAR(50), "ChildNum" INTEGER, "Code" VARCHAR(50), "Quantity" DECIMAL(19,6), "Warehouse" VARCHAR(8));
 CREATE TABLE "OWHS" ("WhsCode" VARCHAR(8), "WhsName" VARCHAR(100), "BPLid" INTEGER);
 CREATE TABLE "OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGER, "BASE_REF" VARCHAR(11), "DocLineNum" INTEGER,
-    "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
-CREATE TABLE "OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
+    "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "Warehouse" VARCHAR(8), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
+CREATE TABLE "OIVL" (LIKE "OINM");
+CREATE TABLE "OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
     "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8));
 CREATE TABLE "OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP, "Quantity" DECIMAL(19,6));
 CREATE TABLE "IBT1" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "BaseType" INTEGER, "BaseEntry" INTEGER,
@@ -107,6 +108,11 @@ CREATE TABLE "RPD3" (LIKE "INV3");   CREATE TABLE "RPD13" (LIKE "INV13");
 CREATE TABLE "PCH6" (LIKE "INV6");
 -- Esboços (ODRF/DRF1): o documento ainda não lançado, com o tipo do documento em ObjType.
 CREATE TABLE "ODRF" (LIKE "OINV");   CREATE TABLE "DRF1" (LIKE "INV1");
+-- Estoque: saídas (OIGE/IGE1) e entradas de mercadoria (OIGN/IGN1), as da produção com a ordem (OWOR) em BaseEntry.
+CREATE TABLE "OIGE" (LIKE "OINV");   CREATE TABLE "IGE1" (LIKE "INV1");
+CREATE TABLE "OIGN" (LIKE "OINV");   CREATE TABLE "IGN1" (LIKE "INV1");
+-- Documentos referenciados da entrada de mercadoria (IGN21): a ordem de produção (RefObjType 202) de uma desmontagem.
+CREATE TABLE "IGN21" ("DocEntry" INTEGER, "LineNum" INTEGER, "RefDocEntr" INTEGER, "RefDocNum" INTEGER, "RefObjType" VARCHAR(20), "IssueDate" TIMESTAMP);
 CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTransf" VARCHAR(1));
 
 -- Contabilidade: plano de contas, lançamentos, regras de distribuição, códigos de transação, classes de ativo, modelos de relatório financeiro

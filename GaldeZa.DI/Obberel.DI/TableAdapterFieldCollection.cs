@@ -21,10 +21,10 @@ namespace Obberel.DI
         /// <summary>Sem campos listados, a consulta traz todas as colunas.</summary>
         public bool AllFields { get; set; }
 
-        /// <summary>O campo de nome dado (sem diferença de maiúsculas), ou null.</summary>
+        /// <summary>O campo de nome dado (sem diferença de maiúsculas), senão o que tem esse alias na consulta, ou null.</summary>
         public TableAdapterField this[string name]
         {
-            get { return this.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)); }
+            get { return this.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase)) ?? this.FirstOrDefault(c => string.Equals(c.Alias, name, StringComparison.OrdinalIgnoreCase)); }
         }
 
         public bool Exists(string name) => this[name] != null;

@@ -44,6 +44,7 @@ namespace Sap.Data.Hana
         private static readonly Regex _alias = new Regex(@"(?:(?<=\))|^)(\s+)([A-Za-z_]\w*)\b(?!\s*[(.])", RegexOptions.CultureInvariant);
         // Com AS, não o tipo de um CAST(x AS INTEGER), que o parêntese fecha.
         private static readonly Regex _aliasComAs = new Regex(@"(?:(?<=\))|^)(\s+AS\s+)([A-Za-z_]\w*)\b(?!\s*[(.)])", Opcoes);
+        private static readonly Regex _tabelaDoSchema = new Regex(@"^\.([A-Za-z_]\w*)\b(?!\s*\()(?:(\s+(?:AS\s+)?)([A-Za-z_]\w*)\b(?!\s*[(.]))?", Opcoes);
         private static readonly Regex _aliasCitado = new Regex(@"(?<![\w.$""#:])([A-Za-z_]\w*)\.(\*)?", RegexOptions.CultureInvariant);
         private static readonly HashSet<string> _palavras = new HashSet<string>(("ON WHERE INNER LEFT RIGHT FULL CROSS OUTER JOIN AS AND OR NOT IN IS " +
             "BETWEEN LIKE ORDER GROUP BY HAVING UNION ALL EXCEPT INTERSECT MINUS SET VALUES LIMIT OFFSET FROM SELECT INTO THEN ELSE END WHEN CASE " +
@@ -94,6 +95,10 @@ namespace Sap.Data.Hana
                     foreach (var alias in new[] { _alias, _aliasComAs })
                         texto = alias.Replace(texto, m => (m.Index > 0 || (i > 0 && pedacos[i - 1].Item1 == 'q')) && !_palavras.Contains(m.Groups[2].Value)
                             ? m.Groups[1].Value + "\"" + m.Groups[2].Value.ToUpperInvariant() + "\"" : m.Value);
+                // A tabela sem aspas depois do schema entre aspas ("EMPRESA".IGN1): o HANA a guarda em maiúsculas.
+                if (i > 0 && pedacos[i - 1].Item1 == 'q')
+                    texto = _tabelaDoSchema.Replace(texto, m => ".\"" + m.Groups[1].Value.ToUpperInvariant() + "\"" + (m.Groups[3].Success && !_palavras.Contains(m.Groups[3].Value)
+                        ? m.Groups[2].Value + "\"" + m.Groups[3].Value.ToUpperInvariant() + "\"" : m.Groups[2].Value + m.Groups[3].Value));
                 if (consulta)
                     texto = _aliasCitado.Replace(texto, m => m.Groups[2].Success || (m.Index + m.Length == texto.Length && i + 1 < pedacos.Count && pedacos[i + 1].Item1 == 'q')
                         ? "\"" + m.Groups[1].Value.ToUpperInvariant() + "\"." + m.Groups[2].Value : m.Value);
