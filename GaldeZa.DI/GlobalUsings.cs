@@ -70,3 +70,5 @@ global using TributosEnum = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 global using eYesNo = Obberel.DI.B1.eYesNo;
 // A DES de Baixa Grande do Ribeiro tira atributos do XML (Attributes().Remove()) sem importar System.Xml.Linq.
 global using static System.Xml.Linq.Extensions;
+// O campo 110 da DAPI lê o tipo de imposto como Enumeracoes.ImpostoTipoEnum.
+global using Enumeracoes = GaldeZa.DI.Impostos;

@@ -1353,6 +1353,48 @@ namespace GaldeZa.UI
                 servico.GerarArquivo(execucao.Pasta);
                 return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "", desde));
             }),
+            // DCIP (SC): o período da DCIP da entidade que começa nas datas; os créditos de DCIP da apuração da DIME (ajustes de outros créditos com a declaração),
+            // com o tipo de crédito e o SAT da relação dos ajustes, vão ao registro 40, gravado na pasta.
+            new Tarefa("DCIP (SC)", execucao =>
+            {
+                var store = StoreDime(execucao);
+                store.LoadMovimento();
+                var servico = new GaldeZa.DI.DCIP.Repositorio.DCIPServico();
+                var informacoes = new GaldeZa.DI.DCIP.Dominio.DCIPInformacoesFiscais
+                {
+                    Entidade = Entidade(execucao),
+                    DCIPPeriodo = servico.ObterDCIPPeriodoPorEntidade(store.EntidadeId).First(p => p.DataInicial >= execucao.Inicio && p.DataInicial <= execucao.Fim),
+                    Registros40 = store.ObterCreditosAutorizacaoEspeciais(GaldeZa.DI.DIME.Settings.Dominio.TipoCreditoAutorizacaoEspecial.CreditoDCIP),
+                    RelacaoAjusteDCIPOutrosCreditos = servico.ObterRelacaoAjusteDCIPOutrosCreditosPorEntidade(store.EntidadeId)
+                };
+                var texto = new GaldeZa.DI.Sped.StringBuilderSped(new System.Text.StringBuilder());
+                new GaldeZa.DI.DCIP.Arquivo.Registros.Registro40(informacoes).Append(texto);
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"DCIP{informacoes.DCIPPeriodo.DataInicial:yyyyMM}.txt");
+                System.IO.File.WriteAllText(arquivo, texto.ToString());
+                return arquivo;
+            }),
+            // Apuração ICMS – ajustes da planilha: a pasta nomeia a planilha; cada linha vira um ajuste da apuração (com o código da Sefaz da UF, o tipo do imposto e a
+            // operação), e os ajustes da entidade nas datas são lidos de volta.
+            new Tarefa("Apuração ICMS – ajustes da apuração (planilha)", execucao =>
+            {
+                var movimento = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>();
+                new GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoServicoImportacaoExcel().ImportarAjutesDeApuracaoExcel(execucao.Pasta, ref movimento);
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.ApuracaoAjustes.AjusteApuracaoMovimento>().GetByPeriod(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
+                    .Select(a => $"{a.DataDocumento:dd/MM/yyyy} {a.AjusteApuracao} {a.CodigoAjusteSefaz}: {a.Valor:0.00}, imposto {a.TipoImposto}, {a.IndicadorOperacaoEnum}"));
+            }),
+            // SPED Fiscal – Bloco K: importa do SAP o estoque escriturado, as ordens de produção e as desmontagens da entidade nas datas (a apuração do período aberta)
+            // no período do Bloco K, e o estoque (K200) e a produção (K230/K250) gravados são lidos de volta.
+            new Tarefa("SPED Fiscal – Bloco K (importação da produção)", execucao =>
+            {
+                var servico = new GaldeZa.DI.SpedFiscal.BlocoKImport.BlocoKImportService();
+                servico.Import(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim, false);
+                var periodo = servico.GetBlocoKPeriodoOrNull(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim);
+                periodo.LoadEstoquesEscriturados();
+                periodo.LoadItensProduzidos();
+                periodo.LoadIndTerItensProduzidos();
+                return string.Join(Environment.NewLine, periodo.EstoquesEscriturados.Select(k => $"K200 {k.CodigoItem}: {k.QuantidadeEstoque:0.000} ({k.IndicadorEstoqueEnum})")
+                    .Append($"K230: {periodo.ItensProduzidos.Count} ordem(ns); K250: {periodo.IndTerItensProduzidos.Count} item(ns) industrializado(s) por terceiros"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

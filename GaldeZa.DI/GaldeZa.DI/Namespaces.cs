@@ -36,3 +36,15 @@ namespace GaldeZa.DI.Base { }
 namespace GaldeZa.DI.DeclaracaoREST.Infra { }
 namespace GaldeZa.DI.Preferences { }
 namespace TaxOne.Ecf.Dominio.Entity { }
+namespace GaldeZa.DI.Documentos.Settings { }
+namespace GaldeZa.DI.Geral { }
+namespace GaldeZa.DI.Geral.Base { }
+namespace GaldeZa.DI.Geral.Settings { }
+namespace GaldeZa.DI.Geral.Startups { }
+namespace GaldeZa.DI.PontosControle { }
+namespace GaldeZa.DI.Terceiros.Settings { }
+namespace GaldeZa.DI.Downloads { }
+namespace GaldeZa.DI.Downloads.Utils { }
+namespace TaxOne.DominioLegado.Sbo { }
+namespace GaldeZa.DI.Script._EFD_BlockK { }
+namespace GaldeZa.DI.Sped.Models.Report { }

@@ -248,5 +248,118 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
 
             Assert.Contains("Microsoft Print to PDF", erro.Message);
         }
+
+        /// <summary>A provisão do imposto apurado: o período fechado da entidade vira, pela configuração de provisão do imposto, a nota de entrada do valor a recolher (OPCH/PCH1), e o histórico guarda o DocEntry.</summary>
+        [Fact]
+        public void ProvisaoDoPeriodoFechadoLancaANotaDeEntradaDoValorARecolher()
+        {
+            _programa.Sql($@"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""UserName"" = '{PostgresDeTeste.Usuario}' WHERE ""ID"" = 7;
+INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
+INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (41, 1, 'ICMS PE');
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (7, 41, '2024-02-01', '2024-02-29', 2);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoDetalhe"" (""PeriodoApuracaoId"", ""ValorRecolher"") SELECT ""ID"", 1234.56 FROM ""SBO_TaxOne"".""ApuracaoPeriodo"" WHERE ""Imposto"" = 41;
+INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisionamentoImposto"" (""ImpostoId"", ""CodParceiro"", ""NomeParceiro"", ""CFOP"", ""CodSeq"", ""ModelId"", ""CodigoImposto"", ""CodigoConta"", ""Obervacoes"")
+  VALUES (41, 'F0001', 'SEFAZ PE', '1949', 1, '39', 'ISENTO', '2.1.3.01', 'ICMS 02/2024');");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – provisão do imposto apurado").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 2, 1), Fim = new DateTime(2024, 2, 29), Pasta = Path.GetTempPath() });
+
+            Assert.Matches(@"^Período \d+: 1 notas de provisão$", saida);
+            var docEntry = Connection.Instance.SqlExecuteScalar<int>(@"SELECT h.""DocEntry"" FROM ""SBO_TaxOne"".""HistoricoContabilizacaoDocumentoGerado"" h JOIN ""SBO_TaxOne"".""ApuracaoPeriodo"" p ON p.""ID"" = h.""ApuracaoId"" WHERE p.""Imposto"" = 41");
+            Assert.Equal("F0001 2024-02-29 1234.56 ICMS 02/2024", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT ""CardCode"" || ' ' || to_char(""DocDate"", 'YYYY-MM-DD') || ' ' || round(""DocTotal"", 2) || ' ' || ""Comments"" FROM ""SBODEMOBR"".""OPCH"" WHERE ""DocEntry"" = {docEntry}"));
+            Assert.Equal("ICMS PE 2.1.3.01 1949 ISENTO", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT ""Dscription"" || ' ' || ""AcctCode"" || ' ' || ""CFOPCode"" || ' ' || ""TaxCode"" FROM ""SBODEMOBR"".""PCH1"" WHERE ""DocEntry"" = {docEntry}"));
+        }
+
+        /// <summary>O registro 40 da DCIP: os créditos de DCIP da apuração da DIME (outros créditos com declaração) somados por código Sefaz, com o tipo de crédito e o SAT da relação e o mês do período lidos do banco pelo serviço; o ajuste sem declaração fica de fora.</summary>
+        [Fact]
+        public void Registro40DaDcipSomaOsCreditosPorCodigoComOTipoEOSatDaRelacao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DCIPPeriodo"" (""EntidadeId"", ""DataInicial"") VALUES (7, '2024-03-01');
+INSERT INTO ""SBO_TaxOne"".""RelacaoAjusteDCIPOutrosCreditos"" (""EntidadeId"", ""CodigoAjuste"", ""CodigoDCIPOutrosCreditos"", ""NumeroSAT"") VALUES (7, 'SC10000010', '21', '123456789');");
+            var store = new DimeGiaSpTests.DimeStoreEmMemoria();
+            store.AjusteDaApuracao.Add(new ApuracaoAjustes.AjusteApuracao { ID = "101", Grupo = "2" });
+            store.AjusteApuracaoUfs.Add(new ApuracaoAjustes.AjusteApuracaoUF { AjusteApuracaoID = "101", UF = "SC", Sefaz = "SC10000010" });
+            foreach (var (valor, declaracao) in new[] { (300m, "DCIP-77"), (200.50m, "DCIP-78"), (999m, "") })
+                store.AjusteDaApuracaoMov.Add(new ApuracaoAjustes.AjusteApuracaoMovimento { AjusteApuracao = "101", UF = "SC", DataDocumento = new DateTime(2024, 3, 10), NumeroDeclaracao = declaracao, Valor = valor });
+            var servico = new DCIP.Repositorio.DCIPServico();
+            var informacoes = new DCIP.Dominio.DCIPInformacoesFiscais
+            {
+                Entidade = store.Entidade, DCIPPeriodo = servico.ObterDCIPPeriodoPorEntidade(7).Single(), RelacaoAjusteDCIPOutrosCreditos = servico.ObterRelacaoAjusteDCIPOutrosCreditosPorEntidade(7),
+                Registros40 = store.ObterCreditosAutorizacaoEspeciais(DIME.Settings.Dominio.TipoCreditoAutorizacaoEspecial.CreditoDCIP)
+            };
+            var texto = new Sped.StringBuilderSped(new System.Text.StringBuilder());
+
+            new DCIP.Arquivo.Registros.Registro40(informacoes).Append(texto);
+
+            Assert.Equal("  " + "254010930" + "202403" + "040" + "021" + "00000000000050050" + "000000123456789", texto.ToString());
+        }
+
+        /// <summary>Os ajustes da planilha: cada linha é gravada com o código da Sefaz do ajuste na UF, o tipo do imposto e a operação (pelo documento; sem ele, pelo grupo do ajuste: crédito é entrada).</summary>
+        [Fact]
+        public void AjustesDaPlanilhaSaoGravadosComOCodigoDaSefazOImpostoEAOperacao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (43, 1, 'ICMS SP');
+INSERT INTO ""SBO_TaxOne"".""AjusteApuracao"" (""ID"", ""Descricao"", ""Grupo"") VALUES ('902', 'Outros creditos', '2');
+INSERT INTO ""SBO_TaxOne"".""AjusteApuracaoUF"" (""AjusteApuracaoID"", ""UF"", ""Sefaz"") VALUES ('902', 'SP', 'SP020799'), ('902', 'RJ', 'RJ020001');");
+            var colunas = typeof(ApuracaoAjustes.AjusteApuracaoMovimento.FieldsName).GetFields().Select(c => (string)c.GetValue(null)).ToArray();
+            object[] Linha(string data, string valor, string objType, string docEntry) => colunas.Select(c => (object)(
+                c == "Entidade" ? "7" : c == "Imposto" ? "43" : c == "AjusteApuracao" ? "902" : c == "UF" ? "SP" : c == "DataDocumento" ? data : c == "Valor" ? valor : c == "ObjType" ? objType : c == "DocEntry" ? docEntry : null)).ToArray();
+            var arquivo = EfdContribuicoesApuracaoTests.Planilha("Ajustes", colunas, Linha("2024-01-15", "150,25", "0", "0"), Linha("2024-01-16", "80", "13", "55"));
+            try
+            {
+                var saida = Executar("Apuração ICMS – ajustes da apuração (planilha)", arquivo).Replace('.', ',');
+
+                Assert.Equal(new[] { "15/01/2024 902 SP020799: 150,25, imposto 1, Entrada", "16/01/2024 902 SP020799: 80,00, imposto 1, Saida" }, saida.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>A contabilização do período fechado: o cenário "imposto a pagar" ativo do tipo do imposto e da entidade lança a dívida do resumo da apuração (débito e crédito nas contas da linha) no último dia do período, e o histórico registra o LCM.</summary>
+        [Fact]
+        public void ContabilizacaoDoPeriodoFechadoLancaADividaNasContasDoCenario()
+        {
+            _programa.Sql($@"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""UserName"" = '{PostgresDeTeste.Usuario}' WHERE ""ID"" = 7;
+INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '{PostgresDeTeste.Usuario}', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
+INSERT INTO ""SBO_TaxOne"".""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (44, 1, 'ICMS PE');
+INSERT INTO ""SBO_TaxOne"".""ImpostoRecolhimento"" (""ImpostoId"", ""Estado"", ""DiasVencimento"") VALUES (44, 'PE', '10');
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (7, 44, '2024-03-01', '2024-03-31', 2);
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoResumo"" (""Entidade"", ""Imposto"", ""PeriodoApuracao"", ""ValorImpostoRecolher"", ""UF"") SELECT 7, 44, ""ID"", 500, 'PE' FROM ""SBO_TaxOne"".""ApuracaoPeriodo"" WHERE ""Imposto"" = 44;
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacao"" (""TipoImpostoId"", ""EntidadeId"", ""TipoCenario"", ""Status"", ""Observacao"") VALUES (1, 7, 1, 1, 'ICMS 03/2024');
+INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizacaoId"", ""CampoApuracao"", ""CodigoContaDebito"", ""CodigoContaCredito"") SELECT ""Id"", 1, '3.1.1.01', '2.1.3.01' FROM ""SBO_TaxOne"".""CenarioContabilizacao"" WHERE ""EntidadeId"" = 7;");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos – contabilização").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() });
+
+            Assert.Matches(@"^Período \d+: 1 lançamentos$", saida);
+            var transId = Connection.Instance.SqlExecuteScalar<int>(@"SELECT h.""DocEntry"" FROM ""SBO_TaxOne"".""HistoricoContabilizacaoDocumentoGerado"" h JOIN ""SBO_TaxOne"".""ApuracaoPeriodo"" p ON p.""ID"" = h.""ApuracaoId"" WHERE p.""Imposto"" = 44");
+            Assert.Equal("ICMS 03/2024 2024-03-31", Connection.Instance.SqlExecuteScalar<string>($@"SELECT ""Memo"" || ' ' || to_char(""RefDate"", 'YYYY-MM-DD') FROM ""SBODEMOBR"".""OJDT"" WHERE ""TransId"" = {transId}"));
+            Assert.Equal("3.1.1.01 D 500.00|2.1.3.01 C 500.00", Connection.Instance.SqlExecuteScalar<string>(
+                $@"SELECT string_agg(""Account"" || CASE WHEN ""Debit"" > 0 THEN ' D ' || round(""Debit"", 2) ELSE ' C ' || round(""Credit"", 2) END, '|' ORDER BY ""Line_ID"") FROM ""SBODEMOBR"".""JDT1"" WHERE ""TransId"" = {transId}"));
+        }
+
+        /// <summary>O Bloco K importado do SAP: o saldo do item no fim do período vai ao K200 do período do Bloco K da entidade, lido de volta.</summary>
+        [Fact]
+        public void BlocoKImportaOEstoqueDoSapNoPeriodo()
+        {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""CompanyDb"", ""BusinessPlaceId"", ""UserName"") VALUES (18, 'INDUSTRIA DO BLOCO K', '44555666000177', '112233445', 'SBODEMOBR', 1, '" + PostgresDeTeste.Usuario + @"');
+INSERT INTO ""SBODEMOBR"".""CINF"" (""CompnyName"", ""Version"") VALUES ('INDUSTRIA DO BLOCO K', 1000230);
+INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '" + PostgresDeTeste.Usuario + @"', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (18, 1, '2024-01-01', '2024-01-31', 0);
+INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"", ""InvntryUom"", ""InvntItem"", ""MatType"") VALUES ('PA01', 'Produto acabado', 'UN', 'Y', 4);
+INSERT INTO ""SBODEMOBR"".""OWHS"" (""WhsCode"", ""WhsName"", ""BPLid"") VALUES ('01', 'Geral', 1);
+ALTER TABLE ""SBODEMOBR"".""OWOR"" ADD ""U_TX_TipoOP"" VARCHAR(1), ADD ""U_TX_BlocoK"" INTEGER;
+INSERT INTO ""SBODEMOBR"".""OINM"" (""TransNum"", ""TransType"", ""CreatedBy"", ""DocDate"", ""ItemCode"", ""Warehouse"", ""InQty"", ""OutQty"") VALUES (1, 59, 1, '2024-01-10', 'PA01', '01', 12, 0), (2, 60, 1, '2024-01-20', 'PA01', '01', 0, 2);");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal – Bloco K (importação da produção)").Executar(new Execucao { Entidade = "18", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = Path.GetTempPath() });
+
+            Assert.Equal(new[] { "K200 PA01: 10.000 (PropriedadeDoInformanteEmSeuPoder)", "K230: 0 ordem(ns); K250: 0 item(ns) industrializado(s) por terceiros" },
+                saida.Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
     }
 }
