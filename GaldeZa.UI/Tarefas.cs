@@ -1215,6 +1215,24 @@ namespace GaldeZa.UI
                     new GaldeZa.DI.ProvisioningWts.ProvisioningCancel(entidade, nota.DocEntry, nota.Esboco).CancelSboDocument();
                 return HistoricoDoProvisionamento(entidade);
             }),
+            // DIRF, importação: o período da DIRF da entidade que cobre as datas escolhidas, com o seu tipo de data; o serviço de importação lê o IR retido das notas de
+            // entrada do SAP Business One (GetRetencaoDirf, na tabela RetencoesDirf) e a saída lista as retenções lidas de volta.
+            new Tarefa("DIRF - importação das retenções", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dirf.DirfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dirf.DirfPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Dirf.DirfImportService().Import(entidade.ID, periodo.DataInicio, periodo.DataFim, periodo.TipoData)
+                    .Select(m => $"Nota {m.DocEntry}: {m.CardName} ({m.CNPJ ?? m.CPF}) receita {m.CodigoReceita} em {m.DtRetencao:dd/MM/yyyy}; base {m.BaseIr:N2}; IR {m.TotalIr:N2}"));
+            }),
+            // DCTF, importação dos movimentos: a declaração da entidade que cobre as datas escolhidas; o DctfStore importa, pela data do documento, os débitos dos tributos
+            // retidos nas notas de entrada do SAP Business One (GetMovDCTF, na tabela DctfMovimento) e a saída lista os débitos lidos de volta.
+            new Tarefa("DCTF - importação dos movimentos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var dctf = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.DCTF.Layout.DctfStore().ImportDctf(entidade.ID, GaldeZa.DI.Sped.Models.TipoDataReceitaCaixaEnum.DataDocumento, dctf.DataInicial, dctf.DataFinal)
+                    .Select(m => $"Nota {m.DocEntry}: grupo {m.TipoRegistro}; receita {m.CodigoReceita}; período {m.PeriodoApuracao:dd/MM/yyyy}; vencimento {m.DataVencimento:dd/MM/yyyy}; débito {m.ValorDebitoApurado:N2}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
