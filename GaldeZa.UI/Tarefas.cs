@@ -1233,6 +1233,30 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, new GaldeZa.DI.DCTF.Layout.DctfStore().ImportDctf(entidade.ID, GaldeZa.DI.Sped.Models.TipoDataReceitaCaixaEnum.DataDocumento, dctf.DataInicial, dctf.DataFinal)
                     .Select(m => $"Nota {m.DocEntry}: grupo {m.TipoRegistro}; receita {m.CodigoReceita}; período {m.PeriodoApuracao:dd/MM/yyyy}; vencimento {m.DataVencimento:dd/MM/yyyy}; débito {m.ValorDebitoApurado:N2}"));
             }),
+            // BACEN, resumos das demonstrações: a apuração do BACEN da entidade que cobre as datas escolhidas; os resumos da DRE, da DRA, da DFC e da DMPL, que os serviços
+            // abrem na pré-visualização (o PDF na pasta temporária), vão para a pasta.
+            new Tarefa("BACEN - resumos das demonstrações (PDF)", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.BACEN.Dominio.BacenApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.BACEN.Dominio.BacenApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var resumos = new Dictionary<string, Action>
+                {
+                    ["ResumoDRE"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoResultadoServico().GerarRelatorio(apuracao),
+                    ["ResumoDRA"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoResultadoAbrangenteServico().GerarRelatorio(apuracao),
+                    ["ResumoDFC"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoDoFluxoDeCaixa().GerarRelatorio(apuracao),
+                    ["ResumoDMPL"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemostracaoDasMutacoesDoPatrimonioServico().GerarRelatorio(apuracao),
+                };
+                return string.Join(Environment.NewLine, resumos.Select(r => PdfDaPreVisualizacao(r.Value, System.IO.Path.Combine(execucao.Pasta, $"{r.Key}_{apuracao.Id}.pdf"))));
+            }),
+            // BACEN COSIF, relatório 4010/4016: a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; o relatório de cada documento,
+            // que o serviço abre na pré-visualização, vai para a pasta.
+            new Tarefa("BACEN COSIF - relatório 4010/4016 (PDF)", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
+                    .Select(tipo => PdfDaPreVisualizacao(() => new GaldeZa.DI.COSIF.Repositorio.Relatorio.RelatorioBacen4010_4016Servico().GerarRelatorio(apuracao, tipo),
+                        System.IO.Path.Combine(execucao.Pasta, $"Relatorio{(tipo == GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010 ? "4010" : "4016")}_{apuracao.Id}.pdf"))));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1375,6 +1399,17 @@ namespace GaldeZa.UI
         /// <summary>O período do plano COSIF padrão da entidade em vigor na data final escolhida, com as suas contas.</summary>
         private static GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo PeriodoDoPlanoCosif(IEnumerable<GaldeZa.DI.BACEN.Dominio.PlanoContasCosifPadraoPeriodo> periodos, Execucao execucao) =>
             periodos.Where(p => p.DataVigencia <= execucao.Fim).OrderByDescending(p => p.DataVigencia).First();
+
+        /// <summary>O PDF que a pré-visualização de um relatório (Report.Show) deixa na pasta temporária, levado ao arquivo dado.</summary>
+        private static string PdfDaPreVisualizacao(Action gerar, string arquivo)
+        {
+            var antes = new HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "Relatorio*.pdf"));
+            gerar();
+            var pdf = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "Relatorio*.pdf").Single(a => !antes.Contains(a));
+            System.IO.File.Copy(pdf, arquivo, true);
+            System.IO.File.Delete(pdf);
+            return arquivo;
+        }
 
         /// <summary>As notas de provisão de impostos retidos da entidade, lidas do histórico (ProvisioningWtDocument).</summary>
         private static string HistoricoDoProvisionamento(GaldeZa.DI.Entidades.Entidade entidade) =>

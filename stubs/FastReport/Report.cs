@@ -92,12 +92,14 @@ namespace FastReport
         public void PrintPrepared(PrinterSettings printerSettings) =>
             throw new NotSupportedException($"O FastReport não está nesta máquina: não há como imprimir em [{printerSettings?.PrinterName}].");
 
-        /// <summary>Sem a pré-visualização do FastReport: abre o PDF do relatório preparado no visualizador do sistema.</summary>
+        /// <summary>Sem a pré-visualização do FastReport: abre o PDF do relatório preparado no visualizador do sistema; numa máquina
+        /// sem visualizador, o PDF fica na pasta temporária.</summary>
         public void Show()
         {
             var pdf = Path.Combine(Path.GetTempPath(), $"Relatorio{DateTime.Now:yyyyMMddHHmmssfff}.pdf");
             new Export.Pdf.PDFExport().Export(this, pdf);
-            Process.Start(new ProcessStartInfo(pdf) { UseShellExecute = true });
+            try { Process.Start(new ProcessStartInfo(pdf) { UseShellExecute = true }); }
+            catch (System.ComponentModel.Win32Exception) { }
         }
 
         public void Clear()

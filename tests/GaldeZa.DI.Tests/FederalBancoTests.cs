@@ -246,6 +246,54 @@ INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""
             Assert.Equal("Nota 803: grupo 02; receita 5286/03; período 30/01/2024; vencimento 20/02/2024; débito 30.00", Executar("DCTF - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
         }
 
+        /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
+        [Fact]
+        public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (32, 7, '11222333', '2024-07-01', '2024-07-31');
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""ContasContabil"", ""DescricaoConta"", ""DRValorDtBase1"") VALUES (32, 1, '3.1.1', 'Receitas de crédito', 2500);");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivos = Executar("BACEN - resumos das demonstrações (PDF)", pasta, mes: 7).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "ResumoDRE_32.pdf", "ResumoDRA_32.pdf", "ResumoDFC_32.pdf", "ResumoDMPL_32.pdf" }, arquivos.Select(Path.GetFileName));
+                Assert.All(arquivos, a => Assert.StartsWith("%PDF", File.ReadAllText(a)));
+                Assert.Contains("ContaContabil: 3.1.1; DescricaoConta: Receitas de crédito; Valor: 2500", File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252)));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O relatório 4010 lista as contas COSIF do balancete, sem a de saldo zero quando a apuração pede; o 4016, as do balanço, com o saldo zero.</summary>
+        [Fact]
+        public void RelatorioCosif4010DeixaForaAsContasComSaldoZeroQuandoAApuracaoPede()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""CosifApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"", ""NaoListarContasComSaldoZero4010"") VALUES (91, 7, '11222333', '2024-08-01', '2024-08-31', 1);
+INSERT INTO ""SBO_TaxOne"".""CosifBalanceteBalanco"" (""CosifApuracaoId"", ""Ordem"", ""NomeContaContabil"", ""CodigoContaCosif"", ""ValorTotalConta"", ""TipoRegistro"") VALUES
+    (91, 1, 'Caixa', '1.1.1.10.00-6', 150, 1), (91, 2, 'Bancos', '1.1.2.10.00-9', 0, 1), (91, 1, 'Disponibilidades', '1.1.0.00.00-0', 0, 2);");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivos = Executar("BACEN COSIF - relatório 4010/4016 (PDF)", pasta, mes: 8).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "Relatorio4010_91.pdf", "Relatorio4016_91.pdf" }, arquivos.Select(Path.GetFileName));
+                var balancete = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
+                Assert.Contains("Cabecalho: 4010 - Balancete Patrimonial Analítico; CNPJ: 11222333; CodigoCadoc: 4010", balancete);
+                Assert.Contains("CodigoContaContabil: 1.1.1.10.00-6; NomeContaContabil: Caixa", balancete);
+                Assert.DoesNotContain("Bancos", balancete);
+                Assert.Contains("CodigoContaContabil: 1.1.0.00.00-0; NomeContaContabil: Disponibilidades", File.ReadAllText(arquivos[1], System.Text.Encoding.GetEncoding(1252)));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
