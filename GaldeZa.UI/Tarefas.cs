@@ -1233,6 +1233,19 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, new GaldeZa.DI.DCTF.Layout.DctfStore().ImportDctf(entidade.ID, GaldeZa.DI.Sped.Models.TipoDataReceitaCaixaEnum.DataDocumento, dctf.DataInicial, dctf.DataFinal)
                     .Select(m => $"Nota {m.DocEntry}: grupo {m.TipoRegistro}; receita {m.CodigoReceita}; período {m.PeriodoApuracao:dd/MM/yyyy}; vencimento {m.DataVencimento:dd/MM/yyyy}; débito {m.ValorDebitoApurado:N2}"));
             }),
+            // BACEN, demonstrativo COSIF (planilha): a pasta nomeia a planilha (folha ContaDemonstrativoCosif); o demonstrativo COSIF da entidade em vigor na data final recebe as
+            // contas lidas, no tipo que a lista de tipos traz primeiro (balanço patrimonial), com os vínculos às contas do seu período do plano COSIF; voltam do banco as contas.
+            new Tarefa("BACEN - demonstrativo COSIF (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.DemonstrativoCosifServico();
+                var demonstrativo = servico.ObterDemonstrativosPor(int.Parse(execucao.Entidade)).Where(d => d.DataVigencia <= execucao.Fim).OrderByDescending(d => d.DataVigencia).First();
+                servico.SalvarContasDemonstrativoPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceDemonstrativoCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result,
+                    demonstrativo, GaldeZa.DI.BACEN.Dominio.TipoDemonstrativoCosifEnum.BALANCO_PATRIMONIAL);
+                demonstrativo.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarDemonstrativo(demonstrativo);
+                return string.Join(Environment.NewLine, servico.ObterDemonstrativoPor(demonstrativo.Id).ContasDemonstrativoCosif
+                    .Select(c => $"{c.IDConta} {c.CodigoConta} {c.DescricaoConta} (nível {c.Nivel}, pai {c.ContaPaiId}): {c.VinculosContasCosif.Count} conta(s) COSIF"));
+            }),
             // BACEN, resumos das demonstrações: a apuração do BACEN da entidade que cobre as datas escolhidas; os resumos da DRE, da DRA, da DFC e da DMPL, que os serviços
             // abrem na pré-visualização (o PDF na pasta temporária), vão para a pasta.
             new Tarefa("BACEN - resumos das demonstrações (PDF)", execucao =>

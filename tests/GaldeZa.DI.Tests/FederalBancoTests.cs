@@ -246,6 +246,33 @@ INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""
             Assert.Equal("Nota 803: grupo 02; receita 5286/03; período 30/01/2024; vencimento 20/02/2024; débito 30.00", Executar("DCTF - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
         }
 
+        /// <summary>As contas da planilha entram no demonstrativo COSIF em vigor, com a conta pai resolvida pelo Id e um vínculo por conta COSIF do período do plano; a linha sem código fica de fora.</summary>
+        [Fact]
+        public void DemonstrativoCosifDaPlanilhaGravaAsContasComOsVinculos()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadraoPeriodo"" (""Id"", ""EntidadeId"", ""DataVigencia"") VALUES (75, 7, '2020-01-01');
+INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadrao"" (""PlanoContasCosifPeriodoId"", ""ContaContabil"") VALUES (75, '1.1.0.00.00-6'), (75, '1.1.1.10.00-6');
+INSERT INTO ""SBO_TaxOne"".""DemonstrativoCosif"" (""Id"", ""EntidadeId"", ""DataVigencia"", ""PeriodoPlanoCosifId"") VALUES (95, 7, '2024-01-01', 75);");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["ContaDemonstrativoCosif"] = new[]
+                {
+                    new[] { "Código da Conta", "Descrição", "Nível", "Conta Pai", "Id", "Id Referência", "Código Conta COSIF" },
+                    new[] { "11", "ATIVO", "1", "", "1", "", "1.1.0.00.00-6" },
+                    new[] { "12", "DISPONIBILIDADES", "2", "1", "2", "", "1.1.1.10.00-6, 1.1.0.00.00-6" },
+                    new[] { "", "Sem código", "2", "1", "3", "", "" }
+                }
+            });
+            try
+            {
+                Assert.Equal("1 11 ATIVO (nível 1, pai 0): 1 conta(s) COSIF" + Environment.NewLine + "2 12 DISPONIBILIDADES (nível 2, pai 1): 2 conta(s) COSIF", Executar("BACEN - demonstrativo COSIF (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
         /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
         [Fact]
         public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()
