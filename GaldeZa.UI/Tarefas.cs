@@ -1246,6 +1246,19 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, servico.ObterDemonstrativoPor(demonstrativo.Id).ContasDemonstrativoCosif
                     .Select(c => $"{c.IDConta} {c.CodigoConta} {c.DescricaoConta} (nível {c.Nivel}, pai {c.ContaPaiId}): {c.VinculosContasCosif.Count} conta(s) COSIF"));
             }),
+            // Saídas DIRBI: as linhas das notas de saída da entidade nas datas escolhidas, com a situação e, nos CST do PIS sem contribuição (04 a 09), a natureza da receita e a sua
+            // descrição, que o serviço do relatório monta pelos repositórios do programa; vão para uma planilha na pasta.
+            new Tarefa("Saídas DIRBI (Excel)", execucao =>
+            {
+                var saidas = new GaldeZa.DI.Relatorios.RelatorioSaidasDIRBIServico(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ITodosOsDocumentosDaDirby>(execucao),
+                        GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>(execucao))
+                    .ObterSaidasDIRBI(new GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Modelo.ParametrosDoLivro { EntidadeId = int.Parse(execucao.Entidade), DataInicial = execucao.Inicio, DataFinal = execucao.Fim });
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"SaidasDIRBI_{execucao.Entidade}_{execucao.Inicio:yyyyMM}");
+                var exportador = new GaldeZa.DI.Excel.ExportadorParaExcel();
+                exportador.AdicionarInformacoes(saidas, new[] { "DocEntry", "ItemCode", "CstPis", "Situacao", "CodigoNaturezaDaReceita", "DescricaoCodigoNaturezaDaReceita" }.ToDictionary(c => c), "SaidasDIRBI");
+                exportador.Exportar(false, arquivo);
+                return arquivo + ".xlsx";
+            }),
             // BACEN, resumos das demonstrações: a apuração do BACEN da entidade que cobre as datas escolhidas; os resumos da DRE, da DRA, da DFC e da DMPL, que os serviços
             // abrem na pré-visualização (o PDF na pasta temporária), vão para a pasta.
             new Tarefa("BACEN - resumos das demonstrações (PDF)", execucao =>

@@ -31,6 +31,8 @@ CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "InvntryUo
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
     "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
+-- ITM3: a natureza da receita do item (os três primeiros caracteres de IncNature são o código), que o relatório das saídas da DIRBI lê.
+CREATE TABLE "ITM3" ("ItemCode" VARCHAR(50), "IncNature" VARCHAR(20), "Descr" VARCHAR(254));
 CREATE TABLE "ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));
 CREATE TABLE "OUSG" ("ID" INTEGER, "Usage" VARCHAR(100));

@@ -112,6 +112,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.ECFs.ITodasAsEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             kernel.Bind<GaldeZa.Dominio.ECFs.IServicoDeEcf>().To<GaldeZa.Infra.ECFs.TodasAsEcf>();
             kernel.Bind<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.ITodosOsDoc>().To<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.TodosOsDoc>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ITodosOsDocumentosDaDirby>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsDocumentosDaDirby>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ICodigoNaturezaDirbi>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsCodigosNaturezaDirbi>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.IRelacaoCstCodDeNatureza>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodasAsRelacoesCstCodDeNatureza>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>().To<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.TodasAsSituacoesDeMovimentosFiscais>();
             return kernel;
         }
     }

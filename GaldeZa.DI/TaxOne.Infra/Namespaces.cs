@@ -28,7 +28,6 @@ namespace TaxOne.Infra.EFDContribuicoes.Repositorios.Rateio { }
 namespace TaxOne.Infra.Entidade { }
 namespace TaxOne.Infra.EntidadeRep { }
 namespace TaxOne.Infra.Extensions { }
-namespace TaxOne.Infra.FonteDeDadosFiscais.DIRBI { }
 namespace TaxOne.Infra.FonteDeDadosFiscais.ImpostosRetidos { }
 namespace TaxOne.Infra.ImpostoCFOP { }
 namespace TaxOne.Infra.ImpostoRep { }

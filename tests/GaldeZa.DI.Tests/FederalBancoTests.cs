@@ -273,6 +273,31 @@ INSERT INTO ""SBO_TaxOne"".""DemonstrativoCosif"" (""Id"", ""EntidadeId"", ""Dat
             }
         }
 
+        /// <summary>A planilha das saídas da DIRBI traz cada linha das notas de saída do mês com a descrição da situação; a natureza da receita do item (ITM3) só fica no CST do PIS sem contribuição.</summary>
+        [Fact]
+        public void SaidasDirbiTrazemANaturezaDoItemSoNosCstSemContribuicao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"") VALUES (901, 'N', '2024-09-05'), (902, 'Y', '2024-09-06'), (903, 'N', '2024-10-01');
+INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ItemCode"", ""CSTfPIS"") VALUES (901, 0, 'A001', '06'), (901, 1, 'A002', '01'), (902, 0, 'A001', '06'), (903, 0, 'A001', '06');
+INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALUES ('A001', '101 - Alíquota zero', 'Produtos hortícolas'), ('A002', '201', 'Outros');");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivo = Executar("Saídas DIRBI (Excel)", pasta, mes: 9);
+
+                using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+                {
+                    var celulas = planilha.Workbook.Worksheets["SaidasDIRBI"].Cells;
+                    Assert.Equal(new[] { "901|A001|06|Documento regular|101|Produtos hortícolas", "901|A002|01|Documento regular||", "902|A001|06|Documento cancelado|101|Produtos hortícolas", "|||||" },
+                        Enumerable.Range(2, 4).Select(l => string.Join("|", Enumerable.Range(1, 6).Select(c => Convert.ToString(celulas[l, c].Value)))));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
         [Fact]
         public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()
