@@ -1283,6 +1283,14 @@ namespace GaldeZa.UI
                     .Select(tipo => PdfDaPreVisualizacao(() => new GaldeZa.DI.COSIF.Repositorio.Relatorio.RelatorioBacen4010_4016Servico().GerarRelatorio(apuracao, tipo),
                         System.IO.Path.Combine(execucao.Pasta, $"Relatorio{(tipo == GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010 ? "4010" : "4016")}_{apuracao.Id}.pdf"))));
             }),
+            // ECD, vigência do plano referencial (planilha): a pasta nomeia a planilha (código, nome e referência desde a segunda linha); as contas que o serviço lê, as com
+            // referência, são gravadas e voltam do banco.
+            new Tarefa("ECD - vigência do plano referencial (planilha)", execucao =>
+            {
+                var contas = new GaldeZa.DI.SpedContabil.ReferenciaVigenciaLayoutService().ReadFromExcelFile(execucao.Pasta);
+                contas.ForEach(c => GaldeZa.DI.DBTaxOne.Save(c));
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PlanoContasReferencias.PlanoContaReferenciaVigencia>().Select(c => $"{c.CtaCodRef}: {c.Account}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

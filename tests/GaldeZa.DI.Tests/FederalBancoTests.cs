@@ -298,6 +298,24 @@ INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALU
             }
         }
 
+        /// <summary>As contas da planilha de vigência do plano referencial são gravadas com a sua referência; a linha sem referência fica de fora.</summary>
+        [Fact]
+        public void VigenciaDoPlanoReferencialGravaAsContasComReferencia()
+        {
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Referencial"] = new[] { new[] { "Codigo", "Nome", "Referencia" }, new[] { "1.01.01.01.01", "Caixa", "1.1.1" }, new[] { "1.01.01.02.01", "Bancos", "" } }
+            });
+            try
+            {
+                Assert.Equal("1.01.01.01.01: 1.1.1", Executar("ECD - vigência do plano referencial (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
         /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
         [Fact]
         public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()
