@@ -1291,6 +1291,22 @@ namespace GaldeZa.UI
                 contas.ForEach(c => GaldeZa.DI.DBTaxOne.Save(c));
                 return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PlanoContasReferencias.PlanoContaReferenciaVigencia>().Select(c => $"{c.CtaCodRef}: {c.Account}"));
             }),
+            // BACEN COSIF, envio ao BACEN: a apuração do COSIF da entidade que cobre as datas escolhidas, com o seu ambiente e a sua autorização; o arquivo de cada documento
+            // (4010 e 4016) vai ao STA do BACEN (o protocolo, depois o conteúdo), o estado é consultado e a saída lista o histórico gravado do envio.
+            new Tarefa("BACEN COSIF 4010/4016 - envio ao BACEN", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var comunicacao = new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ApuracaoComunicacaoBACEN { ApuracaoId = apuracao.Id, TipoAmbiente = apuracao.TipoAmbiente, TokenAutorizacao = apuracao.TokenAutorizacao };
+                var servico = new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ComunicacaoBACENServico();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }.SelectMany(tipo =>
+                {
+                    var arquivo = new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta);
+                    servico.EnviarArquivo(new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ParametrosDaComunicacaoDoArquivoBACEN(comunicacao, arquivo, tipo, null, null));
+                    servico.ConsultarStatusArquivo(servico.ObterEnvioArquivoBACEN(comunicacao, tipo), comunicacao);
+                    return servico.ObterHistoricoEnvioArquivoBACENModeloPorApuracao(comunicacao, tipo).Select(h => $"{tipo}: protocolo {h.Protocolo}, estado {h.StatusId}: {h.Mensagem}");
+                }));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -316,6 +316,38 @@ INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALU
             }
         }
 
+        /// <summary>Os documentos 4010 e 4016 vão ao STA do BACEN com a autorização da apuração: cada um recebe o seu protocolo, o conteúdo chega igual ao arquivo gerado
+        /// (o tamanho e o hash conferem) e o histórico grava o protocolo, o envio e o estado consultado; com outra autorização, o histórico grava o erro do servidor.</summary>
+        [Fact]
+        public void DocumentosCosifVaoAoStaDoBacenComProtocoloEEstado()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""CosifApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"", ""TipoRemessa"", ""TipoAmbiente"", ""TokenAutorizacao"") VALUES
+    (93, 7, '11222333', '2024-10-01', '2024-10-31', 'I', 1, 'Y29udGE6c2VuaGE='), (94, 7, '11222333', '2024-11-01', '2024-11-30', 'I', 1, 'b3V0cmE6Y29udGE=');
+INSERT INTO ""SBO_TaxOne"".""CosifBalanceteBalanco"" (""CosifApuracaoId"", ""Ordem"", ""NomeContaContabil"", ""CodigoContaCosif"", ""ValorTotalConta"", ""TipoRegistro"", ""TipoConta"") VALUES
+    (93, 1, 'Caixa', '1.1.1.10.00-6', 150, 1, 'A'), (93, 1, 'Disponibilidades', '1.1.0.00.00-0', 150, 2, 'S');");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var sta = new BacenSta.ServidorStaBacen(System.Configuration.ConfigurationManager.AppSettings["EnderecoStaBacenHomologacao"], "Y29udGE6c2VuaGE="))
+                {
+                    var historico = Executar("BACEN COSIF 4010/4016 - envio ao BACEN", pasta, mes: 10).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                    Assert.Equal(new[] { "Registro4010: protocolo 1001, estado 10: Protocolo gerado.", "Registro4010: protocolo 1001, estado 10: Arquivo Enviado.", "Registro4010: protocolo 1001, estado 10: Transmissão finalizada",
+                        "Registro4016: protocolo 1002, estado 10: Protocolo gerado.", "Registro4016: protocolo 1002, estado 10: Arquivo Enviado.", "Registro4016: protocolo 1002, estado 10: Transmissão finalizada" }, historico);
+                    Assert.Matches(@"#A1401011222333 +102024I *\n0011110006", System.Text.Encoding.UTF8.GetString(sta.Conteudo(1001)));
+
+                    Assert.All(Executar("BACEN COSIF 4010/4016 - envio ao BACEN", pasta, mes: 11).Split(new[] { Environment.NewLine }, StringSplitOptions.None),
+                        linha => Assert.Matches(@"^Registro40(10|16): protocolo , estado 99: Credenciais inválidas\.$", linha));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+                foreach (var arquivo in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(pasta) + "\\*"))
+                    File.Delete(arquivo);
+            }
+        }
+
         /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
         [Fact]
         public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()

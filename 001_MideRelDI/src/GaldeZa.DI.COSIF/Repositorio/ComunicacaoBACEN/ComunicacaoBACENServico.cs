@@ -21,8 +21,8 @@ namespace GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN
 {
     public class ComunicacaoBACENServico
     {
-        private string _urlHomologacao = "https://sta-h.bcb.gov.br/staws/arquivos";
-        private string _urlProducao = "https://sta.bcb.gov.br/staws/arquivos";
+        private string _urlHomologacao = System.Configuration.ConfigurationManager.AppSettings["EnderecoStaBacenHomologacao"] ?? "https://sta-h.bcb.gov.br/staws/arquivos";
+        private string _urlProducao = System.Configuration.ConfigurationManager.AppSettings["EnderecoStaBacenProducao"] ?? "https://sta.bcb.gov.br/staws/arquivos";
 
         /// <summary>
         /// Envia o arquivo para o BACEN.
