@@ -64,3 +64,5 @@ global using GaldeZaObjectEnum = Obberel.DI.B1.Documents.eDocumentObjectType;
 global using TributosEnum = GaldeZa.DI.Impostos.ImpostoTipoEnum;
 // O cancelamento de documentos (SboDocumentCancel) compara a linha só de imposto com o sim/não do SAP sem abrir Obberel.DI.B1.
 global using eYesNo = Obberel.DI.B1.eYesNo;
+// A impressão das notas modelo 21/22 compara o modelo do documento com eDocumentModelID sem abrir Obberel.DI.B1.Documents.
+global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;

@@ -16,7 +16,8 @@ namespace GaldeZa.DI.Dao { }
 namespace GaldeZa.DI.Outros { }
 namespace GaldeZa.DI.Conexoes { }
 namespace GaldeZa.DI.Utilidades.Zip.Compactar { }
-namespace GaldeZa.DI.Modelo22 { }
+namespace GaldeZa.DI.EstruturasDosLayouts { }
+namespace GaldeZa.DI.Resources.Reports { }
 namespace GaldeZa.DI.QRCode { }
 namespace GaldeZa.DI.Sped.Tables { }
 namespace GaldeZa.DI.Sped.Ef { }

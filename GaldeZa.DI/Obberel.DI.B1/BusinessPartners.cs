@@ -211,6 +211,7 @@ namespace Obberel.DI.B1.BusinessPartners
         public string CardCode => m_CardCode.GetString();
         public string Name => m_Name.GetString();
         public string E_MailL => m_E_MailL.GetString();
+        public string Active => m_Active.GetString();
 
         public bool IsActive() => m_Active.GetString() != "N";
     }

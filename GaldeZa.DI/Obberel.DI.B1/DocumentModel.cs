@@ -44,6 +44,8 @@ namespace Obberel.DI.B1.Documents
     /// <summary>Modelo da nota fiscal de um documento: o número do modelo (AbsEntry da ONFM) que o documento guarda em Model.</summary>
     public enum eDocumentModelID
     {
+        /// <summary>Nota fiscal de serviço de comunicação, modelo 21 (a de telecomunicação é a 22).</summary>
+        SaidaComunicacao = 21
     }
 
     public static class DocumentModelID

@@ -18,6 +18,7 @@ namespace GaldeZa.Dominio.Sbo.Documentos
         public string CardName { get; set; }
         public int GroupNum { get; set; }
         public int Model { get; set; }
+        public Obberel.DI.B1.Documents.eDocumentModelID ModelEnum => (Obberel.DI.B1.Documents.eDocumentModelID)Model;
         public string Header { get; set; }
         public string Footer { get; set; }
         public string Comments { get; set; }

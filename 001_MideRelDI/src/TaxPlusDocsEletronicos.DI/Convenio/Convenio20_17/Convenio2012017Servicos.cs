@@ -47,7 +47,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             _entidade = DBTaxOne.GetByKey<Entidade>(convenio2012017Pariodo.EntidadeId);
             convenio2012017Pariodo.Entidade = _entidade;
             _modelo22Servicos = new NotaModelo22Servicos();
-            var modelo2122S = this._modelo22Servicos.ObterNotasModelo22(dadosPeriodo, modelo: convenio2012017Pariodo.Modelo, incluirNfseEFaturas: convenio2012017Pariodo.IncluirNfseEFaturas, incluirPelasCaracteristicas: convenio2012017Pariodo.IncluirPelasCaracteristicas, acumularModelos:MODELO_99);
+            var modelo2122S = this._modelo22Servicos.ObterNotasModelo22(dadosPeriodo, modelo: convenio2012017Pariodo.Modelo, flagIncluirNfseEFaturas: convenio2012017Pariodo.IncluirNfseEFaturas.ToString(), flagIncluirPelasCaracteristicas: convenio2012017Pariodo.IncluirPelasCaracteristicas);
             if (convenio2012017Pariodo.IncluirNfseEFaturas == VERDADEIRO)
             {
                 return ObterListaConvenio2012017ComFaturas(modelo2122S, dadosPeriodo);
