@@ -1307,6 +1307,34 @@ namespace GaldeZa.UI
                     return servico.ObterHistoricoEnvioArquivoBACENModeloPorApuracao(comunicacao, tipo).Select(h => $"{tipo}: protocolo {h.Protocolo}, estado {h.StatusId}: {h.Mensagem}");
                 }));
             }),
+            // Notas fiscais modelo 21/22 em PDF: as notas de saída modelo 21/22 da entidade nas datas escolhidas, cada uma pelo layout das configurações das notas da
+            // entidade (o padrão ou o do Crystal Reports), na pasta; a saída lista os PDFs.
+            new Tarefa("Notas fiscais modelo 21/22 - PDF", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var configuracoes = ConfiguracoesDasNotasModelo21_22(entidade.ID);
+                configuracoes.CaminhoDoDiretorio = execucao.Pasta;
+                var servicos = new GaldeZa.DI.Modelo21_22.NotaModelo22Servicos();
+                foreach (var nota in servicos.ObterNotasFiscaisModelo21_22(new GaldeZa.DI.Modelo21_22.ParametrosNotaModelo21_22 { Entidade = entidade, DataInicial = execucao.Inicio, DataFinal = execucao.Fim }))
+                    servicos.ExecutarOpcaoArquivo(nota, GaldeZa.Dominio.Sbo.Documentos.OpcoesDeArquivoEnum.PDF, configuracoes, servicos);
+                return string.Join(Environment.NewLine, System.IO.Directory.GetFiles(execucao.Pasta, "*.pdf").OrderBy(f => f));
+            }),
+            // Notas fiscais modelo 21/22, geração automática dos PDFs: o serviço passa pelas configurações das notas de todas as entidades e gera o PDF das notas do período
+            // corrente que ainda não o têm, na pasta de cada configuração; a saída é o que ele registrou e os PDFs da pasta da entidade.
+            new Tarefa("Notas fiscais modelo 21/22 - geração automática dos PDFs", execucao =>
+            {
+                var log = new LogDaTarefa();
+                var servicos = new GaldeZa.DI.Modelo21_22.NotaModelo22Servicos();
+                servicos.ExecutarGeracaoPDFNotasModelo21_22(log, servicos);
+                var pasta = ConfiguracoesDasNotasModelo21_22(int.Parse(execucao.Entidade)).CaminhoDoDiretorio;
+                return string.Join(Environment.NewLine, log.Linhas.Concat(string.IsNullOrEmpty(pasta) || !System.IO.Directory.Exists(pasta) ? new string[0] : System.IO.Directory.GetFiles(pasta, "*.pdf").OrderBy(f => f)));
+            }),
+            // Convênio ICMS 74/2017, notas: as notas modelo 21/22 de saída do período do convênio da entidade que cobre as datas escolhidas, como o convênio as lista.
+            new Tarefa("Convênio ICMS 74/2017 - notas do período", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNf} {c.SerieNf} {c.NumeroFaturaComercial} {c.CpfCnpjDestinatario} {c.RazaoSocial}: {c.ValorDaFatura}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1459,6 +1487,26 @@ namespace GaldeZa.UI
             System.IO.File.Copy(pdf, arquivo, true);
             System.IO.File.Delete(pdf);
             return arquivo;
+        }
+
+        /// <summary>As configurações das notas modelo 21/22 da entidade, ou as de fábrica.</summary>
+        private static GaldeZa.DI.NotaModelo22.NotaModelo22Config ConfiguracoesDasNotasModelo21_22(int entidadeId) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.NotaModelo22.NotaModelo22Config>(new KeyValuePair<string, object>(GaldeZa.DI.NotaModelo22.NotaModelo22Config.FieldsName.EntidadeId, entidadeId)).FirstOrDefault() ?? new GaldeZa.DI.NotaModelo22.NotaModelo22Config();
+
+        /// <summary>O registro de um serviço que roda sozinho, guardado para a saída da tarefa.</summary>
+        private sealed class LogDaTarefa : TaxOne.Tipos.Log.ILog
+        {
+            public List<string> Linhas { get; } = new List<string>();
+            private void Registrar(object mensagem, Exception erro) => Linhas.Add(erro == null ? $"{mensagem}" : $"{mensagem}: {erro.Message}");
+            public void Debug(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void DebugFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Info(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void InfoFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Warn(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void WarnFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Error(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void ErrorFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Fatal(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
         }
 
         /// <summary>As notas de provisão de impostos retidos da entidade, lidas do histórico (ProvisioningWtDocument).</summary>

@@ -15,6 +15,7 @@ CREATE TABLE "OCNT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Name" VARCHAR(100), "
 CREATE TABLE "OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR(10));
 
 -- Parceiros de negócio
+CREATE TABLE "OCTG" ("GroupNum" SMALLINT, "PymntGroup" VARCHAR(100));
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
     "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP,
@@ -64,7 +65,11 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "DocTotal" DECIMAL(19,6), "DiscSum" DECIMAL(19,6), "TotalExpns" DECIMAL(19,6), "Serial" INTEGER, "SeriesStr" VARCHAR(3), "SubStr" VARCHAR(3),
     "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
     "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_ChaveAcesso" VARCHAR(44), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
-    "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20));
+    "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20),
+    "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
+    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1));
+-- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
+ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
     "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
     "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
