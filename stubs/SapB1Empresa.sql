@@ -151,7 +151,7 @@ CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
 
 -- Definições das tabelas (OUTB), campos (CUFD, valores válidos em UFD1) e objetos (OUDO) de usuário, que o substituto SAPbobsCOM grava.
 CREATE TABLE "OUTB" ("TableName" VARCHAR(19), "Descr" VARCHAR(30), "ObjectType" INTEGER);
-CREATE TABLE "CUFD" ("TableID" VARCHAR(20), "FieldID" INTEGER, "AliasID" VARCHAR(18), "Descr" VARCHAR(80), "TypeID" VARCHAR(1), "EditSize" INTEGER,
+CREATE TABLE "CUFD" ("TableID" VARCHAR(20), "FieldID" INTEGER, "AliasID" VARCHAR(50), "Descr" VARCHAR(80), "TypeID" VARCHAR(1), "EditSize" INTEGER,
     "NotNull" VARCHAR(1), "RTable" VARCHAR(20));
 CREATE TABLE "UFD1" ("TableID" VARCHAR(20), "FieldID" INTEGER, "IndexID" INTEGER, "FldValue" VARCHAR(254), "Descr" VARCHAR(254));
 CREATE TABLE "OUDO" ("Code" VARCHAR(20), "Name" VARCHAR(100), "TableName" VARCHAR(20), "TYPE" INTEGER, "CanCancel" VARCHAR(1), "CanClose" VARCHAR(1),

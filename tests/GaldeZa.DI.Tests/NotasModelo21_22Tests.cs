@@ -63,5 +63,28 @@ INSERT INTO ""SBO_TaxOne"".""Convenio742017Periodo"" (""Id"", ""EntidadeId"", ""
 
             Assert.Equal("22 U 77 44555666000199 TELEFONIA RECIFE: 320", Executar("Convênio ICMS 74/2017 - notas do período", Path.GetTempPath()).Replace(".000000", ""));
         }
+
+        /// <summary>A geração automática faz o PDF da nota modelo 22 deste mês ainda sem PDF, na pasta das configurações da entidade.</summary>
+        [Fact]
+        public void GeracaoAutomaticaFazOPdfDaNotaDoMesEAMarca()
+        {
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            _programa.Sql($@"DELETE FROM ""SBODEMOBR"".""CUFD"";
+INSERT INTO ""SBODEMOBR"".""CUFD"" (""TableID"", ""FieldID"", ""AliasID"") VALUES ('OINV', 1, 'TX_PDV_NF_21_22_Gerado');
+UPDATE ""SBODEMOBR"".""OINV"" SET ""TaxDate"" = CURRENT_DATE WHERE ""DocEntry"" = 501;
+INSERT INTO ""SBO_TaxOne"".""NotaModelo22Config"" (""Id"", ""EntidadeId"", ""LayoutCustomizado"", ""LayoutCrystalReports"", ""CaminhoDoDiretorio"") VALUES (1, 7, 1, convert_to('NF22 {{?DocKey@}}', 'UTF8'), '{pasta}');");
+            try
+            {
+                var saida = Executar("Notas fiscais modelo 21/22 - geração automática dos PDFs", pasta);
+
+                Assert.Contains("Notas para gerar o PDF [1] - Entidade [7]-[INDUSTRIA PERNAMBUCANA].", saida);
+                Assert.EndsWith(Path.Combine(pasta, "Nota_Nr77_U.pdf"), saida);
+                Assert.Contains("(DocKey@ = 501)", File.ReadAllText(Path.Combine(pasta, "Nota_Nr77_U.pdf"), System.Text.Encoding.GetEncoding(1252)));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
     }
 }
