@@ -1335,6 +1335,12 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNf} {c.SerieNf} {c.NumeroFaturaComercial} {c.CpfCnpjDestinatario} {c.RazaoSocial}: {c.ValorDaFatura}"));
             }),
+            // Convênio ICMS 201/2017, notas: os itens das notas modelo 21/22 de saída do período do convênio da entidade que cobre as datas escolhidas, como o convênio os lista.
+            new Tarefa("Convênio ICMS 201/2017 - notas do período", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

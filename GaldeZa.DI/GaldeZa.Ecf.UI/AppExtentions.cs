@@ -62,6 +62,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<IDbConnectionString>().To<BancosDaConexao>();
             kernel.Bind<IUsuarioDoSapConectado>().To<UsuarioDoSapConectado>().InSingletonScope();
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodasNotasDeSaidaDeServico>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodasNotasDeSaidaDeServico>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDFiscal.Ciap.ITodosDocumentosDoCiap>().To<GaldeZa.Infra.FonteDeDadosFiscais.SPEDFiscal.Ciap.TodosDocumentosDoCiap>();

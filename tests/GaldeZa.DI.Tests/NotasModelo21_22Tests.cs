@@ -86,5 +86,16 @@ INSERT INTO ""SBO_TaxOne"".""NotaModelo22Config"" (""Id"", ""EntidadeId"", ""Lay
                 Directory.Delete(pasta, true);
             }
         }
+
+        /// <summary>Convênio ICMS 201/2017: da nota modelo 22 do período vem cada item, numerado, com o seu valor e o total da fatura.</summary>
+        [Fact]
+        public void Convenio2012017ListaOsItensDaNotaModelo22DoPeriodo()
+        {
+            _programa.Sql(@"DELETE FROM ""SBO_TaxOne"".""Convenio2012017Pariodo""; DELETE FROM ""SBODEMOBR"".""OITM"";
+INSERT INTO ""SBO_TaxOne"".""Convenio2012017Pariodo"" (""Id"", ""EntidadeId"", ""DataInicioPeriodo"", ""DataFinalPeriodo"", ""Modelo"") VALUES (1, 7, '2024-01-01', '2024-01-31', '22');
+INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"") VALUES ('PLANO', 'Plano de telefonia');");
+
+            Assert.Equal("22 U 77 item 1 PLANO: 320 de 320", Executar("Convênio ICMS 201/2017 - notas do período", Path.GetTempPath()).Replace(".000000", ""));
+        }
     }
 }
