@@ -66,7 +66,7 @@ INSERT INTO ""SBO_TaxOne"".""Convenio742017Periodo"" (""Id"", ""EntidadeId"", ""
 
         /// <summary>A geração automática faz o PDF da nota modelo 22 deste mês ainda sem PDF, na pasta das configurações da entidade.</summary>
         [Fact]
-        public void GeracaoAutomaticaFazOPdfDaNotaDoMesEAMarca()
+        public void GeracaoAutomaticaFazOPdfDaNotaDoMes()
         {
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             _programa.Sql($@"DELETE FROM ""SBODEMOBR"".""CUFD"";
