@@ -72,3 +72,5 @@ global using eYesNo = Obberel.DI.B1.eYesNo;
 global using static System.Xml.Linq.Extensions;
 // O campo 110 da DAPI lê o tipo de imposto como Enumeracoes.ImpostoTipoEnum.
 global using Enumeracoes = GaldeZa.DI.Impostos;
+// A impressão das notas modelo 21/22 compara o modelo do documento com eDocumentModelID sem abrir Obberel.DI.B1.Documents.
+global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;

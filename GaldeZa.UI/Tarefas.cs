@@ -1395,6 +1395,132 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, periodo.EstoquesEscriturados.Select(k => $"K200 {k.CodigoItem}: {k.QuantidadeEstoque:0.000} ({k.IndicadorEstoqueEnum})")
                     .Append($"K230: {periodo.ItensProduzidos.Count} ordem(ns); K250: {periodo.IndTerItensProduzidos.Count} item(ns) industrializado(s) por terceiros"));
             }),
+            // DIRF, importação: o período da DIRF da entidade que cobre as datas escolhidas, com o seu tipo de data; o serviço de importação lê o IR retido das notas de
+            // entrada do SAP Business One (GetRetencaoDirf, na tabela RetencoesDirf) e a saída lista as retenções lidas de volta.
+            new Tarefa("DIRF - importação das retenções", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Dirf.DirfPeriodo>(new KeyValuePair<string, object>(GaldeZa.DI.Dirf.DirfPeriodo.FieldsName.EntidadeId, entidade.ID)).First(p => p.DataInicio <= execucao.Fim && p.DataFim >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Dirf.DirfImportService().Import(entidade.ID, periodo.DataInicio, periodo.DataFim, periodo.TipoData)
+                    .Select(m => $"Nota {m.DocEntry}: {m.CardName} ({m.CNPJ ?? m.CPF}) receita {m.CodigoReceita} em {m.DtRetencao:dd/MM/yyyy}; base {m.BaseIr:N2}; IR {m.TotalIr:N2}"));
+            }),
+            // DCTF, importação dos movimentos: a declaração da entidade que cobre as datas escolhidas; o DctfStore importa, pela data do documento, os débitos dos tributos
+            // retidos nas notas de entrada do SAP Business One (GetMovDCTF, na tabela DctfMovimento) e a saída lista os débitos lidos de volta.
+            new Tarefa("DCTF - importação dos movimentos", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var dctf = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.DCTF.Layout.DctfStore().ImportDctf(entidade.ID, GaldeZa.DI.Sped.Models.TipoDataReceitaCaixaEnum.DataDocumento, dctf.DataInicial, dctf.DataFinal)
+                    .Select(m => $"Nota {m.DocEntry}: grupo {m.TipoRegistro}; receita {m.CodigoReceita}; período {m.PeriodoApuracao:dd/MM/yyyy}; vencimento {m.DataVencimento:dd/MM/yyyy}; débito {m.ValorDebitoApurado:N2}"));
+            }),
+            // BACEN, demonstrativo COSIF (planilha): a pasta nomeia a planilha (folha ContaDemonstrativoCosif); o demonstrativo COSIF da entidade em vigor na data final recebe as
+            // contas lidas, no tipo que a lista de tipos traz primeiro (balanço patrimonial), com os vínculos às contas do seu período do plano COSIF; voltam do banco as contas.
+            new Tarefa("BACEN - demonstrativo COSIF (planilha)", execucao =>
+            {
+                var servico = new GaldeZa.DI.BACEN.Repositorio.DemonstrativoCosifServico();
+                var demonstrativo = servico.ObterDemonstrativosPor(int.Parse(execucao.Entidade)).Where(d => d.DataVigencia <= execucao.Fim).OrderByDescending(d => d.DataVigencia).First();
+                servico.SalvarContasDemonstrativoPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceDemonstrativoCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result,
+                    demonstrativo, GaldeZa.DI.BACEN.Dominio.TipoDemonstrativoCosifEnum.BALANCO_PATRIMONIAL);
+                demonstrativo.StateRecord = Obberel.DI.eState.Edit;
+                servico.SalvarDemonstrativo(demonstrativo);
+                return string.Join(Environment.NewLine, servico.ObterDemonstrativoPor(demonstrativo.Id).ContasDemonstrativoCosif
+                    .Select(c => $"{c.IDConta} {c.CodigoConta} {c.DescricaoConta} (nível {c.Nivel}, pai {c.ContaPaiId}): {c.VinculosContasCosif.Count} conta(s) COSIF"));
+            }),
+            // Saídas DIRBI: as linhas das notas de saída da entidade nas datas escolhidas, com a situação e, nos CST do PIS sem contribuição (04 a 09), a natureza da receita e a sua
+            // descrição, que o serviço do relatório monta pelos repositórios do programa; vão para uma planilha na pasta.
+            new Tarefa("Saídas DIRBI (Excel)", execucao =>
+            {
+                var saidas = new GaldeZa.DI.Relatorios.RelatorioSaidasDIRBIServico(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ITodosOsDocumentosDaDirby>(execucao),
+                        GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>(execucao))
+                    .ObterSaidasDIRBI(new GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Modelo.ParametrosDoLivro { EntidadeId = int.Parse(execucao.Entidade), DataInicial = execucao.Inicio, DataFinal = execucao.Fim });
+                var arquivo = System.IO.Path.Combine(execucao.Pasta, $"SaidasDIRBI_{execucao.Entidade}_{execucao.Inicio:yyyyMM}");
+                var exportador = new GaldeZa.DI.Excel.ExportadorParaExcel();
+                exportador.AdicionarInformacoes(saidas, new[] { "DocEntry", "ItemCode", "CstPis", "Situacao", "CodigoNaturezaDaReceita", "DescricaoCodigoNaturezaDaReceita" }.ToDictionary(c => c), "SaidasDIRBI");
+                exportador.Exportar(false, arquivo);
+                return arquivo + ".xlsx";
+            }),
+            // BACEN, resumos das demonstrações: a apuração do BACEN da entidade que cobre as datas escolhidas; os resumos da DRE, da DRA, da DFC e da DMPL, que os serviços
+            // abrem na pré-visualização (o PDF na pasta temporária), vão para a pasta.
+            new Tarefa("BACEN - resumos das demonstrações (PDF)", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.BACEN.Dominio.BacenApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.BACEN.Dominio.BacenApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                var resumos = new Dictionary<string, Action>
+                {
+                    ["ResumoDRE"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoResultadoServico().GerarRelatorio(apuracao),
+                    ["ResumoDRA"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoResultadoAbrangenteServico().GerarRelatorio(apuracao),
+                    ["ResumoDFC"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemonstracaoDoFluxoDeCaixa().GerarRelatorio(apuracao),
+                    ["ResumoDMPL"] = () => new GaldeZa.DI.BACEN.Repositorio.Relatorio.ResumoDemostracaoDasMutacoesDoPatrimonioServico().GerarRelatorio(apuracao),
+                };
+                return string.Join(Environment.NewLine, resumos.Select(r => PdfDaPreVisualizacao(r.Value, System.IO.Path.Combine(execucao.Pasta, $"{r.Key}_{apuracao.Id}.pdf"))));
+            }),
+            // BACEN COSIF, relatório 4010/4016: a apuração do COSIF da entidade que cobre as datas escolhidas, com os seus balancetes e balanços; o relatório de cada documento,
+            // que o serviço abre na pré-visualização, vai para a pasta.
+            new Tarefa("BACEN COSIF - relatório 4010/4016 (PDF)", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }
+                    .Select(tipo => PdfDaPreVisualizacao(() => new GaldeZa.DI.COSIF.Repositorio.Relatorio.RelatorioBacen4010_4016Servico().GerarRelatorio(apuracao, tipo),
+                        System.IO.Path.Combine(execucao.Pasta, $"Relatorio{(tipo == GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010 ? "4010" : "4016")}_{apuracao.Id}.pdf"))));
+            }),
+            // ECD, vigência do plano referencial (planilha): a pasta nomeia a planilha (código, nome e referência desde a segunda linha); as contas que o serviço lê, as com
+            // referência, são gravadas e voltam do banco.
+            new Tarefa("ECD - vigência do plano referencial (planilha)", execucao =>
+            {
+                var contas = new GaldeZa.DI.SpedContabil.ReferenciaVigenciaLayoutService().ReadFromExcelFile(execucao.Pasta);
+                contas.ForEach(c => GaldeZa.DI.DBTaxOne.Save(c));
+                return string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.PlanoContasReferencias.PlanoContaReferenciaVigencia>().Select(c => $"{c.CtaCodRef}: {c.Account}"));
+            }),
+            // BACEN COSIF, envio ao BACEN: a apuração do COSIF da entidade que cobre as datas escolhidas, com o seu ambiente e a sua autorização; o arquivo de cada documento
+            // (4010 e 4016) vai ao STA do BACEN (o protocolo, depois o conteúdo), o estado é consultado e a saída lista o histórico gravado do envio.
+            new Tarefa("BACEN COSIF 4010/4016 - envio ao BACEN", execucao =>
+            {
+                var apuracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.COSIF.Dominio.CosifApuracao>(new KeyValuePair<string, object>(GaldeZa.DI.COSIF.Dominio.CosifApuracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(a => a.DataInicial <= execucao.Fim && a.DataFinal >= execucao.Inicio);
+                apuracao.PreencherLinhas();
+                var comunicacao = new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ApuracaoComunicacaoBACEN { ApuracaoId = apuracao.Id, TipoAmbiente = apuracao.TipoAmbiente, TokenAutorizacao = apuracao.TokenAutorizacao };
+                var servico = new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ComunicacaoBACENServico();
+                return string.Join(Environment.NewLine, new[] { GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4010, GaldeZa.DI.COSIF.Dominio.TipoRegistroBacenEnum.Registro4016 }.SelectMany(tipo =>
+                {
+                    var arquivo = new GaldeZa.DI.COSIF.Arquivo.Registros.ArquivoBacenCOSIF(new GaldeZa.DI.COSIF.Dominio.ParametrosBacenCOSIF { CosifApuracao = apuracao, TipoRegistro = tipo }).GerarArquivo(execucao.Pasta);
+                    servico.EnviarArquivo(new GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN.ParametrosDaComunicacaoDoArquivoBACEN(comunicacao, arquivo, tipo, null, null));
+                    servico.ConsultarStatusArquivo(servico.ObterEnvioArquivoBACEN(comunicacao, tipo), comunicacao);
+                    return servico.ObterHistoricoEnvioArquivoBACENModeloPorApuracao(comunicacao, tipo).Select(h => $"{tipo}: protocolo {h.Protocolo}, estado {h.StatusId}: {h.Mensagem}");
+                }));
+            }),
+            // Notas fiscais modelo 21/22 em PDF: as notas de saída modelo 21/22 da entidade nas datas escolhidas, cada uma pelo layout das configurações das notas da
+            // entidade (o padrão ou o do Crystal Reports), na pasta; a saída lista os PDFs.
+            new Tarefa("Notas fiscais modelo 21/22 - PDF", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var configuracoes = ConfiguracoesDasNotasModelo21_22(entidade.ID);
+                configuracoes.CaminhoDoDiretorio = execucao.Pasta;
+                var servicos = new GaldeZa.DI.Modelo21_22.NotaModelo22Servicos();
+                foreach (var nota in servicos.ObterNotasFiscaisModelo21_22(new GaldeZa.DI.Modelo21_22.ParametrosNotaModelo21_22 { Entidade = entidade, DataInicial = execucao.Inicio, DataFinal = execucao.Fim }))
+                    servicos.ExecutarOpcaoArquivo(nota, GaldeZa.Dominio.Sbo.Documentos.OpcoesDeArquivoEnum.PDF, configuracoes, servicos);
+                return string.Join(Environment.NewLine, System.IO.Directory.GetFiles(execucao.Pasta, "*.pdf").OrderBy(f => f));
+            }),
+            // Notas fiscais modelo 21/22, geração automática dos PDFs: o serviço passa pelas configurações das notas de todas as entidades e gera o PDF das notas do período
+            // corrente que ainda não o têm, na pasta de cada configuração; a saída é o que ele registrou e os PDFs da pasta da entidade.
+            new Tarefa("Notas fiscais modelo 21/22 - geração automática dos PDFs", execucao =>
+            {
+                var log = new LogDaTarefa();
+                var servicos = new GaldeZa.DI.Modelo21_22.NotaModelo22Servicos();
+                servicos.ExecutarGeracaoPDFNotasModelo21_22(log, servicos);
+                var pasta = ConfiguracoesDasNotasModelo21_22(int.Parse(execucao.Entidade)).CaminhoDoDiretorio;
+                return string.Join(Environment.NewLine, log.Linhas.Concat(string.IsNullOrEmpty(pasta) || !System.IO.Directory.Exists(pasta) ? new string[0] : System.IO.Directory.GetFiles(pasta, "*.pdf").OrderBy(f => f)));
+            }),
+            // Convênio ICMS 74/2017, notas: as notas modelo 21/22 de saída do período do convênio da entidade que cobre as datas escolhidas, como o convênio as lista.
+            new Tarefa("Convênio ICMS 74/2017 - notas do período", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Periodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio74_2017.Convenio742017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNf} {c.SerieNf} {c.NumeroFaturaComercial} {c.CpfCnpjDestinatario} {c.RazaoSocial}: {c.ValorDaFatura}"));
+            }),
+            // Convênio ICMS 201/2017, notas: os itens das notas modelo 21/22 de saída do período do convênio da entidade que cobre as datas escolhidas, como o convênio os lista.
+            new Tarefa("Convênio ICMS 201/2017 - notas do período", execucao =>
+            {
+                var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
+                return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1542,5 +1668,36 @@ namespace GaldeZa.UI
         private static string HistoricoDoProvisionamento(GaldeZa.DI.Entidades.Entidade entidade) =>
             string.Join(Environment.NewLine, GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument>(new KeyValuePair<string, object>(GaldeZa.DI.ProvisioningWts.ProvisioningWtDocument.FieldsName.EntityId, entidade.ID))
                 .Select(d => $"Nota de provisão {d.DocEntry}{(d.IsDraft ? " (esboço)" : "")}: lançamento {d.TransId}, linha {d.TransLineId}{(d.Canceled == "Y" ? ", cancelada" : "")}"));
+
+        /// <summary>O PDF que a pré-visualização de um relatório (Report.Show) deixa na pasta temporária, levado ao arquivo dado.</summary>
+        private static string PdfDaPreVisualizacao(Action gerar, string arquivo)
+        {
+            var antes = new HashSet<string>(System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "Relatorio*.pdf"));
+            gerar();
+            var pdf = System.IO.Directory.GetFiles(System.IO.Path.GetTempPath(), "Relatorio*.pdf").Single(a => !antes.Contains(a));
+            System.IO.File.Copy(pdf, arquivo, true);
+            System.IO.File.Delete(pdf);
+            return arquivo;
+        }
+
+        /// <summary>As configurações das notas modelo 21/22 da entidade, ou as de fábrica.</summary>
+        private static GaldeZa.DI.NotaModelo22.NotaModelo22Config ConfiguracoesDasNotasModelo21_22(int entidadeId) =>
+            GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.NotaModelo22.NotaModelo22Config>(new KeyValuePair<string, object>(GaldeZa.DI.NotaModelo22.NotaModelo22Config.FieldsName.EntidadeId, entidadeId)).FirstOrDefault() ?? new GaldeZa.DI.NotaModelo22.NotaModelo22Config();
+
+        /// <summary>O registro de um serviço que roda sozinho, guardado para a saída da tarefa.</summary>
+        private sealed class LogDaTarefa : TaxOne.Tipos.Log.ILog
+        {
+            public List<string> Linhas { get; } = new List<string>();
+            private void Registrar(object mensagem, Exception erro) => Linhas.Add(erro == null ? $"{mensagem}" : $"{mensagem}: {erro.Message}");
+            public void Debug(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void DebugFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Info(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void InfoFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Warn(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void WarnFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Error(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+            public void ErrorFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
+            public void Fatal(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+        }
     }
 }

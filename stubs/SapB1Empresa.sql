@@ -15,6 +15,7 @@ CREATE TABLE "OCNT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Name" VARCHAR(100), "
 CREATE TABLE "OCRY" ("Code" VARCHAR(3), "Name" VARCHAR(100), "CntCodNum" VARCHAR(10));
 
 -- Parceiros de negócio
+CREATE TABLE "OCTG" ("GroupNum" SMALLINT, "PymntGroup" VARCHAR(100));
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
     "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "AddID" VARCHAR(64), "Address" VARCHAR(100),
@@ -31,7 +32,10 @@ CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "CodeBars"
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
     "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20), "ISvcCode" INTEGER);
 CREATE TABLE "OSCD" ("AbsEntry" INTEGER, "ServiceCD" VARCHAR(20), "Descrip" VARCHAR(254));
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20), "CardCode" VARCHAR(15), "NumInSale" DECIMAL(19,6));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
+-- ITM3: a natureza da receita do item (os três primeiros caracteres de IncNature são o código), que o relatório das saídas da DIRBI lê.
+CREATE TABLE "ITM3" ("ItemCode" VARCHAR(50), "IncNature" VARCHAR(20), "Descr" VARCHAR(254));
 CREATE TABLE "ONCM" ("AbsEntry" INTEGER, "NcmCode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OBFI" ("Code" VARCHAR(20), "Descr" VARCHAR(254));
 CREATE TABLE "OUSG" ("ID" INTEGER, "Usage" VARCHAR(100));
@@ -65,6 +69,11 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "Model" INTEGER, "SeqCode" INTEGER, "TransId" INTEGER, "BPLId" INTEGER, "GroupNum" SMALLINT, "PeyMethod" VARCHAR(15),
     "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_ChaveAcesso" VARCHAR(44), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
     "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT);
+    "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20),
+    "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
+    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1));
+-- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
+ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
     "Quantity" DECIMAL(19,6), "InvQty" DECIMAL(19,6), "NumPerMsr" DECIMAL(19,6), "unitMsr" VARCHAR(100), "UomCode" VARCHAR(20),
     "Price" DECIMAL(19,6), "DiscPrcnt" DECIMAL(19,6), "LineTotal" DECIMAL(19,6), "StockSum" DECIMAL(19,6), "Currency" VARCHAR(3),
@@ -151,7 +160,7 @@ CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
 
 -- Definições das tabelas (OUTB), campos (CUFD, valores válidos em UFD1) e objetos (OUDO) de usuário, que o substituto SAPbobsCOM grava.
 CREATE TABLE "OUTB" ("TableName" VARCHAR(19), "Descr" VARCHAR(30), "ObjectType" INTEGER);
-CREATE TABLE "CUFD" ("TableID" VARCHAR(20), "FieldID" INTEGER, "AliasID" VARCHAR(18), "Descr" VARCHAR(80), "TypeID" VARCHAR(1), "EditSize" INTEGER,
+CREATE TABLE "CUFD" ("TableID" VARCHAR(20), "FieldID" INTEGER, "AliasID" VARCHAR(50), "Descr" VARCHAR(80), "TypeID" VARCHAR(1), "EditSize" INTEGER,
     "NotNull" VARCHAR(1), "RTable" VARCHAR(20));
 CREATE TABLE "UFD1" ("TableID" VARCHAR(20), "FieldID" INTEGER, "IndexID" INTEGER, "FldValue" VARCHAR(254), "Descr" VARCHAR(254));
 CREATE TABLE "OUDO" ("Code" VARCHAR(20), "Name" VARCHAR(100), "TableName" VARCHAR(20), "TYPE" INTEGER, "CanCancel" VARCHAR(1), "CanClose" VARCHAR(1),

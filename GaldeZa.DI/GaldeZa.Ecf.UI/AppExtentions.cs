@@ -62,6 +62,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<IDbConnectionString>().To<BancosDaConexao>();
             kernel.Bind<IUsuarioDoSapConectado>().To<UsuarioDoSapConectado>().InSingletonScope();
             kernel.Bind<ITodosOsProdutosDoSap>().To<TodosOsProdutosDoSap>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodasNotasDeSaidaDeServico>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodasNotasDeSaidaDeServico>();
             kernel.Bind<ITodasAsEntidades>().To<TodasAsEntidades>();
             kernel.Bind<ITodosOsParceirosDoSap>().To<TodosOsParceirosDoSap>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDFiscal.Ciap.ITodosDocumentosDoCiap>().To<GaldeZa.Infra.FonteDeDadosFiscais.SPEDFiscal.Ciap.TodosDocumentosDoCiap>();
@@ -117,6 +118,10 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.ITodosOsDoc>().To<GaldeZa.Dominio.Nfse.NotaFiscalDeServicos.TodosOsDoc>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodasNotasDeEntradaDeServico>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodasNotasDeEntradaDeServico>();
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.ITodosOsImpostosRetidosDoDocumento>().To<GaldeZa.Dominio.FonteDeDadosFiscais.LinhasCabecalhoDocumentosSAP.DocumentosFiscaisDeServico.TodosOsImpostosRetidosDoDocumento>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ITodosOsDocumentosDaDirby>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsDocumentosDaDirby>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ICodigoNaturezaDirbi>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsCodigosNaturezaDirbi>();
+            kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.IRelacaoCstCodDeNatureza>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodasAsRelacoesCstCodDeNatureza>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>().To<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.TodasAsSituacoesDeMovimentosFiscais>();
             return kernel;
         }
     }

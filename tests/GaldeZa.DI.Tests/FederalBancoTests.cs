@@ -215,6 +215,187 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
             }
         }
 
+        /// <summary>Notas de entrada de janeiro de 2024 com retenções na fonte: a 801 com IR (receita 170806) e PIS, a 802 cancelada com IR, a 803 com IR (receita 528603) lançada em fevereiro mas com o documento de janeiro.</summary>
+        private void NotasComRetencoes() => _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;
+DELETE FROM ""SBODEMOBR"".""OPCH""; DELETE FROM ""SBODEMOBR"".""PCH5""; DELETE FROM ""SBODEMOBR"".""PCH12""; DELETE FROM ""SBODEMOBR"".""OWHT""; DELETE FROM ""SBODEMOBR"".""OWTT"";
+INSERT INTO ""SBODEMOBR"".""OWTT"" (""WTTypeId"", ""Name"") VALUES (1, 'IR'), (2, 'PIS');
+INSERT INTO ""SBODEMOBR"".""OWHT"" (""WTCode"", ""OffClCode"", ""WTTypeId"") VALUES ('IR15', '170806', 1), ('IRPF', '528603', 1), ('PIS', '597901', 2);
+INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"") VALUES
+    (801, 'N', '2024-01-15', '2024-01-15', 'F01', 'Consultoria Alfa', 11), (802, 'Y', '2024-01-16', '2024-01-16', 'F01', 'Consultoria Alfa', 12), (803, 'N', '2024-02-02', '2024-01-30', 'F02', 'Ana Lima', 13);
+INSERT INTO ""SBODEMOBR"".""PCH12"" (""DocEntry"", ""TaxId0"", ""TaxId4"") VALUES (801, '11.222.333/0001-81', NULL), (803, NULL, '111.222.333-44');
+INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""WTAmnt"") VALUES (801, 'IR15', 1000, 15), (801, 'PIS', 1000, 6.5), (802, 'IR15', 500, 7.5), (803, 'IRPF', 2000, 30);");
+
+        /// <summary>Pela data de lançamento do período da DIRF, a importação traz o IR retido da nota 801; a cancelada, o PIS e a nota lançada em fevereiro ficam de fora.</summary>
+        [Fact]
+        public void DirfImportaOIrRetidoDasNotasDeEntradaDoPeriodo()
+        {
+            NotasComRetencoes();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DirfPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""TipoData"") VALUES (81, 7, '2024-01-01', '2024-01-31', 0);");
+
+            Assert.Equal("Nota 801: Consultoria Alfa (11.222.333/0001-81) receita 170806 em 15/01/2024; base 1.000.00; IR 15.00", Executar("DIRF - importação das retenções", Path.GetTempPath()).Replace(',', '.'));
+        }
+
+        /// <summary>Pela data do documento, a DCTF importa o débito do IRRF (grupo 02) da nota 803, com vencimento no dia 20 do mês seguinte; a partir de 2024, ficam de fora a receita
+        /// 1708/06, fora de vigência, e a retenção do PIS (grupo 11).</summary>
+        [Fact]
+        public void DctfImportaOsDebitosDoIrrfRetidoPelaDataDoDocumento()
+        {
+            NotasComRetencoes();
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DeclaracaoDebitoCreditoSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-01-01', '2024-01-31');");
+
+            Assert.Equal("Nota 803: grupo 02; receita 5286/03; período 30/01/2024; vencimento 20/02/2024; débito 30.00", Executar("DCTF - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
+        }
+
+        /// <summary>As contas da planilha entram no demonstrativo COSIF em vigor, com a conta pai resolvida pelo Id e um vínculo por conta COSIF do período do plano; a linha sem código fica de fora.</summary>
+        [Fact]
+        public void DemonstrativoCosifDaPlanilhaGravaAsContasComOsVinculos()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadraoPeriodo"" (""Id"", ""EntidadeId"", ""DataVigencia"") VALUES (75, 7, '2020-01-01');
+INSERT INTO ""SBO_TaxOne"".""PlanoContasCosifPadrao"" (""PlanoContasCosifPeriodoId"", ""ContaContabil"") VALUES (75, '1.1.0.00.00-6'), (75, '1.1.1.10.00-6');
+INSERT INTO ""SBO_TaxOne"".""DemonstrativoCosif"" (""Id"", ""EntidadeId"", ""DataVigencia"", ""PeriodoPlanoCosifId"") VALUES (95, 7, '2024-01-01', 75);");
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["ContaDemonstrativoCosif"] = new[]
+                {
+                    new[] { "Código da Conta", "Descrição", "Nível", "Conta Pai", "Id", "Id Referência", "Código Conta COSIF" },
+                    new[] { "11", "ATIVO", "1", "", "1", "", "1.1.0.00.00-6" },
+                    new[] { "12", "DISPONIBILIDADES", "2", "1", "2", "", "1.1.1.10.00-6, 1.1.0.00.00-6" },
+                    new[] { "", "Sem código", "2", "1", "3", "", "" }
+                }
+            });
+            try
+            {
+                Assert.Equal("1 11 ATIVO (nível 1, pai 0): 1 conta(s) COSIF" + Environment.NewLine + "2 12 DISPONIBILIDADES (nível 2, pai 1): 2 conta(s) COSIF", Executar("BACEN - demonstrativo COSIF (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>A planilha das saídas da DIRBI traz cada linha das notas de saída do mês com a descrição da situação; a natureza da receita do item (ITM3) só fica no CST do PIS sem contribuição.</summary>
+        [Fact]
+        public void SaidasDirbiTrazemANaturezaDoItemSoNosCstSemContribuicao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"") VALUES (901, 'N', '2024-09-05'), (902, 'Y', '2024-09-06'), (903, 'N', '2024-10-01');
+INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ItemCode"", ""CSTfPIS"") VALUES (901, 0, 'A001', '06'), (901, 1, 'A002', '01'), (902, 0, 'A001', '06'), (903, 0, 'A001', '06');
+INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALUES ('A001', '101 - Alíquota zero', 'Produtos hortícolas'), ('A002', '201', 'Outros');");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivo = Executar("Saídas DIRBI (Excel)", pasta, mes: 9);
+
+                using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
+                {
+                    var celulas = planilha.Workbook.Worksheets["SaidasDIRBI"].Cells;
+                    Assert.Equal(new[] { "901|A001|06|Documento regular|101|Produtos hortícolas", "901|A002|01|Documento regular||", "902|A001|06|Documento cancelado|101|Produtos hortícolas", "|||||" },
+                        Enumerable.Range(2, 4).Select(l => string.Join("|", Enumerable.Range(1, 6).Select(c => Convert.ToString(celulas[l, c].Value)))));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>As contas da planilha de vigência do plano referencial são gravadas com a sua referência; a linha sem referência fica de fora.</summary>
+        [Fact]
+        public void VigenciaDoPlanoReferencialGravaAsContasComReferencia()
+        {
+            var arquivo = Planilha(new Dictionary<string, string[][]>
+            {
+                ["Referencial"] = new[] { new[] { "Codigo", "Nome", "Referencia" }, new[] { "1.01.01.01.01", "Caixa", "1.1.1" }, new[] { "1.01.01.02.01", "Bancos", "" } }
+            });
+            try
+            {
+                Assert.Equal("1.01.01.01.01: 1.1.1", Executar("ECD - vigência do plano referencial (planilha)", arquivo));
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>Os documentos 4010 e 4016 vão ao STA do BACEN com a autorização da apuração: cada um recebe o seu protocolo, o conteúdo chega igual ao arquivo gerado
+        /// (o tamanho e o hash conferem) e o histórico grava o protocolo, o envio e o estado consultado; com outra autorização, o histórico grava o erro do servidor.</summary>
+        [Fact]
+        public void DocumentosCosifVaoAoStaDoBacenComProtocoloEEstado()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""CosifApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"", ""TipoRemessa"", ""TipoAmbiente"", ""TokenAutorizacao"") VALUES
+    (93, 7, '11222333', '2024-10-01', '2024-10-31', 'I', 1, 'Y29udGE6c2VuaGE='), (94, 7, '11222333', '2024-11-01', '2024-11-30', 'I', 1, 'b3V0cmE6Y29udGE=');
+INSERT INTO ""SBO_TaxOne"".""CosifBalanceteBalanco"" (""CosifApuracaoId"", ""Ordem"", ""NomeContaContabil"", ""CodigoContaCosif"", ""ValorTotalConta"", ""TipoRegistro"", ""TipoConta"") VALUES
+    (93, 1, 'Caixa', '1.1.1.10.00-6', 150, 1, 'A'), (93, 1, 'Disponibilidades', '1.1.0.00.00-0', 150, 2, 'S');");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var sta = new BacenSta.ServidorStaBacen(System.Configuration.ConfigurationManager.AppSettings["EnderecoStaBacenHomologacao"], "Y29udGE6c2VuaGE="))
+                {
+                    var historico = Executar("BACEN COSIF 4010/4016 - envio ao BACEN", pasta, mes: 10).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                    Assert.Equal(new[] { "Registro4010: protocolo 1001, estado 10: Protocolo gerado.", "Registro4010: protocolo 1001, estado 10: Arquivo Enviado.", "Registro4010: protocolo 1001, estado 10: Transmissão finalizada",
+                        "Registro4016: protocolo 1002, estado 10: Protocolo gerado.", "Registro4016: protocolo 1002, estado 10: Arquivo Enviado.", "Registro4016: protocolo 1002, estado 10: Transmissão finalizada" }, historico);
+                    Assert.Matches(@"#A1401011222333 +102024I *\n0011110006", System.Text.Encoding.UTF8.GetString(sta.Conteudo(1001)));
+
+                    Assert.All(Executar("BACEN COSIF 4010/4016 - envio ao BACEN", pasta, mes: 11).Split(new[] { Environment.NewLine }, StringSplitOptions.None),
+                        linha => Assert.Matches(@"^Registro40(10|16): protocolo , estado 99: Credenciais inválidas\.$", linha));
+                }
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+                foreach (var arquivo in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(pasta) + "\\*"))
+                    File.Delete(arquivo);
+            }
+        }
+
+        /// <summary>Os resumos da DRE, DRA, DFC e DMPL saem da pré-visualização para a pasta em PDF; o da DRE com a conta contábil e o valor da primeira data-base.</summary>
+        [Fact]
+        public void ResumosDasDemonstracoesDoBacenVaoEmPdfParaAPasta()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (32, 7, '11222333', '2024-07-01', '2024-07-31');
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""ContasContabil"", ""DescricaoConta"", ""DRValorDtBase1"") VALUES (32, 1, '3.1.1', 'Receitas de crédito', 2500);");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivos = Executar("BACEN - resumos das demonstrações (PDF)", pasta, mes: 7).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "ResumoDRE_32.pdf", "ResumoDRA_32.pdf", "ResumoDFC_32.pdf", "ResumoDMPL_32.pdf" }, arquivos.Select(Path.GetFileName));
+                Assert.All(arquivos, a => Assert.StartsWith("%PDF", File.ReadAllText(a)));
+                Assert.Contains("ContaContabil: 3.1.1; DescricaoConta: Receitas de crédito; Valor: 2500", File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252)));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>O relatório 4010 lista as contas COSIF do balancete, sem a de saldo zero quando a apuração pede; o 4016, as do balanço, com o saldo zero.</summary>
+        [Fact]
+        public void RelatorioCosif4010DeixaForaAsContasComSaldoZeroQuandoAApuracaoPede()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""CosifApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"", ""NaoListarContasComSaldoZero4010"") VALUES (91, 7, '11222333', '2024-08-01', '2024-08-31', 1);
+INSERT INTO ""SBO_TaxOne"".""CosifBalanceteBalanco"" (""CosifApuracaoId"", ""Ordem"", ""NomeContaContabil"", ""CodigoContaCosif"", ""ValorTotalConta"", ""TipoRegistro"") VALUES
+    (91, 1, 'Caixa', '1.1.1.10.00-6', 150, 1), (91, 2, 'Bancos', '1.1.2.10.00-9', 0, 1), (91, 1, 'Disponibilidades', '1.1.0.00.00-0', 0, 2);");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var arquivos = Executar("BACEN COSIF - relatório 4010/4016 (PDF)", pasta, mes: 8).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
+
+                Assert.Equal(new[] { "Relatorio4010_91.pdf", "Relatorio4016_91.pdf" }, arquivos.Select(Path.GetFileName));
+                var balancete = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
+                Assert.Contains("Cabecalho: 4010 - Balancete Patrimonial Analítico; CNPJ: 11222333; CodigoCadoc: 4010", balancete);
+                Assert.Contains("CodigoContaContabil: 1.1.1.10.00-6; NomeContaContabil: Caixa", balancete);
+                Assert.DoesNotContain("Bancos", balancete);
+                Assert.Contains("CodigoContaContabil: 1.1.0.00.00-0; NomeContaContabil: Disponibilidades", File.ReadAllText(arquivos[1], System.Text.Encoding.GetEncoding(1252)));
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>
         [Fact]
         public void EmailDeTesteSaiPeloSmtpDaEntidadeEChegaACopia()
