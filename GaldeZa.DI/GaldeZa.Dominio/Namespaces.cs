@@ -12,7 +12,6 @@ namespace GaldeZa.Dominio.AjustesEditados.Mensagens { }
 namespace GaldeZa.Dominio.Apuracao { }
 namespace GaldeZa.Dominio.Apuracao.AjusteApuracaoRelatorio { }
 namespace GaldeZa.Dominio.Apuracao.IAlteracaoParticipantePeriodoServico { }
-namespace GaldeZa.Dominio.ApuracaoAjuste { }
 namespace GaldeZa.Dominio.ApuracaoImpostos { }
 namespace GaldeZa.Dominio.ApuracaoImpostos.Resultados { }
 namespace GaldeZa.Dominio.ApuracaoReinf { }
@@ -30,7 +29,6 @@ namespace GaldeZa.Dominio.ConfiguracaoImpostoPeriodo { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Empresas { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Entidades { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Importers { }
-namespace GaldeZa.Dominio.ConfiguracoesGerais.Impostos { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.ModelosFiscais { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.Servicos { }
 namespace GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais { }

@@ -61,6 +61,7 @@ namespace Obberel.DI.B1.Itens
         public string CodeBars => m_CodeBars.GetString();
         public string InvntryUom => m_InvntryUom.GetString();
         public decimal AvgPrice => m_AvgPrice.GetDecimal();
+        public int ISvcCode => m_ISvcCode.GetInt32();
     }
 
     /// <summary>O item num depósito do SAP Business One (tabela OITW), com o seu custo médio.</summary>
@@ -85,7 +86,6 @@ namespace Obberel.DI.B1.Itens
         }
 
         public decimal AvgPrice => m_AvgPrice.GetDecimal();
-        public int ISvcCode => m_ISvcCode.GetInt32();
     }
 }
 

@@ -46,9 +46,6 @@ namespace Sap.Data.Hana
         private static readonly Regex _aliasComAs = new Regex(@"(?:(?<=\))|^)(\s+AS\s+)([A-Za-z_]\w*)\b(?!\s*[(.)])", Opcoes);
         private static readonly Regex _tabelaDoSchema = new Regex(@"^\.([A-Za-z_]\w*)\b(?!\s*\()(?:(\s+(?:AS\s+)?)([A-Za-z_]\w*)\b(?!\s*[(.]))?", Opcoes);
         private static readonly Regex _aliasCitado = new Regex(@"(?<![\w.$""#:])([A-Za-z_]\w*)\.(\*)?", RegexOptions.CultureInvariant);
-        // A tabela sem aspas depois do schema entre aspas (FROM "SBODEMOBR".OINV): o HANA guarda o nome em maiúsculas.
-        private static readonly Regex _antesDaTabela = new Regex(@"\b(?:FROM|JOIN|UPDATE|INTO)\s*$", Opcoes);
-        private static readonly Regex _tabelaDoSchema = new Regex(@"^\s*\.\s*([A-Za-z_][\w#$]*)\b(?!\s*\()", RegexOptions.CultureInvariant);
         private static readonly HashSet<string> _palavras = new HashSet<string>(("ON WHERE INNER LEFT RIGHT FULL CROSS OUTER JOIN AS AND OR NOT IN IS " +
             "BETWEEN LIKE ORDER GROUP BY HAVING UNION ALL EXCEPT INTERSECT MINUS SET VALUES LIMIT OFFSET FROM SELECT INTO THEN ELSE END WHEN CASE " +
             "ASC DESC NULLS FIRST LAST USING WITH NULL ESCAPE COLLATE OVER FOR RETURNING").Split(' '), StringComparer.OrdinalIgnoreCase);
@@ -94,12 +91,6 @@ namespace Sap.Data.Hana
                 }
                 foreach (var (regex, troca) in _trocas)
                     texto = regex.Replace(texto, troca);
-                var tabela = i > 1 && pedacos[i - 1].Item1 == 'q' && pedacos[i - 2].Item1 == 'c' && _antesDaTabela.IsMatch(pedacos[i - 2].Item2) ? _tabelaDoSchema.Match(texto) : Match.Empty;
-                if (tabela.Success)
-                {
-                    saida.Append(".\"" + tabela.Groups[1].Value.ToUpperInvariant() + "\"");
-                    texto = texto.Substring(tabela.Length);
-                }
                 if (consulta)
                     foreach (var alias in new[] { _alias, _aliasComAs })
                         texto = alias.Replace(texto, m => (m.Index > 0 || (i > 0 && pedacos[i - 1].Item1 == 'q')) && !_palavras.Contains(m.Groups[2].Value)
