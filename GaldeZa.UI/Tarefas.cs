@@ -1521,6 +1521,15 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
             }),
+            // ECD, plano de contas referencial: a pasta nomeia a tabela do plano publicada pela Receita Federal (texto, uma conta por linha separada por "|");
+            // o proxy do plano da ECD grava as contas (as que já estão são atualizadas) e a saída lista as contas da tabela, lidas de volta.
+            new Tarefa("ECD - plano de contas referencial (arquivo da Receita)", execucao =>
+            {
+                var proxy = new GaldeZa.DI.PlanoContasReferencias.PlanoReferencialProxy(GaldeZa.DI.PlanoContasReferencias.PlanoContaEnum.SpedContabil);
+                proxy.AddByFile(execucao.Pasta, false);
+                var contas = proxy.GetAll();
+                return $"{contas.Count} conta(s){Environment.NewLine}" + string.Join(Environment.NewLine, contas.OrderBy(c => c.CtaCodRef).Select(c => $"{c.CtaCodRef} {c.Tipo} {c.CtaDescRef} ({c.DataValidadeInicio:dd/MM/yyyy})"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
