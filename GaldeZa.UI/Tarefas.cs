@@ -1530,6 +1530,27 @@ namespace GaldeZa.UI
                 var contas = proxy.GetAll();
                 return $"{contas.Count} conta(s){Environment.NewLine}" + string.Join(Environment.NewLine, contas.OrderBy(c => c.CtaCodRef).Select(c => $"{c.CtaCodRef} {c.Tipo} {c.CtaDescRef} ({c.DataValidadeInicio:dd/MM/yyyy})"));
             }),
+            // Boletos do BankPlus, estado: cada nota de saída cancelada da empresa da entidade nas datas escolhidas passa pela validação dos seus boletos no
+            // BankPlus, com as opções dos parâmetros de emissão nacional da entidade; a saída lista os boletos das notas com o estado, lidos de volta do BankPlus.
+            new Tarefa("Boletos do BankPlus - estado dos boletos das notas canceladas", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var parametros = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.ParametrosDeEmissaoNacional>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.ParametrosDeEmissaoNacional.FieldsName.EntityId, entidade.ID)).First();
+                var sql = Obberel.DI.SqlDialects.SqlDialectFactory.Generator;
+                var notas = Obberel.DI.Connection.Instance.SqlServerQuery($"SELECT {sql.SetQuote("DocEntry")}, {sql.SetQuote("ObjType")}, {sql.SetQuote("U_ChaveAcesso")} FROM {sql.MakeFullTableName(entidade.CompanyDb, "OINV")} " +
+                    $"WHERE {sql.SetQuote("CANCELED")} = 'Y' AND {sql.SetQuote("DocDate")} BETWEEN '{execucao.Inicio:yyyy-MM-dd}' AND '{execucao.Fim:yyyy-MM-dd}'").Rows.Cast<System.Data.DataRow>().ToList();
+                var servico = new GaldeZa.DI.Boletos.ServicoDoStatusDeBoletos();
+                notas.ForEach(nota => servico.ValidarDocComBoletoEmAberto(new GaldeZa.DI.Boletos.DadosDoBoleto
+                {
+                    CompanyDb = entidade.CompanyDb, DocEntry = Convert.ToInt32(nota["DocEntry"]), DocType = Convert.ToInt32(nota["ObjType"]), KeyNfe = Convert.ToString(nota["U_ChaveAcesso"]),
+                    ValidarBoletosBankPlus = parametros.ValidarBoletosBankPlus, BloquearCancelamentoBank = parametros.BloquearCancelamentoBank, AlterarStatusBoletoBank = parametros.AlterarStatusBoletoBank
+                }));
+                var banco = GaldeZa.DI.Helpers.AuxiliarConexaoBanco.EhBancoCCC(entidade.CompanyDb) ? entidade.CompanyDb : "IntegrationBank";
+                var boletos = Obberel.DI.Connection.Instance.SqlServerQuery($"SELECT T1.{sql.SetQuote("ID")}, T1.{sql.SetQuote("DocEntry")}, T1.{sql.SetQuote("Status")} FROM {sql.MakeFullTableName(banco, "IV_IB_BillOfExchange")} T1 " +
+                    $"INNER JOIN {sql.MakeFullTableName(banco, "IV_IB_CompanyLocal")} T2 ON T1.{sql.SetQuote("CompanyID")} = T2.{sql.SetQuote("Id")} WHERE T2.{sql.SetQuote("CompanyDb")} = '{entidade.CompanyDb.Replace("'", "''")}'").Rows.Cast<System.Data.DataRow>();
+                return string.Join(Environment.NewLine, boletos.Where(b => notas.Any(n => Convert.ToInt32(n["DocEntry"]) == Convert.ToInt32(b["DocEntry"]))).OrderBy(b => Convert.ToInt64(b["ID"]))
+                    .Select(b => $"nota {b["DocEntry"]}: boleto {b["ID"]}, estado {b["Status"]}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

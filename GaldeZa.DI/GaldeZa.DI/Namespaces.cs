@@ -49,3 +49,6 @@ namespace GaldeZa.DI.Downloads.Utils { }
 namespace TaxOne.DominioLegado.Sbo { }
 namespace GaldeZa.DI.Script._EFD_BlockK { }
 namespace GaldeZa.DI.Sped.Models.Report { }
+namespace GaldeZa.DI.BR.NFE.NotaFiscal { }
+namespace GaldeZa.DI.Startup { }
+namespace GaldeZa.DI.TabelasUDO { }

@@ -48,23 +48,39 @@ namespace Sap.Data.Hana
 
         public override int ExecuteNonQuery()
         {
+            int linhas;
             using (var reader = ExecuteDbDataReader(CommandBehavior.Default))
             {
                 while (reader.NextResult()) { }
-                return reader.RecordsAffected;
+                linhas = reader.RecordsAffected;
             }
+            LiberarPontoDeRetorno();
+            return linhas;
         }
 
         public override object ExecuteScalar()
         {
+            object valor;
             using (var reader = ExecuteDbDataReader(CommandBehavior.Default))
-                return reader.Read() && reader.FieldCount > 0 ? reader.GetValue(0) : null;
+                valor = reader.Read() && reader.FieldCount > 0 ? reader.GetValue(0) : null;
+            LiberarPontoDeRetorno();
+            return valor;
+        }
+
+        private const string PontoDeRetorno = "hana_comando";
+        private bool _comPontoDeRetorno;
+
+        private void LiberarPontoDeRetorno()
+        {
+            if (_comPontoDeRetorno && Connection.CurrentTransaction != null)
+                new HanaProcedimentos(Connection, CommandTimeout).Comando("RELEASE SAVEPOINT " + PontoDeRetorno, new List<NpgsqlParameter>()).Rodar();
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
             if (Connection == null) throw new InvalidOperationException("O comando não tem conexão.");
             if (Connection.State != ConnectionState.Open) Connection.Open();
+            _comPontoDeRetorno = false;
             var texto = (CommandText ?? string.Empty).Trim().TrimEnd(';').Trim();
             var schema = HanaSql.SetSchema(texto);
             if (schema != null)
@@ -74,14 +90,25 @@ namespace Sap.Data.Hana
             }
 
             var procedimentos = new HanaProcedimentos(Connection, CommandTimeout);
-            var resultado = procedimentos.Executar(texto, _parameters);
-            if (resultado != null) return new HanaDataReader(resultado.CreateDataReader());
+            // Como no HANA, o comando que falha numa transação não a desfaz: ela volta ao ponto de antes dele e segue.
+            var emTransacao = _comPontoDeRetorno = Connection.CurrentTransaction != null;
+            if (emTransacao) procedimentos.Comando("SAVEPOINT " + PontoDeRetorno, new List<NpgsqlParameter>()).Rodar();
+            try
+            {
+                var resultado = procedimentos.Executar(texto, _parameters);
+                if (resultado != null) return new HanaDataReader(resultado.CreateDataReader());
 
-            var valores = new List<NpgsqlParameter>();
-            int posicao = 0;
-            var sql = HanaSql.Traduzir(texto, nome => "$" + Adicionar(valores, _parameters.PorNome(nome)), () => "$" + Adicionar(valores, _parameters.PorPosicao(posicao++)));
-            var cmd = procedimentos.Comando(sql, valores);
-            return new HanaDataReader(cmd.ExecuteReader(behavior), cmd);
+                var valores = new List<NpgsqlParameter>();
+                int posicao = 0;
+                var sql = HanaSql.Traduzir(texto, nome => "$" + Adicionar(valores, _parameters.PorNome(nome)), () => "$" + Adicionar(valores, _parameters.PorPosicao(posicao++)));
+                var cmd = procedimentos.Comando(sql, valores);
+                return new HanaDataReader(cmd.ExecuteReader(behavior), cmd);
+            }
+            catch (Exception) when (emTransacao)
+            {
+                procedimentos.Comando("ROLLBACK TO SAVEPOINT " + PontoDeRetorno, new List<NpgsqlParameter>()).Rodar();
+                throw;
+            }
         }
 
         private static int Adicionar(List<NpgsqlParameter> valores, HanaParameter parametro)

@@ -56,5 +56,47 @@ namespace GaldeZa.DI.Tests
             Assert.All(contas, c => Assert.Equal(PlanoContasReferencialFCont.Definition.TableName, c.TableName));
             Assert.Equal(ecd, DBTaxOne.GetAll<PlanoContasReferencial>().Count);
         }
+
+        /// <summary>O banco do BankPlus (stubs/BankPlus.sql) com uma empresa e os boletos dados (Id, nota, estado).</summary>
+        private void BankPlus(params (int Id, int Nota, int Estado)[] boletos)
+        {
+            var pasta = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(pasta.FullName, "stubs", "BankPlus.sql"))) pasta = pasta.Parent;
+            _programa.Sql("DROP SCHEMA IF EXISTS \"IntegrationBank\" CASCADE;" + File.ReadAllText(Path.Combine(pasta.FullName, "stubs", "BankPlus.sql")) +
+                @"INSERT INTO ""IntegrationBank"".""IV_IB_CompanyLocal"" VALUES (1, 'SBODEMOBR');" +
+                string.Concat(boletos.Select(b => $@"INSERT INTO ""IntegrationBank"".""IV_IB_BillOfExchange"" VALUES ({b.Id}, 1, {b.Nota}, 13, {b.Estado});")));
+        }
+
+        private void NotaCancelada(int docEntry, bool bloquear, bool alterar) => _programa.Sql($@"
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;
+DELETE FROM ""SBO_TaxOne"".""ParametrosDeEmissaoNacional"";
+INSERT INTO ""SBO_TaxOne"".""ParametrosDeEmissaoNacional"" (""EntityId"", ""ValidarBoletosBankPlus"", ""BloquearCancelamentoBank"", ""AlterarStatusBoletoBank"") VALUES (7, 1, {(bloquear ? 1 : 0)}, {(alterar ? 1 : 0)});
+DELETE FROM ""SBODEMOBR"".""OINV"";
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""U_ChaveAcesso"") VALUES ({docEntry}, '13', 'Y', '2024-01-10', '26240111222333000181550010000000011000000017');");
+
+        /// <summary>Na nota cancelada, o boleto gerado é cancelado (5) e o que está no banco (confirmado) passa a aguardar o cancelamento (12), com o histórico.</summary>
+        [Fact]
+        public void BoletosDaNotaCanceladaMudamDeEstadoNoBankPlus()
+        {
+            BankPlus((501, 40, 1), (502, 40, 3), (503, 41, 1));
+            NotaCancelada(40, false, true);
+
+            var saida = Executar("Boletos do BankPlus - estado dos boletos das notas canceladas", "");
+
+            Assert.Equal("nota 40: boleto 501, estado 5" + Environment.NewLine + "nota 40: boleto 502, estado 12", saida);
+        }
+
+        /// <summary>Com o bloqueio do cancelamento, o boleto já remetido ao banco impede a validação e nenhum boleto muda.</summary>
+        [Fact]
+        public void BoletoRemetidoBloqueiaOCancelamento()
+        {
+            BankPlus((601, 50, 1), (602, 50, 2));
+            NotaCancelada(50, true, true);
+
+            var erro = Assert.ThrowsAny<Exception>(() => Executar("Boletos do BankPlus - estado dos boletos das notas canceladas", ""));
+
+            Assert.Contains("remessa ou confirmado", erro.Message);
+            Assert.Contains("26240111222333000181550010000000011000000017", erro.Message);
+        }
     }
 }

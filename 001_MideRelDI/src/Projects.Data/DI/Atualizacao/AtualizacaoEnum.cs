@@ -25,6 +25,7 @@ namespace GaldeZa.DI.Atualizacao
         Nenhum = 0,
         AddOn = 1,
         Servico = 2,
-        ProvedorExterno = 3
+        ProvedorExterno = 3,
+        Todos = 4
     }
 }

@@ -10,7 +10,7 @@ using Obberel.Framework;
 using GaldeZa.DI.BR.NFE.NotaFiscal;
 using GaldeZa.DI.Boletos;
 using GaldeZa.DI.Helpers;
-using GaldeZa.DI.Log;
+using TaxOne.Tipos.Log;
 using GaldeZa.DI.Startup;
 using GaldeZa.DI.TabelasUDO;
 using Obberel.DI.B1;
