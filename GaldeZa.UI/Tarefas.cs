@@ -1521,6 +1521,33 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
             }),
+            // DIA (AM), notas a declarar: a pasta nomeia o arquivo das notas a declarar que a SEFAZ-AM entrega; o serviço da DIA abre com ele um processo da entidade
+            // e grava as notas e os seus itens; voltam do banco o processo, as notas e os itens gravados.
+            new Tarefa("DIA (AM) - notas a declarar (importação)", execucao =>
+            {
+                new GaldeZa.DI.DIA.ServiceDia().Add(int.Parse(execucao.Entidade), execucao.Pasta);
+                var processo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIA.ProcessDia>(new KeyValuePair<string, object>(GaldeZa.DI.DIA.ProcessDia.FieldsName.Descricao, System.IO.Path.GetFileName(execucao.Pasta))).Single();
+                var notas = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIA.NotasDeclararDia>(new KeyValuePair<string, object>(GaldeZa.DI.DIA.NotasDeclararDia.FieldsName.ProcessDiaId, processo.Id));
+                return $"Processo da DIA {processo.Id} ({processo.Status}), {notas.Count} nota(s) a declarar:" + string.Concat(notas.Select(n =>
+                    Environment.NewLine + $"{n.Ordem} {n.ChaveNfe}: " + string.Join(", ", new GaldeZa.DI.DIA.ServiceDia().GetItensDia(n.Id).Select(i => $"item {i.Ordem} {i.CodProdutoNfe} {i.ValorItem:N2}"))));
+            }),
+            // DIA (AM), declaração mensal: o último processo da DIA da entidade com a data de apresentação nas datas escolhidas; o serviço da DIA escreve a declaração em XML na pasta.
+            new Tarefa("DIA (AM) - declaração mensal (XML)", execucao =>
+            {
+                var processo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIA.ProcessDia>(new KeyValuePair<string, object>(GaldeZa.DI.DIA.ProcessDia.FieldsName.EntidadeId, int.Parse(execucao.Entidade)))
+                    .Where(p => p.DataApresentacao.Date >= execucao.Inicio.Date && p.DataApresentacao.Date <= execucao.Fim.Date).OrderBy(p => p.Id).Last();
+                var desde = DateTime.Now.AddSeconds(-1);
+                new GaldeZa.DI.DIA.ServiceDia().CreatXmlProcess(processo, execucao.Pasta);
+                return ArquivosGravados(execucao.Pasta, $"Dia-{processo.Id}-", desde).Last();
+            }),
+            // DIA (AM), gabarito (matriz nacional): o gabarito da DIA da entidade que cobre as datas escolhidas; o serviço da DIA escreve em XML na pasta os itens das entradas de outras UF.
+            new Tarefa("DIA (AM) - gabarito (XML)", execucao =>
+            {
+                var gabarito = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIA.GabaritoDia>(new KeyValuePair<string, object>(GaldeZa.DI.DIA.GabaritoDia.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(g => g.DataInicial <= execucao.Fim && g.DataFinal >= execucao.Inicio);
+                var desde = DateTime.Now.AddSeconds(-1);
+                new GaldeZa.DI.DIA.ServiceDia().CreateXml(gabarito, execucao.Pasta);
+                return ArquivosGravados(execucao.Pasta, $"gabarito-{gabarito.EntidadeId}", desde).Last();
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

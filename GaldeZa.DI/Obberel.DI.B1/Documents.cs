@@ -182,6 +182,9 @@ namespace Obberel.DI.B1.Documents
             public static readonly string OcrCode4 = "OcrCode4";
             public static readonly string OcrCode5 = "OcrCode5";
             public static readonly string BaseEntry = "BaseEntry";
+            public static readonly string CodeBars = "CodeBars";
+            public static readonly string SubCatNum = "SubCatNum";
+            public static readonly string VisOrder = "VisOrder";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -214,6 +217,9 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_OcrCode4 = new TableAdapterField(FieldsName.OcrCode4, "Centro de custo 4", 8);
         private readonly TableAdapterField m_OcrCode5 = new TableAdapterField(FieldsName.OcrCode5, "Centro de custo 5", 8);
         private readonly TableAdapterField m_BaseEntry = new TableAdapterField(FieldsName.BaseEntry, "Documento base", DbType.Int32);
+        private readonly TableAdapterField m_CodeBars = new TableAdapterField(FieldsName.CodeBars, "Código de barras", 254);
+        private readonly TableAdapterField m_SubCatNum = new TableAdapterField(FieldsName.SubCatNum, "Nº do catálogo do parceiro", 50);
+        private readonly TableAdapterField m_VisOrder = new TableAdapterField(FieldsName.VisOrder, "Ordem da linha", DbType.Int32);
 
         public Line() : base("INV1", false) { }
 
@@ -250,6 +256,9 @@ namespace Obberel.DI.B1.Documents
         public string OcrCode3 { get { return m_OcrCode3.GetString(); } set { m_OcrCode3.Value = value; } }
         public string OcrCode4 { get { return m_OcrCode4.GetString(); } set { m_OcrCode4.Value = value; } }
         public string OcrCode5 { get { return m_OcrCode5.GetString(); } set { m_OcrCode5.Value = value; } }
+        public string CodeBars => m_CodeBars.GetString();
+        public string SubCatNum => m_SubCatNum.GetString();
+        public int VisOrder => m_VisOrder.GetInt32();
 
         public eYesNo TaxOnly => YesNoClass.ToYesNo(m_TaxOnly.GetString());
 

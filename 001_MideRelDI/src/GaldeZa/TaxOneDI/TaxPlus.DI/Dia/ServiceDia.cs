@@ -14,6 +14,8 @@ using System.Windows.Forms;
 using GaldeZa.DI.DIA;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Helpers;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
 using GaldeZa.DI.ObjectTypes;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Repositories;
@@ -37,7 +39,7 @@ namespace GaldeZa.DI.DIA
             var gabarito = GetGabarito(gabaritoDiaSelected);
             var serial = new XmlSerializer<TEnvGabarito>();
             var serialize = serial.Serialize(gabarito);
-            FileService.WriteFile(Path.Combine(pathName, $"gabarito-{gabaritoDiaSelected.EntidadeId}.xml"),
+            new FileService().WriteFile(Path.Combine(pathName, $"gabarito-{gabaritoDiaSelected.EntidadeId}.xml"),
                 serialize);
             GerarHist(gabarito);
         }
@@ -52,7 +54,7 @@ namespace GaldeZa.DI.DIA
             var serial = new XmlSerializer<TDeclaracaoMensal>();
             var serialize = serial.Serialize(process);
 
-            FileService.WriteFile(
+            new FileService().WriteFile(
                 Path.Combine(pathName,
                     $"Dia-{processDia.Id}-{Obberel.DI.DataBaseAdapter.GetServerDate().ToString(ShortDateFormat)}.xml"),
                 serialize);
