@@ -81,6 +81,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<ITodasExtensoesDosImpostosDoDocumento>().To<TodasExtensoesDosImpostosDoDocumento>();
             kernel.Bind<ITodosOsProdutosDeEstruturaDoSap>().To<TodosOsProdutosDeEstruturaDoSap>();
             kernel.Bind<ITodosOsItensPropriedade>().To<TodosOsItensPropriedade>();
+            kernel.Bind<GaldeZa.Dominio.Sbo.Usuarios.ITodosOsUsuariosDoSap>().To<GaldeZa.Infra.Sbo.Usuarios.TodosOsUsuariosDoSap>();
             kernel.Bind<ITodosOsCamposDeUsuariosDoSap>().To<TodosOsCamposDeUsuariosDoSap>();
             kernel.Bind<ITodosOsMunicipiosDoSap>().To<TodosOsMunicipiosDoSap>();
             kernel.Bind<ITodosOsFiltrosCardCode>().To<TodosOsFiltrosCardCode>();
