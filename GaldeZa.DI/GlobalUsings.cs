@@ -74,3 +74,6 @@ global using static System.Xml.Linq.Extensions;
 global using Enumeracoes = GaldeZa.DI.Impostos;
 // A impressão das notas modelo 21/22 compara o modelo do documento com eDocumentModelID sem abrir Obberel.DI.B1.Documents.
 global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;
+// A DES de Recife lê a escrituração e o detalhe pelo domínio novo (GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE); elas estão em GaldeZa.DI.DES.DESRecifePE.Dominio.
+global using DESRecifeEscrituracao = GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeEscrituracao;
+global using DESRecifeDetalhe = GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeDetalhe;

@@ -1521,6 +1521,16 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
             }),
+            // DES de Recife: a escrituração (DESRecifeEscrituracao) da entidade que cobre as datas escolhidas; o serviço carrega e grava os RPS (registro 20),
+            // os serviços recebidos (40) e o rodapé (90), e o arquivo os escreve; a janela mostra o arquivo gravado.
+            new Tarefa("DES Recife (PE)", execucao =>
+            {
+                var escrituracao = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeEscrituracao>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeEscrituracao.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(d => d.DataInicioPeriodoTransferido <= execucao.Fim && d.DataFimPeriodoTransferido >= execucao.Inicio);
+                var desde = DateTime.Now.AddSeconds(-1);
+                new GaldeZa.DI.DES.DESRecifePE.Infra.DESRecifeServico().CarregarRegistrosEscrituracao(escrituracao);
+                new GaldeZa.DI.DES.DESRecifePE.Arquivo.Registros.EscrituracaoArquivoDESRecife().GerarArquivo(execucao.Pasta, escrituracao);
+                return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "EXP_DES_Recife_", desde));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

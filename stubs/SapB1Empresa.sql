@@ -19,12 +19,13 @@ CREATE TABLE "OCTG" ("GroupNum" SMALLINT, "PymntGroup" VARCHAR(100));
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
     "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "AddID" VARCHAR(64), "Address" VARCHAR(100),
-    "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1));
+    "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1), "DebPayAcct" VARCHAR(15));
 CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
     "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
     "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
 CREATE TABLE "CRD7" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AddrType" VARCHAR(1), "TaxId0" VARCHAR(32),
-    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32));
+    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32), "CNAEId" INTEGER);
+CREATE TABLE "OCNA" ("AbsId" INTEGER, "CNAECode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR(50), "E_MailL" VARCHAR(100), "Active" VARCHAR(1));
 
 -- Itens

@@ -122,6 +122,9 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ICodigoNaturezaDirbi>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsCodigosNaturezaDirbi>();
             kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.IRelacaoCstCodDeNatureza>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodasAsRelacoesCstCodDeNatureza>();
             kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>().To<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.TodasAsSituacoesDeMovimentosFiscais>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE.IServicoDESRecife>().To<GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE.ServicoDESRecife>();
+            kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.Servicos.ITodosOsCodigosDeServicos>().To<GaldeZa.Dominio.ConfiguracoesGerais.Servicos.TodosOsCodigosDeServicos>();
+            kernel.Bind<ITodasAsDescricoesDeCnae>().To<TodasAsDescricoesDeCnae>();
             return kernel;
         }
     }

@@ -293,5 +293,38 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.StartsWith("01234560019;03;2024;", linhas[0]);
             Assert.Equal("4;654;800.00;800.00;0.0;10032024;20032024;98765432000110;CONSULTORIA PAULISTA LTDA;7654321;0;;;;;São Paulo;SP;;;;0;", linhas[1]);
         }
+
+        /// <summary>
+        /// A DES de Recife de maio: o cabeçalho 10 do contribuinte com o período, o serviço tomado da NFS-e no registro 40 (serviços recebidos) com o
+        /// prestador do Brasil pelo CNPJ, o CNAE do seu cadastro e o valor, e o rodapé 90 com a linha e o total.
+        /// </summary>
+        [Fact]
+        public void DesRecife_escreve_o_servico_recebido_e_o_rodape()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESRecifeEscrituracao"" (""EntidadeId"", ""VersaoArquivo"", ""CPFCNPJContribuinte"", ""InscricaoMunicipalContribuinte"", ""DataInicioPeriodoTransferido"", ""DataFimPeriodoTransferido"", ""RegimeEspecialDeTributacao"")
+  VALUES (7, '003', '11222333000181', '0123456', '2024-05-01', '2024-05-31', '0');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCRY"" (""Code"", ""Name"", ""CntCodNum"") VALUES ('BR', 'Brasil', '1058');
+INSERT INTO ""OCNA"" (""AbsId"", ""CNAECode"", ""Descrip"") VALUES (1, '6920-6/01', 'Atividades de contabilidade');
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""BillToDef"") VALUES ('F005', 'CONTABIL RECIFENSE LTDA', 'S', 'COBRANCA');
+INSERT INTO ""CRD1"" (""CardCode"", ""Address"", ""AdresType"", ""Street"", ""StreetNo"", ""ZipCode"", ""State"", ""Country"") VALUES ('F005', 'COBRANCA', 'B', 'RUA DA AURORA', '100', '50050-000', 'PE', 'BR');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""CNAEId"") VALUES ('F005', '', '44.555.666/0001-77', 1);
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (5, 5, '18', 'N', '2024-05-10', '2024-05-10', 'F005', 'CONTABIL RECIFENSE LTDA', 555, 40, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"") VALUES (5, 0, '18', 'S001', 1, 2000, 2000, '1933');
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (5, '18', '44.555.666/0001-77', 'PE');");
+
+            var arquivo = Executar("DES Recife (PE)", NovaPasta(), 5);
+
+            var linhas = File.ReadAllLines(arquivo).Select(l => l.TrimEnd()).ToArray();
+            Assert.Equal(3, linhas.Length);
+            Assert.Equal("10003211222333000181        01234562024050120240531", linhas[0]);
+            Assert.StartsWith("40 1                 555202405101244555666000177", linhas[1]);
+            Assert.Contains("CONTABIL RECIFENSE LTDA", linhas[1]);
+            Assert.Contains("PE50050000", linhas[1]);
+            Assert.Contains("6920601", linhas[1]);
+            Assert.Contains("2000.00", linhas[1]);
+            Assert.Equal("9000000001000000002000.00000000000000.00000000000000.00000000000000.00", linhas[2]);
+        }
     }
 }

@@ -412,9 +412,9 @@ namespace GaldeZa.DI.DES.DESRecifePE.Dominio
             set { _ValorPISPASEP.Value = value; }
         }
 
-        public decimal ValorOutrasRetencoesFederais
+        public decimal? ValorOutrasRetencoesFederais
         {
-            get { return _ValorOutrasRetencoesFederais.GetDecimal(); }
+            get { return _ValorOutrasRetencoesFederais.IsNull ? (decimal?)null : _ValorOutrasRetencoesFederais.GetDecimal(); }
             set { _ValorOutrasRetencoesFederais.Value = value; }
         }
 
@@ -454,9 +454,9 @@ namespace GaldeZa.DI.DES.DESRecifePE.Dominio
             set { _SerieRPSSubstituido.Value = value; }
         }
 
-        public int NumeroRPSSubstituido
+        public int? NumeroRPSSubstituido
         {
-            get { return _NumeroRPSSubstituido.GetInt32(); }
+            get { return _NumeroRPSSubstituido.IsNull ? (int?)null : _NumeroRPSSubstituido.GetInt32(); }
             set { _NumeroRPSSubstituido.Value = value; }
         }
 

@@ -2,6 +2,7 @@ namespace GaldeZa.DI.DES.DESRecifePE.Dominio
 {
     using Obberel.DI;
     using System;
+    using System.Collections.Generic;
     using System.Data;
 
     public class DESRecifeEscrituracao : TableAdapter
@@ -15,6 +16,11 @@ namespace GaldeZa.DI.DES.DESRecifePE.Dominio
         private readonly TableAdapterField _DataInicioPeriodoTransferido = new TableAdapterField(FieldsName.DataInicioPeriodoTransferido, FieldsDescription.DataInicioPeriodoTransferido, DbType.DateTime);
         private readonly TableAdapterField _DataFimPeriodoTransferido = new TableAdapterField(FieldsName.DataFimPeriodoTransferido, FieldsDescription.DataFimPeriodoTransferido, DbType.DateTime);
         private readonly TableAdapterField _RegimeEspecialDeTributacao = new TableAdapterField(FieldsName.RegimeEspecialDeTributacao, FieldsDescription.RegimeEspecialDeTributacao, 2);
+
+        public List<DESRecifeDetalhe> Detalhes = new List<DESRecifeDetalhe>();
+        public List<DESRecifeDetalheCupom> DetalheCupons = new List<DESRecifeDetalheCupom>();
+        public List<DESRecifeServicosRecebidos> ServicosRecebidos = new List<DESRecifeServicosRecebidos>();
+        internal DESRecifeRodape Rodape;
 
         public DESRecifeEscrituracao() : base(Definition.TableName, false)
         {

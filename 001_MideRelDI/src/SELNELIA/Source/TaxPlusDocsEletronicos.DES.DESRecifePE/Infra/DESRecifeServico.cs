@@ -210,12 +210,12 @@ namespace GaldeZa.DI.DES.DESRecifePE.Infra
 
         private List<Movimento> ObterNotasServicoSaida(DESRecifeEscrituracao desRecifeEscrituracao)
         {
-            return _movimentoRepository.GetAll(desRecifeEscrituracao.EntidadeId, IndicadorOperacaoEnum.Saida, desRecifeEscrituracao.DataInicioPeriodoTransferido, desRecifeEscrituracao.DataFimPeriodoTransferido).Where(c => c.Model == "03" || c.Model == "3A" || c.Model == "3B" || c.Model == "99" || c.Model == ConstantesDESRecife.RPA || c.Model == "17").ToList();
+            return _movimentoRepository.GetAll(desRecifeEscrituracao.EntidadeId, IndicadorOperacaoEnum.Entrada, desRecifeEscrituracao.DataInicioPeriodoTransferido, desRecifeEscrituracao.DataFimPeriodoTransferido).Where(c => c.Model == "03" || c.Model == "3A" || c.Model == "3B" || c.Model == "99" || c.Model == ConstantesDESRecife.RPA || c.Model == "17").ToList();
         }
 
         private List<Movimento> ObterNotasServicoEntrada(DESRecifeEscrituracao desRecifeEscrituracao)
         {
-            return _movimentoRepository.GetAll(desRecifeEscrituracao.EntidadeId, IndicadorOperacaoEnum.Entrada, desRecifeEscrituracao.DataInicioPeriodoTransferido, desRecifeEscrituracao.DataFimPeriodoTransferido).Where(c => c.Model == "03" || c.Model == "3A" || c.Model == "3B" || c.Model == "99").ToList();
+            return _movimentoRepository.GetAll(desRecifeEscrituracao.EntidadeId, IndicadorOperacaoEnum.Saida, desRecifeEscrituracao.DataInicioPeriodoTransferido, desRecifeEscrituracao.DataFimPeriodoTransferido).Where(c => c.Model == "03" || c.Model == "3A" || c.Model == "3B" || c.Model == "99").ToList();
         }
     }
 }
