@@ -1521,6 +1521,28 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
             }),
+            // SISCOSERV, lote de venda: os pedidos de venda de serviço ao exterior do período (RVS) e os seus faturamentos (RF) entram num lote novo da entidade, que o
+            // serviço processa nos ZIPs de XMLs na pasta; a saída lista cada ZIP e os seus XMLs.
+            new Tarefa("SISCOSERV - lote de venda (RVS e faturas)", execucao => LoteDoSiscoserv(execucao, true)),
+            // SISCOSERV, lote de aquisição: os pedidos de compra de serviço do exterior do período (RAS) e os seus pagamentos (RP), da mesma forma.
+            new Tarefa("SISCOSERV - lote de aquisição (RAS e pagamentos)", execucao => LoteDoSiscoserv(execucao, false)),
+            // Exportação indireta: as notas de entrada com fim específico de exportação (utilização configurada, chave de acesso e prazo do controle) entram no controle da
+            // exportação indireta, e os itens das declarações de exportação da entidade nas datas escolhidas recebem as chaves dessas notas; a saída lista as chaves gravadas.
+            new Tarefa("Exportação indireta - chaves das notas de entrada", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExportacaoIndireta();
+                var declaracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao.FieldsName.EntidadeId, entidade.ID))
+                    .Where(d => d.DataDeclaracao >= execucao.Inicio && d.DataDeclaracao <= execucao.Fim).ToList();
+                foreach (var declaracao in declaracoes)
+                {
+                    servico.CarregarDocumentos(declaracao.Itens, entidade);
+                    servico.DistribuirChaveDeExportacao(declaracao.Itens, entidade);
+                    declaracao.Itens.ForEach(i => i.Update());
+                }
+                return string.Join(Environment.NewLine, declaracoes.SelectMany(d => d.Itens.SelectMany(i => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave.FieldsName.ItemId, i.Id))
+                    .Select(c => $"Declaração {d.NumeroDeclaracao}, item {i.ItemCode}: chave {c.ChaveNfe} (nota {c.Serial}), quantidade {c.Quantidade.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}"))));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1683,6 +1705,26 @@ namespace GaldeZa.UI
         /// <summary>As configurações das notas modelo 21/22 da entidade, ou as de fábrica.</summary>
         private static GaldeZa.DI.NotaModelo22.NotaModelo22Config ConfiguracoesDasNotasModelo21_22(int entidadeId) =>
             GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.NotaModelo22.NotaModelo22Config>(new KeyValuePair<string, object>(GaldeZa.DI.NotaModelo22.NotaModelo22Config.FieldsName.EntidadeId, entidadeId)).FirstOrDefault() ?? new GaldeZa.DI.NotaModelo22.NotaModelo22Config();
+
+        /// <summary>O lote do SISCOSERV da entidade com as notas de serviço e os pedidos faturados do período, processado na pasta: os ZIPs gravados e os seus XMLs.</summary>
+        private static string LoteDoSiscoserv(Execucao execucao, bool venda)
+        {
+            var entidade = int.Parse(execucao.Entidade);
+            var tipo = venda ? GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RVS : GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RAS;
+            var servico = new GaldeZa.DI.SISCOSERV.ServiceSiscoserv();
+            var notas = servico.GetNotaServico(entidade, execucao.Inicio, execucao.Fim, string.Empty, DateTime.MinValue, DateTime.MinValue, venda);
+            var pedidos = servico.GetPedidoVenda(entidade, execucao.Inicio, execucao.Fim, venda);
+            servico.FillLoteByRvs(entidade, notas, string.Empty, venda, tipo);
+            var lote = servico.GetLote((int)(venda ? GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Venda : GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Aquisicao), (int)GaldeZa.DI.SISCOSERV.StatusLoteEnum.New, entidade).OrderBy(l => l.Id).Last();
+            servico.PreencherLotePorPedido(entidade, pedidos, lote.Id.ToString(), venda, tipo);
+            lote = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SISCOSERV.LoteSiscoserv>(lote.Id);
+            if (venda)
+                servico.ProcessarLoteVenda(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            else
+                servico.ProcessarLoteAquisicao(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            var zips = new[] { lote.Name, (venda ? "RF" : "RP") + lote.Name.Substring(3) }.Select(n => System.IO.Path.Combine(execucao.Pasta, n)).Where(System.IO.File.Exists);
+            return string.Join(Environment.NewLine, zips.Select(z => { using (var zip = Ionic.Zip.ZipFile.Read(z)) return $"{z}: {string.Join(", ", zip.EntryFileNames.OrderBy(n => n))}"; }));
+        }
 
         /// <summary>O registro de um serviço que roda sozinho, guardado para a saída da tarefa.</summary>
         private sealed class LogDaTarefa : TaxOne.Tipos.Log.ILog

@@ -69,7 +69,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_ChaveAcesso" VARCHAR(44), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
     "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT,
     "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
-    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1));
+    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "DocRate" DECIMAL(19,6), "U_TX_TpPrazoExp" INTEGER);
 -- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
 ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
@@ -78,7 +78,7 @@ CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20
     "WhsCode" VARCHAR(8), "AcctCode" VARCHAR(15), "CFOPCode" VARCHAR(6), "CSTCode" VARCHAR(6), "CSTfIPI" VARCHAR(2), "CSTfPIS" VARCHAR(2),
     "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
     "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20),
-    "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1));
+    "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1), "TargetType" INTEGER);
 CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
     "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
@@ -87,7 +87,8 @@ CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHA
     "AddrTypeS" VARCHAR(100), "StreetS" VARCHAR(100), "StreetNoS" VARCHAR(100), "BuildingS" VARCHAR(100), "BlockS" VARCHAR(100),
     "CountyS" VARCHAR(100), "ZipCodeS" VARCHAR(20), "State" VARCHAR(3), "Carrier" VARCHAR(15), "Vehicle" VARCHAR(20), "QoP" VARCHAR(20),
     "NetWeight" DECIMAL(19,6), "GrsWeight" DECIMAL(19,6),
-    "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50));
+    "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50), "CountryS" VARCHAR(3), "CountryB" VARCHAR(3), "CityB" VARCHAR(100),
+    "AddrTypeB" VARCHAR(100), "StreetB" VARCHAR(100), "StreetNoB" VARCHAR(100), "BuildingB" VARCHAR(100), "BlockB" VARCHAR(100), "TaxId5" VARCHAR(32));
 -- Despesas adicionais do documento (INV3) e das linhas (INV13).
 CREATE TABLE "INV3" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "TaxCode" VARCHAR(8), "LineTotal" DECIMAL(19,6), "DistrbMthd" VARCHAR(1));
 CREATE TABLE "INV13" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "LineTotal" DECIMAL(19,6));
@@ -114,6 +115,9 @@ CREATE TABLE "ORPD" (LIKE "OINV");   CREATE TABLE "RPD1" (LIKE "INV1");
 CREATE TABLE "RPD4" (LIKE "INV4");   CREATE TABLE "RPD12" (LIKE "INV12");
 CREATE TABLE "RPD3" (LIKE "INV3");   CREATE TABLE "RPD13" (LIKE "INV13");
 CREATE TABLE "PCH6" (LIKE "INV6");
+-- Pedidos de venda (ORDR) e de compra (OPOR), que o SISCOSERV lê com as notas que os faturam.
+CREATE TABLE "ORDR" (LIKE "OINV");   CREATE TABLE "RDR1" (LIKE "INV1");   CREATE TABLE "RDR12" (LIKE "INV12");
+CREATE TABLE "OPOR" (LIKE "OINV");   CREATE TABLE "POR1" (LIKE "INV1");   CREATE TABLE "POR12" (LIKE "INV12");
 -- Esboços (ODRF/DRF1): o documento ainda não lançado, com o tipo do documento em ObjType.
 CREATE TABLE "ODRF" (LIKE "OINV");   CREATE TABLE "DRF1" (LIKE "INV1");
 -- Estoque: saídas (OIGE/IGE1) e entradas de mercadoria (OIGN/IGN1), as da produção com a ordem (OWOR) em BaseEntry.

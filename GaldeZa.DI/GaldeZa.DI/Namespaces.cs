@@ -9,6 +9,7 @@ namespace GaldeZa.DI.Dimensions { }
 namespace GaldeZa.DI.BlocoK { }
 namespace GaldeZa.DI.Aliquota { }
 namespace GaldeZa.DI.Audit { }
+namespace GaldeZa.DI.LogTecnico { }
 namespace GaldeZa.DI.Validador { }
 namespace GaldeZa.DI.DadosGlobal { }
 namespace GaldeZa.DI.AssinaturaDigital { }

@@ -104,6 +104,25 @@ namespace Obberel.DI.B1.Administrations
 
         public decimal Rate => m_Rate.GetDecimal();
     }
+
+    /// <summary>Moeda cadastrada no SAP Business One (tabela OCRN).</summary>
+    public class Currency : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string CurrCode = "CurrCode";
+            public static readonly string CurrName = "CurrName";
+        }
+
+        private readonly TableAdapterField m_CurrCode = new TableAdapterField(FieldsName.CurrCode, "Moeda", 3) { Key = true };
+        private readonly TableAdapterField m_CurrName = new TableAdapterField(FieldsName.CurrName, "Nome", 20);
+
+        public Currency() : base("OCRN", false) { }
+
+        public string CurrCode => m_CurrCode.GetString();
+
+        public string CurrName => m_CurrName.GetString();
+    }
 }
 
 namespace Obberel.DI.B1.Usages

@@ -40,6 +40,8 @@ namespace Obberel.DI.B1.Documents
             public static readonly string NumAtCard = "NumAtCard";
             public static readonly string SlpCode = "SlpCode";
             public static readonly string VersionNum = "VersionNum";
+            public static readonly string DocCur = "DocCur";
+            public static readonly string DocRate = "DocRate";
         }
 
         /// <summary>Tipo da nota fiscal de entrada (OPCH).</summary>
@@ -71,6 +73,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_NumAtCard = new TableAdapterField(FieldsName.NumAtCard, "Referência do parceiro", 100);
         private readonly TableAdapterField m_SlpCode = new TableAdapterField(FieldsName.SlpCode, "Vendedor", DbType.Int32);
         private readonly TableAdapterField m_VersionNum = new TableAdapterField(FieldsName.VersionNum, "Versão do SAP", 11);
+        private readonly TableAdapterField m_DocCur = new TableAdapterField(FieldsName.DocCur, "Moeda", 3);
+        private readonly TableAdapterField m_DocRate = new TableAdapterField(FieldsName.DocRate, "Taxa de câmbio", DbType.Decimal, 19, 6);
 
         public Document() : base("OINV", false) { }
 
@@ -182,6 +186,9 @@ namespace Obberel.DI.B1.Documents
             public static readonly string OcrCode4 = "OcrCode4";
             public static readonly string OcrCode5 = "OcrCode5";
             public static readonly string BaseEntry = "BaseEntry";
+            public static readonly string BaseLine = "BaseLine";
+            public static readonly string BaseType = "BaseType";
+            public static readonly string TargetType = "TargetType";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -214,6 +221,9 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_OcrCode4 = new TableAdapterField(FieldsName.OcrCode4, "Centro de custo 4", 8);
         private readonly TableAdapterField m_OcrCode5 = new TableAdapterField(FieldsName.OcrCode5, "Centro de custo 5", 8);
         private readonly TableAdapterField m_BaseEntry = new TableAdapterField(FieldsName.BaseEntry, "Documento base", DbType.Int32);
+        private readonly TableAdapterField m_BaseLine = new TableAdapterField(FieldsName.BaseLine, "Linha base", DbType.Int32);
+        private readonly TableAdapterField m_BaseType = new TableAdapterField(FieldsName.BaseType, "Tipo do documento base", DbType.Int32);
+        private readonly TableAdapterField m_TargetType = new TableAdapterField(FieldsName.TargetType, "Tipo do documento destino", DbType.Int32);
 
         public Line() : base("INV1", false) { }
 
@@ -392,10 +402,43 @@ namespace Obberel.DI.B1.Documents
         public int SystemSerialNumber { get; set; }
     }
 
-    /// <summary>Extensão fiscal de um documento de marketing (INV12, PCH12, ...): transporte, incoterms e a nota referenciada.</summary>
+    /// <summary>Extensão fiscal de um documento de marketing (INV12, PCH12, ...): transporte, incoterms, a nota referenciada e os endereços de cobrança (B) e de entrega (S).</summary>
     public class DocumentTaxExtension : TableAdapter
     {
-        private readonly TableAdapterField m_DocEntry = new TableAdapterField("DocEntry", "Documento", DbType.Int32) { Key = true };
+        public struct FieldsName
+        {
+            public static readonly string DocEntry = "DocEntry";
+            public static readonly string CountryB = "CountryB";
+            public static readonly string CountryS = "CountryS";
+            public static readonly string CityB = "CityB";
+            public static readonly string AddrTypeB = "AddrTypeB";
+            public static readonly string AddrTypeS = "AddrTypeS";
+            public static readonly string StreetB = "StreetB";
+            public static readonly string StreetS = "StreetS";
+            public static readonly string StreetNoB = "StreetNoB";
+            public static readonly string StreetNoS = "StreetNoS";
+            public static readonly string BlockB = "BlockB";
+            public static readonly string BlockS = "BlockS";
+            public static readonly string BuildingB = "BuildingB";
+            public static readonly string BuildingS = "BuildingS";
+            public static readonly string TaxId5 = "TaxId5";
+        }
+
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_CountryB = new TableAdapterField(FieldsName.CountryB, "País de cobrança", 3);
+        private readonly TableAdapterField m_CountryS = new TableAdapterField(FieldsName.CountryS, "País de entrega", 3);
+        private readonly TableAdapterField m_CityB = new TableAdapterField(FieldsName.CityB, "Cidade de cobrança", 100);
+        private readonly TableAdapterField m_AddrTypeB = new TableAdapterField(FieldsName.AddrTypeB, "Tipo de logradouro de cobrança", 100);
+        private readonly TableAdapterField m_AddrTypeS = new TableAdapterField(FieldsName.AddrTypeS, "Tipo de logradouro de entrega", 100);
+        private readonly TableAdapterField m_StreetB = new TableAdapterField(FieldsName.StreetB, "Rua de cobrança", 100);
+        private readonly TableAdapterField m_StreetS = new TableAdapterField(FieldsName.StreetS, "Rua de entrega", 100);
+        private readonly TableAdapterField m_StreetNoB = new TableAdapterField(FieldsName.StreetNoB, "Número de cobrança", 100);
+        private readonly TableAdapterField m_StreetNoS = new TableAdapterField(FieldsName.StreetNoS, "Número de entrega", 100);
+        private readonly TableAdapterField m_BlockB = new TableAdapterField(FieldsName.BlockB, "Bairro de cobrança", 100);
+        private readonly TableAdapterField m_BlockS = new TableAdapterField(FieldsName.BlockS, "Bairro de entrega", 100);
+        private readonly TableAdapterField m_BuildingB = new TableAdapterField(FieldsName.BuildingB, "Complemento de cobrança", 100);
+        private readonly TableAdapterField m_BuildingS = new TableAdapterField(FieldsName.BuildingS, "Complemento de entrega", 100);
+        private readonly TableAdapterField m_TaxId5 = new TableAdapterField(FieldsName.TaxId5, "Identificação fiscal no exterior (NIF)", 32);
         private readonly TableAdapterField m_NfRef = new TableAdapterField("NfRef", "Nota referenciada", 100);
         private readonly TableAdapterField m_Incoterms = new TableAdapterField("Incoterms", "Incoterms", 6);
         private readonly TableAdapterField m_Vehicle = new TableAdapterField("Vehicle", "Veículo", 20);
@@ -404,6 +447,11 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_PackDesc = new TableAdapterField("PackDesc", "Embalagem", 50);
 
         public DocumentTaxExtension() : base("INV12", false) { }
+
+        public DocumentTaxExtension(string companyDb, eDocumentObjectType type) : base(DocumentObjectType.GetTableNameSufix(type) + "12", false)
+        {
+            DBName = companyDb;
+        }
 
         public string NfRef => m_NfRef.GetString();
         public string Incoterms => m_Incoterms.GetString();

@@ -12,7 +12,7 @@ namespace Obberel.DI
     /// Registro de uma tabela do banco. Os campos (TableAdapterField) declarados na classe são as colunas;
     /// o registro lê e grava a sua linha pelo SQL do dialeto corrente e guarda o seu estado (eState).
     /// </summary>
-    public class TableAdapter : DataObject
+    public class TableAdapter : DataObject, ITable
     {
         private eState m_StateRecord = eState.eAdd;
         private TableAdapterFieldCollection m_Collumns;

@@ -29,11 +29,11 @@ namespace Obberel.DI
 
         public bool Exists(string name) => this[name] != null;
 
-        /// <summary>Inclui o campo com o alias da tabela e o nome da coluna no resultado.</summary>
-        public void Add(TableAdapterField field, string tableAlias, string alias)
+        /// <summary>Inclui o campo com o alias da tabela (usarAlias) e o nome da coluna no resultado (nomeCampo).</summary>
+        public void Add(TableAdapterField field, string usarAlias, string nomeCampo)
         {
-            field.TableAlias = tableAlias;
-            field.Alias = alias;
+            field.TableAlias = usarAlias;
+            field.Alias = nomeCampo;
             Add(field);
         }
 

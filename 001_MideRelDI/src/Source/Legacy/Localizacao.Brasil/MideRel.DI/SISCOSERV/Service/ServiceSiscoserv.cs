@@ -19,6 +19,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using GaldeZa.DI.SISCOSERV.Modelos.Venda;
+using GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls;
 
 namespace GaldeZa.DI.SISCOSERV
 {

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using GaldeZa.UI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>Os lotes do SISCOSERV, a exportação indireta e a exportação da análise fiscal pela lista de tarefas da janela, com o banco num PostgreSQL.</summary>
+    [Collection("Connection")]
+    public class SiscoservExportacaoTests : IClassFixture<ProgramaConectado>
+    {
+        private readonly ProgramaConectado _programa;
+
+        public SiscoservExportacaoTests(ProgramaConectado programa)
+        {
+            _programa = programa;
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;");
+        }
+
+        private static string Executar(string tarefa, string pasta) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
+
+        private static string PastaNova()
+        {
+            var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            return pasta;
+        }
+
+        /// <summary>O XML de cada entrada de um ZIP do lote, pelo nome.</summary>
+        private static XElement[] XmlsDoZip(string zip)
+        {
+            using (var arquivo = Ionic.Zip.ZipFile.Read(zip))
+                return arquivo.Entries.OrderBy(e => e.FileName).Select(e =>
+                {
+                    using (var conteudo = new MemoryStream())
+                    {
+                        e.Extract(conteudo);
+                        conteudo.Position = 0;
+                        return XElement.Load(conteudo);
+                    }
+                }).ToArray();
+        }
+
+        /// <summary>O serviço (NBS), o país do BACEN e a moeda do SISCOSERV; um pedido de serviço (tabela prefixo) com o parceiro no exterior, faturado por uma nota modelo 46 (99).</summary>
+        private void PedidoDeServicoAoExterior(string pedido, string nota, string objPedido, string objNota, int numero)
+        {
+            _programa.Sql($@"INSERT INTO ""SBO_TaxOne"".""BacenCountry"" (""Id"", ""Name"", ""BacenCode"", ""SisComexCode"") SELECT 'US', 'Estados Unidos', '2496', '249' WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""BacenCountry"" WHERE ""Id"" = 'US');
+INSERT INTO ""SBO_TaxOne"".""CodigoServicoNumero"" (""EntidadeId"", ""ItemCode"", ""CodigoNBS"") SELECT 7, 'S001', 115011000 WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""CodigoServicoNumero"" WHERE ""ItemCode"" = 'S001');
+INSERT INTO ""SBO_TaxOne"".""ConfigMoedaSiscoserv"" (""CodigoMoeda"", ""NomeMoeda"", ""CurrCode"") SELECT 220, 'Dolar', 'USD' WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""ConfigMoedaSiscoserv"" WHERE ""CurrCode"" = 'USD');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""O{pedido}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""CardName"", ""DocCur"", ""DocRate"", ""DocTotal"", ""Comments"") VALUES (5, {numero}, '{objPedido}', '2024-01-10', 'X900', 'Acme Inc', 'USD', 0, 1000, 'Consultoria');
+INSERT INTO ""{pedido}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseType"", ""DocDate"") VALUES (5, 0, '{objPedido}', 'S001', 1000, -1, '2024-01-10');
+INSERT INTO ""{pedido}12"" (""DocEntry"", ""ObjType"", ""CountryS"", ""CountryB"", ""CityB"", ""AddrTypeB"", ""StreetB"", ""StreetNoB"", ""BlockB"", ""BuildingB"", ""TaxId5"") VALUES (5, '{objPedido}', 'US', 'US', 'Miami', 'Av', 'Ocean Drive', '10', 'South', 'A', '98-7654321');
+INSERT INTO ""O{nota}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""Serial"", ""Model"", ""DocRate"", ""DocTotal"") VALUES (9, {numero + 100}, '{objNota}', '2024-01-20', 'X900', {numero + 2900}, 46, 0, 1000);
+INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseEntry"", ""BaseLine"", ""BaseType"", ""TargetType"", ""DocDate"") VALUES (9, 0, '{objNota}', 'S001', 1000, 5, 0, {objPedido}, -1, '2024-01-20');");
+        }
+
+        /// <summary>O pedido de venda de serviço ao exterior vai ao lote de venda: o RVS com o adquirente, o NIF, o país do SISCOMEX, o NBS e a moeda, e a fatura (RF) com a nota que o faturou.</summary>
+        [Fact]
+        public void LoteDeVendaGravaORvsDoPedidoEAFaturaDaNota()
+        {
+            PedidoDeServicoAoExterior("RDR", "INV", "17", "13", 105);
+            var pasta = PastaNova();
+
+            var zips = Executar("SISCOSERV - lote de venda (RVS e faturas)", pasta).Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(l => l.Substring(0, l.IndexOf(".zip: ") + 4)).ToArray();
+
+            Assert.Equal(new[] { "RVSINC", "RFINC" }, zips.Select(z => Path.GetFileName(z).Substring(0, Path.GetFileName(z).IndexOf("INC") + 3)));
+            var rvs = XmlsDoZip(zips[0]).Single();
+            Assert.Equal(new[] { "IncluirRVS", "105", "Acme Inc", "249", "98-7654321", "220" }, new[] { rvs.Name.LocalName, (string)rvs.Element("NumeroRVSEmpresa"), (string)rvs.Element("NomeAdquirente"), (string)rvs.Element("CodigoPaisAdquirente"), (string)rvs.Element("IdentificadorFiscal").Element("Nif"), (string)rvs.Element("CodigoMoeda") });
+            var operacao = rvs.Element("Operacao");
+            Assert.Equal(new[] { "5", "115011000", "2024-01-01", "2024-01-31", "1000.00" }, new[] { "NumeroOperacaoEmpresa", "CodigoNbs", "DataInicio", "DataConclusao", "Valor" }.Select(n => (string)operacao.Element(n)));
+            var fatura = XmlsDoZip(zips[1]).Single();
+            Assert.Equal(new[] { "InclusaoFatura", "105", "205", "3005", "2024-01-20", "1000" }, new[] { fatura.Name.LocalName, (string)fatura.Element("NumeroRVSEmpresa"), (string)fatura.Element("IdFaturaEmpresa"), (string)fatura.Element("NumeroFatura"), (string)fatura.Element("DataFatura"), ((decimal)fatura.Element("ItemFatura").Element("ValorFaturado")).ToString("0.##") });
+        }
+
+        /// <summary>O pedido de compra de serviço do exterior vai ao lote de aquisição: o RAS com o vendedor e o NIF também como informação complementar, e o pagamento (RP)
+        /// da nota de entrada que o faturou, pago com recursos mantidos no exterior.</summary>
+        [Fact]
+        public void LoteDeAquisicaoGravaORasDoPedidoEOPagamentoDaNota()
+        {
+            PedidoDeServicoAoExterior("POR", "PCH", "22", "18", 107);
+            var pasta = PastaNova();
+
+            var zips = Executar("SISCOSERV - lote de aquisição (RAS e pagamentos)", pasta).Split(new[] { Environment.NewLine }, StringSplitOptions.None).Select(l => l.Substring(0, l.IndexOf(".zip: ") + 4)).ToArray();
+
+            var ras = XmlsDoZip(zips[0]).Single();
+            Assert.Equal(new[] { "IncluirRAS", "107", "Acme Inc", "249", "98-7654321", "98-7654321", "115011000" }, new[] { ras.Name.LocalName, (string)ras.Element("NumeroRASEmpresa"), (string)ras.Element("NomeVendedor"), (string)ras.Element("CodigoPaisVendedor"), (string)ras.Element("IdentificadorFiscal").Element("Nif"), (string)ras.Element("InfoComplementar"), (string)ras.Element("Operacao").Element("CodigoNbs") });
+            var pagamento = XmlsDoZip(zips[1]).Single();
+            Assert.Equal(new[] { "InclusaoPagamento", "107", "207", "3007", "1000", "1000" }, new[] { pagamento.Name.LocalName, (string)pagamento.Element("NumeroRASEmpresa"), (string)pagamento.Element("IdPagamentoEmpresa"), (string)pagamento.Element("NumeroPagamento"), ((decimal)pagamento.Element("ItemPagamento").Element("ValorPago")).ToString("0.##"), ((decimal)pagamento.Element("ItemPagamento").Element("ValorPagoRecMantidoExt")).ToString("0.##") });
+        }
+
+        /// <summary>As duas notas de entrada com fim de exportação (utilização 9, prazo de 180 dias) entram no controle; o item da declaração de exportação, de 10 unidades,
+        /// recebe a chave da primeira nota pelo seu saldo (6) e a da segunda pelo que falta (4); a nota cancelada fica de fora.</summary>
+        [Fact]
+        public void ExportacaoIndiretaDistribuiAQuantidadeDoItemPelasChavesDasNotasDeEntrada()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""UtilizacoesDaExportacaoIndireta"" (""Codigo"", ""Descricao"") VALUES (9, 'Fim especifico de exportacao');
+INSERT INTO ""SBO_TaxOne"".""ControleDeExportacaoIndireta"" (""Codigo"", ""Descricao"", ""QtdDias"") VALUES (1, 'Prazo de 180 dias', 180);
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacao"" (""Id"", ""EntidadeId"", ""NumeroDeclaracao"", ""DataDeclaracao"") VALUES (41, 7, '2400000001', '2024-01-15');
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacaoItens"" (""Id"", ""DeclaracaoExportacaoId"", ""ItemCode"", ""qExport"") VALUES (51, 41, 'A001', 10);
+INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""Serial"", ""CANCELED"", ""U_ChaveAcesso"", ""U_TX_TpPrazoExp"")
+VALUES (31, 131, '18', CURRENT_DATE - 20, 4501, 'N', '35240111222333000181550010000045011000045011', 1), (32, 132, '18', CURRENT_DATE - 10, 4502, 'N', '35240111222333000181550010000045021000045021', 1),
+       (33, 133, '18', CURRENT_DATE - 5, 4503, 'Y', '35240111222333000181550010000045031000045031', 1);
+INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""NumPerMsr"", ""Usage"") VALUES (31, 0, '18', 'A001', 6, 1, 9), (32, 0, '18', 'A001', 8, 1, 9), (33, 0, '18', 'A001', 50, 1, 9);");
+
+            Assert.Equal(new[]
+            {
+                "Declaração 2400000001, item A001: chave 35240111222333000181550010000045011000045011 (nota 4501), quantidade 6.00",
+                "Declaração 2400000001, item A001: chave 35240111222333000181550010000045021000045021 (nota 4502), quantidade 4.00"
+            }, Executar("Exportação indireta - chaves das notas de entrada", Path.GetTempPath()).Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
+    }
+}
