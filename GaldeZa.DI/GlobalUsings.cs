@@ -74,3 +74,6 @@ global using static System.Xml.Linq.Extensions;
 global using Enumeracoes = GaldeZa.DI.Impostos;
 // A impressão das notas modelo 21/22 compara o modelo do documento com eDocumentModelID sem abrir Obberel.DI.B1.Documents.
 global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;
+// A exportação da análise fiscal lê o tipo do arquivo (Excel, CSV ou os dois) e a operação (entradas, saídas ou RE, as duas) por estes nomes.
+global using eTipoArquivo = TipoArquivoEnum;
+global using eIndicadorOperacaoFiscal = GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum;

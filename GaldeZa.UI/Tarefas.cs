@@ -1526,6 +1526,26 @@ namespace GaldeZa.UI
             new Tarefa("SISCOSERV - lote de venda (RVS e faturas)", execucao => LoteDoSiscoserv(execucao, true)),
             // SISCOSERV, lote de aquisição: os pedidos de compra de serviço do exterior do período (RAS) e os seus pagamentos (RP), da mesma forma.
             new Tarefa("SISCOSERV - lote de aquisição (RAS e pagamentos)", execucao => LoteDoSiscoserv(execucao, false)),
+            // Análise fiscal, exportação: a configuração da exportação da análise fiscal que cobre as datas escolhidas e tem a entidade (senão, a detalhada das entradas e
+            // saídas da entidade, em Excel), com as datas escolhidas; os movimentos item a item que a procedure de movimentos gera vão para a planilha (ou o CSV) na pasta.
+            new Tarefa("Análise fiscal - exportação dos movimentos (Excel/CSV)", execucao =>
+            {
+                var entidade = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalServico { GerarArquivoWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true } };
+                var configuracao = servico.ObterTodasExportacaoAnaliseFiscalConfiguracao().FirstOrDefault(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio && c.ExportacaoAnaliseFiscalEntidades.Any(e => e.EntidadeId == entidade))
+                    ?? new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalConfiguracao
+                    {
+                        TipoExportacao = (int)GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.eTipoExportacao.Detalhada, IndicadorOperacao = (int)GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum.RE,
+                        TipoArquivo = (int)TipoArquivoEnum.Excel,
+                        ExportacaoAnaliseFiscalEntidades = new List<GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade> { new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade { EntidadeId = entidade } }
+                    };
+                configuracao.DataInicial = execucao.Inicio;
+                configuracao.DataFinal = execucao.Fim;
+                configuracao.Diretorio = execucao.Pasta;
+                var desde = DateTime.Now.AddSeconds(-1);
+                servico.ExportarAnaliseFiscalExcel(configuracao);
+                return string.Join(Environment.NewLine, System.IO.Directory.GetFiles(execucao.Pasta, "AnáliseMovimentoFiscal_*").Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a));
+            }),
             // Exportação indireta: as notas de entrada com fim específico de exportação (utilização configurada, chave de acesso e prazo do controle) entram no controle da
             // exportação indireta, e os itens das declarações de exportação da entidade nas datas escolhidas recebem as chaves dessas notas; a saída lista as chaves gravadas.
             new Tarefa("Exportação indireta - chaves das notas de entrada", execucao =>

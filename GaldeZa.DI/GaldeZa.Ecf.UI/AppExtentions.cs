@@ -122,6 +122,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.ICodigoNaturezaDirbi>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodosOsCodigosNaturezaDirbi>();
             kernel.Bind<GaldeZa.Dominio.Relatorios.LivrosFiscais.RelatorioSaidasDirb.Servico.IRelacaoCstCodDeNatureza>().To<TaxOne.Infra.FonteDeDadosFiscais.DIRBI.TodasAsRelacoesCstCodDeNatureza>();
             kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.ITodasAsSituacoesDeMovimentosFiscais>().To<GaldeZa.Dominio.ConfiguracoesGerais.SituacaoDeMovimentosFiscais.TodasAsSituacoesDeMovimentosFiscais>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IAnaliseDeMovimentoFiscalRepositorio>().To<GaldeZa.DI.AnaliseFiscal.AnaliseDeMovimentoFiscalRepository>();
             return kernel;
         }
     }

@@ -44,14 +44,15 @@ namespace GaldeZa.DI.Tests
                 }).ToArray();
         }
 
-        /// <summary>O serviço (NBS), o país do BACEN e a moeda do SISCOSERV; um pedido de serviço (tabela prefixo) com o parceiro no exterior, faturado por uma nota modelo 46 (99).</summary>
+        /// <summary>O serviço (NBS), o país do BACEN e a moeda do SISCOSERV; um pedido de serviço (tabela prefixo) da filial 1 com o parceiro no exterior, faturado por uma
+        /// nota modelo 46 (99).</summary>
         private void PedidoDeServicoAoExterior(string pedido, string nota, string objPedido, string objNota, int numero)
         {
             _programa.Sql($@"INSERT INTO ""SBO_TaxOne"".""BacenCountry"" (""Id"", ""Name"", ""BacenCode"", ""SisComexCode"") SELECT 'US', 'Estados Unidos', '2496', '249' WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""BacenCountry"" WHERE ""Id"" = 'US');
 INSERT INTO ""SBO_TaxOne"".""CodigoServicoNumero"" (""EntidadeId"", ""ItemCode"", ""CodigoNBS"") SELECT 7, 'S001', 115011000 WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""CodigoServicoNumero"" WHERE ""ItemCode"" = 'S001');
 INSERT INTO ""SBO_TaxOne"".""ConfigMoedaSiscoserv"" (""CodigoMoeda"", ""NomeMoeda"", ""CurrCode"") SELECT 220, 'Dolar', 'USD' WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""ConfigMoedaSiscoserv"" WHERE ""CurrCode"" = 'USD');
 SET search_path TO ""SBODEMOBR"";
-INSERT INTO ""O{pedido}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""CardName"", ""DocCur"", ""DocRate"", ""DocTotal"", ""Comments"") VALUES (5, {numero}, '{objPedido}', '2024-01-10', 'X900', 'Acme Inc', 'USD', 0, 1000, 'Consultoria');
+INSERT INTO ""O{pedido}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""CardName"", ""DocCur"", ""DocRate"", ""DocTotal"", ""Comments"", ""BPLId"") VALUES (5, {numero}, '{objPedido}', '2024-01-10', 'X900', 'Acme Inc', 'USD', 0, 1000, 'Consultoria', 1);
 INSERT INTO ""{pedido}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseType"", ""DocDate"") VALUES (5, 0, '{objPedido}', 'S001', 1000, -1, '2024-01-10');
 INSERT INTO ""{pedido}12"" (""DocEntry"", ""ObjType"", ""CountryS"", ""CountryB"", ""CityB"", ""AddrTypeB"", ""StreetB"", ""StreetNoB"", ""BlockB"", ""BuildingB"", ""TaxId5"") VALUES (5, '{objPedido}', 'US', 'US', 'Miami', 'Av', 'Ocean Drive', '10', 'South', 'A', '98-7654321');
 INSERT INTO ""O{nota}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""Serial"", ""Model"", ""DocRate"", ""DocTotal"") VALUES (9, {numero + 100}, '{objNota}', '2024-01-20', 'X900', {numero + 2900}, 46, 0, 1000);
@@ -111,6 +112,32 @@ INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
                 "Declaração 2400000001, item A001: chave 35240111222333000181550010000045011000045011 (nota 4501), quantidade 6.00",
                 "Declaração 2400000001, item A001: chave 35240111222333000181550010000045021000045021 (nota 4502), quantidade 4.00"
             }, Executar("Exportação indireta - chaves das notas de entrada", Path.GetTempPath()).Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
+
+        /// <summary>A venda da filial da entidade, que a procedure de movimentos gera item a item, vai para a planilha da análise fiscal com o CFOP, o ICMS da linha e a
+        /// razão social da entidade.</summary>
+        [Fact]
+        public void AnaliseFiscalExportaOsMovimentosDaEntidadeParaAPlanilha()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"") VALUES ('A001', 'Parafuso');
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES (71, 171, '13', 'N', '2024-01-10', '2024-01-10', 'C001', 'Cliente Alfa', 7001, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (71, 0, '13', 'A001', 2, 'UN', 500, 1000, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (71, 0, '13', 10, 1000, 18, 180);");
+            var pasta = PastaNova();
+
+            var planilha = Executar("Análise fiscal - exportação dos movimentos (Excel/CSV)", pasta);
+
+            using (var excel = new OfficeOpenXml.ExcelPackage(new FileInfo(planilha)))
+            {
+                var linhas = excel.Workbook.Worksheets.SelectMany(f => Enumerable.Range(1, f.Dimension.End.Row).Select(l => Enumerable.Range(1, f.Dimension.End.Column).Select(c => Convert.ToString(f.Cells[l, c].Value, System.Globalization.CultureInfo.InvariantCulture)).ToList())).ToList();
+                var venda = Assert.Single(linhas, l => l.Contains("A001"));
+                Assert.Subset(new System.Collections.Generic.HashSet<string>(venda), new System.Collections.Generic.HashSet<string> { "5102", "1000", "180", "18", "INDUSTRIA PERNAMBUCANA", "Parafuso" });
+            }
         }
     }
 }

@@ -11,7 +11,9 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais
         Ambos = 2,
         Entradas = Entrada,
         Saidas = Saida,
-        EntradaContribuinte = Entrada
+        EntradaContribuinte = Entrada,
+        // A exportação da análise fiscal chama RE (entradas e saídas) as duas operações.
+        RE = Ambos
     }
 
     /// <summary>A procedure que grava os movimentos fiscais de um estabelecimento e período na tabela de movimentos.</summary>

@@ -2,7 +2,7 @@ using GaldeZa.DI.Sped;
 
 namespace GaldeZa.DI.AnaliseFiscal
 {
-    public class AnaliseDeMovimentoFiscal : Movimento
+    public partial class AnaliseDeMovimentoFiscal : Movimento
     {
         public string ItemCode { get; set; }
         public string ItemName { get; set; }

@@ -10,7 +10,7 @@ using GaldeZa.DI.Situacoes;
 
 namespace GaldeZa.DI.AnaliseFiscal
 {
-    public class AnaliseDeMovimentoFiscalRepository
+    public partial class AnaliseDeMovimentoFiscalRepository
     {
         private readonly IMovimentoRepository _movimentoRepository;
         private readonly ItemRepository _itemRepository;

@@ -454,7 +454,7 @@ namespace GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal
             {
                 var analiseFiscalCSV = new AnaliseFiscalCSV
                 {
-                    IndicadorOperacao = movimento.IndicadorOperacao,
+                    IndicadorOperacao = (IndicadorOperacaoEnum)movimento.IndicadorOperacao,
                     ObjType = movimento.ObjType,
                     Processo = movimento.Processo,
                     Emissao = movimento.Emissao,
@@ -657,7 +657,7 @@ namespace GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal
                     BaseSenar = movimento.BaseSenar,
                     AliqSenar = movimento.AliqSenar,
                     ValorSenar = movimento.ValorSenar,
-                    IndicadorIE = movimento.IndicadorIE,
+                    IndicadorIE = movimento.IndicadorIE.ToString(),
                     IndicadorDeNatureza = movimento.IndicadorDeNatureza,
                     IndicadorIENome = movimento.IndicadorIENome,
                     TaxCode = movimento.TaxCode,
