@@ -41,6 +41,8 @@ CREATE TABLE "OUSG" ("ID" INTEGER, "Usage" VARCHAR(100));
 CREATE TABLE "OITT" ("Code" VARCHAR(50), "TreeType" VARCHAR(1), "Qauntity" DECIMAL(19,6));
 CREATE TABLE "ITT1" ("Father" VARCHAR(50), "ChildNum" INTEGER, "Code" VARCHAR(50), "Quantity" DECIMAL(19,6), "Warehouse" VARCHAR(8));
 CREATE TABLE "OWHS" ("WhsCode" VARCHAR(8), "WhsName" VARCHAR(100), "BPLid" INTEGER);
+-- Estoque de cada item por depósito (OITW), que a exportação indireta confere quando as chaves não cobrem a quantidade exportada.
+CREATE TABLE "OITW" ("ItemCode" VARCHAR(50), "WhsCode" VARCHAR(8), "OnHand" DECIMAL(19,6));
 CREATE TABLE "OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGER, "BASE_REF" VARCHAR(11), "DocLineNum" INTEGER,
     "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "Warehouse" VARCHAR(8), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
 CREATE TABLE "OIVL" (LIKE "OINM");

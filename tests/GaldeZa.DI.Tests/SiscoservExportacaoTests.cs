@@ -19,8 +19,8 @@ namespace GaldeZa.DI.Tests
             _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;");
         }
 
-        private static string Executar(string tarefa, string pasta) =>
-            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
+        private static string Executar(string tarefa, string pasta, int mes = 1) =>
+            Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, mes, 1), Fim = new DateTime(2024, mes, 1).AddMonths(1).AddDays(-1), Pasta = pasta });
 
         private static string PastaNova()
         {
@@ -138,6 +138,48 @@ INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
                 var venda = Assert.Single(linhas, l => l.Contains("A001"));
                 Assert.Subset(new System.Collections.Generic.HashSet<string>(venda), new System.Collections.Generic.HashSet<string> { "5102", "1000", "180", "18", "INDUSTRIA PERNAMBUCANA", "Parafuso" });
             }
+        }
+
+        /// <summary>Quando as chaves das notas de entrada (5 unidades) não cobrem o item da declaração (20) e o estoque físico do item também não, a distribuição é recusada
+        /// com as quantidades, e nenhuma chave é gravada.</summary>
+        [Fact]
+        public void ExportacaoIndiretaRecusaItemQueAsChavesEOEstoqueNaoCobrem()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""UtilizacoesDaExportacaoIndireta"" (""Codigo"", ""Descricao"") VALUES (8, 'Remessa para exportacao');
+INSERT INTO ""SBO_TaxOne"".""ControleDeExportacaoIndireta"" (""Codigo"", ""Descricao"", ""QtdDias"") VALUES (2, 'Prazo de 90 dias', 90);
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacao"" (""Id"", ""EntidadeId"", ""NumeroDeclaracao"", ""DataDeclaracao"") VALUES (42, 7, '2400000002', '2024-02-15');
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacaoItens"" (""Id"", ""DeclaracaoExportacaoId"", ""ItemCode"", ""qExport"") VALUES (52, 42, 'B001', 20);
+INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""Serial"", ""CANCELED"", ""U_ChaveAcesso"", ""U_TX_TpPrazoExp"")
+VALUES (34, 134, '18', CURRENT_DATE - 3, 4504, 'N', '35240111222333000181550010000045041000045041', 2);
+INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""NumPerMsr"", ""Usage"") VALUES (34, 0, '18', 'B001', 5, 1, 8);");
+
+            var erro = Assert.ThrowsAny<Exception>(() => Executar("Exportação indireta - chaves das notas de entrada", Path.GetTempPath(), 2));
+
+            Assert.Matches(@"^Quantidade requerida para exportação \[20[.,]000000\] maior que estoque físico \[0[.,]000000\] e chaves alocadas \[5[.,]000000\]\. Item: \[B001\]$", erro.Message);
+            Assert.Empty(DBTaxOne.GetAll<DeclaracaoExportacoes.DeclaracaoExportacaoItensChave>(new System.Collections.Generic.KeyValuePair<string, object>(DeclaracaoExportacoes.DeclaracaoExportacaoItensChave.FieldsName.ItemId, 52)));
+        }
+
+        /// <summary>A configuração da exportação da análise fiscal que cobre fevereiro e tem a entidade pede o CSV só das saídas: a venda vai para o CSV, com o cabeçalho,
+        /// e a compra do mesmo mês fica de fora.</summary>
+        [Fact]
+        public void AnaliseFiscalPelaConfiguracaoDoPeriodoExportaSoAsSaidasEmCsv()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""ExportacaoAnaliseFiscalConfiguracao"" (""ID"", ""DataInicial"", ""DataFinal"", ""TipoExportacao"", ""IndicadorOperacao"", ""TipoArquivo"") VALUES (61, '2024-02-01', '2024-02-29', 1, 1, 2);
+INSERT INTO ""SBO_TaxOne"".""ExportacaoAnaliseFiscalEntidade"" (""ExportacaoAnaliseFiscalConfiguracaoId"", ""EntidadeId"") VALUES (61, 7);
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"") VALUES ('C001', 'Arruela');
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES (72, 172, '13', 'N', '2024-02-10', '2024-02-10', 'C001', 'Cliente Alfa', 7002, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (72, 0, '13', 'C001', 4, 'UN', 25, 100, '5102', '000');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES (73, 173, '18', 'N', '2024-02-12', '2024-02-12', 'F001', 'Fornecedor Beta', 8002, 39, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (73, 0, '18', 'C001', 9, 'UN', 10, 90, '1102', '000');");
+            var pasta = PastaNova();
+
+            var csv = File.ReadAllLines(Executar("Análise fiscal - exportação dos movimentos (Excel/CSV)", pasta, 2));
+
+            var venda = Assert.Single(csv.Skip(1));
+            Assert.Equal(csv[0].TrimEnd(';').Split(';').Length, venda.Split(';').Length);
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(venda.Split(';')), new System.Collections.Generic.HashSet<string> { "72", "C001", "Arruela", "5102", "10/02/2024" });
         }
     }
 }
