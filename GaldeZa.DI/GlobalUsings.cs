@@ -77,3 +77,6 @@ global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;
 // A DES de Recife lê a escrituração e o detalhe pelo domínio novo (GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE); elas estão em GaldeZa.DI.DES.DESRecifePE.Dominio.
 global using DESRecifeEscrituracao = GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeEscrituracao;
 global using DESRecifeDetalhe = GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeDetalhe;
+// A exportação da análise fiscal lê o tipo do arquivo (Excel, CSV ou os dois) e a operação (entradas, saídas ou RE, as duas) por estes nomes.
+global using eTipoArquivo = TipoArquivoEnum;
+global using eIndicadorOperacaoFiscal = GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum;

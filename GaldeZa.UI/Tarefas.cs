@@ -1588,6 +1588,48 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.DES.DESRecifePE.Arquivo.Registros.EscrituracaoArquivoDESRecife().GerarArquivo(execucao.Pasta, escrituracao);
                 return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "EXP_DES_Recife_", desde));
             }),
+            // SISCOSERV, lote de venda: os pedidos de venda de serviço ao exterior do período (RVS) e os seus faturamentos (RF) entram num lote novo da entidade, que o
+            // serviço processa nos ZIPs de XMLs na pasta; a saída lista cada ZIP e os seus XMLs.
+            new Tarefa("SISCOSERV - lote de venda (RVS e faturas)", execucao => LoteDoSiscoserv(execucao, true)),
+            // SISCOSERV, lote de aquisição: os pedidos de compra de serviço do exterior do período (RAS) e os seus pagamentos (RP), da mesma forma.
+            new Tarefa("SISCOSERV - lote de aquisição (RAS e pagamentos)", execucao => LoteDoSiscoserv(execucao, false)),
+            // Análise fiscal, exportação: a configuração da exportação da análise fiscal que cobre as datas escolhidas e tem a entidade (senão, a detalhada das entradas e
+            // saídas da entidade, em Excel), com as datas escolhidas; os movimentos item a item que a procedure de movimentos gera vão para a planilha (ou o CSV) na pasta.
+            new Tarefa("Análise fiscal - exportação dos movimentos (Excel/CSV)", execucao =>
+            {
+                var entidade = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalServico { GerarArquivoWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true } };
+                var configuracao = servico.ObterTodasExportacaoAnaliseFiscalConfiguracao().FirstOrDefault(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio && c.ExportacaoAnaliseFiscalEntidades.Any(e => e.EntidadeId == entidade))
+                    ?? new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalConfiguracao
+                    {
+                        TipoExportacao = (int)GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.eTipoExportacao.Detalhada, IndicadorOperacao = (int)GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum.RE,
+                        TipoArquivo = (int)TipoArquivoEnum.Excel,
+                        ExportacaoAnaliseFiscalEntidades = new List<GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade> { new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade { EntidadeId = entidade } }
+                    };
+                configuracao.DataInicial = execucao.Inicio;
+                configuracao.DataFinal = execucao.Fim;
+                configuracao.Diretorio = execucao.Pasta;
+                var desde = DateTime.Now.AddSeconds(-1);
+                servico.ExportarAnaliseFiscalExcel(configuracao);
+                return string.Join(Environment.NewLine, System.IO.Directory.GetFiles(execucao.Pasta, "AnáliseMovimentoFiscal_*").Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a));
+            }),
+            // Exportação indireta: as notas de entrada com fim específico de exportação (utilização configurada, chave de acesso e prazo do controle) entram no controle da
+            // exportação indireta, e os itens das declarações de exportação da entidade nas datas escolhidas recebem as chaves dessas notas; a saída lista as chaves gravadas.
+            new Tarefa("Exportação indireta - chaves das notas de entrada", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExportacaoIndireta();
+                var declaracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao.FieldsName.EntidadeId, entidade.ID))
+                    .Where(d => d.DataDeclaracao >= execucao.Inicio && d.DataDeclaracao <= execucao.Fim).ToList();
+                foreach (var declaracao in declaracoes)
+                {
+                    servico.CarregarDocumentos(declaracao.Itens, entidade);
+                    servico.DistribuirChaveDeExportacao(declaracao.Itens, entidade);
+                    declaracao.Itens.ForEach(i => i.Update());
+                }
+                return string.Join(Environment.NewLine, declaracoes.SelectMany(d => d.Itens.SelectMany(i => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave.FieldsName.ItemId, i.Id))
+                    .Select(c => $"Declaração {d.NumeroDeclaracao}, item {i.ItemCode}: chave {c.ChaveNfe} (nota {c.Serial}), quantidade {c.Quantidade.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}"))));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1765,6 +1807,26 @@ namespace GaldeZa.UI
             public void Error(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
             public void ErrorFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
             public void Fatal(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+        }
+
+        /// <summary>O lote do SISCOSERV da entidade com as notas de serviço e os pedidos faturados do período, processado na pasta: os ZIPs gravados e os seus XMLs.</summary>
+        private static string LoteDoSiscoserv(Execucao execucao, bool venda)
+        {
+            var entidade = int.Parse(execucao.Entidade);
+            var tipo = venda ? GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RVS : GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RAS;
+            var servico = new GaldeZa.DI.SISCOSERV.ServiceSiscoserv();
+            var notas = servico.GetNotaServico(entidade, execucao.Inicio, execucao.Fim, string.Empty, DateTime.MinValue, DateTime.MinValue, venda);
+            var pedidos = servico.GetPedidoVenda(entidade, execucao.Inicio, execucao.Fim, venda);
+            servico.FillLoteByRvs(entidade, notas, string.Empty, venda, tipo);
+            var lote = servico.GetLote((int)(venda ? GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Venda : GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Aquisicao), (int)GaldeZa.DI.SISCOSERV.StatusLoteEnum.New, entidade).OrderBy(l => l.Id).Last();
+            servico.PreencherLotePorPedido(entidade, pedidos, lote.Id.ToString(), venda, tipo);
+            lote = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SISCOSERV.LoteSiscoserv>(lote.Id);
+            if (venda)
+                servico.ProcessarLoteVenda(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            else
+                servico.ProcessarLoteAquisicao(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            var zips = new[] { lote.Name, (venda ? "RF" : "RP") + lote.Name.Substring(3) }.Select(n => System.IO.Path.Combine(execucao.Pasta, n)).Where(System.IO.File.Exists);
+            return string.Join(Environment.NewLine, zips.Select(z => { using (var zip = Ionic.Zip.ZipFile.Read(z)) return $"{z}: {string.Join(", ", zip.EntryFileNames.OrderBy(n => n))}"; }));
         }
     }
 }

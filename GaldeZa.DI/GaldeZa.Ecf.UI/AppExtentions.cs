@@ -126,6 +126,7 @@ namespace GaldeZa.Ecf.UI
             kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE.IServicoDESRecife>().To<GaldeZa.Dominio.FonteDeDadosFiscais.DES.DesRecifePE.ServicoDESRecife>();
             kernel.Bind<GaldeZa.Dominio.ConfiguracoesGerais.Servicos.ITodosOsCodigosDeServicos>().To<GaldeZa.Dominio.ConfiguracoesGerais.Servicos.TodosOsCodigosDeServicos>();
             kernel.Bind<ITodasAsDescricoesDeCnae>().To<TodasAsDescricoesDeCnae>();
+            kernel.Bind<GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IAnaliseDeMovimentoFiscalRepositorio>().To<GaldeZa.DI.AnaliseFiscal.AnaliseDeMovimentoFiscalRepository>();
             return kernel;
         }
     }
