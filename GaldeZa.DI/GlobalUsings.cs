@@ -74,3 +74,5 @@ global using static System.Xml.Linq.Extensions;
 global using Enumeracoes = GaldeZa.DI.Impostos;
 // A impressão das notas modelo 21/22 compara o modelo do documento com eDocumentModelID sem abrir Obberel.DI.B1.Documents.
 global using eDocumentModelID = Obberel.DI.B1.Documents.eDocumentModelID;
+// O BlocoMService da EFD Contribuições chama os dialetos do framework pelo nome curto do namespace.
+global using SqlDialects = Obberel.DI.SqlDialects;

@@ -1521,6 +1521,10 @@ namespace GaldeZa.UI
                 var periodo = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo>(new KeyValuePair<string, object>(GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Pariodo.FieldsName.EntidadeId, int.Parse(execucao.Entidade))).First(p => p.DataInicioPeriodo <= execucao.Fim && p.DataFinalPeriodo >= execucao.Inicio);
                 return string.Join(Environment.NewLine, new GaldeZa.DI.Convenio.Convenio201_2017.Convenio2012017Servicos().ObterNotas(periodo).Select(c => $"{c.ModeloNF} {c.SerieNF} {c.NumFatura} item {c.NumOrdemItem} {c.ItemCode}: {c.ValorDoItem} de {c.TotalDaFatura}"));
             }),
+            // EFD Contribuições, M350: o PIS sobre a folha de salários que a entidade informou para as datas escolhidas, lido pelo serviço do Bloco M.
+            new Tarefa("EFD Contribuições - PIS sobre a folha de salários (M350)", execucao =>
+                string.Join(Environment.NewLine, new GaldeZa.DI.EFDContribuicoes.BlocoM.BlocoMService().GetRecordM350By(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
+                    .Select(m => $"M350 de {m.DocDate:dd/MM/yyyy}: folha {m.ValorTotalFolhaSalarios:N2}, base {m.ValorTotalBaseCalculo:N2}, alíquota {m.AliquotaPISPASEPFolhaSalarios:N2}%, PIS {m.ValorTotalContribuiçaoSocialSobreFolhaSalarios:N2}"))),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -45,11 +45,6 @@ namespace GaldeZa.DI.Entidades
 		BaseICMS,
 		BaseICMS_ICMSOutras
 	}
-	public enum MetodoBaseCalculoReceitaCaixaEnum
-	{
-		BaseCalculoDocumento,
-		BaseTotalRecebido
-	}
 	public enum ModeloCertificadoEnum
 	{
 		None,

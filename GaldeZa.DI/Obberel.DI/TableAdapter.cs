@@ -28,6 +28,13 @@ namespace Obberel.DI
             InicialValues = new List<TableAdapter>();
         }
 
+        /// <summary>Tabela de outro banco (a da empresa do SAP Business One), que o produto não cria.</summary>
+        public TableAdapter(string dbName, string tableName)
+            : this(tableName, false)
+        {
+            DBName = dbName;
+        }
+
         public event TableAdapterEventHandler OnBeforeLoadValues;
         public event TableAdapterEventHandler OnBeforeAdd;
         public event TableAdapterEventHandler OnAfterAdd;
@@ -73,6 +80,18 @@ namespace Obberel.DI
         public void SetAutoLog(bool autoLog)
         {
             AutoLog = autoLog;
+        }
+
+        /// <summary>Acrescenta uma mensagem da validação do registro (LogCollection).</summary>
+        public void AddLog(string message)
+        {
+            LogCollection.Add(new Log { Message = message });
+        }
+
+        /// <summary>O nome da tabela com o banco, como o dialeto corrente o escreve numa consulta.</summary>
+        public string FullTableName()
+        {
+            return SqlDialectFactory.Generator.MakeFullTableName(DBName, TableName);
         }
 
         public eState StateRecord

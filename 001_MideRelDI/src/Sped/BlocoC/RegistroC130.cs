@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -24,7 +26,40 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
             : base("C130")
         {
             _contribStore = contribStore;
+            AddFields();
         }
         #endregion
+
+        private void AddFields()
+        {
+            AddField(_valorServicos);
+            AddField(_valorBaseIssqn);
+            AddField(_valorIssqn);
+            AddField(_valoBaseIrrf);
+            AddField(_valorIrrf);
+            AddField(_valorBasePrevidencia);
+            AddField(_valorPrevidencia);
+        }
+
+        /// <summary>Uma linha por documento com serviço, ISSQN, IRRF ou previdência retidos.</summary>
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            foreach (var documento in movimentos.GroupBy(c => new { c.ObjType, c.DocEntry }))
+            {
+                var servicos = documento.Where(c => c.ItemServico).ToList();
+                if (servicos.Count == 0 && documento.All(c => c.ValorIss == 0 && c.ValorIRRF == 0 && c.ValorINSSRF == 0))
+                    continue;
+
+                _valorServicos.Value = servicos.Sum(c => c.ValorMercadoria);
+                _valorBaseIssqn.Value = documento.Sum(c => c.ValorBaseIss);
+                _valorIssqn.Value = documento.Sum(c => c.ValorIss);
+                _valoBaseIrrf.Value = documento.Sum(c => c.BaseIRRF);
+                _valorIrrf.Value = documento.Sum(c => c.ValorIRRF);
+                _valorBasePrevidencia.Value = documento.Sum(c => c.BaseINSSRF);
+                _valorPrevidencia.Value = documento.Sum(c => c.ValorINSSRF);
+
+                AppendLine(stringBuilder);
+            }
+        }
     }
 }

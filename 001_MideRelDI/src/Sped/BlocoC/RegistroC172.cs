@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -18,7 +20,28 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         public RegistroC172()
             : base("C172")
         {
+            AddFields();
         }
         #endregion
+
+        private void AddFields()
+        {
+            AddField(_valorBaseIssqn);
+            AddField(_aliqIssqn);
+            AddField(_valorIssqn);
+        }
+
+        /// <summary>Uma linha por item de serviço do documento, com o ISSQN do item.</summary>
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            foreach (var movimento in movimentos.Where(c => c.ItemServico))
+            {
+                _valorBaseIssqn.Value = movimento.ValorBaseIss;
+                _aliqIssqn.Value = movimento.AliqIss;
+                _valorIssqn.Value = movimento.ValorIss;
+
+                AppendLine(stringBuilder);
+            }
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Campos;
@@ -33,6 +35,83 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 
         public RegistroC600()
             : base("C600")
+        {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_codigoModelo);
+            AddField(_codigoMunicipio);
+            AddField(_serie);
+            AddField(_subSerie);
+            AddField(_codigoClasseConsumo);
+            AddField(_quantidadeDocumentos);
+            AddField(_quantidadeDocumentosCancelados);
+            AddField(_dataDocumentos);
+            AddField(_valorDocumentos);
+            AddField(_valorDescontos);
+            AddField(_consumoTotal);
+            AddField(_valorFornecimento);
+            AddField(_valorServicoNaoTribIcms);
+            AddField(_valorTerceiricazao);
+            AddField(_valorDespesasAcessorias);
+            AddField(_valorBaseIcms);
+            AddField(_valorIcms);
+            AddField(_valorBaseIcmsSt);
+            AddField(_valorIcmsSt);
+            AddField(_valorPis);
+            AddField(_valorCofins);
+        }
+
+        /// <summary>
+        /// Consolidação diária das notas de energia elétrica, água e gás (modelos 06, 28 e 29) de saída: uma linha por
+        /// modelo, município, série, subsérie, classe de consumo e dia.
+        /// </summary>
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            var consolidados = (chaveRegistroSuperior[0] as IEnumerable<Movimento>).GroupBy(c => new
+            {
+                c.Model,
+                c.CodigoIbgeMunicipio,
+                c.SeriesStr,
+                c.SubStr,
+                c.CodigoClasseConsumo,
+                c.DocDate
+            });
+
+            foreach (var consolidado in consolidados)
+            {
+                var documentos = consolidado.GroupBy(c => new { c.ObjType, c.DocEntry }).ToList();
+                var validos = consolidado.Where(c => !c.Cancelado).ToList();
+
+                _codigoModelo.Value = consolidado.Key.Model;
+                _codigoMunicipio.Value = consolidado.Key.CodigoIbgeMunicipio;
+                _serie.Value = consolidado.Key.SeriesStr;
+                _subSerie.Value = consolidado.Key.SubStr;
+                _codigoClasseConsumo.Value = consolidado.Key.CodigoClasseConsumo;
+                _quantidadeDocumentos.Value = documentos.Count;
+                _quantidadeDocumentosCancelados.Value = documentos.Count(d => d.All(c => c.Cancelado));
+                _dataDocumentos.Value = consolidado.Key.DocDate;
+                _valorDocumentos.Value = validos.Sum(c => c.ValorContabil);
+                _valorDescontos.Value = validos.Sum(c => c.ValorDesconto);
+                _consumoTotal.Value = validos.Sum(c => c.Qtd);
+                _valorFornecimento.Value = validos.Where(c => !c.ItemServico).Sum(c => c.ValorMercadoria);
+                _valorServicoNaoTribIcms.Value = validos.Where(c => c.ItemServico).Sum(c => c.ValorMercadoria);
+                _valorTerceiricazao.Value = validos.Where(c => c.MovTerceiros == "Y").Sum(c => c.ValorMercadoria);
+                _valorDespesasAcessorias.Value = validos.Sum(c => c.ValorOutrasDa);
+                _valorBaseIcms.Value = validos.Sum(c => c.BaseIcms);
+                _valorIcms.Value = validos.Sum(c => c.ValorIcms);
+                _valorBaseIcmsSt.Value = validos.Sum(c => c.BaseIcmsSt);
+                _valorIcmsSt.Value = validos.Sum(c => c.ValorIcmsSt);
+                _valorPis.Value = validos.Sum(c => c.ValorPis);
+                _valorCofins.Value = validos.Sum(c => c.ValorCofins);
+
+                AppendLine(stringBuilder);
+            }
+        }
+
+        public void Append(IStringBuilder stringBuilder, Estabelecimento estabelecimento)
         {
         }
     }

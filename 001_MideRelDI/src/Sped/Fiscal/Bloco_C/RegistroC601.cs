@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Campos;
@@ -11,6 +13,23 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         public RegistroC601()
             : base("C601")
         {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_numDocFiscalCancel);
+        }
+
+        /// <summary>Uma linha por documento cancelado da consolidação (C600).</summary>
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            foreach (var serial in movimentos.Where(c => c.Cancelado).Select(c => c.Serial).Distinct())
+            {
+                _numDocFiscalCancel.Value = serial;
+
+                AppendLine(stringBuilder);
+            }
         }
     }
 }

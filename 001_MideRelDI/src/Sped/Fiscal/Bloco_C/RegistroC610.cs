@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Campos;
@@ -27,6 +29,68 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 
         public RegistroC610()
             : base("C610")
+        {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_docClassificacao);
+            AddField(_codItem);
+            AddField(_qtdeAcumuladaItem);
+            AddField(_unidade);
+            AddField(_valorItem);
+            AddField(_valorDesconto);
+            AddField(_cstIcms);
+            AddField(_cfop);
+            AddField(_aliqIcms);
+            AddField(_valorBaseIcms);
+            AddField(_valorIcms);
+            AddField(_valorBaseIcmsSt);
+            AddField(_valorIcmsSt);
+            AddField(_valorPis);
+            AddField(_valorCofins);
+            AddField(_codConta);
+        }
+
+        /// <summary>Os itens da consolidação (C600): uma linha por classificação, item, unidade, CST, CFOP, alíquota e conta.</summary>
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            var itens = (chaveRegistroSuperior[0] as IEnumerable<Movimento>).Where(c => !c.Cancelado).GroupBy(c => new
+            {
+                c.CodClassificacaoItem,
+                c.ItemCode,
+                c.UnitMsr,
+                c.CstIcms,
+                c.Cfop,
+                c.AliqIcms,
+                c.AccountCode
+            });
+
+            foreach (var item in itens)
+            {
+                _docClassificacao.Value = item.Key.CodClassificacaoItem;
+                _codItem.Value = item.Key.ItemCode;
+                _qtdeAcumuladaItem.Value = item.Sum(c => c.Qtd);
+                _unidade.Value = item.Key.UnitMsr;
+                _valorItem.Value = item.Sum(c => c.ValorMercadoria);
+                _valorDesconto.Value = item.Sum(c => c.ValorDesconto);
+                _cstIcms.Value = item.Key.CstIcms.OnlyNumbers();
+                _cfop.Value = item.Key.Cfop;
+                _aliqIcms.Value = item.Key.AliqIcms;
+                _valorBaseIcms.Value = item.Sum(c => c.BaseIcms);
+                _valorIcms.Value = item.Sum(c => c.ValorIcms);
+                _valorBaseIcmsSt.Value = item.Sum(c => c.BaseIcmsSt);
+                _valorIcmsSt.Value = item.Sum(c => c.ValorIcmsSt);
+                _valorPis.Value = item.Sum(c => c.ValorPis);
+                _valorCofins.Value = item.Sum(c => c.ValorCofins);
+                _codConta.Value = item.Key.AccountCode;
+
+                AppendLine(stringBuilder);
+            }
+        }
+
+        public void Append(IStringBuilder stringBuilder, Estabelecimento estabelecimento)
         {
         }
     }

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.Tipos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Campos;
@@ -22,6 +25,50 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         public RegistroC690()
             : base("C690")
         {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_cstIcms);
+            AddField(_cfop);
+            AddField(_aliqIcms);
+            AddField(_valorOperacao);
+            AddField(_valorBaseIcms);
+            AddField(_valorIcms);
+            AddField(_valorBaseIcmsSt);
+            AddField(_valorIcmsSt);
+            AddField(_valorReducaoBaseIcms);
+            AddField(_valorIpi);
+            AddField(_codObs);
+        }
+
+        /// <summary>O registro analítico: uma linha por CST, CFOP e alíquota do ICMS.</summary>
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            var movimentosAgrupados = movimentos.Where(c => !c.Cancelado).GroupBy(c => new
+            {
+                c.CstIcms,
+                c.Cfop,
+                c.AliqIcms
+            });
+
+            foreach (var movimentoAgrupado in movimentosAgrupados)
+            {
+                _cstIcms.Value = movimentoAgrupado.Key.CstIcms.OnlyNumbers();
+                _cfop.Value = movimentoAgrupado.Key.Cfop;
+                _aliqIcms.Value = movimentoAgrupado.Key.AliqIcms;
+                _valorOperacao.Value = movimentoAgrupado.Sum(c => c.ValorContabil);
+                _valorBaseIcms.Value = movimentoAgrupado.Sum(c => c.BaseIcms);
+                _valorIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcms);
+                _valorBaseIcmsSt.Value = movimentoAgrupado.Sum(c => c.BaseIcmsSt);
+                _valorIcmsSt.Value = movimentoAgrupado.Sum(c => c.ValorIcmsSt);
+                _valorReducaoBaseIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras);
+                _valorIpi.Value = movimentoAgrupado.Sum(c => c.ValorIpi);
+                _codObs.Value = string.Empty;
+
+                AppendLine(stringBuilder);
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Extentions;
 using GaldeZa.DI.Sped.Campos;
@@ -21,6 +23,52 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 
         public RegistroC790()
             : base("C790")
+        {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_cstIcms);
+            AddField(_cfop);
+            AddField(_aliqIcms);
+            AddField(_valorOperacao);
+            AddField(_valorBaseIcms);
+            AddField(_valorIcms);
+            AddField(_valorBaseIcmsSt);
+            AddField(_valorIcmsSt);
+            AddField(_valorReducaoBaseIcms);
+            AddField(_codObs);
+        }
+
+        /// <summary>O registro analítico: uma linha por CST, CFOP e alíquota do ICMS.</summary>
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            var movimentosAgrupados = (chaveRegistroSuperior[0] as IEnumerable<Movimento>).Where(c => !c.Cancelado).GroupBy(c => new
+            {
+                c.CstIcms,
+                c.Cfop,
+                c.AliqIcms
+            });
+
+            foreach (var movimentoAgrupado in movimentosAgrupados)
+            {
+                _cstIcms.Value = movimentoAgrupado.Key.CstIcms.OnlyNumbers();
+                _cfop.Value = movimentoAgrupado.Key.Cfop;
+                _aliqIcms.Value = movimentoAgrupado.Key.AliqIcms;
+                _valorOperacao.Value = movimentoAgrupado.Sum(c => c.ValorContabil);
+                _valorBaseIcms.Value = movimentoAgrupado.Sum(c => c.BaseIcms);
+                _valorIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcms);
+                _valorBaseIcmsSt.Value = movimentoAgrupado.Sum(c => c.BaseIcmsSt);
+                _valorIcmsSt.Value = movimentoAgrupado.Sum(c => c.ValorIcmsSt);
+                _valorReducaoBaseIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras);
+                _codObs.Value = string.Empty;
+
+                AppendLine(stringBuilder);
+            }
+        }
+
+        public void Append(IStringBuilder stringBuilder, Estabelecimento estabelecimento)
         {
         }
     }

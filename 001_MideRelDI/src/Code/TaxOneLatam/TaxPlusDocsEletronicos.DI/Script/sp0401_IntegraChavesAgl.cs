@@ -1,7 +1,7 @@
 using Obberel.DI;
 using Obberel.DI.B1.Users;
 using Obberel.DI.B1.Helpers;
-using Obberel.DI.Log;
+using static Obberel.DI.Log;
 using SAPbobsCOM;
 
 

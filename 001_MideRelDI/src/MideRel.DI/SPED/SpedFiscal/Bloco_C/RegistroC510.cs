@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
+using GaldeZa.DI.Sped.Models;
+using GaldeZa.Tipos;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -46,6 +50,65 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         private readonly Alpha _codConta = new Alpha("COD_CTA", 30);
 
         public RegistroC510() : base("C510")
+        {
+            AddFields();
+        }
+
+        private void AddFields()
+        {
+            AddField(_numItem);
+            AddField(_codItem);
+            AddField(_codClassificacao);
+            AddField(_qtde);
+            AddField(_unidade);
+            AddField(_valorItem);
+            AddField(_valorDesconto);
+            AddField(_cstIcms);
+            AddField(_cfop);
+            AddField(_valorBaseIcms);
+            AddField(_aliqIcms);
+            AddField(_valorIcms);
+            AddField(_valorBaseIcmsSt);
+            AddField(_aliqSt);
+            AddField(_valorIcmsSt);
+            AddField(_indReceita);
+            AddField(_codParticipante);
+            AddField(_valorPis);
+            AddField(_valorCofins);
+            AddField(_codConta);
+        }
+
+        /// <summary>Os itens do documento de energia elétrica, gás ou água (C500): uma linha por linha do documento.</summary>
+        public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
+        {
+            foreach (var movimento in (chaveRegistroSuperior[0] as IEnumerable<Movimento>).OrderBy(c => c.LineNum))
+            {
+                _numItem.Value = movimento.LineNum + 1;
+                _codItem.Value = movimento.ItemCode;
+                _codClassificacao.Value = movimento.CodClassificacaoItem;
+                _qtde.Value = movimento.Qtd;
+                _unidade.Value = movimento.UnitMsr;
+                _valorItem.Value = movimento.ValorMercadoria;
+                _valorDesconto.Value = movimento.ValorDesconto;
+                _cstIcms.Value = movimento.CstIcms.OnlyNumbers();
+                _cfop.Value = movimento.Cfop;
+                _valorBaseIcms.Value = movimento.BaseIcms;
+                _aliqIcms.Value = movimento.AliqIcms;
+                _valorIcms.Value = movimento.ValorIcms;
+                _valorBaseIcmsSt.Value = movimento.BaseIcmsSt;
+                _aliqSt.Value = movimento.AliqIcmsSt;
+                _valorIcmsSt.Value = movimento.ValorIcmsSt;
+                _indReceita.Value = movimento.MovTerceiros == "Y" ? "1" : "0";
+                _codParticipante.Value = movimento.MovTerceiros == "Y" ? movimento.CodigoParticipante : string.Empty;
+                _valorPis.Value = movimento.ValorPis;
+                _valorCofins.Value = movimento.ValorCofins;
+                _codConta.Value = movimento.AccountCode;
+
+                AppendLine(stringBuilder);
+            }
+        }
+
+        public void Append(IStringBuilder stringBuilder, Estabelecimento estabelecimento)
         {
         }
     }

@@ -1,4 +1,4 @@
-using static GaldeZa.DI.Script.SpedFiscal;
+using GaldeZa.DI.Script.SpedFiscal;
 
 namespace GaldeZa.DI.SpedFiscal.Utils
 {

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using GaldeZa.DI.Sped;
+using GaldeZa.DI.SpedFiscal.BlocoC;
+using GaldeZa.UI;
+using Xunit;
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>Os registros de consolidação do SPED Fiscal (C600, C601, C690) escritos dos movimentos que os blocos lhes passam.</summary>
+    public class SpedFiscalConsolidacaoTests
+    {
+        private static string[] Linhas(Action<IStringBuilder> escrever)
+        {
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+            escrever(stringBuilder);
+            return stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).ToArray();
+        }
+
+        private static Movimento Conta(int docEntry, int serial, string cst, decimal aliquota, decimal valor, bool cancelada = false) => new Movimento
+        {
+            ObjType = 13, DocEntry = docEntry, Serial = serial, Model = "06", CodigoIbgeMunicipio = "3550308", SeriesStr = "1",
+            CodigoClasseConsumo = "01", DocDate = new DateTime(2025, 3, 10), CstIcms = cst, Cfop = "5258", AliqIcms = aliquota,
+            ValorContabil = valor, ValorMercadoria = valor, BaseIcms = valor, ValorIcms = valor * aliquota / 100, Qtd = 100, Cancelado = cancelada
+        };
+
+        [Fact]
+        public void A_consolidacao_conta_as_notas_e_as_canceladas_e_soma_so_as_validas_e_o_analitico_agrupa_por_CST_CFOP_e_aliquota()
+        {
+            var contas = new List<Movimento>
+            {
+                Conta(1, 101, "000", 18m, 200m),
+                Conta(2, 102, "000", 18m, 100m),
+                Conta(3, 103, "020", 12m, 50m),
+                Conta(4, 104, "000", 18m, 999m, cancelada: true)
+            };
+
+            var consolidacao = Linhas(s => new RegistroC600().Append(s, contas));
+            var canceladas = Linhas(s => new RegistroC601().Append(s, contas));
+            var analitico = Linhas(s => new RegistroC690().Append(s, contas));
+
+            Assert.Equal(new[] { "|C600|06|3550308|1|0|1|4|1|10032025|350,00|0,00|300|350,00|0,00|0,00|0,00|350,00|60,00|0,00|0,00|0,00|0,00|" }, consolidacao);
+            Assert.Equal(new[] { "|C601|104|" }, canceladas);
+            Assert.Equal(new[]
+            {
+                "|C690|000|5258|18,00|300,00|300,00|54,00|0,00|0,00|0,00|0,00||",
+                "|C690|020|5258|12,00|50,00|50,00|6,00|0,00|0,00|0,00|0,00||"
+            }, analitico);
+        }
+    }
+
+    /// <summary>O PIS sobre a folha de salários (M350) da EFD Contribuições pelo serviço do Bloco M e pela tarefa da janela, com o banco num PostgreSQL.</summary>
+    [Collection("Connection")]
+    public class EfdContribuicoesM350BancoTests : IClassFixture<ProgramaConectado>
+    {
+        public EfdContribuicoesM350BancoTests(ProgramaConectado programa)
+        {
+        }
+
+        private static EFDContribuicoes.BlocoM.BlocoMService Servico => new EFDContribuicoes.BlocoM.BlocoMService();
+
+        private static PisCofins.Settings.PisCofinsM350 M350(DateTime data, decimal folha, decimal contribuicao)
+        {
+            var m350 = DBTaxOne.CreateObject<PisCofins.Settings.PisCofinsM350>();
+            m350.EntidadeId = 7;
+            m350.DocDate = data;
+            m350.ValorTotalFolhaSalarios = folha;
+            m350.ValorTotalBaseCalculo = folha;
+            m350.AliquotaPISPASEPFolhaSalarios = 1m;
+            m350.ValorTotalContribuiçaoSocialSobreFolhaSalarios = contribuicao;
+            return m350;
+        }
+
+        [Fact]
+        public void O_M350_gravado_volta_na_tarefa_do_periodo_e_o_de_contribuicao_diferente_de_base_vezes_aliquota_nao_e_gravado()
+        {
+            Servico.SaveM350Record(M350(new DateTime(2025, 5, 31), 50000m, 500m));
+            Servico.SaveM350Record(M350(new DateTime(2025, 6, 30), 40000m, 400m));
+            var erro = Assert.Throws<Exception>(() => Servico.SaveM350Record(M350(new DateTime(2025, 5, 15), 30000m, 310m)));
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "EFD Contribuições - PIS sobre a folha de salários (M350)")
+                .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2025, 5, 1), Fim = new DateTime(2025, 5, 31), Pasta = "." });
+
+            Assert.StartsWith("Valor total da contribuição social sobre a folha de salários deve ser igual", erro.Message);
+            Assert.Equal($"M350 de 31/05/2025: folha {50000m:N2}, base {50000m:N2}, alíquota {1m:N2}%, PIS {500m:N2}", saida);
+        }
+    }
+}
