@@ -40,6 +40,13 @@ namespace Obberel.DI.B1.Documents
             public static readonly string NumAtCard = "NumAtCard";
             public static readonly string SlpCode = "SlpCode";
             public static readonly string VersionNum = "VersionNum";
+            public static readonly string DocType = "DocType";
+        }
+
+        /// <summary>As descrições dos campos, como as telas de pesquisa as mostram.</summary>
+        public struct Description
+        {
+            public static readonly string DocDate = "Data de lançamento";
         }
 
         /// <summary>Tipo da nota fiscal de entrada (OPCH).</summary>
@@ -49,7 +56,7 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_DocNum = new TableAdapterField(FieldsName.DocNum, "Número", DbType.Int32);
         private readonly TableAdapterField m_ObjType = new TableAdapterField(FieldsName.ObjType, "Tipo", 20);
         private readonly TableAdapterField m_DocStatus = new TableAdapterField(FieldsName.DocStatus, "Situação", 1);
-        private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, "Data de lançamento", DbType.DateTime);
+        private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, Description.DocDate, DbType.DateTime);
         private readonly TableAdapterField m_TaxDate = new TableAdapterField(FieldsName.TaxDate, "Data do documento", DbType.DateTime);
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Parceiro", 15);
         private readonly TableAdapterField m_CardName = new TableAdapterField(FieldsName.CardName, "Nome do parceiro", 100);

@@ -46,6 +46,8 @@ namespace Obberel.DI
         eResult,
         eValueField,
         eFunction,
+        // Campo que a tela de pesquisa filtra pelo valor dado, sem o mostrar entre as colunas (ProcessoService.GetColumns).
+        Search,
         Text = eValueField, Unknown = eValueField
     }
 
