@@ -41,4 +41,27 @@ namespace Obberel.DI.B1.Users
 
         public eYesNo SUPERUSER => YesNoClass.ToYesNo(m_SuperUser.GetString());
     }
+
+    /// <summary>Filial a que um usuário do SAP Business One tem acesso (tabela USR6 do banco da empresa).</summary>
+    public class UserBranchAssignment : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string UserCode = "UserCode";
+            public static readonly string BPLId = "BPLId";
+        }
+
+        private readonly TableAdapterField m_UserCode = new TableAdapterField(FieldsName.UserCode, "Usuário", 25) { Key = true };
+        private readonly TableAdapterField m_BPLId = new TableAdapterField(FieldsName.BPLId, "Filial", DbType.Int32) { Key = true };
+
+        public UserBranchAssignment() : base("USR6", false) { }
+
+        public UserBranchAssignment(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string UserCode => m_UserCode.GetString();
+        public int BPLId => m_BPLId.GetInt32();
+    }
 }
