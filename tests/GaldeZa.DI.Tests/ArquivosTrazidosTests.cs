@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>Os registros de consolidação do SPED Fiscal (C600, C601, C690) escritos dos movimentos que os blocos lhes passam.</summary>
+    /// <summary>Os registros de consolidação do SPED Fiscal (C600, C601, C690) escritos dos movimentos que os blocos lhes passam; a redução da base do C690 só nos CST 20 e 70.</summary>
     public class SpedFiscalConsolidacaoTests
     {
         private static string[] Linhas(Action<IStringBuilder> escrever)
@@ -19,11 +19,11 @@ namespace GaldeZa.DI.Tests
             return stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).ToArray();
         }
 
-        private static Movimento Conta(int docEntry, int serial, string cst, decimal aliquota, decimal valor, bool cancelada = false) => new Movimento
+        private static Movimento Conta(int docEntry, int serial, string cst, decimal aliquota, decimal valor, bool cancelada = false, decimal outras = 0m) => new Movimento
         {
             ObjType = 13, DocEntry = docEntry, Serial = serial, Model = "06", CodigoIbgeMunicipio = "3550308", SeriesStr = "1",
             CodigoClasseConsumo = "01", DocDate = new DateTime(2025, 3, 10), CstIcms = cst, Cfop = "5258", AliqIcms = aliquota,
-            ValorContabil = valor, ValorMercadoria = valor, BaseIcms = valor, ValorIcms = valor * aliquota / 100, Qtd = 100, Cancelado = cancelada
+            ValorContabil = valor, ValorMercadoria = valor, BaseIcms = valor, ValorIcms = valor * aliquota / 100, Qtd = 100, Cancelado = cancelada, ValorIcmsOutras = outras
         };
 
         [Fact]
@@ -31,9 +31,9 @@ namespace GaldeZa.DI.Tests
         {
             var contas = new List<Movimento>
             {
-                Conta(1, 101, "000", 18m, 200m),
+                Conta(1, 101, "000", 18m, 200m, outras: 10m),
                 Conta(2, 102, "000", 18m, 100m),
-                Conta(3, 103, "020", 12m, 50m),
+                Conta(3, 103, "020", 12m, 50m, outras: 20m),
                 Conta(4, 104, "000", 18m, 999m, cancelada: true)
             };
 
@@ -46,7 +46,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[]
             {
                 "|C690|000|5258|18,00|300,00|300,00|54,00|0,00|0,00|0,00|0,00||",
-                "|C690|020|5258|12,00|50,00|50,00|6,00|0,00|0,00|0,00|0,00||"
+                "|C690|020|5258|12,00|50,00|50,00|6,00|0,00|0,00|20,00|0,00||"
             }, analitico);
         }
     }

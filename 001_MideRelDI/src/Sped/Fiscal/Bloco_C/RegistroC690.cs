@@ -43,11 +43,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
             AddField(_codObs);
         }
 
-        /// <summary>O registro analítico: uma linha por CST, CFOP e alíquota do ICMS.</summary>
+        /// <summary>O registro analítico: uma linha por observação, CST, CFOP e alíquota do ICMS; a redução da base só nos CST 20 e 70.</summary>
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
             var movimentosAgrupados = movimentos.Where(c => !c.Cancelado).GroupBy(c => new
             {
+                c.CodObservacaoLancamentoFiscal,
                 c.CstIcms,
                 c.Cfop,
                 c.AliqIcms
@@ -63,9 +64,11 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                 _valorIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcms);
                 _valorBaseIcmsSt.Value = movimentoAgrupado.Sum(c => c.BaseIcmsSt);
                 _valorIcmsSt.Value = movimentoAgrupado.Sum(c => c.ValorIcmsSt);
-                _valorReducaoBaseIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras);
+                _valorReducaoBaseIcms.Value = movimentoAgrupado.Key.CstIcms.TerminaCom("20", "70")
+                    ? movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras)
+                    : decimal.Zero;
                 _valorIpi.Value = movimentoAgrupado.Sum(c => c.ValorIpi);
-                _codObs.Value = string.Empty;
+                _codObs.Value = movimentoAgrupado.Key.CodObservacaoLancamentoFiscal ?? string.Empty;
 
                 AppendLine(stringBuilder);
             }

@@ -41,11 +41,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
             AddField(_codObs);
         }
 
-        /// <summary>O registro analítico: uma linha por CST, CFOP e alíquota do ICMS.</summary>
+        /// <summary>O registro analítico: uma linha por observação, CST, CFOP e alíquota do ICMS; a redução da base só nos CST 20 e 70.</summary>
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
             var movimentosAgrupados = (chaveRegistroSuperior[0] as IEnumerable<Movimento>).Where(c => !c.Cancelado).GroupBy(c => new
             {
+                c.CodObservacaoLancamentoFiscal,
                 c.CstIcms,
                 c.Cfop,
                 c.AliqIcms
@@ -61,8 +62,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                 _valorIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcms);
                 _valorBaseIcmsSt.Value = movimentoAgrupado.Sum(c => c.BaseIcmsSt);
                 _valorIcmsSt.Value = movimentoAgrupado.Sum(c => c.ValorIcmsSt);
-                _valorReducaoBaseIcms.Value = movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras);
-                _codObs.Value = string.Empty;
+                _valorReducaoBaseIcms.Value = movimentoAgrupado.Key.CstIcms.TerminaCom("20", "70")
+                    ? movimentoAgrupado.Sum(c => c.ValorIcsmIsentas + c.ValorIcmsOutras)
+                    : decimal.Zero;
+                _codObs.Value = movimentoAgrupado.Key.CodObservacaoLancamentoFiscal ?? string.Empty;
 
                 AppendLine(stringBuilder);
             }
