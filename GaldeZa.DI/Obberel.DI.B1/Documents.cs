@@ -41,6 +41,8 @@ namespace Obberel.DI.B1.Documents
             public static readonly string SlpCode = "SlpCode";
             public static readonly string VersionNum = "VersionNum";
             public static readonly string DocType = "DocType";
+            public static readonly string NfeValue = "NfeValue";
+            public static readonly string OwnerCode = "OwnerCode";
         }
 
         /// <summary>As descrições dos campos, como as telas de pesquisa as mostram.</summary>
@@ -78,6 +80,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_NumAtCard = new TableAdapterField(FieldsName.NumAtCard, "Referência do parceiro", 100);
         private readonly TableAdapterField m_SlpCode = new TableAdapterField(FieldsName.SlpCode, "Vendedor", DbType.Int32);
         private readonly TableAdapterField m_VersionNum = new TableAdapterField(FieldsName.VersionNum, "Versão do SAP", 11);
+        private readonly TableAdapterField m_NfeValue = new TableAdapterField(FieldsName.NfeValue, "Valor da NF-e", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_OwnerCode = new TableAdapterField(FieldsName.OwnerCode, "Titular do documento", DbType.Int32);
 
         public Document() : base("OINV", false) { }
 
@@ -402,7 +406,18 @@ namespace Obberel.DI.B1.Documents
     /// <summary>Extensão fiscal de um documento de marketing (INV12, PCH12, ...): transporte, incoterms e a nota referenciada.</summary>
     public class DocumentTaxExtension : TableAdapter
     {
-        private readonly TableAdapterField m_DocEntry = new TableAdapterField("DocEntry", "Documento", DbType.Int32) { Key = true };
+        public struct FieldsName
+        {
+            public static readonly string DocEntry = "DocEntry";
+            public static readonly string TaxId0 = "TaxId0";
+            public static readonly string TaxId4 = "TaxId4";
+            public static readonly string State = "State";
+        }
+
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_TaxId0 = new TableAdapterField(FieldsName.TaxId0, "CNPJ", 32);
+        private readonly TableAdapterField m_TaxId4 = new TableAdapterField(FieldsName.TaxId4, "CPF", 32);
+        private readonly TableAdapterField m_State = new TableAdapterField(FieldsName.State, "UF", 3);
         private readonly TableAdapterField m_NfRef = new TableAdapterField("NfRef", "Nota referenciada", 100);
         private readonly TableAdapterField m_Incoterms = new TableAdapterField("Incoterms", "Incoterms", 6);
         private readonly TableAdapterField m_Vehicle = new TableAdapterField("Vehicle", "Veículo", 20);
@@ -411,6 +426,11 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_PackDesc = new TableAdapterField("PackDesc", "Embalagem", 50);
 
         public DocumentTaxExtension() : base("INV12", false) { }
+
+        public DocumentTaxExtension(string companyDb, eDocumentObjectType type) : base(DocumentObjectType.GetTableNameSufix(type) + "12", false)
+        {
+            DBName = companyDb;
+        }
 
         public string NfRef => m_NfRef.GetString();
         public string Incoterms => m_Incoterms.GetString();
