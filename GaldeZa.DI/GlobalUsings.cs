@@ -80,3 +80,5 @@ global using DESRecifeDetalhe = GaldeZa.DI.DES.DESRecifePE.Dominio.DESRecifeDeta
 // A exportação da análise fiscal lê o tipo do arquivo (Excel, CSV ou os dois) e a operação (entradas, saídas ou RE, as duas) por estes nomes.
 global using eTipoArquivo = TipoArquivoEnum;
 global using eIndicadorOperacaoFiscal = GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum;
+// O BlocoMService da EFD Contribuições chama os dialetos do framework pelo nome curto do namespace.
+global using SqlDialects = Obberel.DI.SqlDialects;

@@ -1630,6 +1630,10 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, declaracoes.SelectMany(d => d.Itens.SelectMany(i => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave.FieldsName.ItemId, i.Id))
                     .Select(c => $"Declaração {d.NumeroDeclaracao}, item {i.ItemCode}: chave {c.ChaveNfe} (nota {c.Serial}), quantidade {c.Quantidade.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}"))));
             }),
+            // EFD Contribuições, M350: o PIS sobre a folha de salários que a entidade informou para as datas escolhidas, lido pelo serviço do Bloco M.
+            new Tarefa("EFD Contribuições - PIS sobre a folha de salários (M350)", execucao =>
+                string.Join(Environment.NewLine, new GaldeZa.DI.EFDContribuicoes.BlocoM.BlocoMService().GetRecordM350By(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
+                    .Select(m => $"M350 de {m.DocDate:dd/MM/yyyy}: folha {m.ValorTotalFolhaSalarios:N2}, base {m.ValorTotalBaseCalculo:N2}, alíquota {m.AliquotaPISPASEPFolhaSalarios:N2}%, PIS {m.ValorTotalContribuiçaoSocialSobreFolhaSalarios:N2}"))),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

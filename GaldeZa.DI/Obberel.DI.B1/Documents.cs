@@ -42,6 +42,15 @@ namespace Obberel.DI.B1.Documents
             public static readonly string VersionNum = "VersionNum";
             public static readonly string DocCur = "DocCur";
             public static readonly string DocRate = "DocRate";
+            public static readonly string DocType = "DocType";
+            public static readonly string NfeValue = "NfeValue";
+            public static readonly string OwnerCode = "OwnerCode";
+        }
+
+        /// <summary>As descrições dos campos, como as telas de pesquisa as mostram.</summary>
+        public struct Description
+        {
+            public static readonly string DocDate = "Data de lançamento";
         }
 
         /// <summary>Tipo da nota fiscal de entrada (OPCH).</summary>
@@ -51,7 +60,7 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_DocNum = new TableAdapterField(FieldsName.DocNum, "Número", DbType.Int32);
         private readonly TableAdapterField m_ObjType = new TableAdapterField(FieldsName.ObjType, "Tipo", 20);
         private readonly TableAdapterField m_DocStatus = new TableAdapterField(FieldsName.DocStatus, "Situação", 1);
-        private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, "Data de lançamento", DbType.DateTime);
+        private readonly TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, Description.DocDate, DbType.DateTime);
         private readonly TableAdapterField m_TaxDate = new TableAdapterField(FieldsName.TaxDate, "Data do documento", DbType.DateTime);
         private readonly TableAdapterField m_CardCode = new TableAdapterField(FieldsName.CardCode, "Parceiro", 15);
         private readonly TableAdapterField m_CardName = new TableAdapterField(FieldsName.CardName, "Nome do parceiro", 100);
@@ -75,6 +84,8 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_VersionNum = new TableAdapterField(FieldsName.VersionNum, "Versão do SAP", 11);
         private readonly TableAdapterField m_DocCur = new TableAdapterField(FieldsName.DocCur, "Moeda", 3);
         private readonly TableAdapterField m_DocRate = new TableAdapterField(FieldsName.DocRate, "Taxa de câmbio", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_NfeValue = new TableAdapterField(FieldsName.NfeValue, "Valor da NF-e", DbType.Decimal, 19, 6);
+        private readonly TableAdapterField m_OwnerCode = new TableAdapterField(FieldsName.OwnerCode, "Titular do documento", DbType.Int32);
 
         public Document() : base("OINV", false) { }
 
@@ -448,6 +459,18 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_BuildingB = new TableAdapterField(FieldsName.BuildingB, "Complemento de cobrança", 100);
         private readonly TableAdapterField m_BuildingS = new TableAdapterField(FieldsName.BuildingS, "Complemento de entrega", 100);
         private readonly TableAdapterField m_TaxId5 = new TableAdapterField(FieldsName.TaxId5, "Identificação fiscal no exterior (NIF)", 32);
+        public struct FieldsName
+        {
+            public static readonly string DocEntry = "DocEntry";
+            public static readonly string TaxId0 = "TaxId0";
+            public static readonly string TaxId4 = "TaxId4";
+            public static readonly string State = "State";
+        }
+
+        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_TaxId0 = new TableAdapterField(FieldsName.TaxId0, "CNPJ", 32);
+        private readonly TableAdapterField m_TaxId4 = new TableAdapterField(FieldsName.TaxId4, "CPF", 32);
+        private readonly TableAdapterField m_State = new TableAdapterField(FieldsName.State, "UF", 3);
         private readonly TableAdapterField m_NfRef = new TableAdapterField("NfRef", "Nota referenciada", 100);
         private readonly TableAdapterField m_Incoterms = new TableAdapterField("Incoterms", "Incoterms", 6);
         private readonly TableAdapterField m_Vehicle = new TableAdapterField("Vehicle", "Veículo", 20);
