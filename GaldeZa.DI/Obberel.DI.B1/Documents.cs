@@ -442,6 +442,9 @@ namespace Obberel.DI.B1.Documents
             public static readonly string BuildingB = "BuildingB";
             public static readonly string BuildingS = "BuildingS";
             public static readonly string TaxId5 = "TaxId5";
+            public static readonly string TaxId0 = "TaxId0";
+            public static readonly string TaxId4 = "TaxId4";
+            public static readonly string State = "State";
         }
 
         private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
@@ -459,15 +462,6 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_BuildingB = new TableAdapterField(FieldsName.BuildingB, "Complemento de cobrança", 100);
         private readonly TableAdapterField m_BuildingS = new TableAdapterField(FieldsName.BuildingS, "Complemento de entrega", 100);
         private readonly TableAdapterField m_TaxId5 = new TableAdapterField(FieldsName.TaxId5, "Identificação fiscal no exterior (NIF)", 32);
-        public struct FieldsName
-        {
-            public static readonly string DocEntry = "DocEntry";
-            public static readonly string TaxId0 = "TaxId0";
-            public static readonly string TaxId4 = "TaxId4";
-            public static readonly string State = "State";
-        }
-
-        private readonly TableAdapterField m_DocEntry = new TableAdapterField(FieldsName.DocEntry, "Documento", DbType.Int32) { Key = true };
         private readonly TableAdapterField m_TaxId0 = new TableAdapterField(FieldsName.TaxId0, "CNPJ", 32);
         private readonly TableAdapterField m_TaxId4 = new TableAdapterField(FieldsName.TaxId4, "CPF", 32);
         private readonly TableAdapterField m_State = new TableAdapterField(FieldsName.State, "UF", 3);
