@@ -24,7 +24,7 @@ CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" 
     "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
     "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
 CREATE TABLE "CRD7" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AddrType" VARCHAR(1), "TaxId0" VARCHAR(32),
-    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32), "CNAEId" INTEGER);
+    "TaxId1" VARCHAR(32), "TaxId3" VARCHAR(32), "TaxId4" VARCHAR(32), "TaxId8" VARCHAR(32), "CNAEId" INTEGER, "TaxId5" VARCHAR(32));
 CREATE TABLE "OCNA" ("AbsId" INTEGER, "CNAECode" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR(50), "E_MailL" VARCHAR(100), "Active" VARCHAR(1));
 
@@ -70,7 +70,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "NumAtCard" VARCHAR(100), "Comments" VARCHAR(254), "U_ChaveAcesso" VARCHAR(44), "Project" VARCHAR(20), "JrnlMemo" VARCHAR(50), "PayToCode" VARCHAR(50),
     "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT,
     "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
-    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1));
+    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "ShipToCode" VARCHAR(50));
 -- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
 ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
@@ -88,7 +88,8 @@ CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHA
     "AddrTypeS" VARCHAR(100), "StreetS" VARCHAR(100), "StreetNoS" VARCHAR(100), "BuildingS" VARCHAR(100), "BlockS" VARCHAR(100),
     "CountyS" VARCHAR(100), "ZipCodeS" VARCHAR(20), "State" VARCHAR(3), "Carrier" VARCHAR(15), "Vehicle" VARCHAR(20), "QoP" VARCHAR(20),
     "NetWeight" DECIMAL(19,6), "GrsWeight" DECIMAL(19,6),
-    "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50));
+    "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50), "TaxId3" VARCHAR(32), "TaxId5" VARCHAR(32), "TaxId8" VARCHAR(32),
+    "AddrTypeB" VARCHAR(100), "StreetB" VARCHAR(100), "StreetNoB" VARCHAR(100), "BuildingB" VARCHAR(100), "BlockB" VARCHAR(100), "ZipCodeB" VARCHAR(20));
 -- Despesas adicionais do documento (INV3) e das linhas (INV13).
 CREATE TABLE "INV3" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "TaxCode" VARCHAR(8), "LineTotal" DECIMAL(19,6), "DistrbMthd" VARCHAR(1));
 CREATE TABLE "INV13" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "LineTotal" DECIMAL(19,6));

@@ -65,20 +65,20 @@ namespace Obberel.DI.B1.Helpers
             return GetByKey<County>(companyDb, absId);
         }
 
-        public static BusinessPartner GetBusinessPartner(string cardCode, string companyDb)
+        public static BusinessPartner GetBusinessPartner(this string cardCode, string companyDb)
         {
             return GetByKey<BusinessPartner>(companyDb, cardCode);
         }
 
         /// <summary>As identificações fiscais do próprio parceiro: a linha da CRD7 sem endereço.</summary>
-        public static BusinessPartnerFiscalID GetBusinessPartnerFiscalId(string cardCode, string companyDb)
+        public static BusinessPartnerFiscalID GetBusinessPartnerFiscalId(this string cardCode, string companyDb)
         {
             return GetAll<BusinessPartnerFiscalID>(companyDb, new KeyValuePair<string, object>(BusinessPartnerFiscalID.FieldsName.CardCode, cardCode))
                        .FirstOrDefault(c => string.IsNullOrEmpty(c.Address))
                    ?? new BusinessPartnerFiscalID { DBName = companyDb };
         }
 
-        public static BusinessPartnerAddress GetBusinessPartnerAddress(string cardCode, string address, eAdresType adresType, string companyDb)
+        public static BusinessPartnerAddress GetBusinessPartnerAddress(this string cardCode, string address, eAdresType adresType, string companyDb)
         {
             return GetAll<BusinessPartnerAddress>(companyDb,
                        new KeyValuePair<string, object>(BusinessPartnerAddress.FieldsName.CardCode, cardCode),
@@ -100,7 +100,7 @@ namespace Obberel.DI.B1.Helpers
             return GetByKey<County>(companyDb, absId);
         }
 
-        public static Country GetCountry(string code, string companyDb)
+        public static Country GetCountry(this string code, string companyDb)
         {
             return GetByKey<Country>(companyDb, code);
         }

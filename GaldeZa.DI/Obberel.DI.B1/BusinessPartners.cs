@@ -5,8 +5,10 @@ namespace Obberel.DI.B1.BusinessPartners
     /// <summary>Tipo do endereço do parceiro no SAP Business One (CRD1.AdresType): B cobrança, S entrega.</summary>
     public enum eAdresType
     {
+        None = 0,
         B = 'B',
         BILL_TO = B,
+        BillTo = B,
         bo_BillTo = B,
         advsBilllTo = B,
         atBillTo = B,
@@ -105,6 +107,7 @@ namespace Obberel.DI.B1.BusinessPartners
             public static readonly string TaxId1 = "TaxId1";
             public static readonly string TaxId3 = "TaxId3";
             public static readonly string TaxId4 = "TaxId4";
+            public static readonly string TaxId5 = "TaxId5";
             public static readonly string TaxId8 = "TaxId8";
         }
 
@@ -115,6 +118,7 @@ namespace Obberel.DI.B1.BusinessPartners
         private readonly TableAdapterField m_TaxId1 = new TableAdapterField(FieldsName.TaxId1, "Inscrição estadual", 32);
         private readonly TableAdapterField m_TaxId3 = new TableAdapterField(FieldsName.TaxId3, "Inscrição municipal", 32);
         private readonly TableAdapterField m_TaxId4 = new TableAdapterField(FieldsName.TaxId4, "CPF", 32);
+        private readonly TableAdapterField m_TaxId5 = new TableAdapterField(FieldsName.TaxId5, "Identificação fiscal 5", 32);
         private readonly TableAdapterField m_TaxId8 = new TableAdapterField(FieldsName.TaxId8, "Inscrição SUFRAMA", 32);
 
         public BusinessPartnerFiscalID() : base("CRD7", false) { }
@@ -130,6 +134,7 @@ namespace Obberel.DI.B1.BusinessPartners
         public string TaxId1 => m_TaxId1.GetString();
         public string TaxId3 => m_TaxId3.GetString();
         public string TaxId4 => m_TaxId4.GetString();
+        public string TaxId5 => m_TaxId5.GetString();
         public string TaxId8 => m_TaxId8.GetString();
     }
 

@@ -37,6 +37,7 @@ namespace Obberel.DI.B1.Documents
             public static readonly string JrnlMemo = "JrnlMemo";
             public static readonly string Comments = "Comments";
             public static readonly string PayToCode = "PayToCode";
+            public static readonly string ShipToCode = "ShipToCode";
             public static readonly string NumAtCard = "NumAtCard";
             public static readonly string SlpCode = "SlpCode";
             public static readonly string VersionNum = "VersionNum";
@@ -68,6 +69,7 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_JrnlMemo = new TableAdapterField(FieldsName.JrnlMemo, "Observação do diário", 50);
         private readonly TableAdapterField m_Comments = new TableAdapterField(FieldsName.Comments, "Observações", 254);
         private readonly TableAdapterField m_PayToCode = new TableAdapterField(FieldsName.PayToCode, "Endereço de cobrança", 50);
+        private readonly TableAdapterField m_ShipToCode = new TableAdapterField(FieldsName.ShipToCode, "Endereço de entrega", 50);
         private readonly TableAdapterField m_NumAtCard = new TableAdapterField(FieldsName.NumAtCard, "Referência do parceiro", 100);
         private readonly TableAdapterField m_SlpCode = new TableAdapterField(FieldsName.SlpCode, "Vendedor", DbType.Int32);
         private readonly TableAdapterField m_VersionNum = new TableAdapterField(FieldsName.VersionNum, "Versão do SAP", 11);
@@ -103,6 +105,7 @@ namespace Obberel.DI.B1.Documents
         public string JrnlMemo { get { return m_JrnlMemo.GetString(); } set { m_JrnlMemo.Value = value; } }
         public string Comments { get { return m_Comments.GetString(); } set { m_Comments.Value = value; } }
         public string PayToCode => m_PayToCode.GetString();
+        public string ShipToCode => m_ShipToCode.GetString();
         public string NumAtCard => m_NumAtCard.GetString();
         public int SlpCode => m_SlpCode.GetInt32();
         public string VersionNum => m_VersionNum.GetString();
@@ -402,6 +405,26 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_VidState = new TableAdapterField("VidState", "UF do veículo", 3);
         private readonly TableAdapterField m_Carrier = new TableAdapterField("Carrier", "Transportadora", 15);
         private readonly TableAdapterField m_PackDesc = new TableAdapterField("PackDesc", "Embalagem", 50);
+        private readonly TableAdapterField m_TaxId0 = new TableAdapterField("TaxId0", "CNPJ", 32);
+        private readonly TableAdapterField m_TaxId1 = new TableAdapterField("TaxId1", "Inscrição estadual", 32);
+        private readonly TableAdapterField m_TaxId3 = new TableAdapterField("TaxId3", "Inscrição municipal", 32);
+        private readonly TableAdapterField m_TaxId4 = new TableAdapterField("TaxId4", "CPF", 32);
+        private readonly TableAdapterField m_TaxId5 = new TableAdapterField("TaxId5", "Identificação fiscal 5", 32);
+        private readonly TableAdapterField m_TaxId8 = new TableAdapterField("TaxId8", "Inscrição SUFRAMA", 32);
+        private readonly TableAdapterField m_CountyB = new TableAdapterField("CountyB", "Município de cobrança", DbType.Int32);
+        private readonly TableAdapterField m_CountyS = new TableAdapterField("CountyS", "Município de entrega", 100);
+        private readonly TableAdapterField m_AddrTypeB = new TableAdapterField("AddrTypeB", "Tipo do logradouro de cobrança", 100);
+        private readonly TableAdapterField m_AddrTypeS = new TableAdapterField("AddrTypeS", "Tipo do logradouro de entrega", 100);
+        private readonly TableAdapterField m_StreetB = new TableAdapterField("StreetB", "Logradouro de cobrança", 100);
+        private readonly TableAdapterField m_StreetS = new TableAdapterField("StreetS", "Logradouro de entrega", 100);
+        private readonly TableAdapterField m_StreetNoB = new TableAdapterField("StreetNoB", "Número de cobrança", 100);
+        private readonly TableAdapterField m_StreetNoS = new TableAdapterField("StreetNoS", "Número de entrega", 100);
+        private readonly TableAdapterField m_BuildingB = new TableAdapterField("BuildingB", "Complemento de cobrança", 100);
+        private readonly TableAdapterField m_BuildingS = new TableAdapterField("BuildingS", "Complemento de entrega", 100);
+        private readonly TableAdapterField m_BlockB = new TableAdapterField("BlockB", "Bairro de cobrança", 100);
+        private readonly TableAdapterField m_BlockS = new TableAdapterField("BlockS", "Bairro de entrega", 100);
+        private readonly TableAdapterField m_ZipCodeB = new TableAdapterField("ZipCodeB", "CEP de cobrança", 20);
+        private readonly TableAdapterField m_ZipCodeS = new TableAdapterField("ZipCodeS", "CEP de entrega", 20);
 
         public DocumentTaxExtension() : base("INV12", false) { }
 
@@ -411,5 +434,25 @@ namespace Obberel.DI.B1.Documents
         public string VidState => m_VidState.GetString();
         public string Carrier => m_Carrier.GetString();
         public string PackDesc => m_PackDesc.GetString();
+        public string TaxId0 => m_TaxId0.GetString();
+        public string TaxId1 => m_TaxId1.GetString();
+        public string TaxId3 => m_TaxId3.GetString();
+        public string TaxId4 => m_TaxId4.GetString();
+        public string TaxId5 => m_TaxId5.GetString();
+        public string TaxId8 => m_TaxId8.GetString();
+        public string CountyB => m_CountyB.GetString();
+        public string CountyS => m_CountyS.GetString();
+        public string AddrTypeB => m_AddrTypeB.GetString();
+        public string AddrTypeS => m_AddrTypeS.GetString();
+        public string StreetB => m_StreetB.GetString();
+        public string StreetS => m_StreetS.GetString();
+        public string StreetNoB => m_StreetNoB.GetString();
+        public string StreetNoS => m_StreetNoS.GetString();
+        public string BuildingB => m_BuildingB.GetString();
+        public string BuildingS => m_BuildingS.GetString();
+        public string BlockB => m_BlockB.GetString();
+        public string BlockS => m_BlockS.GetString();
+        public string ZipCodeB => m_ZipCodeB.GetString();
+        public string ZipCodeS => m_ZipCodeS.GetString();
     }
 }

@@ -325,6 +325,11 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Contains("6920601", linhas[1]);
             Assert.Contains("2000.00", linhas[1]);
             Assert.Equal("9000000001000000002000.00000000000000.00000000000000.00000000000000.00", linhas[2]);
+
+            // Gerada de novo, a escrituração troca os registros gravados antes em vez de somá-los.
+            Executar("DES Recife (PE)", NovaPasta(), 5);
+            var escrituracao = DBTaxOne.GetAll<DES.DESRecifePE.Dominio.DESRecifeEscrituracao>().Single(e => e.DataInicioPeriodoTransferido.Month == 5);
+            Assert.Single(DBTaxOne.GetAll<DES.DESRecifePE.Dominio.DESRecifeServicosRecebidos>(new System.Collections.Generic.KeyValuePair<string, object>("DESRecifeEscrituracaoId", escrituracao.Id)));
         }
     }
 }
