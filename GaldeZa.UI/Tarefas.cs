@@ -1558,6 +1558,92 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.DES.DESRecifePE.Arquivo.Registros.EscrituracaoArquivoDESRecife().GerarArquivo(execucao.Pasta, escrituracao);
                 return string.Join(Environment.NewLine, ArquivosGravados(execucao.Pasta, "EXP_DES_Recife_", desde));
             }),
+            // SISCOSERV, lote de venda: os pedidos de venda de serviço ao exterior do período (RVS) e os seus faturamentos (RF) entram num lote novo da entidade, que o
+            // serviço processa nos ZIPs de XMLs na pasta; a saída lista cada ZIP e os seus XMLs.
+            new Tarefa("SISCOSERV - lote de venda (RVS e faturas)", execucao => LoteDoSiscoserv(execucao, true)),
+            // SISCOSERV, lote de aquisição: os pedidos de compra de serviço do exterior do período (RAS) e os seus pagamentos (RP), da mesma forma.
+            new Tarefa("SISCOSERV - lote de aquisição (RAS e pagamentos)", execucao => LoteDoSiscoserv(execucao, false)),
+            // Análise fiscal, exportação: a configuração da exportação da análise fiscal que cobre as datas escolhidas e tem a entidade (senão, a detalhada das entradas e
+            // saídas da entidade, em Excel), com as datas escolhidas; os movimentos item a item que a procedure de movimentos gera vão para a planilha (ou o CSV) na pasta.
+            new Tarefa("Análise fiscal - exportação dos movimentos (Excel/CSV)", execucao =>
+            {
+                var entidade = int.Parse(execucao.Entidade);
+                var servico = new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalServico { GerarArquivoWorker = new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true } };
+                var configuracao = servico.ObterTodasExportacaoAnaliseFiscalConfiguracao().FirstOrDefault(c => c.DataInicial <= execucao.Fim && c.DataFinal >= execucao.Inicio && c.ExportacaoAnaliseFiscalEntidades.Any(e => e.EntidadeId == entidade))
+                    ?? new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalConfiguracao
+                    {
+                        TipoExportacao = (int)GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.eTipoExportacao.Detalhada, IndicadorOperacao = (int)GaldeZa.Dominio.FonteDeDadosFiscais.MovimentosFiscais.IndicadorOperacaoEnum.RE,
+                        TipoArquivo = (int)TipoArquivoEnum.Excel,
+                        ExportacaoAnaliseFiscalEntidades = new List<GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade> { new GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal.ExportacaoAnaliseFiscalEntidade { EntidadeId = entidade } }
+                    };
+                configuracao.DataInicial = execucao.Inicio;
+                configuracao.DataFinal = execucao.Fim;
+                configuracao.Diretorio = execucao.Pasta;
+                var desde = DateTime.Now.AddSeconds(-1);
+                servico.ExportarAnaliseFiscalExcel(configuracao);
+                return string.Join(Environment.NewLine, System.IO.Directory.GetFiles(execucao.Pasta, "AnáliseMovimentoFiscal_*").Where(a => System.IO.File.GetLastWriteTime(a) >= desde).OrderBy(a => a));
+            }),
+            // Exportação indireta: as notas de entrada com fim específico de exportação (utilização configurada, chave de acesso e prazo do controle) entram no controle da
+            // exportação indireta, e os itens das declarações de exportação da entidade nas datas escolhidas recebem as chaves dessas notas; a saída lista as chaves gravadas.
+            new Tarefa("Exportação indireta - chaves das notas de entrada", execucao =>
+            {
+                var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
+                var servico = new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExportacaoIndireta();
+                var declaracoes = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao.FieldsName.EntidadeId, entidade.ID))
+                    .Where(d => d.DataDeclaracao >= execucao.Inicio && d.DataDeclaracao <= execucao.Fim).ToList();
+                foreach (var declaracao in declaracoes)
+                {
+                    servico.CarregarDocumentos(declaracao.Itens, entidade);
+                    servico.DistribuirChaveDeExportacao(declaracao.Itens, entidade);
+                    declaracao.Itens.ForEach(i => i.Update());
+                }
+                return string.Join(Environment.NewLine, declaracoes.SelectMany(d => d.Itens.SelectMany(i => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave>(new KeyValuePair<string, object>(GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItensChave.FieldsName.ItemId, i.Id))
+                    .Select(c => $"Declaração {d.NumeroDeclaracao}, item {i.ItemCode}: chave {c.ChaveNfe} (nota {c.Serial}), quantidade {c.Quantidade.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}"))));
+            }),
+            // ECD, plano de contas referencial: a pasta nomeia a tabela do plano publicada pela Receita Federal (texto, uma conta por linha separada por "|");
+            // o proxy do plano da ECD grava as contas (as que já estão são atualizadas) e a saída lista as contas da tabela, lidas de volta.
+            new Tarefa("ECD - plano de contas referencial (arquivo da Receita)", execucao =>
+            {
+                var proxy = new GaldeZa.DI.PlanoContasReferencias.PlanoReferencialProxy(GaldeZa.DI.PlanoContasReferencias.PlanoContaEnum.SpedContabil);
+                proxy.AddByFile(execucao.Pasta, false);
+                var contas = proxy.GetAll();
+                return $"{contas.Count} conta(s){Environment.NewLine}" + string.Join(Environment.NewLine, contas.OrderBy(c => c.CtaCodRef).Select(c => $"{c.CtaCodRef} {c.Tipo} {c.CtaDescRef} ({c.DataValidadeInicio:dd/MM/yyyy})"));
+            }),
+            // Boletos do BankPlus, estado: cada nota de saída cancelada da empresa da entidade nas datas escolhidas passa pela validação dos seus boletos no
+            // BankPlus, com as opções dos parâmetros de emissão nacional da entidade; a saída lista os boletos das notas com o estado, lidos de volta do BankPlus.
+            new Tarefa("Boletos do BankPlus - estado dos boletos das notas canceladas", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var parametros = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Nfse.ParametrosDeEmissaoNacional>(new KeyValuePair<string, object>(GaldeZa.DI.Nfse.ParametrosDeEmissaoNacional.FieldsName.EntityId, entidade.ID)).First();
+                var sql = Obberel.DI.SqlDialects.SqlDialectFactory.Generator;
+                var notas = Obberel.DI.Connection.Instance.SqlServerQuery($"SELECT {sql.SetQuote("DocEntry")}, {sql.SetQuote("ObjType")}, {sql.SetQuote("U_ChaveAcesso")} FROM {sql.MakeFullTableName(entidade.CompanyDb, "OINV")} " +
+                    $"WHERE {sql.SetQuote("CANCELED")} = 'Y' AND {sql.SetQuote("DocDate")} BETWEEN '{execucao.Inicio:yyyy-MM-dd}' AND '{execucao.Fim:yyyy-MM-dd}'").Rows.Cast<System.Data.DataRow>().ToList();
+                var servico = new GaldeZa.DI.Boletos.ServicoDoStatusDeBoletos();
+                notas.ForEach(nota => servico.ValidarDocComBoletoEmAberto(new GaldeZa.DI.Boletos.DadosDoBoleto
+                {
+                    CompanyDb = entidade.CompanyDb, DocEntry = Convert.ToInt32(nota["DocEntry"]), DocType = Convert.ToInt32(nota["ObjType"]), KeyNfe = Convert.ToString(nota["U_ChaveAcesso"]),
+                    ValidarBoletosBankPlus = parametros.ValidarBoletosBankPlus, BloquearCancelamentoBank = parametros.BloquearCancelamentoBank, AlterarStatusBoletoBank = parametros.AlterarStatusBoletoBank
+                }));
+                var banco = GaldeZa.DI.Helpers.AuxiliarConexaoBanco.EhBancoCCC(entidade.CompanyDb) ? entidade.CompanyDb : "IntegrationBank";
+                var boletos = Obberel.DI.Connection.Instance.SqlServerQuery($"SELECT T1.{sql.SetQuote("ID")}, T1.{sql.SetQuote("DocEntry")}, T1.{sql.SetQuote("Status")} FROM {sql.MakeFullTableName(banco, "IV_IB_BillOfExchange")} T1 " +
+                    $"INNER JOIN {sql.MakeFullTableName(banco, "IV_IB_CompanyLocal")} T2 ON T1.{sql.SetQuote("CompanyID")} = T2.{sql.SetQuote("Id")} WHERE T2.{sql.SetQuote("CompanyDb")} = '{entidade.CompanyDb.Replace("'", "''")}'").Rows.Cast<System.Data.DataRow>();
+                return string.Join(Environment.NewLine, boletos.Where(b => notas.Any(n => Convert.ToInt32(n["DocEntry"]) == Convert.ToInt32(b["DocEntry"]))).OrderBy(b => Convert.ToInt64(b["ID"]))
+                    .Select(b => $"nota {b["DocEntry"]}: boleto {b["ID"]}, estado {b["Status"]}"));
+            }),
+            // EFD Contribuições, M350: o PIS sobre a folha de salários que a entidade informou para as datas escolhidas, lido pelo serviço do Bloco M.
+            new Tarefa("EFD Contribuições - PIS sobre a folha de salários (M350)", execucao =>
+                string.Join(Environment.NewLine, new GaldeZa.DI.EFDContribuicoes.BlocoM.BlocoMService().GetRecordM350By(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
+                    .Select(m => $"M350 de {m.DocDate:dd/MM/yyyy}: folha {m.ValorTotalFolhaSalarios:N2}, base {m.ValorTotalBaseCalculo:N2}, alíquota {m.AliquotaPISPASEPFolhaSalarios:N2}%, PIS {m.ValorTotalContribuiçaoSocialSobreFolhaSalarios:N2}"))),
+            // Entidades: o cadastro pelo assistente das filiais ativas do SAP Business One da empresa da entidade que ainda não são entidades.
+            new Tarefa("Entidades - cadastro pelas filiais do SAP", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var servico = new GaldeZa.DI.Entidades.ServicoDeCadastroDeEntiades();
+                var cadastradas = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Entidades.Entidade>().Where(e => e.CompanyDb == entidade.CompanyDb).Select(e => e.BusinessPlaceId).ToList();
+                var novas = servico.ObterEntidadesDoSapParaImportar(entidade.CompanyDb, entidade.IsCloud).Where(e => !cadastradas.Contains(e.BusinessPlaceId)).ToList();
+                novas.ForEach(servico.CadastrarEntidade);
+                return string.Join(Environment.NewLine, novas.Select(e => $"Entidade {e.ID}: filial {e.BusinessPlaceId} {e.RazaoSocial}, CNPJ {e.CNPJ}, IE {e.IE}, município {e.Municipio}-{e.UF}, CNAE {e.CnaeId}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)
@@ -1735,6 +1821,26 @@ namespace GaldeZa.UI
             public void Error(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
             public void ErrorFormat(string formato, params object[] args) => Registrar(string.Format(formato, args), null);
             public void Fatal(object mensagem, Exception erro = null) => Registrar(mensagem, erro);
+        }
+
+        /// <summary>O lote do SISCOSERV da entidade com as notas de serviço e os pedidos faturados do período, processado na pasta: os ZIPs gravados e os seus XMLs.</summary>
+        private static string LoteDoSiscoserv(Execucao execucao, bool venda)
+        {
+            var entidade = int.Parse(execucao.Entidade);
+            var tipo = venda ? GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RVS : GaldeZa.DI.SISCOSERV.TypeFileLoteEnum.RAS;
+            var servico = new GaldeZa.DI.SISCOSERV.ServiceSiscoserv();
+            var notas = servico.GetNotaServico(entidade, execucao.Inicio, execucao.Fim, string.Empty, DateTime.MinValue, DateTime.MinValue, venda);
+            var pedidos = servico.GetPedidoVenda(entidade, execucao.Inicio, execucao.Fim, venda);
+            servico.FillLoteByRvs(entidade, notas, string.Empty, venda, tipo);
+            var lote = servico.GetLote((int)(venda ? GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Venda : GaldeZa.DI.SISCOSERV.RegTypeLoteEnum.Aquisicao), (int)GaldeZa.DI.SISCOSERV.StatusLoteEnum.New, entidade).OrderBy(l => l.Id).Last();
+            servico.PreencherLotePorPedido(entidade, pedidos, lote.Id.ToString(), venda, tipo);
+            lote = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.SISCOSERV.LoteSiscoserv>(lote.Id);
+            if (venda)
+                servico.ProcessarLoteVenda(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            else
+                servico.ProcessarLoteAquisicao(lote, execucao.Pasta, servico.GetNfsByLote(lote.Id), servico.GetNfsBPedido(lote.Id));
+            var zips = new[] { lote.Name, (venda ? "RF" : "RP") + lote.Name.Substring(3) }.Select(n => System.IO.Path.Combine(execucao.Pasta, n)).Where(System.IO.File.Exists);
+            return string.Join(Environment.NewLine, zips.Select(z => { using (var zip = Ionic.Zip.ZipFile.Read(z)) return $"{z}: {string.Join(", ", zip.EntryFileNames.OrderBy(n => n))}"; }));
         }
     }
 }

@@ -73,8 +73,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT,
     "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
     "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "DocRate" DECIMAL(19,6), "U_TX_TpPrazoExp" INTEGER,
-    "NfeValue" DECIMAL(19,6), "OwnerCode" INTEGER);
-    "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "ShipToCode" VARCHAR(50));
+    "NfeValue" DECIMAL(19,6), "OwnerCode" INTEGER, "ShipToCode" VARCHAR(50));
 -- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
 ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
@@ -94,9 +93,8 @@ CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHA
     "CountyS" VARCHAR(100), "ZipCodeS" VARCHAR(20), "State" VARCHAR(3), "Carrier" VARCHAR(15), "Vehicle" VARCHAR(20), "QoP" VARCHAR(20),
     "NetWeight" DECIMAL(19,6), "GrsWeight" DECIMAL(19,6),
     "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50), "CountryS" VARCHAR(3), "CountryB" VARCHAR(3), "CityB" VARCHAR(100),
-    "AddrTypeB" VARCHAR(100), "StreetB" VARCHAR(100), "StreetNoB" VARCHAR(100), "BuildingB" VARCHAR(100), "BlockB" VARCHAR(100), "TaxId5" VARCHAR(32));
-    "NfRef" VARCHAR(100), "VidState" VARCHAR(3), "PackDesc" VARCHAR(50), "TaxId3" VARCHAR(32), "TaxId5" VARCHAR(32), "TaxId8" VARCHAR(32),
-    "AddrTypeB" VARCHAR(100), "StreetB" VARCHAR(100), "StreetNoB" VARCHAR(100), "BuildingB" VARCHAR(100), "BlockB" VARCHAR(100), "ZipCodeB" VARCHAR(20));
+    "AddrTypeB" VARCHAR(100), "StreetB" VARCHAR(100), "StreetNoB" VARCHAR(100), "BuildingB" VARCHAR(100), "BlockB" VARCHAR(100), "TaxId5" VARCHAR(32),
+    "TaxId3" VARCHAR(32), "TaxId8" VARCHAR(32), "ZipCodeB" VARCHAR(20));
 -- Despesas adicionais do documento (INV3) e das linhas (INV13).
 CREATE TABLE "INV3" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "TaxCode" VARCHAR(8), "LineTotal" DECIMAL(19,6), "DistrbMthd" VARCHAR(1));
 CREATE TABLE "INV13" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ExpnsCode" INTEGER, "LineTotal" DECIMAL(19,6));

@@ -474,24 +474,11 @@ namespace Obberel.DI.B1.Documents
         private readonly TableAdapterField m_VidState = new TableAdapterField("VidState", "UF do veículo", 3);
         private readonly TableAdapterField m_Carrier = new TableAdapterField("Carrier", "Transportadora", 15);
         private readonly TableAdapterField m_PackDesc = new TableAdapterField("PackDesc", "Embalagem", 50);
-        private readonly TableAdapterField m_TaxId0 = new TableAdapterField("TaxId0", "CNPJ", 32);
         private readonly TableAdapterField m_TaxId1 = new TableAdapterField("TaxId1", "Inscrição estadual", 32);
         private readonly TableAdapterField m_TaxId3 = new TableAdapterField("TaxId3", "Inscrição municipal", 32);
-        private readonly TableAdapterField m_TaxId4 = new TableAdapterField("TaxId4", "CPF", 32);
-        private readonly TableAdapterField m_TaxId5 = new TableAdapterField("TaxId5", "Identificação fiscal 5", 32);
         private readonly TableAdapterField m_TaxId8 = new TableAdapterField("TaxId8", "Inscrição SUFRAMA", 32);
         private readonly TableAdapterField m_CountyB = new TableAdapterField("CountyB", "Município de cobrança", DbType.Int32);
         private readonly TableAdapterField m_CountyS = new TableAdapterField("CountyS", "Município de entrega", 100);
-        private readonly TableAdapterField m_AddrTypeB = new TableAdapterField("AddrTypeB", "Tipo do logradouro de cobrança", 100);
-        private readonly TableAdapterField m_AddrTypeS = new TableAdapterField("AddrTypeS", "Tipo do logradouro de entrega", 100);
-        private readonly TableAdapterField m_StreetB = new TableAdapterField("StreetB", "Logradouro de cobrança", 100);
-        private readonly TableAdapterField m_StreetS = new TableAdapterField("StreetS", "Logradouro de entrega", 100);
-        private readonly TableAdapterField m_StreetNoB = new TableAdapterField("StreetNoB", "Número de cobrança", 100);
-        private readonly TableAdapterField m_StreetNoS = new TableAdapterField("StreetNoS", "Número de entrega", 100);
-        private readonly TableAdapterField m_BuildingB = new TableAdapterField("BuildingB", "Complemento de cobrança", 100);
-        private readonly TableAdapterField m_BuildingS = new TableAdapterField("BuildingS", "Complemento de entrega", 100);
-        private readonly TableAdapterField m_BlockB = new TableAdapterField("BlockB", "Bairro de cobrança", 100);
-        private readonly TableAdapterField m_BlockS = new TableAdapterField("BlockS", "Bairro de entrega", 100);
         private readonly TableAdapterField m_ZipCodeB = new TableAdapterField("ZipCodeB", "CEP de cobrança", 20);
         private readonly TableAdapterField m_ZipCodeS = new TableAdapterField("ZipCodeS", "CEP de entrega", 20);
 
