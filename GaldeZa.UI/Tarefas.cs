@@ -1525,6 +1525,16 @@ namespace GaldeZa.UI
             new Tarefa("EFD Contribuições - PIS sobre a folha de salários (M350)", execucao =>
                 string.Join(Environment.NewLine, new GaldeZa.DI.EFDContribuicoes.BlocoM.BlocoMService().GetRecordM350By(int.Parse(execucao.Entidade), execucao.Inicio, execucao.Fim)
                     .Select(m => $"M350 de {m.DocDate:dd/MM/yyyy}: folha {m.ValorTotalFolhaSalarios:N2}, base {m.ValorTotalBaseCalculo:N2}, alíquota {m.AliquotaPISPASEPFolhaSalarios:N2}%, PIS {m.ValorTotalContribuiçaoSocialSobreFolhaSalarios:N2}"))),
+            // Entidades: o cadastro pelo assistente das filiais ativas do SAP Business One da empresa da entidade que ainda não são entidades.
+            new Tarefa("Entidades - cadastro pelas filiais do SAP", execucao =>
+            {
+                var entidade = Entidade(execucao);
+                var servico = new GaldeZa.DI.Entidades.ServicoDeCadastroDeEntiades();
+                var cadastradas = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.Entidades.Entidade>().Where(e => e.CompanyDb == entidade.CompanyDb).Select(e => e.BusinessPlaceId).ToList();
+                var novas = servico.ObterEntidadesDoSapParaImportar(entidade.CompanyDb, entidade.IsCloud).Where(e => !cadastradas.Contains(e.BusinessPlaceId)).ToList();
+                novas.ForEach(servico.CadastrarEntidade);
+                return string.Join(Environment.NewLine, novas.Select(e => $"Entidade {e.ID}: filial {e.BusinessPlaceId} {e.RazaoSocial}, CNPJ {e.CNPJ}, IE {e.IE}, município {e.Municipio}-{e.UF}, CNAE {e.CnaeId}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -56,17 +56,49 @@ namespace Obberel.DI.B1.Administrations
         public eYesNo PriceSys => YesNoClass.ToYesNo(m_PriceSys.GetString());
     }
 
-    /// <summary>Filial do SAP Business One (tabela OBPL), com o seu depósito padrão.</summary>
+    /// <summary>Filial do SAP Business One (tabela OBPL): o depósito padrão, o nome, as inscrições, o endereço e o CNAE.</summary>
     public class BusinessPlace : TableAdapter
     {
         public struct FieldsName
         {
             public static readonly string BPLId = "BPLId";
             public static readonly string DflWhs = "DflWhs";
+            public static readonly string BPLName = "BPLName";
+            public static readonly string AliasName = "AliasName";
+            public static readonly string Disabled = "Disabled";
+            public static readonly string TaxIdNum = "TaxIdNum";
+            public static readonly string RevOffice = "RevOffice";
+            public static readonly string TaxIdNum2 = "TaxIdNum2";
+            public static readonly string AddtnlId = "AddtnlId";
+            public static readonly string Country = "Country";
+            public static readonly string State = "State";
+            public static readonly string County = "County";
+            public static readonly string Block = "Block";
+            public static readonly string ZipCode = "ZipCode";
+            public static readonly string Street = "Street";
+            public static readonly string StreetNo = "StreetNo";
+            public static readonly string Building = "Building";
+            public static readonly string DflTaxCode = "DflTaxCode";
         }
 
         private readonly TableAdapterField m_BPLId = new TableAdapterField(FieldsName.BPLId, "Filial", System.Data.DbType.Int32) { Key = true };
         private readonly TableAdapterField m_DflWhs = new TableAdapterField(FieldsName.DflWhs, "Depósito padrão", 8);
+        private readonly TableAdapterField m_BPLName = new TableAdapterField(FieldsName.BPLName, "Nome", 100);
+        private readonly TableAdapterField m_AliasName = new TableAdapterField(FieldsName.AliasName, "Nome fantasia", 100);
+        private readonly TableAdapterField m_Disabled = new TableAdapterField(FieldsName.Disabled, "Inativa", 1);
+        private readonly TableAdapterField m_TaxIdNum = new TableAdapterField(FieldsName.TaxIdNum, "CNPJ", 32);
+        private readonly TableAdapterField m_RevOffice = new TableAdapterField(FieldsName.RevOffice, "CPF", 32);
+        private readonly TableAdapterField m_TaxIdNum2 = new TableAdapterField(FieldsName.TaxIdNum2, "Inscrição estadual", 32);
+        private readonly TableAdapterField m_AddtnlId = new TableAdapterField(FieldsName.AddtnlId, "Inscrição municipal", 32);
+        private readonly TableAdapterField m_Country = new TableAdapterField(FieldsName.Country, "País", 3);
+        private readonly TableAdapterField m_State = new TableAdapterField(FieldsName.State, "UF", 3);
+        private readonly TableAdapterField m_County = new TableAdapterField(FieldsName.County, "Município", 100);
+        private readonly TableAdapterField m_Block = new TableAdapterField(FieldsName.Block, "Bairro", 100);
+        private readonly TableAdapterField m_ZipCode = new TableAdapterField(FieldsName.ZipCode, "CEP", 20);
+        private readonly TableAdapterField m_Street = new TableAdapterField(FieldsName.Street, "Rua", 100);
+        private readonly TableAdapterField m_StreetNo = new TableAdapterField(FieldsName.StreetNo, "Número", 100);
+        private readonly TableAdapterField m_Building = new TableAdapterField(FieldsName.Building, "Complemento", 100);
+        private readonly TableAdapterField m_DflTaxCode = new TableAdapterField(FieldsName.DflTaxCode, "CNAE", 8);
 
         public BusinessPlace() : base("OBPL", false) { }
 
@@ -77,6 +109,43 @@ namespace Obberel.DI.B1.Administrations
 
         public int BPLId => m_BPLId.GetInt32();
         public string DflWhs => m_DflWhs.GetString();
+        public string BPLName => m_BPLName.GetString();
+        public string AliasName => m_AliasName.GetString();
+        public string TaxIdNum => m_TaxIdNum.GetString();
+        public string RevOffice => m_RevOffice.GetString();
+        public string TaxIdNum2 => m_TaxIdNum2.GetString();
+        public string AddtnlId => m_AddtnlId.GetString();
+        public string Country => m_Country.GetString();
+        public string State => m_State.GetString();
+        public string County => m_County.GetString();
+        public string Block => m_Block.GetString();
+        public string ZipCode => m_ZipCode.GetString();
+        public string Street => m_Street.GetString();
+        public string StreetNo => m_StreetNo.GetString();
+        public string Building => m_Building.GetString();
+        public string DflTaxCode => m_DflTaxCode.GetString();
+    }
+
+    /// <summary>Código CNAE do SAP Business One (tabela OCNA).</summary>
+    public class CNAE : TableAdapter
+    {
+        public struct FieldsName
+        {
+            public static readonly string AbsId = "AbsId";
+            public static readonly string CNAECode = "CNAECode";
+        }
+
+        private readonly TableAdapterField m_AbsId = new TableAdapterField(FieldsName.AbsId, "Id", System.Data.DbType.Int32) { Key = true };
+        private readonly TableAdapterField m_CNAECode = new TableAdapterField(FieldsName.CNAECode, "CNAE", 20);
+
+        public CNAE() : base("OCNA", false) { }
+
+        public CNAE(string companyDb) : this()
+        {
+            DBName = companyDb;
+        }
+
+        public string CNAECode { get { return m_CNAECode.GetString(); } set { m_CNAECode.Value = value; } }
     }
 }
 

@@ -88,3 +88,40 @@ namespace GaldeZa.DI.Tests
         }
     }
 }
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>O cadastro de entidades pelas filiais do SAP Business One (OBPL, CNAE da OCNA), pela tarefa da janela, com o banco num PostgreSQL.</summary>
+    [Collection("Connection")]
+    public class CadastroDeEntidadesBancoTests : IClassFixture<ProgramaConectado>
+    {
+        private readonly ProgramaConectado _programa;
+
+        public CadastroDeEntidadesBancoTests(ProgramaConectado programa)
+        {
+            _programa = programa;
+        }
+
+        [Fact]
+        public void As_filiais_ativas_que_nao_sao_entidades_sao_cadastradas_com_as_inscricoes_o_endereco_e_o_cnae()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCNA"" (""AbsId"", ""CNAECode"") VALUES (5, '4744-0/01');
+INSERT INTO ""OBPL"" (""BPLId"", ""BPLName"", ""AliasName"", ""Disabled"", ""TaxIdNum"", ""TaxIdNum2"", ""AddtnlId"", ""Country"", ""State"", ""County"", ""ZipCode"", ""Street"", ""StreetNo"", ""DflTaxCode"") VALUES
+  (1, 'MATRIZ', 'MATRIZ', 'N', '11.222.333/0001-81', '110042490114', '', 'BR', 'SP', '3550308', '01001000', 'Rua A', '1', ''),
+  (2, 'FILIAL CAMPINAS LTDA', 'CAMPINAS', 'N', '11.222.333/0002-62', '244123456119', '778899', 'BR', 'SP', '3509502', '13010000', 'Rua B', '20', '5'),
+  (3, 'FILIAL FECHADA', 'FECHADA', 'Y', '11.222.333/0003-43', '', '', 'BR', 'SP', '3550308', '', '', '', '');");
+
+            string Executar() => Tarefas.Todas.Single(t => t.Nome == "Entidades - cadastro pelas filiais do SAP")
+                .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = "." });
+
+            var saida = Executar();
+            var nova = DBTaxOne.GetAll<Entidades.Entidade>().Single(e => e.CompanyDb == "SBODEMOBR" && e.BusinessPlaceId == 2);
+
+            Assert.Equal($"Entidade {nova.ID}: filial 2 FILIAL CAMPINAS LTDA, CNPJ 11.222.333/0002-62, IE 244123456119, município 3509502-SP, CNAE 4744-0/01", saida);
+            Assert.Equal(("CAMPINAS", "778899", "13010000", "Rua B", "20"), (nova.NomeFantasia, nova.IM, nova.CEP, nova.Endereco, nova.Numero));
+            Assert.Equal("", Executar());
+        }
+    }
+}
