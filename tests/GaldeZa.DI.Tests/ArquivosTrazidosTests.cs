@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using GaldeZa.DI.Sped;
@@ -122,6 +123,27 @@ INSERT INTO ""OBPL"" (""BPLId"", ""BPLName"", ""AliasName"", ""Disabled"", ""Tax
             Assert.Equal($"Entidade {nova.ID}: filial 2 FILIAL CAMPINAS LTDA, CNPJ 11.222.333/0002-62, IE 244123456119, município 3509502-SP, CNAE 4744-0/01", saida);
             Assert.Equal(("CAMPINAS", "778899", "13010000", "Rua B", "20"), (nova.NomeFantasia, nova.IM, nova.CEP, nova.Endereco, nova.Numero));
             Assert.Equal("", Executar());
+        }
+
+        [Fact]
+        public void A_consulta_do_cnpj_da_a_entidade_e_os_socios_da_receita_e_o_cnpj_que_a_receita_nao_tem_e_invalido()
+        {
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(pasta, "11222333000181.json"), @"{""cnpj"":""11222333000181"",""razao_social"":""COMERCIO ALFA LTDA"",""nome_fantasia"":"""",""uf"":""SP"",
+""bairro"":""CENTRO"",""cep"":""01001000"",""logradouro"":""RUA DAS FLORES"",""complemento"":""SALA 2"",""ddd_telefone_1"":""1133334444"",""email"":null,
+""qsa"":[{""nome_socio"":""ANA SOUZA""},{""nome_socio"":""JOAO LIMA""}]}");
+            var servico = new Entidades.ServicoDeCadastroDeEntiades();
+
+            using (new BrasilApi.ServidorBrasilApi(System.Configuration.ConfigurationManager.AppSettings["EnderecoBrasilApi"], pasta))
+            {
+                var achada = servico.ObterEntidade(new Entidades.Assistente.CnpjDeConsulta { CNPJ = "11.222.333/0001-81" }, false, "SBODEMOBR");
+                var faltante = servico.ObterEntidade(new Entidades.Assistente.CnpjDeConsulta { CNPJ = "99.888.777/0001-66" }, false, "SBODEMOBR");
+
+                Assert.Equal(("Válida", "COMERCIO ALFA LTDA", "COMERCIO ALFA LTDA", "SP", "RUA DAS FLORES", "SBODEMOBR"),
+                    (achada.Situacao, achada.Entidade.RazaoSocial, achada.NomeFantasia, achada.Entidade.UF, achada.Entidade.Endereco, achada.Entidade.CompanyDb));
+                Assert.Equal(new[] { "ANA SOUZA", "JOAO LIMA" }, achada.Responsaveis.Select(r => r.Nome));
+                Assert.Equal(("Inválida", "Empresa não encotrada"), (faltante.Situacao, faltante.Mensagem));
+            }
         }
     }
 }
