@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text;
 using GaldeZa.DI.Sped;
@@ -85,6 +86,64 @@ namespace GaldeZa.DI.Tests
 
             Assert.StartsWith("Valor total da contribuição social sobre a folha de salários deve ser igual", erro.Message);
             Assert.Equal($"M350 de 31/05/2025: folha {50000m:N2}, base {50000m:N2}, alíquota {1m:N2}%, PIS {500m:N2}", saida);
+        }
+    }
+}
+
+namespace GaldeZa.DI.Tests
+{
+    /// <summary>O cadastro de entidades pelas filiais do SAP Business One (OBPL, CNAE da OCNA), pela tarefa da janela, com o banco num PostgreSQL.</summary>
+    [Collection("Connection")]
+    public class CadastroDeEntidadesBancoTests : IClassFixture<ProgramaConectado>
+    {
+        private readonly ProgramaConectado _programa;
+
+        public CadastroDeEntidadesBancoTests(ProgramaConectado programa)
+        {
+            _programa = programa;
+        }
+
+        [Fact]
+        public void As_filiais_ativas_que_nao_sao_entidades_sao_cadastradas_com_as_inscricoes_o_endereco_e_o_cnae()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCNA"" (""AbsId"", ""CNAECode"") VALUES (5, '4744-0/01');
+INSERT INTO ""OBPL"" (""BPLId"", ""BPLName"", ""AliasName"", ""Disabled"", ""TaxIdNum"", ""TaxIdNum2"", ""AddtnlId"", ""Country"", ""State"", ""County"", ""ZipCode"", ""Street"", ""StreetNo"", ""DflTaxCode"") VALUES
+  (1, 'MATRIZ', 'MATRIZ', 'N', '11.222.333/0001-81', '110042490114', '', 'BR', 'SP', '3550308', '01001000', 'Rua A', '1', ''),
+  (2, 'FILIAL CAMPINAS LTDA', 'CAMPINAS', 'N', '11.222.333/0002-62', '244123456119', '778899', 'BR', 'SP', '3509502', '13010000', 'Rua B', '20', '5'),
+  (3, 'FILIAL FECHADA', 'FECHADA', 'Y', '11.222.333/0003-43', '', '', 'BR', 'SP', '3550308', '', '', '', '');");
+
+            string Executar() => Tarefas.Todas.Single(t => t.Nome == "Entidades - cadastro pelas filiais do SAP")
+                .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = "." });
+
+            var saida = Executar();
+            var nova = DBTaxOne.GetAll<Entidades.Entidade>().Single(e => e.CompanyDb == "SBODEMOBR" && e.BusinessPlaceId == 2);
+
+            Assert.Equal($"Entidade {nova.ID}: filial 2 FILIAL CAMPINAS LTDA, CNPJ 11.222.333/0002-62, IE 244123456119, município 3509502-SP, CNAE 4744-0/01", saida);
+            Assert.Equal(("CAMPINAS", "778899", "13010000", "Rua B", "20"), (nova.NomeFantasia, nova.IM, nova.CEP, nova.Endereco, nova.Numero));
+            Assert.Equal("", Executar());
+        }
+
+        [Fact]
+        public void A_consulta_do_cnpj_da_a_entidade_e_os_socios_da_receita_e_o_cnpj_que_a_receita_nao_tem_e_invalido()
+        {
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(pasta, "11222333000181.json"), @"{""cnpj"":""11222333000181"",""razao_social"":""COMERCIO ALFA LTDA"",""nome_fantasia"":"""",""uf"":""SP"",
+""bairro"":""CENTRO"",""cep"":""01001000"",""logradouro"":""RUA DAS FLORES"",""complemento"":""SALA 2"",""ddd_telefone_1"":""1133334444"",""email"":null,
+""qsa"":[{""nome_socio"":""ANA SOUZA""},{""nome_socio"":""JOAO LIMA""}]}");
+            var servico = new Entidades.ServicoDeCadastroDeEntiades();
+
+            using (new BrasilApi.ServidorBrasilApi(System.Configuration.ConfigurationManager.AppSettings["EnderecoBrasilApi"], pasta))
+            {
+                var achada = servico.ObterEntidade(new Entidades.Assistente.CnpjDeConsulta { CNPJ = "11.222.333/0001-81" }, false, "SBODEMOBR");
+                var faltante = servico.ObterEntidade(new Entidades.Assistente.CnpjDeConsulta { CNPJ = "99.888.777/0001-66" }, false, "SBODEMOBR");
+
+                Assert.Equal(("Válida", "COMERCIO ALFA LTDA", "COMERCIO ALFA LTDA", "SP", "RUA DAS FLORES", "SBODEMOBR"),
+                    (achada.Situacao, achada.Entidade.RazaoSocial, achada.NomeFantasia, achada.Entidade.UF, achada.Entidade.Endereco, achada.Entidade.CompanyDb));
+                Assert.Equal(new[] { "ANA SOUZA", "JOAO LIMA" }, achada.Responsaveis.Select(r => r.Nome));
+                Assert.Equal(("Inválida", "Empresa não encotrada"), (faltante.Situacao, faltante.Mensagem));
+            }
         }
     }
 }
