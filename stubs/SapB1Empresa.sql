@@ -11,7 +11,6 @@ CREATE TABLE "OUSR" ("USERID" INTEGER, "USER_CODE" VARCHAR(25) PRIMARY KEY, "U_N
 CREATE TABLE "OBPL" ("BPLId" INTEGER, "BPLName" VARCHAR(100), "TaxIdNum" VARCHAR(32), "DflWhs" VARCHAR(8), "AliasName" VARCHAR(100), "Disabled" VARCHAR(1),
     "RevOffice" VARCHAR(32), "TaxIdNum2" VARCHAR(32), "AddtnlId" VARCHAR(32), "Country" VARCHAR(3), "State" VARCHAR(3), "County" VARCHAR(100),
     "Block" VARCHAR(100), "ZipCode" VARCHAR(20), "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "DflTaxCode" VARCHAR(8));
-CREATE TABLE "OCNA" ("AbsId" INTEGER, "CNAECode" VARCHAR(20), "Descrip" VARCHAR(254));
 
 -- Municípios e países
 CREATE TABLE "OCNT" ("AbsId" INTEGER, "Code" VARCHAR(20), "Name" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3), "IbgeCode" VARCHAR(20));
