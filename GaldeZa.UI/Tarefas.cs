@@ -1535,6 +1535,13 @@ namespace GaldeZa.UI
                 novas.ForEach(servico.CadastrarEntidade);
                 return string.Join(Environment.NewLine, novas.Select(e => $"Entidade {e.ID}: filial {e.BusinessPlaceId} {e.RazaoSocial}, CNPJ {e.CNPJ}, IE {e.IE}, município {e.Municipio}-{e.UF}, CNAE {e.CnaeId}"));
             }),
+            // NFS-e: o acompanhamento das notas de serviço da entidade cujo documento do SAP foi lançado no período, pelo serviço da tela de acompanhamento.
+            new Tarefa("NFS-e - acompanhamento das notas do período", execucao =>
+            {
+                var notas = new GaldeZa.DI.Nfse.FollowUpService().GetDocs(int.Parse(execucao.Entidade), null, execucao.Inicio, execucao.Fim, 0, 0, 0, GaldeZa.DI.Nfse.DocStatusEnum.None, null, null);
+                return notas == null ? string.Empty : string.Join(Environment.NewLine, notas.Rows.Cast<System.Data.DataRow>()
+                    .Select(r => $"RPS {r["NumRPS"]} do documento {r["DocEntry"]} (nota {r["Serial"]}) de {r["CardName"]}: {Convert.ToDecimal(r["DocTotal"]):N2}, CNPJ {r["TaxId0"]}, situação {r["StatusId"]}"));
+            }),
         };
 
         private static string ImportarDeSistemaExterno(GaldeZa.DI.DataImport.IData sistema, Execucao execucao)

@@ -53,7 +53,8 @@ namespace Obberel.DI
         public List<WhereCollection> Wheres { get; set; }
         public List<Join> Joins { get; set; }
         public List<TableQuery> InternalQuery { get; set; }
-        public eUnionType Union { get; set; }
+        /// <summary>Como a consulta se une às anteriores da lista de consultas internas: os geradores só escrevem UNION ALL.</summary>
+        public eUnionType Union { get; set; } = eUnionType.UnionAll;
         public List<OrderBy> OrderBy { get; set; }
     }
 

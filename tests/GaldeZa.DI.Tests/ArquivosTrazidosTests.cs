@@ -126,6 +126,22 @@ INSERT INTO ""OBPL"" (""BPLId"", ""BPLName"", ""AliasName"", ""Disabled"", ""Tax
         }
 
         [Fact]
+        public void O_acompanhamento_das_NFS_e_lista_as_notas_da_entidade_com_o_documento_do_sap_lancado_no_periodo()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Doc"" (""BatchId"", ""EntityId"", ""DocType"", ""DocEntry"", ""NumRPS"", ""StatusId"", ""IsText"", ""CreateDate"") VALUES
+  (901, 7, 13, 31, 77, 2, 0, '2024-01-20'), (902, 7, 13, 32, 78, 2, 0, '2024-02-05');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""DocTotal"", ""Serial"") VALUES
+  (31, 31, '13', 'N', '2024-01-20', '2024-01-20', 'C001', 'CLIENTE ALFA', 1500, 501), (32, 32, '13', 'N', '2024-02-05', '2024-02-05', 'C001', 'CLIENTE ALFA', 800, 502);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""State"") VALUES (31, '13', '11.222.333/0001-81', 'SP'), (32, '13', '11.222.333/0001-81', 'SP');");
+
+            var saida = Tarefas.Todas.Single(t => t.Nome == "NFS-e - acompanhamento das notas do período")
+                .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = "." });
+
+            Assert.Equal($"RPS 77 do documento 31 (nota 501) de CLIENTE ALFA: {1500m:N2}, CNPJ 11.222.333/0001-81, situação 2", saida);
+        }
+
+        [Fact]
         public void A_consulta_do_cnpj_da_a_entidade_e_os_socios_da_receita_e_o_cnpj_que_a_receita_nao_tem_e_invalido()
         {
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
