@@ -1,3 +1,5 @@
+// Substituto da biblioteca ReceitaNet (consulta do CNPJ na Receita), fora do primeiro commit: só o que o
+// ServicoDeCadastroDeEntiades chama, pela BrasilAPI no endereço da configuração EnderecoBrasilApi.
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
