@@ -8,18 +8,15 @@ namespace Obberel.DI.B1.CenterCosts
         public struct FieldsName
         {
             public static readonly string DimCode = "DimCode";
-            public static readonly string DimName = "DimName";
             public static readonly string DimActive = "DimActive";
         }
 
         private readonly TableAdapterField m_DimCode = new TableAdapterField(FieldsName.DimCode, "Dimensão", DbType.Int16) { Key = true };
-        private readonly TableAdapterField m_DimName = new TableAdapterField(FieldsName.DimName, "Nome", 15);
         private readonly TableAdapterField m_DimActive = new TableAdapterField(FieldsName.DimActive, "Ativa", 1);
 
         public Dimension() : base("ODIM", false) { }
 
         public short DimCode => m_DimCode.GetInt16();
-        public string DimName => m_DimName.GetString();
         public eYesNo DimActive => YesNoClass.ToYesNo(m_DimActive.GetString());
     }
 
