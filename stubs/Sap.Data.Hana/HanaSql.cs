@@ -1,7 +1,7 @@
 // Substituto do provider ADO.NET do SAP HANA (Sap.Data.Hana): a tradução do SQL do HANA para o do PostgreSQL.
 // Só muda o que o PostgreSQL não aceita: parâmetros ? e :nome, CREATE COLUMN TABLE, ALTER TABLE .. ADD (..) e
 // ALTER (..), os tipos de coluna do HANA, CURRENT_IDENTITY_VALUE(), "schema"."sequência".CURRVAL.
-// DUMMY, as visões de catálogo (SCHEMAS, M_CS_TABLES, M_CS_COLUMNS, PROCEDURES, FUNCTIONS, SYS.TABLES,
+// DUMMY, as visões de catálogo (SCHEMAS, M_CS_TABLES, M_CS_COLUMNS, M_CS_ALL_COLUMNS, PROCEDURES, FUNCTIONS, SYS.TABLES,
 // SEQUENCES, TABLE_COLUMNS) e as funções do HANA (DAYS_BETWEEN, ADD_DAYS, TO_NVARCHAR, IFNULL com o texto vazio numa data, TO_CHAR...)
 // ficam no schema sys, com o = entre texto e número, que o HANA compara como números.
 using System;
@@ -278,6 +278,7 @@ CREATE OR REPLACE VIEW sys.table_columns AS SELECT n.nspname::VARCHAR AS schema_
   FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid JOIN pg_namespace n ON n.oid = c.relnamespace
   WHERE c.relkind IN ('r', 'p', 'v') AND a.attnum > 0 AND NOT a.attisdropped;
 CREATE OR REPLACE VIEW sys.m_cs_columns AS SELECT schema_name, table_name, column_name, data_type_name FROM sys.table_columns;
+CREATE OR REPLACE VIEW sys.m_cs_all_columns AS SELECT schema_name, table_name, column_name FROM sys.table_columns;
 CREATE OR REPLACE VIEW sys.sequences AS SELECT n.nspname::VARCHAR AS schema_name, s.relname::VARCHAR AS sequence_name,
   ('SELECT MAX(""' || a.attname || '"") + 1 FROM ""' || tn.nspname || '"".""' || t.relname || '""')::VARCHAR AS reset_by_query
   FROM pg_class s JOIN pg_namespace n ON n.oid = s.relnamespace
