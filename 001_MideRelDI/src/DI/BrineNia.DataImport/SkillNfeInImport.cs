@@ -34,7 +34,7 @@ namespace GaldeZa.DI.DataImport
                                        ,[CreateDate]
                                        ,[KeyNfe]
                                        ,[StatusId])
-                    Select {_improtedFromId},A.[BatchId], A.[CompanyId], A.[ObjType], A.[DocEntry], A.[DocDate], A.[U_chaveacesso], A.[Status] 
+                    Select {_improtedFromId},A.[BatchId], A.[CompanyId], A.[ObjType], A.[DocEntry], A.[DocDate], A.[U_ChaveAcesso], A.[Status] 
                     From (
                         Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -42,11 +42,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId] 
-                       From [{entidade.CompanyDb}]..[OPCH] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                       From [{entidade.CompanyDb}]..[OPCH] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                        UNION ALL
                        Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -54,11 +54,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId] 
-                       From [{entidade.CompanyDb}]..[OPDN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                       From [{entidade.CompanyDb}]..[OPDN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                        UNION ALL
                        Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -66,11 +66,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId] 
-                        From [{entidade.CompanyDb}]..[ORIN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[ORIN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                         UNION ALL
                         Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -78,11 +78,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId] 
-                        From [{entidade.CompanyDb}]..[ORDN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[ORDN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                     ) A
                     Where Not Exists (
                             Select 
@@ -103,11 +103,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as  [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId]
-                        From [{entidade.CompanyDb}]..[OPCH] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[OPCH] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                         UNION ALL
                         Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -115,11 +115,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as  [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId]
-                        From [{entidade.CompanyDb}]..[OPDN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[OPDN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                         UNION ALL
                         Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -127,11 +127,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as  [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId]
-                        From [{entidade.CompanyDb}]..[ORIN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[ORIN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
                         UNION ALL
                         Select 
                             (cast({entidade.ID} as nvarchar(100)) + cast( [ObjType] as nvarchar(100)) + cast( [DocEntry] as nvarchar(100))) as [BatchId],
@@ -139,11 +139,11 @@ namespace GaldeZa.DI.DataImport
                             [ObjType],
                             [DocEntry],
                             [DocDate],
-                            [U_chaveacesso], 
+                            [U_ChaveAcesso], 
                             4 as  [Status],
                             IsNull([Project],'') as [Project], 
                             IsNull([BPLId],0) as [BPLId]
-                        From [{entidade.CompanyDb}]..[ORDN] T0 Where ISNULL(T0.[U_chaveacesso],'') <> '' 
+                        From [{entidade.CompanyDb}]..[ORDN] T0 Where ISNULL(T0.[U_ChaveAcesso],'') <> '' 
 
                     ) A
                     Where Not Exists (
