@@ -305,7 +305,7 @@ namespace GaldeZa.UI
                 return string.Join(Environment.NewLine, servico.ObterMovimentoHist(integracao.Id).ConvertAll(h => $"{h.Hist} ({h.Quantidade} arquivo(s))"));
             }),
             // Sistemas externos (Skill, CashOne, AGL/Tax4All, MasterMaq): cada importação do sistema (IData.All) traz, para a entidade escolhida, o que o banco de
-            // integração dele tem, e a janela mostra quantos registros cada uma deixou.
+            // integração dele tem, e a janela mostra quantos registros cada uma tinha a trazer e as chaves das notas da entidade que ficaram gravadas.
             new Tarefa("Sistemas externos: Skill", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.SkillData(), execucao)),
             new Tarefa("Sistemas externos: CashOne", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.CashOneData(), execucao)),
             new Tarefa("Sistemas externos: AGL/Tax4All", execucao => ImportarDeSistemaExterno(new GaldeZa.DI.DataImport.AglData(), execucao)),
@@ -1659,11 +1659,15 @@ namespace GaldeZa.UI
             var importados = new List<string>();
             foreach (var importacao in sistema.All)
             {
-                importacao.Excute(entidade);
                 var quantidade = importacao.Count(entidade);
+                importacao.Excute(entidade);
                 importados.Add($"{importacao.Name}: {(quantidade < 0 ? "executada" : quantidade + " registro(s)")}");
             }
-            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados)}";
+            // As chaves das notas da entidade no banco das notas (Process, Entidade.GetDbInvName), lidas de volta.
+            var sql = Obberel.DI.SqlDialects.SqlDialectFactory.Generator;
+            var notas = Obberel.DI.Connection.Instance.SqlServerQuery($"SELECT {sql.SetQuote("DocType")}, {sql.SetQuote("DocEntry")}, {sql.SetQuote("KeyNfe")} FROM {sql.MakeFullTableName(entidade.GetDbInvName(), "Process")} " +
+                $"WHERE {sql.SetQuote("CompanyId")} = {entidade.ID} ORDER BY {sql.SetQuote("DocType")}, {sql.SetQuote("DocEntry")}").Rows.Cast<System.Data.DataRow>();
+            return $"{sistema.Name}{Environment.NewLine}{string.Join(Environment.NewLine, importados.Concat(notas.Select(n => $"nota {n["DocType"]}/{n["DocEntry"]}: chave {n["KeyNfe"]}")))}";
         }
 
         private static GaldeZa.DI.Entidades.Entidade Entidade(Execucao execucao) => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");

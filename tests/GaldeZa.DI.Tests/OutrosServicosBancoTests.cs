@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
-    /// <summary>O plano referencial, o estado dos boletos e a atualização do serviço local pela lista de tarefas da janela, com o banco num PostgreSQL.</summary>
+    /// <summary>O plano referencial, o estado dos boletos, os sistemas externos (Skill, AGL/Tax4All) e a atualização do serviço local pela lista de tarefas da janela, com o banco num PostgreSQL.</summary>
     [Collection("Connection")]
     public class OutrosServicosBancoTests : IClassFixture<ProgramaConectado>
     {
@@ -84,6 +84,50 @@ INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""D
             var saida = Executar("Boletos do BankPlus - estado dos boletos das notas canceladas", "");
 
             Assert.Equal("nota 40: boleto 501, estado 5" + Environment.NewLine + "nota 40: boleto 502, estado 12", saida);
+        }
+
+        /// <summary>Os bancos dos sistemas externos (stubs/SistemasExternos.sql, as tabelas do Skill na empresa) com o Process vazio, e o SQL dado.</summary>
+        private void SistemasExternos(string sql)
+        {
+            var pasta = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(pasta.FullName, "stubs", "SistemasExternos.sql"))) pasta = pasta.Parent;
+            _programa.Sql("SET search_path TO \"SBODEMOBR\";" + File.ReadAllText(Path.Combine(pasta.FullName, "stubs", "SistemasExternos.sql")) +
+                @"DELETE FROM ""DBInvOne"".""Process""; UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;" + sql);
+        }
+
+        /// <summary>As duas NF-e autorizadas do Skill (a última transmissão de cada documento) vão para o Process com o tipo do documento; a rejeitada fica.</summary>
+        [Fact]
+        public void SkillGravaAsChavesDasNotasAutorizadas()
+        {
+            SistemasExternos(@"DELETE FROM ""@SKL25NFE""; INSERT INTO ""@SKL25NFE"" VALUES
+                ('1', 40, 'NS', '2024-01-10', '26240111222333000181550010000000401000000401', 1, 204, '9'),
+                ('2', 40, 'NS', '2024-01-10', '26240111222333000181550010000000401000000402', 3, 100, '10'),
+                ('3', 41, 'NE', '2024-01-11', '26240111222333000181550010000000411000000411', 3, 100, '10'),
+                ('4', 42, 'NS', '2024-01-12', '26240111222333000181550010000000421000000421', 2, 204, '11');");
+
+            var saida = Executar("Sistemas externos: Skill", "");
+
+            Assert.Equal(new[] { "SKILL Fiscal", "Importação de Chaves da NFe: 2 registro(s)", "Importação de Dados de Importação: 0 registro(s)",
+                "Importação de Chaves da Nota Fiscal de Entrada: 0 registro(s)", "Importação de Inutilização da Skill: 0 registro(s)",
+                "nota 13/40: chave 26240111222333000181550010000000401000000402", "nota 18/41: chave 26240111222333000181550010000000411000000411" },
+                saida.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+        }
+
+        /// <summary>As NF-e autorizadas do AGL/Tax4All com o CNPJ da entidade vão para o Process pela Sp_IntegraChavesAgl; a denegada e a de outro CNPJ ficam.</summary>
+        [Fact]
+        public void AglGravaAsChavesDasNotasAutorizadasDaEntidade()
+        {
+            SistemasExternos(@"DELETE FROM ""SBO_Tax4All"".""NFe""; INSERT INTO ""SBO_Tax4All"".""NFe"" VALUES
+                ('11222333000181', '13', 50, '2024-01-15', '26240111222333000181550010000000501000000501', 100),
+                ('11222333000181', '14', 51, '2024-01-16', '26240111222333000181550010000000511000000511', 150),
+                ('11222333000181', '13', 52, '2024-01-17', '26240111222333000181550010000000521000000521', 302),
+                ('99888777000100', '13', 53, '2024-01-17', '26240199888777000100550010000000531000000531', 100);");
+
+            var saida = Executar("Sistemas externos: AGL/Tax4All", "");
+
+            Assert.Equal(new[] { "AGL/Tax4All", "Importação de Chaves da NFe: executada",
+                "nota 13/50: chave 26240111222333000181550010000000501000000501", "nota 14/51: chave 26240111222333000181550010000000511000000511" },
+                saida.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
         }
 
         /// <summary>Com o bloqueio do cancelamento, o boleto já remetido ao banco impede a validação e nenhum boleto muda.</summary>
