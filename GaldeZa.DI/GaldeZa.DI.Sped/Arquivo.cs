@@ -7,7 +7,7 @@ namespace GaldeZa.DI.Sped
 {
     /// <summary>
     /// Arquivo de uma declaração: os blocos na ordem, escritos num arquivo de texto do diretório
-    /// informado, com o nome pelo prefixo, o CNPJ ou CPF e, se pedido, a data e hora da geração.
+    /// informado, com o nome pelo prefixo, o CNPJ ou CPF só com os dígitos e, se pedido, a data e hora da geração.
     /// </summary>
     public abstract class Arquivo : IArquivo
     {
@@ -62,7 +62,7 @@ namespace GaldeZa.DI.Sped
             var nome = FileNamePrefix;
 
             if (!string.IsNullOrEmpty(cnpjOuCpf))
-                nome += "_" + cnpjOuCpf;
+                nome += "_" + cnpjOuCpf.NoSimbols();
 
             if (AddStampDate)
                 nome += "_" + DateTime.Now.ToString("yyyyMMddHHmmss");

@@ -71,7 +71,13 @@ namespace GaldeZa.DI.Tests
             }
         }
 
-        private static string[] GerarGiaTo(IGiaToStore store) => Gerar(pasta => new ArquivoGiaTo(store).CreateFile(pasta, "11222333000181"));
+        /// <summary>A GIA-TO com o CNPJ da entidade como está cadastrado, com a máscara: o nome do arquivo leva só os dígitos.</summary>
+        private static string[] GerarGiaTo(IGiaToStore store) => Gerar(pasta =>
+        {
+            var arquivo = new ArquivoGiaTo(store).CreateFile(pasta, store.Entidade.CNPJ);
+            Assert.StartsWith(Path.Combine(pasta, "GIATO_11222333000181_"), arquivo);
+            return arquivo;
+        });
 
         private static GiaToStoreEmMemoria StoreComCompraEVendas(TipoGiaToEnum tipo)
         {
