@@ -44,7 +44,8 @@ namespace GaldeZa.UI
                 return;
             try
             {
-                Directory.CreateDirectory(_pasta.Text);
+                if (!Path.HasExtension(_pasta.Text))
+                    Directory.CreateDirectory(_pasta.Text);
                 string arquivo = tarefa.Executar(new Execucao { Entidade = _entidade.Text, Inicio = _inicio.Value.Date, Fim = _fim.Value.Date, Pasta = _pasta.Text });
                 _resultado.Text = arquivo + Environment.NewLine + Environment.NewLine + (File.Exists(arquivo) ? File.ReadAllText(arquivo) : string.Empty);
             }

@@ -47,7 +47,7 @@ namespace GaldeZa.UI
                 return new GaldeZa.DI.DCTF.Layout.DctfArquivo(new GaldeZa.DI.DCTF.Layout.DctfStore { EntidadeId = entidade.ID, DctfId = dctf.Id, DataInicio = dctf.DataInicial, DataFinal = dctf.DataFinal, SituacaoDctfEnum = dctf.SituacaoDctfEnum, QualificacaoPessoaJuridicaDctfEnum = dctf.QualificacaoPessoaJuridicaDctfEnum }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DIME (SC): a configuração da DIME (DimeSCSetting) da entidade que cobre as datas escolhidas, com as suas linhas dos quadros 36 e 48.
-            new Tarefa("DIME (SC)", execucao => new GaldeZa.DI.DIME.ArquivoDime(StoreDime(execucao)).CreateFile(execucao.Pasta, Documento(execucao))),
+            new Tarefa("DIME (SC)", execucao => new GaldeZa.DI.DIME.ArquivoDime(StoreDime(execucao)).CreateFile(execucao.Pasta, Documento(execucao)).Split(';')[0]),
             // GIA-SP: a escrituração da GIA-SP da entidade com as datas escolhidas, gerada pelo serviço da GIA-SP.
             new Tarefa("GIA-SP", execucao =>
             {
@@ -378,7 +378,7 @@ namespace GaldeZa.UI
                 var periodos = GaldeZa.DI.DBTaxOne.CreateObject<GaldeZa.DI.Apuracao.ApuracaoPeriodo>().GetByEntity(int.Parse(execucao.Entidade), 0, GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, execucao.Inicio, execucao.Fim);
                 foreach (var periodo in periodos)
                     servico.CriarProvisionamento(periodo, EmpresaSap());
-                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoDocumentosGeradosPorApuracao(p).Count} notas de provisão"));
+                return string.Join(Environment.NewLine, periodos.Select(p => $"Período {p.ID}: {servico.ObterHistoricoDocumentosGeradosPorApuracao(p).Count(h => h.ObjType == (int)SAPbobsCOM.BoObjectTypes.oPurchaseInvoices)} notas de provisão"));
             }),
             // Apuração de impostos – contabilização: os mesmos períodos fechados, com os cenários de contabilização ativos do imposto e da entidade.
             new Tarefa("Apuração de impostos – contabilização", execucao =>
@@ -1007,6 +1007,8 @@ namespace GaldeZa.UI
             {
                 var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
                 var provisao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                if (provisao.ExisteAlgumaNotaEntradaNoPeriodo(escrituracao))
+                    throw new InvalidOperationException("Foram geradas notas de entrada nesse período. Cancele-as antes de realizar outra provisão.");
                 provisao.GerarProvisionamentoPISCOFINS(escrituracao, EmpresaDoSap(escrituracao.EntidadeId));
                 return string.Join(Environment.NewLine, provisao.ObterHistoricoNotasEntradaPorApuracao(escrituracao).Select(h => $"Nota de entrada {h.DocEntry}: {h.Valor:N2}"));
             }),

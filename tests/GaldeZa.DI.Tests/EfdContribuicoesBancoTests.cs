@@ -170,6 +170,7 @@ INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisaoPISCOFINS"" (""ConfiguracaoRate
                 $@"SELECT ""CardCode"" || ' ' || to_char(""DocDate"", 'YYYY-MM-DD') || ' ' || round(""DocTotal"", 2) || ' ' || ""Comments"" FROM ""SBODEMOBR"".""OPCH"" WHERE ""DocEntry"" = {docEntry}"));
             Assert.Equal("Pis 2.1.3.02 1949 ISENTO 16.50", Escalar<string>(
                 $@"SELECT ""Dscription"" || ' ' || ""AcctCode"" || ' ' || ""CFOPCode"" || ' ' || ""TaxCode"" || ' ' || round(""LineTotal"", 2) FROM ""SBODEMOBR"".""PCH1"" WHERE ""DocEntry"" = {docEntry}"));
+            Assert.Contains("Cancele-as", Assert.ThrowsAny<Exception>(() => Executar("Provisão PIS/COFINS", 8)).Message);
         }
 
         /// <summary>

@@ -64,6 +64,45 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>
+        /// Pelo botão da janela: a pasta de saída que nomeia o arquivo da importação não vira pasta; o arquivo que existe é importado
+        /// e a caixa do resultado mostra o que foi gravado; o que não existe dá o erro e nenhuma pasta com o seu nome.
+        /// </summary>
+        [Fact]
+        public void A_janela_importa_o_arquivo_nomeado_na_pasta_de_saida()
+        {
+            var arquivo = Arquivo(".txt", "CODIGO|MUNICIPIO|DATA|", "2604106|CARUARU|01012024|");
+            var inexistente = Path.ChangeExtension(arquivo, ".csv");
+            try
+            {
+                using (var janela = new JanelaPrincipal("GaldeZa", null))
+                {
+                    janela.Show();
+                    var caixas = janela.Controls.OfType<System.Windows.Forms.TextBox>().ToList();
+                    var datas = janela.Controls.OfType<System.Windows.Forms.DateTimePicker>().ToList();
+                    var tarefas = janela.Controls.OfType<System.Windows.Forms.ListBox>().Single();
+                    var executar = janela.Controls.OfType<System.Windows.Forms.Button>().Single();
+                    janela.Controls.OfType<System.Windows.Forms.ComboBox>().Single().Text = "7";
+                    datas[0].Value = new DateTime(2024, 1, 1);
+                    datas[1].Value = new DateTime(2024, 1, 31);
+                    tarefas.SelectedItem = Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal – índice de participação dos municípios");
+
+                    caixas[0].Text = arquivo;
+                    executar.PerformClick();
+                    Assert.StartsWith("2604106 CARUARU 01/01/2024", caixas[1].Text);
+
+                    caixas[0].Text = inexistente;
+                    executar.PerformClick();
+                    Assert.Contains("FileNotFoundException", caixas[1].Text);
+                    Assert.False(Directory.Exists(inexistente));
+                }
+            }
+            finally
+            {
+                File.Delete(arquivo);
+            }
+        }
+
         /// <summary>Os bens do CIAP do arquivo são gravados com as parcelas de crédito que faltam apropriar.</summary>
         [Fact]
         public void BensDoCiapDoArquivoSaoGravadosComAsParcelas()
