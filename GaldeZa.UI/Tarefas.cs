@@ -577,14 +577,16 @@ namespace GaldeZa.UI
                 }
                 return new GaldeZa.DI.DES.DesNovaLimaMg.Settings.DesNovaLimaMgArquivo(store).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
-            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração.
+            // DES de Porto Alegre: a configuração da DES (DesPortoAlegreRsSetting) da entidade que cobre as datas escolhidas, com o seu tipo de escrituração;
+            // a configuração não guarda o tipo de registro e o arquivo só escreve a relação dos serviços prestados: o store lê as saídas (Prestador).
             new Tarefa("DES Porto Alegre (RS)", execucao =>
             {
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
                 var des = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting>(new KeyValuePair<string, object>(GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsSetting.FieldsName.EntidadeId, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
                 return new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.DesPortoAlegreRsArquivo(new GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs
                 {
-                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao
+                    EntidadeId = entidade.ID, DataInicio = des.DataInicial, DataFinal = des.DataFinal, TipoEscrituraracao = des.TipoEscrituracao,
+                    TipoRegistro = GaldeZa.DI.DES.DesPortoAlegreRs.Settings.RepositoryDesPortoAlegreRs.TipoRegistroEnum.Prestador
                 }).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
             // DES de Blumenau: a configuração da DES (DesScConfig) da entidade que cobre as datas escolhidas, com o tipo de declaração de serviços.
@@ -729,13 +731,14 @@ namespace GaldeZa.UI
                 var setting = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DCI.DCISetting>(new KeyValuePair<string, object>(GaldeZa.DI.DCI.DCISetting.FieldsName.Entidade, entidade.ID)).First(d => d.DataInicial <= execucao.Fim && d.DataFinal >= execucao.Inicio);
                 return new GaldeZa.DI.DCI.Mensal.DCIArquivo(new GaldeZa.DI.DCI.DCIStore(setting)).CreateFile(execucao.Pasta, entidade.CNPJ ?? entidade.CPF);
             }),
-            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
+            // DCR-e: os itens do DCR-e (DCREItemPai) da entidade nas datas escolhidas, com as suas linhas (itens filhos) gravadas; um arquivo por item, com os itens filhos e as notas que o repositório lê.
             new Tarefa("DCR-e", execucao =>
             {
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
                 var repositorio = new GaldeZa.DI.DCR_e.Repositorio.DcreRepositorio();
                 var arquivos = repositorio.ObterTodosDCREItemPaisPor(execucao.Inicio, execucao.Fim).Where(i => i.EntidadeID == entidade.ID).Select(item =>
                 {
+                    item.PreencherLinhas();
                     repositorio.dcreItemPai = item;
                     repositorio.quantLinhasRegistro = 0;
                     return new GaldeZa.DI.DCR_e.Registros.DCREArquivo(repositorio).CreateFile(execucao.Pasta, (entidade.CNPJ ?? entidade.CPF) + "_" + item.CodigoItem);
@@ -1708,7 +1711,7 @@ namespace GaldeZa.UI
             };
         }
 
-        /// <summary>Os stores da apuração dos períodos de ICMS abertos da entidade nas datas escolhidas, com o movimento carregado.</summary>
+        /// <summary>Os stores da apuração dos períodos de ICMS abertos da entidade nas datas escolhidas, carregados como o encerramento os lê (com os impostos vinculados aos ajustes e o movimento).</summary>
         private static List<GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore> StoresDaApuracaoIcms(Execucao execucao)
         {
             var entidade = int.Parse(execucao.Entidade);
@@ -1716,7 +1719,7 @@ namespace GaldeZa.UI
                 .Where(p => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(p.Imposto).Tipo == (int)GaldeZa.DI.Impostos.TipoImpostoEnum.Icms)
                 .Select(p =>
                 {
-                    var store = new GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore { EntidadeId = entidade, DataInicio = execucao.Inicio, DataFinal = execucao.Fim, ImpostoId = p.Imposto, ApuracaoPeriodoId = p.ID, Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Aberto };
+                    var store = new GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore { EntidadeId = entidade, DataInicio = execucao.Inicio, DataFinal = execucao.Fim, ImpostoId = p.Imposto, ApuracaoPeriodoId = p.ID, Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado };
                     store.LoadMoviment();
                     return store;
                 }).ToList();

@@ -142,11 +142,11 @@ CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCod
     "U_TX_CodigoDesIf" VARCHAR(20), "U_TX_ContaCOSIF" VARCHAR(20), "U_TX_Des_Mista" VARCHAR(2), "U_TX_OutrosProdServDesIf" VARCHAR(20), "U_TX_Des_ContaSuperior" VARCHAR(20));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
-    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER, "CreatedBy" INTEGER, "Project" VARCHAR(20));
+    "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER, "CreatedBy" INTEGER, "Project" VARCHAR(20), "AutoStorno" VARCHAR(1));
 CREATE TABLE "JDT1" ("TransId" INTEGER, "Line_ID" INTEGER, "Account" VARCHAR(15), "ShortName" VARCHAR(15), "ContraAct" VARCHAR(15),
     "LineMemo" VARCHAR(50), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP, "TaxDate" TIMESTAMP, "Debit" DECIMAL(19,6), "Credit" DECIMAL(19,6), "BalDueDeb" DECIMAL(19,6),
     "BalDueCred" DECIMAL(19,6), "TransType" VARCHAR(20), "LineType" INTEGER, "Closed" VARCHAR(1), "SourceLine" INTEGER, "BPLId" INTEGER,
-    "ProfitCode" VARCHAR(8), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "Project" VARCHAR(20),
+    "ProfitCode" VARCHAR(8), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "Project" VARCHAR(20), "Ref1" VARCHAR(100),
     PRIMARY KEY ("TransId", "Line_ID"));
 CREATE TABLE "OOCR" ("OcrCode" VARCHAR(8), "OcrName" VARCHAR(30), "OcrTotal" DECIMAL(19,6), "Direct" VARCHAR(1), "DimCode" INTEGER);
 CREATE TABLE "OTRC" ("TrnsCode" VARCHAR(4), "TrnsCodDsc" VARCHAR(30));

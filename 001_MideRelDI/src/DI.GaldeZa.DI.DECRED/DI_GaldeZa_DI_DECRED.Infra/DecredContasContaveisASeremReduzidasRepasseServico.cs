@@ -40,7 +40,8 @@ namespace GaldeZa.DI.DECRED.Infra
                 .Ignore(c => c.Collumns)
                 .Ignore(c => c.AutoLog)
                 .Ignore(c => c.DataRow)
-                .Ignore(c => c.DBName);
+                .Ignore(c => c.DBName)
+                .Ignore(c => c.DefaultCreation);
         }
 
         public List<DecredContasContaveisASeremReduzidasRepasse> ObterPorEntidade(int entidadeId)

@@ -103,7 +103,7 @@ namespace GaldeZa.DI.DCTF.Repositorio
                 {
                     IdSuspensao = dataRow.ObterStringParaInt(ListaDebitosSuspensos.FieldsDescription.IdSuspensao),
                     Id = dataRow.ObterStringParaInt(ListaDebitosSuspensos.FieldsDescription.Id),
-                    ValorSuspenso = dataRow.ObterStringParaInt(ListaDebitosSuspensos.FieldsDescription.ValorSuspenso)
+                    ValorSuspenso = dataRow.ObterValorDecimal(ListaDebitosSuspensos.FieldsDescription.ValorSuspenso)
                 });
             }
 

@@ -3,6 +3,7 @@ using System.Linq;
 using GaldeZa.DI.GIA.Campos;
 using GaldeZa.DI.GIA.GiaSP;
 using GaldeZa.DI.Sped;
+using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.DMS
 {
@@ -36,7 +37,7 @@ namespace GaldeZa.DI.DMS
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            AppendLine(stringBuilder, builder => _registroMovimentoGias.ForEach(b => b.Append(builder, movimentos)));
+            AppendLine(stringBuilder, builder => _registroMovimentoGias.ForEach(b => b.Append(builder, movimentos.SomenteEntradas().ToList())));
         }
     }
 }

@@ -43,6 +43,7 @@ namespace GaldeZa.DI.DECRED.Infra
                 .Ignore(c => c.AutoLog)
                 .Ignore(c => c.DataRow)
                 .Ignore(c => c.DBName)
+                .Ignore(c => c.DefaultCreation)
                 .Property(x => x.ID).HasColumnName("Id");
         }
 

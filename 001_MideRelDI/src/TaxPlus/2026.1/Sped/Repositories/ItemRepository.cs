@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using GaldeZa.DI.Entidades;
+using GaldeZa.DI.Helpers;
 using GaldeZa.DI.PisCofins;
 using GaldeZa.DI.Script;
 using GaldeZa.DI.Sped.Extentions;
@@ -112,11 +113,11 @@ namespace GaldeZa.DI.Sped.Repositories
                 From 
 	                [{new DBTaxOne().DataBaseName.Replace("]", "]]")}]..[Itens] 
                 Where 
-	                Computador = '{Environment.MachineName.Replace("'", "''")}' 
-	                And Usuario = '{item.Usuario}'
-	                And Item in (Select ItemCode From [{entidade.CompanyDb.Replace("]", "]]")}]..[OITM] Where InvntItem = 'Y')";
+	                [Computador] = '{Environment.MachineName.Replace("'", "''")}' 
+	                And [Usuario] = '{item.Usuario}'
+	                And [Item] in (Select [ItemCode] From [{entidade.CompanyDb.Replace("]", "]]")}]..[OITM] Where [InvntItem] = 'Y')";
 
-            return Query(sql, c => GetItem(c, estabelecimento)).ToList();
+            return Query(sql.ConvertSql(), c => GetItem(c, estabelecimento)).ToList();
         }
 
         private static Item GetItems(IDataReader dataRow, Dictionary<string, int> computadores, Dictionary<string, int> ordinalColumn)
