@@ -44,7 +44,7 @@ namespace GaldeZa.DI.Tests
             return arquivo;
         }
 
-        /// <summary>A suspensão da planilha é gravada com o seu débito suspenso, ligado pelo número que a suspensão recebe no banco.</summary>
+        /// <summary>A suspensão da planilha é gravada com o seu débito suspenso, com os centavos, ligado pelo número que a suspensão recebe no banco.</summary>
         [Fact]
         public void DctfSuspensoesDaPlanilhaSaoGravadasComOsDebitos()
         {
@@ -56,11 +56,11 @@ namespace GaldeZa.DI.Tests
                     new[] { "IdDebito", "Nº", "Entidade", "Descrição da Entidade", "Tipo da Suspensão", "Motivo da Suspensão", "Indicador de Depósito", "Número do Processo", "Indicador do Processo", "Data da decisão", "Código de Identificação da Vara", "Código Município" },
                     new[] { "15", "900", "7", "INDUSTRIA PERNAMBUCANA", "1", "2", "0", "00012345620244058300", "1", "2024-01-10", "5", "2611606" }
                 },
-                ["Lista de Débitos Suspensos"] = new[] { new[] { "ID Suspensão", "ID Débito", "Valor Total" }, new[] { "900", "1", "1500" } }
+                ["Lista de Débitos Suspensos"] = new[] { new[] { "ID Suspensão", "ID Débito", "Valor Total" }, new[] { "900", "1", "2750,35" } }
             });
             try
             {
-                Assert.Matches(@"^Suspensão \d+ do débito 15, processo 00012345620244058300: 1[.,]500[.,]00$", Executar("DCTF - suspensões (planilha)", arquivo));
+                Assert.Matches(@"^Suspensão \d+ do débito 15, processo 00012345620244058300: 2[.,]750[.,]35$", Executar("DCTF - suspensões (planilha)", arquivo));
             }
             finally
             {
@@ -394,6 +394,54 @@ INSERT INTO ""SBO_TaxOne"".""CosifBalanceteBalanco"" (""CosifApuracaoId"", ""Ord
             {
                 Directory.Delete(pasta, true);
             }
+        }
+
+        /// <summary>
+        /// A DECRED do semestre grava e escreve, dos pagamentos a fornecedores lidos dos lançamentos do SAP, o R04 da pessoa física (CPF) e o R05 da jurídica (CNPJ),
+        /// com o mês e a fatura (Ref1) da linha; o lançamento de estorno automático fica de fora.
+        /// </summary>
+        [Fact]
+        public void DecredEscreveOsPagamentosDosLancamentosAFornecedores()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DecredApuracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CNPJDeclarante"", ""SemestreAnoCalendario"", ""TipoDeclaracao"", ""TipoDeclarante"", ""UF"", ""NomeDeclarante"")
+  VALUES (7, '2024-12-01', '2024-12-31', '11.222.333/0001-81', '22024', 0, 1, 'PE', 'INDUSTRIA PERNAMBUCANA');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"") VALUES ('FD01', 'MEDICO', 'S'), ('FD02', 'CLINICA', 'S');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""AddrType"", ""TaxId0"", ""TaxId4"") VALUES ('FD01', '', 'S', '', '123.456.789-01'), ('FD02', '', 'S', '98.765.432/0001-10', '');
+INSERT INTO ""OJDT"" (""TransId"", ""RefDate"", ""StornoToTr"", ""AutoStorno"") VALUES (901, '2024-12-05', 0, 'N'), (902, '2024-12-06', 0, 'N'), (903, '2024-12-07', 0, 'Y');
+INSERT INTO ""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""ShortName"", ""RefDate"", ""Debit"", ""Credit"", ""Ref1"") VALUES
+  (901, 0, '2.1.1', 'FD01', '2024-12-05', 0, 150.25, 'FAT1'), (902, 0, '2.1.1', 'FD02', '2024-12-06', 0, 300, 'FAT2'), (903, 0, '2.1.1', 'FD01', '2024-12-07', 0, 99, 'FAT3');");
+
+            var arquivo = Executar("DECRED", Path.GetTempPath(), mes: 12);
+            var linhas = File.ReadAllLines(arquivo).Select(l => l.TrimEnd()).ToArray();
+            File.Delete(arquivo);
+
+            Assert.Equal(4, linhas.Length);
+            Assert.StartsWith("00000001DECREDR0111222333000181" + "22024", linhas[0]);
+            Assert.StartsWith("00000002R04" + "12345678901" + "12" + "FAT1 ", linhas[1]);
+            Assert.EndsWith("00000000000015025", linhas[1]);
+            Assert.StartsWith("00000003R05" + "98765432000110" + "12" + "FAT2 ", linhas[2]);
+            Assert.EndsWith("00000000000030000", linhas[2]);
+        }
+
+        /// <summary>O DCR-e de um item com um componente nacional gravado: a linha do produto, a do componente com a nota de entrada do fornecedor, e o total de linhas.</summary>
+        [Fact]
+        public void DcreEscreveOsComponentesGravadosDoItem()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DCREItemPai"" (""ID"", ""EntidadeID"", ""DataInicial"", ""DataFinal"", ""CnpjEstabelecimento"", ""CPFRepresentante"", ""PPB"", ""CodigoItem"", ""DescricaoItem"", ""NCM"", ""UNVenda"", ""TipoDCRE"", ""NumVersaoPGD"", ""IndicadorOrigemDCRE"", ""TipoCoeficienteDCR"")
+  VALUES (61, 7, '2024-12-01', '2024-12-31', '11.222.333/0001-81', '123.456.789-01', 'S', 'PA001', 'Televisor', '8528.72.00', 'UN', '1', '1', 1, '1');
+INSERT INTO ""SBO_TaxOne"".""DCREItemFilho"" (""DCREItemPaiID"", ""TipoItem"", ""LineNum"", ""CodigoItem"", ""DescricaoItem"", ""NumNotaFiscalEntrada"", ""NumSerieNFE"", ""CNPJFornecedor"", ""InscricaoEstadualFornecedor"", ""DataEmissaoNFE"", ""UnidadeCompra"", ""NCM"", ""QuantidadeUtilizada"", ""CustoUnitario"")
+  VALUES (61, 1, 1, 'CP01', 'Placa', '4455', '1', '98.765.432/0001-10', '123456789', '2024-11-20', 'UN', '8529.90.20', 2, 35.5);");
+
+            var arquivo = Executar("DCR-e", Path.GetTempPath(), mes: 12);
+            var linhas = File.ReadAllLines(arquivo);
+            File.Delete(arquivo);
+
+            Assert.Equal(3, linhas.Length);
+            Assert.Contains("4455", linhas[1]);
+            Assert.Contains("98765432000110", linhas[1]);
+            Assert.Contains("CP01-Placa", linhas[1]);
+            Assert.Equal("00000003", linhas[2]);
         }
 
         /// <summary>O e-mail de teste sai pelo SMTP do cadastro da entidade (STARTTLS, usuário e senha) e chega ao endereço dela e à cópia.</summary>

@@ -388,7 +388,7 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
-        /// O arquivo da DMS: o registro I do contribuinte com o tipo de serviço, os H01/L01 das notas prestadas, os H02/L02 das tomadas e o
+        /// O arquivo da DMS: o registro I do contribuinte com o tipo de serviço, os H01/L01 só das notas prestadas, os H02/L02 só das tomadas e o
         /// registro final.
         /// </summary>
         [Fact]
@@ -413,9 +413,11 @@ namespace GaldeZa.DI.Tests
 
                 Assert.StartsWith("I", texto);
                 Assert.Contains("AD", texto.Split('\n')[0]);
-                Assert.Contains("H01", texto);
-                Assert.Contains("L01", texto);
-                Assert.Contains("H02", texto);
+                var linhas = texto.Replace("\r", "").Split('\n');
+                Assert.Contains("H010001", linhas);
+                Assert.StartsWith("L0105/01/2024A ", Assert.Single(linhas, l => l.StartsWith("L01")));
+                Assert.Contains("H020001", linhas);
+                Assert.StartsWith("L0206012024B ", Assert.Single(linhas, l => l.StartsWith("L02")));
             }
             finally
             {
