@@ -149,6 +149,20 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""Periodo
             }
         }
 
+        /// <summary>Os itens da CAT 17/99 (Cat1799Store.LoadItems): a sp_GetItens da entidade no HANA, e deles só os itens de estoque do SAP.</summary>
+        [Fact]
+        public void Cat1799LeDoHanaSoOsItensDeEstoque()
+        {
+            ComBanco(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR', 1);
+INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""InvntryUom"") VALUES ('A001', 'Parafuso', 'Y', 'UN'), ('S001', 'Frete', 'N', 'UN');", () =>
+            {
+                var itens = new Sped.Repositories.ItemRepository().GetItensDeEstoque(7);
+
+                Assert.Equal(new[] { ("A001", "Parafuso") }, itens.Select(i => (i.Codigo, i.Descricao)));
+            });
+        }
+
         /// <summary>
         /// FCI, retorno: o arquivo de retorno (0000 com o hash e as datas, 5020 com o código FCI de cada mercadoria) atualiza o último arquivo da FCI da entidade;
         /// o item que o retorno não traz fica sem código.

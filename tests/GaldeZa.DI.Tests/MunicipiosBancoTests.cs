@@ -160,6 +160,35 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
             Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
         }
 
+        /// <summary>
+        /// A DES de Porto Alegre da entidade 9 (filial 2): em junho de 2024 presta um serviço (NFS-e, nota 4321, R$ 2.000) e toma outro; o arquivo, dos
+        /// serviços prestados, tem a linha da nota vendida com a competência, o tipo de escrituração da configuração e o valor.
+        /// </summary>
+        [Fact]
+        public void DesPortoAlegre_escreve_o_servico_prestado()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""IM"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (9, 'SERVICOS GAUCHOS', '11222333000262', '', '0987654', 'SBODEMOBR', 2);
+INSERT INTO ""SBO_TaxOne"".""SettingEntityEnv"" (""EntityId"") VALUES (9);
+INSERT INTO ""SBO_TaxOne"".""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (31, 'ANA CONTADORA', '111.222.333-44', 900);
+INSERT INTO ""SBO_TaxOne"".""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (9, 31);
+INSERT INTO ""SBO_TaxOne"".""DesPortoAlegreRsSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""TipoEscrituracao"") VALUES (9, '2024-06-01', '2024-06-30', 1);
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (41, '13', 'N', '2024-06-12', '2024-06-12', 'F001', 'CONSULTORIA PAULISTA LTDA', 4321, 40, 2);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (41, 0, '13', 'S001', 1, 'UN', 2000, 2000, '5933', '000');
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (41, '13', '98.765.432/0001-10', 'SP');
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (42, '18', 'N', '2024-06-14', '2024-06-14', 'F001', 'CONSULTORIA PAULISTA LTDA', 987, 40, 2);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (42, 0, '18', 'S001', 1, 'UN', 700, 700, '1933', '000');");
+
+            var linhas = File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "DES Porto Alegre (RS)")
+                .Executar(new Execucao { Entidade = "9", Inicio = new DateTime(2024, 6, 1), Fim = new DateTime(2024, 6, 30), Pasta = NovaPasta() }));
+
+            var campos = Assert.Single(linhas).Split('\t');
+            Assert.Equal(new[] { "202406", "01", "N", "N", "12062024" }, new[] { campos[1], campos[2], campos[4], campos[5], campos[6] });
+            Assert.Equal("00000000200000", campos[10]);
+        }
+
         /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade) e a referência do mês.</summary>
         [Fact]
         public void DesBaixaGrande_escreve_a_declaracao_do_tomador()
