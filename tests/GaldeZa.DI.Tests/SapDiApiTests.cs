@@ -10,6 +10,19 @@ namespace GaldeZa.DI.Tests
     [Collection("Connection")]
     public class SapDiApiTests
     {
+        // A venda de março de 2024 da filial 1 (nota 1001, ICMS de 18%: 180) na empresa do SAP Business One.
+        private const string VendaDeMarco = @"
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2024-03-10', '2024-03-10', 'C001', 'Cliente Alfa', 1001, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 2, 'UN', 500, 1000, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '13', '11.222.333/0001-81', 'SP');";
+
         /// <summary>
         /// A contabilização de um período de ICMS fechado, pela janela contra o PostgreSQL: o cenário "imposto a pagar" da
         /// entidade lança a dívida do resumo da apuração na empresa do SAP Business One (OJDT/JDT1, débito e crédito nas contas
@@ -69,16 +82,7 @@ INSERT INTO ""SBO_TaxOne"".""ImpostoRecolhimento"" (""ImpostoId"", ""EntidadeId"
 INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacao"" (""Id"", ""TipoImpostoId"", ""EntidadeId"", ""TipoCenario"", ""Status"", ""Observacao"", ""TipoDataContabilizacao"") VALUES (5, 1, 7, 1, 1, 'ICMS A RECOLHER', 1);
 INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizacaoId"", ""CampoApuracao"", ""CodigoContaDebito"", ""CodigoContaCredito"", ""Observacoes"")
   VALUES (5, 1, '3.1.1.01', '2.1.3.01', 'ICMS 03/2024');
-SET search_path TO ""SBODEMOBR"";
-INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
-INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
-INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
-INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
-  (1, '13', 'N', '2024-03-10', '2024-03-10', 'C001', 'Cliente Alfa', 1001, 39, 1);
-INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
-  (1, 0, '13', 'A001', 2, 'UN', 500, 1000, '5102', '000');
-INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180);
-INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '13', '11.222.333/0001-81', 'SP');", saida =>
+" + VendaDeMarco, saida =>
             {
                 Assert.Equal("Períodos de apuração: 11 (Fechado)", saida);
                 Assert.Equal(180m, Connection.Instance.SqlExecuteScalar<decimal>("SELECT \"ValorImpostoRecolher\" FROM \"SBO_TaxOne\".\"ApuracaoPeriodoResumo\" WHERE \"PeriodoApuracao\" = 11"));
@@ -86,6 +90,27 @@ INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
                     .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
                 Assert.Equal("3.1.1.01 D 180.00|2.1.3.01 C 180.00", Connection.Instance.SqlExecuteScalar<string>(
                     "SELECT string_agg(\"Account\" || CASE WHEN \"Debit\" > 0 THEN ' D ' || round(\"Debit\", 2) ELSE ' C ' || round(\"Credit\", 2) END, '|' ORDER BY \"Line_ID\") FROM \"SBODEMOBR\".\"JDT1\""));
+            });
+        }
+
+        /// <summary>
+        /// Os ajustes do ICMS diferido e o relatório dos ajustes do FCP, pela janela, no período de ICMS aberto (03/2024) com a venda de ICMS 180: o store
+        /// é carregado como o encerramento o lê, com os impostos vinculados aos ajustes e o movimento; a venda, sem ICMS diferido nem FCP, não gera ajuste e o
+        /// demonstrativo do FCP guarda débito, crédito e saldo zerados.
+        /// </summary>
+        [Fact]
+        public void Os_ajustes_do_diferido_e_o_relatorio_do_fcp_leem_o_periodo_aberto_com_o_movimento()
+        {
+            ExecutarNaEmpresa("Apuração ICMS – relatório dos ajustes do FCP", @"
+UPDATE ""SBO_TaxOne"".""ApuracaoPeriodo"" SET ""Status"" = 1 WHERE ""ID"" = 11;
+UPDATE ""SBO_TaxOne"".""Entidade"" SET ""UF"" = 'SP', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""MovimentoAjusteVinculado"" (""ImpostoId"", ""EntidadeId"", ""CodAjusteId"", ""CatImposto"", ""DataVigencia"", ""CodigoUtilizacao"") VALUES (3, 7, 'D01', 71, '2024-01-01', 3);
+" + VendaDeMarco, saida =>
+            {
+                Assert.Equal(new[] { "FCP ICMS: Demonstrativo Crédito FCP ICMS = 0.00", "FCP ICMS: Demonstrativo Débito FCP ICMS = 0.00", "FCP ICMS: Demonstrativo FCP ICMS Apurado = 0.00" },
+                    saida.Replace(',', '.').Split(new[] { Environment.NewLine }, StringSplitOptions.None));
+                Assert.Equal("Período 11: 0 ajustes", Tarefas.Todas.Single(t => t.Nome == "Apuração ICMS – geração de ajustes (ICMS diferido)")
+                    .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = Path.GetTempPath() }));
             });
         }
 
