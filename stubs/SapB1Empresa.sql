@@ -87,7 +87,7 @@ CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20
     "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1),
     "CodeBars" VARCHAR(254), "SubCatNum" VARCHAR(50), "VisOrder" INTEGER, "TargetType" INTEGER);
 CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
-    "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
+    "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6), "RelateType" INTEGER);
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
 CREATE TABLE "INV12" ("DocEntry" INTEGER, "ObjType" VARCHAR(20), "TaxId0" VARCHAR(32), "TaxId1" VARCHAR(32), "TaxId4" VARCHAR(32),
     "StateS" VARCHAR(3), "StateB" VARCHAR(3), "CountyB" INTEGER, "MainUsage" INTEGER, "Incoterms" VARCHAR(6),

@@ -149,18 +149,41 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""Periodo
             }
         }
 
-        /// <summary>Os itens da CAT 17/99 (Cat1799Store.LoadItems): a sp_GetItens da entidade no HANA, e deles só os itens de estoque do SAP.</summary>
+        /// <summary>
+        /// Os itens da CAT 17/99 (Cat1799Store.LoadItems): a sp_GetItens da entidade no HANA, e deles só os itens de estoque do SAP; a tarefa escreve
+        /// o saldo inicial do inventário da véspera (série SK), com a base acrescida do U_Lucro da última compra.
+        /// </summary>
         [Fact]
         public void Cat1799LeDoHanaSoOsItensDeEstoque()
         {
-            ComBanco(@"
-INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR', 1);
-INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""InvntryUom"") VALUES ('A001', 'Parafuso', 'Y', 'UN'), ('S001', 'Frete', 'N', 'UN');", () =>
+            var pasta = Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.Cat1799." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(pasta);
+            try
             {
-                var itens = new Sped.Repositories.ItemRepository().GetItensDeEstoque(7);
+                ComBanco(@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR', 1);
+INSERT INTO ""SBO_TaxOne"".""Cat1799Setting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2026-11-01', '2026-11-30');
+INSERT INTO ""SBO_TaxOne"".""InventarioFiscal"" (""Id"", ""EntidadeId"", ""DataInventario"") VALUES (1, 7, '2026-10-31');
+INSERT INTO ""SBO_TaxOne"".""InventarioFiscalItem"" (""InventarioFiscalId"", ""Item"", ""Qtd"", ""Custo"") VALUES (1, 'A001', 4, 10);
+INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocDate"") VALUES (1, '2026-10-10');
+INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ItemCode"") VALUES (1, 0, 'A001');
+INSERT INTO ""SBODEMOBR"".""PCH4"" (""DocEntry"", ""LineNum"", ""RelateType"", ""U_Lucro"") VALUES (1, 0, 1, 50);
+INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""InvntryUom"") VALUES ('A001', 'Parafuso', 'Y', 'UN'), ('S001', 'Frete', 'N', 'UN');", () =>
+                {
+                    var itens = new Sped.Repositories.ItemRepository().GetItensDeEstoque(7);
+                    Assert.Equal(new[] { ("A001", "Parafuso") }, itens.Select(i => (i.Codigo, i.Descricao)));
 
-                Assert.Equal(new[] { ("A001", "Parafuso") }, itens.Select(i => (i.Codigo, i.Descricao)));
-            });
+                    var linhas = File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "Portaria CAT 17/99").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
+                    Assert.Equal("SK ", linhas[1].Substring(30, 3));
+                    Assert.Equal("03A" + "0002" + "0000000000000" + "0000000006000" + "0000" + "0000000000000" + "0000000000000" + "0000000000000", linhas[2]);
+                    Assert.Equal("03P" + "A001".PadRight(14) + "0002" + "00000004000" + "0000000000000" + "0000000000000" + "0000000000000", linhas[3]);
+                    Assert.Contains("04" + "A001".PadRight(14) + "Parafuso".PadRight(75) + "UN ", linhas);
+                });
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using GaldeZa.DI.Entidades;
+using GaldeZa.DI.Helpers;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Repositories;
 using TaxOne.Tipos.Log;
@@ -105,37 +106,38 @@ namespace GaldeZa.DI.Cat1799
             var dataInventario = $"{diaAnterior.Year}-{diaAnterior.Month.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2, '0')}-{diaAnterior.Day.ToString(System.Globalization.CultureInfo.InvariantCulture).PadLeft(2, '0')}";
             var items2 = string.Join(",", items.Select(c => $"'{c.Codigo?.Replace("'", "''")}'"));
             var companyDb = _entidade.CompanyDb?.Replace("]", "]]");
+            var taxOneDb = new DBTaxOne().DataBaseName.Replace("]", "]]");
 
             var queryItem = $@"            
-                                    set dateformat ymd
+                                    {(Connection.Instance.IsHana ? "" : "set dateformat ymd")}
                                     SELECT
-                                    	ItemCode = T1.Item,
-                                    	Saldo    = Sum(T1.Qtd),
-                                    	Custo    = Sum(T1.Custo),
-                                    	ValorIva = ISNULL(MAX(T5.ValorIva),0)
-                                    FROM InventarioFiscal  T0
-                                    	INNER JOIN InventarioFiscalItem T1 ON T1.InventarioFiscalId=T0.Id
+                                    	T1.[Item] AS [ItemCode],
+                                    	Sum(T1.[Qtd]) AS [Saldo],
+                                    	Sum(T1.[Custo]) AS [Custo],
+                                    	ISNULL(MAX(T5.[ValorIva]),0) AS [ValorIva]
+                                    FROM [{taxOneDb}]..[InventarioFiscal]  T0
+                                    	INNER JOIN [{taxOneDb}]..[InventarioFiscalItem] T1 ON T1.[InventarioFiscalId]=T0.[Id]
                                     	LEFT JOIN
                                     	(SELECT 
-                                    		T1.ItemCode,
-                                            Max(T4.U_Lucro) as ValorIva
+                                    		T1.[ItemCode],
+                                            Max(T4.[U_Lucro]) as [ValorIva]
                                     	FROM [{companyDb}]..OPCH T0 
-                                    		INNER JOIN [{companyDb}]..PCH1 T1 ON T0.DocEntry = T1.Docentry 
-                                    		INNER JOIN [{companyDb}]..PCH4 T4 ON T1.DocEntry = T4.DocEntry 
-                                    		AND T1.LineNum = T4.LineNum 
-                                    		AND T4.RelateType = 1 
-                                    	WHERE T4.U_Lucro > 0 
-                                    		AND T0.DocDate <= CONVERT(varchar(10),'{dataInventario}',120) 
-                                    	 GROUP BY T1.ItemCode) T5 ON T5.ItemCode=T1.Item
-                                    WHERE T0.EntidadeId = {_entidade.ID}
-                                      And T1.Item IN ({items2})
-                                      And T0.Id IN (Select max(T3.Id) From InventarioFiscal T3 
-                                                        Where T3.DataInventario=CONVERT(varchar(10),'{dataInventario}',120))
-                                       And (T1.Custo > 0 And T1.Qtd > 0)
-                                    GROUP BY T1.Item ";
+                                    		INNER JOIN [{companyDb}]..PCH1 T1 ON T0.[DocEntry] = T1.[DocEntry] 
+                                    		INNER JOIN [{companyDb}]..PCH4 T4 ON T1.[DocEntry] = T4.[DocEntry] 
+                                    		AND T1.[LineNum] = T4.[LineNum] 
+                                    		AND T4.[RelateType] = 1 
+                                    	WHERE T4.[U_Lucro] > 0 
+                                    		AND T0.[DocDate] <= '{dataInventario}' 
+                                    	 GROUP BY T1.[ItemCode]) T5 ON T5.[ItemCode]=T1.[Item]
+                                    WHERE T0.[EntidadeId] = {_entidade.ID}
+                                      And T1.[Item] IN ({items2})
+                                      And T0.[Id] IN (Select max(T3.[Id]) From [{taxOneDb}]..[InventarioFiscal] T3 
+                                                        Where T3.[DataInventario]='{dataInventario}')
+                                       And (T1.[Custo] > 0 And T1.[Qtd] > 0)
+                                    GROUP BY T1.[Item] ";
 
             _log.DebugFormat("Query de Saldos Inicias\n{0}", queryItem);
-            return queryItem;
+            return queryItem.ConvertSql();
         }
     }
 }
