@@ -131,31 +131,29 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>As atividades da planilha, na cultura do produto (pt-BR, a dos testes): a alíquota com vírgula decimal, como a planilha a traz.</summary>
         [Fact]
         public void As_atividades_da_planilha_comecam_na_terceira_linha_sem_codigos_repetidos_e_com_as_datas_padrao()
         {
             var arquivo = Planilha("Atividades",
                 new object[] { "Tabela de atividades" },
                 new object[] { "Código", "Descrição", "NCM", "Alíquota", "Início", "Fim" },
-                new object[] { "1.01", "Fabricação de calçados", "6403.99.90", "1.5", "01012024", "31122024" },
-                new object[] { "1.01", "Repetida", "6403.99.90", "1.5", "01012024", "31122024" },
+                new object[] { "1.01", "Fabricação de calçados", "6403.99.90", "2,50", "01012024", "31122024" },
+                new object[] { "1.01", "Repetida", "6403.99.90", "1,5", "01012024", "31122024" },
                 new object[] { "2.02", "Couros", null, "2", "-", "-" });
-            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR");
             try
             {
                 var codigos = new AtividadeContribuicaoReceitaLayoutService().ReadFromExcelFile(arquivo);
 
                 Assert.Equal(new[] { "101", "202" }, codigos.Select(c => c.Codigo));
                 Assert.Equal("64039990", codigos[0].Ncm);
-                Assert.Equal(1.5m, codigos[0].Aliquota);
+                Assert.Equal(2.50m, codigos[0].Aliquota);
                 Assert.Equal(new DateTime(2024, 12, 31), codigos[0].DataFim);
                 Assert.Equal(new DateTime(2010, 1, 1), codigos[1].DataInicio);
                 Assert.Equal(new DateTime(2100, 12, 31), codigos[1].DataFim);
             }
             finally
             {
-                System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
                 File.Delete(arquivo);
             }
         }

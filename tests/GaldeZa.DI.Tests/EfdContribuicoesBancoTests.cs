@@ -111,7 +111,7 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Deb
                 new object[] { "Entidade", "Data Mov.", "Bens/Grupo", "Aquisição", "Utilização", "Valor Encargo Depreciação/Amort.", "Valor Parcela Encargo Depreciação/Amort.",
                     "CST do PIS", "Base de Cálculo do PIS", "Aliquota do PIS", "Valor do PIS", "CST do COFINS", "Base de Cálculo do COFINS", "Aliquota do COFINS", "Valor do COFINS",
                     "Conta Contábil", "Centro de Custo", "Info. Complementar", "Tipo de Crédito do F120" },
-                new object[] { "7", "2025-05-31", "1", "1", "1", "200", "200", "50", "200", "1.65", "3.3", "50", "200", "7.6", "15.2", "1.2.3.01", "", "", "1" });
+                new object[] { "7", "2025-05-31", "1", "1", "1", "200", "200", "50", "200", "1,65", "3,3", "50", "200", "7,6", "15,2", "1.2.3.01", "", "", "1" });
 
             Assert.Equal("F120 da escrituração: 1", saida);
             Assert.Equal("50 3.30 15.20", Escalar<string>($@"SELECT ""CstPis"" || ' ' || round(""ValorPis"", 2) || ' ' || round(""ValorCofins"", 2) FROM ""SBO_TaxOne"".""PisCofinsF120"" WHERE ""PisCofinsSettingId"" = {id}"));
@@ -294,7 +294,7 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
 
             var saida = Importar("Ajustes M220/M620 (planilha)", 14, "M220",
                 new object[] { "Indicador do tipo de ajuste", "Código do ajuste", "Valor Ajuste" },
-                new object[] { "1", "6", "150.25" },
+                new object[] { "1", "6", "150,25" },
                 new object[] { "0", "x", "10" });
 
             Assert.Equal($"M220 gravados: 1, valor {150.25m:N2}; M620 gravados: 0, valor {0m:N2}", saida);

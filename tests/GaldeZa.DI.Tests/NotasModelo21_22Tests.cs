@@ -61,7 +61,7 @@ INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
             _programa.Sql(@"DELETE FROM ""SBO_TaxOne"".""Convenio742017Periodo"";
 INSERT INTO ""SBO_TaxOne"".""Convenio742017Periodo"" (""Id"", ""EntidadeId"", ""DataInicioPeriodo"", ""DataFinalPeriodo"", ""Modelo"") VALUES (1, 7, '2024-01-01', '2024-01-31', '22');");
 
-            Assert.Equal("22 U 77 44555666000199 TELEFONIA RECIFE: 320", Executar("Convênio ICMS 74/2017 - notas do período", Path.GetTempPath()).Replace(".000000", ""));
+            Assert.Equal("22 U 77 44555666000199 TELEFONIA RECIFE: 320", Executar("Convênio ICMS 74/2017 - notas do período", Path.GetTempPath()).Replace(",000000", ""));
         }
 
         /// <summary>A geração automática faz o PDF da nota modelo 22 deste mês ainda sem PDF, na pasta das configurações da entidade.</summary>
@@ -95,7 +95,7 @@ INSERT INTO ""SBO_TaxOne"".""NotaModelo22Config"" (""Id"", ""EntidadeId"", ""Lay
 INSERT INTO ""SBO_TaxOne"".""Convenio2012017Pariodo"" (""Id"", ""EntidadeId"", ""DataInicioPeriodo"", ""DataFinalPeriodo"", ""Modelo"") VALUES (1, 7, '2024-01-01', '2024-01-31', '22');
 INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"") VALUES ('PLANO', 'Plano de telefonia');");
 
-            Assert.Equal("22 U 77 item 1 PLANO: 320 de 320", Executar("Convênio ICMS 201/2017 - notas do período", Path.GetTempPath()).Replace(".000000", ""));
+            Assert.Equal("22 U 77 item 1 PLANO: 320 de 320", Executar("Convênio ICMS 201/2017 - notas do período", Path.GetTempPath()).Replace(",000000", ""));
         }
     }
 }
