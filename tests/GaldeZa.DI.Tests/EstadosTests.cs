@@ -117,7 +117,7 @@ namespace GaldeZa.DI.Tests
             public new void LoadMovimento() { }
         }
 
-        /// <summary>DIAP: o registro principal com a IE, o período, os funcionários e a apuração, e uma linha de entrada ou saída por CFOP e UF.</summary>
+        /// <summary>DIAP: o registro principal com a IE, o período, os funcionários e a apuração, e uma linha de entrada ou saída por CFOP e UF, com os valores em centavos.</summary>
         [Fact]
         public void DiapEscreveOPrincipalComOMovimento()
         {
@@ -127,6 +127,7 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("DIAPPR;03.012345-6;", linhas[0]);
             Assert.Contains(";20240301;20240331;000000;000000;0005;0007;", linhas[0]);
             Assert.Contains(";000000000001800;000000000000000;000000000000000;000000000001200;", linhas[0]);
+            Assert.Equal(new[] { "1.102", "AP", "000000000010000", "000000000010000", "000000000001200" }, linhas[1].Split(';').Skip(1).Take(5));
             Assert.Equal(new[] { "AP", "000000000005000", "000000000005000", "000000000000900" }, linhas[3 - 1].Split(';').Skip(2).Take(4));
             Assert.Equal("PA", linhas[3].Split(';')[2]);
         }

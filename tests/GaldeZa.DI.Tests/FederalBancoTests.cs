@@ -68,7 +68,7 @@ namespace GaldeZa.DI.Tests
             }
         }
 
-        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço com a conta devedora no ativo e a credora no passivo.</summary>
+        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço e o seu resumo com a conta devedora no ativo e a credora, na sua ordem, só no passivo.</summary>
         [Fact]
         public void DemonstracoesDoBacenVaoEmPdfParaAPasta()
         {
@@ -88,7 +88,9 @@ INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"
                 Assert.Contains("NomeFantasia: BANCO PERNAMBUCANO; CNPJ: 11222333", dre);
                 Assert.Contains("CodigoConta: 7.1.1; DescricaoConta: Receitas de crédito", dre);
                 var balanco = File.ReadAllText(arquivos[4], System.Text.Encoding.GetEncoding(1252));
-                Assert.Matches(@"\[Ativos\]\) '\n\(CodigoConta: 1\.1; DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\(CodigoConta: 4\.1; DescricaoConta: Dep", balanco);
+                Assert.Matches(@"\[Ativos\]\) '\n\(CodigoConta: 1\.1; DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\(CodigoConta: 4\.1; DescricaoConta: Depósitos; Ordem: 2;", balanco);
+                var resumo = File.ReadAllText(arquivos[5], System.Text.Encoding.GetEncoding(1252));
+                Assert.Matches(@"\[Ativos\]\) '\n\([^\n]*DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\([^\n]*DescricaoConta: Depósitos;", resumo);
             }
             finally
             {

@@ -61,6 +61,21 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Contains("|98765432000110||CONSULTORIA PAULISTA LTDA|", linhas[1]);
         }
 
+        /// <summary>A DECLAN-IPM: o registro 0100 leva o DDD e o telefone da entidade, cada um no seu campo.</summary>
+        [Fact]
+        public void Declan_escreve_o_ddd_e_o_telefone_da_entidade()
+        {
+            _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""FoneDDD"" = '21', ""Fone"" = '25551234' WHERE ""ID"" = 7;
+INSERT INTO ""SBO_TaxOne"".""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (5, 'ANA DIRETORA', '111.222.333-96', 203);
+INSERT INTO ""SBO_TaxOne"".""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 5);
+INSERT INTO ""SBO_TaxOne"".""EscrituracaoDeclan"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""AnoReferencia"", ""Versao"", ""CodigoDeclanDoMunicipio"") VALUES (7, '2024-01-01', '2024-01-31', 2024, '2024', '618500');");
+
+            var registro0100 = File.ReadAllLines(Executar("DECLAN-IPM (RJ)", NovaPasta()))[1];
+
+            Assert.StartsWith("0100", registro0100);
+            Assert.Equal("21  25551234", registro0100.Substring(152, 12));
+        }
+
         /// <summary>A DES de Jundiaí de um mês sem serviço tomado: o arquivo do leiaute de interface é gravado, sem tomadores.</summary>
         [Fact]
         public void DesJundiai_grava_o_leiaute_de_interface_do_mes()
@@ -323,8 +338,8 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Contains("CONTABIL RECIFENSE LTDA", linhas[1]);
             Assert.Contains("PE50050000", linhas[1]);
             Assert.Contains("6920601", linhas[1]);
-            Assert.Contains("2000.00", linhas[1]);
-            Assert.Equal("9000000001000000002000.00000000000000.00000000000000.00000000000000.00", linhas[2]);
+            Assert.Contains("000000000200000", linhas[1]);
+            Assert.Equal("90" + "00000001" + "000000000200000" + "000000000000000" + "000000000000000" + "000000000000000", linhas[2]);
 
             // Gerada de novo, a escrituração troca os registros gravados antes em vez de somá-los.
             Executar("DES Recife (PE)", NovaPasta(), 5);

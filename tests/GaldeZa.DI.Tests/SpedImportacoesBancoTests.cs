@@ -91,7 +91,7 @@ namespace GaldeZa.DI.Tests
             using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
             {
                 var folha = planilha.Workbook.Worksheets.Add("1601");
-                var linhas = new[] { colunas, new[] { "2024-01-15", "CIELO", "ADQ01", "1500.50", "0", "0" }, new[] { "", "SEM DATA", "", "9", "9", "9" } };
+                var linhas = new[] { colunas, new[] { "2024-01-15", "CIELO", "ADQ01", "1500,50", "0", "0" }, new[] { "", "SEM DATA", "", "9", "9", "9" } };
                 for (var l = 0; l < linhas.Length; l++)
                     for (var c = 0; c < colunas.Length; c++)
                         folha.Cells[l + 1, c + 1].Value = linhas[l][c];
@@ -99,7 +99,7 @@ namespace GaldeZa.DI.Tests
             }
             try
             {
-                Assert.Equal("15/01/2024 CIELO: vendas 1500.50 e serviços 0.00", Executar("SPED Fiscal – registro 1601 (planilha)", arquivo).Replace(',', '.'));
+                Assert.Equal("15/01/2024 CIELO: vendas 1500,50 e serviços 0,00", Executar("SPED Fiscal – registro 1601 (planilha)", arquivo));
             }
             finally
             {
@@ -171,17 +171,25 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
             Assert.Equal(Ciap.CiapBemMovCreditosStatusEnum.Apropriada, bem.CiapBemMovCreditosList.Single().ParcelaStatusEnum);
         }
 
-        /// <summary>Os arquivos do Bloco G da pasta (bens 0300/0305 e plano de contas 0500) vão ao período do Bloco G da entidade.</summary>
+        /// <summary>
+        /// Os arquivos do Bloco G da pasta (bens 0300/0305, plano de contas 0500 e centros de custo 0600) vão ao período do Bloco G da
+        /// entidade; importados de novo, substituem os que o período tem, no mesmo período.
+        /// </summary>
         [Fact]
         public void BlocoGDaPastaEntraNoPeriodoDaEntidade()
         {
             _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""BlocoGPeriodo"" (""EntidadeId"", ""DataInicio"", ""DataFim"") VALUES (7, '2024-01-01', '2024-01-31');");
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.BlocoG." + Guid.NewGuid().ToString("N"))).FullName;
-            File.WriteAllLines(Path.Combine(pasta, "bens.txt"), new[] { "|0300|MAQ01|1|Torno CNC||1.2.01|48|", "|0305|CC01|Usinagem|120|", "|0300|PECA01|2|Peca do torno|MAQ01|1.2.01|48|" });
-            File.WriteAllLines(Path.Combine(pasta, "contas.txt"), new[] { "|0500|01012024|01|A|5|1.2.01|Maquinas e equipamentos|" });
+            File.WriteAllLines(Path.Combine(pasta, "bens.txt"), new[] { "|0300|MAQ01|1|Torno CNC||1.2.01|48|", "|0305|CC01|Usinagem|120|", "|0300|PECA01|2|Peca do torno|MAQ01|1.2.01|48|", "|0300|MAQ02|1|Fresa||1.2.02|48|", "|0305|CC02|Fresagem|120|" });
+            File.WriteAllLines(Path.Combine(pasta, "contas.txt"), new[] { "|0500|01012024|01|A|5|1.2.01|Maquinas e equipamentos|", "|0500|01012024|01|A|5|1.2.02|Ferramentas|" });
+            File.WriteAllLines(Path.Combine(pasta, "centros.txt"), new[] { "|0600|01012024|CC01|Usinagem|", "|0600|01012024|CC02|Fresagem|" });
             try
             {
-                Assert.EndsWith(": 2 bens, 1 contas, 0 centros de custo", Executar("SPED Fiscal – importação do Bloco G", pasta));
+                var primeira = Executar("SPED Fiscal – importação do Bloco G", pasta);
+
+                Assert.EndsWith(": 3 bens, 2 contas, 2 centros de custo", primeira);
+                Assert.Equal(primeira, Executar("SPED Fiscal – importação do Bloco G", pasta));
+                Assert.Single(DBTaxOne.GetAll<SpedFiscal.BlocoGImport.BlocoGPeriodo>(new System.Collections.Generic.KeyValuePair<string, object>(SpedFiscal.BlocoGImport.BlocoGPeriodo.FieldsName.EntidadeId, 7)));
             }
             finally
             {

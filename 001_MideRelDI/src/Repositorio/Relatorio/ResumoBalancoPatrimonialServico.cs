@@ -95,11 +95,11 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             return new List<CabecalhoBalancoPatrimonial> { result };
         }
 
-        private List<LinhaResumoDemonstrativo> ObterLinhasDemonstrativo(BacenApuracao bacenApuracao)
+        private List<LinhaResumoDemonstrativo> ObterLinhasDemonstrativo(BacenApuracao bacenApuracao, int? naturezaConta = null)
         {
             var result = new List<LinhaResumoDemonstrativo>();
 
-            foreach (var balancoPatrimonial in bacenApuracao.BalancosPatrimoniais)
+            foreach (var balancoPatrimonial in bacenApuracao.BalancosPatrimoniais.Where(c => naturezaConta == null || c.NaturezaConta == naturezaConta))
             {
                 var linha = new LinhaResumoDemonstrativo
                 {
@@ -158,7 +158,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
             _dadosDoRelatorio = new Dictionary<string, System.Collections.IEnumerable>();
             _dadosDoRelatorio.Add(nameof(CabecalhoBalancoPatrimonial), ObterCabecalhoRelatorio(bacenApuracao));
-            _dadosDoRelatorio.Add("Ativos", ObterLinhasDemonstrativo(bacenApuracao));
+            _dadosDoRelatorio.Add("Ativos", ObterLinhasDemonstrativo(bacenApuracao, (int)NaturezaSaldo.DEVEDORA));
             _dadosDoRelatorio.Add("Passivos", ObterPassivos(bacenApuracao));
 
             using (var report = new FastReport.Report())

@@ -66,7 +66,7 @@ namespace GaldeZa.DI.DeclanRJ.Registros
                 Campo9 = entidade.RazaoSocial,
                 Campo10 = entidade.Email,
                 Campo11 = entidade.FoneDDD,
-                Campo12 = entidade.FoneDDD,
+                Campo12 = entidade.Fone,
                 Campo13 = entidade.FaxDDD,
                 Campo14 = entidade.Fax,
                 Campo15 = escrituracao.CodigoDeclan.ComZerosAEsquerda(8),

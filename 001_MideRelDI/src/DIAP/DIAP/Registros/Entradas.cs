@@ -11,13 +11,13 @@ namespace GaldeZa.DI.DIAP.Registros
     {
         private AlphaGiaSp _cfop = new AlphaGiaSp("Cfop", 5, false);
         private AlphaGiaSp _uf = new AlphaGiaSp("Uf", 2, false);
-        private NumericoGiaSp _valorContabil = new NumericoGiaSp("Valor Contabil", 15, true, true);
-        private NumericoGiaSp _baseCalculo = new NumericoGiaSp("Base Calculo", 15, true, true);
-        private NumericoGiaSp _valorImposto = new NumericoGiaSp("Valor Imposto", 15, true, true);
-        private NumericoGiaSp _valorIsentas = new NumericoGiaSp("Valor Isentas", 15, true, true);
-        private NumericoGiaSp _valorOutras = new NumericoGiaSp("Valor Outras", 15, true, true);
-        private NumericoGiaSp _valorIpi = new NumericoGiaSp("Valor Ipi", 15, true, true);
-        private NumericoGiaSp _valorRetido = new NumericoGiaSp("Valor Retido", 15, true, true);
+        private NumericoGiaSp _valorContabil = new NumericoGiaSp("Valor Contabil", 15, true, true, 2);
+        private NumericoGiaSp _baseCalculo = new NumericoGiaSp("Base Calculo", 15, true, true, 2);
+        private NumericoGiaSp _valorImposto = new NumericoGiaSp("Valor Imposto", 15, true, true, 2);
+        private NumericoGiaSp _valorIsentas = new NumericoGiaSp("Valor Isentas", 15, true, true, 2);
+        private NumericoGiaSp _valorOutras = new NumericoGiaSp("Valor Outras", 15, true, true, 2);
+        private NumericoGiaSp _valorIpi = new NumericoGiaSp("Valor Ipi", 15, true, true, 2);
+        private NumericoGiaSp _valorRetido = new NumericoGiaSp("Valor Retido", 15, true, true, 2);
 
         private List<Movimento> _movimentos;
 

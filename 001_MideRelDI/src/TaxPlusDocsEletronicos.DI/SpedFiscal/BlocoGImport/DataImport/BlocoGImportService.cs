@@ -37,28 +37,39 @@ namespace GaldeZa.DI.SpedFiscal.BlocoGImport.DataImport
         {
             if (file.FirstOrDefault() is BlocoG_0300_BensAtivoImob) // Itens
             {
+                RemoverAnteriores(_blocoGPeriodo.Items);
                 FillItem0300(file);
                 SaveBlocoGPeriodo();
-                _blocoGPeriodo.StateRecord = eState.Novo;
-                _blocoGPeriodo.Items.ForEach(v => v.StateRecord = eState.Novo);
             } 
             else if (file.FirstOrDefault() is BlocoG_0500_PlanoDeContas) // Plano de Contas
             {
+                RemoverAnteriores(_blocoGPeriodo.PlanoContas);
                 FillPlanoContas0500(file);
                 SaveBlocoGPeriodo();
-                _blocoGPeriodo.PlanoContas.ForEach(v => v.StateRecord = eState.Novo);
             }
             else if (file.FirstOrDefault() is BlocoG_0600_CentroCusto)  // Centros de Custo
             {
+                RemoverAnteriores(_blocoGPeriodo.CentroCustos);
                 FillCentroCusto0600(file);
                 SaveBlocoGPeriodo();
-                _blocoGPeriodo.CentroCustos.ForEach(v => v.StateRecord = eState.Novo);
             } 
             else if (file.FirstOrDefault() is BlocoG_G001)  // Todo o resto do bloco
             {
+                _blocoGPeriodo.Items.ForEach(v => RemoverAnteriores(v.Movimentos));
                 FillMovimento(file);
                 SaveBlocoGPeriodo();
             }
+        }
+
+        /// <summary>
+        /// O arquivo traz de novo tudo o que a importação anterior gravou dele: os registros que o período já tem saem do banco e da lista.
+        /// Depois do Save eles já estão gravados; marcados como novos, o Save seguinte os incluiria outra vez, com mais um período.
+        /// </summary>
+        private static void RemoverAnteriores<T>(List<T> registros) where T : TableAdapter, new()
+        {
+            registros.SetState(eState.Removed);
+            DBGaldeZa.SaveLines(registros);
+            registros.Clear();
         }
 
         private void FillPlanoContas0500(object[] file)

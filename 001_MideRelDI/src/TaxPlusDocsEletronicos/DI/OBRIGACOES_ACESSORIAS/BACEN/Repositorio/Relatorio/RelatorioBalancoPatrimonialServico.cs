@@ -155,6 +155,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 3),
                     TipoConta = item.TipoConta,
                     NaturezaConta = item.NaturezaConta,
+                    Ordem = item.Ordem,
                     Notas = item.Notas,
                     IdNotas = item.IdNotas
                 };
