@@ -318,11 +318,16 @@ namespace GaldeZa.UI
                 var equipamentos = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID));
                 var servico = new GaldeZa.DI.ImpressoraFiscal.DataImport.ServicoDeImportacaoSat();
                 var arquivos = 0;
+                var pasta = System.IO.Path.GetDirectoryName(execucao.Pasta);
+                // O serviço guarda o erro só no log e move o arquivo para "erros" (com outro nome, se já houver um igual): um arquivo a mais lá é a falha.
+                var erros = System.IO.Path.Combine(pasta, "erros");
+                var emErros = System.IO.Directory.Exists(erros) ? System.IO.Directory.GetFiles(erros).Length : 0;
                 if (execucao.Pasta.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                     servico.ImportarNfceSat(equipamentos.FirstOrDefault(), execucao.Pasta, entidade.CompanyDb, true, ref arquivos);
                 else
                     servico.ImportarCat52(equipamentos.FirstOrDefault(), execucao.Pasta, true, ref arquivos);
-                var pasta = System.IO.Path.GetDirectoryName(execucao.Pasta);
+                if (System.IO.Directory.Exists(erros) && System.IO.Directory.GetFiles(erros).Length > emErros)
+                    throw new InvalidOperationException($"O arquivo não foi importado: o serviço o moveu para {erros} (o motivo fica no log).");
                 var destino = System.IO.Directory.GetDirectories(pasta).FirstOrDefault(d => System.IO.File.Exists(System.IO.Path.Combine(d, System.IO.Path.GetFileName(execucao.Pasta))));
                 var cupons = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.ECF>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.ECF.FieldsName.Entidade, entidade.ID))
                     .Sum(e => GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcf.FieldsName.ECF, e.ID)).Count);

@@ -246,6 +246,16 @@ INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""
             Assert.Equal("Nota 803: grupo 02; receita 5286/03; período 30/01/2024; vencimento 20/02/2024; débito 30.00", Executar("DCTF - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
         }
 
+        /// <summary>A receita fora da tabela de códigos da DCTF (1708-06) é mensal: o período de apuração do débito de 11/2026 sai com o mês 11, não como anual.</summary>
+        [Fact]
+        public void DctfReceitaForaDaTabelaDeCodigosEMensal()
+        {
+            var periodicidade = GaldeZa.DI.DCTF.Layout.DctfHelper.GetPeriodicidade("1708-06");
+
+            Assert.Equal(GaldeZa.DI.DCTF.Layout.Constantes.Mensal, periodicidade);
+            Assert.Equal("11", GaldeZa.DI.DCTF.Layout.DctfHelper.GetMesPeridiocidade(periodicidade, new DateTime(2026, 11, 30)));
+        }
+
         /// <summary>As contas da planilha entram no demonstrativo COSIF em vigor, com a conta pai resolvida pelo Id e um vínculo por conta COSIF do período do plano; a linha sem código fica de fora.</summary>
         [Fact]
         public void DemonstrativoCosifDaPlanilhaGravaAsContasComOsVinculos()

@@ -99,6 +99,24 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
+        /// O CF-e SAT de dois itens: cada item traz os impostos que o XmlImportService grava no item do cupom, os da reforma tributária
+        /// (CBS, IBS, IS), que o leiaute do SAT não tem, vazios como os da NF-e sem o grupo.
+        /// </summary>
+        [Fact]
+        public void ItensDoCfeSatTrazemOsImpostosDaReformaVazios()
+        {
+            var sat = Ler(@"<CFe><infCFe versao=""0.07"" Id=""CFe35260112345678000195590001234560000031234567""><ide><mod>59</mod><nserieSAT>000123456</nserieSAT><nCFe>000003</nCFe>
+ <dEmi>20260110</dEmi><hEmi>093015</hEmi></ide><emit><CNPJ>12345678000195</CNPJ></emit>
+ <det nItem=""1""><prod><cProd>C</cProd><CFOP>5102</CFOP><vProd>10.00</vProd></prod><imposto><ICMS><ICMS00><Orig>0</Orig><CST>00</CST><pICMS>18.00</pICMS><vICMS>1.80</vICMS></ICMS00></ICMS></imposto></det>
+ <det nItem=""2""><prod><cProd>D</cProd><CFOP>5102</CFOP><vProd>20.00</vProd></prod><imposto><ICMS><ICMS00><Orig>0</Orig><CST>00</CST><pICMS>18.00</pICMS><vICMS>3.60</vICMS></ICMS00></ICMS></imposto></det>
+ <total><vCFe>30.00</vCFe></total><pgto><MP><cMP>01</cMP><vMP>30.00</vMP></MP></pgto></infCFe></CFe>");
+
+            Assert.Equal(new[] { 1.80m, 3.60m }, sat.Det.Select(d => d.Imposto.TaxForIcms.TaxSum));
+            Assert.All(sat.Det, d => Assert.Equal(new[] { 0m, 0m, 0m, 0m, 0m }, new[] { d.Imposto.TaxForCbs.BaseSum, d.Imposto.TaxForIbsUf.TaxSum, d.Imposto.TaxForIbsMun.TaxRate,
+                d.Imposto.TaxForIs.BaseSum, TaxOne.Tipos.StringExtentions.ToDecimalSafe(d.Imposto.ImpostosDaReformaTributaria.PercentualAliquotaEfetivaCBS) }));
+        }
+
+        /// <summary>
         /// Códigos de serviço: a planilha escrita com os títulos do cadastro (pelo ExportadorParaExcel, sobre o SLDocument) é lida
         /// pelo ImportadorDeExcel, uma tabela por folha, e vira os códigos de serviço, com os números e as marcas convertidos.
         /// </summary>

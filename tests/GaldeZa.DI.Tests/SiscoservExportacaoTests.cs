@@ -75,6 +75,8 @@ INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", "
             Assert.Equal(new[] { "5", "115011000", "2024-01-01", "2024-01-31", "1000.00" }, new[] { "NumeroOperacaoEmpresa", "CodigoNbs", "DataInicio", "DataConclusao", "Valor" }.Select(n => (string)operacao.Element(n)));
             var fatura = XmlsDoZip(zips[1]).Single();
             Assert.Equal(new[] { "InclusaoFatura", "105", "205", "3005", "2024-01-20", "1000" }, new[] { fatura.Name.LocalName, (string)fatura.Element("NumeroRVSEmpresa"), (string)fatura.Element("IdFaturaEmpresa"), (string)fatura.Element("NumeroFatura"), (string)fatura.Element("DataFatura"), ((decimal)fatura.Element("ItemFatura").Element("ValorFaturado")).ToString("0.##") });
+            // O item da fatura aponta a operação do RVS (o pedido, DocEntry 5), não a nota (DocNum 205).
+            Assert.Equal((string)operacao.Element("NumeroOperacaoEmpresa"), (string)fatura.Element("ItemFatura").Element("NumeroOperacaoEmpresa"));
         }
 
         /// <summary>O pedido de compra de serviço do exterior vai ao lote de aquisição: o RAS com o vendedor e o NIF também como informação complementar, e o pagamento (RP)
@@ -91,6 +93,8 @@ INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", "
             Assert.Equal(new[] { "IncluirRAS", "107", "Acme Inc", "249", "98-7654321", "98-7654321", "115011000" }, new[] { ras.Name.LocalName, (string)ras.Element("NumeroRASEmpresa"), (string)ras.Element("NomeVendedor"), (string)ras.Element("CodigoPaisVendedor"), (string)ras.Element("IdentificadorFiscal").Element("Nif"), (string)ras.Element("InfoComplementar"), (string)ras.Element("Operacao").Element("CodigoNbs") });
             var pagamento = XmlsDoZip(zips[1]).Single();
             Assert.Equal(new[] { "InclusaoPagamento", "107", "207", "3007", "1000", "1000" }, new[] { pagamento.Name.LocalName, (string)pagamento.Element("NumeroRASEmpresa"), (string)pagamento.Element("IdPagamentoEmpresa"), (string)pagamento.Element("NumeroPagamento"), ((decimal)pagamento.Element("ItemPagamento").Element("ValorPago")).ToString("0.##"), ((decimal)pagamento.Element("ItemPagamento").Element("ValorPagoRecMantidoExt")).ToString("0.##") });
+            // O item do pagamento aponta a operação do RAS (o pedido, DocEntry 5), não a nota (DocNum 207).
+            Assert.Equal(new[] { "5", "5" }, new[] { (string)ras.Element("Operacao").Element("NumeroOperacaoEmpresa"), (string)pagamento.Element("ItemPagamento").Element("NumeroOperacaoEmpresa") });
         }
 
         /// <summary>As duas notas de entrada com fim de exportação (utilização 9, prazo de 180 dias) entram no controle; o item da declaração de exportação, de 10 unidades,

@@ -21,6 +21,11 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeSat
             TryLetCofins();
             TryLetIcms();
             TryLetPis();
+            TaxForIbsUf = new DocumentTaxAmount();
+            TaxForIbsMun = new DocumentTaxAmount();
+            TaxForCbs = new DocumentTaxAmount();
+            TaxForIs = new DocumentTaxAmount();
+            ImpostosDaReformaTributaria = new ReformaTributariaDetImposto();
         }
 
         public DocumentTaxAmount TaxForIcms { get; private set; }

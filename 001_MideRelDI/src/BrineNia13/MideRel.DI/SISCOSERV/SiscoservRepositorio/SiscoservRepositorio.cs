@@ -383,7 +383,7 @@ namespace GaldeZa.DI.SISCOSERV.SiscoservRepositorio
                 pedidoSiscoserv.IdFaturaEmpresa = dataRow.Field<int>(PedidoSiscoserv.FieldsName.IdFaturaEmpresa);
                 pedidoSiscoserv.NumeroFatura = dataRow.Field<int>(PedidoSiscoserv.FieldsName.NumeroFatura).ToString();
                 pedidoSiscoserv.DataFatura = dataRow.Field<DateTime>(PedidoSiscoserv.FieldsName.DataFatura);
-                pedidoSiscoserv.NumeroOperacaoEmpresa = dataRow.Field<int>(PedidoSiscoserv.FieldsName.IdFaturaEmpresa);
+                pedidoSiscoserv.NumeroOperacaoEmpresa = dataRow.Field<int>(PedidoSiscoserv.FieldsName.NumeroOperacaoEmpresa);
 
                 pedidoSiscoserv.DocRate = dataRow.Field<decimal>(PedidoSiscoserv.FieldsName.DocRate);
 

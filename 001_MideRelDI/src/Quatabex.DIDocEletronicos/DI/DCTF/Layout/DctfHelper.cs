@@ -25,7 +25,7 @@ namespace GaldeZa.DI.DCTF.Layout
                 return periodicidade.Periodicidade;
             }
 
-            return ("M");
+            return Constantes.Mensal;
         }
 
         /// <summary>
