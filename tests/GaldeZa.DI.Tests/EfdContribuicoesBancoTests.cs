@@ -283,6 +283,29 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
         }
     
         /// <summary>
+        /// Os créditos da apuração pela janela: o tipo de crédito do M100 e a natureza da base do M105 vêm da configuração da entidade para o CST,
+        /// o CFOP, a utilização e as alíquotas da entrada (CST 50, CFOP 2102: 101 e 01); a entrada sem configuração (CFOP 1102) fica com o código 0,
+        /// que o M100 e o M105 escrevem vazio, e a natureza "Nenhum(a)"; os dois M100 da mesma apuração são gravados, cada um com o seu número.
+        /// </summary>
+        [Fact]
+        public void O_tipo_de_credito_e_a_natureza_da_base_vem_da_configuracao_da_entrada()
+        {
+            var id = Escrituracao(16, @", ""IncidenciaTributariaId"", ""StatusApuracaoPisCofins""", ", 1, 0");
+            _programa.Sql($@"
+INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCofinsSettingId"", ""ChaveBaseApuracao"", ""TipoApuracao"", ""Registro"", ""CSTPIS"", ""AliqPIS"", ""BasePIS"", ""ValorPIS"",
+  ""CSTCOFINS"", ""AliqCOFINS"", ""BaseCOFINS"", ""ValorCOFINS"", ""ValorMercadoria"", ""ValorContabil"", ""Cfop"", ""Utilizacao"")
+  VALUES (7, {id}, 'E2102', 3, 'C170', '50', 1.65, 1500, 24.75, '50', 7.6, 1500, 114, 1500, 1500, '2102', '0'),
+         (7, {id}, 'E1102', 3, 'C170', '50', 1.65, 200, 3.3, '50', 7.6, 200, 15.2, 200, 200, '1102', '0');
+INSERT INTO ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" (""EntidadeId"", ""Cst"", ""Cfop"", ""Utilizacao"", ""AliqPis"", ""AliqCofins"") VALUES (7, '50', '2102', -1, 1.65, 7.6);
+INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Cfop"" = '2102';");
+
+            Executar("Apuração PIS/COFINS", 16);
+
+            Assert.Equal("0 200.00;101 1500.00", Escalar<string>($@"SELECT string_agg(""TipoCredito"" || ' ' || round(""ValorBaseCalculo"", 2), ';' ORDER BY ""TipoCredito"") FROM ""SBO_TaxOne"".""PisCofinsM100"" WHERE ""DocDate"" = '2026-04-30'"));
+            Assert.Equal("0 Nenhum(a);01 Aquisição de bens para revenda", Escalar<string>($@"SELECT string_agg(""CodigoBaseCalculoCredito"" || ' ' || ""DescricaoCredito"", ';' ORDER BY ""CodigoBaseCalculoCredito"") FROM ""SBO_TaxOne"".""PisCofinsM105"" WHERE ""DocDate"" = '2026-04-30'"));
+        }
+
+        /// <summary>
         /// Os ajustes da planilha pela janela: a linha válida da folha M220 vira um M220 do M210 gravado da escrituração, com o código
         /// da contribuição dele; a linha com código de ajuste inválido fica de fora.
         /// </summary>

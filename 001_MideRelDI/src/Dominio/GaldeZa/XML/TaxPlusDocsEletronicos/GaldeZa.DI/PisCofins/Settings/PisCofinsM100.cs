@@ -145,7 +145,7 @@ namespace GaldeZa.DI.PisCofins.Settings
 
         #region Campos
 
-        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, notNull: true);
+        private TableAdapterField m_Id = new TableAdapterField(FieldsName.Id, FieldsDescription.Id, DbType.Int32, 11, 0, primaryKey: true, autoIncrement: true, notNull: true);
         private TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
         private TableAdapterField m_DocDate = new TableAdapterField(FieldsName.DocDate, FieldsDescription.DocDate, DbType.DateTime);
         private TableAdapterField m_TipoCredito = new TableAdapterField(FieldsName.TipoCredito, FieldsDescription.TipoCredito, 3);
