@@ -297,12 +297,41 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
   VALUES (7, {id}, 'E2102', 3, 'C170', '50', 1.65, 1500, 24.75, '50', 7.6, 1500, 114, 1500, 1500, '2102', '0'),
          (7, {id}, 'E1102', 3, 'C170', '50', 1.65, 200, 3.3, '50', 7.6, 200, 15.2, 200, 200, '1102', '0');
 INSERT INTO ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" (""EntidadeId"", ""Cst"", ""Cfop"", ""Utilizacao"", ""AliqPis"", ""AliqCofins"") VALUES (7, '50', '2102', -1, 1.65, 7.6);
-INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Cfop"" = '2102';");
+INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Utilizacao"" = -1;");
 
             Executar("Apuração PIS/COFINS", 16);
 
             Assert.Equal("0 200.00;101 1500.00", Escalar<string>($@"SELECT string_agg(""TipoCredito"" || ' ' || round(""ValorBaseCalculo"", 2), ';' ORDER BY ""TipoCredito"") FROM ""SBO_TaxOne"".""PisCofinsM100"" WHERE ""DocDate"" = '2026-04-30'"));
             Assert.Equal("0 Nenhum(a);01 Aquisição de bens para revenda", Escalar<string>($@"SELECT string_agg(""CodigoBaseCalculoCredito"" || ' ' || ""DescricaoCredito"", ';' ORDER BY ""CodigoBaseCalculoCredito"") FROM ""SBO_TaxOne"".""PisCofinsM105"" WHERE ""DocDate"" = '2026-04-30'"));
+        }
+
+        /// <summary>
+        /// O arquivo da EFD Contribuições pela janela: a compra de duas linhas de CST 50, CFOP 2102 e utilização 9, a 1,65% e 7,6%, vai aos C170 e
+        /// à apuração do arquivo, e o M100 e o M105 saem com o tipo de crédito (101) e a natureza da base (01) da configuração da entidade.
+        /// </summary>
+        [Fact]
+        public void O_arquivo_escreve_o_M100_e_o_M105_da_compra_com_o_credito_da_configuracao()
+        {
+            Escrituracao(17, @", ""IncidenciaTributariaId"", ""StatusApuracaoPisCofins""", ", 1, 0");
+            _programa.Sql($@"
+INSERT INTO ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" (""EntidadeId"", ""Cst"", ""Cfop"", ""Utilizacao"", ""AliqPis"", ""AliqCofins"") VALUES (7, '50', '2102', 9, 1.65, 7.6);
+INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Utilizacao"" = 9;
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (21, 'PIS'), (22, 'COFINS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (21, 'PIS', 21), (22, 'COFINS', 22);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (61, '55');
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"") VALUES ('P001', 'Peca'), ('P002', 'Porca');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"") VALUES (601, 601, '18', 'N', '2026-05-10', '2026-05-10', 'F001', 'Fornecedor', 9001, 61);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTfPIS"", ""CSTfCOFINS"", ""Usage"") VALUES (601, 0, '18', 'P001', 1, 1000, 1000, '2102', '50', '50', 9), (601, 1, '18', 'P002', 1, 500, 500, '2102', '50', '50', 9);
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (601, '18', '11.444.777/0001-61', 'SP');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (601, 0, '18', 21, 1000, 1.65, 16.5), (601, 0, '18', 22, 1000, 7.6, 76), (601, 1, '18', 21, 500, 1.65, 8.25), (601, 1, '18', 22, 500, 7.6, 38);");
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            var arquivo = Executar("EFD Contribuições", 17, pasta);
+            var linhas = File.ReadAllLines(arquivo, System.Text.Encoding.GetEncoding("ISO-8859-1"));
+
+            Assert.Equal(2, linhas.Count(l => l.StartsWith("|C170|") && l.Contains("|2102|9|")));
+            Assert.Equal(new[] { "|M100|101|0|1500,00|1,6500|", "|M105|01|50|1500,00|" }, linhas.Where(l => l.StartsWith("|M10")).Select(l => string.Join("|", l.Split('|').Take(l.StartsWith("|M100") ? 6 : 5)) + "|"));
+            Assert.EndsWith("|Aquisição de bens para revenda|", linhas.Single(l => l.StartsWith("|M105|")));
         }
 
         /// <summary>
