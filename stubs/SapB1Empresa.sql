@@ -21,7 +21,7 @@ CREATE TABLE "OCTG" ("GroupNum" SMALLINT, "PymntGroup" VARCHAR(100));
 CREATE TABLE "OCRD" ("CardCode" VARCHAR(15), "CardName" VARCHAR(100), "CardType" VARCHAR(1), "AliasName" VARCHAR(100),
     "Phone1" VARCHAR(20), "Phone2" VARCHAR(20), "Fax" VARCHAR(20), "E_Mail" VARCHAR(100), "ShipToDef" VARCHAR(50), "BillToDef" VARCHAR(50),
     "State1" VARCHAR(3), "GroupNum" SMALLINT, "PymCode" VARCHAR(15), "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "AddID" VARCHAR(64), "Address" VARCHAR(100),
-    "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1), "DebPayAcct" VARCHAR(15));
+    "U_TX_SitResp" VARCHAR(1), "U_TX_SN" VARCHAR(1), "DebPayAcct" VARCHAR(15), "U_TX_DCReEmpColigada" VARCHAR(1));
 CREATE TABLE "CRD1" ("CardCode" VARCHAR(15), "Address" VARCHAR(50), "AdresType" VARCHAR(1), "AddrType" VARCHAR(100),
     "Street" VARCHAR(100), "StreetNo" VARCHAR(100), "Building" VARCHAR(100), "Block" VARCHAR(100), "ZipCode" VARCHAR(20),
     "City" VARCHAR(100), "County" VARCHAR(100), "State" VARCHAR(3), "Country" VARCHAR(3));
@@ -33,7 +33,11 @@ CREATE TABLE "OCPR" ("CntctCode" INTEGER, "CardCode" VARCHAR(15), "Name" VARCHAR
 -- Itens
 CREATE TABLE "OITM" ("ItemCode" VARCHAR(50), "ItemName" VARCHAR(200), "CodeBars" VARCHAR(254), "InvntryUom" VARCHAR(100), "SalUnitMsr" VARCHAR(100),
     "DfltWH" VARCHAR(8), "InvntItem" VARCHAR(1), "ProductSrc" INTEGER, "NCMCode" INTEGER, "MatType" INTEGER, "SWeight1" DECIMAL(19,6),
-    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20), "ISvcCode" INTEGER, "CardCode" VARCHAR(15), "NumInSale" DECIMAL(19,6), "AvgPrice" DECIMAL(19,6));
+    "ItmsGrpCod" INTEGER, "UpdateDate" TIMESTAMP, "CreateDate" TIMESTAMP, "U_B1SYS_FedServC" VARCHAR(20), "ISvcCode" INTEGER, "CardCode" VARCHAR(15), "NumInSale" DECIMAL(19,6), "AvgPrice" DECIMAL(19,6),
+    "ItemClass" VARCHAR(1), "U_B1SYS_ItmClssC" VARCHAR(20), "U_B1SYS_SPEDICMSRate" DECIMAL(19,6), "U_TX_CodEANTrib" VARCHAR(14), "U_TX_CodigoCest" VARCHAR(10),
+    "U_TX_ValorIcmsMensal" DECIMAL(19,6), "U_TX_ValorIpiMensal" DECIMAL(19,6), "U_TX_CodAtivEcon" VARCHAR(20));
+-- As 64 propriedades do item (QryGroup1..QryGroup64, "Y" ou "N"), que o cadastro dos produtos lê.
+DO $$ BEGIN FOR i IN 1..64 LOOP EXECUTE format('ALTER TABLE "OITM" ADD COLUMN "QryGroup%s" VARCHAR(1) DEFAULT ''N''', i); END LOOP; END $$;
 CREATE TABLE "OSCD" ("AbsEntry" INTEGER, "ServiceCD" VARCHAR(20), "Descrip" VARCHAR(254));
 CREATE TABLE "ITM1" ("ItemCode" VARCHAR(50), "PriceList" INTEGER, "Price" DECIMAL(19,6));
 -- ITM3: a natureza da receita do item (os três primeiros caracteres de IncNature são o código), que o relatório das saídas da DIRBI lê.
@@ -75,7 +79,8 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "SlpCode" INTEGER, "VersionNum" VARCHAR(11), "U_TX_OrigemIbge" VARCHAR(20), "Installmnt" SMALLINT,
     "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
     "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "DocRate" DECIMAL(19,6), "U_TX_TpPrazoExp" INTEGER,
-    "NfeValue" DECIMAL(19,6), "OwnerCode" INTEGER, "ShipToCode" VARCHAR(50));
+    "NfeValue" DECIMAL(19,6), "OwnerCode" INTEGER, "ShipToCode" VARCHAR(50), "U_TX_CodNatRend" VARCHAR(10),
+    "U_TX_CodRespICMSST" VARCHAR(2), "U_TX_DocTypeRef" VARCHAR(20), "U_TX_DocEntryRef" INTEGER, "U_TX_Situacao_DES_Vitoria" INTEGER);
 -- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
 ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),
@@ -85,7 +90,7 @@ CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20
     "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
     "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20),
     "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1),
-    "CodeBars" VARCHAR(254), "SubCatNum" VARCHAR(50), "VisOrder" INTEGER, "TargetType" INTEGER);
+    "CodeBars" VARCHAR(254), "SubCatNum" VARCHAR(50), "VisOrder" INTEGER, "TargetType" INTEGER, "U_TX_QtdeFCI" DECIMAL(19,6), "U_TX_VlrAduaneiroFCI" DECIMAL(19,6));
 CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
     "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6));
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));
@@ -139,7 +144,7 @@ CREATE TABLE "OPYM" ("PayMethCod" VARCHAR(15), "Descript" VARCHAR(100), "BankTra
 CREATE TABLE "OACT" ("AcctCode" VARCHAR(15), "AcctName" VARCHAR(100), "FormatCode" VARCHAR(210), "FatherNum" VARCHAR(15),
     "Levels" INTEGER, "Postable" VARCHAR(1), "GroupMask" INTEGER, "ActType" VARCHAR(1), "CurrTotal" DECIMAL(19,6), "CreateDate" TIMESTAMP,
     "GrpLine" INTEGER, "U_TX_NAT_REC" VARCHAR(3), "U_TX_NatAccount" VARCHAR(2), "U_TX_RegCaixa" VARCHAR(1),
-    "U_TX_CodigoDesIf" VARCHAR(20), "U_TX_ContaCOSIF" VARCHAR(20), "U_TX_Des_Mista" VARCHAR(2), "U_TX_OutrosProdServDesIf" VARCHAR(20), "U_TX_Des_ContaSuperior" VARCHAR(20));
+    "U_TX_CodigoDesIf" VARCHAR(20), "U_TX_ContaCOSIF" VARCHAR(20), "U_TX_Des_Mista" VARCHAR(2), "U_TX_OutrosProdServDesIf" VARCHAR(20), "U_TX_Des_ContaSuperior" VARCHAR(20), "U_TX_OcultarConta" VARCHAR(10));
 -- OJDT/JDT1: os lançamentos contábeis e as suas linhas, que as procedures leem e o substituto SAPbobsCOM grava (JournalEntries).
 CREATE TABLE "OJDT" ("TransId" INTEGER PRIMARY KEY, "Number" INTEGER, "TransType" VARCHAR(20), "BaseRef" VARCHAR(11), "RefDate" TIMESTAMP, "DueDate" TIMESTAMP,
     "TaxDate" TIMESTAMP, "Memo" VARCHAR(50), "TransCode" VARCHAR(4), "Indicator" VARCHAR(2), "BPLId" INTEGER, "StornoToTr" INTEGER, "CreatedBy" INTEGER, "Project" VARCHAR(20));

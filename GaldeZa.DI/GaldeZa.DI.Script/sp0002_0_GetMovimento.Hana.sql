@@ -3,6 +3,8 @@ LANGUAGE SQLSCRIPT AS
 BEGIN
     -- Os movimentos fiscais (uma linha por linha de nota) da entidade, da operação (0 entrada: notas de entrada e devoluções de venda;
     -- 1 saída: notas de saída e devoluções de compra) e do período, lidos da empresa do SAP Business One da entidade, na MovFiscal.
+    -- O ICMS-ST da linha vai também como destacado e retido, o IPI como destacado; o FCP e o ICMS diferido vêm das categorias FCP e ICMS-Dif (ONFT);
+    -- o parceiro dá os telefones, o e-mail e a inscrição municipal (CRD7).
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op;
@@ -14,7 +16,9 @@ BEGIN
             "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPis", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
             "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado",
-            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais")
+            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais", "SerialNfse", "SerialPrefeitura", "Fone1", "Fone2", "Email",
+            "InscrMunicipal", "ItemServico", "ValorIPIDestacado", "BaseICMSStDestacado", "AliqICMSStDestacado", "ValorICMSSTDestacado", "BaseICMSStRetido",
+            "AliqICMSStRetido", "ValorICMSSTRetido", "BaseFCPICMS", "AliqFCPICMS", "ValorFCPICMS", "ValorICMSDiferido", "ExibilidadeISSNFe")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -31,7 +35,11 @@ BEGIN
             COALESCE(T."BaseIss", 0), COALESCE(T."AliqIss", 0), COALESCE(T."ValorIss", 0),
             L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
             L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0,
-            A."Street", A."StreetNo", IFNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum"
+            A."Street", A."StreetNo", IFNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum",
+            CAST(H."Serial" AS VARCHAR(20)), COALESCE(H."U_TX_NDfe", CAST(H."Serial" AS VARCHAR(20))), B."Phone1", B."Phone2", B."E_Mail", R."TaxId3",
+            CASE WHEN M."ItemClass" = ''1'' THEN 1 ELSE 0 END, COALESCE(T."ValorIPI", 0),
+            COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0), COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0),
+            COALESCE(T."BaseFCP", 0), COALESCE(T."AliqFCP", 0), COALESCE(T."ValorFCP", 0), COALESCE(T."ValorICMSDif", 0), ''''
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
@@ -42,7 +50,9 @@ BEGIN
                 SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."BaseSum" END) "BaseICMSSt", MAX(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxRate" END) "AliqICMSSt", SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxSum" END) "ValorICMSSt",
                 SUM(CASE WHEN C."Code" = ''PIS'' THEN I."BaseSum" END) "BasePIS", MAX(CASE WHEN C."Code" = ''PIS'' THEN I."TaxRate" END) "AliqPIS", SUM(CASE WHEN C."Code" = ''PIS'' THEN I."TaxSum" END) "ValorPIS",
                 SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."BaseSum" END) "BaseCOFINS", MAX(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxRate" END) "AliqCOFINS", SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxSum" END) "ValorCOFINS",
-                SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss"
+                SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss",
+                SUM(CASE WHEN C."Code" = ''FCP'' THEN I."BaseSum" END) "BaseFCP", MAX(CASE WHEN C."Code" = ''FCP'' THEN I."TaxRate" END) "AliqFCP", SUM(CASE WHEN C."Code" = ''FCP'' THEN I."TaxSum" END) "ValorFCP",
+                SUM(CASE WHEN C."Code" = ''ICMS-Dif'' THEN I."TaxSum" END) "ValorICMSDif"
               FROM (SELECT * FROM "' || :Empresa || '"."INV4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC4" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN4" D) I
               INNER JOIN "' || :Empresa || '"."OSTT" S ON S."AbsId" = I."StaType"
               INNER JOIN "' || :Empresa || '"."ONFT" C ON C."AbsId" = S."NfTaxId"
@@ -51,6 +61,7 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"
         LEFT JOIN "' || :Empresa || '"."OCRD" B ON B."CardCode" = H."CardCode"
+        LEFT JOIN "' || :Empresa || '"."CRD7" R ON R."CardCode" = H."CardCode" AND COALESCE(R."Address", '''') = ''''
         LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN "' || :Empresa || '"."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = A."Country"

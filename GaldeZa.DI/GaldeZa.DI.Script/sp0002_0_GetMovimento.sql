@@ -3,6 +3,8 @@ AS
 BEGIN
     -- Os movimentos fiscais (uma linha por linha de nota) da entidade, da operação (0 entrada: notas de entrada e devoluções de venda;
     -- 1 saída: notas de saída e devoluções de compra) e do período, lidos da empresa do SAP Business One da entidade, na MovFiscal.
+    -- O ICMS-ST da linha vai também como destacado e retido, o IPI como destacado; o FCP e o ICMS diferido vêm das categorias FCP e ICMS-Dif (ONFT);
+    -- o parceiro dá os telefones, o e-mail e a inscrição municipal (CRD7).
     SET NOCOUNT ON;
     DECLARE @Empresa NVARCHAR(128) = (SELECT MAX("CompanyDb") FROM "Entidade" WHERE "ID" = @Entidade);
     DELETE FROM "MovFiscal" WHERE "Computador" = @Computador AND "Usuario" = @Usuario AND "Entidade" = @Entidade AND "IndOper" = @Op;
@@ -15,7 +17,9 @@ BEGIN
             "ValorICMSDestacado", "CstIPI", "BaseIPI", "AliqIPI", "ValorIPI", "BaseICMSSt", "AliqICMSSt", "ValorICMSSt", "CstPis", "BasePIS",
             "AliqPIS", "ValorPIS", "CstCOFINS", "BaseCOFINS", "AliqCOFINS", "ValorCOFINS", "BaseIss", "AliqIss", "ValorIss", "ValorContabil",
             "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado",
-            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais")
+            "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais", "SerialNfse", "SerialPrefeitura", "Fone1", "Fone2", "Email",
+            "InscrMunicipal", "ItemServico", "ValorIPIDestacado", "BaseICMSStDestacado", "AliqICMSStDestacado", "ValorICMSSTDestacado", "BaseICMSStRetido",
+            "AliqICMSStRetido", "ValorICMSSTRetido", "BaseFCPICMS", "AliqFCPICMS", "ValorFCPICMS", "ValorICMSDiferido", "ExibilidadeISSNFe")
         SELECT @Computador, @Usuario, E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -32,7 +36,11 @@ BEGIN
             COALESCE(T."BaseIss", 0), COALESCE(T."AliqIss", 0), COALESCE(T."ValorIss", 0),
             L."LineTotal" + COALESCE(T."ValorIPI", 0) + COALESCE(T."ValorICMSSt", 0),
             L."AcctCode", L."TaxCode", N."NcmCode", L."WhsCode", 0, 0, 0, 0,
-            A."Street", A."StreetNo", ISNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum"
+            A."Street", A."StreetNo", ISNULL(A."Building", ''''), A."Block", A."ZipCode", U."IbgeCode", U."Name", P."CntCodNum",
+            CAST(H."Serial" AS VARCHAR(20)), COALESCE(H."U_TX_NDfe", CAST(H."Serial" AS VARCHAR(20))), B."Phone1", B."Phone2", B."E_Mail", R."TaxId3",
+            CASE WHEN M."ItemClass" = ''1'' THEN 1 ELSE 0 END, COALESCE(T."ValorIPI", 0),
+            COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0), COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0),
+            COALESCE(T."BaseFCP", 0), COALESCE(T."AliqFCP", 0), COALESCE(T."ValorFCP", 0), COALESCE(T."ValorICMSDif", 0), ''''
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM [' + @Empresa + N'].dbo."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = @Entidade AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM [' + @Empresa + N'].dbo."INV1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RPC1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."PCH1" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
@@ -43,7 +51,9 @@ BEGIN
                 SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."BaseSum" END) "BaseICMSSt", MAX(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxRate" END) "AliqICMSSt", SUM(CASE WHEN C."Code" = ''ICMS-ST'' THEN I."TaxSum" END) "ValorICMSSt",
                 SUM(CASE WHEN C."Code" = ''PIS'' THEN I."BaseSum" END) "BasePIS", MAX(CASE WHEN C."Code" = ''PIS'' THEN I."TaxRate" END) "AliqPIS", SUM(CASE WHEN C."Code" = ''PIS'' THEN I."TaxSum" END) "ValorPIS",
                 SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."BaseSum" END) "BaseCOFINS", MAX(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxRate" END) "AliqCOFINS", SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxSum" END) "ValorCOFINS",
-                SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss"
+                SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss",
+                SUM(CASE WHEN C."Code" = ''FCP'' THEN I."BaseSum" END) "BaseFCP", MAX(CASE WHEN C."Code" = ''FCP'' THEN I."TaxRate" END) "AliqFCP", SUM(CASE WHEN C."Code" = ''FCP'' THEN I."TaxSum" END) "ValorFCP",
+                SUM(CASE WHEN C."Code" = ''ICMS-Dif'' THEN I."TaxSum" END) "ValorICMSDif"
               FROM (SELECT * FROM [' + @Empresa + N'].dbo."INV4" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RPC4" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."PCH4" D UNION ALL SELECT * FROM [' + @Empresa + N'].dbo."RIN4" D) I
               INNER JOIN [' + @Empresa + N'].dbo."OSTT" S ON S."AbsId" = I."StaType"
               INNER JOIN [' + @Empresa + N'].dbo."ONFT" C ON C."AbsId" = S."NfTaxId"
@@ -52,6 +62,7 @@ BEGIN
         LEFT JOIN [' + @Empresa + N'].dbo."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN [' + @Empresa + N'].dbo."ONCM" N ON N."AbsEntry" = M."NCMCode"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRD" B ON B."CardCode" = H."CardCode"
+        LEFT JOIN [' + @Empresa + N'].dbo."CRD7" R ON R."CardCode" = H."CardCode" AND COALESCE(R."Address", '''') = ''''
         LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN [' + @Empresa + N'].dbo."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = A."Country"

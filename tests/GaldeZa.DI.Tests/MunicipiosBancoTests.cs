@@ -14,7 +14,7 @@ namespace GaldeZa.DI.Tests
         private static ProgramaConectado _preparado;
 
         // A entidade 7 é a filial 1 da empresa do SAP Business One; em janeiro de 2024 toma um serviço (NFS-e, modelo 99, nota 321, R$ 1.500)
-        // da CONSULTORIA PAULISTA (F001), de São Paulo.
+        // da CONSULTORIA PAULISTA (F001), de São Paulo, com telefone, e-mail e inscrição municipal; o item S001 é de serviço (classe 1, código 02800).
         public MunicipiosBancoTests(ProgramaConectado programa)
         {
             _programa = programa;
@@ -24,6 +24,8 @@ namespace GaldeZa.DI.Tests
 UPDATE ""SBO_TaxOne"".""Entidade"" SET ""IM"" = '0123456/001-9', ""CompanyDb"" = 'SBODEMOBR', ""BusinessPlaceId"" = 1 WHERE ""ID"" = 7;
 SET search_path TO ""SBODEMOBR"";
 INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (40, '99');
+INSERT INTO ""OSCD"" (""AbsEntry"", ""ServiceCD"", ""Descrip"") VALUES (1, '02800', 'Consultoria');
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""ItemClass"", ""ISvcCode"") VALUES ('S001', 'CONSULTORIA', 'N', '1', 1);
 INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""E_Mail"") VALUES ('F001', 'CONSULTORIA PAULISTA LTDA', 'S', '1133334444', 'contato@paulista.com');
 INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId3"") VALUES ('F001', '', '98.765.432/0001-10', '7654321');
 INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
@@ -95,7 +97,7 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
 
         /// <summary>
         /// A DES de Japaratinga recusa o serviço tomado de um prestador sem o cadastro que a prefeitura pede, e diz a nota, o parceiro
-        /// e cada campo que falta.
+        /// e cada campo que falta; o telefone e o e-mail do cadastro do parceiro chegam pelo movimento e não faltam.
         /// </summary>
         [Fact]
         public void DesJaparatinga_recusa_prestador_sem_cadastro_completo()
@@ -108,6 +110,8 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Contains("PN=F001-CONSULTORIA PAULISTA LTDA", erro.Message);
             Assert.Contains("CEP é obrigatório", erro.Message);
             Assert.Contains("Logradouro é obrigatório", erro.Message);
+            Assert.DoesNotContain("telefone", erro.Message);
+            Assert.DoesNotContain("Email", erro.Message);
         }
 
         /// <summary>O arquivo da DAI-SP: o cabeçalho da entidade com o mês e o detalhe da venda do período, com a data, o IPTU e o valor.</summary>
@@ -128,7 +132,7 @@ INSERT INTO ""SBO_TaxOne"".""DaiSpDetalhe"" (""EntidadeId"", ""CpfCnpj"", ""Data
 
         /// <summary>
         /// A DDS do mês: o registro A da declaração, o C do contribuinte com o contador, o E e o O do prestador do serviço tomado (com
-        /// o valor da nota) e o Z com as contagens.
+        /// o valor, o número da nota e a inscrição municipal do prestador) e o Z com as contagens.
         /// </summary>
         [Fact]
         public void Dds_escreve_o_prestador_e_a_nota_do_mes()
@@ -145,6 +149,8 @@ INSERT INTO ""SBO_TaxOne"".""DDSRegistroA"" (""ID"", ""EntidadeId"", ""RazaoSoci
             Assert.Contains("MARIA CONTADORA", linhas[1]);
             Assert.StartsWith("E98765432000110", linhas[2]);
             Assert.Contains("0000015000", linhas[3]);
+            Assert.Contains("321", linhas[3]);
+            Assert.Contains("7654321", linhas[3]);
         }
 
         /// <summary>
@@ -160,7 +166,8 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
             Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
         }
 
-        /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade) e a referência do mês.</summary>
+        /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade), a referência do mês e a nota do item de serviço, com o prestador
+        /// e a sua inscrição municipal.</summary>
         [Fact]
         public void DesBaixaGrande_escreve_a_declaracao_do_tomador()
         {
@@ -170,7 +177,12 @@ INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""D
 
             Assert.StartsWith("DES_BAIXA_GRANDE_DO_RIBEIRO_11222333000181_", Path.GetFileName(arquivo));
             Assert.Equal("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?><loteNotaFiscalTomador><Tomador><CodEmpresa>1</CodEmpresa><CpfCnpj><Cnpj>11222333000181</Cnpj></CpfCnpj>" +
-                "<InscricaoMunicipal>01234560019</InscricaoMunicipal></Tomador><Referencia>01/2024</Referencia><QuantidadeNotas>0</QuantidadeNotas><LoteNotaFiscalTomador /></loteNotaFiscalTomador>", File.ReadAllText(arquivo));
+                "<InscricaoMunicipal>01234560019</InscricaoMunicipal></Tomador><Referencia>01/2024</Referencia><QuantidadeNotas>1</QuantidadeNotas><LoteNotaFiscalTomador><DeclaracaoPrestacaoServicoTomador>" +
+                "<InfDeclaracaoPrestacaoServicoTomador><DadosNotaFiscal><IdentificacaoNotaFiscal><Numero>321</Numero><Serie>2</Serie><Especie>2</Especie></IdentificacaoNotaFiscal><DataEmissao>2024-01-10</DataEmissao></DadosNotaFiscal>" +
+                "<Servico><Aliquotas /><IssRetido>2</IssRetido><CodigoMunicipio>0</CodigoMunicipio></Servico><Prestador><IdentificacaoPrestador><CodEmpresa>1</CodEmpresa><CpfCnpj><Cnpj>98.765.432/0001-10</Cnpj></CpfCnpj>" +
+                "<InscricaoMunicipal>7654321</InscricaoMunicipal></IdentificacaoPrestador><RazaoSocial>CONSULTORIA PAULISTA LTDA</RazaoSocial><NomeFantasia>CONSULTORIA PAULISTA LTDA</NomeFantasia><Endereco><Complemento>Sem complemento</Complemento>" +
+                "<CodigoMunicipio>0</CodigoMunicipio><Uf>SP</Uf></Endereco><ExigibilidadeISS>1</ExigibilidadeISS><RegimeEspecialTributacao>0</RegimeEspecialTributacao><OptanteSimplesNacional>2</OptanteSimplesNacional><IncentivoFiscal>2</IncentivoFiscal></Prestador>" +
+                "<ItensNotas><ItemNota><MedidaNfi>UN</MedidaNfi><QuantidadeNfi>1.00</QuantidadeNfi><VlrUnitarioNfi>1500.00</VlrUnitarioNfi></ItemNota></ItensNotas></InfDeclaracaoPrestacaoServicoTomador></DeclaracaoPrestacaoServicoTomador></LoteNotaFiscalTomador></loteNotaFiscalTomador>", File.ReadAllText(arquivo));
         }
 
         /// <summary>A importação da AIDF: as linhas entre o cabeçalho e o rodapé viram RPS disponíveis, com o número e o código de verificação.</summary>
@@ -232,7 +244,7 @@ INSERT INTO ""VPM2"" (""DocNum"", ""InvoiceId"", ""DocEntry"", ""InvType"", ""In
 
         /// <summary>
         /// O lote da NFTS: em abril de 2024 a entidade toma um serviço (nota 777, R$ 300) da ASSESSORIA CAMPINEIRA (F002), de Campinas; a nota vai para
-        /// um lote novo, escrito no leiaute da versão 1 com o prestador e o seu endereço de entrega.
+        /// um lote novo, escrito no leiaute da versão 1 com o número da nota, o código do serviço do item, o prestador e o seu endereço de entrega.
         /// </summary>
         [Fact]
         public void Nfts_escreve_o_lote_da_nota_tomada()
@@ -255,6 +267,8 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Equal(3, linhas.Length);
             Assert.StartsWith("000000002024040120240430", linhas[0]);
             Assert.Contains("20240410000000000030000", linhas[1]);
+            Assert.Contains("777         20240410", linhas[1]);
+            Assert.Contains("02800", linhas[1]);
             Assert.Contains("12345678000195", linhas[1]);
             Assert.Contains("ASSESSORIA CAMPINEIRA LTDA", linhas[1]);
             Assert.Contains("SP13010000nfts@campineira.com", linhas[1]);

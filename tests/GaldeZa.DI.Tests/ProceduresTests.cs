@@ -31,10 +31,26 @@ INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Qu
   (1, 0, '18', 'A001', 2, 'UN', 350, 700, '1102', '000'), (1, 1, '18', 'A002', 10, 'UN', 20, 200, '1102', '000');
 INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '18', 10, 700, 12, 84), (1, 1, '18', 10, 200, 12, 24);";
 
+        // O cadastro dos parceiros (telefones, e-mail, inscrição municipal) e dos itens (classe, NCM), o número da NFS-e da venda e os
+        // outros impostos das linhas: FCP e ICMS diferido na venda, IPI e ICMS-ST (252,00 e 198,00) na compra.
+        private const string CadastrosEImpostos = @"
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (2, 'IPI'), (4, 'ICMS-ST'), (5, 'FCP'), (6, 'ICMS-Dif');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (11, 'IPI', 2), (13, 'ICMS-ST', 4), (14, 'FCP', 5), (15, 'ICMS-Dif', 6);
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 14, 1000, 2, 20), (1, 0, '13', 15, 1000, 3, 30);
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '18', 11, 700, 10, 70), (1, 0, '18', 13, 1400, 18, 252), (1, 1, '18', 13, 1100, 18, 198);
+UPDATE ""OINV"" SET ""U_TX_NDfe"" = '88' WHERE ""DocEntry"" = 1;
+INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""Phone2"", ""E_Mail"") VALUES ('C001', 'Cliente Alfa', 'C', '1133334444', '1199998888', 'compras@alfa.com');
+INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId3"") VALUES ('C001', '', '11.222.333/0001-81', '7654321');
+INSERT INTO ""ONCM"" (""AbsEntry"", ""NcmCode"") VALUES (1, '8471.30.12');
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""ItemClass"") VALUES ('A001', 'Notebook', 'Y', 1, '2'), ('A002', 'Instalação', 'N', NULL, '1');";
+
         /// <summary>
         /// O programa cria a sp_GetMovimento no servidor HANA (o PostgreSQL do substituto) e o repositório dos movimentos a roda
         /// nas duas operações: cada linha das duas notas da filial da entidade vira um movimento, com o participante, o modelo, a
-        /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora.
+        /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora. O movimento traz também o
+        /// número da nota (e o da prefeitura), os telefones, o e-mail e a inscrição municipal do parceiro, o item de serviço, o FCP, o ICMS
+        /// diferido, o IPI destacado e o ICMS-ST como destacado e retido; a sp_GetItens dá a classe e o gênero de cada item.
         /// </summary>
         [Fact]
         public void A_sp_GetMovimento_da_os_movimentos_das_notas_da_entidade_no_periodo()
@@ -46,7 +62,7 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
                 {
                     servidor.EmpresaSap("SBODEMOBR");
                     Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
-                    servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap +
+                    servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap + CadastrosEImpostos +
                                  "INSERT INTO \"SBO_TaxOne\".\"Entidade\" (\"ID\", \"RazaoSocial\", \"CompanyDb\", \"BusinessPlaceId\") VALUES (1, 'EMPRESA', 'SBODEMOBR', 1);");
 
                     var movimentos = new MovimentoRepositorio().GetAll(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31))
@@ -59,6 +75,16 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
                         (venda.IndicadorOperacao, venda.IndicadorEmitente, venda.Model, venda.Situacao, venda.CardCode, venda.Cnpj, venda.Estado));
                     Assert.Equal((1000m, 18m, 2m, 500m), (venda.BaseIcms, venda.AliqIcms, venda.Qtd, venda.ValorUnitario));
                     Assert.Equal((IndicadorOperacaoEnum.Entrada, IndicadorEmitenteEnum.Terceiros, "02"), (movimentos[2].IndicadorOperacao, movimentos[2].IndicadorEmitente, movimentos[2].Situacao));
+                    Assert.Equal(("1001", "88", "1133334444", "1199998888", "compras@alfa.com", "7654321", "7654321"),
+                        (venda.SerialNfse, venda.SerialPrefeitura, venda.Fone1, venda.Participante.Fone2, venda.Email, venda.InscrMunicipal, venda.Participante.Im));
+                    Assert.Equal((false, true, 20m, 2m, 30m), (venda.ItemServico, movimentos[1].ItemServico, venda.ValorFcpIcms, venda.AliqFcpIcms, venda.ValorICMSDiferido));
+                    var compra = movimentos[2];
+                    Assert.Equal(("550", "550", 70m, 70m), (compra.SerialNfse, compra.SerialPrefeitura, compra.ValorIpi, compra.ValorIpiDestacado));
+                    Assert.Equal(new[] { "1400/18/252/1400/252/252", "1100/18/198/1100/198/198" }, movimentos.Skip(2).Select(m =>
+                        $"{m.BaseIcmsSt:0.##}/{m.AliqIcmsStDestacado:0.##}/{m.ValorIcmsSt:0.##}/{m.BaseIcmsStDestacado:0.##}/{m.ValorICMSSTDestacado:0.##}/{m.ValorICMSSTRetido:0.##}"));
+
+                    var itens = new ItemRepository().GetAll(1).OrderBy(i => i.Codigo);
+                    Assert.Equal(new[] { "A001/2/84", "A002/1/00" }, itens.Select(i => $"{i.Codigo}/{i.ItemClass}/{i.Genero}"));
 
                     // Em lotes (os livros e a apuração): a operação e o emitente de cada movimento vêm das colunas IndOper e IndEmit.
                     var emLotes = new MovimentoRepositorio().GetAllFromMovFiscalInBatches(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31)).OrderBy(m => m.ObjType).ThenBy(m => m.LineNum);

@@ -115,7 +115,7 @@ INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
         }
 
         /// <summary>A venda da filial da entidade, que a procedure de movimentos gera item a item, vai para a planilha da análise fiscal com o CFOP, o ICMS da linha e a
-        /// razão social da entidade.</summary>
+        /// razão social da entidade, o DocNum e o número da nota.</summary>
         [Fact]
         public void AnaliseFiscalExportaOsMovimentosDaEntidadeParaAPlanilha()
         {
@@ -136,7 +136,7 @@ INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
             {
                 var linhas = excel.Workbook.Worksheets.SelectMany(f => Enumerable.Range(1, f.Dimension.End.Row).Select(l => Enumerable.Range(1, f.Dimension.End.Column).Select(c => Convert.ToString(f.Cells[l, c].Value, System.Globalization.CultureInfo.InvariantCulture)).ToList())).ToList();
                 var venda = Assert.Single(linhas, l => l.Contains("A001"));
-                Assert.Subset(new System.Collections.Generic.HashSet<string>(venda), new System.Collections.Generic.HashSet<string> { "5102", "1000", "180", "18", "INDUSTRIA PERNAMBUCANA", "Parafuso" });
+                Assert.Subset(new System.Collections.Generic.HashSet<string>(venda), new System.Collections.Generic.HashSet<string> { "5102", "1000", "180", "18", "INDUSTRIA PERNAMBUCANA", "Parafuso", "171", "7001" });
             }
         }
 
@@ -160,7 +160,7 @@ INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
         }
 
         /// <summary>A configuração da exportação da análise fiscal que cobre fevereiro e tem a entidade pede o CSV só das saídas: a venda vai para o CSV, com o cabeçalho,
-        /// e a compra do mesmo mês fica de fora.</summary>
+        /// com a operação, o número (DocNum), a série, o número da nota e as datas do documento, e a compra do mesmo mês fica de fora.</summary>
         [Fact]
         public void AnaliseFiscalPelaConfiguracaoDoPeriodoExportaSoAsSaidasEmCsv()
         {
@@ -169,7 +169,7 @@ INSERT INTO ""SBO_TaxOne"".""ExportacaoAnaliseFiscalConfiguracao"" (""ID"", ""Da
 INSERT INTO ""SBO_TaxOne"".""ExportacaoAnaliseFiscalEntidade"" (""ExportacaoAnaliseFiscalConfiguracaoId"", ""EntidadeId"") VALUES (61, 7);
 SET search_path TO ""SBODEMOBR"";
 INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"") VALUES ('C001', 'Arruela');
-INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES (72, 172, '13', 'N', '2024-02-10', '2024-02-10', 'C001', 'Cliente Alfa', 7002, 39, 1);
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""DocDueDate"", ""CardCode"", ""CardName"", ""Serial"", ""SeriesStr"", ""Model"", ""BPLId"") VALUES (72, 172, '13', 'N', '2024-02-10', '2024-02-10', '2024-03-11', 'C001', 'Cliente Alfa', 7002, '2', 39, 1);
 INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (72, 0, '13', 'C001', 4, 'UN', 25, 100, '5102', '000');
 INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES (73, 173, '18', 'N', '2024-02-12', '2024-02-12', 'F001', 'Fornecedor Beta', 8002, 39, 1);
 INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (73, 0, '18', 'C001', 9, 'UN', 10, 90, '1102', '000');");
@@ -179,7 +179,7 @@ INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Qu
 
             var venda = Assert.Single(csv.Skip(1));
             Assert.Equal(csv[0].TrimEnd(';').Split(';').Length, venda.Split(';').Length);
-            Assert.Subset(new System.Collections.Generic.HashSet<string>(venda.Split(';')), new System.Collections.Generic.HashSet<string> { "72", "C001", "Arruela", "5102", "10/02/2024" });
+            Assert.Subset(new System.Collections.Generic.HashSet<string>(venda.Split(';')), new System.Collections.Generic.HashSet<string> { "Saida", "72", "172", "2", "7002", "C001", "Arruela", "5102", "10/02/2024", "11/03/2024" });
         }
     }
 }

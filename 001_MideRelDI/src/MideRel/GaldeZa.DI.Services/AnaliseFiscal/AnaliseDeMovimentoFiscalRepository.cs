@@ -43,10 +43,14 @@ namespace GaldeZa.DI.AnaliseFiscal
                                        orderby a.c.DataEntradaSaida, a.c.Processo, a.c.Serial
                                        select new AnaliseDeMovimentoFiscal
                                        {
+                                           IndicadorOperacao = a.c.IndicadorOperacao,
                                            ObjType = a.c.ObjType,
                                            Processo = a.c.Processo,
                                            DocEntry = a.c.DocEntry,
                                            DocDoc = a.c.DocDoc,
+                                           DocNum = a.c.DocNum,
+                                           DocDate = a.c.DocDate,
+                                           DocDueDate = a.c.DocDueDate,
                                            DataEntradaSaida = a.c.DataEntradaSaida,
                                            Model = a.c.Model,
                                            Entidade = a.c.Entidade,
@@ -65,6 +69,7 @@ namespace GaldeZa.DI.AnaliseFiscal
                                            SituacaoNome = s.Descricao,
                                            CstIcms = a.c.CstIcms,
                                            ItemCode = a.x.Codigo,
+                                           LineNum = a.c.LineNum,
                                            ItemName = a.x.Descricao,
                                            Qtd = a.c.Qtd,
                                            NCM = a.x.CodigoNcm,
