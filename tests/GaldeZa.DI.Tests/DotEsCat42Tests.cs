@@ -84,7 +84,8 @@ INSERT INTO ""SBO_TaxOne"".""DeclaracaoDotES"" (""EntidadeId"", ""DataInicial"",
         }
 
         /// <summary>
-        /// Ressarcimento CAT 42: o período sem notas fecha com os totais zerados e é lido de volta; um segundo cálculo do mesmo período é recusado.
+        /// Ressarcimento CAT 42: a compra de MG com o ICMS-ST das linhas (que a procedure dá como destacado) e as vendas em 6404 (crédito das aquisições)
+        /// e 5405 (operação própria) dão o ressarcimento pelo ICMS suportado nas entradas; o período fecha e é lido de volta; um segundo cálculo é recusado.
         /// </summary>
         [Fact]
         public void RessarcimentoCat42CalculaEGravaFechado()
@@ -92,12 +93,13 @@ INSERT INTO ""SBO_TaxOne"".""DeclaracaoDotES"" (""EntidadeId"", ""DataInicial"",
             ComBanco(@"
 INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');
 INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsCat42"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"", ""FinalidadeArquivoId"")
-  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);", () =>
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);
+INSERT INTO ""SBO_TaxOne"".""RessarcimentoICMSCat42CFOPSaidas"" (""EntityId"", ""Cfop"", ""CodLegal"") VALUES (7, '6404', 2), (7, '5405', 1);" + RessarcimentoDacTests.CompraComIcmsSt, () =>
             {
                 var tarefa = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS CAT 42 (cálculo)");
                 var marco = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." };
 
-                Assert.EndsWith("(Fechado): 0 documento(s), 0 saldo(s), ressarcimento 0,00, complemento 0,00, ICMS da operação própria 0,00", tarefa.Executar(marco).Replace("0.00", "0,00"));
+                Assert.EndsWith("(Fechado): 6 documento(s), 2 saldo(s), ressarcimento 150,30, complemento 0,00, ICMS da operação própria 24,00", tarefa.Executar(marco).Replace('.', ','));
                 Assert.Equal("Já existe um Ressarcimento para esta entidade e período !", Assert.ThrowsAny<Exception>(() => tarefa.Executar(marco)).Message);
             });
         }

@@ -107,9 +107,31 @@ namespace GaldeZa.DI.Tests
             Assert.DoesNotContain(linhas, l => l.StartsWith("33"));
         }
 
+        // A compra de MG (nota 900, modelo 55, CFOP 2403) de duas linhas com ICMS-ST de 252,00 e 198,00 e as vendas dos dois itens em 6404 e 5405,
+        // que a sp_GetMovimento leva à MovFiscal.
+        internal const string CompraComIcmsSt = @"
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS'), (4, 'ICMS-ST');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1), (13, 'ICMS-ST', 4);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""ItemClass"") VALUES ('P001', 'Pneu', 'Y', '2'), ('P002', 'Camara', 'Y', '2');
+INSERT INTO ""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"") VALUES
+  (1, 1, '18', 'N', '2026-03-05', '2026-03-05', 'F001', 'DISTRIBUIDORA MINEIRA', 900, 39);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '18', 'P001', 10, 'UN', 100, 1000, '2403', '010'), (1, 1, '18', 'P002', 20, 'UN', 40, 800, '2403', '010');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '18', 10, 1000, 12, 120), (1, 0, '18', 13, 1400, 18, 252), (1, 1, '18', 10, 800, 12, 96), (1, 1, '18', 13, 1100, 18, 198);
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '18', '33.444.555/0001-66', 'MG');
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"") VALUES
+  (1, 1, '13', 'N', '2026-03-10', '2026-03-10', 'C001', 'AUTO PECAS PAULISTA', 1501, 39), (2, 2, '13', 'N', '2026-03-12', '2026-03-12', 'C002', 'OFICINA CURITIBANA', 1502, 39);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'P001', 4, 'UN', 150, 600, '6404', '060'), (2, 0, '13', 'P002', 5, 'UN', 60, 300, '5405', '060');
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (1, '13', '44.555.666/0001-77', 'SP'), (2, '13', '55.666.777/0001-88', 'PR');";
+
         /// <summary>
-        /// O ressarcimento ADRC-ST pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o cálculo do período
-        /// sem notas grava o ressarcimento fechado, o arquivo sai com a abertura e o encerramento, e um segundo cálculo do período fechado é recusado.
+        /// O ressarcimento ADRC-ST pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o cálculo do período grava fechado
+        /// a entrada do item vendido em 6404, com o ICMS-ST da compra que a procedure dá como destacado, e a saída; o arquivo sai com a abertura, o item,
+        /// a nota de entrada com a base e o ICMS suportado, o ressarcimento da saída e o encerramento, e um segundo cálculo do período fechado é recusado.
         /// </summary>
         [Fact]
         public void RessarcimentoAdrcStCalculaGravaFechadoEEscreveOArquivo()
@@ -126,14 +148,18 @@ namespace GaldeZa.DI.Tests
                     servidor.Sql(@"
 INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '9012345678', 'PR', 'SBODEMOBR');
 INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"", ""FinalidadeArquivoId"")
-  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);");
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);" + CompraComIcmsSt);
                     var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta };
 
                     var calculo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (cálculo)").Executar(execucao);
                     var arquivo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (arquivo)").Executar(execucao);
 
-                    Assert.EndsWith("(Fechado): 0 entrada(s), 0 saída(s), 0 devolução(ões) de entrada, 0 devolução(ões) de saída", calculo);
+                    Assert.EndsWith("(Fechado): 1 entrada(s), 1 saída(s), 0 devolução(ões) de entrada, 0 devolução(ões) de saída", calculo);
                     var linhas = File.ReadAllLines(arquivo);
+                    Assert.StartsWith("1000|0|P001|", linhas[1]);
+                    Assert.Matches(@"^1110\|05032026\|.*\|900\|33444555000166\|MG\|.*\|2403\|.*\|1400[.,]00\|372[.,]00$", linhas[3]);
+                    Assert.Matches(@"^1300\|4[.,]000\|0[.,]00\|148[.,]80\|", linhas[4]);
+                    Assert.StartsWith("1310|10032026|", linhas[5]);
                     Assert.StartsWith("0000", linhas[0]);
                     Assert.StartsWith("9999", linhas.Last());
                     Assert.Equal("Já existe um Ressarcimento para esta entidade e período !",
