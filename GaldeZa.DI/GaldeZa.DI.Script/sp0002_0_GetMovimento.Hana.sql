@@ -61,7 +61,7 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"
         LEFT JOIN "' || :Empresa || '"."OCRD" B ON B."CardCode" = H."CardCode"
-        LEFT JOIN "' || :Empresa || '"."CRD7" R ON R."CardCode" = H."CardCode" AND COALESCE(R."Address", '''') = ''''
+        LEFT JOIN (SELECT D."CardCode", MAX(D."TaxId3") "TaxId3" FROM "' || :Empresa || '"."CRD7" D GROUP BY D."CardCode") R ON R."CardCode" = H."CardCode"
         LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN "' || :Empresa || '"."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = A."Country"

@@ -62,7 +62,7 @@ BEGIN
         LEFT JOIN [' + @Empresa + N'].dbo."OITM" M ON M."ItemCode" = L."ItemCode"
         LEFT JOIN [' + @Empresa + N'].dbo."ONCM" N ON N."AbsEntry" = M."NCMCode"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRD" B ON B."CardCode" = H."CardCode"
-        LEFT JOIN [' + @Empresa + N'].dbo."CRD7" R ON R."CardCode" = H."CardCode" AND COALESCE(R."Address", '''') = ''''
+        LEFT JOIN (SELECT D."CardCode", MAX(D."TaxId3") "TaxId3" FROM [' + @Empresa + N'].dbo."CRD7" D GROUP BY D."CardCode") R ON R."CardCode" = H."CardCode"
         LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN [' + @Empresa + N'].dbo."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = A."Country"
