@@ -90,7 +90,8 @@ CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20
     "CSTfCOFINS" VARCHAR(2), "Usage" INTEGER, "TaxCode" VARCHAR(8), "InvntSttus" VARCHAR(1), "OpenCreQty" DECIMAL(19,6), "DocDate" TIMESTAMP,
     "BaseType" INTEGER, "BaseEntry" INTEGER, "BaseLine" INTEGER, "OcrCode" VARCHAR(8), "Project" VARCHAR(20),
     "PriceBefDi" DECIMAL(19,6), "OcrCode2" VARCHAR(8), "OcrCode3" VARCHAR(8), "OcrCode4" VARCHAR(8), "OcrCode5" VARCHAR(8), "TaxOnly" VARCHAR(1),
-    "CodeBars" VARCHAR(254), "SubCatNum" VARCHAR(50), "VisOrder" INTEGER, "TargetType" INTEGER, "U_TX_QtdeFCI" DECIMAL(19,6), "U_TX_VlrAduaneiroFCI" DECIMAL(19,6));
+    "CodeBars" VARCHAR(254), "SubCatNum" VARCHAR(50), "VisOrder" INTEGER, "TargetType" INTEGER, "U_TX_QtdeFCI" DECIMAL(19,6), "U_TX_VlrAduaneiroFCI" DECIMAL(19,6),
+    "U_TX_vBCSTRet" DECIMAL(19,6), "U_TX_pST" DECIMAL(19,6), "U_TX_vICMSSTRet" DECIMAL(19,6), "U_TX_vICMSSubst" DECIMAL(19,6));
 CREATE TABLE "INV4" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "StaCode" VARCHAR(8), "StaType" INTEGER,
     "BaseSum" DECIMAL(19,6), "TaxRate" DECIMAL(19,6), "TaxSum" DECIMAL(19,6), "U_Reducao1" DECIMAL(19,6), "U_Lucro" DECIMAL(19,6), "RelateType" INTEGER);
 CREATE TABLE "INV6" ("DocEntry" INTEGER, "InstlmntID" INTEGER, "ObjType" VARCHAR(20), "DueDate" TIMESTAMP, "InsTotal" DECIMAL(19,6));

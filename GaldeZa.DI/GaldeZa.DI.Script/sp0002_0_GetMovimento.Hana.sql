@@ -18,7 +18,8 @@ BEGIN
             "AccountCode", "TaxCode", "Ncm", "Deposito", "Inutilizado", "ComplImposto", "OutrasEscrituracoes", "Denegado",
             "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais", "SerialNfse", "SerialPrefeitura", "Fone1", "Fone2", "Email",
             "InscrMunicipal", "ItemServico", "ValorIPIDestacado", "BaseICMSStDestacado", "AliqICMSStDestacado", "ValorICMSSTDestacado", "BaseICMSStRetido",
-            "AliqICMSStRetido", "ValorICMSSTRetido", "BaseFCPICMS", "AliqFCPICMS", "ValorFCPICMS", "ValorICMSDiferido", "ExibilidadeISSNFe")
+            "AliqICMSStRetido", "ValorICMSSTRetido", "BaseFCPICMS", "AliqFCPICMS", "ValorFCPICMS", "ValorICMSDiferido", "ExibilidadeISSNFe",
+            "BaseICMSSTEmissao", "pSTEmissao", "ICMSSTRetEmissao", "ICMSSubSTEmissao")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -39,7 +40,8 @@ BEGIN
             CAST(H."Serial" AS VARCHAR(20)), COALESCE(H."U_TX_NDfe", CAST(H."Serial" AS VARCHAR(20))), B."Phone1", B."Phone2", B."E_Mail", R."TaxId3",
             CASE WHEN M."ItemClass" = ''1'' THEN 1 ELSE 0 END, COALESCE(T."ValorIPI", 0),
             COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0), COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0),
-            COALESCE(T."BaseFCP", 0), COALESCE(T."AliqFCP", 0), COALESCE(T."ValorFCP", 0), COALESCE(T."ValorICMSDif", 0), ''''
+            COALESCE(T."BaseFCP", 0), COALESCE(T."AliqFCP", 0), COALESCE(T."ValorFCP", 0), COALESCE(T."ValorICMSDif", 0), '''',
+            COALESCE(L."U_TX_vBCSTRet", 0), COALESCE(L."U_TX_pST", 0), COALESCE(L."U_TX_vICMSSTRet", 0), COALESCE(L."U_TX_vICMSSubst", 0)
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"

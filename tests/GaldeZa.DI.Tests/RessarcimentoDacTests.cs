@@ -175,7 +175,7 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""Period
         }
 
         /// <summary>
-        /// O ressarcimento do ICMS-ST pela janela, com o banco num PostgreSQL do teste: o período sem notas fecha com os totais zerados e
+        /// O ressarcimento do ICMS-ST pela janela, com o banco num PostgreSQL do teste: o período fecha com a entrada de ICMS-ST nos campos de usuário da linha (U_TX_*) e a saída do item, e
         /// é lido de volta; um segundo cálculo do mesmo período é recusado, e um período sem o de apuração também.
         /// </summary>
         [Fact]
@@ -191,11 +191,12 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""Period
                     servidor.Sql(@"
 INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', 'SP', 'SBODEMOBR');
 INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsSt"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"")
-  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0), (7, 0, '2026-04-01', '2026-04-01', '2026-04-30', 0);");
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0), (7, 0, '2026-04-01', '2026-04-01', '2026-04-30', 0);" + CompraComIcmsSt + @"
+UPDATE ""PCH1"" SET ""U_TX_vBCSTRet"" = 1400, ""U_TX_pST"" = 18, ""U_TX_vICMSSTRet"" = 252, ""U_TX_vICMSSubst"" = 120 WHERE ""LineNum"" = 0;");
                     var tarefa = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST (cálculo)");
                     var marco = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." };
 
-                    Assert.EndsWith("(Fechado): 0 entrada(s), 0 saída(s), a ressarcir 0,00 (ICMS 0,00), saldo 0,00 (ICMS 0,00)", tarefa.Executar(marco).Replace("0.00", "0,00"));
+                    Assert.EndsWith("(Fechado): 1 entrada(s), 1 saída(s), a ressarcir 52,80 (ICMS 48,00), saldo 79,20 (ICMS 72,00)", tarefa.Executar(marco));
                     Assert.Equal("Já existe um Ressarcimento para esta entidade e período !", Assert.ThrowsAny<Exception>(() => tarefa.Executar(marco)).Message);
                     Assert.Equal("Favor selecionar um período de apuração.", Assert.ThrowsAny<Exception>(() => tarefa.Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 4, 1), Fim = new DateTime(2026, 4, 30), Pasta = "." })).Message);
                 }
