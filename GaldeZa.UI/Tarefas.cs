@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace GaldeZa.UI
 {
@@ -447,14 +448,16 @@ namespace GaldeZa.UI
                 }
                 return string.Join(Environment.NewLine, bens.Select(b => GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Ciap.CiapBem>(b.ID)).Select(b => $"{b.CodBem} {b.DescricaoBem}: {b.CiapBemMovCreditosList.Count} parcelas de {b.SaldoICMSAcumulado:0.00}"));
             }),
-            // CIAP – G126 (planilha): a pasta nomeia a planilha; as linhas G126 vão ao primeiro bem do encerramento do CIAP da entidade nas datas.
+            // CIAP – G126 (planilha): a pasta nomeia a planilha; cada bem do encerramento do CIAP da entidade nas datas recebe as linhas G126 do seu código.
             new Tarefa("CIAP – G126 (planilha)", execucao =>
             {
-                var tabelas = new GaldeZa.DI.Ciap.ExcelServiceCiapEncerramentoG126(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
-                var detalhe = EncerramentoCiap(execucao).CiapEncerramentoDetalheList.First();
+                var tabelas = Task.Run(() => new GaldeZa.DI.Ciap.ExcelServiceCiapEncerramentoG126(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta)).Result
+                    .Where(t => t.TableName == GaldeZa.DI.Ciap.CiapEncerramentoG126.Definition.TableName).ToList();
+                var detalhes = EncerramentoCiap(execucao).CiapEncerramentoDetalheList;
                 var servico = new GaldeZa.DI.Ciap.CiapEncerramentoG126Servico();
-                servico.SalvarPorPlanilha(tabelas, detalhe);
-                return string.Join(Environment.NewLine, servico.ObterTodosPorId(detalhe.ID).Select(l => $"{l.CodProduto}: parcela {l.NumeroParcela}; apropriada {l.ValorParcelaApropriada:0.00}"));
+                foreach (var detalhe in detalhes)
+                    servico.SalvarPorPlanilha(tabelas.Select(t => new System.Data.DataView(t, $"[{GaldeZa.DI.Ciap.CiapEncerramentoG126.FieldsDescription.CodProduto}] = '{detalhe.CodBem}'", null, System.Data.DataViewRowState.CurrentRows).ToTable(t.TableName)), detalhe);
+                return string.Join(Environment.NewLine, detalhes.SelectMany(d => servico.ObterTodosPorId(d.ID).Select(l => $"{d.CodBem}: {l.CodProduto} parcela {l.NumeroParcela}; ICMS {l.ValorParcelaICMS:0.00}; apropriada {l.ValorParcelaApropriada:0.00}")));
             }),
             // SPED Fiscal – Bloco G: a pasta com os arquivos do Bloco G; o período do Bloco G da entidade nas datas recebe os bens, contas, centros de custo e o movimento lidos.
             new Tarefa("SPED Fiscal – importação do Bloco G", execucao =>
@@ -960,7 +963,7 @@ namespace GaldeZa.UI
             // Receitas do Bloco I (planilha): a folha "Receitas" da planilha da pasta, gravada pelo serviço das tabelas do bloco I; mostra as receitas cadastradas.
             new Tarefa("Receitas do Bloco I (planilha)", execucao =>
             {
-                var tabelas = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var tabelas = Task.Run(() => new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.ExcelServiceBlocoI(null, new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta)).Result;
                 var servico = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoI.TabelasBlocoIService(GaldeZa.Ecf.UI.AppExtentions.Resolve<GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Configuracoes.BlocoI.ITodasAsReceitasBlocoI>(execucao));
                 servico.ImportarPlanilha(tabelas);
                 return string.Join(Environment.NewLine, servico.ObterTodasReceitas().Select(r => $"{r.Codigo} {r.Descricao} ({r.Registro}, campo {r.NumeroCampo})"));
@@ -970,7 +973,7 @@ namespace GaldeZa.UI
             {
                 var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
                 var excel = new GaldeZa.DI.PisCofins.Settings.ImportacaoBlocoM.ExcelServiceBlocoM(null, new GaldeZa.DI.Excel.ImportadorDeExcel());
-                var tabelas = excel.ImportarPlanilhaAsync(execucao.Pasta).Result;
+                var tabelas = Task.Run(() => excel.ImportarPlanilhaAsync(execucao.Pasta)).Result;
                 var m210 = servico.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
                 var m610 = servico.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
                 var m220 = tabelas.Where(t => t.TableName == "M220").SelectMany(t => excel.MapearM220(t, escrituracao.EntidadeId, escrituracao.DataFinal, m210.Id, m210.CodigoContribSocial, out _)).ToList();
@@ -986,10 +989,10 @@ namespace GaldeZa.UI
                 var importador = new GaldeZa.DI.Excel.ImportadorDeExcel();
                 var m230 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM230ContribuicoesServico();
                 var m210 = m230.ObterRegistrosM200(escrituracao).SelectMany(m => m.M210List).First();
-                m230.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m210, escrituracao);
+                m230.SalvarPorPlanilha(Task.Run(() => new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM230Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta)).Result, m210, escrituracao);
                 var m630 = new GaldeZa.DI.PisCofins.Settings.Servicos.RegistroM630ContribuicoesServico();
                 var m610 = m630.ObterRegistrosM600(escrituracao).SelectMany(m => m.M610List).First();
-                m630.SalvarPorPlanilha(new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta).Result, m610, escrituracao);
+                m630.SalvarPorPlanilha(Task.Run(() => new GaldeZa.DI.PisCofins.Excel.ExcelServiceRegistroM630Contrib(null, importador).ImportarPlanilhaAsync(execucao.Pasta)).Result, m610, escrituracao);
                 m210.LoadListM230();
                 m610.LoadListM630();
                 return $"M230 do M210 {m210.CodigoContribSocial}: {m210.M230List.Count}; M630 do M610 {m610.CodigoContribSocial}: {m610.M630List.Count}";
@@ -1175,7 +1178,7 @@ namespace GaldeZa.UI
             {
                 var servico = new GaldeZa.DI.BACEN.Repositorio.PlanoContasCosifPadraoServico();
                 var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
-                servico.SalvarPlanoContasPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServicePlanoContasCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                servico.SalvarPlanoContasPorPlanilha(Task.Run(() => new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServicePlanoContasCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta)).Result, periodo);
                 periodo.StateRecord = Obberel.DI.eState.Edit;
                 servico.SalvarPlanoContasCosifPeriodo(periodo);
                 return string.Join(Environment.NewLine, servico.ObterPor(periodo.Id).Select(c => $"{c.ContaContabil} {c.DescricaoContaContabil} (nível {c.Nivel}, pai {c.ContaPai})"));
@@ -1186,7 +1189,7 @@ namespace GaldeZa.UI
             {
                 var servico = new GaldeZa.DI.BACEN.Repositorio.MapeamentoPlanoContasServico();
                 var periodo = PeriodoDoPlanoCosif(servico.ObterPeriodosPor(int.Parse(execucao.Entidade)), execucao);
-                servico.SalvarVinculosPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceMapeamentoPlanoContas(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result, periodo);
+                servico.SalvarVinculosPorPlanilha(Task.Run(() => new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceMapeamentoPlanoContas(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta)).Result, periodo);
                 periodo.PlanosContasCosifPadrao.ForEach(c => c.StateRecord = Obberel.DI.eState.Edit);
                 periodo.StateRecord = Obberel.DI.eState.Edit;
                 GaldeZa.DI.DBTaxOne.Save(periodo);
@@ -1429,7 +1432,7 @@ namespace GaldeZa.UI
             {
                 var servico = new GaldeZa.DI.BACEN.Repositorio.DemonstrativoCosifServico();
                 var demonstrativo = servico.ObterDemonstrativosPor(int.Parse(execucao.Entidade)).Where(d => d.DataVigencia <= execucao.Fim).OrderByDescending(d => d.DataVigencia).First();
-                servico.SalvarContasDemonstrativoPorPlanilha(new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceDemonstrativoCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta).Result,
+                servico.SalvarContasDemonstrativoPorPlanilha(Task.Run(() => new GaldeZa.DI.BACEN.Dominio.Excel.ExcelServiceDemonstrativoCosif(new GaldeZa.DI.Excel.ExportadorParaExcel(), new GaldeZa.DI.Excel.ImportadorDeExcel()).ImportarPlanilhaAsync(execucao.Pasta)).Result,
                     demonstrativo, GaldeZa.DI.BACEN.Dominio.TipoDemonstrativoCosifEnum.BALANCO_PATRIMONIAL);
                 demonstrativo.StateRecord = Obberel.DI.eState.Edit;
                 servico.SalvarDemonstrativo(demonstrativo);

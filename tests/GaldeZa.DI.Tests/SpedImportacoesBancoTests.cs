@@ -65,41 +65,88 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
-        /// Pelo botão da janela: a pasta de saída que nomeia o arquivo da importação não vira pasta; o arquivo que existe é importado
-        /// e a caixa do resultado mostra o que foi gravado; o que não existe dá o erro e nenhuma pasta com o seu nome.
+        /// Pelo botão da janela, na thread dela e com o seu contexto de sincronização, como no programa: a pasta de saída que nomeia o arquivo da importação não vira pasta; o
+        /// arquivo que existe é importado e a caixa do resultado mostra o que foi gravado; o que não existe dá o erro e nenhuma pasta com o seu nome. A planilha do G126, digitada
+        /// em pt-BR, é importada sem que a janela congele (o prazo), e cada bem do encerramento do CIAP recebe as linhas do seu código.
         /// </summary>
         [Fact]
         public void A_janela_importa_o_arquivo_nomeado_na_pasta_de_saida()
         {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""DataRefIn"", ""DataReffn"") VALUES (7, '2024-02-01', '2024-02-29');
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"", ""CodBem"") SELECT ""Id"", 'MAQ01' FROM ""SBO_TaxOne"".""CiapEncerramento"" WHERE ""DataRefIn"" = '2024-02-01';
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"", ""CodBem"") SELECT ""Id"", 'MAQ02' FROM ""SBO_TaxOne"".""CiapEncerramento"" WHERE ""DataRefIn"" = '2024-02-01';");
             var arquivo = Arquivo(".txt", "CODIGO|MUNICIPIO|DATA|", "2604106|CARUARU|01012024|");
             var inexistente = Path.ChangeExtension(arquivo, ".csv");
+            var g126 = Path.ChangeExtension(arquivo, ".xlsx");
+            using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(g126)))
+            {
+                var folha = planilha.Workbook.Worksheets.Add(Ciap.CiapEncerramentoG126.Definition.TableName);
+                var linhas = new[]
+                {
+                    new[] { Ciap.CiapEncerramentoG126.FieldsDescription.CodProduto, Ciap.CiapEncerramentoG126.FieldsDescription.DataInicio, Ciap.CiapEncerramentoG126.FieldsDescription.DataFinal,
+                        Ciap.CiapEncerramentoG126.FieldsDescription.NumeroParcela, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaICMS, Ciap.CiapEncerramentoG126.FieldsDescription.ValorSaidasTributada,
+                        Ciap.CiapEncerramentoG126.FieldsDescription.ValorTotalSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.IndicePercSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaApropriada },
+                    new[] { "MAQ02", "01/02/2024", "29/02/2024", "3", "25,75", "600,50", "1000,00", "0,6005", "15,46" },
+                    new[] { "MAQ01", "01/02/2024", "29/02/2024", "1", "40,50", "750,00", "1000,00", "0,75", "30,38" }
+                };
+                for (var l = 0; l < linhas.Length; l++)
+                    for (var c = 0; c < linhas[l].Length; c++)
+                        folha.Cells[l + 1, c + 1].Value = linhas[l][c];
+                planilha.Save();
+            }
+            Exception erro = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+                try
+                {
+                    using (var janela = new JanelaPrincipal("GaldeZa", null))
+                    {
+                        janela.Show();
+                        var caixas = janela.Controls.OfType<System.Windows.Forms.TextBox>().ToList();
+                        var datas = janela.Controls.OfType<System.Windows.Forms.DateTimePicker>().ToList();
+                        var tarefas = janela.Controls.OfType<System.Windows.Forms.ListBox>().Single();
+                        var executar = janela.Controls.OfType<System.Windows.Forms.Button>().Single();
+                        janela.Controls.OfType<System.Windows.Forms.ComboBox>().Single().Text = "7";
+                        datas[0].Value = new DateTime(2024, 1, 1);
+                        datas[1].Value = new DateTime(2024, 1, 31);
+                        tarefas.SelectedItem = Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal – índice de participação dos municípios");
+
+                        caixas[0].Text = arquivo;
+                        executar.PerformClick();
+                        Assert.StartsWith("2604106 CARUARU 01/01/2024", caixas[1].Text);
+
+                        caixas[0].Text = inexistente;
+                        executar.PerformClick();
+                        Assert.Contains("FileNotFoundException", caixas[1].Text);
+                        Assert.False(Directory.Exists(inexistente));
+
+                        datas[1].Value = new DateTime(2024, 2, 29);
+                        datas[0].Value = new DateTime(2024, 2, 1);
+                        tarefas.SelectedItem = Tarefas.Todas.Single(t => t.Nome == "CIAP – G126 (planilha)");
+                        caixas[0].Text = g126;
+                        executar.PerformClick();
+                        Assert.StartsWith("MAQ01: MAQ01 parcela 1; ICMS 40,50; apropriada 30,38" + Environment.NewLine + "MAQ02: MAQ02 parcela 3; ICMS 25,75; apropriada 15,46", caixas[1].Text);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    erro = ex;
+                }
+            }) { IsBackground = true };
             try
             {
-                using (var janela = new JanelaPrincipal("GaldeZa", null))
-                {
-                    janela.Show();
-                    var caixas = janela.Controls.OfType<System.Windows.Forms.TextBox>().ToList();
-                    var datas = janela.Controls.OfType<System.Windows.Forms.DateTimePicker>().ToList();
-                    var tarefas = janela.Controls.OfType<System.Windows.Forms.ListBox>().Single();
-                    var executar = janela.Controls.OfType<System.Windows.Forms.Button>().Single();
-                    janela.Controls.OfType<System.Windows.Forms.ComboBox>().Single().Text = "7";
-                    datas[0].Value = new DateTime(2024, 1, 1);
-                    datas[1].Value = new DateTime(2024, 1, 31);
-                    tarefas.SelectedItem = Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal – índice de participação dos municípios");
-
-                    caixas[0].Text = arquivo;
-                    executar.PerformClick();
-                    Assert.StartsWith("2604106 CARUARU 01/01/2024", caixas[1].Text);
-
-                    caixas[0].Text = inexistente;
-                    executar.PerformClick();
-                    Assert.Contains("FileNotFoundException", caixas[1].Text);
-                    Assert.False(Directory.Exists(inexistente));
-                }
+                thread.SetApartmentState(System.Threading.ApartmentState.STA);
+                thread.Start();
+                Assert.True(thread.Join(TimeSpan.FromMinutes(1)), "A janela não respondeu ao Executar.");
+                if (erro != null)
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(erro).Throw();
             }
             finally
             {
                 File.Delete(arquivo);
+                File.Delete(g126);
             }
         }
 
@@ -163,7 +210,7 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoInfAdicionalAutomatico"" (""Entidade
         {
             _programa.Sql(@"
 INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""DataRefIn"", ""DataReffn"") VALUES (7, '2024-01-01', '2024-01-31');
-INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"") SELECT ""Id"" FROM ""SBO_TaxOne"".""CiapEncerramento"";");
+INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"", ""CodBem"") SELECT ""Id"", 'MAQ01' FROM ""SBO_TaxOne"".""CiapEncerramento"";");
             var arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xlsx");
             var colunas = new[] { Ciap.CiapEncerramentoG126.FieldsDescription.CodProduto, Ciap.CiapEncerramentoG126.FieldsDescription.DataInicio, Ciap.CiapEncerramentoG126.FieldsDescription.DataFinal,
                 Ciap.CiapEncerramentoG126.FieldsDescription.NumeroParcela, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaICMS, Ciap.CiapEncerramentoG126.FieldsDescription.ValorSaidasTributada,
@@ -181,7 +228,7 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"") 
             }
             try
             {
-                Assert.Equal("MAQ01: parcela 1; apropriada 0.00", Executar("CIAP – G126 (planilha)", arquivo).Replace(',', '.'));
+                Assert.Equal("MAQ01: MAQ01 parcela 1; ICMS 40.00; apropriada 0.00", Executar("CIAP – G126 (planilha)", arquivo).Replace(',', '.'));
                 Assert.Equal("MAQ01: parcela 1; índice 0.7500; apropriada 30.00", Executar("CIAP – encerramento G126", arquivo).Replace(',', '.'));
             }
             finally
