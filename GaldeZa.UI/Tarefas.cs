@@ -106,6 +106,7 @@ namespace GaldeZa.UI
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
                 var servico = GaldeZa.DI.Dimob.DimobServico.ObterInstancia();
                 var cadastro = servico.ObterListaDimobCadastroDaEmpresa().First(c => c.EntidadeId == entidade.ID && c.AnoCalendario == execucao.Inicio.Year);
+                cadastro.CarregarRegistrosFilhos();
                 servico.Processar(cadastro, false);
                 cadastro.County = Obberel.DI.B1.Helpers.B1Helper.GetCounty(entidade.Municipio, entidade.CompanyDb);
                 cadastro.Update();

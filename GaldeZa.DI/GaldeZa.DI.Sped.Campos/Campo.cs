@@ -26,7 +26,7 @@ namespace GaldeZa.DI.Sped.Campos
         protected bool IsEmpty => Value == null || Value is DBNull || Value.ToString().Trim().Length == 0;
 
         protected static bool IsInteiro(object value) =>
-            value is byte || value is short || value is int || value is long || value is ushort || value is uint || value is ulong || value is sbyte || value is Enum
+            value is byte || value is short || value is int || value is long || value is ushort || value is uint || value is ulong || value is sbyte || value is Enum || value is bool
             || value is string texto && texto.Trim().Length > 0 && texto.Trim().All(char.IsDigit);
 
         protected static decimal ToDecimal(object value)

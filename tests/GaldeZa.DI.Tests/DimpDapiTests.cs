@@ -9,10 +9,13 @@ using GaldeZa.DI.DIMP.Dominio;
 using GaldeZa.DI.Entidades;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Models;
+using GaldeZa.UI;
+using Obberel.DI;
 using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class DimpDapiTests
     {
         /// <summary>A DAPI de um store já carregado, em memória: LoadMovimento não vai ao banco.</summary>
@@ -135,6 +138,90 @@ namespace GaldeZa.DI.Tests
             finally
             {
                 System.IO.Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>Os indicadores da DIMP (IND_COMEX e IND_EXTEMP do 1100, IND_SPLIT do 1115) são booleanos: saem 1 ou 0, sem decimais.</summary>
+        [Fact]
+        public void ArquivoDimpEscreveOsIndicadoresComoZeroOuUm()
+        {
+            var registro1115 = new DIMPRegistro1115 { NSU = "NSU001", CodigoAutorizacao = "AUT1", IdTransacao = "TX1", IndicadorOperacaoSplitada = true, BandeiraDoCartao = "01", Hora = "10:35:32", Valor = 100m, NaturezaOperacao = 1, IndicadorJuridicaOperacao = 1 };
+            var registro1110 = new DIMPRegistro1110 { CodigoCaptura = "CAP01", DataOperacao = new DateTime(2024, 3, 5), Valor = 100m, Quantidade = 1, CNPJAdquirente = "11222333000181", DIMPRegistros1115 = new List<DIMPRegistro1115> { registro1115 } };
+            var escrituracao = new DIMPEscrituracao
+            {
+                DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), CodigoVersao = "09", CodigoFinalidade = 1, UF = "MG", CNPJ = "11222333000181",
+                DIMPRegistros1100 = new List<DIMPRegistro1100> { new DIMPRegistro1100 { CodigoInstituicaoParceira = "IP01", CodigoCliente = "CLI01", IndicadorTrasacaoExterior = true, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), Valor = 100m, Quantidade = 1, DIMPRegistros1110 = new List<DIMPRegistro1110> { registro1110 } } }
+            };
+            var pasta = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dimp-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                var linhas = System.IO.File.ReadAllLines(new DIMPArquivo(new CargaDimpEmMemoria { DIMPEscrituracao = escrituracao }).CreateFile(pasta, "11222333000181"));
+
+                Assert.Contains("|1100|IP01|CLI01|1|0|20240301|20240331|100,00|1|", linhas);
+                Assert.StartsWith("|1115|NSU001|AUT1|TX1|1|01|", linhas.Single(l => l.StartsWith("|1115|")));
+            }
+            finally
+            {
+                System.IO.Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
+        /// A importação dos registros da DIMP pela janela, com o banco num PostgreSQL do teste: a planilha traz um 1100, o seu 1110 e dois 1115; todos
+        /// ficam gravados, ligados ao seu pai, e o arquivo da DIMP que vem depois os escreve.
+        /// </summary>
+        [Fact]
+        public void ImportacaoDaDimpGravaOs1110e1115DaPlanilha()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var planilha = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dimp-" + Guid.NewGuid().ToString("N") + ".xlsx");
+            var folhas = new Dictionary<string, string[][]>
+            {
+                { "1100", new[] { new[] { "Código", "Código Instituição Parceira", "Código Cliente", "Indicador Transação Exterior", "Indicador Informação Extemporanea", "Data Inicial", "Data Final", "Valor", "Quantidade" },
+                                  new[] { "1", "IP01", "CLI01", "0", "0", "01/03/2024", "31/03/2024", "150,00", "2" } } },
+                { "1110", new[] { new[] { "Código", "Código Registro 1100", "Código Captura", "Data Operação", "Valor", "Quantidade", "CNPJ Adquirente" },
+                                  new[] { "10", "1", "CAP01", "05/03/2024", "150,00", "2", "11.222.333/0001-81" } } },
+                { "1115", new[] { new[] { "Código", "Código Registro 1110", "NSU", "Código Autorização", "Id Transação", "Indicador Operação Splitada", "Bandeira", "Hora", "Valor", "Natureza Operação", "GEO", "Indicador Jurídica Operação", "Indicador Tipo PIX" },
+                                  new[] { "100", "10", "NSU001", "AUT1", "TX1", "0", "01", "10:35:32", "100,00", "1", "", "1", "0" },
+                                  new[] { "101", "10", "NSU002", "AUT2", "TX2", "0", "02", "11:00:00", "50,00", "1", "", "1", "0" } } },
+                { "1120", new[] { new[] { "Código", "Código Registro 1115", "UF Destinatário" } } }
+            };
+            using (var pacote = new OfficeOpenXml.ExcelPackage(new System.IO.FileInfo(planilha)))
+            {
+                foreach (var folha in folhas)
+                {
+                    var celulas = pacote.Workbook.Worksheets.Add(folha.Key).Cells;
+                    for (var l = 0; l < folha.Value.Length; l++)
+                        for (var c = 0; c < folha.Value[l].Length; c++)
+                            celulas[l + 1, c + 1].Value = folha.Value[l][c];
+                }
+                pacote.Save();
+            }
+            var pasta = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dimp-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (7, 'INTERMEDIADORA DE PAGAMENTOS', '11222333000181');
+INSERT INTO ""SBO_TaxOne"".""DIMPEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CodigoVersao"", ""CodigoFinalidade"", ""UF"", ""CNPJ"", ""RazaoSocial"", ""TipoAmbiente"") VALUES (7, '2024-03-01', '2024-03-31', '09', 1, 'MG', '11222333000181', 'INTERMEDIADORA DE PAGAMENTOS', 1);");
+                    var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = planilha };
+
+                    Tarefas.Todas.Single(t => t.Nome == "DIMP: importação dos registros (planilha)").Executar(execucao);
+                    execucao.Pasta = pasta;
+                    var linhas = System.IO.File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "DIMP").Executar(execucao));
+
+                    Assert.Equal(new[] { "|1100|IP01|CLI01|0|0|20240301|20240331|150,00|2|", "|1110|CAP01|20240305|150,00|2|11222333000181|", "|1115|NSU001|", "|1115|NSU002|" },
+                        linhas.Where(l => l.StartsWith("|11")).Select(l => l.StartsWith("|1115|") ? l.Substring(0, 13) : l));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                System.IO.Directory.Delete(pasta, true);
+                System.IO.File.Delete(planilha);
             }
         }
     }

@@ -436,6 +436,54 @@ INSERT INTO ""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""ShortName"", ""Re
             Assert.EndsWith("00000000000030000", linhas[2]);
         }
 
+        private static ProgramaConectado _dimobPreparado;
+
+        /// <summary>
+        /// A entidade 17 (filial 17) declara a Dimob de 2024: o aluguel de janeiro e o de fevereiro do contrato 000001, de PEDRO LOCADOR (CPF 987.654.321-00)
+        /// a JOAO LOCATARIO, R$ 2.000 e R$ 200 de comissão cada, e a venda do contrato 000002 de ANA VENDEDORA a MARIA COMPRADORA, nas notas 171 a 173 (@DIMOBNF).
+        /// </summary>
+        private string[] ExecutarDimob()
+        {
+            if (_dimobPreparado != _programa)
+            {
+                _dimobPreparado = _programa;
+                _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""NomeFantasia"", ""CNPJ"", ""CompanyDb"", ""BusinessPlaceId"", ""Municipio"", ""Endereco"") VALUES (17, 'IMOBILIARIA PAULISTA LTDA', 'IMOBILIARIA PAULISTA', '11222333000343', 'SBODEMOBR', 17, 1717, 'RUA A 10');
+INSERT INTO ""SBO_TaxOne"".""DimobCadastroDaEmpresa"" (""EntidadeId"", ""Tipo"", ""CnpjDoDeclarante"", ""AnoCalendario"", ""DataInicialDoPeriodo"", ""DataFinalDoPeriodo"", ""DeclaracaoRetificadora"", ""SituacaoEspecial"", ""GerarConsolidado"") VALUES (17, 'R01', '11222333000343', 2024, '2024-01-01', '2024-12-31', 0, 0, 0);
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OCNT"" (""AbsId"", ""Code"", ""Name"", ""State"", ""Country"", ""IbgeCode"") VALUES (1717, '7107', 'SAO PAULO', 'SP', 'BR', '3550308');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""BPLId"", ""DocTotal"") VALUES
+  (171, '13', 'N', '2024-01-10', '2024-01-10', 'C171', 'JOAO LOCATARIO', 171, 17, 2000), (172, '13', 'N', '2024-02-10', '2024-02-10', 'C171', 'JOAO LOCATARIO', 172, 17, 2000), (173, '13', 'N', '2024-03-15', '2024-03-15', 'C173', 'MARIA COMPRADORA', 173, 17, 300000);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (171, 0, '13', 'ALUG', 1, 2000, 2000, '5933', '000'), (172, 0, '13', 'ALUG', 1, 2000, 2000, '5933', '000'), (173, 0, '13', 'VENDA', 1, 300000, 300000, '5933', '000');
+INSERT INTO ""@DIMOBNF"" (""Code"", ""Name"", ""U_ChaveNF"", ""U_TipoRegistro"", ""U_CNPJDeclarante"", ""U_Ano"", ""U_SeqVenda"", ""U_CNPJComprador"", ""U_NomeComprador"", ""U_CNPJVendedor"", ""U_NomeVendedor"", ""U_NumeroContrato"", ""U_DataContrato"", ""U_ValorVenda"", ""U_ValorComissao"", ""U_TipoImovel"", ""U_EndImovel"", ""U_CEPImovel"", ""U_MunicipioImovel"", ""U_EstadoImovel"") VALUES
+  ('171', '171', '171', 'R02', '11222333000343', '2024', 1, '12345678909', 'JOAO LOCATARIO', '98765432100', 'PEDRO LOCADOR', '000001', '2023-12-01', 2000, 200, 'U', 'RUA DO IMOVEL 1', '01001000', '7107', 'SP'),
+  ('172', '172', '172', 'R02', '11222333000343', '2024', 1, '12345678909', 'JOAO LOCATARIO', '98765432100', 'PEDRO LOCADOR', '000001', '2023-12-01', 2000, 200, 'U', 'RUA DO IMOVEL 1', '01001000', '7107', 'SP'),
+  ('173', '173', '173', 'R04', '11222333000343', '2024', 1, '22233344405', 'MARIA COMPRADORA', '33344455506', 'ANA VENDEDORA', '000002', '2024-03-01', 300000, 15000, 'U', 'RUA DO IMOVEL 2', '01002000', '7107', 'SP');");
+            }
+            var arquivo = Executar("Dimob", Path.GetTempPath(), "17");
+            var linhas = File.ReadAllLines(arquivo);
+            File.Delete(arquivo);
+            return linhas;
+        }
+
+        /// <summary>A Dimob rodada de novo no mesmo cadastro troca os registros da anterior: cada mês de aluguel sai com o seu valor e a venda sai uma vez.</summary>
+        [Fact]
+        public void DimobRodadaDuasVezesEscreveCadaAluguelEVendaUmaVez()
+        {
+            ExecutarDimob();
+            var linhas = ExecutarDimob();
+
+            Assert.Single(linhas, l => l.StartsWith("R04"));
+            Assert.Contains("000001" + "01122023" + string.Concat(Enumerable.Repeat("00000000200000" + "00000000020000" + "00000000000000", 2)) + "00000000000000", linhas.Single(l => l.StartsWith("R02")));
+        }
+
+        /// <summary>O R02 da Dimob leva o CPF/CNPJ do locador ao lado do seu nome, não o da declarante.</summary>
+        [Fact]
+        public void DimobR02LevaOCpfDoLocador()
+        {
+            Assert.StartsWith("R02" + "11222333000343" + "2024" + "00001" + "98765432100   " + "PEDRO LOCADOR ", ExecutarDimob().Single(l => l.StartsWith("R02")));
+        }
+
         /// <summary>O DCR-e de um item com um componente nacional gravado: a linha do produto, a do componente com a nota de entrada do fornecedor, e o total de linhas.</summary>
         [Fact]
         public void DcreEscreveOsComponentesGravadosDoItem()

@@ -72,7 +72,7 @@ namespace GaldeZa.DI.Dimob
                     DocEntry = Convert.ToInt32(dimobnf.ChaveNF),
                     AnoCalendario = dimobnf.Ano.To<int>(),
                     SequencialDaLocacao = dimobnf.SeqVenda,
-                    CpfCnpjDoLocador = dimobnf.CNPJDeclarante,
+                    CpfCnpjDoLocador = dimobnf.CNPJVendedor,
                     NomeEmpresarialDoLocador = dimobnf.NomeVendedor,
                     CpfCnpjDoLocatario = dimobnf.CNPJComprador,
                     NomeEmpresarialDoLocatario = dimobnf.NomeComprador,

@@ -131,7 +131,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                      {
                                          Account = grp.Key.Account,
                                          AccountName = grp.Min(c => c.saldo.AccountName),
-                                         SaldoInicial = grp.Key.SldAnterior + grp.Sum(c => c.contabil.Debit) - grp.Sum(c => c.contabil.Credit)
+                                         SaldoInicial = grp.Key.SldAnterior + (grp.Sum(c => (decimal?)c.contabil.Debit) ?? 0) - (grp.Sum(c => (decimal?)c.contabil.Credit) ?? 0)
                                      });
 
                 var computadorDoPeriodo = computador;

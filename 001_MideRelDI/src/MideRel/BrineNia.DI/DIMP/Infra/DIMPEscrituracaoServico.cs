@@ -713,6 +713,10 @@ namespace GaldeZa.DI.DIMP.Infra
                         }
                     }
                     registro1100.Add();
+                    // O Add grava só a linha: os 1110, os 1115 e os 1120 lidos das folhas vão depois, cada um com o id do seu pai.
+                    registro1100.DIMPRegistros1110.ForEach(r1110 => { r1110.DIMPRegistro1100Id = registro1100.Id; r1110.Add();
+                        r1110.DIMPRegistros1115.ForEach(r1115 => { r1115.DIMPRegistro1110Id = r1110.Id; r1115.Add();
+                            r1115.DIMPRegistros1120.ForEach(r1120 => { r1120.DIMPRegistro1115Id = r1115.Id; r1120.Add(); }); }); });
                 }
 
                 transcation.Complete();
