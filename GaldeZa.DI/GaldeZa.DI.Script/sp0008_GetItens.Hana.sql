@@ -6,10 +6,10 @@ BEGIN
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
-    EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType", "ItemClass", "CodGenero")
+    EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType", "ItemClass", "CodGenero", "CodigoServicoFornecimento", "CodListServ")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
             CASE WHEN M."InvntItem" = ''N'' THEN ''09'' ELSE ''00'' END, CAST(COALESCE(M."ProductSrc", 0) AS VARCHAR(2)), 1, ''N'',
-            CAST(COALESCE(M."ItemClass", ''2'') AS INTEGER), COALESCE(SUBSTRING(N."NcmCode", 1, 2), ''00'')
-        FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"';
+            CAST(COALESCE(M."ItemClass", ''2'') AS INTEGER), COALESCE(SUBSTRING(N."NcmCode", 1, 2), ''00''), S."ServiceCD", S."ServiceCD"
+        FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode" LEFT JOIN "' || :Empresa || '"."OSCD" S ON S."AbsEntry" = M."ISvcCode"';
     SELECT * FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

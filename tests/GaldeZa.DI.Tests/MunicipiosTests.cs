@@ -131,18 +131,18 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// O XML da DES de Nova Lima (Abaco 1.0): o lote com o sequencial do arquivo, a entidade e uma NFS-e por nota tomada, com o número, os valores,
-        /// o prestador (CNPJ, município, e-mail) e a entidade tomadora pelo CNPJ.
+        /// o item da lista de serviços do item da nota, o prestador (CNPJ só com os dígitos, município, e-mail) e a entidade tomadora pelo CNPJ.
         /// </summary>
         [Fact]
         public void DesNovaLima_abaco_escreve_o_lote_em_xml()
         {
             var store = new DesStoreDeTeste
             {
-                Entidade = new Entidade { CNPJ = "11.222.333/0001-81", IM = "0123456" }, SequencialArquivo = 3,
+                Entidade = new Entidade { CNPJ = "11.222.333/0001-81", IM = "0123456" }, SequencialArquivo = 3, ItensServico = new List<Item> { new Item { Codigo = "S001", CodigoServicoFornecimento = "01.07" } },
                 Movimentos = new List<Movimento>
                 {
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, SerialNfse = "11", SeriesStr = "A", DataEntradaSaida = new DateTime(2024, 1, 5), ValorContabil = 100m,
-                        ValorIss = 2m, AliqIssValor = 2m, CodigoIbgeMunicipio = "3106200", Descricao = "CONSULTORIA", Participante = new Participante { CodigoPais = "1058", Cnpj = "98765432000110", Nome = "PARCEIRO", Email = "p@parceiro.com" } }
+                        ValorIss = 2m, AliqIssValor = 2m, CodigoIbgeMunicipio = "3106200", Descricao = "CONSULTORIA", Item = "S001", Participante = new Participante { CodigoPais = "1058", Cnpj = "98.765.432/0001-10", Nome = "PARCEIRO", Email = "p@parceiro.com" } }
                 }
             };
             var pasta = NovaPasta();
@@ -157,6 +157,7 @@ namespace GaldeZa.DI.Tests
                 Assert.Contains("<InfNfse id=\"11\"><Numero>11</Numero><DataEmissao>2024-01-05</DataEmissao><Serie>A</Serie>", xml);
                 Assert.Contains("<ValorServicos>100</ValorServicos>", xml);
                 Assert.Contains("<IssRetido>2</IssRetido><ValorIss>2</ValorIss>", xml);
+                Assert.Contains("<ItemListaServico>0107</ItemListaServico>", xml);
                 Assert.Contains("<IdentificacaoPrestador><Cnpj>98765432000110</Cnpj></IdentificacaoPrestador><RazaoSocial>PARCEIRO</RazaoSocial><Endereco><CodigoMunicipio>3106200</CodigoMunicipio>", xml);
                 Assert.Contains("<IdentificacaoTomador><CpfCnpj><Cnpj>11222333000181</Cnpj></CpfCnpj>", xml);
             }

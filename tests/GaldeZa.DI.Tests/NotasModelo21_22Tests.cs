@@ -32,14 +32,17 @@ INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
             Tarefas.Todas.Single(t => t.Nome == tarefa).Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = pasta });
 
         /// <summary>Só a nota modelo 22 do mês vai para a pasta em PDF, pelo layout do Crystal Reports das configurações da entidade, com o DocEntry da nota no
-        /// parâmetro do relatório.</summary>
+        /// parâmetro do relatório; com o layout customizado marcado e nenhum carregado, o serviço recusa.</summary>
         [Fact]
         public void NotaModelo22VaiEmPdfPeloLayoutDoCrystal()
         {
-            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""NotaModelo22Config"" (""Id"", ""EntidadeId"", ""LayoutCustomizado"", ""LayoutCrystalReports"") VALUES (1, 7, 1, convert_to('NF22 {?DocKey@} {?DBName}', 'UTF8'));");
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""NotaModelo22Config"" (""Id"", ""EntidadeId"", ""LayoutCustomizado"") VALUES (1, 7, 1);");
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             try
             {
+                Assert.StartsWith("Layout customizado não encontrado.", Assert.ThrowsAny<Exception>(() => Executar("Notas fiscais modelo 21/22 - PDF", pasta)).Message);
+                Assert.Empty(Directory.GetFiles(pasta));
+                _programa.Sql(@"UPDATE ""SBO_TaxOne"".""NotaModelo22Config"" SET ""LayoutCrystalReports"" = convert_to('NF22 {?DocKey@} {?DBName}', 'UTF8');");
                 var pdf = Executar("Notas fiscais modelo 21/22 - PDF", pasta);
 
                 Assert.Equal(Path.Combine(pasta, "Nota_Nr77_U.pdf"), pdf);

@@ -43,14 +43,15 @@ UPDATE ""OINV"" SET ""U_TX_NDfe"" = '88' WHERE ""DocEntry"" = 1;
 INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""Phone2"", ""E_Mail"") VALUES ('C001', 'Cliente Alfa', 'C', '1133334444', '1199998888', 'compras@alfa.com');
 INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId3"") VALUES ('C001', '', '11.222.333/0001-81', '7654321');
 INSERT INTO ""ONCM"" (""AbsEntry"", ""NcmCode"") VALUES (1, '8471.30.12');
-INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""ItemClass"") VALUES ('A001', 'Notebook', 'Y', 1, '2'), ('A002', 'Instalação', 'N', NULL, '1');";
+INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""ItemClass"") VALUES ('A001', 'Notebook', 'Y', 1, '2'), ('A002', 'Instalação', 'N', NULL, '1');
+INSERT INTO ""OSCD"" (""AbsEntry"", ""ServiceCD"", ""Descrip"") VALUES (7, '01.07', 'Suporte técnico'); UPDATE ""OITM"" SET ""ISvcCode"" = 7 WHERE ""ItemCode"" = 'A002';";
 
         /// <summary>
         /// O programa cria a sp_GetMovimento no servidor HANA (o PostgreSQL do substituto) e o repositório dos movimentos a roda
         /// nas duas operações: cada linha das duas notas da filial da entidade vira um movimento, com o participante, o modelo, a
         /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora. O movimento traz também o
         /// número da nota (e o da prefeitura), os telefones, o e-mail e a inscrição municipal do parceiro, o item de serviço, o FCP, o ICMS
-        /// diferido, o IPI destacado e o ICMS-ST como destacado e retido; a sp_GetItens dá a classe e o gênero de cada item.
+        /// diferido, o IPI destacado e o ICMS-ST como destacado e retido; a sp_GetItens dá a classe, o gênero e o código de serviço de cada item.
         /// </summary>
         [Fact]
         public void A_sp_GetMovimento_da_os_movimentos_das_notas_da_entidade_no_periodo()
@@ -84,7 +85,7 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
                         $"{m.BaseIcmsSt:0.##}/{m.AliqIcmsStDestacado:0.##}/{m.ValorIcmsSt:0.##}/{m.BaseIcmsStDestacado:0.##}/{m.ValorICMSSTDestacado:0.##}/{m.ValorICMSSTRetido:0.##}"));
 
                     var itens = new ItemRepository().GetAll(1).OrderBy(i => i.Codigo);
-                    Assert.Equal(new[] { "A001/2/84", "A002/1/00" }, itens.Select(i => $"{i.Codigo}/{i.ItemClass}/{i.Genero}"));
+                    Assert.Equal(new[] { "A001/2/84//", "A002/1/00/01.07/0107" }, itens.Select(i => $"{i.Codigo}/{i.ItemClass}/{i.Genero}/{i.CodigoServicoFornecimento}/{i.CodigoServico}"));
 
                     // Em lotes (os livros e a apuração): a operação e o emitente de cada movimento vêm das colunas IndOper e IndEmit.
                     var emLotes = new MovimentoRepositorio().GetAllFromMovFiscalInBatches(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31)).OrderBy(m => m.ObjType).ThenBy(m => m.LineNum);

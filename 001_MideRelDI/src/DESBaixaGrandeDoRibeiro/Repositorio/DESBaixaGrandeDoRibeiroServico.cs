@@ -229,8 +229,8 @@ namespace GaldeZa.DI.DES.DESBaixaGrandeDoRibeiro.Repositorio
                 CpfCnpj = new TDominio.cpfCnpj()
                 {
                     Item = movimentos.First().Participante.Cnpj == string.Empty
-                        ? movimentos.First().Participante.Cpf
-                        : movimentos.First().Participante.Cnpj
+                        ? movimentos.First().Participante.Cpf.NoSimbols()
+                        : movimentos.First().Participante.Cnpj.NoSimbols()
                 },
                 InscricaoMunicipal = movimentos.First().Participante.Im == string.Empty
                     ? "0"

@@ -365,7 +365,7 @@ namespace GaldeZa.DI.Modelo21_22
                  notaModelo22Config.LayoutCrystalReports :
                  Connection.Instance.IsHana ? ModelosCrystal._028_NF_Model22_Hana : ModelosCrystal._028_NF_Model22;
 
-            if (relatorioCrystal == null && notaModelo22Config.LayoutCustomizado)
+            if ((relatorioCrystal == null || relatorioCrystal.Length == 0) && notaModelo22Config.LayoutCustomizado)
             {
                 throw new Exception(
                     @"Layout customizado não encontrado. Faça o Upload do arquivo em 'Emissão de NF Modelo 21/22/Configurações' na aba 'Upload - Layout Customizado' ou desmarque a opção de layout customizado.");

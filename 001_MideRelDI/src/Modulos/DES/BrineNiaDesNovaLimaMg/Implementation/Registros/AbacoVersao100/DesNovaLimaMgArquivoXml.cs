@@ -121,7 +121,7 @@ namespace GaldeZa.DI.DES.DesNovaLimaMg.Registros.AbacoVersao100
                             {
                                 Cnpj = nota.Participante.CodigoPais != PAIS_BRASIL ? CPF_CNPJ_EXTERIOR : (string.IsNullOrEmpty(nota.Participante.Cnpj) ?
                                                 nota.Participante.Cpf :
-                                                nota.Participante.Cnpj),
+                                                nota.Participante.Cnpj).NoSimbols(),
                             },
                             RazaoSocial = nota.Participante.Nome,
                             Endereco = new XsdDesNovaLima.tcEndereco
