@@ -53,8 +53,9 @@ CREATE TABLE "OITW" ("ItemCode" VARCHAR(50), "WhsCode" VARCHAR(8), "OnHand" DECI
 CREATE TABLE "OINM" ("TransNum" INTEGER, "TransType" INTEGER, "CreatedBy" INTEGER, "BASE_REF" VARCHAR(11), "DocLineNum" INTEGER,
     "DocDate" TIMESTAMP, "ItemCode" VARCHAR(50), "Warehouse" VARCHAR(8), "InQty" DECIMAL(19,6), "OutQty" DECIMAL(19,6));
 CREATE TABLE "OIVL" (LIKE "OINM");
+-- Ordens de produção (OWOR), com os campos de usuário que a importação do Bloco K lê: o tipo da ordem (U_TX_TipoOP) e se ela entra no Bloco K (U_TX_BlocoK).
 CREATE TABLE "OWOR" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" INTEGER, "Type" VARCHAR(1), "Status" VARCHAR(1), "ItemCode" VARCHAR(50),
-    "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8));
+    "PostDate" TIMESTAMP, "DueDate" TIMESTAMP, "CloseDate" TIMESTAMP, "CmpltQty" DECIMAL(19,6), "Warehouse" VARCHAR(8), "U_TX_TipoOP" VARCHAR(1), "U_TX_BlocoK" INTEGER);
 CREATE TABLE "OIBT" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "PrdDate" TIMESTAMP, "ExpDate" TIMESTAMP, "Quantity" DECIMAL(19,6));
 CREATE TABLE "IBT1" ("ItemCode" VARCHAR(50), "BatchNum" VARCHAR(36), "WhsCode" VARCHAR(8), "BaseType" INTEGER, "BaseEntry" INTEGER,
     "BaseLinNum" INTEGER, "Quantity" DECIMAL(19,6));

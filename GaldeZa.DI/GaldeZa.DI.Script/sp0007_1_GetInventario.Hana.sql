@@ -1,7 +1,7 @@
 CREATE PROCEDURE "Sp_GetInventario" (IN Computador NVARCHAR(100), IN Usuario INTEGER, IN Entidade INTEGER, IN Data TIMESTAMP)
 LANGUAGE SQLSCRIPT AS
 BEGIN
-    -- O saldo de cada item por depósito na data (entradas menos saídas do diário de estoque OINM até a data), em poder do informante,
+    -- O saldo de cada item por depósito da filial da entidade (OWHS.BPLid; todos, sem filial) na data (entradas menos saídas do diário de estoque OINM até a data), em poder do informante,
     -- na tabela Inventario, com a descrição, o NCM e a unidade dos itens (tabela Itens de sp_GetItens) e o tipo do item pelo tipo de material (OITM.MatType).
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
@@ -14,7 +14,7 @@ BEGIN
         INNER JOIN "' || :Empresa || '"."OITM" M ON M."ItemCode" = S."ItemCode"
         LEFT JOIN "' || :Empresa || '"."OWHS" W ON W."WhsCode" = S."Warehouse"
         LEFT JOIN "Itens" I ON I."ItemCode" = S."ItemCode" AND I."Computador" = ''' || REPLACE(:Computador, '''', '''''') || ''' AND I."Usuario" = ' || :Usuario || '
-        WHERE S."DocDate" <= ''' || :Data || '''
+        WHERE S."DocDate" <= ''' || :Data || ''' AND EXISTS (SELECT 1 FROM "Entidade" E WHERE E."ID" = ' || :Entidade || ' AND (COALESCE(E."BusinessPlaceId", 0) = 0 OR W."BPLid" = E."BusinessPlaceId"))
         GROUP BY S."ItemCode", S."Warehouse"';
     SELECT * FROM "Inventario" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

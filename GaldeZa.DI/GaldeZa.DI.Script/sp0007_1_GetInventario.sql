@@ -1,7 +1,7 @@
 CREATE PROCEDURE Sp_GetInventario (@Computador NVARCHAR(100), @Usuario INT, @Entidade INT, @Data DATETIME)
 AS
 BEGIN
-    -- O saldo de cada item por depósito na data (entradas menos saídas do diário de estoque OINM até a data), em poder do informante,
+    -- O saldo de cada item por depósito da filial da entidade (OWHS.BPLid; todos, sem filial) na data (entradas menos saídas do diário de estoque OINM até a data), em poder do informante,
     -- na tabela Inventario, com a descrição, o NCM e a unidade dos itens (tabela Itens de sp_GetItens) e o tipo do item pelo tipo de material (OITM.MatType).
     SET NOCOUNT ON;
     DECLARE @Empresa NVARCHAR(128) = (SELECT MAX("CompanyDb") FROM "Entidade" WHERE "ID" = @Entidade);
@@ -15,7 +15,7 @@ BEGIN
         INNER JOIN [' + @Empresa + N'].dbo."OITM" M ON M."ItemCode" = S."ItemCode"
         LEFT JOIN [' + @Empresa + N'].dbo."OWHS" W ON W."WhsCode" = S."Warehouse"
         LEFT JOIN "Itens" I ON I."ItemCode" = S."ItemCode" AND I."Computador" = @Computador AND I."Usuario" = @Usuario
-        WHERE S."DocDate" <= @Data
+        WHERE S."DocDate" <= @Data AND EXISTS (SELECT 1 FROM "Entidade" E WHERE E."ID" = @Entidade AND (COALESCE(E."BusinessPlaceId", 0) = 0 OR W."BPLid" = E."BusinessPlaceId"))
         GROUP BY S."ItemCode", S."Warehouse"';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(100), @Usuario INT, @Entidade INT, @Data DATETIME',

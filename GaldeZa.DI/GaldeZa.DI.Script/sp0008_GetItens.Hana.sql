@@ -6,10 +6,10 @@ BEGIN
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
-    EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType", "ItemClass", "CodGenero")
+    EXEC 'INSERT INTO "Itens" ("Computador", "Usuario", "Item", "ItemCode", "Descricao", "Ncm", "Unidade", "TipoItem", "Fonte", "QtdUnidade", "TreeType", "ItemClass", "CodGenero", "AliqICMS", "Cest")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', M."ItemCode", M."ItemCode", M."ItemName", N."NcmCode", COALESCE(M."InvntryUom", M."SalUnitMsr", ''''),
             CASE WHEN M."InvntItem" = ''N'' THEN ''09'' ELSE ''00'' END, CAST(COALESCE(M."ProductSrc", 0) AS VARCHAR(2)), 1, ''N'',
-            CAST(COALESCE(M."ItemClass", ''2'') AS INTEGER), COALESCE(SUBSTRING(N."NcmCode", 1, 2), ''00'')
+            CAST(COALESCE(M."ItemClass", ''2'') AS INTEGER), COALESCE(SUBSTRING(N."NcmCode", 1, 2), ''00''), COALESCE(M."U_B1SYS_SPEDICMSRate", 0), M."U_TX_CodigoCest"
         FROM "' || :Empresa || '"."OITM" M LEFT JOIN "' || :Empresa || '"."ONCM" N ON N."AbsEntry" = M."NCMCode"';
     SELECT * FROM "Itens" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

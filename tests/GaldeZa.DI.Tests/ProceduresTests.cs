@@ -51,6 +51,7 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
         /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora. O movimento traz também o
         /// número da nota (e o da prefeitura), os telefones, o e-mail e a inscrição municipal do parceiro, o item de serviço, o FCP, o ICMS
         /// diferido, o IPI destacado e o ICMS-ST como destacado e retido; a sp_GetItens dá a classe e o gênero de cada item.
+        /// A nota dá a chave de acesso, o CNPJ e o CPF que ela não tem vêm vazios, e o item dá a alíquota do ICMS e o CEST.
         /// </summary>
         [Fact]
         public void A_sp_GetMovimento_da_os_movimentos_das_notas_da_entidade_no_periodo()
@@ -64,6 +65,8 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
                     Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
                     servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap + CadastrosEImpostos +
                                  "INSERT INTO \"SBO_TaxOne\".\"Entidade\" (\"ID\", \"RazaoSocial\", \"CompanyDb\", \"BusinessPlaceId\") VALUES (1, 'EMPRESA', 'SBODEMOBR', 1);");
+                    servidor.Sql(@"UPDATE ""SBODEMOBR"".""OINV"" SET ""U_ChaveAcesso"" = '35260111222333000181550010000010011000000011' WHERE ""DocEntry"" = 1;
+UPDATE ""SBODEMOBR"".""OITM"" SET ""U_B1SYS_SPEDICMSRate"" = 18, ""U_TX_CodigoCest"" = '2106400' WHERE ""ItemCode"" = 'A001';");
 
                     var movimentos = new MovimentoRepositorio().GetAll(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31))
                         .OrderBy(m => m.ObjType).ThenBy(m => m.LineNum).ToList();
@@ -74,6 +77,7 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
                     Assert.Equal((IndicadorOperacaoEnum.Saida, IndicadorEmitenteEnum.EmissaoPropria, "55", "00", "C001", "11.222.333/0001-81", "SP"),
                         (venda.IndicadorOperacao, venda.IndicadorEmitente, venda.Model, venda.Situacao, venda.CardCode, venda.Cnpj, venda.Estado));
                     Assert.Equal((1000m, 18m, 2m, 500m), (venda.BaseIcms, venda.AliqIcms, venda.Qtd, venda.ValorUnitario));
+                    Assert.Equal(("35260111222333000181550010000010011000000011", "", ""), (venda.ChaveNfe, venda.Cpf, movimentos[2].Cnpj));
                     Assert.Equal((IndicadorOperacaoEnum.Entrada, IndicadorEmitenteEnum.Terceiros, "02"), (movimentos[2].IndicadorOperacao, movimentos[2].IndicadorEmitente, movimentos[2].Situacao));
                     Assert.Equal(("1001", "88", "1133334444", "1199998888", "compras@alfa.com", "7654321", "7654321"),
                         (venda.SerialNfse, venda.SerialPrefeitura, venda.Fone1, venda.Participante.Fone2, venda.Email, venda.InscrMunicipal, venda.Participante.Im));
@@ -85,6 +89,7 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
 
                     var itens = new ItemRepository().GetAll(1).OrderBy(i => i.Codigo);
                     Assert.Equal(new[] { "A001/2/84", "A002/1/00" }, itens.Select(i => $"{i.Codigo}/{i.ItemClass}/{i.Genero}"));
+                    Assert.Equal(new[] { "18/2106400", "0/" }, itens.Select(i => $"{i.AliquotaIcms:0.##}/{i.Cest}"));
 
                     // Em lotes (os livros e a apuração): a operação e o emitente de cada movimento vêm das colunas IndOper e IndEmit.
                     var emLotes = new MovimentoRepositorio().GetAllFromMovFiscalInBatches(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31)).OrderBy(m => m.ObjType).ThenBy(m => m.LineNum);

@@ -132,6 +132,7 @@ INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
         /// O ressarcimento ADRC-ST pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o cálculo do período grava fechado
         /// a entrada do item vendido em 6404, com o ICMS-ST da compra que a procedure dá como destacado, e a saída; o arquivo sai com a abertura, o item,
         /// a nota de entrada com a base e o ICMS suportado, o ressarcimento da saída e o encerramento, e um segundo cálculo do período fechado é recusado.
+        /// A venda ao consumidor (CPF, 5405) entra no cálculo e dá o 1200 e o 1210; as notas dão as chaves ao 1110 e ao 1310, e o item a alíquota e o CEST ao 1000.
         /// </summary>
         [Fact]
         public void RessarcimentoAdrcStCalculaGravaFechadoEEscreveOArquivo()
@@ -148,18 +149,27 @@ INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
                     servidor.Sql(@"
 INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '9012345678', 'PR', 'SBODEMOBR');
 INSERT INTO ""SBO_TaxOne"".""RessarcimentoIcmsADRCST"" (""EntidadeId"", ""PeriodoId"", ""DataBuscaInicial"", ""DataInicial"", ""DataFinal"", ""RessarcimentoStStatusId"", ""FinalidadeArquivoId"")
-  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);" + CompraComIcmsSt);
+  VALUES (7, 1, '2026-01-01', '2026-03-01', '2026-03-31', 0, 0);" + CompraComIcmsSt + @"
+UPDATE ""OPCH"" SET ""U_ChaveAcesso"" = '31260333444555000166550010000009001000000011';
+UPDATE ""OINV"" SET ""U_ChaveAcesso"" = '41260311222333000181550010000015011000000011' WHERE ""DocEntry"" = 1;
+UPDATE ""OITM"" SET ""U_B1SYS_SPEDICMSRate"" = 18, ""U_TX_CodigoCest"" = '1600100' WHERE ""ItemCode"" = 'P001';
+INSERT INTO ""OINV"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"") VALUES
+  (3, 3, '13', 'N', '2026-03-15', '2026-03-15', 'C003', 'CONSUMIDOR FINAL', 1503, 39);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES (3, 0, '13', 'P001', 2, 'UN', 150, 300, '5405', '060');
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"", ""StateB"") VALUES (3, '13', '123.456.789-09', 'PR');");
                     var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta };
 
                     var calculo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (cálculo)").Executar(execucao);
                     var arquivo = Tarefas.Todas.Single(t => t.Nome == "Ressarcimento ICMS-ST ADRC-ST (arquivo)").Executar(execucao);
 
-                    Assert.EndsWith("(Fechado): 1 entrada(s), 1 saída(s), 0 devolução(ões) de entrada, 0 devolução(ões) de saída", calculo);
+                    Assert.EndsWith("(Fechado): 1 entrada(s), 2 saída(s), 0 devolução(ões) de entrada, 0 devolução(ões) de saída", calculo);
                     var linhas = File.ReadAllLines(arquivo);
-                    Assert.StartsWith("1000|0|P001|", linhas[1]);
-                    Assert.Matches(@"^1110\|05032026\|.*\|900\|33444555000166\|MG\|.*\|2403\|.*\|1400[.,]00\|372[.,]00$", linhas[3]);
-                    Assert.Matches(@"^1300\|4[.,]000\|0[.,]00\|148[.,]80\|", linhas[4]);
-                    Assert.StartsWith("1310|10032026|", linhas[5]);
+                    Assert.Matches(@"^1000\|0\|P001\|.*\|1600100\|Pneu\|.*\|18[.,]00\|", linhas[1]);
+                    Assert.Matches(@"^1110\|05032026\|.*\|31260333444555000166550010000009001000000011\|900\|33444555000166\|MG\|.*\|2403\|.*\|1400[.,]00\|372[.,]00$", linhas[3]);
+                    Assert.Matches(@"^1200\|2[.,]000\|0[.,]00\|74[.,]40\|74[.,]40\|0[.,]00\|74[.,]40\|", linhas[4]);
+                    Assert.Matches(@"^1210\|15032026\|.*\|1503\|.*\|12345678909\|PR\|5405\|", linhas[5]);
+                    Assert.Matches(@"^1300\|4[.,]000\|0[.,]00\|148[.,]80\|", linhas[6]);
+                    Assert.StartsWith("1310|10032026|60 |41260311222333000181550010000015011000000011|1501|", linhas[7]);
                     Assert.StartsWith("0000", linhas[0]);
                     Assert.StartsWith("9999", linhas.Last());
                     Assert.Equal("Já existe um Ressarcimento para esta entidade e período !",

@@ -389,7 +389,8 @@ INSERT INTO ""SBO_TaxOne"".""CenarioContabilizacaoLinha"" (""CenarioContabilizac
                 $@"SELECT string_agg(""Account"" || CASE WHEN ""Debit"" > 0 THEN ' D ' || round(""Debit"", 2) ELSE ' C ' || round(""Credit"", 2) END, '|' ORDER BY ""Line_ID"") FROM ""SBODEMOBR"".""JDT1"" WHERE ""TransId"" = {transId}"));
         }
 
-        /// <summary>O Bloco K importado do SAP: o saldo do item no fim do período vai ao K200 do período do Bloco K da entidade, lido de volta.</summary>
+        /// <summary>O Bloco K importado do SAP: o saldo do item no fim do período nos depósitos da filial da entidade (não o da outra filial) vai ao K200
+        /// do período do Bloco K da entidade, lido de volta; a OWOR da empresa tem os campos de usuário que a importação pede.</summary>
         [Fact]
         public void BlocoKImportaOEstoqueDoSapNoPeriodo()
         {
@@ -399,9 +400,8 @@ INSERT INTO ""SBODEMOBR"".""CINF"" (""CompnyName"", ""Version"") VALUES ('INDUST
 INSERT INTO ""SBODEMOBR"".""OUSR"" SELECT 1, '" + PostgresDeTeste.Usuario + @"', 'GALDEZA', 'Y', 1 WHERE NOT EXISTS (SELECT 1 FROM ""SBODEMOBR"".""OUSR"");
 INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodo"" (""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (18, 1, '2024-01-01', '2024-01-31', 0);
 INSERT INTO ""SBODEMOBR"".""OITM"" (""ItemCode"", ""ItemName"", ""InvntryUom"", ""InvntItem"", ""MatType"") VALUES ('PA01', 'Produto acabado', 'UN', 'Y', 4);
-INSERT INTO ""SBODEMOBR"".""OWHS"" (""WhsCode"", ""WhsName"", ""BPLid"") VALUES ('01', 'Geral', 1);
-ALTER TABLE ""SBODEMOBR"".""OWOR"" ADD ""U_TX_TipoOP"" VARCHAR(1), ADD ""U_TX_BlocoK"" INTEGER;
-INSERT INTO ""SBODEMOBR"".""OINM"" (""TransNum"", ""TransType"", ""CreatedBy"", ""DocDate"", ""ItemCode"", ""Warehouse"", ""InQty"", ""OutQty"") VALUES (1, 59, 1, '2024-01-10', 'PA01', '01', 12, 0), (2, 60, 1, '2024-01-20', 'PA01', '01', 0, 2);");
+INSERT INTO ""SBODEMOBR"".""OWHS"" (""WhsCode"", ""WhsName"", ""BPLid"") VALUES ('01', 'Geral', 1), ('02', 'Outra filial', 2);
+INSERT INTO ""SBODEMOBR"".""OINM"" (""TransNum"", ""TransType"", ""CreatedBy"", ""DocDate"", ""ItemCode"", ""Warehouse"", ""InQty"", ""OutQty"") VALUES (1, 59, 1, '2024-01-10', 'PA01', '01', 12, 0), (2, 60, 1, '2024-01-20', 'PA01', '01', 0, 2), (3, 59, 1, '2024-01-15', 'PA01', '02', 40, 0);");
 
             var saida = Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal – Bloco K (importação da produção)").Executar(new Execucao { Entidade = "18", Inicio = new DateTime(2024, 1, 1), Fim = new DateTime(2024, 1, 31), Pasta = Path.GetTempPath() });
 
