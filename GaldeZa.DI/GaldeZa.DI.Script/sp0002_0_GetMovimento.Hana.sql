@@ -67,6 +67,6 @@ BEGIN
         LEFT JOIN "' || :Empresa || '"."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN "' || :Empresa || '"."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = A."Country"
-        WHERE H."Op" = ''' || REPLACE(:Op, '''', '''''') || ''' AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
+        WHERE H."CANCELED" <> ''C'' AND H."Op" = ''' || REPLACE(:Op, '''', '''''') || ''' AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''';
     SELECT * FROM "MovFiscal" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade AND "IndOper" = :Op ORDER BY "ObjType", "DocEntry", "LineNum";
 END

@@ -68,7 +68,7 @@ BEGIN
         LEFT JOIN [' + @Empresa + N'].dbo."CRD1" A ON A."CardCode" = H."CardCode" AND A."AdresType" = ''B'' AND A."Address" = B."BillToDef"
         LEFT JOIN [' + @Empresa + N'].dbo."OCNT" U ON CAST(U."AbsId" AS VARCHAR(20)) = A."County"
         LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = A."Country"
-        WHERE H."Op" = @Op AND H."DocDate" BETWEEN @DataIni AND @DataFin';
+        WHERE H."CANCELED" <> ''C'' AND H."Op" = @Op AND H."DocDate" BETWEEN @DataIni AND @DataFin';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(200), @Usuario INT, @Entidade INT, @Op NVARCHAR(1), @DataIni DATETIME, @DataFin DATETIME',
         @Computador, @Usuario, @Entidade, @Op, @DataIni, @DataFin;

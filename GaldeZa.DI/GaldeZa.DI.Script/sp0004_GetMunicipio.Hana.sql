@@ -6,7 +6,7 @@ BEGIN
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "Municipio" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
     EXEC 'INSERT INTO "Municipio" ("Computador", "Usuario", "ID", "State", "Municipio", "CodigoIBGE", "NomePais")
-        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', C."AbsId", C."State", C."Name", C."IbgeCode", P."Name"
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', C."AbsId", C."State", C."Name", C."IbgeCode", UPPER(P."Name")
         FROM "' || :Empresa || '"."OCNT" C LEFT JOIN "' || :Empresa || '"."OCRY" P ON P."Code" = C."Country"';
     SELECT * FROM "Municipio" WHERE "Computador" = :Computador AND "Usuario" = :Usuario;
 END

@@ -7,7 +7,7 @@ BEGIN
     DELETE FROM "Municipio" WHERE "Computador" = @Computador AND "Usuario" = @Usuario;
     DECLARE @Sql NVARCHAR(MAX);
     SET @Sql = N'INSERT INTO "Municipio" ("Computador", "Usuario", "ID", "State", "Municipio", "CodigoIBGE", "NomePais")
-        SELECT @Computador, @Usuario, C."AbsId", C."State", C."Name", C."IbgeCode", P."Name"
+        SELECT @Computador, @Usuario, C."AbsId", C."State", C."Name", C."IbgeCode", UPPER(P."Name")
         FROM [' + @Empresa + N'].dbo."OCNT" C LEFT JOIN [' + @Empresa + N'].dbo."OCRY" P ON P."Code" = C."Country"';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(100), @Usuario INT, @Entidade INT',

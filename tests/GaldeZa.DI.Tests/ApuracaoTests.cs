@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.Apuracao.ApuracaoImpostos;
 using GaldeZa.DI.ApuracaoAjustes;
 using GaldeZa.DI.Impostos;
@@ -51,6 +52,61 @@ namespace GaldeZa.DI.Tests
                 var erro = Record.Exception(() => tarefa.Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." }));
 
                 Assert.IsAssignableFrom<System.Data.Common.DbException>(erro);
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
+
+        /// <summary>
+        /// O encerramento pela janela, no servidor HANA do substituto, em novembro: duas vendas ao RJ com ICMS-ST, uma venda cancelada e
+        /// três compras de MG, uma cancelada, com o documento de cancelamento que o SAP Business One cria. O ICMS só soma as notas que
+        /// valem (débitos 420,00, créditos 204,00, a recolher 216,00) e o ICMS-ST sai com o total do RJ, o estado das duas vendas.
+        /// </summary>
+        [Fact]
+        public void O_encerramento_deixa_fora_as_notas_canceladas_e_apura_o_ICMS_ST_por_UF()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS'), (4, 'ICMS-ST');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1), (13, 'ICMS-ST', 4);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OCRY"" (""Code"", ""Name"") VALUES ('BR', 'Brasil');
+INSERT INTO ""OCNT"" (""AbsId"", ""Name"", ""State"", ""Country"") VALUES (1, 'São Paulo', 'SP', 'BR'), (2, 'Rio de Janeiro', 'RJ', 'BR'), (3, 'Belo Horizonte', 'MG', 'BR');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'N', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1), (3, '13', 'Y', '2026-11-20', '2026-11-20', 'C002', 103, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 200, 2000, '6403', '010'), (2, 0, '13', 'A001', 10, 150, 1500, '6403', '010'), (3, 0, '13', 'A001', 4, 130, 520, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '13', 10, 2000, 12, 240), (1, 0, '13', 13, 2600, 18, 228), (2, 0, '13', 10, 1500, 12, 180), (2, 0, '13', 13, 1950, 18, 171), (3, 0, '13', 10, 520, 18, 93.6);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', 'RJ'), (2, '13', 'RJ'), (3, '13', 'SP');
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '18', 'N', '2026-11-03', '2026-11-03', 'F001', 550, 39, 1), (2, '18', 'N', '2026-11-08', '2026-11-08', 'F001', 551, 39, 1),
+  (3, '18', 'Y', '2026-11-10', '2026-11-10', 'F001', 552, 39, 1), (4, '18', 'C', '2026-11-15', '2026-11-15', 'F001', 552, 39, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '18', 'A001', 10, 100, 1000, '2102', '000'), (2, 0, '18', 'A001', 7, 100, 700, '2102', '000'), (3, 0, '18', 'A001', 5, 100, 500, '2102', '000'), (4, 0, '18', 'A001', 5, 100, 500, '2102', '000');
+INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '18', 10, 1000, 12, 120), (2, 0, '18', 10, 700, 12, 84), (3, 0, '18', 10, 500, 12, 60), (4, 0, '18', 10, 500, 12, 60);
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '18', 'MG'), (2, '18', 'MG'), (3, '18', 'MG'), (4, '18', 'MG');
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA', 'SP', 'SBODEMOBR', 1, 1);
+INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (2, 2, 'ICMS-ST');
+INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (1, 1, 1, '2026-11-01', '2026-11-30', 1), (2, 1, 2, '2026-11-01', '2026-11-30', 1);");
+
+                    Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos (encerramento do período)").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." });
+
+                    var resumos = DBTaxOne.GetAll<ApuracaoPeriodoResumo>();
+                    var icms = resumos.Single(r => r.Imposto == 1);
+                    Assert.Equal((3500m, 420m, 1700m, 204m, 216m), (icms.BaseCalculoSaidas, icms.ValorDebitoMovFiscal, icms.BaseCalculoEntradas, icms.ValorCreditoMovFiscal, icms.ValorImpostoRecolher));
+                    Assert.Equal(new[] { "RJ/399/399" }, resumos.Where(r => r.Imposto == 2).Select(r => $"{r.UF}/{r.ValorDebitoMovFiscal:0.##}/{r.ValorImpostoRecolher:0.##}"));
+                }
             }
             finally
             {

@@ -32,13 +32,15 @@ INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Qu
 INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '18', 10, 700, 12, 84), (1, 1, '18', 10, 200, 12, 24);";
 
         // O cadastro dos parceiros (telefones, e-mail, inscrição municipal) e dos itens (classe, NCM), o número da NFS-e da venda e os
-        // outros impostos das linhas: FCP e ICMS diferido na venda, IPI e ICMS-ST (252,00 e 198,00) na compra.
+        // outros impostos das linhas: FCP e ICMS diferido na venda, IPI e ICMS-ST (252,00 e 198,00) na compra; o documento do cancelamento da compra.
         private const string CadastrosEImpostos = @"
 INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (2, 'IPI'), (4, 'ICMS-ST'), (5, 'FCP'), (6, 'ICMS-Dif');
 INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (11, 'IPI', 2), (13, 'ICMS-ST', 4), (14, 'FCP', 5), (15, 'ICMS-Dif', 6);
 INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 14, 1000, 2, 20), (1, 0, '13', 15, 1000, 3, 30);
 INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
   (1, 0, '18', 11, 700, 10, 70), (1, 0, '18', 13, 1400, 18, 252), (1, 1, '18', 13, 1100, 18, 198);
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES (2, '18', 'C', '2026-01-06', '2026-01-06', 'F001', 550, 39, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"") VALUES (2, 0, '18', 'A001', 2, 350, 700, '1102');
 UPDATE ""OINV"" SET ""U_TX_NDfe"" = '88' WHERE ""DocEntry"" = 1;
 INSERT INTO ""OCRD"" (""CardCode"", ""CardName"", ""CardType"", ""Phone1"", ""Phone2"", ""E_Mail"") VALUES ('C001', 'Cliente Alfa', 'C', '1133334444', '1199998888', 'compras@alfa.com');
 INSERT INTO ""CRD7"" (""CardCode"", ""Address"", ""TaxId0"", ""TaxId3"") VALUES ('C001', '', '11.222.333/0001-81', '7654321');
@@ -48,7 +50,7 @@ INSERT INTO ""OITM"" (""ItemCode"", ""ItemName"", ""InvntItem"", ""NCMCode"", ""
         /// <summary>
         /// O programa cria a sp_GetMovimento no servidor HANA (o PostgreSQL do substituto) e o repositório dos movimentos a roda
         /// nas duas operações: cada linha das duas notas da filial da entidade vira um movimento, com o participante, o modelo, a
-        /// situação (a compra está cancelada) e o ICMS e o PIS da linha; a nota de outra filial fica fora. O movimento traz também o
+        /// situação (a compra está cancelada; o documento do cancelamento fica fora) e o ICMS e o PIS da linha; a nota de outra filial fica fora. O movimento traz também o
         /// número da nota (e o da prefeitura), os telefones, o e-mail e a inscrição municipal do parceiro, o item de serviço, o FCP, o ICMS
         /// diferido, o IPI destacado e o ICMS-ST como destacado e retido; a sp_GetItens dá a classe e o gênero de cada item.
         /// </summary>

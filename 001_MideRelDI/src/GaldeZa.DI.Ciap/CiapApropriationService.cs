@@ -135,6 +135,7 @@ namespace GaldeZa.DI.Ciap
             sisentradasMovs.RemoveAll(m => m.Entidade == ciapEncerramento.EntidadeId && cfops.All(c => c.Cfop != m.Cfop));
 
             simsaidasMovs.AddRange(sisentradasMovs);
+            simsaidasMovs.RemoveAll(m => m.IsCancelado);
 
             return simsaidasMovs;
         }

@@ -479,7 +479,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             if (!listamovimento.IsEmpty())
             {
-                Movimentos.AddRange(listamovimento);
+                Movimentos.AddRange(listamovimento.Where(c => !c.IsCancelado));
             }
         }
 
