@@ -1,19 +1,19 @@
 namespace GaldeZa.DI.Impostos
 {
     /// <summary>
-    /// Os tipos de imposto (Imposto.Tipo, nos códigos de TipoImpostoEnum) pelos nomes que o ApuracaoStore usa para carregar
-    /// os resumos de cada apuração do período.
+    /// Os tipos de imposto (Imposto.Tipo, nos códigos de ImpostoTipoEnum, como o SPED Fiscal, a DIME e a GIA-ST os leem) pelos
+    /// nomes que o ApuracaoStore usa para carregar os resumos de cada apuração do período.
     /// </summary>
     public static class ImpostoEnum
     {
-        public const int ICMSProprio = (int)TipoImpostoEnum.Icms;
-        public const int ICMSSubstTributária = (int)TipoImpostoEnum.IcmsSt;
-        public const int ICMSProprioST = (int)TipoImpostoEnum.ICMSDifal;
-        public const int IPI = (int)TipoImpostoEnum.IPI;
-        public const int FCP = (int)TipoImpostoEnum.ICMSFCPDifal;
-        public const int SubApuracao = (int)TipoImpostoEnum.SubApuracao;
-        public const int FUST = (int)TipoImpostoEnum.FUST;
-        public const int FUNTTEL = (int)TipoImpostoEnum.FUNTTEL;
-        public const int ISS = (int)TipoImpostoEnum.ISS;
+        public const int ICMSProprio = (int)ImpostoTipoEnum.CodigoImpostoIcms;
+        public const int ICMSSubstTributária = (int)ImpostoTipoEnum.CodigoImpostoIcmsSt;
+        public const int ICMSProprioST = (int)ImpostoTipoEnum.CodigoImpostoIcmsDifal;
+        public const int IPI = (int)ImpostoTipoEnum.CodigoImpostoIpi;
+        public const int FCP = (int)ImpostoTipoEnum.CodigoImpostoFcp;
+        public const int SubApuracao = (int)ImpostoTipoEnum.CodigoImpostosIcmsSubApuracao;
+        public const int FUST = (int)ImpostoTipoEnum.CodigoImpostoFUST;
+        public const int FUNTTEL = (int)ImpostoTipoEnum.CodigoImpostoFUNTTEL;
+        public const int ISS = (int)ImpostoTipoEnum.CodigoImpostoIss;
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using GaldeZa.DI.Apuracao;
 using GaldeZa.DI.Apuracao.ApuracaoImpostos;
@@ -62,12 +63,14 @@ namespace GaldeZa.DI.Tests
         /// <summary>
         /// O encerramento pela janela, no servidor HANA do substituto, em novembro: duas vendas ao RJ com ICMS-ST, uma venda cancelada e
         /// três compras de MG, uma cancelada, com o documento de cancelamento que o SAP Business One cria. O ICMS só soma as notas que
-        /// valem (débitos 420,00, créditos 204,00, a recolher 216,00) e o ICMS-ST sai com o total do RJ, o estado das duas vendas.
+        /// valem (débitos 420,00, créditos 204,00, a recolher 216,00) e o ICMS-ST sai com o total do RJ, o estado das duas vendas, que a
+        /// GIA-ST escreve.
         /// </summary>
         [Fact]
         public void O_encerramento_deixa_fora_as_notas_canceladas_e_apura_o_ICMS_ST_por_UF()
         {
             var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             try
             {
                 using (var servidor = new PostgresDeTeste())
@@ -96,8 +99,12 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
   (1, 0, '18', 10, 1000, 12, 120), (2, 0, '18', 10, 700, 12, 84), (3, 0, '18', 10, 500, 12, 60), (4, 0, '18', 10, 500, 12, 60);
 INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '18', 'MG'), (2, '18', 'MG'), (3, '18', 'MG'), (4, '18', 'MG');
 SET search_path TO ""SBO_TaxOne"";
-INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA', 'SP', 'SBODEMOBR', 1, 1);
-INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (2, 2, 'ICMS-ST');
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA', '12345678000195', 'SP', 'SBODEMOBR', 1, 1);
+INSERT INTO ""EntidadeSubstitutoTributario"" (""Entidade"", ""UF"", ""IE"") VALUES (1, 'RJ', '77889900');
+INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Contador', '12345678909', 900);
+INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (1, 1);
+INSERT INTO ""GiaStSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""DataReferencia"", ""TipoGiaId"") VALUES (1, '2026-11-01', '2026-11-30', '2026-11-30', 0);
+INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (2, 3, 'ICMS-ST');
 INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (1, 1, 1, '2026-11-01', '2026-11-30', 1), (2, 1, 2, '2026-11-01', '2026-11-30', 1);");
 
                     Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos (encerramento do período)").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." });
@@ -106,11 +113,17 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
                     var icms = resumos.Single(r => r.Imposto == 1);
                     Assert.Equal((3500m, 420m, 1700m, 204m, 216m), (icms.BaseCalculoSaidas, icms.ValorDebitoMovFiscal, icms.BaseCalculoEntradas, icms.ValorCreditoMovFiscal, icms.ValorImpostoRecolher));
                     Assert.Equal(new[] { "RJ/399/399" }, resumos.Where(r => r.Imposto == 2).Select(r => $"{r.UF}/{r.ValorDebitoMovFiscal:0.##}/{r.ValorImpostoRecolher:0.##}"));
+
+                    // A GIA-ST do período lê o total do RJ (imposto do tipo 3, o código do ICMS-ST) e o escreve no registro A0 da IE de substituto.
+                    var giaSt = File.ReadAllText(Tarefas.Todas.Single(t => t.Nome == "GIA-ST").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
+                    Assert.Matches(@"^A0GST\d{8}77889900 +NN2026113000000000000039900", giaSt);
+                    Assert.Contains("RJ", giaSt);
                 }
             }
             finally
             {
                 Connection.Instance.ConnectionParameter = anterior;
+                Directory.Delete(pasta, true);
             }
         }
 

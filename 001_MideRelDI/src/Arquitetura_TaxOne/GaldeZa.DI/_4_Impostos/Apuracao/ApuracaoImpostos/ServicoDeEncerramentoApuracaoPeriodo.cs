@@ -81,17 +81,17 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 case (int)TipoImpostoEnum.Icms:
                     ApurarICMS(apuracaoStore);
                     break;
-                case (int)TipoImpostoEnum.IPI:
+                case (int)ImpostoTipoEnum.CodigoImpostoIpi:
                     ApurarIPI(apuracaoStore);
                     break;
-                case (int)TipoImpostoEnum.IcmsSt:
+                case (int)ImpostoTipoEnum.CodigoImpostoIcmsSt:
                     ApurarICMSST(apuracaoStore);
                     break;
-                case (int)TipoImpostoEnum.IcmsDifAliquota:
+                case (int)ImpostoTipoEnum.CodigoImpostoIcmsDifal:
                     throw new Exception("Apuração do ICMS Difal deve ser realizado em conjunto com a apuração do ICMS");
-                case (int)TipoImpostoEnum.SubApuracao:
+                case (int)ImpostoTipoEnum.CodigoImpostosIcmsSubApuracao:
                     throw new Exception("Apuração da SubApuração deve ser realizado em conjunto com a apuração do ICMS");
-                case (int)TipoImpostoEnum.FapoICMS:
+                case (int)ImpostoTipoEnum.CodigoImpostoFcp:
                     throw new Exception("Apuração do Fundo de Apoio a Pobreza deve ser realizado em conjunto com a apuração do ICMS");
                 case (int)TipoImpostoEnum.FUST:
                     ApurarFUST(apuracaoStore);
@@ -99,7 +99,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 case (int)TipoImpostoEnum.FUNTTEL:
                     ApurarFUNTTEL(apuracaoStore);
                     break;
-                case (int)TipoImpostoEnum.ISS:
+                case (int)ImpostoTipoEnum.CodigoImpostoIss:
                     ApurarISS(apuracaoStore);
                     break;
                 default:
