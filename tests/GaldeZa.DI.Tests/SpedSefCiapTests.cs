@@ -157,6 +157,54 @@ namespace GaldeZa.DI.Tests
             Assert.All(parcelas, p => Assert.Equal(100m, p.ValorPrevistoApropriacao));
         }
 
+        /// <summary>
+        /// A apropriação do CIAP pela janela, no servidor HANA do substituto: de novembro, duas vendas tributadas (valor contábil 3.899,00),
+        /// uma isenta (1.000,00) e uma cancelada (520,00), que não entra no total das saídas; o índice 0,7959 aplica-se à parcela de
+        /// 100,00 do bem, que fica apropriada.
+        /// </summary>
+        [Fact]
+        public void A_apropriacao_do_CIAP_deixa_a_venda_cancelada_fora_do_indice()
+        {
+            var anterior = Obberel.DI.Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(GaldeZa.UI.Inicio.Conectar(new GaldeZa.UI.Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS'), (4, 'ICMS-ST');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1), (13, 'ICMS-ST', 4);
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 1), (2, '13', 'N', '2026-11-12', '2026-11-12', 'C001', 102, 1),
+  (3, '13', 'Y', '2026-11-20', '2026-11-20', 'C002', 103, 1), (4, '13', 'N', '2026-11-25', '2026-11-25', 'C002', 104, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 200, 2000, '6403', '010'), (2, 0, '13', 'A001', 10, 150, 1500, '6403', '010'),
+  (3, 0, '13', 'A001', 4, 130, 520, '5102', '000'), (4, 0, '13', 'A002', 10, 100, 1000, '5102', '040');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '13', 10, 2000, 12, 240), (1, 0, '13', 13, 2600, 18, 228), (2, 0, '13', 10, 1500, 12, 180), (2, 0, '13', 13, 1950, 18, 171), (3, 0, '13', 10, 520, 18, 93.6);
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"") VALUES (1, 'EMPRESA', 'SP', 'SBODEMOBR', 1);
+INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES (1, 1, 1, '2026-11-01', '2026-11-30', 2);
+INSERT INTO ""CiapCfopsEncerramento"" (""EntidadeId"", ""Cfop"") VALUES (1, '6403'), (1, '5102');
+INSERT INTO ""CiapBem"" (""ID"", ""EntidadeId"", ""TipoBem"", ""CodBem"", ""DescricaoBem"", ""NumeroOrdem"", ""DataReferencia"", ""Parcelas"", ""ValorICMS"", ""SaldoICMSAcumulado"") VALUES
+  (1, 1, 1, 'MAQ01', 'Máquina', '1', '2026-10-01', 48, 4800, 4800);
+INSERT INTO ""CiapBemMovCreditos"" (""ID"", ""CiapBemId"", ""DataMov"", ""ParcelaId"", ""ParcelaStatusId"", ""ValorPrevistoApropriacao"") VALUES (1, 1, '2026-11-30', 2, 0, 100);
+INSERT INTO ""CiapEncerramento"" (""Id"", ""EncerramentoStatusId"", ""EntidadeId"", ""PeriodoId"", ""DataRefIn"", ""DataReffn"") VALUES (1, 0, 1, 1, '2026-11-01', '2026-11-30');");
+
+                    GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "CIAP – apropriação dos créditos").Executar(new GaldeZa.UI.Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." });
+
+                    var encerramento = DBTaxOne.GetByKey<CiapEncerramento>(1);
+                    Assert.Equal((3899m, 4899m, 0.7959m, 79.59m), (encerramento.TotalTributadoExportacao, encerramento.TotalSaidasPeriodo, Math.Round(encerramento.IndiceApropriacao, 4), encerramento.TotalApropriado));
+                    Assert.Equal(CiapEncerramentoStatusEnum.Fechado, encerramento.EncerramentoStatusEnum);
+                }
+            }
+            finally
+            {
+                Obberel.DI.Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
+
         /// <summary>G126: o índice é a razão das saídas tributadas sobre o total, e a parcela apropriada é a do ICMS vezes o índice.</summary>
         [Fact]
         public void G126CalculaIndiceDasSaidasEParcelaApropriada()
