@@ -18,7 +18,7 @@ BEGIN
         INNER JOIN "' || :Empresa || '"."OWHT" W ON W."WTCode" = R."WTCode"
         INNER JOIN "' || :Empresa || '"."OWTT" T ON T."WTTypeId" = W."WTTypeId"
         LEFT JOIN "' || :Empresa || '"."INV12" X ON X."DocEntry" = H."DocEntry"
-        WHERE H."CANCELED" <> ''Y'' AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || ''' AND T."Name" IN (''PIS'', ''COFINS'', ''CSLL'', ''IR'')
+        WHERE H."CANCELED" NOT IN (''Y'', ''C'') AND H."DocDate" BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || ''' AND T."Name" IN (''PIS'', ''COFINS'', ''CSLL'', ''IR'')
         GROUP BY E."ID", E."RazaoSocial", H."DocEntry", H."Serial", H."CardCode", H."CardName", H."DocDate"';
     SELECT * FROM "RetencoesPisCofins" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
 END

@@ -19,7 +19,7 @@ BEGIN
         INNER JOIN [' + @Empresa + N'].dbo."OWHT" W ON W."WTCode" = R."WTCode"
         INNER JOIN [' + @Empresa + N'].dbo."OWTT" T ON T."WTTypeId" = W."WTTypeId"
         LEFT JOIN [' + @Empresa + N'].dbo."INV12" X ON X."DocEntry" = H."DocEntry"
-        WHERE H."CANCELED" <> ''Y'' AND H."DocDate" BETWEEN @DataIni AND @DataFin AND T."Name" IN (''PIS'', ''COFINS'', ''CSLL'', ''IR'')
+        WHERE H."CANCELED" NOT IN (''Y'', ''C'') AND H."DocDate" BETWEEN @DataIni AND @DataFin AND T."Name" IN (''PIS'', ''COFINS'', ''CSLL'', ''IR'')
         GROUP BY E."ID", E."RazaoSocial", H."DocEntry", H."Serial", H."CardCode", H."CardName", H."DocDate"';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(100), @Usuario INT, @Entidade INT, @DataIni DATETIME, @DataFin DATETIME',

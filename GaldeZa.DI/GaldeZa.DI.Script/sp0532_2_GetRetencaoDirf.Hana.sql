@@ -18,7 +18,7 @@ BEGIN
         INNER JOIN "' || :Empresa || '"."OWHT" W ON W."WTCode" = R."WTCode"
         INNER JOIN "' || :Empresa || '"."OWTT" T ON T."WTTypeId" = W."WTTypeId"
         LEFT JOIN "' || :Empresa || '"."PCH12" X ON X."DocEntry" = H."DocEntry"
-        WHERE H."CANCELED" <> ''Y'' AND T."Name" = ''IR''
+        WHERE H."CANCELED" NOT IN (''Y'', ''C'') AND T."Name" = ''IR''
             AND (CASE WHEN ' || :TipoData || ' = 1 THEN H."TaxDate" ELSE H."DocDate" END) BETWEEN ''' || :DataIni || ''' AND ''' || :DataFin || '''
         GROUP BY E."ID", H."DocEntry", H."Serial", H."CardCode", H."CardName", H."TaxDate", H."DocDate", H."Project", W."OffClCode"';
     SELECT * FROM "RetencoesDirf" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;

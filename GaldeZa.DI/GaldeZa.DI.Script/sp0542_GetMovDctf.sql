@@ -22,7 +22,7 @@ BEGIN
         INNER JOIN [' + @Empresa + N'].dbo."OWHT" W ON W."WTCode" = R."WTCode"
         INNER JOIN [' + @Empresa + N'].dbo."OWTT" T ON T."WTTypeId" = W."WTTypeId"
         LEFT JOIN [' + @Empresa + N'].dbo."PCH12" X ON X."DocEntry" = H."DocEntry"
-        WHERE H."CANCELED" <> ''Y'' AND D."Data" BETWEEN @DataIni AND @DataFin AND T."Name" IN (''IR'', ''PIS'', ''COFINS'', ''CSLL'')
+        WHERE H."CANCELED" NOT IN (''Y'', ''C'') AND D."Data" BETWEEN @DataIni AND @DataFin AND T."Name" IN (''IR'', ''PIS'', ''COFINS'', ''CSLL'')
         GROUP BY E."ID", H."DocEntry", H."Serial", H."CardCode", H."CardName", H."Project", H."U_TX_OrigemIbge", D."Data", W."OffClCode", T."Name"';
     EXEC sp_executesql @Sql,
         N'@Computador NVARCHAR(200), @Usuario INT, @Entidade INT, @TipoDt INT, @DataIni DATETIME, @DataFin DATETIME, @OrigemProcesso INT',

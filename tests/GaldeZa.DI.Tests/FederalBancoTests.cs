@@ -217,17 +217,17 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
             }
         }
 
-        /// <summary>Notas de entrada de janeiro de 2024 com retenções na fonte: a 801 com IR (receita 170806) e PIS, a 802 cancelada com IR, a 803 com IR (receita 528603) lançada em fevereiro mas com o documento de janeiro.</summary>
+        /// <summary>Notas de entrada de janeiro de 2024 com retenções na fonte: a 801 com IR (receita 170806) e PIS, a 802 cancelada com IR e o documento do seu cancelamento (804), a 803 com IR (receita 528603) lançada em fevereiro mas com o documento de janeiro.</summary>
         private void NotasComRetencoes() => _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""CompanyDb"" = 'SBODEMOBR' WHERE ""ID"" = 7;
 DELETE FROM ""SBODEMOBR"".""OPCH""; DELETE FROM ""SBODEMOBR"".""PCH5""; DELETE FROM ""SBODEMOBR"".""PCH12""; DELETE FROM ""SBODEMOBR"".""OWHT""; DELETE FROM ""SBODEMOBR"".""OWTT"";
 INSERT INTO ""SBODEMOBR"".""OWTT"" (""WTTypeId"", ""Name"") VALUES (1, 'IR'), (2, 'PIS');
 INSERT INTO ""SBODEMOBR"".""OWHT"" (""WTCode"", ""OffClCode"", ""WTTypeId"") VALUES ('IR15', '170806', 1), ('IRPF', '528603', 1), ('PIS', '597901', 2);
 INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"") VALUES
-    (801, 'N', '2024-01-15', '2024-01-15', 'F01', 'Consultoria Alfa', 11), (802, 'Y', '2024-01-16', '2024-01-16', 'F01', 'Consultoria Alfa', 12), (803, 'N', '2024-02-02', '2024-01-30', 'F02', 'Ana Lima', 13);
+    (801, 'N', '2024-01-15', '2024-01-15', 'F01', 'Consultoria Alfa', 11), (802, 'Y', '2024-01-16', '2024-01-16', 'F01', 'Consultoria Alfa', 12), (804, 'C', '2024-01-16', '2024-01-16', 'F01', 'Consultoria Alfa', 12), (803, 'N', '2024-02-02', '2024-01-30', 'F02', 'Ana Lima', 13);
 INSERT INTO ""SBODEMOBR"".""PCH12"" (""DocEntry"", ""TaxId0"", ""TaxId4"") VALUES (801, '11.222.333/0001-81', NULL), (803, NULL, '111.222.333-44');
-INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""WTAmnt"") VALUES (801, 'IR15', 1000, 15), (801, 'PIS', 1000, 6.5), (802, 'IR15', 500, 7.5), (803, 'IRPF', 2000, 30);");
+INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""WTAmnt"") VALUES (801, 'IR15', 1000, 15), (801, 'PIS', 1000, 6.5), (802, 'IR15', 500, 7.5), (804, 'IR15', 500, 7.5), (803, 'IRPF', 2000, 30);");
 
-        /// <summary>Pela data de lançamento do período da DIRF, a importação traz o IR retido da nota 801; a cancelada, o PIS e a nota lançada em fevereiro ficam de fora.</summary>
+        /// <summary>Pela data de lançamento do período da DIRF, a importação traz o IR retido da nota 801; a cancelada e o seu cancelamento, o PIS e a nota lançada em fevereiro ficam de fora.</summary>
         [Fact]
         public void DirfImportaOIrRetidoDasNotasDeEntradaDoPeriodo()
         {
