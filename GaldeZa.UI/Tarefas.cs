@@ -1025,6 +1025,8 @@ namespace GaldeZa.UI
             {
                 var (servico, escrituracao) = EscrituracaoContribuicoes(execucao);
                 var contabilizacao = new GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.ConfiguracaoProvisaoContabilizacaoPISCOFINSServico();
+                if (Enum.GetValues(typeof(GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum)).Cast<int>().Any(tipo => contabilizacao.ExisteAlgumLCMGeradoNoPeriodo(escrituracao, tipo)))
+                    throw new InvalidOperationException("Foram gerados LCM's nesse periodo. Cancele eles antes de realizar outra contabilização.");
                 var empresa = EmpresaDoSap(escrituracao.EntidadeId);
                 contabilizacao.GerarContabilizacaoM205_M605(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoPISCOFINS);
                 contabilizacao.GerarContabilizacaoF100(escrituracao, empresa, GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao.TipoContabilizacaoEnum.ContabilizacaoF100);

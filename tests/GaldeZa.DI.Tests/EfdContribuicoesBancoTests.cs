@@ -175,7 +175,8 @@ INSERT INTO ""SBO_TaxOne"".""ConfiguracaoProvisaoPISCOFINS"" (""ConfiguracaoRate
 
         /// <summary>
         /// A contabilização pela janela: o F100 da escrituração apurada vira um lançamento (OJDT/JDT1) por data, com o PIS e a COFINS
-        /// nas contas da configuração do F100, o F120 outro, pelas contas do seu tipo de crédito, e o histórico guarda o TransId e os valores.
+        /// nas contas da configuração do F100, o F120 outro, pelas contas do seu tipo de crédito, e o histórico guarda o TransId e os valores;
+        /// a segunda contabilização da escrituração é recusada, sem lançamento novo.
         /// </summary>
         [Fact]
         public void A_contabilizacao_lanca_o_PIS_e_a_COFINS_do_F100_nas_contas_configuradas()
@@ -200,6 +201,9 @@ INSERT INTO ""SBO_TaxOne"".""ConfiguracaoContabilizacaoPISCOFINSF120"" (""Entida
             Assert.Equal("F100 09/2025 2025-09-10", Escalar<string>($@"SELECT ""Memo"" || ' ' || to_char(""RefDate"", 'YYYY-MM-DD') FROM ""SBODEMOBR"".""OJDT"" WHERE ""TransId"" = {transId}"));
             Assert.Equal("2.1.3.02 C 19.80|3.2.1.02 D 19.80|2.1.3.03 C 91.20|3.2.1.03 D 91.20", Escalar<string>(
                 $@"SELECT string_agg(""Account"" || CASE WHEN ""Debit"" > 0 THEN ' D ' || round(""Debit"", 2) ELSE ' C ' || round(""Credit"", 2) END, '|' ORDER BY ""Line_ID"") FROM ""SBODEMOBR"".""JDT1"" WHERE ""TransId"" = {transId}"));
+            var lancamentos = Escalar<long>(@"SELECT count(*) FROM ""SBODEMOBR"".""OJDT""");
+            Assert.Contains("Cancele eles", Assert.ThrowsAny<Exception>(() => Executar("Contabilização PIS/COFINS (M205/M605, F100, F120)", 9)).Message);
+            Assert.Equal(lancamentos, Escalar<long>(@"SELECT count(*) FROM ""SBODEMOBR"".""OJDT"""));
         }
     
         private static string Apuracao(decimal pis, decimal cofins) =>
