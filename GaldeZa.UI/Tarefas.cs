@@ -239,7 +239,7 @@ namespace GaldeZa.UI
                 var itens = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfItem>(new KeyValuePair<string, object>(GaldeZa.DI.ImpressoraFiscal.MovEcfItem.FieldsName.ChaveAcesso, chave));
                 return $"Chave {chave}: {cupons.Count} cupom(ns) gravado(s) ({string.Join(", ", cupons.ConvertAll(c => $"nº {c.NumDoc}, cancelado: {c.CupomCancelado}"))}), {itens.Count} item(ns).";
             }),
-            // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
+            // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0100, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
             // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002 e 0300 ela tem depois.
             new Tarefa("DIMP: importação dos registros (planilha)", execucao =>
             {
@@ -249,6 +249,7 @@ namespace GaldeZa.UI
                 servico.ImportarRegistros0002Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros0300Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros0600Excel(execucao.Pasta, dimp);
+                servico.ImportarRegistros0100_0105Excel(execucao.Pasta, dimp, new System.ComponentModel.BackgroundWorker { WorkerReportsProgress = true });
                 servico.ImportarRegistros0200_0201Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros1200_1220Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros1500Excel(execucao.Pasta, dimp);

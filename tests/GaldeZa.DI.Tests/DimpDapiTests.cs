@@ -167,8 +167,9 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
-        /// A importação dos registros da DIMP pela janela, com o banco num PostgreSQL do teste: a planilha traz um 1100, o seu 1110 e dois 1115; todos
-        /// ficam gravados, ligados ao seu pai, e o arquivo da DIMP que vem depois os escreve.
+        /// A importação dos registros da DIMP pela janela, com o banco num PostgreSQL do teste: a planilha traz dois clientes (0100) e os seus 0105, dois
+        /// meios de captura (0200) e três 0201, dois 1200 com um 1220 cada, um 1100, o seu 1110 e dois 1115; todos ficam gravados, ligados ao seu pai, e o
+        /// arquivo da DIMP que vem depois os escreve, com os 0109 e 0209 do banco sob o seu 0100 e o seu 0200.
         /// </summary>
         [Fact]
         public void ImportacaoDaDimpGravaOs1110e1115DaPlanilha()
@@ -177,6 +178,23 @@ namespace GaldeZa.DI.Tests
             var planilha = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dimp-" + Guid.NewGuid().ToString("N") + ".xlsx");
             var folhas = new Dictionary<string, string[][]>
             {
+                { "0100", new[] { new[] { "Código", "Código Cliente", "CNPJ", "CPF", "Nome Fantasia", "Endereço", "CEP", "Código Municipio", "UF", "Nome Responsável", "Fone", "Email", "Data Credenciamento", "Indicador Operacao Comercial Pagamento" },
+                                  new[] { "1", "CLI01", "11.222.333/0001-81", "", "LOJA UM", "RUA A 1", "30130-000", "3106200", "MG", "ANA", "3133334444", "ana@loja.com", "01/02/2024", "0" },
+                                  new[] { "2", "CLI02", "", "123.456.789-09", "LOJA DOIS", "RUA B 2", "30140-000", "3106200", "MG", "BIA", "3133335555", "bia@loja.com", "15/02/2024", "1" } } },
+                { "0105", new[] { new[] { "Código", "Código Registro 0100", "CNPJ", "Nome", "Quantidade", "Valor" },
+                                  new[] { "1", "2", "33.444.555/0001-66", "SUBCREDENCIADORA DOIS", "2", "0" },
+                                  new[] { "2", "1", "22.333.444/0001-55", "SUBCREDENCIADORA UM", "3", "0" } } },
+                { "0200", new[] { new[] { "Código", "Código Captura", "Número Lógico Captura", "Tipo Tecnologia", "Terminal", "Marca", "SmartPOS" },
+                                  new[] { "1", "CAP01", "LOG01", "1", "1", "MARCA1", "1" },
+                                  new[] { "2", "CAP02", "LOG02", "2", "0", "MARCA2", "0" } } },
+                { "0201", new[] { new[] { "Código", "Código Registro 0200", "Código Cliente" },
+                                  new[] { "1", "1", "CLI01" }, new[] { "2", "2", "CLI01" }, new[] { "3", "2", "CLI02" } } },
+                { "1200", new[] { new[] { "Código", "Código Instituição Parceira", "Código Cliente", "Código Meio Captura", "NSU", "Código Autorização", "Id Transação", "Data Operação", "Data Cancelamento", "Tipo Cancelamento", "Valor Original", "Valor Cancelado", "Natureza da Operação", "Natureza Jurídica Origem", "Indicador Tipo Pix" },
+                                  new[] { "1", "IP01", "CLI01", "CAP01", "NSU101", "AUT101", "TX101", "06/03/2024", "07/03/2024", "1", "80,00", "80,00", "1", "0", "-1" },
+                                  new[] { "2", "IP01", "CLI02", "CAP02", "NSU102", "AUT102", "TX102", "08/03/2024", "09/03/2024", "2", "60,00", "20,00", "2", "1", "0" } } },
+                { "1220", new[] { new[] { "Código", "Código Registro 1200", "UF Destinatário", "Chave NF", "CNPJ Destinatário", "CPF Destinatário", "Id Destinatário", "Id Pedido" },
+                                  new[] { "1", "2", "SP", "NF2", "44.555.666/0001-77", "", "DEST2", "PED2" },
+                                  new[] { "2", "1", "RJ", "NF1", "", "987.654.321-00", "DEST1", "PED1" } } },
                 { "1100", new[] { new[] { "Código", "Código Instituição Parceira", "Código Cliente", "Indicador Transação Exterior", "Indicador Informação Extemporanea", "Data Inicial", "Data Final", "Valor", "Quantidade" },
                                   new[] { "1", "IP01", "CLI01", "0", "0", "01/03/2024", "31/03/2024", "150,00", "2" } } },
                 { "1110", new[] { new[] { "Código", "Código Registro 1100", "Código Captura", "Data Operação", "Valor", "Quantidade", "CNPJ Adquirente" },
@@ -205,15 +223,23 @@ namespace GaldeZa.DI.Tests
                     servidor.EmpresaSap("SBODEMOBR");
                     Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
                     servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (7, 'INTERMEDIADORA DE PAGAMENTOS', '11222333000181');
-INSERT INTO ""SBO_TaxOne"".""DIMPEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CodigoVersao"", ""CodigoFinalidade"", ""UF"", ""CNPJ"", ""RazaoSocial"", ""TipoAmbiente"") VALUES (7, '2024-03-01', '2024-03-31', '09', 1, 'MG', '11222333000181', 'INTERMEDIADORA DE PAGAMENTOS', 1);");
+INSERT INTO ""SBO_TaxOne"".""DIMPEscrituracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""CodigoVersao"", ""CodigoFinalidade"", ""UF"", ""CNPJ"", ""RazaoSocial"", ""TipoAmbiente"") VALUES (7, '2024-03-01', '2024-03-31', '09', 9, 'MG', '11222333000181', 'INTERMEDIADORA DE PAGAMENTOS', 1);");
                     var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = planilha };
 
                     Tarefas.Todas.Single(t => t.Nome == "DIMP: importação dos registros (planilha)").Executar(execucao);
+                    servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""DIMPRegistro0109"" (""DIMPRegistro0100Id"", ""CNPJProvedor"", ""Nome"", ""Quantidade"", ""Valor"") SELECT ""Id"", '55666777000188', 'WHITE LABEL', 4, 400 FROM ""SBO_TaxOne"".""DIMPRegistro0100"" WHERE ""CodigoCliente"" = 'CLI02';
+INSERT INTO ""SBO_TaxOne"".""DIMPRegistro0209"" (""DIMPRegistro0200Id"", ""CNPJ"", ""Nome"", ""Endereco"", ""CEP"", ""CodigoMunicipio"", ""UF"", ""Fone"", ""Email"") SELECT ""Id"", '66777888000199', 'FABRICANTE', 'RUA C 3', '30150000', '3106200', 'MG', '3133336666', 'fab@pos.com' FROM ""SBO_TaxOne"".""DIMPRegistro0200"" WHERE ""CodigoCaptura"" = 'CAP01';");
                     execucao.Pasta = pasta;
                     var linhas = System.IO.File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "DIMP").Executar(execucao));
 
-                    Assert.Equal(new[] { "|1100|IP01|CLI01|0|0|20240301|20240331|150,00|2|", "|1110|CAP01|20240305|150,00|2|11222333000181|", "|1115|NSU001|", "|1115|NSU002|" },
-                        linhas.Where(l => l.StartsWith("|11")).Select(l => l.StartsWith("|1115|") ? l.Substring(0, 13) : l));
+                    Assert.Equal(new[] { "|0100|CLI01|11222333000181||LOJA UM|RUA A 1|30130000|3106200|MG|ANA|3133334444|ana@loja.com|20240201|0|", "|0105|22333444000155|SUBCREDENCIADORA UM|3|",
+                                         "|0100|CLI02||12345678909|LOJA DOIS|RUA B 2|30140000|3106200|MG|BIA|3133335555|bia@loja.com|20240215|1|", "|0105|33444555000166|SUBCREDENCIADORA DOIS|2|", "|0109|55666777000188|WHITE LABEL|4|400|",
+                                         "|0200|CAP01|LOG01|1|1|MARCA1|", "|0201|CLI01|", "|0209|66777888000199|FABRICANTE|RUA C 3|30150000|3106200|MG|3133336666|fab@pos.com|",
+                                         "|0200|CAP02|LOG02|2|0|MARCA2|", "|0201|CLI01|", "|0201|CLI02|",
+                                         "|1100|IP01|CLI01|0|0|20240301|20240331|150,00|2|", "|1110|CAP01|20240305|150,00|2|11222333000181|", "|1115|NSU001|", "|1115|NSU002|",
+                                         "|1200|IP01|CLI01|CAP01|NSU101|AUT101|TX101|20240306|20240307|1|80,00|80,00|", "|1220|RJ|NF1||98765432100|DEST1|",
+                                         "|1200|IP01|CLI02|CAP02|NSU102|AUT102|TX102|20240308|20240309|2|60,00|20,00|", "|1220|SP|NF2|44555666000177||DEST2|" },
+                        linhas.Where(l => new[] { "|01", "|02", "|11", "|12" }.Any(l.StartsWith)).Select(l => l.StartsWith("|1115|") ? l.Substring(0, 13) : l));
                 }
             }
             finally

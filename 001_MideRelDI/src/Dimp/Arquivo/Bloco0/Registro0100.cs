@@ -77,7 +77,7 @@ namespace GaldeZa.DI.DIMP.Arquivo.Bloco0
 				
 				foreach (var registro in _registrosFilhos)
 				{
-					registro.Append(stringBuilder, new object[] { registroDimp.DIMPRegistros0105, registroDimp.DIMPRegistros0109 });
+					((IRegistro)registro).Append(stringBuilder, new object[] { registroDimp.DIMPRegistros0105, registroDimp.DIMPRegistros0109 });
 				}
 			}
 		}

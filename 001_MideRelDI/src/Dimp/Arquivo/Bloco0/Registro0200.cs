@@ -73,7 +73,7 @@ namespace GaldeZa.DI.DIMP.Arquivo.Bloco0
 				
 				foreach (var registro in _registrosFilhos)
 				{
-					registro.Append(stringBuilder, new object[] { registroDimp.DIMPRegistros0201, registroDimp.DIMPRegistros0209 });
+					((IRegistro)registro).Append(stringBuilder, new object[] { registroDimp.DIMPRegistros0201, registroDimp.DIMPRegistros0209 });
 				}
 			}
 		}

@@ -247,6 +247,7 @@ namespace GaldeZa.DI.DIMP.Infra
                             }
                         }
                         registro0100.Add();
+                        registro0100.DIMPRegistros0105.ForEach(r0105 => { r0105.DIMPRegistro0100Id = registro0100.Id; r0105.Add(); });
 
                         var cancelarImportacao = ReportarProgressoDeImportacao(backgroundWorkerImportacaoCliente, "Importando cliente...", registro0100.CNPJ, indiceDoBackgroundWorker, dataTable0100Excel.Rows.Count);
                         System.Threading.Thread.Sleep(1);
@@ -439,6 +440,7 @@ namespace GaldeZa.DI.DIMP.Infra
                             }
                         }
                         registro0200.Add();
+                        registro0200.DIMPRegistros0201.ForEach(r0201 => { r0201.DIMPRegistro0200Id = registro0200.Id; r0201.Add(); });
                     }
                 }
 
@@ -513,6 +515,7 @@ namespace GaldeZa.DI.DIMP.Infra
                         }
                     }
                     registro1200.Add();
+                    registro1200.DIMPRegistros1220.ForEach(r1220 => { r1220.DIMPRegistro1200Id = registro1200.Id; r1220.Add(); });
                 }
 
                 transcation.Complete();
