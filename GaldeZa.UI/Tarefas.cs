@@ -137,7 +137,10 @@ namespace GaldeZa.UI
                 new GaldeZa.DI.Apuracao.ApuracaoImpostos.ServicoDeEncerramentoApuracaoPeriodo().ApuracaoPeriodoEmLote(new GaldeZa.DI.Apuracao.ApuracaoImpostos.ApuracaoStore
                 {
                     EntidadeId = entidade, DataInicio = execucao.Inicio, DataFinal = execucao.Fim,
-                    Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado, ApuracaoPeriodosEntidades = periodos
+                    Processo = GaldeZa.DI.Apuracao.StatusPeriodoEnum.Fechado,
+                    // O DIFAL, a subapuração e o FCP fecham em conjunto com a apuração do ICMS (EncerramentoApuracaoICMSDifal, EncerramentoSubApuracao): o serviço não os apura sozinhos.
+                    ApuracaoPeriodosEntidades = periodos.FindAll(p => !new[] { GaldeZa.DI.Impostos.ImpostoTipoEnum.CodigoImpostoIcmsDifal, GaldeZa.DI.Impostos.ImpostoTipoEnum.CodigoImpostosIcmsSubApuracao, GaldeZa.DI.Impostos.ImpostoTipoEnum.CodigoImpostoFcp }
+                        .Contains((GaldeZa.DI.Impostos.ImpostoTipoEnum)GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Impostos.Imposto>(p.Imposto, "Imposto").Tipo))
                 });
                 return "Períodos de apuração: " + string.Join(", ", periodos.ConvertAll(p => $"{p.ID} ({GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Apuracao.ApuracaoPeriodo>(p.ID).StatusEnum})"));
             }),

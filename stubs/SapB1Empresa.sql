@@ -81,7 +81,7 @@ CREATE TABLE "OINV" ("DocEntry" INTEGER, "DocNum" INTEGER, "ObjType" VARCHAR(20)
     "U_TX_TermTelef" VARCHAR(20), "U_TX_TermTelPrinc" VARCHAR(20), "U_ChaveAutenticacao" VARCHAR(100), "U_TX_TipoUtilizacao" VARCHAR(2), "U_TX_TipoCliente" VARCHAR(2),
     "U_TX_NDfe" VARCHAR(20), "U_TX_DtComp" TIMESTAMP, "U_TX_TotFatCom" DECIMAL(19,6), "U_TX_PDV_NF_21_22_Gerado" VARCHAR(1), "DocRate" DECIMAL(19,6), "U_TX_TpPrazoExp" INTEGER,
     "NfeValue" DECIMAL(19,6), "OwnerCode" INTEGER, "ShipToCode" VARCHAR(50), "U_TX_CodNatRend" VARCHAR(10),
-    "U_TX_CodRespICMSST" VARCHAR(2), "U_TX_DocTypeRef" VARCHAR(20), "U_TX_DocEntryRef" INTEGER, "U_TX_Situacao_DES_Vitoria" INTEGER);
+    "U_TX_CodRespICMSST" VARCHAR(2), "U_TX_DocTypeRef" VARCHAR(20), "U_TX_DocEntryRef" INTEGER, "U_TX_Situacao_DES_Vitoria" INTEGER, "U_TX_CodInfAdic" VARCHAR(40));
 -- O HANA lê em maiúsculas o nome sem aspas, e a consulta das notas modelo 21/22 compara Canceled assim; as tabelas feitas com LIKE "OINV" a têm sem valor.
 ALTER TABLE "OINV" ADD COLUMN canceled VARCHAR(1) GENERATED ALWAYS AS ("CANCELED") STORED;
 CREATE TABLE "INV1" ("DocEntry" INTEGER, "LineNum" INTEGER, "ObjType" VARCHAR(20), "ItemCode" VARCHAR(50), "Dscription" VARCHAR(200),

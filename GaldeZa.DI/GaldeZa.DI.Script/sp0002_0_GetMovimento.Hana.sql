@@ -4,6 +4,8 @@ BEGIN
     -- Os movimentos fiscais (uma linha por linha de nota) da entidade, da operação (0 entrada: notas de entrada e devoluções de venda;
     -- 1 saída: notas de saída e devoluções de compra) e do período, lidos da empresa do SAP Business One da entidade, na MovFiscal.
     -- O ICMS-ST da linha vai também como destacado e retido, o IPI como destacado; o FCP e o ICMS diferido vêm das categorias FCP e ICMS-Dif (ONFT);
+    -- o DIFAL e o FCP da UF de destino e a partilha da UF do remetente, das categorias ICMS-UFDest, FCP-UFDest e ICMS-UFRemet; a UF de entrega (INV12.StateS),
+    -- com o DIFAL e o FCP de entrega quando ela não é a do destinatário; o código de informação adicional da nota (U_TX_CodInfAdic), vazio se ela não o tem;
     -- o parceiro dá os telefones, o e-mail e a inscrição municipal (CRD7).
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
@@ -19,7 +21,8 @@ BEGIN
             "Endereco", "Numero", "Complemento", "Bairro", "Cep", "CodIBGE", "Municipio", "Pais", "SerialNfse", "SerialPrefeitura", "Fone1", "Fone2", "Email",
             "InscrMunicipal", "ItemServico", "ValorIPIDestacado", "BaseICMSStDestacado", "AliqICMSStDestacado", "ValorICMSSTDestacado", "BaseICMSStRetido",
             "AliqICMSStRetido", "ValorICMSSTRetido", "BaseFCPICMS", "AliqFCPICMS", "ValorFCPICMS", "ValorICMSDiferido", "ExibilidadeISSNFe",
-            "BaseICMSSTEmissao", "pSTEmissao", "ICMSSTRetEmissao", "ICMSSubSTEmissao", "ChaveNfe")
+            "BaseICMSSTEmissao", "pSTEmissao", "ICMSSTRetEmissao", "ICMSSubSTEmissao", "ChaveNfe",
+            "ValorIcmsICUFD", "ValorIcmsPobrezaFCUFD", "ValorIcmsPartilhaICUFR", "UFEntrega", "ValorICMSDifalDEntrega", "ValorICMSFCPDEntrega", "CodigoInfAdicional")
         SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", H."Op", H."IndEmit", CAST(H."ObjType" AS INTEGER), H."DocEntry", H."DocNum", H."DocCur",
             H."TransId", H."SeqCode", F."NfmCode", H."SeriesStr", H."SubStr", H."Serial", H."DocDate", H."TaxDate", H."DocDate", H."DocDueDate",
             CASE WHEN H."CANCELED" = ''Y'' THEN ''02'' ELSE ''00'' END, CASE WHEN H."CANCELED" = ''Y'' THEN 1 ELSE 0 END, H."Comments",
@@ -41,7 +44,9 @@ BEGIN
             CASE WHEN M."ItemClass" = ''1'' THEN 1 ELSE 0 END, COALESCE(T."ValorIPI", 0),
             COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0), COALESCE(T."BaseICMSSt", 0), COALESCE(T."AliqICMSSt", 0), COALESCE(T."ValorICMSSt", 0),
             COALESCE(T."BaseFCP", 0), COALESCE(T."AliqFCP", 0), COALESCE(T."ValorFCP", 0), COALESCE(T."ValorICMSDif", 0), '''',
-            COALESCE(L."U_TX_vBCSTRet", 0), COALESCE(L."U_TX_pST", 0), COALESCE(L."U_TX_vICMSSTRet", 0), COALESCE(L."U_TX_vICMSSubst", 0), H."U_ChaveAcesso"
+            COALESCE(L."U_TX_vBCSTRet", 0), COALESCE(L."U_TX_pST", 0), COALESCE(L."U_TX_vICMSSTRet", 0), COALESCE(L."U_TX_vICMSSubst", 0), H."U_ChaveAcesso",
+            COALESCE(T."ValorICMSUFDest", 0), COALESCE(T."ValorFCPUFDest", 0), COALESCE(T."ValorICMSUFRemet", 0), COALESCE(X."StateS", X."StateB"),
+            CASE WHEN X."StateS" <> X."StateB" THEN COALESCE(T."ValorICMSUFDest", 0) ELSE 0 END, CASE WHEN X."StateS" <> X."StateB" THEN COALESCE(T."ValorFCPUFDest", 0) ELSE 0 END, COALESCE(H."U_TX_CodInfAdic", '''')
         FROM (SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."OINV" D UNION ALL SELECT ''1'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORPC" D UNION ALL SELECT ''0'' "Op", ''1'' "IndEmit", D.* FROM "' || :Empresa || '"."OPCH" D UNION ALL SELECT ''0'' "Op", ''0'' "IndEmit", D.* FROM "' || :Empresa || '"."ORIN" D) H
         INNER JOIN "Entidade" E ON E."ID" = ' || :Entidade || ' AND COALESCE(H."BPLId", 0) = COALESCE(E."BusinessPlaceId", 0)
         INNER JOIN (SELECT * FROM "' || :Empresa || '"."INV1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC1" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH1" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN1" D) L ON L."DocEntry" = H."DocEntry" AND L."ObjType" = H."ObjType"
@@ -54,7 +59,8 @@ BEGIN
                 SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."BaseSum" END) "BaseCOFINS", MAX(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxRate" END) "AliqCOFINS", SUM(CASE WHEN C."Code" = ''COFINS'' THEN I."TaxSum" END) "ValorCOFINS",
                 SUM(CASE WHEN C."Code" = ''ISS'' THEN I."BaseSum" END) "BaseIss", MAX(CASE WHEN C."Code" = ''ISS'' THEN I."TaxRate" END) "AliqIss", SUM(CASE WHEN C."Code" = ''ISS'' THEN I."TaxSum" END) "ValorIss",
                 SUM(CASE WHEN C."Code" = ''FCP'' THEN I."BaseSum" END) "BaseFCP", MAX(CASE WHEN C."Code" = ''FCP'' THEN I."TaxRate" END) "AliqFCP", SUM(CASE WHEN C."Code" = ''FCP'' THEN I."TaxSum" END) "ValorFCP",
-                SUM(CASE WHEN C."Code" = ''ICMS-Dif'' THEN I."TaxSum" END) "ValorICMSDif"
+                SUM(CASE WHEN C."Code" = ''ICMS-Dif'' THEN I."TaxSum" END) "ValorICMSDif", SUM(CASE WHEN C."Code" = ''ICMS-UFDest'' THEN I."TaxSum" END) "ValorICMSUFDest",
+                SUM(CASE WHEN C."Code" = ''FCP-UFDest'' THEN I."TaxSum" END) "ValorFCPUFDest", SUM(CASE WHEN C."Code" = ''ICMS-UFRemet'' THEN I."TaxSum" END) "ValorICMSUFRemet"
               FROM (SELECT * FROM "' || :Empresa || '"."INV4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RPC4" D UNION ALL SELECT * FROM "' || :Empresa || '"."PCH4" D UNION ALL SELECT * FROM "' || :Empresa || '"."RIN4" D) I
               INNER JOIN "' || :Empresa || '"."OSTT" S ON S."AbsId" = I."StaType"
               INNER JOIN "' || :Empresa || '"."ONFT" C ON C."AbsId" = S."NfTaxId"

@@ -127,6 +127,60 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
             }
         }
 
+        /// <summary>
+        /// O encerramento pela janela em novembro, numa entidade de MG com os períodos do ICMS, do DIFAL (tipo 7) e do FCP (tipo 9): duas vendas
+        /// interestaduais a consumidor, ao SP e ao RJ, com o DIFAL e o FCP da UF de destino nas linhas, e uma venda interna. O ICMS fecha o DIFAL
+        /// e o FCP com ele, um total por UF de destino; a entidade de PE, com uma nota sem código de informação adicional, também encerra o ICMS.
+        /// </summary>
+        [Fact]
+        public void O_encerramento_do_ICMS_fecha_o_DIFAL_e_o_FCP_por_UF_e_roda_para_PE()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS'), (7, 'ICMS-UFDest'), (8, 'FCP-UFDest');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1), (16, 'ICMS DIFAL', 7), (17, 'FCP DIFAL', 8);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OCRY"" (""Code"", ""Name"") VALUES ('BR', 'Brasil');
+INSERT INTO ""OCNT"" (""AbsId"", ""Name"", ""State"", ""Country"") VALUES (1, 'São Paulo', 'SP', 'BR'), (2, 'Rio de Janeiro', 'RJ', 'BR'), (3, 'Belo Horizonte', 'MG', 'BR'), (4, 'Recife', 'PE', 'BR');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'N', '2026-11-12', '2026-11-12', 'C002', 102, 39, 1), (3, '13', 'N', '2026-11-20', '2026-11-20', 'C003', 103, 39, 1),
+  (4, '13', 'N', '2026-11-10', '2026-11-10', 'C004', 201, 39, 2);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 100, 1000, '6108', '000'), (2, 0, '13', 'A001', 20, 100, 2000, '6108', '000'), (3, 0, '13', 'A001', 5, 100, 500, '5102', '000'), (4, 0, '13', 'A001', 8, 100, 800, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '13', 10, 1000, 12, 120), (1, 0, '13', 16, 1000, 6, 60), (1, 0, '13', 17, 1000, 2, 20),
+  (2, 0, '13', 10, 2000, 12, 240), (2, 0, '13', 16, 2000, 8, 160), (2, 0, '13', 17, 2000, 2, 40), (3, 0, '13', 10, 500, 18, 90), (4, 0, '13', 10, 800, 18, 144);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"", ""StateB"", ""StateS"") VALUES (1, '13', '12345678909', 'SP', 'SP'), (2, '13', '98765432100', 'RJ', 'RJ'), (3, '13', NULL, 'MG', 'MG'), (4, '13', NULL, 'PE', 'PE');
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES
+  (1, 'EMPRESA MG', '12345678000195', 'MG', 'SBODEMOBR', 1, 1), (2, 'EMPRESA PE', '12345678000276', 'PE', 'SBODEMOBR', 2, 2);
+INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (3, 7, 'ICMS DIFAL'), (4, 9, 'FCP');
+INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES
+  (1, 1, 3, '2026-11-01', '2026-11-30', 1), (2, 1, 1, '2026-11-01', '2026-11-30', 1), (3, 1, 4, '2026-11-01', '2026-11-30', 1), (4, 2, 1, '2026-11-01', '2026-11-30', 1);");
+                    var encerramento = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos (encerramento do período)");
+
+                    Assert.Equal("Períodos de apuração: 1 (Fechado), 2 (Fechado), 3 (Fechado)", encerramento.Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
+                    var resumos = DBTaxOne.GetAll<ApuracaoPeriodoResumo>();
+                    Assert.Equal((450m, 450m), (resumos.Single(r => r.Imposto == 1).ValorDebitoMovFiscal, resumos.Single(r => r.Imposto == 1).ValorImpostoRecolher));
+                    Assert.Equal(new[] { "3/RJ/160/160", "3/SP/60/60", "4/RJ/40/40", "4/SP/20/20" }, resumos.Where(r => r.Imposto != 1 && r.ValorDebitoMovFiscal > 0)
+                        .Select(r => $"{r.Imposto}/{r.UF}/{r.ValorDebitoMovFiscal:0.##}/{r.ValorImpostoRecolher:0.##}").OrderBy(r => r));
+
+                    Assert.Equal("Períodos de apuração: 4 (Fechado)", encerramento.Executar(new Execucao { Entidade = "2", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
+                    Assert.Equal(144m, DBTaxOne.GetAll<ApuracaoPeriodoResumo>().Single(r => r.PeriodoApuracao == 4).ValorImpostoRecolher);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
+
         [Fact]
         public void O_codigo_da_Sefaz_de_um_ajuste_e_o_da_UF_do_estabelecimento()
         {

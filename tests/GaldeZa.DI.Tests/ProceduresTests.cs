@@ -69,7 +69,12 @@ INSERT INTO ""OSCD"" (""AbsEntry"", ""ServiceCD"", ""Descrip"") VALUES (7, '01.0
                     servidor.Sql("SET search_path TO \"SBODEMOBR\";" + DocumentosSap + CadastrosEImpostos +
                                  "INSERT INTO \"SBO_TaxOne\".\"Entidade\" (\"ID\", \"RazaoSocial\", \"CompanyDb\", \"BusinessPlaceId\") VALUES (1, 'EMPRESA', 'SBODEMOBR', 1);");
                     servidor.Sql(@"UPDATE ""SBODEMOBR"".""OINV"" SET ""U_ChaveAcesso"" = '35260111222333000181550010000010011000000011' WHERE ""DocEntry"" = 1;
-UPDATE ""SBODEMOBR"".""OITM"" SET ""U_B1SYS_SPEDICMSRate"" = 18, ""U_TX_CodigoCest"" = '2106400' WHERE ""ItemCode"" = 'A001';");
+UPDATE ""SBODEMOBR"".""OITM"" SET ""U_B1SYS_SPEDICMSRate"" = 18, ""U_TX_CodigoCest"" = '2106400' WHERE ""ItemCode"" = 'A001';
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (7, 'ICMS-UFDest'), (8, 'FCP-UFDest'), (9, 'ICMS-UFRemet');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (16, 'ICMS DIFAL', 7), (17, 'FCP DIFAL', 8), (18, 'ICMS partilha', 9);
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 16, 1000, 6, 60), (1, 0, '13', 17, 1000, 2, 20), (1, 0, '13', 18, 1000, 0, 5);
+UPDATE ""INV12"" SET ""StateS"" = 'RJ' WHERE ""DocEntry"" = 1; UPDATE ""OINV"" SET ""U_TX_CodInfAdic"" = 'PE010102' WHERE ""DocEntry"" = 1;");
 
                     var movimentos = new MovimentoRepositorio().GetAll(1, new DateTime(2026, 1, 1), new DateTime(2026, 1, 31))
                         .OrderBy(m => m.ObjType).ThenBy(m => m.LineNum).ToList();
@@ -85,6 +90,9 @@ UPDATE ""SBODEMOBR"".""OITM"" SET ""U_B1SYS_SPEDICMSRate"" = 18, ""U_TX_CodigoCe
                     Assert.Equal(("1001", "88", "1133334444", "1199998888", "compras@alfa.com", "7654321", "7654321"),
                         (venda.SerialNfse, venda.SerialPrefeitura, venda.Fone1, venda.Participante.Fone2, venda.Email, venda.InscrMunicipal, venda.Participante.Im));
                     Assert.Equal((false, true, 20m, 2m, 30m), (venda.ItemServico, movimentos[1].ItemServico, venda.ValorFcpIcms, venda.AliqFcpIcms, venda.ValorICMSDiferido));
+                    // O DIFAL, o FCP e a partilha das categorias da linha; entregue no RJ, fora da UF do destinatário, com o DIFAL e o FCP de entrega; o código de informação adicional da nota, vazio na que não o tem.
+                    Assert.Equal((60m, 20m, 5m, "RJ", 60m, 20m, "PE010102", ""), (venda.ValorIcmsICUFD, venda.ValorIcmsPobrezaFCUFD, venda.ValorIcmsPartilhaICUFR, venda.UFEntrega,
+                        venda.ValorICMSDifalDEntrega, venda.ValorICMSFCPDEntrega, venda.CodigoInfAdicional, movimentos[2].CodigoInfAdicional));
                     var compra = movimentos[2];
                     Assert.Equal(("550", "550", 70m, 70m), (compra.SerialNfse, compra.SerialPrefeitura, compra.ValorIpi, compra.ValorIpiDestacado));
                     Assert.Equal(new[] { "1400/18/252/1400/252/252", "1100/18/198/1100/198/198" }, movimentos.Skip(2).Select(m =>

@@ -46,7 +46,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
         private void EncerramentoSubApuracao(IApuracaoStore _ApuracaoStore)
         {
             var empresaId = _ApuracaoStore.EntidadeId;
-            var impostoicms = ObterImpostoPorTipo(_ApuracaoStore, (int)TipoImpostoEnum.ICMSSubApuracao);
+            var impostoicms = ObterImpostoPorTipo(_ApuracaoStore, (int)ImpostoTipoEnum.CodigoImpostosIcmsSubApuracao);
             if (impostoicms == 0) return;
 
             var perapuracaoid = ObterPeriodoApuracaoPorImposto(_ApuracaoStore, impostoicms);

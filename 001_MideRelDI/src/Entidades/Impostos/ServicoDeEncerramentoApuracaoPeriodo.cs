@@ -67,13 +67,13 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
         private void EncerramentoApuracaoICMSDifal(IApuracaoStore _ApuracaoStore)
         {
-            var imposto = ObterImpostoPorTipo(_ApuracaoStore, (int)TOTipoImpostoEnum.ICMSDifal);
+            var imposto = ObterImpostoPorTipo(_ApuracaoStore, (int)ImpostoTipoEnum.CodigoImpostoIcmsDifal);
             if (imposto == 0) return;
 
             var periodoApuracaoAteAbrilDe2016 = ObterPeriodoApuracaoPorImposto(_ApuracaoStore, imposto);
             if (periodoApuracaoAteAbrilDe2016 == 0) return;
 
-            var impostoFcpDifal = ObterImpostoPorTipo(_ApuracaoStore, (int)TOTipoImpostoEnum.ICMSFCPDifal);
+            var impostoFcpDifal = ObterImpostoPorTipo(_ApuracaoStore, (int)ImpostoTipoEnum.CodigoImpostoFcp);
             var periodoFcpApuracaoDifalApartirMaio2016 = ObterPeriodoApuracaoPorImposto(_ApuracaoStore, impostoFcpDifal);
 
             var periodoApuracao = DBTaxOne.GetByKey<ApuracaoPeriodo>(periodoApuracaoAteAbrilDe2016);
