@@ -130,12 +130,13 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
         /// <summary>
         /// O encerramento pela janela em novembro, numa entidade de MG com os períodos do ICMS, do DIFAL (tipo 7) e do FCP (tipo 9): duas vendas
         /// interestaduais a consumidor, ao SP e ao RJ, com o DIFAL e o FCP da UF de destino nas linhas, e uma venda interna. O ICMS fecha o DIFAL
-        /// e o FCP com ele, um total por UF de destino; a entidade de PE, com uma nota sem código de informação adicional, também encerra o ICMS.
+        /// e o FCP com ele, um total por UF de destino, que o SPED Fiscal escreve; a entidade de PE, com uma nota sem código de informação adicional, também encerra o ICMS.
         /// </summary>
         [Fact]
         public void O_encerramento_do_ICMS_fecha_o_DIFAL_e_o_FCP_por_UF_e_roda_para_PE()
         {
             var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             try
             {
                 using (var servidor = new PostgresDeTeste())
@@ -162,7 +163,10 @@ INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb
   (1, 'EMPRESA MG', '12345678000195', 'MG', 'SBODEMOBR', 1, 1), (2, 'EMPRESA PE', '12345678000276', 'PE', 'SBODEMOBR', 2, 2);
 INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (3, 7, 'ICMS DIFAL'), (4, 9, 'FCP');
 INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES
-  (1, 1, 3, '2026-11-01', '2026-11-30', 1), (2, 1, 1, '2026-11-01', '2026-11-30', 1), (3, 1, 4, '2026-11-01', '2026-11-30', 1), (4, 2, 1, '2026-11-01', '2026-11-30', 1);");
+  (1, 1, 3, '2026-11-01', '2026-11-30', 1), (2, 1, 1, '2026-11-01', '2026-11-30', 1), (3, 1, 4, '2026-11-01', '2026-11-30', 1), (4, 2, 1, '2026-11-01', '2026-11-30', 1);
+INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Contador', '12345678909', 900);
+INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (1, 1);
+INSERT INTO ""SpedFiscalSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""FinalidadeArquivoId"", ""PerfilId"", ""BlocoH"", ""BlocoK"", ""BlocoG"", ""BlocoB"") VALUES (1, 1, '2026-11-01', '2026-11-30', 0, 0, 0, 0, 0, 0);");
                     var encerramento = Tarefas.Todas.Single(t => t.Nome == "Apuração de impostos (encerramento do período)");
 
                     Assert.Equal("Períodos de apuração: 1 (Fechado), 2 (Fechado), 3 (Fechado)", encerramento.Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
@@ -171,6 +175,13 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
                     Assert.Equal(new[] { "3/RJ/160/160", "3/SP/60/60", "4/RJ/40/40", "4/SP/20/20" }, resumos.Where(r => r.Imposto != 1 && r.ValorDebitoMovFiscal > 0)
                         .Select(r => $"{r.Imposto}/{r.UF}/{r.ValorDebitoMovFiscal:0.##}/{r.ValorImpostoRecolher:0.##}").OrderBy(r => r));
 
+                    // O SPED Fiscal escreve o C101 das duas notas e o E300/E310 de cada UF de destino com o DIFAL e o FCP apurados.
+                    var sped = File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal (EFD ICMS/IPI)").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
+                    Assert.Equal(new[] { "|C101|20,00|60,00|0,00|", "|C101|40,00|160,00|0,00|" }, sped.Where(l => l.StartsWith("|C101|")));
+                    Assert.Equal(new[] { "|E300|RJ|", "|E310|1|0,00|160,00|0,00|0,00|0,00|160,00|0,00|160,00|0,00|0,00|0,00|40,00|0,00|0,00|0,00|40,00|0,00|40,00|0,00|0,00|",
+                        "|E300|SP|", "|E310|1|0,00|60,00|0,00|0,00|0,00|60,00|0,00|60,00|0,00|0,00|0,00|20,00|0,00|0,00|0,00|20,00|0,00|20,00|0,00|0,00|" },
+                        sped.SkipWhile(l => !l.StartsWith("|E300|RJ|")).Where(l => l.StartsWith("|E300|") || l.StartsWith("|E310|")).Select(l => l.StartsWith("|E300|") ? l.Substring(0, 9) : l));
+
                     Assert.Equal("Períodos de apuração: 4 (Fechado)", encerramento.Executar(new Execucao { Entidade = "2", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
                     Assert.Equal(144m, DBTaxOne.GetAll<ApuracaoPeriodoResumo>().Single(r => r.PeriodoApuracao == 4).ValorImpostoRecolher);
                 }
@@ -178,6 +189,7 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
             finally
             {
                 Connection.Instance.ConnectionParameter = anterior;
+                Directory.Delete(pasta, true);
             }
         }
 
