@@ -56,7 +56,7 @@ namespace GaldeZa.DI.DmaBA.Settings
             Movimentos = new List<Movimento>();
             foreach (var operacao in new[] { IndicadorOperacaoEnum.Entrada, IndicadorOperacaoEnum.Saida })
             {
-                Movimentos.AddRange(_movimentoRepository.GetAll(Estabelecimento.Codigo, operacao, DataInicio, DataFinal));
+                Movimentos.AddRange(_movimentoRepository.GetAll(Estabelecimento.Codigo, operacao, DataInicio, DataFinal).SomenteNaoCancelados());
             }
 
             ResumoApuracaoIcms = _apuracaoResumoRepository.GetResumoApuracaoByTax(Estabelecimento, 1, DataInicio, DataFinal);

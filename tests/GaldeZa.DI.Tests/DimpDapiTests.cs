@@ -106,6 +106,51 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { compraMg, energiaSp, importacao }, store.ObterMovimentosEntrada());
             Assert.Equal(new[] { vendaMg, exportacao, remessa }, store.ObterMovimentosSaidas());
         }
+        /// <summary>
+        /// A DAPI pela janela, em novembro: a venda cancelada de Minas (CANCELED 'Y', com o seu documento de cancelamento 'C'), que a
+        /// sp_GetMovimento entrega com a situação 02, fica fora das saídas; o total geral (065) é o da nota que vale.
+        /// </summary>
+        [Fact]
+        public void DapiDeixaAVendaCanceladaForaDasSaidas()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "dapi-" + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'Y', '2026-11-10', '2026-11-10', 'C001', 102, 39, 1), (3, '13', 'C', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 100, 1000, '5102', '000'), (2, 0, '13', 'A001', 6, 100, 600, '5102', '000'), (3, 0, '13', 'A001', 6, 100, 600, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180), (2, 0, '13', 10, 600, 18, 108), (3, 0, '13', 10, 600, 18, 108);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', 'MG'), (2, '13', 'MG'), (3, '13', 'MG');
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA MINEIRA', '11222333000181', '062.307.904.0081', 'MG', 'SBODEMOBR', 1, 1);
+INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""RegimeRecolhimetoId"", ""Fundese"", ""RegimeEspecialFiscal"", ""EscrituraCentralizada"", ""DapiSemMovimento"", ""SubstituiDeclaracaoEntregue"", ""MovimentacaoCafe"", ""ProdutorRural"", ""TermoAceite"")
+  VALUES (1, '2026-11-01', '2026-11-30', 1, 0, 0, 0, 0, 0, 0, 0, 1);");
+
+                    var linhas = System.IO.File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "DAPI (MG)").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
+
+                    const string inicio = "10" + "0623079040081" + "20261130" + "01";
+                    Assert.Contains(inicio + "06501" + "000000000100000", linhas);
+                    Assert.Contains(inicio + "06503" + "000000000018000", linhas);
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                System.IO.Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>A carga da DIMP já preenchida, em memória: nada vai ao banco.</summary>
         private sealed class CargaDimpEmMemoria : IDIMPCargaDeDados
         {

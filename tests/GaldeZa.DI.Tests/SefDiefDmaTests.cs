@@ -16,6 +16,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class SefDiefDmaTests
     {
         /// <summary>Os dados da DMA-BA já carregados, em memória: LoadMovimento não vai ao banco.</summary>
@@ -116,6 +117,51 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("16202403123456789" + string.Concat(Enumerable.Repeat("000000000000", 4)) + "000000001800", conteudo);
         }
     
+        /// <summary>
+        /// A DMA-BA pela janela, em novembro: a venda cancelada (CANCELED 'Y', com o seu documento de cancelamento 'C'), que a sp_GetMovimento
+        /// entrega com a situação 02, fica fora das saídas do registro 11; elas são só as da nota que vale.
+        /// </summary>
+        [Fact]
+        public void DmaBaDeixaAVendaCanceladaForaDasSaidas()
+        {
+            var anterior = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.DmaBa." + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(GaldeZa.UI.Inicio.Conectar(new GaldeZa.UI.Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'Y', '2026-11-10', '2026-11-10', 'C001', 102, 39, 1), (3, '13', 'C', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 100, 1000, '5102', '000'), (2, 0, '13', 'A001', 6, 100, 600, '5102', '000'), (3, 0, '13', 'A001', 6, 100, 600, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180), (2, 0, '13', 10, 600, 18, 108), (3, 0, '13', 10, 600, 18, 108);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', 'BA'), (2, '13', 'BA'), (3, '13', 'BA');
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'Empresa Baiana Ltda', '11222333000181', '123456789', 'BA', 'SBODEMOBR', 1, 1);
+INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Joao Contador', '98765432100', 900);
+INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (1, 1);
+INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""FinalidadeArquivoId"", ""MotivoPreenchimentoId"", ""ObrigacaoPreenchimentoId"", ""DataEncerramentoBalanco"", ""DataReferencia"", ""InventarioFiscalId"", ""InventarioFiscalIdInicial"")
+  VALUES (1, '2026-11-01', '2026-11-30', 0, 1, 1, '2025-12-31', '2026-11-01', 0, 0);");
+
+                    var conteudo = File.ReadAllText(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "DMA-BA").Executar(new GaldeZa.UI.Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
+
+                    Assert.Contains("11202611123456789S001000000100000", conteudo);
+                }
+            }
+            finally
+            {
+                Obberel.DI.Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>DIEF-PA, registro 11: as operações do período somadas por CFOP, sem as canceladas nem os modelos 03, 3A, 3B e 99.
         /// (O registro 10, que o abre no arquivo, lê o tipo de logradouro e o município no banco.)</summary>
         [Fact]

@@ -93,6 +93,32 @@ namespace GaldeZa.DI.Tests
             Assert.Equal($"|9999|{linhas.Length}|", linhas.Last());
         }
 
+        /// <summary>
+        /// LA-ICMS e LA-GIA/ICMS com uma venda para SP cancelada (situação 02): o E020 lista-a como cancelada (90), mas os totais por CFOP, por
+        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) só somam a venda que vale.
+        /// </summary>
+        [Fact]
+        public void LaIcmsELaGiaListamANotaCanceladaMasNaoASomam()
+        {
+            Movimento Venda(int docEntry, string situacao, decimal valor) => new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Saida, ObjType = 13, DocEntry = docEntry, Serial = 100 + docEntry, Model = "55", Cfop = "6102", Estado = "SP", Situacao = situacao,
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), Item = "A001", ValorContabil = valor, BaseIcms = valor, AliqIcms = 12m, ValorIcms = valor * 0.12m, Utilizacao = 1, Participante = new Participante()
+            };
+            var store = new StoreSefEmMemoria { NaturezasOperacoes = new List<Natureza> { new Natureza { Codigo = 1, ClasseOperacao = "1" } } };
+            store.Movimentos.AddRange(new[] { Venda(1, "00", 2010m), Venda(2, "02", 3200m) });
+
+            store.ConteudoArquivo = ConteudoArquivoSefEnum.ClassificacaoSefii;
+            var laIcms = Gerar(s => new SefFileFactory(s).Create(), store);
+            store.ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas;
+            var laGia = Gerar(s => new SefFileFactory(s).Create(), store);
+
+            string[] Registros(string[] linhas, params string[] registros) => linhas.Where(l => registros.Any(r => l.StartsWith($"|{r}|"))).ToArray();
+            Assert.Equal(new[] { "00", "90" }, Registros(laIcms, "E020").Select(l => l.Split('|')[6]));
+            Assert.Equal(new string[0], Registros(laIcms, "E305", "E310", "E330").Concat(Registros(laGia, "G400", "G410", "G460", "8030", "8040", "8535")).Where(l => l.Contains("3200") || l.Contains("5210")));
+            Assert.Contains(Registros(laIcms, "E310"), l => l.Contains("|6102|") && l.Contains("|2010,00|"));
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()

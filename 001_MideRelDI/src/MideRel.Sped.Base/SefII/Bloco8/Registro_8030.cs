@@ -72,7 +72,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         private IEnumerable<Movimento> ObterModelosRegistro8030()
         {
-            var movimentoNF = _storeSef.Movimentos.SomenteModelos(ModelosRegistro8030);
+            var movimentoNF = _storeSef.Movimentos.SomenteNaoCancelados().SomenteModelos(ModelosRegistro8030);
 
             return movimentoNF;
         }

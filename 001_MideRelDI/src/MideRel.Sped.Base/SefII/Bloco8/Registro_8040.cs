@@ -34,7 +34,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            var groupByCfopMovimentos = movimentos.GroupBy(c => c.Cfop);
+            var groupByCfopMovimentos = movimentos.SomenteNaoCancelados().GroupBy(c => c.Cfop);
 
             foreach (var movimento in groupByCfopMovimentos)
             {

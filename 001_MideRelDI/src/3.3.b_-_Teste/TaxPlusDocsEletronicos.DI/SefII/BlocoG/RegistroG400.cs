@@ -36,7 +36,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var movimentoAgrupado in _storeSef.Movimentos.GroupBy(c => new { c.Cfop }))
+            foreach (var movimentoAgrupado in _storeSef.Movimentos.Where(c => !c.IsCancelado).GroupBy(c => new { c.Cfop }))
             {
                 var movimento = movimentoAgrupado.ToList();
                 _valorContabil.Value = movimento.Sum(c => c.ValorContabil);

@@ -57,7 +57,7 @@ namespace GaldeZa.DI.SefII.BlocoG
         }
         private void AppendIfNotEmpty(IStringBuilder stringBuilder, IEnumerable<Movimento> movimentos, int codigoEntradaInternas)
         {
-            var movimentoArray = movimentos as Movimento[] ?? movimentos.ToArray();
+            var movimentoArray = movimentos.SomenteNaoCancelados().ToArray();
             if (!movimentoArray.IsEmpty())
             {
                 AppendLines(stringBuilder, movimentoArray.ToList(), codigoEntradaInternas);

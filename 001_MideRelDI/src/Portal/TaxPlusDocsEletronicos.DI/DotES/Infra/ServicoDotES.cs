@@ -25,7 +25,7 @@ namespace GaldeZa.DI.DotES.Infra
             _movimentoRepository = new MovimentoRepositorio();
             _declaracaoDOT = declaracao;
 
-            _movimentos = _movimentoRepository.GetAll(_declaracaoDOT.EntidadeId, _declaracaoDOT.DataInicial, _declaracaoDOT.DataFinal).SomenteComCfopsDOTES().ToList();
+            _movimentos = _movimentoRepository.GetAll(_declaracaoDOT.EntidadeId, _declaracaoDOT.DataInicial, _declaracaoDOT.DataFinal).SomenteComCfopsDOTES().SomenteNaoCancelados().ToList();
             _municipioRepository = new MunicipioRepository();
         }
 
