@@ -112,7 +112,8 @@ INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""Sum
             Assert.Equal("Nota 501: José da Silva (987.654.321-00) 100.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath()).Replace(',', '.'));
         }
 
-        /// <summary>Com o filtro das notas 55 e 99 autorizadas, a Dmed deixa de fora a nota 55 sem chave de acesso e a de outro modelo; pela data do documento, o valor é o total da nota.</summary>
+        /// <summary>Com o filtro das notas 55 e 99 autorizadas, a Dmed deixa de fora a nota 55 sem chave de acesso e a de outro modelo, a nota cancelada e o documento do seu cancelamento
+        /// (CANCELED 'C'); pela data do documento, o valor é o total da nota.</summary>
         [Fact]
         public void DmedSoConsideraAsNotas55e99ComChaveQuandoOPeriodoPede()
         {
@@ -120,8 +121,9 @@ INSERT INTO ""SBODEMOBR"".""RCT2"" (""DocNum"", ""DocEntry"", ""InvType"", ""Sum
 INSERT INTO ""SBO_TaxOne"".""DmedPeriodo"" (""Id"", ""EntidadeId"", ""DataInicio"", ""DataFim"", ""FiltrarPorNotasDeSaida55e99Autorizadas"") VALUES (42, 8, '2024-03-01', '2024-03-31', 1);
 INSERT INTO ""SBODEMOBR"".""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (44, '99'), (45, '01');
 INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardName"", ""DocTotal"", ""Model"", ""U_ChaveAcesso"") VALUES
-    (601, 'N', '2024-03-05', 'Paula Reis', 250, 44, '35240311222333000181990010000006011000006010'), (602, 'N', '2024-03-06', 'Rui Alves', 80, 44, NULL), (603, 'N', '2024-03-07', 'Ivo Melo', 60, 45, '35240311222333000181010010000006031000006030');
-INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (601, '13', '222.333.444-55'), (602, '13', '333.444.555-66'), (603, '13', '444.555.666-77');");
+    (601, 'N', '2024-03-05', 'Paula Reis', 250, 44, '35240311222333000181990010000006011000006010'), (602, 'N', '2024-03-06', 'Rui Alves', 80, 44, NULL), (603, 'N', '2024-03-07', 'Ivo Melo', 60, 45, '35240311222333000181010010000006031000006030'),
+    (604, 'Y', '2024-03-08', 'Lia Prado', 500, 44, '35240311222333000181990010000006041000006040'), (605, 'C', '2024-03-09', 'Lia Prado', 500, 44, '35240311222333000181990010000006041000006040');
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"") VALUES (601, '13', '222.333.444-55'), (602, '13', '333.444.555-66'), (603, '13', '444.555.666-77'), (604, '13', '555.666.777-88'), (605, '13', '555.666.777-88');");
 
             Assert.Equal("Nota 601: Paula Reis (222.333.444-55) 250.00", Executar("Dmed - importação dos movimentos", Path.GetTempPath(), "8", 3).Replace(',', '.'));
         }
@@ -285,12 +287,13 @@ INSERT INTO ""SBO_TaxOne"".""DemonstrativoCosif"" (""Id"", ""EntidadeId"", ""Dat
             }
         }
 
-        /// <summary>A planilha das saídas da DIRBI traz cada linha das notas de saída do mês com a descrição da situação; a natureza da receita do item (ITM3) só fica no CST do PIS sem contribuição.</summary>
+        /// <summary>A planilha das saídas da DIRBI traz cada linha das notas de saída do mês com a descrição da situação, a nota cancelada uma vez e sem o documento do seu cancelamento
+        /// (CANCELED 'C'); a natureza da receita do item (ITM3) só fica no CST do PIS sem contribuição.</summary>
         [Fact]
         public void SaidasDirbiTrazemANaturezaDoItemSoNosCstSemContribuicao()
         {
-            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"") VALUES (901, 'N', '2024-09-05'), (902, 'Y', '2024-09-06'), (903, 'N', '2024-10-01');
-INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ItemCode"", ""CSTfPIS"") VALUES (901, 0, 'A001', '06'), (901, 1, 'A002', '01'), (902, 0, 'A001', '06'), (903, 0, 'A001', '06');
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"") VALUES (901, 'N', '2024-09-05'), (902, 'Y', '2024-09-06'), (904, 'C', '2024-09-06'), (903, 'N', '2024-10-01');
+INSERT INTO ""SBODEMOBR"".""INV1"" (""DocEntry"", ""LineNum"", ""ItemCode"", ""CSTfPIS"") VALUES (901, 0, 'A001', '06'), (901, 1, 'A002', '01'), (902, 0, 'A001', '06'), (904, 0, 'A001', '06'), (903, 0, 'A001', '06');
 INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALUES ('A001', '101 - Alíquota zero', 'Produtos hortícolas'), ('A002', '201', 'Outros');");
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             try

@@ -45,7 +45,7 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>O serviço (NBS), o país do BACEN e a moeda do SISCOSERV; um pedido de serviço (tabela prefixo) da filial 1 com o parceiro no exterior, faturado por uma
-        /// nota modelo 46 (99).</summary>
+        /// nota modelo 46 (99) e antes por outra, cancelada, de 400.</summary>
         private void PedidoDeServicoAoExterior(string pedido, string nota, string objPedido, string objNota, int numero)
         {
             _programa.Sql($@"INSERT INTO ""SBO_TaxOne"".""BacenCountry"" (""Id"", ""Name"", ""BacenCode"", ""SisComexCode"") SELECT 'US', 'Estados Unidos', '2496', '249' WHERE NOT EXISTS (SELECT 1 FROM ""SBO_TaxOne"".""BacenCountry"" WHERE ""Id"" = 'US');
@@ -55,11 +55,14 @@ SET search_path TO ""SBODEMOBR"";
 INSERT INTO ""O{pedido}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""CardName"", ""DocCur"", ""DocRate"", ""DocTotal"", ""Comments"", ""BPLId"") VALUES (5, {numero}, '{objPedido}', '2024-01-10', 'X900', 'Acme Inc', 'USD', 0, 1000, 'Consultoria', 1);
 INSERT INTO ""{pedido}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseType"", ""DocDate"") VALUES (5, 0, '{objPedido}', 'S001', 1000, -1, '2024-01-10');
 INSERT INTO ""{pedido}12"" (""DocEntry"", ""ObjType"", ""CountryS"", ""CountryB"", ""CityB"", ""AddrTypeB"", ""StreetB"", ""StreetNoB"", ""BlockB"", ""BuildingB"", ""TaxId5"") VALUES (5, '{objPedido}', 'US', 'US', 'Miami', 'Av', 'Ocean Drive', '10', 'South', 'A', '98-7654321');
-INSERT INTO ""O{nota}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""CardCode"", ""Serial"", ""Model"", ""DocRate"", ""DocTotal"") VALUES (9, {numero + 100}, '{objNota}', '2024-01-20', 'X900', {numero + 2900}, 46, 0, 1000);
-INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseEntry"", ""BaseLine"", ""BaseType"", ""TargetType"", ""DocDate"") VALUES (9, 0, '{objNota}', 'S001', 1000, 5, 0, {objPedido}, -1, '2024-01-20');");
+INSERT INTO ""O{nota}"" (""DocEntry"", ""DocNum"", ""ObjType"", ""CANCELED"", ""DocDate"", ""CardCode"", ""Serial"", ""Model"", ""DocRate"", ""DocTotal"") VALUES (9, {numero + 100}, '{objNota}', 'N', '2024-01-20', 'X900', {numero + 2900}, 46, 0, 1000),
+    (8, {numero + 90}, '{objNota}', 'Y', '2024-01-15', 'X900', {numero + 2890}, 46, 0, 400);
+INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""LineTotal"", ""BaseEntry"", ""BaseLine"", ""BaseType"", ""TargetType"", ""DocDate"") VALUES (9, 0, '{objNota}', 'S001', 1000, 5, 0, {objPedido}, -1, '2024-01-20'),
+    (8, 0, '{objNota}', 'S001', 400, 5, 0, {objPedido}, -1, '2024-01-15');");
         }
 
-        /// <summary>O pedido de venda de serviço ao exterior vai ao lote de venda: o RVS com o adquirente, o NIF, o país do SISCOMEX, o NBS e a moeda, e a fatura (RF) com a nota que o faturou.</summary>
+        /// <summary>O pedido de venda de serviço ao exterior vai ao lote de venda: o RVS com o adquirente, o NIF, o país do SISCOMEX, o NBS e a moeda, e a fatura (RF) com a nota que o faturou;
+        /// a nota cancelada não vai como fatura.</summary>
         [Fact]
         public void LoteDeVendaGravaORvsDoPedidoEAFaturaDaNota()
         {
@@ -80,7 +83,7 @@ INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", "
         }
 
         /// <summary>O pedido de compra de serviço do exterior vai ao lote de aquisição: o RAS com o vendedor e o NIF também como informação complementar, e o pagamento (RP)
-        /// da nota de entrada que o faturou, pago com recursos mantidos no exterior.</summary>
+        /// da nota de entrada que o faturou, pago com recursos mantidos no exterior; a nota de entrada cancelada não vai como pagamento.</summary>
         [Fact]
         public void LoteDeAquisicaoGravaORasDoPedidoEOPagamentoDaNota()
         {

@@ -9,7 +9,7 @@ using Obberel.DI.SqlDialects;
 namespace GaldeZa.Infra.FonteDeDadosFiscais.Dmed
 {
     /// <summary>
-    /// As notas de saída (OINV) da filial na empresa do SAP Business One que a Dmed lê: o modelo (ONFM), a situação (02 se cancelada),
+    /// As notas de saída (OINV) da filial na empresa do SAP Business One que a Dmed lê: o modelo (ONFM), a situação (02 se cancelada; o documento de cancelamento, CANCELED 'C', fica de fora),
     /// a chave de acesso, o tomador com o seu CPF (INV12) e o valor pago: o total da nota no período, ou, pela data de pagamento,
     /// a soma do que os recebimentos do período (ORCT, RCT2) aplicaram nela.
     /// </summary>
@@ -51,7 +51,7 @@ namespace GaldeZa.Infra.FonteDeDadosFiscais.Dmed
                    $"FROM {companyDb.TblFullName("OINV")} H " +
                    $"LEFT JOIN {companyDb.TblFullName("ONFM")} F ON F.{"AbsEntry".Quote()} = H.{"Model".Quote()} " +
                    $"LEFT JOIN {companyDb.TblFullName("INV12")} X ON X.{"DocEntry".Quote()} = H.{"DocEntry".Quote()} " +
-                   $"WHERE {filtro}{filial} ORDER BY H.{"DocEntry".Quote()}";
+                   $"WHERE H.{"CANCELED".Quote()} <> 'C' AND {filtro}{filial} ORDER BY H.{"DocEntry".Quote()}";
         }
     }
 }

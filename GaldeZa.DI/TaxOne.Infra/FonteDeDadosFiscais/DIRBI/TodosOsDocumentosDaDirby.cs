@@ -12,7 +12,7 @@ namespace TaxOne.Infra.FonteDeDadosFiscais.DIRBI
 {
     /// <summary>
     /// As linhas das notas de saída (OINV, INV1) da filial da entidade no período, na empresa do SAP Business One: o item, o CST do PIS,
-    /// a situação (02 se cancelada) e a natureza da receita do item (os três primeiros caracteres de ITM3.IncNature).
+    /// a situação (02 se cancelada; o documento de cancelamento, CANCELED 'C', fica de fora) e a natureza da receita do item (os três primeiros caracteres de ITM3.IncNature).
     /// </summary>
     public class TodosOsDocumentosDaDirby : ITodosOsDocumentosDaDirby
     {
@@ -34,7 +34,7 @@ namespace TaxOne.Infra.FonteDeDadosFiscais.DIRBI
                       $"FROM {db.TblFullName("OINV")} H INNER JOIN {db.TblFullName("INV1")} L ON L.{"DocEntry".Quote()} = H.{"DocEntry".Quote()} " +
                       $"LEFT JOIN {db.TblFullName("ITM3")} N ON N.{"ItemCode".Quote()} = L.{"ItemCode".Quote()} " +
                       $"WHERE H.{"DocDate".Quote()} BETWEEN {LiteraisSql.Data(parametros.DataInicial)} AND {LiteraisSql.Data(parametros.DataFinal)} " +
-                      $"AND COALESCE(H.{"BPLId".Quote()}, 0) = {filial} ORDER BY H.{"DocEntry".Quote()}, L.{"LineNum".Quote()}";
+                      $"AND H.{"CANCELED".Quote()} <> 'C' AND COALESCE(H.{"BPLId".Quote()}, 0) = {filial} ORDER BY H.{"DocEntry".Quote()}, L.{"LineNum".Quote()}";
             return Connection.Instance.Query(sql, reader => new SaidaDirb
             {
                 DocEntry = Convert.ToInt32(reader["DocEntry"]),

@@ -365,6 +365,7 @@ namespace GaldeZa.DI.SISCOSERV.SiscoservRepositorio
                 oDocumentsQuery.Where.Add(new QueryParam(oPurchaseOrder.Collumns[Document.FieldsName.Project], eCondition.Equal, _parametros.Entidade.PrjCode));
 
             oDocumentsQuery.Where.Add(new QueryParam(oPurchaseInvoice.Collumns[Document.FieldsName.DocDate], _parametros.DataInicial, _parametros.DataFinal));
+            oDocumentsQuery.Where.Add(new QueryParam(oPurchaseInvoice.Collumns[Document.FieldsName.CANCELED], "N"));
             oDocumentsQuery.Where.Add(new QueryParam(objModeloFiscalReferencia.Collumns[GaldeZa.DI.ModelosFiscais.ModeloFiscalReferencia.FieldsName.ModeloFiscal], "99"));
 
             var statement = SqlDialectFactory.Generator.GetSelectStatment(oDocumentsQuery);
