@@ -172,7 +172,7 @@ CREATE TABLE "RCT3" ("DocNum" INTEGER, "LineID" INTEGER, "CreditCard" INTEGER, "
 CREATE TABLE "OCRC" ("CreditCard" INTEGER, "CardName" VARCHAR(100));
 CREATE TABLE "INV5" ("AbsEntry" INTEGER, "LineNum" INTEGER, "WTCode" VARCHAR(4), "TaxbleAmnt" DECIMAL(19,6), "WTAmnt" DECIMAL(19,6));
 CREATE TABLE "PCH5" (LIKE "INV5");   CREATE TABLE "DRF5" (LIKE "INV5");
-CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER);
+CREATE TABLE "OWHT" ("WTCode" VARCHAR(4), "WTName" VARCHAR(50), "OffClCode" VARCHAR(20), "WTTypeId" INTEGER, "U_TX_NatRet" VARCHAR(2));
 CREATE TABLE "OWTT" ("WTTypeId" INTEGER, "Name" VARCHAR(50));
 
 -- Definições das tabelas (OUTB), campos (CUFD, valores válidos em UFD1) e objetos (OUDO) de usuário, que o substituto SAPbobsCOM grava.

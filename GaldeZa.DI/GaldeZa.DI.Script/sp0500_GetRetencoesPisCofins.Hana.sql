@@ -2,13 +2,14 @@ CREATE PROCEDURE "GetRetPisCofins" (IN Computador NVARCHAR(100), IN Usuario INTE
 LANGUAGE SQLSCRIPT AS
 BEGIN
     -- As retenções na fonte de PIS, COFINS, CSLL e IR (INV5, pelo tipo da retenção OWHT/OWTT) nas notas de saída da filial da entidade no
-    -- período, na empresa do SAP Business One dela, na tabela RetencoesPisCofins: uma linha por nota.
+    -- período, na empresa do SAP Business One dela, na tabela RetencoesPisCofins: uma linha por nota, com a natureza da retenção (U_TX_NatRet)
+    -- e o código da receita (OffClCode) do código de retenção (OWHT).
     DECLARE Empresa NVARCHAR(128);
     SELECT MAX("CompanyDb") INTO Empresa FROM "Entidade" WHERE "ID" = :Entidade;
     DELETE FROM "RetencoesPisCofins" WHERE "Computador" = :Computador AND "Usuario" = :Usuario AND "Entidade" = :Entidade;
     EXEC 'INSERT INTO "RetencoesPisCofins" ("Computador", "Usuario", "Entidade", "RazaoSocial", "ObjType", "DocEntry", "Serial", "Cardcode", "CardName",
             "IndicadorNatureza", "DtRetencao", "BaseRet", "TotalRet", "CodigoReceita", "CNPJ", "VLRetPis", "VLRetCofins", "VLRetCsll", "VLRetIr", "IndDec")
-        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", E."RazaoSocial", 13, H."DocEntry", CAST(H."Serial" AS VARCHAR(30)), H."CardCode", H."CardName", ''0'', H."DocDate",
+        SELECT ''' || REPLACE(:Computador, '''', '''''') || ''', ' || :Usuario || ', E."ID", E."RazaoSocial", 13, H."DocEntry", CAST(H."Serial" AS VARCHAR(30)), H."CardCode", H."CardName", MAX(W."U_TX_NatRet"), H."DocDate",
             MAX(R."TaxbleAmnt"), SUM(R."WTAmnt"), MAX(W."OffClCode"), MAX(X."TaxId0"),
             SUM(CASE WHEN T."Name" = ''PIS'' THEN R."WTAmnt" ELSE 0 END), SUM(CASE WHEN T."Name" = ''COFINS'' THEN R."WTAmnt" ELSE 0 END),
             SUM(CASE WHEN T."Name" = ''CSLL'' THEN R."WTAmnt" ELSE 0 END), SUM(CASE WHEN T."Name" = ''IR'' THEN R."WTAmnt" ELSE 0 END), ''0''

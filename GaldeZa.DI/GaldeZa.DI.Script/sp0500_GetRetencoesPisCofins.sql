@@ -2,14 +2,15 @@ CREATE PROCEDURE GetRetPisCofins (@Computador NVARCHAR(100), @Usuario INT, @Enti
 AS
 BEGIN
     -- As retenções na fonte de PIS, COFINS, CSLL e IR (INV5, pelo tipo da retenção OWHT/OWTT) nas notas de saída da filial da entidade no
-    -- período, na empresa do SAP Business One dela, na tabela RetencoesPisCofins: uma linha por nota.
+    -- período, na empresa do SAP Business One dela, na tabela RetencoesPisCofins: uma linha por nota, com a natureza da retenção (U_TX_NatRet)
+    -- e o código da receita (OffClCode) do código de retenção (OWHT).
     SET NOCOUNT ON;
     DECLARE @Empresa NVARCHAR(128) = (SELECT MAX("CompanyDb") FROM "Entidade" WHERE "ID" = @Entidade);
     DELETE FROM "RetencoesPisCofins" WHERE "Computador" = @Computador AND "Usuario" = @Usuario AND "Entidade" = @Entidade;
     DECLARE @Sql NVARCHAR(MAX);
     SET @Sql = N'INSERT INTO "RetencoesPisCofins" ("Computador", "Usuario", "Entidade", "RazaoSocial", "ObjType", "DocEntry", "Serial", "Cardcode", "CardName",
             "IndicadorNatureza", "DtRetencao", "BaseRet", "TotalRet", "CodigoReceita", "CNPJ", "VLRetPis", "VLRetCofins", "VLRetCsll", "VLRetIr", "IndDec")
-        SELECT @Computador, @Usuario, E."ID", E."RazaoSocial", 13, H."DocEntry", CAST(H."Serial" AS VARCHAR(30)), H."CardCode", H."CardName", ''0'', H."DocDate",
+        SELECT @Computador, @Usuario, E."ID", E."RazaoSocial", 13, H."DocEntry", CAST(H."Serial" AS VARCHAR(30)), H."CardCode", H."CardName", MAX(W."U_TX_NatRet"), H."DocDate",
             MAX(R."TaxbleAmnt"), SUM(R."WTAmnt"), MAX(W."OffClCode"), MAX(X."TaxId0"),
             SUM(CASE WHEN T."Name" = ''PIS'' THEN R."WTAmnt" ELSE 0 END), SUM(CASE WHEN T."Name" = ''COFINS'' THEN R."WTAmnt" ELSE 0 END),
             SUM(CASE WHEN T."Name" = ''CSLL'' THEN R."WTAmnt" ELSE 0 END), SUM(CASE WHEN T."Name" = ''IR'' THEN R."WTAmnt" ELSE 0 END), ''0''

@@ -286,6 +286,25 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
 
             Assert.Equal($"Créditos apurados: PIS {8.25m:N2}, COFINS {38m:N2}", Executar("Créditos PIS/COFINS", 13));
         }
+
+        /// <summary>
+        /// Com o F600 automático da escrituração, os créditos pela janela carregam a venda com PIS e COFINS retidos como F600, com a natureza da retenção do código
+        /// de retenção (OWHT.U_TX_NatRet 03, pessoa jurídica de direito privado), o código da receita (OffClCode) e os valores retidos.
+        /// </summary>
+        [Fact]
+        public void O_F600_automatico_leva_a_natureza_da_retencao_do_codigo_de_retencao()
+        {
+            var id = Escrituracao(3, @", ""IncidenciaTributariaId"", ""RegistroF600""", ", 1, 1");
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OWTT"" (""WTTypeId"", ""Name"") VALUES (31, 'PIS'), (32, 'COFINS');
+INSERT INTO ""SBODEMOBR"".""OWHT"" (""WTCode"", ""OffClCode"", ""WTTypeId"", ""U_TX_NatRet"") VALUES ('PR03', '5952', 31, '03'), ('CR03', '5952', 32, '03');
+INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""CANCELED"", ""DocDate"", ""CardCode"", ""CardName"", ""Serial"") VALUES (3301, 'N', '2025-03-10', 'C03', 'Cliente Privado', 3301);
+INSERT INTO ""SBODEMOBR"".""INV12"" (""DocEntry"", ""ObjType"", ""TaxId0"") VALUES (3301, '13', '11.222.333/0001-81');
+INSERT INTO ""SBODEMOBR"".""INV5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""WTAmnt"") VALUES (3301, 'PR03', 1000, 6.5), (3301, 'CR03', 1000, 30);");
+
+            Executar("Créditos PIS/COFINS", 3);
+
+            Assert.Equal("3 5952 6.50 30.00", Escalar<string>($@"SELECT ""NaturezaRetencaoId"" || ' ' || ""ReceitaId"" || ' ' || round(""ValorPisRetido"", 2) || ' ' || round(""ValorCofinsRetido"", 2) FROM ""SBO_TaxOne"".""PisCofinsF600"" WHERE ""PisCofinsSettingId"" = {id}"));
+        }
     
         /// <summary>
         /// Os créditos da apuração pela janela: o tipo de crédito do M100 e a natureza da base do M105 vêm da configuração da entidade para o CST,
