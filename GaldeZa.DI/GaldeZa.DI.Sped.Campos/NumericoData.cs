@@ -1,7 +1,7 @@
 namespace GaldeZa.DI.Sped.Campos
 {
     /// <summary>
-    /// Data (N 8) no formato ddMMyyyy. Vazia sai vazia, ou com zeros quando o campo é obrigatório.
+    /// Data (N 8) no formato ddMMyyyy. Vazia sai vazia, mesmo no campo obrigatório (o C100 da nota cancelada).
     /// </summary>
     public class NumericoData : Campo
     {
@@ -13,7 +13,7 @@ namespace GaldeZa.DI.Sped.Campos
             FormatoData = "ddMMyyyy";
         }
 
-        public override string ToString() => FormatarData(Value, FormatoData, IsMandatory);
+        public override string ToString() => FormatarData(Value, FormatoData, false);
     }
 
     /// <summary>

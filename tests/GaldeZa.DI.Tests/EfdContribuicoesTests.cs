@@ -243,6 +243,23 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("|F990|2|", semMovimento);
             Assert.DoesNotContain(semMovimento, l => l.StartsWith("|F010|"));
         }
+
+        [Fact]
+        public void C100DaNotaCanceladaLevaSituacaoNumeroEChaveEDeixaADataVazia()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.Entidade = new Entidade();
+            store.MovimentosLista.Add(new MovimentoContrib
+            {
+                Entidade = 1, ObjType = 13, DocEntry = 9, IndEmit = "0", IndOper = "1", Model = "55", Situacao = "02", SeriesStr = "1", Serial = 123,
+                ChaveNfe = "35240111222333000181550010000001231000000095", CFOP = "5102", DocDate = new DateTime(2024, 1, 5), ValorContabil = 500m
+            });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.BlocoC.RegistroC100(store).Append(stringBuilder, store.Estabelecimentos[0]);
+
+            Assert.Equal("|C100|1|0||55|02|1|000000123|35240111222333000181550010000001231000000095|" + new string('|', 20) + "\n", stringBuilder.ToString());
+        }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
         {

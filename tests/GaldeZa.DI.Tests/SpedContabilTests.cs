@@ -151,7 +151,7 @@ namespace GaldeZa.DI.Tests
                 var linhas = File.ReadAllLines(caminho, Encoding.GetEncoding("ISO-8859-1"));
                 Assert.StartsWith("|0000|LECD|01012025|31012025|EMPRESA TESTE|11222333000181|SP|", linhas[0]);
                 var total = linhas.Length.ToString();
-                Assert.Equal($"|I030|TERMO DE ABERTURA|1|DIARIO GERAL|{total}|EMPRESA TESTE||11222333000181|03052010|00000000|SAO PAULO|31012025|", linhas.Single(l => l.StartsWith("|I030|")));
+                Assert.Equal($"|I030|TERMO DE ABERTURA|1|DIARIO GERAL|{total}|EMPRESA TESTE||11222333000181|03052010||SAO PAULO|31012025|", linhas.Single(l => l.StartsWith("|I030|")));
                 Assert.Equal($"|J900|TERMO DE ENCERRAMENTO|1|DIARIO GERAL|EMPRESA TESTE|{total}|01012025|31012025|", linhas.Single(l => l.StartsWith("|J900|")));
                 Assert.Equal($"|9999|{total}|", linhas.Last());
                 Assert.DoesNotContain(linhas, l => l.Contains("F0D1B2"));
@@ -219,11 +219,11 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal(new[]
             {
-                "|I200|1/10|10012025|100,00|N|00000000|",
+                "|I200|1/10|10012025|100,00|N||",
                 "|I250|1.01||60,00|D|||Venda a vista||",
                 "|I250|1.01||40,00|D|||Venda a vista||",
                 "|I250|4.01||100,00|C|||Venda a vista||",
-                "|I200|1/11|31012025|100,00|E|00000000|",
+                "|I200|1/11|31012025|100,00|E||",
                 "|I250|4.01||100,00|D|||Venda a vista||",
                 "|I250|1.01||100,00|C|||Venda a vista||",
             }, arquivo.Linhas());

@@ -185,6 +185,24 @@ namespace GaldeZa.DI.Tests
             Assert.All(inicios.Zip(linhas, (inicio, linha) => new { inicio, linha }), p => Assert.StartsWith(p.inicio, p.linha));
         }
 
+        [Fact]
+        public void O_C100_da_nota_cancelada_leva_situacao_serie_numero_e_chave_e_deixa_a_data_e_os_valores_vazios()
+        {
+            var store = StoreEmMemoria();
+            store.DocumentosInutilizados = new List<SpedFiscal.DocumentosInutilizadosPorFaixa>();
+            store.Movimentos.Add(new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Saida, IndicadorEmitente = IndicadorEmitenteEnum.EmissaoPropria, Model = "55", Situacao = "02",
+                SeriesStr = "1", Serial = 123, DocEntry = 9, ChaveNfe = "35240311222333000181550010000001231000000095",
+                DocDoc = new System.DateTime(2024, 3, 5), DocLanc = new System.DateTime(2024, 3, 5), ValorContabil = 500m
+            });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoC.RegistroC100(store).Append(stringBuilder);
+
+            Assert.Equal("|C100|1|0||55|02|001|000000123|35240311222333000181550010000001231000000095|" + new string('|', 20) + "\n", stringBuilder.ToString());
+        }
+
         [Theory]
         [InlineData("35240312345678000190550010000012341000012345", "2024-03-01")]
         [InlineData("3524031234", "2024-02-20")]

@@ -94,7 +94,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("05012024", new NumericoData("DT_INI", true) { Value = Data }.ToString());
             Assert.Equal("012024", new NumericoPeriodo("PER_APUR_ANT", true) { Value = Data }.ToString());
             Assert.Equal("", new NumericoData("DT_RECOL") { Value = DateTime.MinValue }.ToString());
-            Assert.Equal("00000000", new NumericoData("DT_FIN", true).ToString());
+            Assert.Equal("", new NumericoData("DT_FIN", true).ToString());
         }
 
         [Fact]
