@@ -107,6 +107,20 @@ namespace GaldeZa.DI.Tests
             Assert.DoesNotContain(linhas, l => l.StartsWith("33"));
         }
 
+        /// <summary>O 42 escreve cada obrigação paga uma vez, e o totalizador 90 conta as linhas que o arquivo tem.</summary>
+        [Fact]
+        public void DacEscreveCadaObrigacaoPagaUmaVezEO90ContaAsLinhas()
+        {
+            var parametro = new ParametroDacEmMemoria();
+            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1201", ValorRecolher = 6m });
+            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1301", ValorRecolher = 4m });
+
+            var linhas = GerarDac(parametro);
+
+            Assert.Equal(new[] { "01201", "01301" }, linhas.Where(l => l.StartsWith("42")).Select(l => l.Substring(2, 5)));
+            Assert.Equal("90" + linhas.Length.ToString("D5"), linhas.Last());
+        }
+
         // A compra de MG (nota 900, modelo 55, CFOP 2403) de duas linhas com ICMS-ST de 252,00 e 198,00 e as vendas dos dois itens em 6404 e 5405,
         // que a sp_GetMovimento leva à MovFiscal.
         internal const string CompraComIcmsSt = @"

@@ -51,8 +51,6 @@ namespace GaldeZa.DI.DAC.Registros
 
                 AppendLine(stringBuilder);
             }
-
-            AppendLine(stringBuilder);
         }
     }
 }
