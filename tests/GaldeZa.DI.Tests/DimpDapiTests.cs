@@ -121,18 +121,7 @@ namespace GaldeZa.DI.Tests
                 {
                     servidor.EmpresaSap("SBODEMOBR");
                     Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
-                    servidor.Sql(@"SET search_path TO ""SBODEMOBR"";
-INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
-INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
-INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
-INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
-  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'Y', '2026-11-10', '2026-11-10', 'C001', 102, 39, 1), (3, '13', 'C', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1);
-INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
-  (1, 0, '13', 'A001', 10, 100, 1000, '5102', '000'), (2, 0, '13', 'A001', 6, 100, 600, '5102', '000'), (3, 0, '13', 'A001', 6, 100, 600, '5102', '000');
-INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 18, 180), (2, 0, '13', 10, 600, 18, 108), (3, 0, '13', 10, 600, 18, 108);
-INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', 'MG'), (2, '13', 'MG'), (3, '13', 'MG');
-SET search_path TO ""SBO_TaxOne"";
-INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA MINEIRA', '11222333000181', '062.307.904.0081', 'MG', 'SBODEMOBR', 1, 1);
+                    servidor.Sql(PostgresDeTeste.VendasDeNovembroComUmaCancelada("MG", 18) + @"INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (1, 'EMPRESA MINEIRA', '11222333000181', '062.307.904.0081', 'MG', 'SBODEMOBR', 1, 1);
 INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""RegimeRecolhimetoId"", ""Fundese"", ""RegimeEspecialFiscal"", ""EscrituraCentralizada"", ""DapiSemMovimento"", ""SubstituiDeclaracaoEntregue"", ""MovimentacaoCafe"", ""ProdutorRural"", ""TermoAceite"")
   VALUES (1, '2026-11-01', '2026-11-30', 1, 0, 0, 0, 0, 0, 0, 0, 1);");
 

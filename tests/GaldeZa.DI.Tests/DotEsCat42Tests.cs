@@ -80,18 +80,7 @@ INSERT INTO ""SBO_TaxOne"".""DeclaracaoDotES"" (""EntidadeId"", ""DataInicial"",
         [Fact]
         public void DotEsDeixaAVendaCanceladaForaDoQuadroA()
         {
-            ComBanco(@"SET search_path TO ""SBODEMOBR"";
-INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
-INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
-INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
-INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
-  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'Y', '2026-11-10', '2026-11-10', 'C001', 102, 39, 1), (3, '13', 'C', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1);
-INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
-  (1, 0, '13', 'A001', 10, 100, 1000, '5102', '000'), (2, 0, '13', 'A001', 6, 100, 600, '5102', '000'), (3, 0, '13', 'A001', 6, 100, 600, '5102', '000');
-INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES (1, 0, '13', 10, 1000, 17, 170), (2, 0, '13', 10, 600, 17, 102), (3, 0, '13', 10, 600, 17, 102);
-INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', 'ES'), (2, '13', 'ES'), (3, '13', 'ES');
-SET search_path TO ""SBO_TaxOne"";
-INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '081.234.56-7', 'ES', 'SBODEMOBR', 1, 7);
+            ComBanco(PostgresDeTeste.VendasDeNovembroComUmaCancelada("ES", 17) + @"INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '081.234.56-7', 'ES', 'SBODEMOBR', 1, 7);
 INSERT INTO ""DeclaracaoDotES"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""Municipio"", ""Apresentacao"", ""QuadroAId"", ""QuadroBCDId"") VALUES (7, '2026-11-01', '2026-11-30', 50301, 1, 0, 0);", () =>
             {
                 var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.DotEs." + Guid.NewGuid().ToString("N"))).FullName;

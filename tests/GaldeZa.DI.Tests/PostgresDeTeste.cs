@@ -63,6 +63,24 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>
+        /// As vendas de novembro de 2026 da filial 1 (CFOP 5102, com o ICMS à alíquota dada, entregues na UF dada), no schema SBODEMOBR: a nota 101
+        /// de 1000 que vale, a 102 de 600 cancelada (CANCELED 'Y') e o documento do seu cancelamento ('C'); termina no schema SBO_TaxOne.
+        /// </summary>
+        public static string VendasDeNovembroComUmaCancelada(string uf, int aliquota) => $@"SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (1, 'ICMS');
+INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (10, 'ICMS', 1);
+INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (39, '55');
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'Y', '2026-11-10', '2026-11-10', 'C001', 102, 39, 1), (3, '13', 'C', '2026-11-12', '2026-11-12', 'C001', 102, 39, 1);
+INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (1, 0, '13', 'A001', 10, 100, 1000, '5102', '000'), (2, 0, '13', 'A001', 6, 100, 600, '5102', '000'), (3, 0, '13', 'A001', 6, 100, 600, '5102', '000');
+INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
+  (1, 0, '13', 10, 1000, {aliquota}, {10 * aliquota}), (2, 0, '13', 10, 600, {aliquota}, {6 * aliquota}), (3, 0, '13', 10, 600, {aliquota}, {6 * aliquota});
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""StateB"") VALUES (1, '13', '{uf}'), (2, '13', '{uf}'), (3, '13', '{uf}');
+SET search_path TO ""SBO_TaxOne"";
+";
+
         /// <summary>Cria o schema da empresa do SAP Business One com as tabelas de stubs/SapB1Empresa.sql.</summary>
         public void EmpresaSap(string schema)
         {
