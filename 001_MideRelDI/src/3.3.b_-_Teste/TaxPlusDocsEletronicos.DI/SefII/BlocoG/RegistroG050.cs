@@ -53,6 +53,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
+            movimentos = movimentos.FindAll(c => !c.IsCancelado);
             if (!movimentos.Any())
             {
                 return;

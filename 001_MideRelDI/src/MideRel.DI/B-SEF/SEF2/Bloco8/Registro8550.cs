@@ -32,7 +32,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var item in movimentos.GroupBy(c => new { c.Cfop }))
+            foreach (var item in movimentos.Where(c => !c.IsCancelado).GroupBy(c => new { c.Cfop }))
             {
                 _valorContabil.Value = item.Sum(c => c.ValorContabil);
                 _cfop.Value = item.Key.Cfop;

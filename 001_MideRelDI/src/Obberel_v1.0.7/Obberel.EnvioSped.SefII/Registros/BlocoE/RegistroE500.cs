@@ -26,7 +26,7 @@ namespace GaldeZa.DI.SefII.BlocoE
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            var movimentos = _storeSef.Movimentos;
+            var movimentos = _storeSef.Movimentos.FindAll(c => !c.IsCancelado);
 
             _dataInicial.Value = _storeSef.DataInicio;
             _dataFinal.Value = _storeSef.DataFinal;
