@@ -258,9 +258,11 @@ namespace GaldeZa.UI
                 servico.ImportarRegistros1500Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros1600Excel(execucao.Pasta, dimp);
                 servico.ImportarRegistros1100_1110_1115_1120_Excel(execucao.Pasta, dimp);
-                var registro0002 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
-                var registro0300 = GaldeZa.DI.DBTaxOne.GetAll<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300>(new KeyValuePair<string, object>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300.FieldsName.DIMPEscrituracaoId, dimp.Id)).Count;
-                return $"Escrituração da DIMP {dimp.Id}: {registro0002} registro(s) 0002 e {registro0300} registro(s) 0300.";
+                int Quantos<T>(string campo) where T : Obberel.DI.TableAdapter, new() => GaldeZa.DI.DBTaxOne.GetAll<T>(dimp.Id, campo).Count;
+                return $"Escrituração da DIMP {dimp.Id}: {Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0002.FieldsName.DIMPEscrituracaoId)} registro(s) 0002, "
+                    + $"{Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0300.FieldsName.DIMPEscrituracaoId)} 0300, {Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0100>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0100.FieldsName.DIMPEscrituracaoId)} 0100, "
+                    + $"{Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro0200>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro0200.FieldsName.DIMPEscrituracaoId)} 0200, {Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro1100>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro1100.FieldsName.DIMPEscrituracaoId)} 1100 e "
+                    + $"{Quantos<GaldeZa.DI.DIMP.Dominio.DIMPRegistro1200>(GaldeZa.DI.DIMP.Dominio.DIMPRegistro1200.FieldsName.DIMPEscrituracaoId)} 1200.";
             }),
             // Códigos de serviço (planilha): a pasta nomeia a planilha; a primeira folha, com as colunas do cadastro, vira os códigos de serviço da entidade escolhida.
             new Tarefa("Códigos de serviço (planilha)", execucao =>
