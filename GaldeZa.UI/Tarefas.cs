@@ -243,7 +243,7 @@ namespace GaldeZa.UI
                 return $"Chave {chave}: {cupons.Count} cupom(ns) gravado(s) ({string.Join(", ", cupons.ConvertAll(c => $"nº {c.NumDoc}, cancelado: {c.CupomCancelado}"))}), {itens.Count} item(ns).";
             }),
             // Registros da DIMP (planilha): a pasta nomeia a planilha com uma folha por registro (0002, 0300, 0600, 0100, 0200, 1200, 1500, 1600, 1100); vão para a escrituração
-            // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002 e 0300 ela tem depois.
+            // da DIMP da entidade que cobre as datas escolhidas, e a janela mostra quantos registros 0002, 0300, 0100, 0200, 1100 e 1200 ela tem depois.
             new Tarefa("DIMP: importação dos registros (planilha)", execucao =>
             {
                 var entidade = GaldeZa.DI.DBTaxOne.GetByKey<GaldeZa.DI.Entidades.Entidade>(int.Parse(execucao.Entidade), "Entidade");
