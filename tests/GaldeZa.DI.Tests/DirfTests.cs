@@ -184,7 +184,9 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("BRPDE|2|249||N|S|", linhas[7]);
         }
 
-        /// <summary>O declarante pessoa física (DECPF) sai do CPF e do nome da entidade; a data do evento só na situação especial.</summary>
+        /// <summary>
+        /// O declarante pessoa física (DECPF) sai do CPF e do nome da entidade; a data do evento, no DECPF e no DECPJ, só na situação especial.
+        /// </summary>
         [Fact]
         public void DeclarantePessoaFisicaSaiDaEntidadeComEventoSoNaSituacaoEspecial()
         {
@@ -193,9 +195,11 @@ namespace GaldeZa.DI.Tests
             store.DirfPeriodo.DataEvento = new DateTime(2024, 8, 31);
 
             Assert.Equal(new[] { "DECPF|11122233344|JOSE DA SILVA|N|N|N|N||" }, Linhas(new RegistroInfDeclarantePessoaFisica(store)));
+            Assert.EndsWith("|N|N|N||", Linhas(new RegistroInfPessoaJuridica(store)).Single());
 
             store.DirfPeriodo.SituacaoEspecial = true;
             Assert.Equal(new[] { "DECPF|11122233344|JOSE DA SILVA|N|N|N|S|20240831|" }, Linhas(new RegistroInfDeclarantePessoaFisica(store)));
+            Assert.EndsWith("|N|N|S|20240831|", Linhas(new RegistroInfPessoaJuridica(store)).Single());
         }
     }
 }

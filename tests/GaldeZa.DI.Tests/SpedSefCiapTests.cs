@@ -95,7 +95,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// LA-ICMS e LA-GIA/ICMS com uma venda para SP cancelada (situação 02): o E020 lista-a como cancelada (90), mas os totais por CFOP, por
-        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) só somam a venda que vale.
+        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) e o ICMS-ST das saídas para outras UFs (G420) só somam a venda que vale.
         /// </summary>
         [Fact]
         public void LaIcmsELaGiaListamANotaCanceladaMasNaoASomam()
@@ -107,6 +107,8 @@ namespace GaldeZa.DI.Tests
             };
             var store = new StoreSefEmMemoria { NaturezasOperacoes = new List<Natureza> { new Natureza { Codigo = 1, ClasseOperacao = "1" } } };
             store.Movimentos.AddRange(new[] { Venda(1, "00", 2010m), Venda(2, "02", 3200m) });
+            store.Movimentos[0].ValorIcmsSt = 265.32m;
+            store.Movimentos[1].ValorIcmsSt = 422.40m;
 
             store.ConteudoArquivo = ConteudoArquivoSefEnum.ClassificacaoSefii;
             var laIcms = Gerar(s => new SefFileFactory(s).Create(), store);
@@ -117,6 +119,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "00", "90" }, Registros(laIcms, "E020").Select(l => l.Split('|')[6]));
             Assert.Equal(new string[0], Registros(laIcms, "E305", "E310", "E330", "E520", "E525").Concat(Registros(laGia, "G050", "G400", "G410", "G460", "8030", "8040", "8535", "8550")).Where(l => l.Contains("3200") || l.Contains("5210")));
             Assert.Contains(Registros(laIcms, "E310"), l => l.Contains("|6102|") && l.Contains("|2010,00|"));
+            Assert.EndsWith("|265,32|", Registros(laGia, "G420").Single());
         }
 
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>

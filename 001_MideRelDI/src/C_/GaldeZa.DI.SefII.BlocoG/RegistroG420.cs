@@ -103,7 +103,7 @@ namespace GaldeZa.DI.SefII.BlocoG
             _valorIcmsOutras.Value = _storeSef.ResumoApuracaoIcms.ValorCreditoMovFiscal;
             _valorTotalIcmsRecolher.Value = (decimal)_valorIcmsNormalRecolher.Value + (decimal)_valorStEntradas.Value + (decimal)_valorIcmsEntradas.Value + (decimal)_valorStSaidas.Value + (decimal)_valorIcmsImportacao.Value + (decimal)_valorIcmsOutras.Value;
 
-            _valorStSaidasOutrosEstados.Value = movimentos.SomenteSaidasInterestaduais().Sum(c => c.ValorIcmsSt);
+            _valorStSaidasOutrosEstados.Value = movimentos.SomenteNaoCancelados().SomenteSaidasInterestaduais().Sum(c => c.ValorIcmsSt);
 
             AppendLine(stringBuilder);
         }

@@ -39,7 +39,7 @@ namespace GaldeZa.DI.Dirf.Layout.Registos
         
         private readonly Alpha _situacao = new Alpha("Situacao", 1, false, false);
 
-        private readonly NumericoData _data = new NumericoData("Data evento", true);
+        private readonly NumericoDataDirf _data = new NumericoDataDirf("Data evento", true);
 
         public RegistroInfPessoaJuridica(IDirfStore dirfStore)
         {
@@ -84,6 +84,7 @@ namespace GaldeZa.DI.Dirf.Layout.Registos
             _indSiafi.Value = false.TrueOrFalse();
             _indFundPubDireitoPrivado.Value = false.TrueOrFalse();
             _situacao.Value = dirfPeriodo.SituacaoEspecial.TrueOrFalse();
+            _data.Value = dirfPeriodo.SituacaoEspecial ? dirfPeriodo.DataEvento : null;
 
             AppendLine(stringBuilder);
         }
