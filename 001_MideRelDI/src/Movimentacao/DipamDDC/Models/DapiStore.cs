@@ -213,7 +213,7 @@ namespace GaldeZa.DI.DAPI.Settings
             List<Movimento> movimentos = _movimentoRepository.GetAll(estabelecimento.Codigo, operacao, DataInicio, DataFinal);
 
             if (!movimentos.IsEmpty())
-                Movimentos.AddRange(movimentos.Where(c => !c.IsCancelado));
+                Movimentos.AddRange(movimentos.SomenteNaoCancelados());
         }
 
         private void LoadEntidades()

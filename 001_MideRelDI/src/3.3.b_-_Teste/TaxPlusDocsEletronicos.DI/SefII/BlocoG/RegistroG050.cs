@@ -53,7 +53,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            movimentos = movimentos.FindAll(c => !c.IsCancelado);
+            movimentos = movimentos.SomenteNaoCancelados().ToList();
             if (!movimentos.Any())
             {
                 return;

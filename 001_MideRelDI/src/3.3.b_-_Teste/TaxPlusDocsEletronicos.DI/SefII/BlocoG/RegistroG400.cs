@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.SefII.BlocoG
 {
@@ -36,7 +37,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var movimentoAgrupado in _storeSef.Movimentos.Where(c => !c.IsCancelado).GroupBy(c => new { c.Cfop }))
+            foreach (var movimentoAgrupado in _storeSef.Movimentos.SomenteNaoCancelados().GroupBy(c => new { c.Cfop }))
             {
                 var movimento = movimentoAgrupado.ToList();
                 _valorContabil.Value = movimento.Sum(c => c.ValorContabil);

@@ -55,7 +55,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            movimentos = movimentos.FindAll(c => !c.IsCancelado);
+            movimentos = movimentos.SomenteNaoCancelados().ToList();
             foreach (var mvGroup in movimentos.GroupBy(c => c.Estado))
             {
                 _unidadeFederacao.Value = "PE";

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.SefII.Bloco8
 {
@@ -42,7 +43,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var movimento in movimentos.Where(c => !c.IsCancelado).GroupBy(c => new { c.Item, c.Cfop, c.AliqIcms, c.LineNum }))
+            foreach (var movimento in movimentos.SomenteNaoCancelados().GroupBy(c => new { c.Item, c.Cfop, c.AliqIcms, c.LineNum }))
             {
                 var item = _storeSef.Items.FirstOrDefault(c => c.Codigo == movimento.Key.Item) ?? new Item();
                 _numSequencialItemDocFiscal.Value = movimento.Key.LineNum;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
+using GaldeZa.DI.Sped.Extentions;
 
 namespace GaldeZa.DI.SefII.Bloco8
 {
@@ -32,7 +33,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var item in movimentos.Where(c => !c.IsCancelado).GroupBy(c => new { c.Cfop }))
+            foreach (var item in movimentos.SomenteNaoCancelados().GroupBy(c => new { c.Cfop }))
             {
                 _valorContabil.Value = item.Sum(c => c.ValorContabil);
                 _cfop.Value = item.Key.Cfop;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 using GaldeZa.DI.Sped.Campos.@base;
@@ -26,7 +27,7 @@ namespace GaldeZa.DI.SefII.BlocoE
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            var movimentos = _storeSef.Movimentos.FindAll(c => !c.IsCancelado);
+            var movimentos = _storeSef.Movimentos.SomenteNaoCancelados().ToList();
 
             _dataInicial.Value = _storeSef.DataInicio;
             _dataFinal.Value = _storeSef.DataFinal;
