@@ -94,6 +94,7 @@ SET search_path TO ""SBO_TaxOne"";
 
         public void Dispose()
         {
+            NpgsqlConnection.ClearAllPools();
             try { Servidor("pg_ctl", $"-D \"{Path.Combine(_pasta, "dados")}\" -m immediate -w stop"); }
             finally { Directory.Delete(_pasta, true); }
         }
