@@ -195,7 +195,7 @@ namespace GaldeZa.DI.PisCofins.Bloco1
             foreach (var agrupado in agrupamento)
             {
 
-                _REG_REF.Value = "D001";
+                _REG_REF.Value = "D200";
                 _CHAVE_DOC.Value = null;
                 _COD_PART.Value = string.Empty;
                 _COD_ITEM.Value = string.Empty;
