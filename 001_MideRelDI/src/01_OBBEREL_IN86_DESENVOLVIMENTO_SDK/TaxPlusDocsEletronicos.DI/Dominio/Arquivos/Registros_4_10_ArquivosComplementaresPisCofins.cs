@@ -633,7 +633,7 @@ namespace GaldeZa.DI.IN86.Dominio.Registros_4_10_ArquivosComplementaresPisCofins
             }
         }
 
-        private TableAdapterField _ValorCofinsExportacao = new TableAdapterField(FieldsName.ValorCofinsExportacao, FieldsDescription.ValorCofinsExportacao, 17, 2);
+        private TableAdapterField _ValorCofinsExportacao = new TableAdapterField(FieldsName.ValorCofinsExportacao, FieldsDescription.ValorCofinsExportacao, DbType.Decimal, 17, 2);
 
         public decimal ValorCofinsExportacao
         {
