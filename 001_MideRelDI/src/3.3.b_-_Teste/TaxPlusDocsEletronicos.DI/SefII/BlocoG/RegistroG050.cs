@@ -64,7 +64,7 @@ namespace GaldeZa.DI.SefII.BlocoG
             _indicadorOperacao.Value = movimento.IndicadorOperacao;
             _dataDocumento.Value = movimento.DocLanc;
             _codClasseOperPrestacao.Value = "OP00";
-            _qtdeLancamentosRepercussaoTipoResumo.Value = decimal.Zero;
+            _qtdeLancamentosRepercussaoTipoResumo.Value = movimentos.Select(c => new { c.ObjType, c.DocEntry }).Distinct().Count();
             _valorContabil.Value = movimentos.Sum(c => c.ValorContabil);
 
             _valorContabilOperIssProprioMunicipio.Value = movimentos.SomenteEntradasInternas().Sum(c => c.ValorIss);
