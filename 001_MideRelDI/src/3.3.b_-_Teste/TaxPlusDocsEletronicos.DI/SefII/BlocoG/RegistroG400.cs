@@ -37,7 +37,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var movimentoAgrupado in _storeSef.Movimentos.SomenteNaoCancelados().GroupBy(c => new { c.Cfop }))
+            foreach (var movimentoAgrupado in movimentos.SomenteNaoCancelados().GroupBy(c => new { c.Cfop }))
             {
                 var movimento = movimentoAgrupado.ToList();
                 _valorContabil.Value = movimento.Sum(c => c.ValorContabil);
