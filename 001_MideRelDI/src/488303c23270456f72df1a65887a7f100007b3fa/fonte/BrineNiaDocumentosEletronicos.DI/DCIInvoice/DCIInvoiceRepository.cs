@@ -173,7 +173,7 @@ namespace GaldeZa.DI.DCI
                 DataSaida = movimento.DocLanc,
                 CNPJ = ToInt64OnlyDigits(movimento.Cnpj),
                 CNPJAlfa = Constantes.NormalizarCnpjParaArquivo(movimento.Cnpj),
-                CPF = Convert.ToInt64(movimento.Cpf.OnlyDigits()),
+                CPF = ToInt64OnlyDigits(movimento.Cpf),
                 UF = movimento.Estado,
                 CodIBGE = movimento.CodigoIbgeMunicipio,
                 ObjType = movimento.ObjType,
@@ -198,7 +198,7 @@ namespace GaldeZa.DI.DCI
                 LineNum = movimento.First().LineNum,
                 UnidadeComercial = movimento.First().UnitMsr,
                 QuantidadeComercial = movimento.Sum(c => c.Qtd),
-                ValorUnitario = movimento.Sum(c => c.ValorUnitario),
+                ValorUnitario = movimento.Average(c => c.ValorUnitario),
                 QuantidadeEstatistica = movimento.Sum(c => c.Qtd),
                 UnidadeEstatistica = movimento.First().UnitMsr,
                 IPIDestacado = movimento.Sum(c => c.ValorIpi),
@@ -240,7 +240,7 @@ namespace GaldeZa.DI.DCI
 
         public void SetCFOP(DCIInvoice invoice)
         {
-            var cfop = movimentosSaida.GroupBy(line => line.Cfop).OrderByDescending(line => line.Count()).Select(line => line.Key).FirstOrDefault();
+            var cfop = movimentosSaida.Where(line => line.Item == invoice.CodigoProduto).GroupBy(line => line.Cfop).OrderByDescending(line => line.Count()).Select(line => line.Key).FirstOrDefault();
             if (cfop == null)
                 cfop = "0";
             invoice.CFOP = Int32.Parse(cfop);
@@ -760,7 +760,7 @@ namespace GaldeZa.DI.DCI
                 dciDocumentoDeEntrada.ItemAdicaoDI = numberSeq;
                 dciDocumentoDeEntrada.LineNum = numberSeq;
                 if (entrada.First().CstIcms != string.Empty)
-                    dciDocumentoDeEntrada.DIComSuspensao = entrada.First().CstIcms.Substring(2, 2).Equals("50") ? true : false;
+                    dciDocumentoDeEntrada.DIComSuspensao = entrada.First().CstIcms.EndsWith("50") ? true : false;
                 dciDocumentoDeEntrada.FreteValorUnitario = 0m;
                 dciDocumentoDeEntrada.SeguroValorUnitario = 0m;
                 dciDocumentoDeEntrada.SequencialDI = numberSeq;
