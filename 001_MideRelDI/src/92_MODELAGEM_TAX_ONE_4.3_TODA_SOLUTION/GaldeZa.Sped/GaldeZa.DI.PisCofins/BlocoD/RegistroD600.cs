@@ -30,7 +30,7 @@ namespace GaldeZa.DI.PisCofins.BlocoD
         private readonly Numerico _indicadorReceita =
             new Numerico("IND_REC", 1, true, false, 0);
         private readonly Numerico _qtdeDocsConsolidado =
-            new Numerico("QTD_CONS", 1, true, false, 0);
+            new Numerico("QTD_CONS", 19, true, false, 0);
         private readonly NumericoData _dataDocumentoInicial =
             new NumericoData("DT_DOC_INI", true);
         private readonly NumericoData _dataDocumentoFinal =
