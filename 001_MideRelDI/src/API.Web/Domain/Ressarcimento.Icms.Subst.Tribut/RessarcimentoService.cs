@@ -72,7 +72,7 @@ namespace GaldeZa.DI.RessarcimentoSt
                     if (valorIcmsUnitarioMedio == decimal.Zero && valorIcmsStUnitarioMedio == decimal.Zero) continue;
                     if (invItem.Qtd == decimal.Zero)
                     {
-                        invItem.Qtd = itens.Sum(c => c.Quantidade);
+                        invItem.Qtd = itens.Sum(c => c.QuantidadeAtribuida);
                     }
                     invItem.ValorIcms = valorIcmsUnitarioMedio;
                     invItem.BaseIcmsSt = baseICMSStUnitarioMedio;
@@ -93,7 +93,7 @@ namespace GaldeZa.DI.RessarcimentoSt
         public void RemoveInventarioItensSemCalculo(RessarcimentoIcmsSt ressarcimentoSt)
         {
 
-            if (!ressarcimentoSt.RemoverItensInventario && ressarcimentoSt.RessarcimentoStStatusEnum != RessarcimentoStStatusEnum.Fechado) return;
+            if (!ressarcimentoSt.RemoverItensInventario || ressarcimentoSt.RessarcimentoStStatusEnum != RessarcimentoStStatusEnum.Fechado) return;
             var entidade = DBTaxOne.GetByKey<Entidade>(ressarcimentoSt.EntidadeId, "Entidade");
 
             var itensDoInventario =
@@ -838,6 +838,7 @@ namespace GaldeZa.DI.RessarcimentoSt
         {
             var codItensInventario = inventariofiscal.GroupBy(c => c.Item).Select(c => c.Key).ToList();
             var itensQueNaoEstaoNoInventario = ressarcimentoSt.RessarcimentoIcmsStSaidasList.Where(c => !codItensInventario.Contains(c.Item)).GroupBy(c => c.Item);
+            // Quantidade repete a venda inteira em cada linha ligada a uma entrada; QuantidadeAtribuida é a parte de cada linha.
 
             if (!itensQueNaoEstaoNoInventario.Any()) return;
             foreach (var itemQueNaoEstaNoInventario in itensQueNaoEstaoNoInventario)
@@ -875,7 +876,7 @@ namespace GaldeZa.DI.RessarcimentoSt
                 inventarioFiscalItem.Descricao = inv.Descricao;
                 inventarioFiscalItem.Ncm = inv.Ncm;
                 inventarioFiscalItem.Unidade = inv.Unidade;
-                inventarioFiscalItem.Qtd = itemQueNaoEstaNoInventario.Sum(c => c.Quantidade);
+                inventarioFiscalItem.Qtd = itemQueNaoEstaNoInventario.Sum(c => c.QuantidadeAtribuida);
                 inventarioFiscalItem.Custo = inv.Custo;
                 inventarioFiscalItem.VlTotal = inv.VlTotal;
                 inventarioFiscalItem.ContaContabil = inv.ContaContabil;
