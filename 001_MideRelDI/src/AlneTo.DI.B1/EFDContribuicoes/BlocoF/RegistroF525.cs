@@ -106,6 +106,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
             }))
             {
                 var movimento = resultado.ToList();
+                if (movimento.Sum(v => v.SumAppliedLine) < 0)
+                {
+                    continue;
+                }
                 SetMovimento(movimento);
                 AppendLine(stringBuilder);
             }
@@ -126,6 +130,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
             }))
             {
                 var movimento = resultado.ToList();
+                if (movimento.Sum(v => v.SumAppliedLine) < 0)
+                {
+                    continue;
+                }
                 SetMovimento(movimento);
                 AppendLine(stringBuilder);
             }
@@ -147,6 +155,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
                   }))
             {
                 var movimento = resultado.ToList();
+                if (movimento.Sum(v => v.SumAppliedLine) < 0)
+                {
+                    continue;
+                }
                 SetMovimento(movimento);
                 AppendLine(stringBuilder);
             }
@@ -163,6 +175,10 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
                 }))
             {
                 var movimento = resultado.ToList();
+                if (movimento.Sum(v => v.SumAppliedLine) < 0)
+                {
+                    continue;
+                }
                 SetMovimento(movimento);
                 AppendLine(stringBuilder);
             }
