@@ -111,9 +111,8 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             return (from a in apuracaoStore.AjusteDaApuracaoMov
                     from i in apuracaoStore.Impostos
                     from aj in apuracaoStore.AjusteDaApuracao
-                    from ima in apuracaoStore.ImpostosMovimentoAjuste
                     where a.Imposto == i.ID &&
-                          ima.EntidadeId == apuracaoStore.EntidadeId &&
+                          a.Entidade == apuracaoStore.EntidadeId &&
                           i.ID == apuracaoStore.ImpostoId &&
                           aj.ID == a.AjusteApuracao &&
                           aj.Grupo == Grupo &&
