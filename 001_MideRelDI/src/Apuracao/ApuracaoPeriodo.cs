@@ -74,7 +74,7 @@ namespace GaldeZa.DI.Apuracao
             tQuery.Top = 1;
             tQuery.Where.Add(new QueryParam(periodo.Collumns[FieldsName.Entidade], Entidade));
             tQuery.Where.Add(new QueryParam(periodo.Collumns[FieldsName.Imposto], Imposto));
-            tQuery.Where.Add(new QueryParam(periodo.Collumns[FieldsName.DataInicial], eCondition.MoreThanOrEqual, DataFinal));
+            tQuery.Where.Add(new QueryParam(periodo.Collumns[FieldsName.DataInicial], eCondition.MoreThan, DataFinal));
 
             var dt = periodo.GetData(tQuery);
 
@@ -215,7 +215,7 @@ namespace GaldeZa.DI.Apuracao
                         periodo.DataInicial = new DateTime(jTeceira).Date;
                         periodo.DataFinal = new DateTime(jTeceira).AddDays(9).Date;
                         jTeceira = new DateTime(jTeceira).AddDays(10).ToBinary();
-                        if (periodo.DataFinal.Month > periodo.DataInicial.Month)
+                        if (periodo.DataFinal.Month > periodo.DataInicial.Month || periodo.DataInicial.Day > 20)
                         {
                             periodo.DataFinal = periodo.DataInicial.AddMonths(1);
                             periodo.DataFinal = periodo.DataFinal.AddDays(-periodo.DataInicial.Day).Date;
@@ -237,7 +237,7 @@ namespace GaldeZa.DI.Apuracao
                     }
                     break;
                 case PeriodicidadeEnum.Annual:
-                    for (int i = pDatatInicio.Year; i < pDatatFinal.Year; i++)
+                    for (int i = pDatatInicio.Year; i <= pDatatFinal.Year; i++)
                     {
                         ApuracaoPeriodo periodo = new ApuracaoPeriodo(this);
 
