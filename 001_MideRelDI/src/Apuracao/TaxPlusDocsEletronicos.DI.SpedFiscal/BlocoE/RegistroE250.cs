@@ -53,11 +53,16 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
         {
             var uf = ((dynamic)chaveRegistroSuperior[1]).UF.ToString();
 
-            var valorRecolher = ((dynamic)chaveRegistroSuperior[1]).ValorRecolher;
+            var valorRecolher = ((dynamic)chaveRegistroSuperior[1]).Valor;
+            var ajusteGerado = false;
             foreach (var apuracaoDetalhe in _fiscalStore.ResumoApuracaoIcmsStDetalhe.Where(c => c.UF == uf))
             {
                 GerarObrigacaoICMSST(stringBuilder, apuracaoDetalhe);
-                GerarObrigacaoAjusteRegimeEspecialICMSST(stringBuilder, apuracaoDetalhe);
+                if (!ajusteGerado)
+                {
+                    GerarObrigacaoAjusteRegimeEspecialICMSST(stringBuilder, apuracaoDetalhe);
+                    ajusteGerado = true;
+                }
             }
         }
 
@@ -108,7 +113,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
         private void GerarObrigacaoAjusteRegimeEspecialDemaisEstados(IStringBuilder stringBuilder,  params object[] chaveRegistroSuperior)
         {
             var uf = ((dynamic)chaveRegistroSuperior[1]).UF;
-            var valorRecolher = ((dynamic)chaveRegistroSuperior[1]).ValorRecolher;
+            var valorRecolher = ((dynamic)chaveRegistroSuperior[1]).Valor;
             var valoresRecolher = _fiscalStore.ResumoApuracaoIcmsStDetalhe.Where(c => c.UF == uf);
             foreach (var apuracaoDetalhe in valoresRecolher)
             {
