@@ -108,7 +108,7 @@ namespace GaldeZa.DI.DCR_e.Dominio
         /// <summary>
         /// Recebe o valor para iniciar o objeto.
         /// </summary>
-        public DCREItemFilhoSubcomponente(DCREItemFilhoSubcomponente dcreItemFilhoSubcomponente)
+        public DCREItemFilhoSubcomponente(DCREItemFilhoSubcomponente dcreItemFilhoSubcomponente) : this()
         {
             CopyBy<DCREItemFilhoSubcomponente>(dcreItemFilhoSubcomponente);
         }

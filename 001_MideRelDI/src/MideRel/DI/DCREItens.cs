@@ -98,7 +98,7 @@ namespace GaldeZa.DI.DCR_e.Dominio
             OnAfterRemove += DCREItemPai_OnAfterRemove;
         }
 
-        public DCREItemPai(DCREItemPai dCREItemPai)
+        public DCREItemPai(DCREItemPai dCREItemPai) : this()
         {
             CopyBy(dCREItemPai);
         }

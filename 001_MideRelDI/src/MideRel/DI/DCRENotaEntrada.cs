@@ -54,7 +54,7 @@ namespace GaldeZa.DI.DCR_e.Dominio
         {
         }
 
-        public DCRENotaEntrada(DCRENotaEntrada dcreNotaEntrada)
+        public DCRENotaEntrada(DCRENotaEntrada dcreNotaEntrada) : this()
         {
             CopyBy(dcreNotaEntrada);
         }

@@ -512,7 +512,7 @@ namespace GaldeZa.DI.DCR_e.Dominio
             base.OnAfterRemove += this.DCREItemFilho_OnAfterRemove;
         }
 
-        public DCREItemFilho(DCREItemFilho dcreItemFilho)
+        public DCREItemFilho(DCREItemFilho dcreItemFilho) : this()
         {
             this.CopyBy<DCREItemFilho>(dcreItemFilho);
         }

@@ -138,7 +138,7 @@ private TableAdapterField _CodInterno = new TableAdapterField(FieldsName.CodInte
            
         }
 
-        public DCREItemModeloDiferente( DCREItemModeloDiferente dcreItemModeloDiferente )
+        public DCREItemModeloDiferente( DCREItemModeloDiferente dcreItemModeloDiferente ) : this()
         {
 
             this.CopyBy<DCREItemModeloDiferente>( dcreItemModeloDiferente );
