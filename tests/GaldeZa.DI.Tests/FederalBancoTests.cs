@@ -194,7 +194,7 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
             }
         }
 
-        /// <summary>As contas da planilha do plano COSIF entram no período em vigor; depois, os vínculos da outra planilha, em contas separadas por vírgula, entram nas suas contas (a conta fora do plano fica de fora).</summary>
+        /// <summary>As contas da planilha do plano COSIF entram no período em vigor; depois, os vínculos da outra planilha, em contas separadas por vírgula, entram nas suas contas; uma conta fora do plano recusa a planilha, com o seu código.</summary>
         [Fact]
         public void PlanoCosifEVinculosDasPlanilhasSaoGravadosNoPeriodoEmVigor()
         {
@@ -205,17 +205,23 @@ INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""Ref
             });
             var vinculos = Planilha(new Dictionary<string, string[][]>
             {
-                ["VinculosPlanoContas"] = new[] { new[] { "Código Conta COSIF", "Código Conta SAP" }, new[] { "1.1.1.10.00-6", "1.1.1, 1.1.9" }, new[] { "9.9.9.99.99-9", "3.1.1" } }
+                ["VinculosPlanoContas"] = new[] { new[] { "Código Conta COSIF", "Código Conta SAP" }, new[] { "1.1.1.10.00-6", "1.1.1, 1.1.9" } }
+            });
+            var foraDoPlano = Planilha(new Dictionary<string, string[][]>
+            {
+                ["VinculosPlanoContas"] = new[] { new[] { "Código Conta COSIF", "Código Conta SAP" }, new[] { "1.1.2.10.00-9", "1.1.2" }, new[] { "9.9.9.99.99-9", "3.1.1" } }
             });
             try
             {
                 Assert.Equal("1.1.1.10.00-6 Caixa (nível 5, pai 1.1.1.00.00-0)" + Environment.NewLine + "1.1.2.10.00-9 Bancos (nível 5, pai 1.1.2.00.00-3)", Executar("BACEN - plano COSIF padrão (planilha)", plano));
                 Assert.Equal("1.1.1.10.00-6: 1.1.1, 1.1.9", Executar("BACEN - vínculos do plano COSIF (planilha)", vinculos));
+                Assert.Equal("Códigos de conta COSIF não encontrados no período selecionado: 9.9.9.99.99-9", Assert.ThrowsAny<Exception>(() => Executar("BACEN - vínculos do plano COSIF (planilha)", foraDoPlano)).Message);
             }
             finally
             {
                 File.Delete(plano);
                 File.Delete(vinculos);
+                File.Delete(foraDoPlano);
             }
         }
 

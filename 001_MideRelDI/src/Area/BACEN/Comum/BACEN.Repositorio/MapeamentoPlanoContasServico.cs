@@ -93,6 +93,11 @@ namespace GaldeZa.DI.BACEN.Repositorio
                     }
                 }
 
+                if (codigosInvalidos.Any())
+                {
+                    throw new Exception($"Códigos de conta COSIF não encontrados no período selecionado: {string.Join(", ", codigosInvalidos)}");
+                }
+
                 var vinculosCriados = 0;
                 var vinculosExistentes = 0;
 
