@@ -462,6 +462,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                                     if (!movvinculado.CodigoObrigacao.IsEmpty()) {
                                         codigoObrigacao = movvinculado.CodigoObrigacao;
                                     }
+                                    detalhe = DBTaxOne.CreateObject<ApuracaoPeriodoDetalhe>();
                                     detalhe.PeriodoApuracaoId = resumo.PeriodoApuracao;
                                     detalhe.UF = resumo.UF;
                                     detalhe.CodigoObrigacao = codigoObrigacao;
