@@ -565,7 +565,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 
                     blocoKItensProduzidos.Id = linha.ObterStringParaInt(BlocoKItensProduzidos.FieldsDescription.Id);
                     blocoKItensProduzidos.DataInicioOrdemProducao = DateTime.Parse(linha.ObterValorString(BlocoKItensProduzidos.FieldsDescription.DataInicioOrdemProducao));
-                    blocoKItensProduzidos.DataFimOrdemProducao = dataFimOrdemProducao.IsNullOrEmpty() ? default(DateTime) : DateTime.Parse(dataFimOrdemProducao);
+                    blocoKItensProduzidos.DataFimOrdemProducao = dataFimOrdemProducao.IsNullOrEmpty() ? (DateTime?)null : DateTime.Parse(dataFimOrdemProducao);
                     blocoKItensProduzidos.CodigoOrdemProducao = linha.ObterValorString(BlocoKItensProduzidos.FieldsDescription.CodigoOrdemProducao);
                     blocoKItensProduzidos.CodigoItem = codItem;
                     blocoKItensProduzidos.NomeItem = itens.TryGetValue(codItem, out var nomeItem) ? nomeItem : string.Empty;
@@ -1169,7 +1169,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K210":
                     var desmontagensOrigem = ObterK210DasLinhasExcel(parametros.CompanyDb, registro.Rows, mapeamentoItens, erros);
-                    var desmontagensDestino = ObterK215DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K215"))?.Rows, mapeamentoItens, erros);
+                    var desmontagensDestino = ObterK215DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K215"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk210 in desmontagensOrigem)
                     {
                         fk210.BlocoPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1194,7 +1194,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K230":
                     var itensProduzidos = ObterK230DasLinhasExcel(parametros.CompanyDb, registro.Rows, mapeamentoItens, erros);
-                    var insumosConsumidos = ObterK235DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K235"))?.Rows, mapeamentoItens, erros);
+                    var insumosConsumidos = ObterK235DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K235"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk230 in itensProduzidos)
                     {
                         fk230.BlocoKPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1210,7 +1210,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K250":
                     var itensProduzidosTerceiros = ObterK250DasLinhasExcel(parametros.CompanyDb, registro.Rows, mapeamentoItens, erros);
-                    var insumosConsumidosTerceiros = ObterK255DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K255"))?.Rows, mapeamentoItens, erros);
+                    var insumosConsumidosTerceiros = ObterK255DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K255"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk250 in itensProduzidosTerceiros)
                     {
                         fk250.BlocoKPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1226,7 +1226,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K260":
                     var reprocessamentoReparoProdutoInsumo = ObterK260DasLinhasExcel(parametros.CompanyDb, registro.Rows, mapeamentoItens, erros);
-                    var reprocessamentoMercadoriaConsumida = ObterK265DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K265"))?.Rows, mapeamentoItens, erros);
+                    var reprocessamentoMercadoriaConsumida = ObterK265DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K265"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk260 in reprocessamentoReparoProdutoInsumo)
                     {
                         fk260.BlocoPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1242,7 +1242,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K270":
                     var correcaoDeApontamentoK270 = ObterK270DasLinhasExcel(parametros.CompanyDb, registro.Rows, mapeamentoItens, erros);
-                    var correcaoDeApontamentoK275 = ObterK275DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K275"))?.Rows, mapeamentoItens, erros);
+                    var correcaoDeApontamentoK275 = ObterK275DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K275"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk270 in correcaoDeApontamentoK270)
                     {
                         fk270.BlocoPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1267,8 +1267,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K290":
                     var producaoConjuntaOrdemProducao = ObterK290DasLinhasExcel(parametros.CompanyDb, registro.Rows, erros);
-                    var producaoConjuntaItensProduzidos = ObterK291DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K291"))?.Rows, mapeamentoItens, erros);
-                    var producaoConjuntaInsumosConsumidos = ObterK292DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K292"))?.Rows, mapeamentoItens, erros);
+                    var producaoConjuntaItensProduzidos = ObterK291DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K291"))?.Rows, mapeamentoItens, erros).ToList();
+                    var producaoConjuntaInsumosConsumidos = ObterK292DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K292"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk290 in producaoConjuntaOrdemProducao)
                     {
                         fk290.BlocoPeriodoId = parametros.BlocoKPeriodo.Id;
@@ -1290,8 +1290,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
                     break;
                 case "K300":
                     var producaoConjuntaPorTerceiros = ObterK300DasLinhasExcel(parametros.CompanyDb, registro.Rows, erros);
-                    var producaoConjuntaItensProduzidosTerceiros = ObterK301DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K301"))?.Rows, mapeamentoItens, erros);
-                    var producaoConjuntaInsumosConsumidosTerceiros = ObterK302DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K302"))?.Rows, mapeamentoItens, erros);
+                    var producaoConjuntaItensProduzidosTerceiros = ObterK301DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K301"))?.Rows, mapeamentoItens, erros).ToList();
+                    var producaoConjuntaInsumosConsumidosTerceiros = ObterK302DasLinhasExcel(parametros.CompanyDb, parametros.FolhaComTodosRegistrosExcel.FirstOrDefault(x => x.TableName.Equals("K302"))?.Rows, mapeamentoItens, erros).ToList();
                     foreach (var fk300 in producaoConjuntaPorTerceiros)
                     {
                         fk300.BlocoPeriodoId = parametros.BlocoKPeriodo.Id;
