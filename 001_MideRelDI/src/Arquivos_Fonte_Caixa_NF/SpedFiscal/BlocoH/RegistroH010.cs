@@ -57,8 +57,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoH
                 _codigoItem.Value = inventario.Key.Item;
                 _unidade.Value = item.Unidade;
                 _qtde.Value = inventario.Sum(c => c.Qtd);
-                _valorUnitario.Value = inventario.Sum(c => c.VlTotal) / inventario.Sum(c => c.Qtd);
-                _valorItem.Value = ObterValorItemH010(inventario.Key.Item, valorInventario, precosListaH010);
+                var valorItem = ObterValorItemH010(inventario.Key.Item, valorInventario, precosListaH010);
+                _valorUnitario.Value = valorItem / inventario.Sum(c => c.Qtd);
+                _valorItem.Value = valorItem;
                 _valorItemIr.Value = valorInventario;
                 if (inventario.Key.CodPropriedade == "1") { _indicadorPropriedade.Value = "0"; }
                 else {
