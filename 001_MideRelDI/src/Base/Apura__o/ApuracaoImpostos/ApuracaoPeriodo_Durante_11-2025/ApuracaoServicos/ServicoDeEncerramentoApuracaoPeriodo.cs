@@ -23,7 +23,8 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 				&& c.CatImposto == (int)TipoImpostoEnum.IcmsStAnt
 				&& c.DataVigencia <= datavigencia)
 				.OrderBy(c => c.DataVigencia)
-				.Take(1);
+				.ToList();
+			impostosMovimentoAjusteVinculados = impostosMovimentoAjusteVinculados.Where(c => c.DataVigencia == impostosMovimentoAjusteVinculados.Last().DataVigencia).ToList();
 			if (!impostosMovimentoAjusteVinculados.Any())
 				return;
 
@@ -82,7 +83,8 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 			var impostosMovimentoAjusteVinculados = _ApuracaoStore.ImpostosMovimentoAjuste.Where(c => c.EntidadeId == entidadeId
 				&& c.ImpostoId == impostosId
 				&& c.CatImposto == (int)TipoImpostoEnum.ICMSSTRegimeEspecial
-				&& c.DataVigencia <= datavigencia).OrderBy(c => c.DataVigencia).Take(1);
+				&& c.DataVigencia <= datavigencia).OrderBy(c => c.DataVigencia).ToList();
+			impostosMovimentoAjusteVinculados = impostosMovimentoAjusteVinculados.Where(c => c.DataVigencia == impostosMovimentoAjusteVinculados.Last().DataVigencia).ToList();
 
 			if (!impostosMovimentoAjusteVinculados.Any())
 				return;
