@@ -97,7 +97,7 @@ namespace GaldeZa.DI.GIA.GiaRS
             _crEntradasSubsTrib.Value = movimentosEntradasComBaseIcmsSt.Sum(c => c.ValorContabil + c.BaseIcmsSt);
             _outrosCreditos.Value = 0m;
             _textoOutrosCreditos.Value = string.Empty;
-            _totalCreditos.Value = movimentosEntradasComBaseIcmsSt.Sum(c => c.ValorContabil + c.BaseIcms);
+            _totalCreditos.Value = movimentosEntradasComBaseIcmsSt.Sum(c => c.ValorContabil + c.BaseIcmsSt);
 
             _dbSaidasSubsTrib.Value = movimentosComIcmsSt
                 .SomenteSaidasGiaRs()
@@ -106,8 +106,8 @@ namespace GaldeZa.DI.GIA.GiaRS
             _outrosDebitos.Value = 0m;
             _textoOutrosDebitos.Value = string.Empty;
             _totalDebitos.Value = movimentosComIcmsSt
-                .SomenteSaidas()
-                .Sum(c => c.ValorContabil + c.BaseIcms);
+                .SomenteSaidasGiaRs()
+                .Sum(c => c.ValorContabil + c.BaseIcmsSt);
 
             AppendLine(stringBuilder, null);
         }
