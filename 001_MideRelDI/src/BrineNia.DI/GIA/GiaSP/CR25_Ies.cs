@@ -45,13 +45,13 @@ namespace GaldeZa.DI.GIA.GiaSP
                 return;
             }
 
-            foreach (var ajuste in ajustes)
+            foreach (var grupo in ajustes.GroupBy(a => !string.IsNullOrEmpty(a.IECentralizadora) ? a.IECentralizadora : "000000000000"))
             {
-                _inscricaoEstadual.Value = !string.IsNullOrEmpty(ajuste.IECentralizadora) ? ajuste.IECentralizadora : "000000000000";
-                _valor.Value = ajustes.Sum(v => v.Valor);
+                _inscricaoEstadual.Value = grupo.Key;
+                _valor.Value = grupo.Sum(v => v.Valor);
+                AppendLine(stringBuilder);
             }
             
-            AppendLine(stringBuilder);
         }
     }
 }
