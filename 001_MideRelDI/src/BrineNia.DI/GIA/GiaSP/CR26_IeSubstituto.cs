@@ -45,7 +45,7 @@ namespace GaldeZa.DI.GIA.GiaSP
                 return;
             }
 
-            var ajustesCr26 = _parametroGiaSp.GiaCodigosSubItems.Where(a => ConstsGiaSp.CodigosSubItemCr26.Any(c => a.SequencialOcorrencia == c)).ToList();
+            var ajustesCr26 = _parametroGiaSp.GiaCodigosSubItems.Where(a => a.SequencialOcorrencia == pCodigoSubItem).ToList();
             var ajustes = _parametroGiaSp.AjusteApuracaoMovimentos.Where(m => ajustesCr26.Any(a => a.SequencialOcorrencia == m.GIA)).ToList();
 
             if (!ajustes.Any())
