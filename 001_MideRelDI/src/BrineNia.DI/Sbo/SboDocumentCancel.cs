@@ -77,7 +77,7 @@ namespace GaldeZa.DI.Sbo
 
                     if (doc.DocStatus == eDocStatus.Closed)
                     {
-                        var existsLineNotIsOnlyTax = doc.Lines.TrueForAll(c => c.TaxOnly == eYesNo.Yes);
+                        var existsLineNotIsOnlyTax = doc.Lines.Exists(c => c.TaxOnly != eYesNo.Yes);
                         if (existsLineNotIsOnlyTax)
                             ReopenDocument(sboComp, pDocType, doc.DocEntry);
                     }
