@@ -83,7 +83,7 @@ namespace GaldeZa.DI.SpedFiscal
 				return;
 
 			var naturezas = _naturezaRepository.GetAll(Estabelecimento.Codigo);
-			if (Estabelecimento.EscrituracaoMatriz)
+			if (Estabelecimento.EscrituracaoMatriz && naturezas != null)
 				naturezas.ForEach(c => c.EstabecimentoId = Estabelecimento.MatrizConsolidadora);
 
 			if (naturezas != null)
