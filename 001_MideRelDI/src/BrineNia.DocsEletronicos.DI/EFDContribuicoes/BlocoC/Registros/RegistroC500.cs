@@ -113,6 +113,9 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
                 var movimentosDec550 = _storeContrib.Movimentos
                     .SomenteComCfops(ConstsPisCofins.CfopsEntradaC600)
                     .SomenteModelos(new[] { "55" })
+                    .SomenteCredito()
+                    .SomenteEstabelecimento(estabChave)
+                    .SomenteSituacoes(SituacoesValidas)
                     .SomenteComNcm(ncms);
 
                 movimentosDec251 = movimentosDec251.Concat(movimentosDec550);
