@@ -565,6 +565,7 @@ namespace GaldeZa.DI.FCI
             {
                 var estruturaDeItem = _todasAsEstruturasDeItens.ObterPorCodigoRoteiro(codigoRoteiro);
 
+                if (estruturaDeItem != null)
                 foreach (var insumo in estruturaDeItem?.Insumos)
                 {
                     if (parametro.ItemECodigoRoteiro.ContainsKey(insumo.U_UPItmCod))
@@ -739,6 +740,10 @@ namespace GaldeZa.DI.FCI
                         if (!string.IsNullOrWhiteSpace(itemDaEstrutura.Key.Warehouse))
                         {
                             parametro.DepositoDaEstruturaDoItem = itemDaEstrutura.Key.Warehouse;
+                        }
+                        else
+                        {
+                            parametro.DepositoDaEstruturaDoItem = string.Empty;
                         }
                     }
 
@@ -945,7 +950,7 @@ namespace GaldeZa.DI.FCI
 
                 if (temSubEstrutura)
                 {
-                    BuscarItensSubEstruturas(parametro, itens, nextProductTree, quantidadeProducao, companyDb);
+                    BuscarItensSubEstruturas(parametro, itens, nextProductTree, quantity, companyDb);
                 }
                 else
                 {
@@ -1009,7 +1014,10 @@ namespace GaldeZa.DI.FCI
                 if (!string.IsNullOrWhiteSpace(fciItem.FonteDoProduto))
                 {
                     itemB1.ProductSource = int.Parse(fciItem.FonteDoProduto);
-                    itemB1.Update();
+                    if (itemB1.Update() != 0)
+                    {
+                        throw new Exception($"Não foi possível atualizar a fonte do produto do item {fciItem.CodigoMercadoria} no SAP: {company.GetLastErrorDescription()}");
+                    }
                 }
             }
         }
@@ -1234,7 +1242,7 @@ namespace GaldeZa.DI.FCI
                 if (!string.IsNullOrWhiteSpace(item.CodigoMercadoria) && item.Historicos.Any())
                 {
                     item.Historicos.ForEach(i => i.StateRecord = eState.delete);
-                    arquivoFci.Items.ForEach(v => v.Historicos.Clear());
+                    item.Historicos.Clear();
                 }
             }
         }
@@ -1292,6 +1300,8 @@ namespace GaldeZa.DI.FCI
                 MIN({generator.SetQuote(ArquivoFciItem.FieldsName.CodigoFci)}) as {generator.SetQuote(ArquivoFciItem.FieldsName.CodigoFci)}
             FROM
                 {generator.SetQuote("RankedData")}
+            WHERE
+                {generator.SetQuote("RowNum")} = 1
             GROUP BY
                 {generator.SetQuote(ArquivoFciItem.FieldsName.CodigoMercadoria)};
             ";
