@@ -105,8 +105,6 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 registro.ICMSSaidasIncentivadasPIForaEstado = mov1970.Where(c => c.CodigoInfAdicional.Substring(6, 2).Contains("02") && c.IndicadorOperacao == IndicadorOperacaoEnum.Saida && !c.Estado.Equals("PE")).Sum(c => c.ValorIcms);
 
                 registro.SaldoDevedorICMSAntesDeducoesIncentivo = mov1970.Where(c => c.IndicadorOperacao == IndicadorOperacaoEnum.Saida).Sum(c => c.ValorIcms);
-                registro.SaldoDevedorICMSAposDeducoesIncentivo = registro.SaldoDevedorICMSAntesDeducoesIncentivo - registro.DeducaoIncentivoImportacao < 0 ? 0 : registro.SaldoDevedorICMSAntesDeducoesIncentivo - registro.DeducaoIncentivoImportacao;
-
                 registro.RegistrosSpedFiscal1975 = _spedFiscalGIAFService.CreateSpedFiscal1975(apuracaoStore.DataInicio, apuracaoStore.DataFinal, apuracaoStore.EntidadeId, registro.ID);
 
                 foreach (var mov in registro.RegistrosSpedFiscal1975)
@@ -119,6 +117,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 registro.CreditoPresumidoSaidasForaEstado = registro.PercentualIncentivoSaidasForaEstado * registro.ICMSSaidasIncentivadasPIForaEstado;
                 var e1975 = registro.RegistrosSpedFiscal1975.Sum(c => c.CreditoPresumidoSaidasInternas) + registro.CreditoPresumidoSaidasForaEstado;
                 registro.DeducaoIncentivoImportacao = e1975;
+                registro.SaldoDevedorICMSAposDeducoesIncentivo = registro.SaldoDevedorICMSAntesDeducoesIncentivo - registro.DeducaoIncentivoImportacao < 0 ? 0 : registro.SaldoDevedorICMSAntesDeducoesIncentivo - registro.DeducaoIncentivoImportacao;
 
 
 
@@ -181,7 +180,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             var codigoAjuste = apuracaoStore.ImpostosMovimentoAjuste.Where(movAjusVinculado => movAjusVinculado.ImpostoId == apuracaoStore.ImpostoId && movAjusVinculado.EntidadeId == apuracaoStore.EntidadeId && movAjusVinculado.CatImposto == (int)TipoImpostoEnum.CreditoPresumidoPRODEPE && movAjusVinculado.DataVigencia <= apuracaoStore.DataInicio)
             .Select(movAjusVinculado => movAjusVinculado.CodAjusteId).FirstOrDefault() ?? string.Empty;
 
-            var movimentacoes = apuracaoStore.Movimentos.Where(x => x.CodigoInfAdicional.Length > 0 && x.CodigoInfAdicional.Contains("PE")).SomenteNaoCancelados().ToList();
+            var movimentacoes = apuracaoStore.Movimentos.Where(x => x.CodigoInfAdicional.Length > 0 && x.CodigoInfAdicional.Contains("PE")).SomenteNaoCancelados().ToList().Where(c => c.CodigoInfAdicional.Substring(2, 2).Contains("04")).ToList();
 
             var compras = movimentacoes.Where(c => c.CodigoInfAdicional.Substring(6, 2).Contains("02")
             && c.IndicadorOperacao == IndicadorOperacaoEnum.Entrada).Sum(c => c.ValorContabil);
