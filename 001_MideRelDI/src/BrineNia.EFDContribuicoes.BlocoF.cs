@@ -211,6 +211,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
                 _codigoModelo.Value = registroF500.Key.ModelId == "0" ? string.Empty : registroF500.Key.ModelId;
                 _cfop.Value = registroF500.Key.CfopCode;
                 _codigoConta.Value = registroF500.Key.AcctCode;
+                _informacaoComplementar.Value = registroF500.FirstOrDefault()?.InformacaoComplementar;
 
                 var movimentoContrib = _storeContrib.ObterMovimentoDeMovimentoCaixa(registroF500);
 
