@@ -45,6 +45,7 @@ namespace GaldeZa.DI.SpedFiscal
             catch (Exception ex)
             {
                 _log.Error($"Erro ao carregar DIs na pagina {numeroPagina}: {ex.Message}");
+                throw;
             }
         }
 
