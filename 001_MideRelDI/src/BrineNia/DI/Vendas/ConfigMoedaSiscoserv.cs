@@ -51,7 +51,7 @@ namespace GaldeZa.DI.SISCOSERV
                 new KeyValuePair<string, object>(FieldsName.CurrCode, CurrCode)
             );
 
-            if (configMoedas.Count > 0)
+            if (!string.IsNullOrEmpty(CurrCode) && configMoedas.Any(c => c.ID != ID))
             {
                 throw new Exception("A mesma moeda SAP não pode ser selecionado em mais de um registro.");
             }
