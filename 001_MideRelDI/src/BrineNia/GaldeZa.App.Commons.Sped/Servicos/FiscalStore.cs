@@ -198,7 +198,7 @@ namespace GaldeZa.DI.SpedFiscal
             var documentosAjusteApuracao = AjusteDaApuracaoMov
                     .SelectMany(ajm => Impostos, (ajm, i) => new { ajm, i })
                     .SelectMany(a => AjusteDaApuracao, (a, aj) => new { a, aj })
-                    .Where(a => a.a.ajm.Imposto == a.a.i.Tipo && a.a.i.Tipo == (int)TipoImpostoEnum.ICMSST
+                    .Where(a => a.a.ajm.Imposto == a.a.i.ID && a.a.i.Tipo == (int)TipoImpostoEnum.ICMSST
                         && a.aj.ID == a.a.ajm.AjusteApuracao && a.a.ajm.DocEntry != 0)
                     .GroupBy(a => a.a.ajm.Complemento, a => a.a.ajm)
                     .Select(g => new { Complemento = g.Key });
@@ -292,7 +292,7 @@ namespace GaldeZa.DI.SpedFiscal
 
                 var codigosExistentes = new HashSet<string>(Participantes.Select(p => p.CardCode));
 
-                var novosParticipantes = participantesG130.Where(p => !codigosExistentes.Contains(p.Codigo)).ToList();
+                var novosParticipantes = participantesG130.Where(p => !codigosExistentes.Contains(p.CardCode)).ToList();
 
                 if (novosParticipantes.Any())
                     Participantes.AddRange(novosParticipantes);
