@@ -42,7 +42,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
                 "ValorCreditoDescontadoPeriodoProprio";
 
             public static readonly string ValorCreditoDescontadoPeriodoAnterior =
-                "ValorCreditoDescontadoPeriodoProprio";
+                "ValorCreditoDescontadoPeriodoAnterior";
 
             public static readonly string ValorTotalDaContribuicaoNaoCumulativa =
                 "ValorTotalDaContribuicaoNaoCumulativa";
