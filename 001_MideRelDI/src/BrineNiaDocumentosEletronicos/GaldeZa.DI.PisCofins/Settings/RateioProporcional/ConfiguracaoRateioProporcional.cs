@@ -87,6 +87,7 @@ namespace GaldeZa.DI.PisCofins.Settings.RateioProporcional
         }
 
         public ConfiguracaoRateioProporcional(ConfiguracaoRateioProporcional configuracaoRateioProporcional)
+            : this()
         {
             this.CopyBy(configuracaoRateioProporcional);
         }
