@@ -100,7 +100,7 @@ namespace GaldeZa.DI.DES_IF.Repositorio
                 else
                 {
                     plandoConta.FatherNum = plandoConta.FatherNum.SomenteNumeros();
-                    plandoConta.AcctCode = plandoConta.AcctCode;
+                    plandoConta.AcctCode = plandoConta.AcctCode.SomenteNumeros();
                     plandoConta.U_TX_ContaCOSIF = plandoConta.U_TX_ContaCOSIF.SomenteNumeros();
                     plandoConta.U_TX_CodigoDesIf = plandoConta.U_TX_CodigoDesIf.SomenteNumeros();
                     
@@ -121,7 +121,7 @@ namespace GaldeZa.DI.DES_IF.Repositorio
             
             foreach (var mov in movimentoList)
             {
-                var  listaContasResult = _contasComCodigoDesIf.FirstOrDefault(c => c.AcctCode.Equals(mov.Account));
+                var  listaContasResult = _contasComCodigoDesIf.FirstOrDefault(c => c.AcctCode.Equals(mov.Account.SomenteNumeros()));
 
                 if (listaContasResult != null && !string.IsNullOrEmpty(listaContasResult.U_TX_ContaCOSIF))
                 {
@@ -315,7 +315,7 @@ namespace GaldeZa.DI.DES_IF.Repositorio
                         {
                             var planoConta = planContas[ index ];
 
-                            if( planoConta.Levels == levelIndex )
+                            if( planoConta.Levels == levelIndex && planContas.Any( c => c.FatherNum.Equals( planoConta.AcctCode ) ) )
                             {
                                 planoConta.Credit =
                                     planContas.Where(
