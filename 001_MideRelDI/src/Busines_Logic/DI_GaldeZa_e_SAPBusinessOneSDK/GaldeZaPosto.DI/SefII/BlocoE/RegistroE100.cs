@@ -77,7 +77,7 @@ namespace GaldeZa.DI.SefII.BlocoE
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
             // ReSharper disable once ImplicitlyCapturedClosure
-            foreach (var movimentosFilho in from registro in ObterMovimentosRegistroE100() group registro by new { DataDocumento = registro.DocDoc, registro.Model, registro.SeriesStr, registro.CardCode })
+            foreach (var movimentosFilho in from registro in ObterMovimentosRegistroE100() group registro by new { DataDocumento = registro.DocDoc, registro.Model, registro.SeriesStr, registro.CardCode, registro.Serial })
             {
                 var movimentoAgrupado = movimentosFilho.ToList();
 
