@@ -60,7 +60,8 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat
             {
                 var xmlStr = _fileService.Read(fileName);
 
-                _xmlService.CheckIfXmlIsValid(xmlStr, fileName);
+                if (!_xmlService.CheckIfXmlIsValid(xmlStr, fileName))
+                    return;
 
                 var documentXml = _xmlService.GetXml(xmlStr);
                 ImportFile(documentXml, fileName, companyDb);
@@ -296,7 +297,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat
         {
             var documentos = ObterDocumentos(documentXml);
 
-            if (!documentos.Any())
+            if (documentos == null || !documentos.Any())
             {
                 InseriDocumentoCancelado(documentXml, entity);
                 return;
