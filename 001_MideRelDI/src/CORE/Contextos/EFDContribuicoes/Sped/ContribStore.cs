@@ -176,9 +176,8 @@ namespace GaldeZa.DI.EFDContribuicoes
             
             var receitaBruta = detalhamentoService.ObterReceitasBrutas();
             if(receitaBruta?.Count > 0)
-                return;
+                RemoverReceitasBrutas(detalhamentoService);
             
-            RemoverReceitasBrutas(detalhamentoService);
             RemoverCreditosPorEntidade(detalhamentoService);
             
             if (!Entidade.HabilitarDetalhamentoPorEntidade)
