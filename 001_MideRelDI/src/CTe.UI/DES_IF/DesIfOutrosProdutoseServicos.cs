@@ -59,6 +59,8 @@ namespace GaldeZa.DI.DES_IF
             if (desIfOutrosProdutoseServicos == null)
                 desIfOutrosProdutoseServicos = new List<DesIfOutrosProdutoseServicos>();
 
+            desIfOutrosProdutoseServicos.RemoveAll(c => c.Id == Id);
+
             desIfOutrosProdutoseServicos.ForEach(c =>
             {
                 c.Codigo = Codigo;
