@@ -70,7 +70,7 @@ namespace GaldeZa.DI.SefII.BlocoG
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
             _valorCreditoIcmsEntradas.Value = _storeSef.ResumoApuracaoIcms.ValorCreditoMovFiscal;
-            _valorCreditoStEntradas.Value = _storeSef.ResumoApuracaoIcms.ValorCreditoMovFiscal;
+            _valorCreditoStEntradas.Value = _storeSef.ResumoApuracaoIcmsSt.ValorCreditoMovFiscal;
             _valorCreditoStFonte.Value = 0m;
             _valorIcmsAntecipacaoEntradas.Value = 0m;
             _valorOutrosCreditos.Value = 0m;
