@@ -49,7 +49,7 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
         private void Salvar(object sender, TableAdapterEventArgs e)
         {
             var empresaConsolidada = this.ObterEmpresaConsolidada;
-            if (this.DataDoEvento > empresaConsolidada.DataFinal.AddYears(1) ||  this.DataDoEvento < empresaConsolidada.DataFinal.AddYears(-1))
+            if (this.DataDoEvento.Year > empresaConsolidada.DataFinal.Year + 1 ||  this.DataDoEvento.Year < empresaConsolidada.DataFinal.Year - 1)
             {
                 throw new Exception($"O ano {this.DataDoEvento.Year} deve corresponder ao ano da data final da " +
                     $"empresa consolidada [{empresaConsolidada.DataFinal.Year}] ou ser um ano anterior ou posterior");
