@@ -95,7 +95,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat
             for (int i = 1; i < 200; i++)
             {
                 newName = string.Format("{0}_{1}{2}",
-                    fileInfo.Name.Replace(fileInfo.Extension, ""), i, fileInfo.Extension);
+                    Path.GetFileNameWithoutExtension(fileInfo.Name), i, fileInfo.Extension);
                 newName = Path.Combine(fileInfo.DirectoryName, newName);
 
 
