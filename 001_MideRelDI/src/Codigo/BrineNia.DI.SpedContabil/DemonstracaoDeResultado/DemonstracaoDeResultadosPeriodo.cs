@@ -68,7 +68,7 @@ namespace GaldeZa.DI.SpedContabil.DemonstracaoDeResultado
         public DemonstracaoDeResultadosPeriodo() : base(Definition.TableName, false)
         {
             OnBeforeAdd += Salvar;
-            OnAfterUpdate += Salvar;
+            OnBeforeUpdate += Salvar;
             OnBeforeRemove += DesmonstracaoDeResultadosPeriodo_OnBeforeRemove;
         }
 
