@@ -53,7 +53,7 @@ namespace GaldeZa.DI.SpedPisCofins.NaturezaDaReceita
                 return false;
             else
                 return DBTaxOne.GetAll<RelcaoCstCodNatureza>(
-                    new KeyValuePair<string, object>(FieldsName.Id, Id),
+                    new KeyValuePair<string, object>(FieldsName.EntidadeId, EntidadeId),
                     new KeyValuePair<string, object>(FieldsName.CstCod, CstCod),
                     new KeyValuePair<string, object>(FieldsName.ItemCode, ItemCode),
                     new KeyValuePair<string, object>(FieldsName.Cfop, Cfop)).Any();
