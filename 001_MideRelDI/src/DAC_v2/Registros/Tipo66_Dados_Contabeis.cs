@@ -135,7 +135,7 @@ namespace GaldeZa.DI.DAC.Registros
                                 .Sum(c => c.Amount);
 
                             if (valorAtivoCirculanteInicial > 0)
-                                _valorAtivoCirculanteInicial.Value = valorAtivoCirculanteInicial;
+                                _valorPassivoCirculanteInicial.Value = valorAtivoCirculanteInicial;
                             break;
 
                         case Passivo.Fornecedores:
@@ -162,7 +162,7 @@ namespace GaldeZa.DI.DAC.Registros
                                 .Sum(c => c.Amount);
 
                             if (valorPassivoCirculanteInicial > 0)
-                                _valorPassivoCirculanteInicial.Value = valorPassivoCirculanteInicial;
+                                _valorOutrasContasAPagarInicial.Value = valorPassivoCirculanteInicial;
                             break;
 
                         case Passivo.ExigivelLongoPrazo: //230
@@ -262,7 +262,7 @@ namespace GaldeZa.DI.DAC.Registros
                                 .Sum(c => c.Amount);
 
                             if (valorAtivoCirculanteFinal > 0)
-                                _valorAtivoCirculanteFinal.Value = valorAtivoCirculanteFinal;
+                                _valorPassivoCirculanteFinal.Value = valorAtivoCirculanteFinal;
                             break;
 
                         case Passivo.Fornecedores:
@@ -289,7 +289,7 @@ namespace GaldeZa.DI.DAC.Registros
                                 .Sum(c => c.Amount);
 
                             if (valorPassivoCirculanteFinal > 0)
-                                _valorPassivoCirculanteFinal.Value = valorPassivoCirculanteFinal;
+                                _valorOutrasContasAPagarFinal.Value = valorPassivoCirculanteFinal;
                             break;
 
                         case Passivo.ExigivelLongoPrazo:
