@@ -78,7 +78,7 @@ namespace GaldeZa.DI.DCI.Registros
             this.IN_OBSOLE_RESIDUO_NFA = doc.Obsolescencia ? "S" : "N";
             this.QT_PROD_UNID_NFA = doc.QuantidadeComercial;
             this.VL_PROD_UNID_NFA = doc.ValorUnitario;
-            this.VL_TOT_PROD_OBSOLE_NFA = doc.Obsolescencia ? doc.QuantidadeComercial : 0;
+            this.VL_TOT_PROD_OBSOLE_NFA = doc.Obsolescencia ? doc.QuantidadeComercial * doc.ValorUnitario : 0;
             this.Append(file);
 
 
