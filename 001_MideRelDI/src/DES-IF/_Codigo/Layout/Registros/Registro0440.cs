@@ -90,7 +90,7 @@ namespace GaldeZa.DI.DES_IF.Layout.Registos
                 Cmpe_Orig_Cred.Value = registro.Max(v => v.Cmpe_Orig_Cred);
                 Valr_Orig_Cred.Value = registro.Sum(v => v.Valr_Orig_Cred);
                 Valr_ISSQN_Rclh.Value = registro.Sum(v => v.Valr_ISSQN_Rclh);
-                Motv_Nao_Exig.Value = registro.Max(v => v.Motv_Nao_Exig) == 0 ? string.Empty: registro.Sum(v => v.Motv_Nao_Exig).To<string>();
+                Motv_Nao_Exig.Value = registro.Max(v => v.Motv_Nao_Exig) == 0 ? string.Empty: registro.Max(v => v.Motv_Nao_Exig).To<string>();
                 Proc_Motv_Nao_Exig.Value = registro.Max(v => v.Proc_Motv_Nao_Exig);
                 ISSQN_A_Relh.Value = registro.Sum(v => v.ISSQN_A_Relh);
                 AppendLine(stringBuilder);
