@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -15,13 +16,13 @@ namespace GaldeZa.DI.DES.DESRecifePE.Arquivo.Registros.Conversores
 
         public override object StringToField(string from)
         {
-            return Decimal.Parse(from);
+            return Decimal.Parse(from) / (decimal)Math.Pow(10, this.scale);
         }
 
         public override string FieldToString(object decimalNumber)
         {
             var mask = new StringBuilder().Append('0').Append('.').Append('0', this.scale).ToString();
-            return String.Format("{0:" + mask + "}", decimalNumber).Replace(",", "");
+            return String.Format(CultureInfo.InvariantCulture, "{0:" + mask + "}", decimalNumber).Replace(".", "");
         }
     }
 }
