@@ -340,7 +340,10 @@ namespace GaldeZa.DI.DES.DESBaixaGrandeDoRibeiro.Repositorio
                     DescriNfi = movimento.Descricao,
                     MedidaNfi = movimento.UnitMsr,
                     QuantidadeNfi = ObterValorArrendondado(movimento.Qtd),
-                    VlrUnitarioNfi = ObterValorArrendondado(movimento.ValorContabil),
+                    // a divisão perde os zeros da escala; o XML leva o valor com duas casas
+                    VlrUnitarioNfi = ObterValorArrendondado(movimento.Qtd != 0
+                        ? movimento.ValorContabil / movimento.Qtd
+                        : movimento.ValorContabil) + 0.00m,
                     DesccondicionalNfi = ObterValorArrendondado(movimento.ValorDesconto),
                     DesccondicionalNfiSpecified = ConsiderarValorDecimal(ObterValorArrendondado(movimento.ValorDesconto))
                 };
