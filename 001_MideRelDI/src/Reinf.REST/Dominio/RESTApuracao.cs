@@ -2,6 +2,7 @@ using Obberel.DI;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlTypes;
 using GaldeZa.DI.DeclaracaoREST.Infra;
 
 namespace GaldeZa.DI.DeclaracaoREST.Dominio
@@ -70,8 +71,8 @@ namespace GaldeZa.DI.DeclaracaoREST.Dominio
 
             var wheres = new WhereCollection()
             {
-                 new QueryParam(_DataInicial, eCondition.Between, firstPeriod, lastDate) { Relationship = eRelationship.Or},
-                 new QueryParam(_DataFinal,   eCondition.Between, firstPeriod, lastDate) { Relationship = eRelationship.And}
+                 new QueryParam(_DataInicial, eCondition.Between, SqlDateTime.MinValue.Value, lastDate) { Relationship = eRelationship.And},
+                 new QueryParam(_DataFinal,   eCondition.Between, firstPeriod, SqlDateTime.MaxValue.Value) { Relationship = eRelationship.And}
             };
             query.Wheres.Add(wheres);
             var apuracaoExistente = apuracao.FillCollection<RESTApuracao>(query);

@@ -2,6 +2,7 @@ using Obberel.DI;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlTypes;
 using System.Linq;
 using GaldeZa.DI.DeclaracaoREST.Infra;
 
@@ -71,8 +72,8 @@ namespace GaldeZa.DI.DeclaracaoREST.Dominio
             query.Where.Add(new QueryParam(_EntidadeId, eCondition.Equals, this.EntidadeId));
             WhereCollection dataWhere = new WhereCollection
             {
-                new QueryParam(_DataInicial, eCondition.Between, dataInicial, dataFinal) { Relationship = eRelationship.And },
-                new QueryParam(_DataFinal, eCondition.Between, dataInicial, dataFinal) { Relationship = eRelationship.Or }
+                new QueryParam(_DataInicial, eCondition.Between, SqlDateTime.MinValue.Value, dataFinal) { Relationship = eRelationship.And },
+                new QueryParam(_DataFinal, eCondition.Between, dataInicial, SqlDateTime.MaxValue.Value) { Relationship = eRelationship.And }
             };
 
             query.Wheres.Add(dataWhere);
