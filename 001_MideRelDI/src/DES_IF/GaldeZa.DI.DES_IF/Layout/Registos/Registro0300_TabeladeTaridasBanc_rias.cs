@@ -47,7 +47,7 @@ namespace GaldeZa.DI.DES_IF.Layout.Registos
             foreach (var movimentoS in movimentos)
             {
                 if (string.IsNullOrWhiteSpace(movimentoS.Idto_Serv))
-                    return;
+                    continue;
 
                 _desIfStore.NumeroDaLinha++;
                 numeroLinha.Value = _desIfStore.NumeroDaLinha;
