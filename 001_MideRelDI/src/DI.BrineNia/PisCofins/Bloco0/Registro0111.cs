@@ -55,6 +55,7 @@ namespace GaldeZa.DI.PisCofins.Bloco0
             decimal naoCumulativaExportacao = _storeContrib.Movimentos
                 .SomenteComCodigoContribuicaoApuradaNaoCumulativas()
                 .SomenteSaidas()
+                .SomenteComPis()
                 .SomenteExportacao()
                 .Sum(v => v.ValorContabil - v.ValorIpi - v.ValorIcmsSt);
 
