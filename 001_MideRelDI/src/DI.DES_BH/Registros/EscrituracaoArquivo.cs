@@ -82,7 +82,7 @@ namespace GaldeZa.DI.DES_BH.Registros
                 recE.BairroTerceiro = terceiro.Bairro;
                 recE.CidadeTerceiro = _repository.GetCodigoIBGEMunicipio(terceiro.Cidade, entidade.CompanyDb);
                 recE.PaisTerceiro = _repository.GetCodigoBacemPais(terceiro.Pais);
-                recE.CEPTerceiro = terceiro.CEP;
+                recE.CEPTerceiro = terceiro.CEP.OnlyNumbers();
                 recE.TelefoneTerceiro = terceiro.Telefone.OnlyNumbers();
                 recE.EmailTerceiro = terceiro.Email;
                 recE.LocalPrestacao = nota.TomadorServIntermed ? _repository.GetCodigoIBGEMunicipio(terceiro.Cidade, entidade.CompanyDb) : nota.LocalDoServicoPrestado;
@@ -120,7 +120,7 @@ namespace GaldeZa.DI.DES_BH.Registros
                 recR.ValorServico = notaTomado.ValorServico;
                 recR.Aliquota = notaTomado.Aliquota;
                 recR.SimplesNacional = prestador.SimplesNacional;
-                recR.InscricaoMunicipal = DeveInformarIm(prestador.Cidade) ? prestador.InscricaoMunicipal : string.Empty;
+                recR.InscricaoMunicipal = DeveInformarIm(prestador.Cidade) ? prestador.InscricaoMunicipal.OnlyNumbers() : string.Empty;
                 recR.CNPJ = prestador.CNPJ.NoSimbols();
                 recR.CPF = prestador.CPF.OnlyNumbers();
                 recR.NomePrestador = prestador.Nome;
