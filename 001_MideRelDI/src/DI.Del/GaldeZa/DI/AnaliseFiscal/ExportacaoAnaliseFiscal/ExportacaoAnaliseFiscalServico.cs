@@ -303,7 +303,9 @@ namespace GaldeZa.DI.AnaliseFiscal.ExportacaoAnaliseFiscal
 
             foreach (var entidade in entidades)
             {
-                entidadesFiliais.AddRange(ObterFiliaisPorEntidadeId(entidade.ID));
+                entidadesFiliais.AddRange(ObterFiliaisPorEntidadeId(entidade.ID)
+                    .Where(f => entidades.All(e => e.ID != f.ID) && entidadesFiliais.All(e => e.ID != f.ID))
+                    .ToList());
             }
 
             entidades.AddRange(entidadesFiliais);
