@@ -15,7 +15,11 @@ namespace GaldeZa.DI.IN86.Arquivo
 
         public override object StringToField(string from)
         {
-            return from;
+            if (string.IsNullOrWhiteSpace(from))
+            {
+                return DateTime.MinValue;
+            }
+            return DateTime.ParseExact(from.Trim(), "ddMMyyyy", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override string FieldToString(object from)

@@ -13,7 +13,11 @@ namespace GaldeZa.DI.DeclaracaoREST.Arquivo
         }
         public override object StringToField(string from)
         {
-            return from;
+            if (string.IsNullOrWhiteSpace(from))
+            {
+                return DateTime.MinValue;
+            }
+            return DateTime.ParseExact(from.Trim(), "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override string FieldToString(object from)
