@@ -49,7 +49,7 @@ namespace GaldeZa.DI.IN86.Arquivo
 
         public override object StringToField(string from)
         {
-            return decimal.Parse(from);
+            return decimal.Parse(from) / (decimal)Math.Pow(10, scale);
         }
 
         public override string FieldToString(object decimalNumber)

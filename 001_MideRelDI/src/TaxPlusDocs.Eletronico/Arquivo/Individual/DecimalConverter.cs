@@ -18,7 +18,7 @@ namespace GaldeZa.DI.PER_DCOMP.Arquivo
         
         public override object StringToField(string from)
         {
-            return decimal.Parse(from);
+            return decimal.Parse(from) / (decimal)Math.Pow(10, scale);
         }
 
         public override string FieldToString(object decimalNumber)

@@ -19,7 +19,7 @@ namespace GaldeZa.DI.DeclaracaoREST.Arquivo
 
         public override object StringToField(string from)
         {
-            return decimal.Parse(from);
+            return decimal.Parse(from) / (decimal)Math.Pow(10, scale);
         }
 
         public override string FieldToString(object decimalNumber)
