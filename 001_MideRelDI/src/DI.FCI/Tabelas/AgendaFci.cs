@@ -48,7 +48,7 @@ namespace GaldeZa.DI.FCI
         private readonly TableAdapterField m_Nome = new TableAdapterField(FieldsName.Nome, FieldsDescription.Nome, 100);
         private readonly TableAdapterField m_EntidadeId = new TableAdapterField(FieldsName.EntidadeId, FieldsDescription.EntidadeId, DbType.Int32);
         private readonly TableAdapterField m_DiaExecucao = new TableAdapterField(FieldsName.DiaExecucao, FieldsDescription.DiaExecucao, DbType.Int32);
-        private readonly TableAdapterField m_HoraExecucao = new TableAdapterField(FieldsName.HoraExecucao, FieldsDescription.HoraExecucao, DbType.Date);
+        private readonly TableAdapterField m_HoraExecucao = new TableAdapterField(FieldsName.HoraExecucao, FieldsDescription.HoraExecucao, DbType.DateTime);
         private readonly TableAdapterField m_TentativasConexao = new TableAdapterField(FieldsName.TentativasConexao, FieldsDescription.TentativasConexao, DbType.Int32);
         private readonly TableAdapterField m_Inativo = new TableAdapterField(FieldsName.Inativo, FieldsDescription.Inativo, DbType.Boolean);
         private readonly TableAdapterField m_SalvarArquivoFci = new TableAdapterField(FieldsName.SalvarArquivoFci, FieldsDescription.SalvarArquivoFci, DbType.Boolean);
