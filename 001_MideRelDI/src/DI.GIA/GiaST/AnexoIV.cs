@@ -38,7 +38,7 @@ namespace GaldeZa.DI.GIA.GiaST
                 _dataUfDestino.Value = GIASTExtensoes.ObterDataVencimentoIcmsDestino(mov.Max(c => c.DocLanc), _giaStStore, mov.Key.Estado);
                 _dataFcp.Value = GIASTExtensoes.ObterDataVencimentoFcp(mov.Max(c => c.DocLanc), _giaStStore, mov.Key.Estado);
 
-                var valorIcmsDestinoEntrada = movimentos.SomenteEntradas().SomenteModelos("55").SomenteSituacoes("00").Where(c => c.ValorIcmsICUFD > decimal.Zero).Sum(c => c.ValorIcmsICUFD);
+                var valorIcmsDestinoEntrada = movimentos.SomenteEntradas().SomenteModelos("55").SomenteSituacoes("00").Where(c => c.Estado == mov.Key.Estado && c.ValorIcmsICUFD > decimal.Zero).Sum(c => c.ValorIcmsICUFD);
 
                 var valorIcmsDestinoSaidaServicoEducacional = _giaStStore.AjusteApuracaoMovimento.Where(c => c.UF == mov.Max(d => d.Estado)).ToList().Sum(c => c.Valor);
 
@@ -51,7 +51,7 @@ namespace GaldeZa.DI.GIA.GiaST
 
                 var valorIcmsFcpEntrada = movimentos.SomenteEntradas().SomenteModelos("55").SomenteSituacoes("00").Where(c => c.Estado == mov.Key.Estado && c.ValorIcmsPobrezaFCUFD > decimal.Zero).Sum(c => c.ValorIcmsPobrezaFCUFD);
 
-                var valorIcmsFcpSaidaSemServicoEducacional = movimentos.SomenteSaidas().Sum(c => c.ValorIcmsPobrezaFCUFD);
+                var valorIcmsFcpSaidaSemServicoEducacional = mov.Sum(c => c.ValorIcmsPobrezaFCUFD);
 
                 var valorIcmsFcp = valorIcmsFcpSaidaSemServicoEducacional - valorIcmsFcpEntrada;
 
