@@ -114,7 +114,7 @@ namespace GaldeZa.DI.Sped.Models
 		[Field(nameof(ContraAct))]
 		public string ContraAct { get; set; }
 
-		[Field(nameof(TransType))]
+		[Field(nameof(DebCred))]
 		public string DebCred { get; set; }
 
 		[Field(nameof(Project))]
