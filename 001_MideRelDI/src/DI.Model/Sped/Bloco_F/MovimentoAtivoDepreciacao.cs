@@ -6,7 +6,7 @@ using GaldeZa.DI;
 
 namespace GaldeZa.DI.Sped.Models
 {
-	[Table("\".VW_DEPRECIACAO\"")]
+	[Table(".\"VW_DEPRECIACAO\"")]
 	public class MovimentoAtivoDepreciacao : IApuracaoContribuicao
 	{
 		[Field("EntidadeId")]

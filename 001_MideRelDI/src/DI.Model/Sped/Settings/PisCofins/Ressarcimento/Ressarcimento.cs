@@ -195,7 +195,7 @@ namespace GaldeZa.DI.Sped.Models
 
 	}
 
-	[Table("\".OHST\"", DenyInsert = true)]
+	[Table(".\"OHST\"", DenyInsert = true)]
 	public class HistoricoPadrao
 	{
 		[Field("Computador")]
