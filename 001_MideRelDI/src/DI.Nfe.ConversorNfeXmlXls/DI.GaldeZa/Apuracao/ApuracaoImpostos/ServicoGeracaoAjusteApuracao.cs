@@ -70,7 +70,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             ajusteApuracaoMovimento.UF = apuracaoStore.Estabelecimento.UF;
             ajusteApuracaoMovimento.OrigemMovimentoAjuste = true;
             ajusteApuracaoMovimento.AjusteApuracao = movAjusteVinculado.CodAjusteId.ToString();
-            ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            if (movimentosSaida.Any())
+                ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            else
+                ajusteApuracaoMovimento.DataDocumento = apuracaoStore.DataInicio;
             ajusteApuracaoMovimento.Valor = filtrarUtilizacoes ? saldoApuradoDevedor : valorFcp;
             ajusteApuracaoMovimento.Complemento = movAjusteVinculado.Complemento;
 
@@ -107,7 +110,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             ajusteApuracaoMovimento.UF = apuracaoStore.Estabelecimento.UF;
             ajusteApuracaoMovimento.OrigemMovimentoAjuste = true;
             ajusteApuracaoMovimento.AjusteApuracao = movAjusteVinculado.CodAjusteId.ToString();
-            ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            if (movimentosSaida.Any())
+                ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            else
+                ajusteApuracaoMovimento.DataDocumento = apuracaoStore.DataInicio;
             ajusteApuracaoMovimento.Valor = filtrarUtilizacoes ? saldoApuradoDevedor : valorFcp;
             ajusteApuracaoMovimento.Complemento = movAjusteVinculado.Complemento;
             ajusteApuracaoMovimento.CodigoAjusteSefaz = codigoSefaz;
@@ -134,7 +140,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             ajusteApuracaoMovimento.UF = uf;
             ajusteApuracaoMovimento.OrigemMovimentoAjuste = true;
             ajusteApuracaoMovimento.AjusteApuracao = movAjusteVinculado.CodAjusteId.ToString();
-            ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            if (movimentosSaida.Any())
+                ajusteApuracaoMovimento.DataDocumento = movimentosSaida.First().DocLanc;
+            else
+                ajusteApuracaoMovimento.DataDocumento = apuracaoStore.DataInicio;
             ajusteApuracaoMovimento.Valor = valor;
             ajusteApuracaoMovimento.Complemento = movAjusteVinculado.Complemento;
             ajusteApuracaoMovimento.CodigoAjusteSefaz = codigoSefaz;
