@@ -45,7 +45,8 @@ namespace GaldeZa.DI.PisCofins.BlocoP
         {
             var estabelecimentos = _storeContrib.Estabelecimentos ?? new List<Estabelecimento>();
             return _storeContrib.SomenteMovimentosContribuicaoPrevidenciaria().GroupBy(c => c.Entidade)
-                .Select(m => estabelecimentos.SingleOrDefault(c => c.Codigo == m.Key));
+                .Select(m => estabelecimentos.SingleOrDefault(c => c.Codigo == m.Key))
+                .Where(e => e != null);
         }
     }
 }
