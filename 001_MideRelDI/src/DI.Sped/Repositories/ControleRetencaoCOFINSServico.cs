@@ -245,7 +245,7 @@ namespace GaldeZa.DI.Sped.Repositories
             foreach (PisCofins1700 registro1700 in registros1700)
             {
                 if (valorUsado >= valorContribuicaoCOFINS)
-                    return valorUsado;
+                    break;
 
                 decimal saldoRetencao = registro1700.SaldoRetencao;
                 decimal valorUtilizado = saldoRetencao <= valorContribuicaoCOFINS - valorUsado ? saldoRetencao : valorContribuicaoCOFINS - valorUsado;
@@ -285,7 +285,7 @@ namespace GaldeZa.DI.Sped.Repositories
         {
             pisCofins1700.StateRecord                    = eState.ModifiedState;
             pisCofins1700.ValorRetencaoDeduzida         += valorUtilizado;
-            pisCofins1700.SaldoRetencao                  = (pisCofins1700.ValorTotalRetencao - pisCofins1700.ValorRetencaoDeduzida);
+            pisCofins1700.SaldoRetencao                  = (pisCofins1700.ValorTotalRetencao - pisCofins1700.ValorRetencaoDeduzida - pisCofins1700.ValorRetencaoUtilizadaRestituicao - pisCofins1700.ValorRetencaoDeclaracaoCompensacao);
             pisCofins1700.PisCofinsSettingIdUsouRetencao = pisCofinsSetting.Id;
             pisCofins1700.Update();
 
@@ -515,7 +515,7 @@ namespace GaldeZa.DI.Sped.Repositories
             foreach (PisCofins1700 registro1700 in registros1700)
             {
                 if (valorUsado >= valorContribuicaoCOFINS)
-                    return valorUsado;
+                    break;
 
                 decimal saldoRetencao = registro1700.SaldoRetencao;
                 decimal valorUtilizado = saldoRetencao <= valorContribuicaoCOFINS - valorUsado ? saldoRetencao : valorContribuicaoCOFINS - valorUsado;

@@ -206,7 +206,7 @@ namespace GaldeZa.DI.Sped.Repositories
             var registros1300Anteriores = ObterRegistros1300PeloTipoRetencao(contribStore, tipoRetencao);
             foreach(var registro1300Anterior in registros1300Anteriores)
             {
-                if(valorRetencaoUsada >= valorContribuicaoPIS) return valorRetencaoUsada;
+                if(valorRetencaoUsada >= valorContribuicaoPIS) break;
 
                 var saldoRetencao = registro1300Anterior.SaldoRetencao;
                 var valorUtilizado = saldoRetencao <= valorContribuicaoPIS - valorRetencaoUsada ? saldoRetencao : valorContribuicaoPIS - valorRetencaoUsada;
@@ -251,7 +251,7 @@ namespace GaldeZa.DI.Sped.Repositories
         {
             pisCofins1300.StateRecord = eState.Modified;
             pisCofins1300.ValorRetencaoDeduzida += valorUtilizado;
-            pisCofins1300.SaldoRetencao = pisCofins1300.ValorTotalRetencao - pisCofins1300.ValorRetencaoDeduzida;
+            pisCofins1300.SaldoRetencao = pisCofins1300.ValorTotalRetencao - pisCofins1300.ValorRetencaoDeduzida - pisCofins1300.ValorRetencaoUtilizadaRestituicao - pisCofins1300.ValorRetencaoDeclaracaoCompensacao;
             pisCofins1300.PisCofinsSettingIdUsouRetencao = pisCofinsSetting.Id;
             pisCofins1300.Update();
 
@@ -540,7 +540,7 @@ namespace GaldeZa.DI.Sped.Repositories
             var registros1300Anteriores = ObterRegistros1300PeloTipoRetencao(contribStore, NaturezaReceitaEnum.ReceitaNaturezaCumulativaNaoCumulativa);
             foreach(var registro1300Anterior in registros1300Anteriores)
             {
-                if(valorRetencaoUsada >= valorContribuicaoPIS) return valorRetencaoUsada;
+                if(valorRetencaoUsada >= valorContribuicaoPIS) break;
 
                 var saldoRetencao = registro1300Anterior.SaldoRetencao;
                 var valorUtilizado = saldoRetencao <= valorContribuicaoPIS - valorRetencaoUsada ? saldoRetencao : valorContribuicaoPIS - valorRetencaoUsada;
