@@ -120,7 +120,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
             somaAjustes = (from ajm in joinAjustes
                            join aj in _ApuracaoStore.AjusteDaApuracao on ajm.cod equals aj.ID
-                           where aj.Grupo == Grupo && ajm.cod.ComZerosAEsquerda(3) == codigoReceita.ComZerosAEsquerda(3)
+                           where aj.Grupo == Grupo && ajm.imposto == impostoId && ajm.cod.ComZerosAEsquerda(3) == codigoReceita.ComZerosAEsquerda(3)
                            select (new { valor = ajm.valor })).Sum(c => c.valor);
 
             return somaAjustes;
