@@ -133,7 +133,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 foreach (var documentoGrupo in documentosEntradaGrupo)
                 {
-                    var key = (documentoGrupo.DocEntry, (movCreditoCompra.CFOP.Any() ? documentoGrupo.Cfop : string.Empty), (movCreditoCompra.CodigoUtilizacao != 9 ? documentoGrupo.Utilizacao : 0), movCreditoCompra.Agrupa ? string.Empty : documentoGrupo.Item);
+                    var key = (documentoGrupo.DocEntry, (movCreditoCompra.CFOP.Any() ? documentoGrupo.Cfop : string.Empty), (movCreditoCompra.CodigoUtilizacao != 0 ? documentoGrupo.Utilizacao : 0), movCreditoCompra.Agrupa ? string.Empty : documentoGrupo.Item);
 
                     if (_ajusteApuracaoMovimentoLista.Contains(key))
                         continue;
