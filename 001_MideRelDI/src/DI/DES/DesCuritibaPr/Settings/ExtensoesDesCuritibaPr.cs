@@ -82,17 +82,17 @@ namespace GaldeZa.DI.DES.DesCuritibaPr.Settings
             if (endereco.Substring(0, 2).ToUpper() == "PA") tipeno = "PQ.";
             if (endereco.Substring(0, 2).ToUpper() == "RI") tipeno = "RIO.";
             if (endereco.Substring(0, 2).ToUpper() == "TE") tipeno = "TER.";
-            if (endereco.Substring(0, 2).ToUpper() == "AL") tipeno = "AT.";
+            if (endereco.Substring(0, 2).ToUpper() == "AT") tipeno = "AT.";
             if (endereco.Substring(0, 2).ToUpper() == "BE") tipeno = "BC.";
             if (endereco.Substring(0, 2).ToUpper() == "CO") tipeno = "CJTO.";
             if (endereco.Substring(0, 2).ToUpper() == "GA") tipeno = "GL.";
             if (endereco.Substring(0, 2).ToUpper() == "GR") tipeno = "GR.";
             if (endereco.Substring(0, 2).ToUpper() == "LO") tipeno = "LT.";
-            if (endereco.Substring(0, 3).ToUpper() == "VIL") tipeno = "VILA.";
+            if (endereco.Length > 2 && endereco.Substring(0, 3).ToUpper() == "VIL") tipeno = "VILA.";
             if (endereco.Substring(0, 2).ToUpper() == "SA") tipeno = "SL.";
             if (endereco.Substring(0, 2).ToUpper() == "SI") tipeno = "SIT.";
-            if (endereco.Substring(0, 3).ToUpper() == "VIE") tipeno = "VEL.";
-            if (endereco.Substring(0, 3).ToUpper() == "VIA") tipeno = "VIAD.";
+            if (endereco.Length > 2 && endereco.Substring(0, 3).ToUpper() == "VIE") tipeno = "VEL.";
+            if (endereco.Length > 2 && endereco.Substring(0, 3).ToUpper() == "VIA") tipeno = "VIAD.";
             if (endereco.Substring(0, 2).ToUpper() == "SE") tipeno = "SER.";
 
             return tipeno;
