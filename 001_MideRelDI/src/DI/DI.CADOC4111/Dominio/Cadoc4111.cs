@@ -49,7 +49,7 @@ namespace GaldeZa.DI.CADOC4111.Dominio
 
 
 
-        public Cadoc4111(Cadoc4111 cadoc4111)
+        public Cadoc4111(Cadoc4111 cadoc4111) : this()
         {
             CopyBy(cadoc4111);
         }
