@@ -63,23 +63,23 @@ namespace GaldeZa.DI.SpedFiscal.Bloco1
 
             var X = from x in SomenteMovimentoDoRegistro_1921.GroupBy(x => new { coddAjuste = x.CodAjuste })
                     select new { CodAjuste = x.Key.coddAjuste, Descricao = x.FirstOrDefault(a => a.Complemento != string.Empty)?.Complemento ?? string.Empty, Valor = x.Sum(s => s.Valor) };
-            foreach (var item in X) {
-                _codigoAjuste.Value = item.CodAjuste;
-                _descricao.Value = item.Descricao;
-                _valorAjuste.Value = item.Valor;
+            foreach (var grupo in X) {
+                _codigoAjuste.Value = grupo.CodAjuste;
+                _descricao.Value = grupo.Descricao;
+                _valorAjuste.Value = grupo.Valor;
                 AppendLine(stringBuilder);
-            }
-            foreach (var item in SomenteMovimentoDoRegistro_1921)
-            {
-                if (item.ProcessoNumero != string.Empty && item.NumeroDocumento != string.Empty)
+                foreach (var item in SomenteMovimentoDoRegistro_1921.Where(m => m.CodAjuste == grupo.CodAjuste))
                 {
-                    _registro1922.DefinirValoresNosCampos(item);
-                    _registro1922.Append(stringBuilder);
-                }
-                if (item.Participante != null && item.Participante != string.Empty)
-                {
-                    _registro1923.SetFields(item);
-                    _registro1923.Append(stringBuilder);
+                    if (item.ProcessoNumero != string.Empty && item.NumeroDocumento != string.Empty)
+                    {
+                        _registro1922.DefinirValoresNosCampos(item);
+                        _registro1922.Append(stringBuilder);
+                    }
+                    if (item.Participante != null && item.Participante != string.Empty)
+                    {
+                        _registro1923.SetFields(item);
+                        _registro1923.Append(stringBuilder);
+                    }
                 }
             }
         }
