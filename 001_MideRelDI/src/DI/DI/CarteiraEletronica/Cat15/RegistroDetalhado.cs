@@ -68,6 +68,7 @@ namespace GaldeZa.DI.Cat15Text.Cat15
                 cnpjCpfImpressor = cnpjCpfImpressor.NoSimbols(),
                 numeroCodigoFatura = movGroup.FirstOrDefault().movimento.NumeroFiscalEletronico,
                 entidade = movGroup.FirstOrDefault().ent,
+                cnpjCpfDestNf = !string.IsNullOrEmpty(movGroup.FirstOrDefault().movimento.Cnpj.NoSimbols()) ? movGroup.FirstOrDefault().movimento.Cnpj.NoSimbols() : movGroup.FirstOrDefault().movimento.Cpf.NoSimbols(),
                 referenciaApuracao = movGroup.FirstOrDefault().movimento.DocLanc,
                 modeloDocFiscal = movGroup.FirstOrDefault().movimento.Model,
                 serieSubSerie = movGroup.FirstOrDefault().movimento.SeriesStr,
@@ -92,6 +93,7 @@ namespace GaldeZa.DI.Cat15Text.Cat15
                 SetValue(_cnpjCpfImpressor, m.cnpjCpfImpressor);
                 SetValue(_numeroCodigoFatura, m.numeroCodigoFatura);
                 SetValue(_cnpjCpf, !string.IsNullOrEmpty(m.entidade.CNPJ.NoSimbols()) ? m.entidade.CNPJ.NoSimbols() : m.entidade.CPF.NoSimbols());
+                SetValue(_cnpjCpfDestNf, m.cnpjCpfDestNf);
                 SetValue(_referenciaApuracao, m.referenciaApuracao);
                 SetValue(_modeloDocFiscal, m.modeloDocFiscal);
                 SetValue(_serieSubSerie, m.serieSubSerie);
