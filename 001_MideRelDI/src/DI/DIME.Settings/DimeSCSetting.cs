@@ -99,7 +99,7 @@ namespace GaldeZa.DI.DIME.Settings
             ImpostoARecolherCreditoPresumido = decimal.Zero;
         }
 
-        public DimeSCSetting(DimeSCSetting dimeSetting)
+        public DimeSCSetting(DimeSCSetting dimeSetting) : this()
         {
             CopyBy(dimeSetting);
         }
