@@ -17,7 +17,7 @@ namespace GaldeZa.DI.Dirf.Layout.Registos
 
 		private readonly Alpha _registro = new Alpha("BPJSCP", 6);
 
-		private readonly NumericoCodigoIdentificacaoGiaSp _CNPJ = new NumericoCodigoIdentificacaoGiaSp("CNPJ", 11, true);
+		private readonly NumericoCodigoIdentificacaoGiaSp _CNPJ = new NumericoCodigoIdentificacaoGiaSp("CNPJ", 14, true);
 
 		private readonly Alpha _NomeEmpresarial = new Alpha("NomeEmpresarial", 60);
 
