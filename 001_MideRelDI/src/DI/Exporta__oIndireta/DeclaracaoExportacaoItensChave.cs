@@ -78,6 +78,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
         {
             if (Id == 0) return;
             var exportacao = DBTaxOne.GetByKey<ExportacaoIndireta>(DocId);
+            if (exportacao is null) return;
             exportacao.Saldo -= Quantidade;
             exportacao.Update();
         }
