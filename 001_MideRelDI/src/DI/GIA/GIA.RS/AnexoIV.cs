@@ -84,14 +84,14 @@ namespace GaldeZa.DI.GIA.GiaRS
             
             var debito = resumoApuracaoIcms.ValorDebitoMovFiscal + resumoApuracaoIcms.ValorEstornoCredito;
             var credito = resumoApuracaoIcms.ValorCreditoMovFiscal + resumoApuracaoIcms.ValorSaldoCredorAnterior + resumoApuracaoIcms.ValorEstornoDebito + resumoApuracaoIcms.ValorAjusteCredito;
-            var resultado = credito - debito;
+            var resultado = debito - credito;
             if (resultado > 0)
             {
                 _valorDevido.Value = resultado;
             }
             else
             {
-                _valorPago.Value = debito - credito;
+                _valorPago.Value = credito - debito;
             }
         }
     }
