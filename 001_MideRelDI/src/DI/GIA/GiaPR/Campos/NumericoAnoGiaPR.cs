@@ -24,7 +24,7 @@ namespace GaldeZa.DI.GIA.GiaPR.Campos
 
             if (this.Value == null)
             {
-                this.Value = "0000";
+                return "0000";
             }
 
             return this.Value.To<DateTime>().ToString("yyyy");
