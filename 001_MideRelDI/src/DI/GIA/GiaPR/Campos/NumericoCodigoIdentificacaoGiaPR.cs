@@ -41,7 +41,7 @@ namespace GaldeZa.DI.GIA.GiaPR.Campos
                 valueString = valueString.MaxLength((int) this.Length);
             }
 
-            return valueString.PadRight((int)this.Length, '0');
+            return valueString.PadLeft((int)this.Length, '0');
         }
     }
 }
