@@ -24,7 +24,7 @@ namespace GaldeZa.DI.GIA.GiaPR.Campos
 
             if (this.Value == null)
             {
-                this.Value = "00";
+                return "00";
             }
 
             return this.Value.To<DateTime>().ToString("MM"); 
