@@ -58,6 +58,8 @@ namespace GaldeZa.DI.GIA.GiaTO
             _numeroTanqueCombust.Value = 0m;
             _codProdArmazenadoTanque.Value = 0m;
             _quantidade.Value = 0m;
+
+            AppendLine(stringBuilder);
         }
     }
 }
