@@ -110,9 +110,9 @@ namespace GaldeZa.DI.Cat15Text.Cat15
                        numeroFinalNf = movGroup.Max(r => r.movimento.Serial),
                        valorTotal = movGroup.Sum(x => x.movimento.ContabilMod21),
                        bcIcms = movGroup.Sum(x => x.movimento.BaseIcmsMod21),
-                       valorIcms = movGroup.Sum(x => x.movimento.AliqIcms),
-                       operIsentasOuNaoTrib = movGroup.Sum(x => x.movimento.ValorIcms),
-                       outrosValoresNaoCompoemBCIcms = movGroup.Sum(x => x.movimento.ValorIcsmIsentas),
+                       valorIcms = movGroup.Sum(x => x.movimento.ValorIcms),
+                       operIsentasOuNaoTrib = movGroup.Sum(x => x.movimento.ValorIcsmIsentas),
+                       outrosValoresNaoCompoemBCIcms = movGroup.Sum(x => x.movimento.ValorIcmsOutras),
                        situacao = movGroup.Sum(x => x.movimento.ValorIcmsOutras),
                        codigoAutenticacaoDigital = _cat15Store.SubstituicaoArquivo,
                        hash = hash
