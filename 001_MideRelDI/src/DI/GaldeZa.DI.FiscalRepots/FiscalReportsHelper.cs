@@ -858,6 +858,7 @@ namespace GaldeZa.DI.FiscalRepotsFormats
                 }
             });
 
+            if (!result.Exists(x => x.GUIID == "EC6B5483-BEB5-42C5-AE66-2D24D874DF23"))
             result.Add(new ReportResourceFile()
             {
                 FatherGUID = LIVRO_FISCAL_GUID,
@@ -871,6 +872,7 @@ namespace GaldeZa.DI.FiscalRepotsFormats
             });
 
             #region Pasta de Relatorios Financeiros
+            if (UseHana)
             result.Add(new ReportResourceFile()
             {
                 FatherGUID = RELATORIOS_CONTABEIS_GUID,
