@@ -78,7 +78,7 @@ namespace GaldeZa.DI.Helpers
                 TableQuery query = new TableQuery(entidade, false);
                 foreach (Entidade item in entities)
                 {
-                    if (item.naoListarEntidadeBaseNaoLogada && !item.Equals(companyDb))
+                    if (item.naoListarEntidadeBaseNaoLogada && item.CompanyDb != companyDb)
                     {
                         query.Where.Add(new QueryParam(Entidade.FieldsName.ID, System.Data.DbType.Int32, item.ID, Obberel.DI.eCondition.NotEqual));
                     }
