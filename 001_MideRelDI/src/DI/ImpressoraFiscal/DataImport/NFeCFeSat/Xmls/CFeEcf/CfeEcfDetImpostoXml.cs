@@ -136,6 +136,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.CFeEcf
             {
                 var produtoTotalBaseIcms = Math.Round((vProd - vDesc), 2);
                 TaxForIcms.BaseSum = produtoTotalBaseIcms;
+                TaxForIcms.TaxSum = vIcms;
             }
 
             else if (pIcms > 0 && vIcms == 0.00m)
