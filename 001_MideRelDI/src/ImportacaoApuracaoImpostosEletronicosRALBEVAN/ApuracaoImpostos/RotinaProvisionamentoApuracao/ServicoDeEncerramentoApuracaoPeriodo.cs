@@ -53,7 +53,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         && c.CatImposto == TipoImpostoEnum.ICMSCreditoEstimulo.To<int>()
                         && c.DataVigencia <= _ApuracaoStore.DataInicio
                         && c.IndOperacao == IndicadorOperacaoEnum.Entrada.To<int>())
-                    .OrderBy(c => c.DataVigencia).Take(1);
+                    .OrderByDescending(c => c.DataVigencia).Take(1);
 
             List<AjusteApuracaoMovimento> ajustesApuracao = new List<AjusteApuracaoMovimento>();
 

@@ -70,7 +70,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     apuracaoResumoDetalhe.CodigoReceita = linha.Key;
                     apuracaoResumoDetalhe.ValorRecolher = linha.Sum(x => x.Valor);
                     return string.Empty;
-                });
+                }).ToList();
         }
         private bool EhFundapEs(IApuracaoStore apuracaoStore)
         {
@@ -248,7 +248,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                             && c.DataVigencia <= _ApuracaoStore.DataInicio
                             && c.IndOperacao == GaldeZa.DI.Sped.IndicadorOperacaoEnum.Saida.To<int>()
                             && c.IndicadorApuracaoICMSid == indicadorApuracaoId)
-                .OrderBy(c => c.DataVigencia)
+                .OrderByDescending(c => c.DataVigencia)
                 .Take(1);
 
             var percentualDeducaoCreditoEstimulo = _ApuracaoStore.IndicadorApuracao
