@@ -80,7 +80,7 @@ namespace GaldeZa.DI.Nfse
                 throw new Exception("Informe a mensagem do e-mail personalizada do cancelamento.");
         }
 
-        public TemplateEmailNfse(TemplateEmailNfse pTemplateEmail) { CopyBy(pTemplateEmail); }
+        public TemplateEmailNfse(TemplateEmailNfse pTemplateEmail) : this() { CopyBy(pTemplateEmail); }
         public int Id { get { return m_Id.GetInt32(); } set { m_Id.Value = value; } }
         public string TituloDoEmailDeAutorizacao { get { return m_TituloDoEmailDeAutorizacao.GetString(); } set { m_TituloDoEmailDeAutorizacao.Value = value; } }
         public string NomeTemplate { get { return m_NomeTemplate.GetString(); } set { m_NomeTemplate.Value = value; } }

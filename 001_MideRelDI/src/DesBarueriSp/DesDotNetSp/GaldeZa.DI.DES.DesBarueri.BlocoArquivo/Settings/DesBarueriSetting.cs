@@ -17,7 +17,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Settings
 
         public DesBarueriSetting() : base(Definition.TableName) { }
 
-        public DesBarueriSetting(DesBarueriSetting setting) {CopyBy(setting); }
+        public DesBarueriSetting(DesBarueriSetting setting) : this() {CopyBy(setting); }
 
         public int Id
         {
