@@ -82,7 +82,7 @@ namespace GaldeZa.DI.PisCofins.BlocoC
             {
                 var movimentosRegistroC600PorNCM = result.SomenteModelos("55")
                         .SomenteComNcm(_storeContrib.DefinicoesNcmRegistroC600List.Select(ncm => ncm.NCM).Distinct().ToArray());
-                result = result.Concat(movimentosRegistroC600PorNCM);
+                result = result.Except(movimentosRegistroC600PorNCM);
             }
             return result;
         }
