@@ -1329,7 +1329,7 @@ namespace GaldeZa.DI.PisCofins.Settings
             {
                 var registroF100 = DBTaxOne.CreateObject<PisCofinsF100>();
                 
-                var configuracao = configuracoes.FirstOrDefault(c => c.Cfop == documentoCFOP_CST.Key.Cfop && c.ObjType == documentoCFOP_CST.Key.ObjType && c.ModelId == documentoCFOP_CST.Key.Modelo && c.Cst == documentoCFOP_CST.Key.CSTPIS && c.Utilizacao == documentoCFOP_CST.Key.Utilizacao);
+                var configuracao = configuracoes.FirstOrDefault(c => c.Cfop == documentoCFOP_CST.Key.Cfop && c.ObjType == documentoCFOP_CST.Key.ObjType && c.ModelId == documentoCFOP_CST.Key.Modelo && (string.IsNullOrEmpty(c.Cst) || c.Cst == documentoCFOP_CST.Key.CSTPIS) && (c.Utilizacao == 0 || c.Utilizacao == documentoCFOP_CST.Key.Utilizacao));
                 if (configuracao==null)
                 {
                     configuracao = new PisCofinsF100DocumentSetting();
