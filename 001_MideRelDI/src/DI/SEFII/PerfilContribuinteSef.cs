@@ -84,10 +84,10 @@ namespace GaldeZa.DI.SEFII
         public PerfilContribuinteSef() : base(Definition.TableName, false)
         {
             OnBeforeAdd += PerfilContribuinteSef_OnBeforeAdd;
-            OnAfterUpdate += PerfilContribuinteSef_OnAfterUpdate;
+            OnBeforeUpdate += PerfilContribuinteSef_OnAfterUpdate;
         }
 
-        public PerfilContribuinteSef(PerfilContribuinteSef perfilContribuinte)
+        public PerfilContribuinteSef(PerfilContribuinteSef perfilContribuinte) : this()
         {
             CopyBy(perfilContribuinte);
         }
