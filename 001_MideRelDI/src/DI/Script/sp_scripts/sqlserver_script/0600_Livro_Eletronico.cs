@@ -183,7 +183,8 @@ namespace GaldeZa.DI.Script.sp0600_LivroEletronico
             if (Connection.Instance.IsHana)
             {
 
-                base.Execute(false);
+                if (!base.Execute(false))
+                    return false;
 
                 var entidade = DBTaxOne.GetByKey<Entidade>(Entidade, "Entidade");
 
