@@ -51,7 +51,7 @@ namespace GaldeZa.DI.DeclanRJ
             resumoOperacoes.SaidaIPINaoIntegraBaseICMS = cfops.GetMovimentos(movimentosSaida, MovimentoDeclan.SaidaIPINaoIntegraBaseICMS).Sum(c => c.ValorIpiDestacado);
             resumoOperacoes.SaidaIPIIntegraBaseICMS = 0;
             resumoOperacoes.SaidaOpqueNaoSaoFGdoICMS = cfops.GetMovimentos(movimentosSaida, MovimentoDeclan.SaidaOpqueNaoSaoFGdoICMS).Sum(c => c.ValorContabil);
-            resumoOperacoes.SaidaICMSRetidoSubstTributaria = cfops.GetMovimentos(movimentosSaida, MovimentoDeclan.EntradaICMSRetidoSubstTributaria).Sum(c => c.ValorContabil);
+            resumoOperacoes.SaidaICMSRetidoSubstTributaria = cfops.GetMovimentos(movimentosSaida, MovimentoDeclan.SaidaICMSRetidoSubstTributaria).Sum(c => c.ValorContabil);
 
             resumoOperacoes.ImportacaoDestinadaIndustOuComerc = cfops.GetMovimentos(movimentosEntrada, MovimentoDeclan.ImportacaoDestinadaIndustOuComerc).Sum(c => c.ValorContabil);
 
