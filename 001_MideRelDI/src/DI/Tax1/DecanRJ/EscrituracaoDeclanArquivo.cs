@@ -542,6 +542,10 @@ namespace GaldeZa.DI.DeclanRJ.Registros
         private List<Responsavel> GetResponsaveis(Entidade entidade)
         {
             var responsaveisEntidade = DBGaldeZa.GetAll<EntidadeResponsavel>(new KeyValuePair<string, object>(EntidadeResponsavel.FieldsName.Entidade, entidade.ID));
+            if (!responsaveisEntidade.Any())
+            {
+                throw new Exception("Não existem responsáveis cadastrados na entidade!");
+            }
             var objResponsavel = DBGaldeZa.CreateObject<Responsavel>();
             var query = new TableQuery(objResponsavel, false);
             foreach (var r in responsaveisEntidade)
