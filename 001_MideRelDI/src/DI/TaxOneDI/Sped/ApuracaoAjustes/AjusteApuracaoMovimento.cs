@@ -649,7 +649,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
                 Query.Where.Add(new QueryParam(m_Imposto, pTax));
             if (!string.IsNullOrWhiteSpace(pAjusteApuracao))
                 Query.Where.Add(new QueryParam(m_AjusteApuracao, pAjusteApuracao));
-            if (pDateStart.HasValue || pDateStart.HasValue)
+            if (pDateStart.HasValue && pDateEnd.HasValue)
             {
                 //Adicionando a diferença de 23 horas e 59 segundos para que seja montada a query de intervalo completo varrendo os horários.
                 DateTime lastDay = pDateEnd ?? default(DateTime);
@@ -665,7 +665,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
             var Query = new TableQuery(this);
             Query.Where.Add(new QueryParam(m_Entidade, pEntity));
 
-            if (pDateStart.HasValue || pDateStart.HasValue)
+            if (pDateStart.HasValue && pDateEnd.HasValue)
             {
                 //Adicionando a diferença de 23 horas e 59 segundos para que seja montada a query de intervalo completo varrendo os horários.
                 DateTime lastDay = pDateEnd ?? default(DateTime);
@@ -695,8 +695,8 @@ namespace GaldeZa.DI.ApuracaoAjustes
 
             xQuery.Joins.Add(new Join(xQueryEntidade, new WhereCollection(xJoinParam)));
 
-            xQuery.Where.Add(new QueryParam(xAjusteApuracaoMovimento.Collumns[FieldsName.DataDocumento], eCondition.Greater, dataInicio));
-            xQuery.Where.Add(new QueryParam(xAjusteApuracaoMovimento.Collumns[FieldsName.DataDocumento], eCondition.LessEqual, dataFinal));
+            xQuery.Where.Add(new QueryParam(xAjusteApuracaoMovimento.Collumns[FieldsName.DataDocumento], eCondition.GreaterEqual, dataInicio));
+            xQuery.Where.Add(new QueryParam(xAjusteApuracaoMovimento.Collumns[FieldsName.DataDocumento], eCondition.LessThan, dataFinal));
 
             if (ehMatriz)
             {
