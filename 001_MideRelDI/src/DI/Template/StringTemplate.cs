@@ -45,6 +45,11 @@ namespace GaldeZa.DI.Template
         {
             try
             {
+                foreach (Match item in new Regex(@"{(.*?)}|<style.*?>.*?</style>").Matches(_template))
+                {
+                    if (item.Groups[1].Success && !_fields.ContainsKey(item.Groups[1].Value))
+                        throw new KeyNotFoundException(item.Value);
+                }
                 GetString();
             }
             catch (KeyNotFoundException)
