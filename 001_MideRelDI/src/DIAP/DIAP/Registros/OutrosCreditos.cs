@@ -37,10 +37,10 @@ namespace GaldeZa.DI.DIAP.Registros
                 .Where(c => c.Grupo == "2")
                 .Select(c => new { c.Valor, c.Grupo, c.AjusteApuracao });
 
-            foreach (var grouping in grupo.GroupBy(c => new { c.Valor, c.Grupo, c.AjusteApuracao }))
+            foreach (var grouping in grupo.GroupBy(c => new { c.Grupo, c.AjusteApuracao }))
             {
                 this._codigoOutrosCreditos.Value = grouping.Key.AjusteApuracao;
-                this._valorOutrosCreditos.Value = grouping.Key.Valor;
+                this._valorOutrosCreditos.Value = grouping.Sum(c => c.Valor);
 
                 AppendLine(stringBuilder);
             }
