@@ -268,7 +268,8 @@ namespace GaldeZa.DI.DIME.Settings
 
                     case Registro32Quadro11Enum.SaldoDevedor:
                         {
-                            _valor.Value = vltotaldevedor;
+                            if (vltotaldevedor >= 0)
+                                _valor.Value = vltotaldevedor;
                             break;
                         }
 
