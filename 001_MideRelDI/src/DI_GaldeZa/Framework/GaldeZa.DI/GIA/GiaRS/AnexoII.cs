@@ -100,19 +100,29 @@ namespace GaldeZa.DI.GIA.GiaRS
                 if (movimentoCreditoIcms.IsEmpty())
                     continue;
                 
-                foreach (var m in movimentoCreditoIcms)
+                var movimentosPorCodigo = movimentoCreditoIcms.GroupBy(m =>
                 {
                     var ncm = _parametroGiaRs.Items.Where(i => i.Codigo == m.Item).Select(v => v.CodigoNcm).FirstOrDefault();
-                    _codigo.Value = _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
-                }
+                    return _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
+                }).ToList();
 
-                _valorCredito.Value = movimentoGrupo.Sum(c => c.SaldoCredor);
+                var primeiro = true;
+                foreach (var grupoCodigo in movimentosPorCodigo)
+                {
+                    if (!primeiro)
+                        _sequencia.Value = _parametroGiaRs.GetSequencial();
+                    primeiro = false;
+
+                    _codigo.Value = grupoCodigo.Key;
+
+                    _valorCredito.Value = movimentosPorCodigo.Count == 1 ? movimentoGrupo.Sum(c => c.SaldoCredor) : grupoCodigo.Sum(c => c.SaldoCredor);
                 
-                var movimentoAgrupado = movimentoGrupo.ToList();
+                    var movimentoAgrupado = movimentosPorCodigo.Count == 1 ? movimentoGrupo.ToList() : grupoCodigo.ToList();
 
-                AppendLine(stringBuilder, builder => {
-                    _registroMovimentos.ForEach(c => c.Append(builder, movimentoAgrupado));
-                });
+                    AppendLine(stringBuilder, builder => {
+                        _registroMovimentos.ForEach(c => c.Append(builder, movimentoAgrupado));
+                    });
+                }
             }
         }
     }
