@@ -136,24 +136,28 @@ namespace GaldeZa.DI.SpedFiscal.SpedFiscalGIAF
                     var spedfisc1 = DBTaxOne.CreateObject<SpedFiscal1975>();
                     spedfisc1.AliquotaIncidenteSobreImportacoesBase = aliquot1;
                     spedfisc1.EntidadeId = entityId;
+                    spedfisc1.Registro1970Id = spedFiscal1970Id;
                     spedfisc1.DataLancamento = dateStart;
                     spedList.Add(spedfisc1);
 
                     var spedfisc2 = DBTaxOne.CreateObject<SpedFiscal1975>();
                     spedfisc2.AliquotaIncidenteSobreImportacoesBase = aliquot2;
                     spedfisc2.EntidadeId = entityId;
+                    spedfisc2.Registro1970Id = spedFiscal1970Id;
                     spedfisc2.DataLancamento = dateStart;
                     spedList.Add(spedfisc2);
 
                     var spedfisc3 = DBTaxOne.CreateObject<SpedFiscal1975>();
                     spedfisc3.AliquotaIncidenteSobreImportacoesBase = aliquot3;
                     spedfisc3.EntidadeId = entityId;
+                    spedfisc3.Registro1970Id = spedFiscal1970Id;
                     spedfisc3.DataLancamento = dateStart;
                     spedList.Add(spedfisc3);
 
                     var spedfisc4 = DBTaxOne.CreateObject<SpedFiscal1975>();
                     spedfisc4.AliquotaIncidenteSobreImportacoesBase = aliquot4;
                     spedfisc4.EntidadeId = entityId;
+                    spedfisc4.Registro1970Id = spedFiscal1970Id;
                     spedfisc4.DataLancamento = dateStart;
                     spedList.Add(spedfisc4);
              
