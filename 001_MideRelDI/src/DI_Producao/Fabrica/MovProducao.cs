@@ -22,7 +22,7 @@ namespace GaldeZa.DI.Producao
         private TableAdapterField m_DocDate = new TableAdapterField(MovProducao.FieldsName.DocDate, null, DbType.DateTime);
         private TableAdapterField m_DateLanc = new TableAdapterField(MovProducao.FieldsName.DateLanc, null, DbType.DateTime);
         private TableAdapterField m_AccountCode = new TableAdapterField(MovProducao.FieldsName.AccountCode, null, 30);
-        private TableAdapterField m_QtEntrada = new TableAdapterField(MovProducao.FieldsName.QtEntrada, null, DbType.Int32);
+        private TableAdapterField m_QtEntrada = new TableAdapterField(MovProducao.FieldsName.QtEntrada, null, DbType.Decimal);
         private TableAdapterField m_QtSaida = new TableAdapterField(MovProducao.FieldsName.QtSaida, null, DbType.Decimal);
         private TableAdapterField m_QtSaldo = new TableAdapterField(MovProducao.FieldsName.QtSaldo, null, DbType.Decimal);
         private TableAdapterField m_Quantidade = new TableAdapterField(MovProducao.FieldsName.Quantidade, null, DbType.Decimal);
