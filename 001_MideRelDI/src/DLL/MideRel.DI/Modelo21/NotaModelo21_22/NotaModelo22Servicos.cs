@@ -350,7 +350,10 @@ namespace GaldeZa.DI.Modelo21_22
             else
             {
                 ExecutarImpressaoPadrao(notaFiscalModelo21_22, acao, configuracoes);
-                AtualizarStatusPDFNota(entidade.CompanyDb, notaFiscalModelo21_22);
+                if (acao == OpcoesDeArquivoEnum.PDF)
+                {
+                    AtualizarStatusPDFNota(entidade.CompanyDb, notaFiscalModelo21_22);
+                }
             }
         }
 
@@ -376,7 +379,7 @@ namespace GaldeZa.DI.Modelo21_22
             var dbName = new ManagerReportParameter(_dbName, entidade.CompanyDb);
             var dbTaxOne = new ManagerReportParameter(_dbTaxOne, DBTaxOne.DBName());
 
-            var cd = string.IsNullOrEmpty(parameter.CompanyDb) ? entidade.CompanyDb : parameter.CompanyDb;
+            var cd = string.IsNullOrEmpty(entidade.CompanyDb) ? parameter.CompanyDb : entidade.CompanyDb;
 
             var password = parameter.DBPassword;
             var username = parameter.DBUser;
@@ -606,8 +609,15 @@ from (
                     foreach (var nf in listaDeNotasFiscais)
                     {
                         log.Info($"Gerando PDF para a nota {nf.Serial} - Entidade [{parametrosNotas.Entidade.ID}]-[{parametrosNotas.Entidade.RazaoSocial}].");
-                        this.ExecutarOpcaoArquivo(nf, OpcoesDeArquivoEnum.PDF, null, notaModelo22Servicos);
-                        AtualizarStatusPDFNota(parametrosNotas.Entidade.CompanyDb, nf);
+                        try
+                        {
+                            this.ExecutarOpcaoArquivo(nf, OpcoesDeArquivoEnum.PDF, null, notaModelo22Servicos);
+                            AtualizarStatusPDFNota(parametrosNotas.Entidade.CompanyDb, nf);
+                        }
+                        catch (Exception exNota)
+                        {
+                            log.Fatal($"Erro ao gerar PDF da nota {nf.Serial} modelo 21/22 - Entidade [{parametrosNotas.Entidade.ID}]-[{parametrosNotas.Entidade.RazaoSocial}].", exNota);
+                        }
 
                         if (AtingiuConsumo())
                         {
