@@ -93,13 +93,13 @@ namespace GaldeZa.DI.SpedFiscal.BlocoKImport
 
             if (!_somenteEstoque)
             {
-                _repositorio = new MovimentoProducaoRepositorioCustomizado(_entidadeId, _dataInicio, _dataFim, _somenteEstoque, _blocoKPeriodoId);
+                _repositorio = new MovimentoProducaoRepositorioCustomizado(_entidadeId, _dataInicio, _dataFim, _somenteEstoque, _blocoKPeriodo.Id);
                 if (_entidade.GerarK220)
                 {
                     //Se o KPeriodo já existia, então os itens gerados posteriormente serão alocados
                     //Como não precisa da informação de estoque novamente, então carregarEstoque = false
                     var repositorioOutrasMovimentacoes = new MovimentoProducaoRepositorioCustomizado(_entidadeId, _dataInicio, _dataFim, false, false);
-                    List<BlocoKOutrasMovimentacoes> outrasMovimentacoes = repositorioOutrasMovimentacoes.CarregarItensK220(_entidadeId, _dataInicio, _dataFim, _blocoKPeriodoId)
+                    List<BlocoKOutrasMovimentacoes> outrasMovimentacoes = repositorioOutrasMovimentacoes.CarregarItensK220(_entidadeId, _dataInicio, _dataFim, _blocoKPeriodo.Id)
                         .GroupBy(m => new { m.DataMovimentacao, m.CodigoItemOrigem, m.CodigoItemDestino }).Select(g => g.First()).Select(GetBlocoKOutrasMovimentacoes).ToList();
 
                     if (outrasMovimentacoes.Any())
