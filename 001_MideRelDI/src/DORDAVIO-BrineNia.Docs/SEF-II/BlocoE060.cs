@@ -69,7 +69,8 @@ namespace GaldeZa.DI.SefII.BlocoE
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            foreach (var reducaoZ in _storeSef.ReducoesZ)
+            var reducoesZ = _reducaoZ != null ? (IEnumerable<ReducaoZ>)new[] { _reducaoZ } : _storeSef.ReducoesZ;
+            foreach (var reducaoZ in reducoesZ)
             {
                 var ecf = _storeSef.EquipamentosEcfs.First(v => v.Codigo == reducaoZ.EquipamentoId);
                 var movimentos = _storeSef.Movimentos.SomenteReducaoZ(reducaoZ).ToList();
@@ -109,6 +110,7 @@ namespace GaldeZa.DI.SefII.BlocoE
         {
             _reducaoZ = reducaoZ;
             Append(stringBuilder);
+            _reducaoZ = null;
         }
 
         public IList<IRegistroMovimentoFilho> RegistroFilhos { get; set; }
