@@ -18,10 +18,10 @@ namespace GaldeZa.DI.ReportLayouts
 		public FormID() : base("FormID",false)
 		{
 			this.OnAfterCreate +=new TableAdapterEventHandler(this.FormID_OnAfterCreate);
-            this.OnAfterRemove += new TableAdapterEventHandler(this.FormID_OnAfterRemove);
+            this.OnBeforeRemove += new TableAdapterEventHandler(this.FormID_OnBeforeRemove);
 		}
 
-        private void FormID_OnAfterRemove(object Sender, TableAdapterEventArgs e)
+        private void FormID_OnBeforeRemove(object Sender, TableAdapterEventArgs e)
         {
             if (DBGaldeZa.CreateObject<ReportLayoutFormID>().GetByFormID(ID).Count > 0)
                 throw new Exception("Este registro não pode ser excluído. Existem relatórios relacionados com o mesmo.");
