@@ -364,7 +364,7 @@ namespace GaldeZa.DI.DeclaracaoREST.Infra
             var razaoSocial = Entidade.RazaoSocial ?? string.Empty;
             var codigoServico = (_apuracao.CodigoServicoContratado ?? string.Empty);
 
-            var linha = $"{inscricaoMunicipal};{mesCompetencia};{anoCompetencia};{hora} {dataAtual}{razaoSocial};{codigoServico};EXPORTACAO DECLARACAO ELETRONICA-ONLINE-NOTA CONTROL";
+            var linha = $"{inscricaoMunicipal};{mesCompetencia};{anoCompetencia};{hora} {dataAtual};{razaoSocial};{codigoServico};EXPORTACAO DECLARACAO ELETRONICA-ONLINE-NOTA CONTROL";
 
             return linha;
         }
