@@ -601,10 +601,13 @@ namespace GaldeZa.DI.Entidades
 
             ValidateSCPs();
 
-            CategoriaImpostos
+            if (CategoriaImpostos
                  .Where(c => (int)c.StateRecord != (int)eState.Deleted)
                  .GroupBy(c => new { c.EntidadeId, c.CategoriaImpostoId, c.TipoImpostoId })
-                 .Any(c => c.Count() > 1);
+                 .Any(c => c.Count() > 1))
+            {
+                throw new Exception("Não pode haver categorias de impostos duplicadas");
+            }
 
             if (!CategoriaImpostos
                     .Any(c => c.TipoImpostoEnum == TipoImpostoEnum.Icms
