@@ -143,7 +143,7 @@ namespace GaldeZa.DI.Dimob.RegistosDimob
                 _cnpjDeclarante.Value = ExtenssoesDaDimob.RemoverCaracteresDoCpfCnpj(empresa.CNPJ);
                 _anoCalendario.Value = locacao.Key.AnoCalendario;
                 _sequencialDaLocacao.Value = locacao.Key.SequencialDaLocacao;
-                _cpfCnpjLocador.Value = locacao.Key.CpfDoLocador;
+                _cpfCnpjLocador.Value = ExtenssoesDaDimob.RemoverCaracteresDoCpfCnpj(locacao.Key.CpfDoLocador);
                 _nomeEmpresarialLocador.Value = locacao.Key.NomeEmpresarialDoLocador.RemoverAcentos();
                 _cpfCnpjLocatario.Value = ExtenssoesDaDimob.RemoverCaracteresDoCpfCnpj(locacao.Key.CpfCnpjDoLocatario);
                 _nomeLocatario.Value = locacao.Min(c => c.NomeEmpresarialDoLocatario).RemoverAcentos();

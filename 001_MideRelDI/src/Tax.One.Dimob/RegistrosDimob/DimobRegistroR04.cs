@@ -54,9 +54,9 @@ namespace GaldeZa.DI.Dimob.RegistosDimob
                 _cnpjDeclarante.Value = cadastroDaEmpresa.Entidade.CNPJ.RemoverCaracteresDoCpfCnpj();
                 _anoCalendario.Value = item.AnoCalendario;
                 _sequencialDaVenda.Value = item.SequencialDaVenda;
-                _cpfCnpjComprador.Value = item.CpfCnpjDoComprador;
+                _cpfCnpjComprador.Value = item.CpfCnpjDoComprador.RemoverCaracteresDoCpfCnpj();
                 _nomeEmpresarialComprador.Value = item.NomeEmpresarialDoComprador;
-                _cpfCnpjDoVendedor.Value = item.CpfCnpjDoVendedor;
+                _cpfCnpjDoVendedor.Value = item.CpfCnpjDoVendedor.RemoverCaracteresDoCpfCnpj();
                 _nomeEmpresarialDoVendedor.Value = item.NomeEmpresarialDoVendedor;
                 _numeroDoContrato.Value = item.NumeroDoContrato;
                 _dataDoContrato.Value = item.DataDoContrato;
