@@ -53,7 +53,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
             if (pisCofinsM350.ValorTotalContribuiçaoSocialSobreFolhaSalarios == decimal.Zero)
                 throw new Exception("Informe o valor total da contribuição social sobre a folha de salários");
 
-            if (pisCofinsM350.ValorTotalContribuiçaoSocialSobreFolhaSalarios != (pisCofinsM350.ValorTotalBaseCalculo * pisCofinsM350.AliquotaPISPASEPFolhaSalarios / 100))
+            if (Math.Abs(pisCofinsM350.ValorTotalContribuiçaoSocialSobreFolhaSalarios - (pisCofinsM350.ValorTotalBaseCalculo * pisCofinsM350.AliquotaPISPASEPFolhaSalarios / 100)) > 0.005m)
                 throw new Exception($"Valor total da contribuição social sobre a folha de salários " +
                     $"deve ser igual ao valor total da base de cálculo vezes a alíquota do PIS/PASEP ({pisCofinsM350.ValorTotalBaseCalculo} * {pisCofinsM350.AliquotaPISPASEPFolhaSalarios}%).");
         }
