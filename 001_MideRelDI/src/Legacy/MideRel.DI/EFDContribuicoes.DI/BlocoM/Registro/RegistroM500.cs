@@ -62,6 +62,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
                 _percentualAliquotaCofins.Value = registroM500.PercentualAliquota;
                 _quantidadeBaseCofins.Value = registroM500.QuantidadeBaseCalculo;
                 if (registroM500.ValorAliquota > 0m) _valorAliquotaCofins.Value = registroM500.ValorAliquota;
+                else _valorAliquotaCofins.Value = null;
                 _valorCredito.Value = registroM500.ValorCreditoApurado;
                 _valorAjusteAcrescimo.Value = registroM500.ValorAjusteAcrescimo;
                 _valorAjusteReducao.Value = registroM500.ValorAjusteReducao;

@@ -95,6 +95,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
                 this._quantidadeBasePis.Value = m100.QuantidadeBaseCalculo;
                 if (m100.ValorAliquota > 0)
                     this._valorAliquotaPis.Value = m100.ValorAliquota;
+                else
+                    this._valorAliquotaPis.Value = null;
                 this._valorCredito.Value = m100.ValorCreditoApurado;
                 this._valorAjusteAcrescimo.Value = m100.ValorAjusteAcrescimo;
                 this._valorAjusteReducao.Value = m100.ValorAjusteReducao;
