@@ -330,6 +330,7 @@ namespace GaldeZa.DI.Tests
             var planilha = Path.Combine(m_Pasta, "declaracao");
             new GaldeZa.DI.DeclaracaoExportacoes.ServicoDeExcelDeclaracaoExportacao().ExportDeclaracaoExcel(planilha, new List<GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao> { declaracao });
             var doDocumento = new GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacao();
+            doDocumento.Itens.Add(new GaldeZa.DI.DeclaracaoExportacoes.DeclaracaoExportacaoItens { LineNum = 0, ItemCode = "PA001", DocEntry = 15, ItemName = "Produto acabado" }); // a linha da nota no SAP
             var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("pt-BR"); // a do programa, que lê os valores com vírgula
             try
@@ -343,7 +344,7 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal(("2412345678", "249", "SP", new DateTime(2024, 3, 5), "Santos", 1, 2), (doDocumento.NumeroDeclaracao, doDocumento.PaisDestino, doDocumento.UFDestino, doDocumento.DataDeclaracao, doDocumento.Local, doDocumento.NaturezaId, doDocumento.TipoConhecimentoId));
             var item = Assert.Single(doDocumento.Itens);
-            Assert.Equal(("PA001", 1500.25m, 10m, "240000112"), (item.ItemCode, item.LineTotal, item.qExport, item.nRE));
+            Assert.Equal(("PA001", 1500.25m, 10m, "240000112", 15, "Produto acabado"), (item.ItemCode, item.LineTotal, item.qExport, item.nRE, item.DocEntry, item.ItemName));
         }
     }
 }

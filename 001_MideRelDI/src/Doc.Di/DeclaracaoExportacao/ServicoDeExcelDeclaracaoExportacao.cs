@@ -83,6 +83,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
             _declaracaoExportDoc.NaturezaId           = declaracao.NaturezaId;
             _declaracaoExportDoc.TipoConhecimentoId   = declaracao.TipoConhecimentoId;
             _declaracaoExportDoc.TipoDocumentoId      = declaracao.TipoDocumentoId;
+            GetItensToDocSap(declaracao);
             _declaracaoExportDoc.Itens                = declaracao.Itens;
         }
 
@@ -254,14 +255,15 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
 
         public DateTime ConvertValidateDateTime(object date)
         {
-            var dateFormated = $"{date:dd/MM/yyyy}";
+            var culture      = new CultureInfo("pt-BR");
+            var dateFormated = string.Format(culture, "{0:dd/MM/yyyy}", date);
             
             if (string.IsNullOrEmpty(dateFormated))
             {
                 return DateTime.Now;
             }
 
-            if (DateTime.TryParse(dateFormated, out var dateConveted))
+            if (DateTime.TryParse(dateFormated, culture, DateTimeStyles.None, out var dateConveted))
             {
                 return dateConveted;
             }
