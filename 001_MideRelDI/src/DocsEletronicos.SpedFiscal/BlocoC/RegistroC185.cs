@@ -64,7 +64,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                 while (e.MoveNext())
                 {
                     var mov = e.Current;
-                    if (mov.IndicadorOperacao == IndicadorOperacaoEnum.Saida) return;
+                    if (mov.IndicadorOperacao != IndicadorOperacaoEnum.Saida) continue;
 
                     foreach (var group in _fiscalStore.RessarcimentosRestituicaoICMSSTSaidas.Where(c => c.ObjectType == mov.ObjType && c.DocEntry == mov.DocEntry && c.SequencialItem == mov.LineNum).ToList().GroupBy(c => c.SequencialItem))
                     {
