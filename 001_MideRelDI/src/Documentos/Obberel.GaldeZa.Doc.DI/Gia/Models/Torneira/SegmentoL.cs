@@ -69,6 +69,8 @@ namespace GaldeZa.DI.GIA.GiaTO
             foreach (var mes in meses)
             {
                 _codigoBaseLegal.Value = mes.Key;
+                _valorIcmsDevido.Value = 0m;
+                _mediaIcms.Value = 0m;
 
                 if (!mes.Key.IsEmpty())
                 {
