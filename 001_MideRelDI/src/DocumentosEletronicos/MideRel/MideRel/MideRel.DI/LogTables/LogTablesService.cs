@@ -15,7 +15,7 @@ namespace GaldeZa.DI.LogTables
         public TableAdapter _tableAdapterTypeT;
         public TableAdapterLog _tableAdapterLog;
         public TableAdapter _tableAdapterFieldsLog = new TableAdapter();
-        public static LogTablesParams _paramsLog;
+        public LogTablesParams _paramsLog;
 
         /// <summary>
         /// Construtor da classe, dentro dele configuramos a tabela log
@@ -65,7 +65,7 @@ namespace GaldeZa.DI.LogTables
             TableQuery tableQueryLog = new TableQuery(_tableAdapterTypeT, false);
             return GetDataLog(_tableAdapterTypeT, tableQueryLog);
         }
-        private static DataTable GetDataLog(TableAdapter tableAdapter, TableQuery tableQuery)
+        private DataTable GetDataLog(TableAdapter tableAdapter, TableQuery tableQuery)
         {
             QueryParam param = new QueryParam(tableAdapter.Collumns[_paramsLog.ColumnToConsultAndValue.Key], _paramsLog.ColumnToConsultAndValue.Value);
             tableQuery.Where.Add(param);
@@ -102,8 +102,8 @@ namespace GaldeZa.DI.LogTables
             List<LogDifferences> listLogModel = new List<LogDifferences>(); 
             for (int i = 0; i < arrayOfDataRows.Length - 1; i++)
             {
-                var dataRowFrom = arrayOfDataRows[i];
-                var dataRowTo = arrayOfDataRows[i + 1];
+                var dataRowFrom = arrayOfDataRows[i + 1];
+                var dataRowTo = arrayOfDataRows[i];
                 var logModel = GetDiff(dataTableTLogById, dataRowFrom, dataRowTo);
                 listLogModel.AddRange(logModel);
             }
@@ -163,7 +163,7 @@ namespace GaldeZa.DI.LogTables
         private List<TableAdapterField> GetLogFieldsAndKeyField()
         {
             List<TableAdapterField> logFields = GetLogFields();
-            var param = LogTablesService<T>._paramsLog.ColumnToConsultAndValue.Key;
+            var param = _paramsLog.ColumnToConsultAndValue.Key;
             logFields.Add(_tableAdapterTypeT.Collumns[param]);
             return logFields;
         }
