@@ -111,7 +111,7 @@ namespace GaldeZa.DI.LogTables.TabelaDeRelacaoLog
 
         private void AlterarTabela(object getTableLogUsingThis)
         {
-            var sql = _sqlQueryGenerator.GetAlterTableCommand(_tabelaDeLog);
+            var sql = _sqlQueryGenerator.GetAlterTableCommand((TableAdapter)getTableLogUsingThis);
             Connection.Instance.SqlServerExecute(sql.Item1, sql.Item2);
         }
 
