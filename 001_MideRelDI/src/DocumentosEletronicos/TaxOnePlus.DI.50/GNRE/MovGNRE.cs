@@ -388,7 +388,7 @@ namespace GaldeZa.DI.GNRE
             {
                 throw new Exception("O campo [Periodo de Apuração] não pode ficar em branco");
             }          
-            if (string.IsNullOrEmpty(this.NumeroGNRE) && this.Tipo != eGNREType.eGnre.To<int>().ToString())
+            if (string.IsNullOrEmpty(this.NumeroGNRE) && string.IsNullOrEmpty(this.NumeroAutenticacao) && this.Tipo != eGNREType.eGnre.To<int>().ToString())
             {
                 throw new Exception("Se não for informado valor no campo Numero, obrigatoriamente, o campo Numero Autenticação deve ser informado.");
             }
