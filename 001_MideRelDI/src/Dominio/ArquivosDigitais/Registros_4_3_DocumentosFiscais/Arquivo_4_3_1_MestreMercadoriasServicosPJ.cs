@@ -192,6 +192,7 @@ namespace GaldeZa.DI.IN86.Dominio.Registros_4_3_DocumentosFiscais
         }
 
         public Arquivo_4_3_1_MestreMercadoriasServicosPJ(Arquivo_4_3_1_MestreMercadoriasServicosPJ arquivo_4_3_1_MestreMercadoriasServicosPJ)
+                : this()
         {
             CopyBy(arquivo_4_3_1_MestreMercadoriasServicosPJ);
         }

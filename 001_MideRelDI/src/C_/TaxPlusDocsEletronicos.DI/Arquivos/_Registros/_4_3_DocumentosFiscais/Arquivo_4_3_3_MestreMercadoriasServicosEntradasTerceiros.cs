@@ -53,6 +53,7 @@ namespace GaldeZa.DI.IN86.Dominio.Registros_4_3_DocumentosFiscais
         }
 
         public Arquivo_4_3_3_MestreMercadoriasServicosEntradasTerceiros(Arquivo_4_3_3_MestreMercadoriasServicosEntradasTerceiros arquivo_4_3_3_MestreMercadoriasServicosEntradasTerceiros) 
+            : this()
         {
             base.CopyBy(arquivo_4_3_3_MestreMercadoriasServicosEntradasTerceiros);
         }
