@@ -238,7 +238,7 @@ namespace GaldeZa.DI.Dirf.Layout
                 MovimentosIsentos = new List<DirfMovimentoIsento>();
             }
 
-            var movimentos = DBGaldeZa.GetAll<DirfMovimentoIsento>();
+            var movimentos = DBGaldeZa.GetAll<DirfMovimentoIsento>(new KeyValuePair<string, object>(DirfMovimentoIsento.FieldsName.DirfPeriodoId, DirfId));
 
             // Carrega o movimento da dirf e posta na lista de movimentos
             MovimentosIsentos.AddRange(movimentos);
