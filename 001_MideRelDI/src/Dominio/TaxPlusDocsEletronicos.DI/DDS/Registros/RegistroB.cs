@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.DAC.Campos;
 using GaldeZa.DI.DDS.Layout;
@@ -48,12 +49,13 @@ namespace GaldeZa.DI.DDS.Registros
             var baseLegal = DBTaxOne.GetAll<DdsRegistroBaseLegal>();
 
             _ddsStore.QuantidadeRegistrosB = 0;
+            var codigosGravados = new HashSet<short>();
 
             foreach (var movimento in movimentos)
             {
                 var itemCodigo = baseLegal.FirstOrDefault(c => c.Codigo == movimento.CodigoAuxiliar.To<short>());
 
-                if (itemCodigo != null && (!movimento.CodigoAuxiliar.IsNullOrEmpty()))
+                if (itemCodigo != null && (!movimento.CodigoAuxiliar.IsNullOrEmpty()) && codigosGravados.Add(movimento.CodigoAuxiliar.To<short>()))
                 {
                     _codigo.Value = itemCodigo.Codigo;
                     _tipo.Value = itemCodigo.Tipo;
