@@ -74,8 +74,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoC
                                                                                         && c.NumeroDocumento == movimento.NumeroDocumento);
                     if (consuta != null)
                     {
-                        _numeroProcesso.Value = consuta.NumeroProcesso;
-                        _indicadorOrigemProcesso.Value = consuta.TipoProcessoId;
+                        _numeroProcesso.Value = movimento.NumeroProcesso;
+                        _indicadorOrigemProcesso.Value = movimento.TipoProcessoId;
                         AppendLine(stringBuilder);
                     }
                 }
