@@ -76,7 +76,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                             })
                             .Union(
                              itensDaReducao.Where(itemDaReducao => itemDaReducao.Situacao != "02" && itemDaReducao.Cfop == "5933")
-                              .Where(itemDaReducao => itensDaReducao.Sum(c => c.PrecoItem - c.ValorDesconto) > 0)
+                              .Where(itemDaReducao => itensDaReducao.Where(c => c.Situacao != "02" && c.Cfop == "5933").Sum(c => c.PrecoItem - c.ValorDesconto) > 0)
                               .Select(itemDaReducao => new
                               {
                                   NTotalizador = 0m,
@@ -84,7 +84,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                                   ItemCode = "",
                                   Quantidade = 0m,
                                   Unidade = "",
-                                  ValorAcumulado = itensDaReducao.Sum(c => c.PrecoItem - c.ValorDesconto),
+                                  ValorAcumulado = itensDaReducao.Where(c => c.Situacao != "02" && c.Cfop == "5933").Sum(c => c.PrecoItem - c.ValorDesconto),
                                   ValorPIS = 0m,
                                   ValorCofins = 0m
                               })).Union(
@@ -190,7 +190,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 
                 if (_fiscalStore.PerfilSpedFiscalEnum == PerfilSpedFiscalEnum.perfilB)
                 {
-                    foreach (var item in totalizadores.Where(c => c.indst == totalizador.Key.indst).GroupBy(c => new { c.indst, c.ItemCode, c.Unidade }).OrderBy(c => c.Key.ItemCode))
+                    foreach (var item in totalizadores.Where(c => c.indst == totalizador.Key.indst && c.NTotalizador == totalizador.Key.NTotalizador).GroupBy(c => new { c.indst, c.ItemCode, c.Unidade }).OrderBy(c => c.Key.ItemCode))
                     {
                         if (totalizador.Key.indst != "Can-T" && totalizador.Key.indst != "AT" && totalizador.Key.indst != "DT" && !string.IsNullOrEmpty(item.Key.ItemCode))
                         {
