@@ -105,7 +105,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                                                           .Sum(c => c.BaseIcms);
 
             var vendasTotaisInterestaduais = ObterValorVendasInterestaduaisParaLeiDF5005(apuracaoStore, cfopsInclusosLei1005) - ObterValorVendasInterestaduaisV3ParaLeiDF5005(apuracaoStore);
-            var pertEntrada12PorCento = (valor12PorCento / valorEntradas);
+            var pertEntrada12PorCento = valorEntradas != 0 ? (valor12PorCento / valorEntradas) : 0;
 
             return vendasTotaisInterestaduais * pertEntrada12PorCento;
         }
@@ -126,7 +126,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                                                           .SomenteNaoCancelados().Sum(c => c.BaseIcms);
 
 
-            var pertEntrada7 = (valor7PorCento / valorEntradas);
+            var pertEntrada7 = valorEntradas != 0 ? (valor7PorCento / valorEntradas) : 0;
             var vendasTotaisInterestaduais = ObterValorVendasInterestaduaisParaLeiDF5005(apuracaoStore, cfopsInclusosLei1005) - ObterValorVendasInterestaduaisV3ParaLeiDF5005(apuracaoStore);
 
 
