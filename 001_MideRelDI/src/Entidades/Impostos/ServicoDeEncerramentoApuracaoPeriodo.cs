@@ -139,7 +139,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                             .Where(c => c.IndicadorOperacao == IndicadorOperacaoEnum.Saida)
                             .Sum(c => c.ValorIcmsPartilhaICUFR);
 
-                        valorCredDevolu = movimentosPorUFDif.SomenteDecolucoesSaida().Sum(c => c.ValorIcmsPartilhaICUFR);
+                        valorCredDevolu = movimentos.SomenteDecolucoesSaida().Sum(c => c.ValorIcmsPartilhaICUFR);
                     }
                     else
                     {
@@ -203,10 +203,10 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                             if (valorEstornoDebitoExtornado > 0 || valorEstornoCreditoExtornado > 0)
                             {
                                 valorEstornoDebito = (estornosDebito + valorEstornoCreditoExtornado);
-                                valorSaldoApuracao = (saldoMovAndAjustesApuracao - valorEstornoDebito);
+                                valorSaldoApuracao = (saldoMovAndAjustesApuracao - valorEstornoCreditoExtornado);
 
                                 valorDeducoesApuracao = (deducoes + valorEstornoDebitoExtornado);
-                                valorImpostoRecolher = (valorSaldoApuracao - valorEstornoDebitoExtornado);
+                                valorImpostoRecolher = (valorSaldoApuracao - valorDeducoesApuracao);
                             }
                             else
                             {
