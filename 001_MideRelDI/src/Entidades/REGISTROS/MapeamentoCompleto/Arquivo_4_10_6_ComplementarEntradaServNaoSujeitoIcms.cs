@@ -128,7 +128,7 @@ namespace GaldeZa.DI.IN86.Dominio.Registros_4_10_ArquivosComplementaresPisCofins
                                                                  DbType.Decimal, 17, 3);
         private TableAdapterField _ValorCofinsExportacao = new TableAdapterField(FieldsName.ValorCofinsExportacao,
                                                                  FieldsDescription.ValorCofinsExportacao,
-                                                                 17, (object)2);
+                                                                 DbType.Decimal, 17, 2);
         private TableAdapterField _ValorCofinsTributadaMercadoInterno = new TableAdapterField(FieldsName.ValorCofinsTributadaMercadoInterno,
                                                                  FieldsDescription.ValorCofinsTributadaMercadoInterno,
                                                                  DbType.Decimal, 17, 2);
