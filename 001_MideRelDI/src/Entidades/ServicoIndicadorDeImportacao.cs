@@ -191,6 +191,7 @@ namespace GaldeZa.DI.Entidades
                         {
                             throw new Exception(string.Format("{0} - {1}", _company.GetLastErrorCode(), _company.GetLastErrorDescription()));
                         }
+                        System.Runtime.InteropServices.Marshal.ReleaseComObject(p_oUserFieldMD);
                     }
                 }
             }
