@@ -46,11 +46,11 @@ namespace GaldeZa.DI.PER_DCOMP.Infra
             var param = new KeyValuePair<string, object>[]
             {
                 new KeyValuePair<string, object>(PERDCOMP_R11.FieldsName.PERDECOP_ApuracaoId, apuracao.ID),
-                new KeyValuePair<string, object>(PERDCOMP_R11.FieldsName.AnoApuracao, parametros.DataFinal.Year),
-                new KeyValuePair<string, object>(PERDCOMP_R11.FieldsName.MesApuracao, parametros.DataInicial.Month)
+                new KeyValuePair<string, object>(PERDCOMP_R11.FieldsName.AnoApuracao, parametros.DataFinal.Year)
             };
 
-            apuracao.RegistrosR11 = DBGaldeZa.GetAll<PERDCOMP_R11>(param).ToList();
+            apuracao.RegistrosR11 = DBGaldeZa.GetAll<PERDCOMP_R11>(param)
+                .Where(c => c.MesApuracao >= parametros.DataInicial.Month && c.MesApuracao <= parametros.DataFinal.Month).ToList();
             apuracao.RegistrosR11.ForEach(c => c.StateRecord = eState.Readonly);
         }
 
@@ -59,11 +59,11 @@ namespace GaldeZa.DI.PER_DCOMP.Infra
             var param = new KeyValuePair<string, object>[]
             {
                 new KeyValuePair<string, object>(PERDCOMP_R12.FieldsName.PERDECOP_ApuracaoId, apuracao.ID),
-                new KeyValuePair<string, object>(PERDCOMP_R12.FieldsName.AnoApuracao, parametros.DataFinal.Year),
-                new KeyValuePair<string, object>(PERDCOMP_R12.FieldsName.MesApuracao, parametros.DataInicial.Month)
+                new KeyValuePair<string, object>(PERDCOMP_R12.FieldsName.AnoApuracao, parametros.DataFinal.Year)
             };
 
-            apuracao.RegistrosR12 = DBGaldeZa.GetAll<PERDCOMP_R12>(param).ToList();
+            apuracao.RegistrosR12 = DBGaldeZa.GetAll<PERDCOMP_R12>(param)
+                .Where(c => c.MesApuracao >= parametros.DataInicial.Month && c.MesApuracao <= parametros.DataFinal.Month).ToList();
             apuracao.RegistrosR12.ForEach(c => c.StateRecord = eState.Readonly);
         }
 
