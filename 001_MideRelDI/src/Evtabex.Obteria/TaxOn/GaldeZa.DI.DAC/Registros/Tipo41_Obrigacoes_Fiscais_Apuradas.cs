@@ -9,7 +9,7 @@ namespace GaldeZa.DI.DAC.Registros
         private readonly NumericoPeriodoDac _periodoInicial = new NumericoPeriodoDac("PERIODO_INICIAL", true, "yyyyMM");
         private readonly NumericoPeriodoDac _periodoFinal = new NumericoPeriodoDac("PERIODO_FINAL", true, "yyyyMM");
 
-        private readonly NumericoDac _codigoReceita = new NumericoDac("CODIGO_RECEITA", 5, true, true, 2);
+        private readonly NumericoDac _codigoReceita = new NumericoDac("CODIGO_RECEITA", 5, true, true, 0);
         private readonly NumericoPeriodoDac _dataVencimento = new NumericoPeriodoDac("DATA_VENCIMENTO", true, "yyyyMMdd");
         private readonly NumericoDac _valordaReceita = new NumericoDac("VL_RECEITA", 14, true, true, 2);
         public Tipo41_Obrigacoes_Fiscais_Apuradas()
