@@ -76,7 +76,7 @@ namespace GaldeZa.DI.SpedContabil.Bloco0
             }
             else if (_contabilStore.CodigoLayoutEcd == VersaoECDLayoutEnum.Layout4)
             {
-                AddFields3Layout2014e2015();
+                AddFields4Layout2015();
             }
             else if (_contabilStore.CodigoLayoutEcd == VersaoECDLayoutEnum.Layout5)
             {
