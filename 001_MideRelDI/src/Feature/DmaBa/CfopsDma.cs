@@ -430,7 +430,7 @@ namespace GaldeZa.DI.DmaBA
 
         public static System.Collections.Generic.IEnumerable<Movimento> CstRemessaRetornoExterior(this System.Collections.Generic.IEnumerable<Movimento> movimentos)
         {
-            return movimentos.Where(c => !c.CstIcms.Contains(".20") && !c.CstIcms.Contains(".40") && c.CstIcms.Contains(".50") && c.CstIcms.Contains(".51"));
+            return movimentos.Where(c => !c.CstIcms.Contains(".20") && !c.CstIcms.Contains(".40") && (c.CstIcms.Contains(".50") || c.CstIcms.Contains(".51")));
         }
 
         public static System.Collections.Generic.IEnumerable<Movimento> SaidasForaEstado(this System.Collections.Generic.IEnumerable<Movimento> movimentos)
@@ -461,7 +461,7 @@ namespace GaldeZa.DI.DmaBA
 
         public static System.Collections.Generic.IEnumerable<Movimento> SemCstSuspensao(this System.Collections.Generic.IEnumerable<Movimento> movimentos)
         {
-            return movimentos.Where(c => !c.CstIcms.Contains(".50") || !c.CstIcms.Contains(".41"));
+            return movimentos.Where(c => !c.CstIcms.Contains(".50") && !c.CstIcms.Contains(".41"));
         }
 
         public static System.Collections.Generic.IEnumerable<Movimento> SemNCMRegistro66(this System.Collections.Generic.IEnumerable<Movimento> movimentos)
