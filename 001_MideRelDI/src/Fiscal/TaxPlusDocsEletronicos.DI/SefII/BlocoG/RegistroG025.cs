@@ -57,7 +57,7 @@ namespace GaldeZa.DI.SefII.BlocoG
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            var notasAgrupadasModeloSerie = movimentos.GroupBy(c => new { c.ObjType, c.DocEntry, c.Cfop });
+            var notasAgrupadasModeloSerie = movimentos.GroupBy(c => new { c.IndicadorOperacao, c.IndicadorEmitente, c.Model, c.SeriesStr, c.SubStr });
 
             foreach (var notasAgrupadoModeloSerie in notasAgrupadasModeloSerie)
             {
@@ -67,10 +67,10 @@ namespace GaldeZa.DI.SefII.BlocoG
                 _codigoModelo.Value = movimento.Model;
                 _serieDocFiscal.Value = movimento.SeriesStr;
                 _subSerieDocFiscal.Value = movimento.SubStr;
-                _numeroPrimeiroDocFiscalEmitidoPeriodo.Value = notasAgrupadoModeloSerie.Select(c => c.Serial).First();
-                _numeroUltimoDocFiscalEmitidoPeriodo.Value = notasAgrupadoModeloSerie.Select(v => v.Serial).Last();
-                _quantDocComRepercussaoRegistradosPeriodo.Value = 0m;
-                _quantDocCanceladosInutilizadosDenegadosRegistradosPeriodo.Value = notasAgrupadoModeloSerie.SomenteCancelados().Count();
+                _numeroPrimeiroDocFiscalEmitidoPeriodo.Value = notasAgrupadoModeloSerie.Select(c => c.Serial).Min();
+                _numeroUltimoDocFiscalEmitidoPeriodo.Value = notasAgrupadoModeloSerie.Select(v => v.Serial).Max();
+                _quantDocComRepercussaoRegistradosPeriodo.Value = notasAgrupadoModeloSerie.SomenteNaoCancelados().Select(c => new { c.ObjType, c.DocEntry }).Distinct().Count();
+                _quantDocCanceladosInutilizadosDenegadosRegistradosPeriodo.Value = notasAgrupadoModeloSerie.SomenteCancelados().Select(c => new { c.ObjType, c.DocEntry }).Distinct().Count();
                 _valorContabilTotalPeriodo.Value = notasAgrupadoModeloSerie.Sum(c => c.ValorContabil);
                 _valorTotalIssPeriodo.Value = notasAgrupadoModeloSerie.Sum(c => c.ValorIss);
                 _valorTotalIssRetidoTomadorPeriodo.Value = notasAgrupadoModeloSerie.Sum(c => c.ValorIssRetido);
