@@ -89,7 +89,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
 
                 AppendLine(stringBuilder);
 
-                RegistroExtentions.Append(this.RegistroFilhos, stringBuilder, movimentos);
+                RegistroExtentions.Append(this.RegistroFilhos, stringBuilder, grupoMovimento.ToList());
             }
         }
 
