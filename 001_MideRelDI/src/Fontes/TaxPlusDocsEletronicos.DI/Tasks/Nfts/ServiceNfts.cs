@@ -235,7 +235,7 @@ namespace GaldeZa.DI.NFTS
                     reg3.ValorDeducoes = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", base64Processing)), 15);
                     reg3.CodigoServico = ObterCodigoServicos(entidade.CompanyDb, mov.Item, mov.DocEntry);
                     reg3.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
-                    reg3.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+                    reg3.ISSRetido = retidoProcessing.ToString();
                     reg3.TipoCnpjCpfPrestador = tipoCnpj;
                     reg3.CnpjCpfPrestador = cnpjCpf;
                     reg3.InscricaoMunicipal = im;
@@ -482,7 +482,7 @@ namespace GaldeZa.DI.NFTS
             }
 
             if (string.Format("{0:yyyyMMdd}", registro.DateBegin) != dataInicial
-                && string.Format("{0:yyyyMMdd}", registro.DateEnd) != dataFinal)
+                || string.Format("{0:yyyyMMdd}", registro.DateEnd) != dataFinal)
             {
                 throw new Exception("Periodo do Arquivo de Retorno diferente do período selecionado!");
             }
@@ -510,7 +510,7 @@ namespace GaldeZa.DI.NFTS
             var engine = new List<object>();
             var entidade = DBTaxOne.GetByKey<Entidade>(lote.EntidadeId, "Entidade");
 
-            decimal valorServicoTotal = 0, valorDeducaoTotal = 0;
+            decimal valorServicoTotal = 0, valorDeducaoTotal = 0, valorIssTotal = 0;
 
             var regv24Cabecalho = new EnvioV24Cabecalho();
             var sp = entidade.Municipio is CODIGO_MUNICIPIO_SP;
@@ -578,7 +578,7 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.DataServico = mov.DocDoc;
                         tomadorV24T2.DataQuitacaoGuiaNfts = mov.DocDoc;
                         tomadorV24T2.InscricaoMunicipalTomador = mov.Participante.Im;
-                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Cnpj);
+                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Participante.Cnpj);
                         tomadorV24T2.CnpjCpfTomador = ObterCnpjCpfParaArquivo(mov.Participante.Cnpj, mov.Participante.Cpf);
                         tomadorV24T2.NomeTomador = mov.Participante.Nome;
                         tomadorV24T2.TipoEnderecoTomador = string.Empty;
@@ -601,10 +601,11 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.CodigoSubItem = string.Empty;
                         tomadorV24T2.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
                         tomadorV24T2.ValorIss = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", mov.ValorIss)), 4);
-                        tomadorV24T2.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+                        valorIssTotal = Convert.ToDecimal(mov.ValorIss) + valorIssTotal;
+                        tomadorV24T2.ISSRetido = retidoProcessing.ToString();
                         tomadorV24T2.TipoCnpjCpfPrestador = tipoCnpj;
                         tomadorV24T2.CnpjCpfPrestador = cnpjCpf;
-                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3);
+                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3 ?? string.Empty);
                         tomadorV24T2.NomePrestador = mov.CardName;
                         tomadorV24T2.TipoEndereco = businessPartner.AddID;
                         tomadorV24T2.EnderecoPrestador = businessPartner.Address;
@@ -635,7 +636,7 @@ namespace GaldeZa.DI.NFTS
 
                         var valorNota = reg.DocTotal;
                         var valorDeducao = mov.ValorIssRetido > 0 ? mov.BaseIssRetido : mov.ValorBaseIss;
-                        var base64Processing = valorDeducao > 0 ? valorNota > valorDeducao ? valorNota - mov.ValorBaseIss : 0 : 0;
+                        var base64Processing = valorDeducao > 0 ? valorNota > valorDeducao ? valorNota - valorDeducao : 0 : 0;
                         var aliquotaProcessing = mov.ValorIssRetido > 0 ? mov.AliqIssRetido : mov.AliqIssValor;
                         var retidoProcessing = mov.ValorIssRetido > 0 ? 1 : 2;
 
@@ -648,7 +649,7 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.DataServico = mov.DocDoc;
                         tomadorV24T2.DataQuitacaoGuiaNfts = mov.DocDoc;
                         tomadorV24T2.InscricaoMunicipalTomador = mov.Participante.Im;
-                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Cnpj);
+                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Participante.Cnpj);
                         tomadorV24T2.CnpjCpfTomador = ObterCnpjCpfParaArquivo(mov.Participante.Cnpj, mov.Participante.Cpf);
                         tomadorV24T2.NomeTomador = mov.Participante.Nome;
                         tomadorV24T2.TipoEnderecoTomador = string.Empty;
@@ -671,10 +672,11 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.CodigoSubItem = string.Empty;
                         tomadorV24T2.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
                         tomadorV24T2.ValorIss = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", mov.ValorIss)), 4);
-                        tomadorV24T2.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+                        valorIssTotal = Convert.ToDecimal(mov.ValorIss) + valorIssTotal;
+                        tomadorV24T2.ISSRetido = retidoProcessing.ToString();
                         tomadorV24T2.TipoCnpjCpfPrestador = tipoCnpj;
                         tomadorV24T2.CnpjCpfPrestador = cnpjCpf;
-                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3);
+                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3 ?? string.Empty);
                         tomadorV24T2.NomePrestador = mov.CardName;
                         tomadorV24T2.TipoEndereco = businessPartner.AddID;
                         tomadorV24T2.EnderecoPrestador = businessPartner.Address;
@@ -710,7 +712,7 @@ namespace GaldeZa.DI.NFTS
 
                         var valorNota = reg.DocTotal;
                         var valorDeducao = mov.ValorIssRetido > 0 ? mov.BaseIssRetido : mov.ValorBaseIss;
-                        var base64Processing = valorDeducao > 0 ? valorNota > valorDeducao ? valorNota - mov.ValorBaseIss : 0 : 0;
+                        var base64Processing = valorDeducao > 0 ? valorNota > valorDeducao ? valorNota - valorDeducao : 0 : 0;
                         var aliquotaProcessing = mov.ValorIssRetido > 0 ? mov.AliqIssRetido : mov.AliqIssValor;
                         var retidoProcessing = mov.ValorIssRetido > 0 ? 1 : 2;
 
@@ -723,7 +725,7 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.DataServico = mov.DocDoc;
                         tomadorV24T2.DataQuitacaoGuiaNfts = mov.DocDoc;
                         tomadorV24T2.InscricaoMunicipalTomador = mov.Participante.Im;
-                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Cnpj);
+                        tomadorV24T2.TipoCnpjCpfTomador = ObterTipoCnpjCpf(mov.Participante.Cnpj);
                         tomadorV24T2.CnpjCpfTomador = ObterCnpjCpfParaArquivo(mov.Participante.Cnpj, mov.Participante.Cpf);
                         tomadorV24T2.NomeTomador = mov.Participante.Nome;
                         tomadorV24T2.TipoEnderecoTomador = string.Empty;
@@ -746,10 +748,11 @@ namespace GaldeZa.DI.NFTS
                         tomadorV24T2.CodigoSubItem = string.Empty;
                         tomadorV24T2.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
                         tomadorV24T2.ValorIss = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", mov.ValorIss)), 4);
-                        tomadorV24T2.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+                        valorIssTotal = Convert.ToDecimal(mov.ValorIss) + valorIssTotal;
+                        tomadorV24T2.ISSRetido = retidoProcessing.ToString();
                         tomadorV24T2.TipoCnpjCpfPrestador = tipoCnpj;
                         tomadorV24T2.CnpjCpfPrestador = cnpjCpf;
-                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3);
+                        tomadorV24T2.InscricaoMunicipalPrestador = SomenteNumeros(fiscalParceiroNegocio.TaxId3 ?? string.Empty);
                         tomadorV24T2.NomePrestador = mov.CardName;
                         tomadorV24T2.TipoEndereco = businessPartner.AddID;
                         tomadorV24T2.EnderecoPrestador = businessPartner.Address;
@@ -785,7 +788,7 @@ namespace GaldeZa.DI.NFTS
                 regv24rodape.NumeroLinhaDetalhe4 = registros.Count;
                 regv24rodape.ValorTotalServicos = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", valorServicoTotal)), 15);
                 regv24rodape.ValorTotalDeducoes = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", valorDeducaoTotal)), 15);
-                regv24rodape.ValorTotalISS = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", valorDeducaoTotal)), 15);
+                regv24rodape.ValorTotalISS = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", valorIssTotal)), 15);
 
                 engine.Add(regv24rodape);
             }
@@ -937,7 +940,7 @@ namespace GaldeZa.DI.NFTS
             var retidoProcessing = propriedadesDaNota.Movimento.ValorIssRetido > 0 ? 1 : 2;
 
             dadosDoTomador.TipoDocumento = "02";
-            dadosDoTomador.SerieDocumento = propriedadesDaNota.Movimento.SeriesStr.PadLeft(6, ' ');
+            dadosDoTomador.SerieDocumento = (propriedadesDaNota.Movimento.SeriesStr ?? string.Empty).PadLeft(6, ' ');
             dadosDoTomador.NumeroDocumento = propriedadesDaNota.Movimento.Serial;
             dadosDoTomador.DataPrestacaoServico = propriedadesDaNota.Movimento.DocDate;
             dadosDoTomador.SituacaoNFTS = propriedadesDaNota.Movimento.Situacao.Equals(ConstantesNFTS.SituacaoRegular) ? ConstantesNFTS.SituacaoNormal : ConstantesNFTS.SituacaoCancelada;
@@ -947,7 +950,7 @@ namespace GaldeZa.DI.NFTS
             dadosDoTomador.CodigoDoServicoTomadoOuIntermediado = ObterCodigoServicosReg28(propriedadesDaNota);
             dadosDoTomador.CodigoDoSubitemDaLista = ZeroEsquerda(SomenteNumeros(codigoDoSubitem ?? ""), 4);
             dadosDoTomador.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
-            dadosDoTomador.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+            dadosDoTomador.ISSRetido = retidoProcessing.ToString();
             dadosDoTomador.IndicadorCPFouCNPJdoPrestador = ObterIndicadorCpfCnpjDoPrestador(propriedadesDaNota.Movimento);
             dadosDoTomador.CPFouCNPJdoPrestador = ObterCPFouCNPJdoPrestador(propriedadesDaNota.Movimento);
             dadosDoTomador.InscricaoMunicipalDoPrestador = propriedadesDaNota.EnderecoParceiroNegocio.County.Equals(CODIGO_MUNICIPIO_SP.ToString()) ? propriedadesDaNota.InfFiscaisParceiroNegocio.TaxId3.NoSimbols() : INSCRICAO_PADRAO_PARA_FORA_DO_MUNICIPIO_SP;
@@ -1002,7 +1005,7 @@ namespace GaldeZa.DI.NFTS
             regev4v1.CodigoDoServicoTomadoOuIntermediado = ObterCodigoServicosReg28(propriedadesDaNota);
             regev4v1.CodigoDoSubitemDaLista = ZeroEsquerda(SomenteNumeros(codigoDoSubitem ?? ""), 4);
             regev4v1.Aliquota = ZeroEsquerda(SomenteNumeros(string.Format("{0:#.#,0}", aliquotaProcessing)), 4);
-            regev4v1.ISSRetido = SomenteNumeros(string.Format("{0:#.#,0}", retidoProcessing));
+            regev4v1.ISSRetido = retidoProcessing.ToString();
             regev4v1.IndicadorCPFouCNPJdoPrestador = ObterIndicadorCpfCnpjDoPrestador(propriedadesDaNota.Movimento);
             regev4v1.CPFouCNPJdoPrestador = ObterCPFouCNPJdoPrestador(propriedadesDaNota.Movimento);
             regev4v1.InscricaoMunicipalDoPrestador = propriedadesDaNota.EnderecoParceiroNegocio.County.Equals(CODIGO_MUNICIPIO_SP.ToString()) ? propriedadesDaNota.InfFiscaisParceiroNegocio.TaxId3.NoSimbols() : INSCRICAO_PADRAO_PARA_FORA_DO_MUNICIPIO_SP;
@@ -1071,12 +1074,12 @@ namespace GaldeZa.DI.NFTS
 
             if (cnpjNumerico.Length is 14)
             {
-                return movimento.Cnpj;
+                return cnpjNumerico;
             }
 
             if (SomenteNumeros(movimento.Cpf).Length is 11)
             {
-                return movimento.Cpf;
+                return SomenteNumeros(movimento.Cpf);
             }
 
             return string.Empty;
@@ -1155,13 +1158,13 @@ namespace GaldeZa.DI.NFTS
                 {
                     return new MultiRecordEngine(
                     typeof(EnvioV24Cabecalho),
-                    typeof(RetornoV24T4V002),
+                    typeof(RegistroV24T2V002),
                     typeof(EnvioV24T9Rodape));
                 }
 
                 return new MultiRecordEngine(
                     typeof(EnvioV24Cabecalho),
-                    typeof(RetornoV24T4V003),
+                    typeof(RegistroV24T2V003),
                     typeof(EnvioV24T9Rodape));
             }
 
