@@ -221,7 +221,7 @@ namespace GaldeZa.DI.ProvisioningWts
 
             foreach (var journalEntryGroup_ in journalEntryGroup.ToList())
             {
-                var journalEntry = journalEntries.ToList();
+                var journalEntry = journalEntries.Where(c => c.Account == journalEntryGroup_.Account).ToList();
                 var provWt = provisionWt.SingleOrDefault(c => c.TaxTypeId == _wtType.Id);
 
                 if (provWt != null)
@@ -253,13 +253,14 @@ namespace GaldeZa.DI.ProvisioningWts
                    Saldo = x.Sum(s => s.Saldo),
                    Project = x.FirstOrDefault().Project,
                    BPLId = x.FirstOrDefault().BPLId,
+                   OcrCode = x.FirstOrDefault().OcrCode,
                }).ToList();
             var _provisionWtResult = new List<ProvisioningWt>();
 
 
             foreach (var journalEntryGroup_ in journalEntryGroup.ToList())
             {
-                var journalEntry = journalEntries.ToList();
+                var journalEntry = journalEntries.Where(c => Equals(c.OcrCode, journalEntryGroup_.OcrCode)).ToList();
                 var provWt = provisionWt.SingleOrDefault(c => c.TaxTypeId == _wtType.Id);
 
                 if (provWt != null)
