@@ -50,7 +50,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             decimal valorAjusteCreditoNaoCompoemApuracao = 0;
 
             var valorEstornoCredito = ObterAjustesApuracaoGrupoPorUF("0", impostoFcpId, _ApuracaoStore, apuracaoResumoDIFAL.UF);
-            var valorEstornoDebitoGrupo3 = ObterAjustesApuracaoGrupoPorUF("3", impostoFcpId, _ApuracaoStore, apuracaoResumoDIFAL.UF);
+            var valorEstornoDebitoGrupo3 = ObterAjustesApuracaoGrupoPorUF("1", impostoFcpId, _ApuracaoStore, apuracaoResumoDIFAL.UF);
             decimal valorEstornoDebitoNaoCompoemApuracao = 0;
 
             var valorDeducoesCalculoFCP = ObterAjustesApuracaoGrupoPorUF("4", impostoFcpId, _ApuracaoStore, apuracaoResumoDIFAL.UF);
@@ -196,7 +196,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             decimal valorDeducoesRemetente = 0;
             decimal valorEstornoDebitoRemetente = 0;
 
-            var vinculos = _ApuracaoStore.ImpostosMovimentoAjuste.Where(apar => apar.EntidadeId == entidadeId && apar.ImpostoId == impostoDifalId && apar.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apar.DataVigencia <= _ApuracaoStore.DataInicio).OrderBy(c => c.DataVigencia).Take(1);
+            var vinculos = _ApuracaoStore.ImpostosMovimentoAjuste.Where(apar => apar.EntidadeId == entidadeId && apar.ImpostoId == impostoDifalId && apar.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apar.DataVigencia <= _ApuracaoStore.DataInicio).OrderByDescending(c => c.DataVigencia).Take(1);
 
             List<AjusteApuracaoMovimento> ajusteApuracaoMovimento = new List<AjusteApuracaoMovimento>();
 
@@ -261,7 +261,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             if (valorDeducoesRem == 0 && valorEstornoDebitoRem == 0)
                 return;
 
-            foreach (var estornoFCP in _ApuracaoStore.ImpostosMovimentoAjuste.Where(apas => apas.EntidadeId == entidadeId && apas.ImpostoId == impostoicmsid && apas.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apas.DataVigencia <= _ApuracaoStore.DataInicio).OrderBy(c => c.DataVigencia).Take(1))
+            foreach (var estornoFCP in _ApuracaoStore.ImpostosMovimentoAjuste.Where(apas => apas.EntidadeId == entidadeId && apas.ImpostoId == impostoicmsid && apas.CatImposto == TipoImpostoEnum.ICMSDifal.To<int>() && apas.DataVigencia <= _ApuracaoStore.DataInicio).OrderByDescending(c => c.DataVigencia).Take(1))
             {
                 var codigoGIARemFcp = ObterCodigoGia(_ApuracaoStore, estornoFCP.CodAjusteId, ufApuracao);
 
@@ -311,11 +311,11 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 #region Cálculos
                 var valorSaldoCredorPeriodoAnterior = resumoApuracao.Sum(c => c.ValorSaldoCredorTransp);
                 var valorCreditos = _ApuracaoStore.Movimentos.SomenteEntradas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIpi);
-                var valorAjusteCreditoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int)TipoImpostoEnum.Icms, apuracaoPeriodoResumo.UF, "2");
+                var valorAjusteCreditoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, _ApuracaoStore.Impostos.Where(c => c.ID == impostoIpiId).Select(c => (int)c.Tipo).FirstOrDefault(), ufApuracao, "2");
                 var valorAjusteCreditoTotal = ObterAjustesApuracaoGrupo("2", _ApuracaoStore);
                 var valorEstornoDebito = ObterAjustesApuracaoGrupo("3", _ApuracaoStore);
                 var valorDebitos = _ApuracaoStore.Movimentos.SomenteSaidas().SomenteSemModelos(ModelosDocumentoServico).Sum(c => c.ValorIpi);
-                var valorAjusteDebitoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, (int)TipoImpostoEnum.Icms, apuracaoPeriodoResumo.UF, "0");
+                var valorAjusteDebitoDocFiscalTotal = ObterAjustesApuracaoGrupoDocFiscal(_ApuracaoStore, _ApuracaoStore.Impostos.Where(c => c.ID == impostoIpiId).Select(c => (int)c.Tipo).FirstOrDefault(), ufApuracao, "0");
                 var valorAjusteDebitoTotal = ObterAjustesApuracaoGrupo("0", _ApuracaoStore);
                 var valorEstornoCredito = ObterAjustesApuracaoGrupo("1", _ApuracaoStore);
                 var valorDeducoesCalculoICMS = ObterAjustesApuracaoGrupo("4", _ApuracaoStore);
