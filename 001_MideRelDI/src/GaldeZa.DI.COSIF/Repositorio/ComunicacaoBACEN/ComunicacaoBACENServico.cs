@@ -35,6 +35,11 @@ namespace GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN
             if (!(envioArquivo.Protocolo != string.Empty && envioArquivo.StatusId is > 1 and < 99 and not 65))
             {
                 DefinirProtocoloBACEN(envioArquivo, parametros);
+
+                if (envioArquivo.StatusId == 99)
+                {
+                    return;
+                }
             }
 
             EnviarArquivoBACEN(envioArquivo, parametros);
@@ -129,8 +134,8 @@ namespace GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN
             catch (Exception ex)
             {
                 envioArquivoBACEN.StatusId = 99;
-                AdicionarHistoricoEnvioArquivoBACEN(envioArquivoBACEN, $"Erro ao tentar pegar protocolo BACEN - {ex}", StatusEnvioArquivoBACENEnum.ErroInterno);
                 DBTaxOne.Save(envioArquivoBACEN);
+                AdicionarHistoricoEnvioArquivoBACEN(envioArquivoBACEN, $"Erro ao tentar pegar protocolo BACEN - {ex}", StatusEnvioArquivoBACENEnum.ErroInterno);
             }
         }
 
@@ -237,6 +242,7 @@ namespace GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN
                     break;
                 case TipoRegistroBacenEnum.Registro9010:
                 case TipoRegistroBacenEnum.Registro9011:
+                case TipoRegistroBacenEnum.Registro4111:
                     envioArquivoBACEN.BacenApuracaoId = apuracao.ApuracaoId;
                     break;
             }
@@ -293,8 +299,8 @@ namespace GaldeZa.DI.COSIF.Repositorio.ComunicacaoBACEN
             envioArquivoBACEN.TipoRegistro = (int) tipoRegistroCosifEnum;
             envioArquivoBACEN.StatusId = 99;
 
-            AdicionarHistoricoEnvioArquivoBACEN(envioArquivoBACEN, protocolo.Erro.Descricao, StatusEnvioArquivoBACENEnum.ErroInterno);
             DBTaxOne.Save(envioArquivoBACEN);
+            AdicionarHistoricoEnvioArquivoBACEN(envioArquivoBACEN, protocolo.Erro.Descricao, StatusEnvioArquivoBACENEnum.ErroInterno);
         }
 
         /// <summary>
