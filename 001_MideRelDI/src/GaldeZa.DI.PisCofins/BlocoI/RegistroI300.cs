@@ -54,7 +54,7 @@ namespace GaldeZa.DI.PisCofins.BlocoI
 
                 foreach (var registroFilho in _registrosFilhos)
                 {
-                    registroFilho.Append(stringBuilder, registros);
+                    registroFilho.Append(stringBuilder, new List<dynamic> { registro });
                 }
             }
         }
