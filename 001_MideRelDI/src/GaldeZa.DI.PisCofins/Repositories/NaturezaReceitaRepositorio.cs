@@ -276,7 +276,7 @@ namespace GaldeZa.DI.PisCofins.Repositories
                 return 112;
 
             if (codeMax10 == "2208900001" && movimento.AliqPis == 3.75M)
-                return 112;
+                return 113;
 
             if (codeMax10 == "2203000001")
                 return 920;
@@ -525,7 +525,7 @@ namespace GaldeZa.DI.PisCofins.Repositories
                 case "3002201":
                 case "3002202":
                 case "3006302":
-                case "3006301 ":
+                case "3006301":
                     return 201;
                 default:
                     break;
