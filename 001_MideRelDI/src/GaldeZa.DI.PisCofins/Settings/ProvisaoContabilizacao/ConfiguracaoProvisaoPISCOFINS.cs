@@ -28,7 +28,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
 
         }
 
-        public ConfiguracaoProvisaoPISCOFINS(ConfiguracaoProvisaoPISCOFINS configuracaoProvisaoPISCOFINS) 
+        public ConfiguracaoProvisaoPISCOFINS(ConfiguracaoProvisaoPISCOFINS configuracaoProvisaoPISCOFINS) : this()
         {
             CopyBy(configuracaoProvisaoPISCOFINS);
         }

@@ -28,7 +28,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
             OnAfterUpdate += ConfiguracaoProvisaoContabilizacaoPISCOFINS_OnAfterSave;
         }
 
-        public ConfiguracaoProvisaoContabilizacaoPISCOFINS(ConfiguracaoProvisaoContabilizacaoPISCOFINS configuracaoProvisaoContabilizacaoPISCOFINS) 
+        public ConfiguracaoProvisaoContabilizacaoPISCOFINS(ConfiguracaoProvisaoContabilizacaoPISCOFINS configuracaoProvisaoContabilizacaoPISCOFINS) : this()
         {
             CopyBy(configuracaoProvisaoContabilizacaoPISCOFINS);
         }

@@ -23,7 +23,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
 
         }
 
-        public HistoricoContabilizacaoPISCOFINS(HistoricoContabilizacaoPISCOFINS historicoContabilizacaoPISCOFINS) 
+        public HistoricoContabilizacaoPISCOFINS(HistoricoContabilizacaoPISCOFINS historicoContabilizacaoPISCOFINS) : this()
         {
             CopyBy(historicoContabilizacaoPISCOFINS);
         }

@@ -23,7 +23,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
 
         }
 
-        public HistoricoProvisaoPISCOFINS(HistoricoProvisaoPISCOFINS historicoProvisaoPISCOFINS) 
+        public HistoricoProvisaoPISCOFINS(HistoricoProvisaoPISCOFINS historicoProvisaoPISCOFINS) : this()
         {
             CopyBy(historicoProvisaoPISCOFINS);
         }
