@@ -183,6 +183,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
                 _valorCobradoTerceiros.Value = null;
                 _valorDespesasAcessorias.Value = movimentos.Sum(c => c.ValorOutrasDA);
                 _valorBaseIcms.Value = movimentos.Sum(c => c.BaseICMS);
+                _valorIcms.Value = movimentos.Sum(c => c.ValorICMS);
                 _codigoInfoComplem.Value = null;
                 _valorPis.Value = movimentos.Sum(c => c.ValorPIS);
                 _valorCofins.Value = movimentos.Sum(c => c.ValorCOFINS);

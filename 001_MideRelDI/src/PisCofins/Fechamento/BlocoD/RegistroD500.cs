@@ -100,6 +100,7 @@ namespace GaldeZa.DI.PisCofins.BlocoD
                 _valorCobradoTerceiros.Value = null;
                 _valorDespesasAcessorias.Value = movs.Sum(c => c.ValorOutrasDa);
                 _valorBaseIcms.Value = movs.Sum(c => c.BaseIcms);
+                _valorIcms.Value = movs.Sum(c => c.ValorIcms);
                 _codigoInfoComplem.Value = null;
                 _valorPis.Value = movs.Sum(c => c.ValorPis);
                 _valorCofins.Value = movs.Sum(c => c.ValorCofins);
