@@ -22,7 +22,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         private readonly Alpha SER_ULT_E = new Alpha("SER_ULT_E", 3);
         private readonly NumericoData DT_ULT_E = new NumericoData("DT_ULT_E", true);
         private readonly Alpha COD_PART_ULT_E = new Alpha("COD_PART_ULT_E", 60);
-        private readonly Numerico QUANT_ULT_E = new Numerico("QUANT_ULT_E ", 1, true);
+        private readonly Numerico QUANT_ULT_E = new Numerico("QUANT_ULT_E ", 18, true, false, 3);
         private readonly Numerico VL_UNIT_ULT_E = new Numerico("VL_UNIT_ULT_E", 18, false, false, 3);
         private readonly Numerico VL_UNIT_BC_ST = new Numerico("VL_UNIT_BC_ST", 18, false, false, 3);
         private readonly Alpha CHAVE_NFE_ULT_E = new Alpha("CHAVE_NFE_ULT_E", 44);
