@@ -27,7 +27,6 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
             var e200 = e001.AddRecord<RegistroE200>(new RegistroE200(fiscalStore));
             var e210 = e200.AddRecord<RegistroE210>(new RegistroE210(fiscalStore));
             e210.AddRecord<RegistroE250>(new RegistroE250(fiscalStore));
-            e210.AddRecord<RegistroE250>(new RegistroE250(fiscalStore));
 
             var e300 = e001.AddRecord<RegistroE300>(new RegistroE300(fiscalStore));
             var e310 = e300.AddRecord<RegistroE310>(new RegistroE310(fiscalStore));
