@@ -42,7 +42,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
                 a.i.Tipo == (int)TipoEnum.Icms
                 && a.ajm.ID == idmovajuste
                 && a.ajm.UF == _fiscalStore.Estabelecimento.UF
-                && (a.ajm.ProcessoNumero != string.Empty || !a.ajm.NumDocArrecadacaoEstadual.IsNullOrEmpty())
+                && (!a.ajm.ProcessoNumero.IsNullOrEmpty() || !a.ajm.NumDocArrecadacaoEstadual.IsNullOrEmpty())
                 )
                 .Select(a => new { ajusteIcms = a.ajm }
                 );
