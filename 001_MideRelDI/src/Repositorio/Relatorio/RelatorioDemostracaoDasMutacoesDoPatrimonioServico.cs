@@ -17,7 +17,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         private Dictionary<string, System.Collections.IEnumerable> _dadosDoRelatorio;
         private const string NOME_ARQUIVO = "RelatorioDemostracaoDasMutacoesDoPatrimonio.frx";
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             MemoryStream bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
             _dadosDoRelatorio = new Dictionary<string, System.Collections.IEnumerable>();
@@ -28,7 +28,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             _dadosDoRelatorio.Add(nameof(CabecalhoDemostracaoDasMutacoesDoPatrimonio), cabecalhoRelatorio);
             _dadosDoRelatorio.Add(nameof(LinhaDemostracaoDasMutacoesDoPatrimonio), linhasDemonstrativo);
 
-            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+            return CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
         }
 
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, System.Collections.IEnumerable> variaveis = null)

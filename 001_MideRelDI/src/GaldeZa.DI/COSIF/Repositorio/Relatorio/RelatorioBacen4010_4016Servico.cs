@@ -17,7 +17,7 @@ namespace GaldeZa.DI.COSIF.Repositorio.Relatorio
         private Dictionary<string, IEnumerable> _dadosDoRelatorio;
         private const string NOME_ARQUIVO = "RelatorioBacen4010_4016.frx";
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             var bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
 
@@ -27,7 +27,7 @@ namespace GaldeZa.DI.COSIF.Repositorio.Relatorio
                 {"DetalhesRelatorio", new List<DetalhesRelatorio>() { new DetalhesRelatorio() } }
             };
 
-            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+            return CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
         }
 
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio,

@@ -18,7 +18,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         private Dictionary<string, IEnumerable> _dadosDoRelatorio;
         private const string NOME_ARQUIVO = "RelatorioDemonstracaoResultadoAbrangente.frx";
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             MemoryStream bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
 
@@ -29,7 +29,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             _dadosDoRelatorio.Add("CabecalhoDemonstracaoResultadoAbrangente", engenhariaCabecalho);
             _dadosDoRelatorio.Add("LinhaDemonstracaoResultadoAbrangente", engenhariaLinha);
 
-            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+            return CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
         }
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, IEnumerable> variaveis = null)
         {

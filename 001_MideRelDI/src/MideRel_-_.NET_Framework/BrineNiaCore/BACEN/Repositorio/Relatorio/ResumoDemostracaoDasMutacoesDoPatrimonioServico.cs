@@ -17,7 +17,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         private Dictionary<string, IEnumerable> _dadosDoRelatorio;
         private const string NOME_ARQUIVO = "ResumoDemostracaoDasMutacoesDoPatrimonio.frx";
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             MemoryStream relatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
 
@@ -38,7 +38,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             _dadosDoRelatorio.Add("CabecalhoBalancoPatrimonial", cabecalhoBalancoPatrimonial);
             _dadosDoRelatorio.Add("LinhaResumoDemonstrativo", linhasResumoDemonstrativo);
 
-            CrirNovoRelatorioParaDesenhar(relatorio);
+            return CrirNovoRelatorioParaDesenhar(relatorio);
         }
 
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, IEnumerable> variaveis = null)

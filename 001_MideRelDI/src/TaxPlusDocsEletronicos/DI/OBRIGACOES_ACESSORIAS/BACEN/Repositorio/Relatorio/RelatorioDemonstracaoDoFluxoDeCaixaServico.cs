@@ -22,7 +22,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         #endregion
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             var bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
 
@@ -34,7 +34,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             _dadosDoRelatorio.Add("CabecalhoDemonstracaoDoFluxoDeCaixa", varCabecalho);
             _dadosDoRelatorio.Add("LinhaDemonstracaoDoFluxoDeCaixa", varAtivos);
 
-            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+            return CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
         }
 
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, System.Collections.IEnumerable> variaveis = null)

@@ -18,7 +18,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         private Dictionary<string, IEnumerable> _dadosDoRelatorio;
         private const string NOME_ARQUIVO = "ResumoDemonstracaoDoFluxoDeCaixa.frx";
 
-        public void CriarNovoRelatorio()
+        public string CriarNovoRelatorio()
         {
             var bytesDoArquivoDoRelatorio = ObterArquivoRelatorio(NOME_ARQUIVO);
             _dadosDoRelatorio = new Dictionary<string, IEnumerable>();
@@ -35,7 +35,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             _dadosDoRelatorio.Add("CabecalhoBalancoPatrimonial", cabecalhoBalanco);
             _dadosDoRelatorio.Add("LinhaResumoDemonstrativo", linhaResumoDemonstrativo);
 
-            CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
+            return CrirNovoRelatorioParaDesenhar(bytesDoArquivoDoRelatorio);
         }
 
         private string CrirNovoRelatorioParaDesenhar(MemoryStream bytesDoArquivoDoRelatorio, Dictionary<string, IEnumerable> variaveis = null)
