@@ -359,6 +359,8 @@ namespace GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins
 
         private void DefinirDemostracaoCreditos(PisCofinsSetting pisCofinsSetting)
         {
+            _demostracaoCreditosCabecalhoList = new List<DemostracaoCreditosCabecalho>();
+            _demostracaoCreditosLinhaList = new List<DemostracaoCreditosLinha>();
             var registrosM100List = _pisCofinsServico.ObterRegistrosM100(pisCofinsSetting);
             var registrosM500List = _pisCofinsServico.ObterRegistrosM500(pisCofinsSetting);
 
@@ -404,7 +406,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Relatorios.ApuracaoPisCofins
                     {
                         var registroM505 = registroM500.RegistrosM505.Where(c => c.CodigoBaseCalculoCredito == registroM105.CodigoBaseCalculoCredito).FirstOrDefault();
 
-                        if (registroM505 == null) return;
+                        if (registroM505 == null) continue;
                         DemostracaoCreditosLinha demostracaoCreditosLinha = new DemostracaoCreditosLinha
                         {
                             TipoCredito = registroM100.TipoCredito,
