@@ -237,6 +237,8 @@ namespace GaldeZa.DI.Excel
                     var listaDeObjetos = linhaEcoluna.Key;
 
                     GerarCabecalhosELinhasComProgresso(slDocument, cabecalhos, listaDeObjetos);
+
+                    if (_backgroundWorker.CancellationPending) return;
                 }
                 primeiraExecucao = true;
             }
