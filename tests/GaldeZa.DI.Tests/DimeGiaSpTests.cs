@@ -304,5 +304,26 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("17" + "000000000070000" + "000000000070000", cr14[0].Substring(2, 32));
             Assert.Equal("17" + "000000000000000" + "000000000000000" + "000000000030000" + "000000000030000", cr14[1].Substring(2, 62));
         }
+
+        /// <summary>CR25 e CR26 abaixo de cada ocorrência (CR20): o CR25 tem uma linha por IE centralizadora com o seu valor, e o CR26 só os ajustes do seu subitem.</summary>
+        [Fact]
+        public void GiaSpCr25PorIeECr26PorSubitem()
+        {
+            var parametro = new ParametroGiaSpEmMemoria();
+            parametro.Movimentos.Add(Venda("5102", 100m, 18m, "SP"));
+            parametro.GiaCodigosSubItems.AddRange(new[] { 210, 211, 218 }.Select(c => new GiaCodigosSubItem { ID = c, SequencialOcorrencia = c }));
+            parametro.AjusteApuracaoMovimentos.AddRange(new[]
+            {
+                new AjusteApuracaoMovimento { GIA = 210, NumeroDocumento = "101", Valor = 10m },
+                new AjusteApuracaoMovimento { GIA = 211, NumeroDocumento = "102", Valor = 20m },
+                new AjusteApuracaoMovimento { GIA = 218, IECentralizadora = "110042490114", Valor = 5m },
+                new AjusteApuracaoMovimento { GIA = 218, IECentralizadora = "111222333444", Valor = 7m }
+            });
+
+            var linhas = GerarGiaSp(parametro).Where(l => l.StartsWith("25") || l.StartsWith("26")).ToArray();
+
+            Assert.Equal(new[] { "26", "26", "25", "25" }, linhas.Select(l => l.Substring(0, 2)));
+            Assert.Equal(new[] { "110042490114" + "000000000000500", "111222333444" + "000000000000700" }, linhas.Skip(2).Select(l => l.Substring(2, 27)));
+        }
     }
 }

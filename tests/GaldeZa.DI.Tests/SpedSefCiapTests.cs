@@ -95,7 +95,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// LA-ICMS e LA-GIA/ICMS com uma venda para SP cancelada (situação 02): o E020 lista-a como cancelada (90), mas os totais por CFOP, por
-        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) e o ICMS-ST das saídas para outras UFs (G420) só somam a venda que vale.
+        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) e o ICMS-ST das saídas para outras UFs (G420) só somam a venda que vale, e o G050 a conta.
         /// </summary>
         [Fact]
         public void LaIcmsELaGiaListamANotaCanceladaMasNaoASomam()
@@ -120,6 +120,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new string[0], Registros(laIcms, "E305", "E310", "E330", "E520", "E525").Concat(Registros(laGia, "G050", "G400", "G410", "G460", "8030", "8040", "8535", "8550")).Where(l => l.Contains("3200") || l.Contains("5210")));
             Assert.Contains(Registros(laIcms, "E310"), l => l.Contains("|6102|") && l.Contains("|2010,00|"));
             Assert.EndsWith("|265,32|", Registros(laGia, "G420").Single());
+            Assert.Equal("1", Registros(laGia, "G050").Single().Split('|')[6]);
         }
 
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
