@@ -233,6 +233,22 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("000000000600", linhas[6]);
         }
 
+        /// <summary>GIA-RS, anexo VII (X07): o total dos créditos e o dos débitos somam a base do ICMS-ST, como as entradas e as saídas com substituição tributária.</summary>
+        [Fact]
+        public void GiaRsAnexoVIITotalizaAsEntradasEAsSaidasComSubstituicao()
+        {
+            var parametro = new ParametroGiaRsEmMemoria();
+            parametro.Movimentos[0].BaseIcmsSt = 150m;
+            parametro.Movimentos[1].BaseIcmsSt = 80m;
+
+            var x07 = Gerar(pasta => new GiaRSArquivo(parametro).CreateFile(pasta, "11222333000181")).Single(l => l.Contains("X07 ")).Trim().Substring(34);
+
+            // entradas com ST (100 + 150) e outros créditos; depois do texto, o total dos créditos, as saídas com ST (50 + 80) e outros débitos; por fim o total dos débitos
+            Assert.Equal("01" + "0000000025000" + "0000000000000", x07.Substring(0, 28));
+            Assert.Equal("0000000025000" + "0000000013000" + "0000000000000", x07.Substring(88, 39));
+            Assert.EndsWith("0000000013000", x07);
+        }
+
         /// <summary>A DIF-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
         private sealed class DifToStoreEmMemoria : DifToStore, IDifToStore
         {

@@ -111,6 +111,24 @@ namespace GaldeZa.DI.Tests
             }, arquivo.Linhas());
         }
 
+        /// <summary>E250 de MG: cada obrigação do ICMS-ST apurado sai sem o débito especial, e a do regime especial sai uma vez, com o total dos seus ajustes.</summary>
+        [Fact]
+        public void O_E250_de_MG_escreve_cada_obrigacao_do_ICMS_ST_e_uma_vez_a_do_regime_especial()
+        {
+            var store = StoreEmMemoria();
+            store.ResumoApuracaoIcmsSt.Add(new Apuracao.ApuracaoPeriodoResumo { UF = "MG", ValorImpostoRecolher = 150m });
+            Apuracao.ApuracaoPeriodoDetalhe Obrigacao(string codigo, decimal valor) => new Apuracao.ApuracaoPeriodoDetalhe { UF = "MG", CodigoObrigacao = codigo, ValorRecolher = valor, DataVencimentoObrigacao = new System.DateTime(2024, 4, 9) };
+            store.ResumoApuracaoIcmsStDetalhe = new List<Apuracao.ApuracaoPeriodoDetalhe> { Obrigacao("001", 100m), Obrigacao("002", 50m) };
+            store.AJustesRegimeEspecialICMSST.Add(new ApuracaoAjustes.AjusteApuracaoMovimento { Valor = 30m });
+            store.MovimentoAjusteICMSSTRegimeEspecial = new Impostos.MovimentoAjusteVinculado { CodigoObrigacao = "090" };
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Blocos.Add(new SpedFiscal.BlocoE.BlocoE(store));
+
+            var e250 = arquivo.Linhas().Where(l => l.StartsWith("|E250|")).Select(l => string.Join("|", l.Split('|').Skip(2).Take(2))).ToArray();
+
+            Assert.Equal(new[] { "001|70,00", "090|30,00", "002|20,00" }, e250);
+        }
+
         private static ApuracaoAjustes.AjusteApuracaoMovimento Ajuste(int id, string codigo, string uf, string complemento, decimal valor) =>
             new ApuracaoAjustes.AjusteApuracaoMovimento { ID = id, Imposto = 7, CodigoAjusteSefaz = codigo, UF = uf, Complemento = complemento, Valor = valor };
 
