@@ -123,6 +123,36 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("1", Registros(laGia, "G050").Single().Split('|')[6]);
         }
 
+        /// <summary>LA-GIA/ICMS: o G420 leva ao VL_02 o crédito do resumo da apuração do ICMS-ST, e ao VL_01 o do ICMS próprio.</summary>
+        [Fact]
+        public void LaGiaG420SeparaOCreditoDoIcmsEODoIcmsSt()
+        {
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas };
+            store.ResumoApuracaoIcms.ValorCreditoMovFiscal = 1000m;
+            store.ResumoApuracaoIcmsSt.ValorCreditoMovFiscal = 150m;
+
+            var g420 = Gerar(s => new SefFileFactory(s).Create(), store).Single(l => l.StartsWith("|G420|")).Split('|');
+
+            Assert.Equal(new[] { "1000,00", "150,00" }, new[] { g420[2], g420[3] });
+        }
+
+        /// <summary>LA-ICMS: duas notas de comunicação (modelo 21) do mesmo participante, dia e série saem em dois E100, cada uma com o seu número.</summary>
+        [Fact]
+        public void LaIcmsEscreveUmE100PorNota()
+        {
+            Movimento Nota(int numero) => new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Entrada, ObjType = 18, DocEntry = numero, Serial = numero, Model = "21", SeriesStr = "1", CardCode = "F001", Cfop = "1303", Estado = "PE", Situacao = "00",
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), ValorContabil = 100m, Utilizacao = 1, Participante = new Participante { Codigo = "F001" }
+            };
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ClassificacaoSefii, NaturezasOperacoes = new List<Natureza> { new Natureza { Codigo = 1, ClasseOperacao = "1" } } };
+            store.Movimentos.AddRange(new[] { Nota(501), Nota(502) });
+
+            var e100 = Gerar(s => new SefFileFactory(s).Create(), store).Where(l => l.StartsWith("|E100|")).ToArray();
+
+            Assert.Equal(new[] { "501", "502" }, e100.Select(l => l.Split('|')[12]).OrderBy(n => n));
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
