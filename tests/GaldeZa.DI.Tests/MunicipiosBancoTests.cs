@@ -171,19 +171,23 @@ INSERT INTO ""SBO_TaxOne"".""DDSRegistroA"" (""ID"", ""EntidadeId"", ""RazaoSoci
         /// <summary>
         /// A importação do módulo do demonstrativo contábil da DES-IF: a dependência (0400) da entidade e o balancete (0410) da conta de
         /// receita com código DES-IF do plano de contas do SAP Business One, gravados no período e lidos de volta. A conta, sem lançamento
-        /// no período anterior a janeiro no movimento lido, começa com o saldo anterior do plano (o crédito de 1.000 de dezembro).
+        /// no período anterior a janeiro no movimento lido, começa com o saldo anterior do plano (o crédito de 1.000 de dezembro). A conta
+        /// sintética 7.1 soma a sua filha; a analítica 7.2, de nível acima da mais funda e sem filhas, guarda os seus valores.
         /// </summary>
         [Fact]
         public void DesIf_importa_o_demonstrativo_contabil()
         {
-            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OACT"" (""AcctCode"", ""AcctName"", ""FatherNum"", ""Levels"", ""Postable"", ""U_TX_CodigoDesIf"", ""U_TX_ContaCOSIF"") VALUES ('7.1.1', 'RENDAS DE TARIFAS', '7.1', 3, 'Y', '711000', '7.1.1.00-0');
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OACT"" (""AcctCode"", ""AcctName"", ""FatherNum"", ""Levels"", ""Postable"", ""U_TX_CodigoDesIf"", ""U_TX_ContaCOSIF"") VALUES ('7.1.1', 'RENDAS DE TARIFAS', '7.1', 3, 'Y', '711000', '7.1.1.00-0'),
+  ('7.1', 'RENDAS DE SERVICOS', '7', 2, 'N', '710000', '7.1.0.00-0'), ('7.2', 'OUTRAS RENDAS', '7', 2, 'Y', '720000', '7.2.0.00-0');
 INSERT INTO ""SBODEMOBR"".""OJDT"" (""TransId"", ""RefDate"", ""TaxDate"") VALUES (7001, '2023-12-15', '2023-12-15'), (7002, '2024-01-10', '2024-01-10');
-INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""RefDate"", ""Debit"", ""Credit"") VALUES (7001, 0, '7.1.1', '2023-12-15', 0, 1000), (7002, 0, '7.1.1', '2024-01-10', 0, 500);
+INSERT INTO ""SBODEMOBR"".""JDT1"" (""TransId"", ""Line_ID"", ""Account"", ""RefDate"", ""Debit"", ""Credit"") VALUES (7001, 0, '7.1.1', '2023-12-15', 0, 1000), (7002, 0, '7.1.1', '2024-01-10', 0, 500), (7002, 1, '7.2', '2024-01-10', 0, 300);
 INSERT INTO ""SBO_TaxOne"".""DesIfPeriodo"" (""EntidadeId"", ""DataInicio"", ""DataFim"", ""Cnpj"", ""ModuloDaDeclaracao"", ""ContabilidadePropria"") VALUES (7, '2024-01-01', '2024-01-31', '11222333000181', 1, 1);");
 
-            Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 1, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
-            var balancete = DBTaxOne.GetAll<DES_IF.DesIfRegistro0410>().Single();
-            Assert.Equal(new[] { -1000m, 500m, -1500m }, new[] { balancete.Sald_Inic, balancete.Valr_Cred, balancete.Sald_Final });
+            Assert.Equal("0100: 0, 0200: 0, 0300: 0, 0400: 1, 0410: 3, 0430: 0, 0440: 0, 1000: 0", Executar("DES-IF: importação dos módulos", NovaPasta()));
+            var balancete = DBTaxOne.GetAll<DES_IF.DesIfRegistro0410>().ToDictionary(b => b.Conta, b => new[] { b.Sald_Inic, b.Valr_Cred, b.Sald_Final });
+            Assert.Equal(new[] { -1000m, 500m, -1500m }, balancete["711"]);
+            Assert.Equal(new[] { -1000m, 500m, -1500m }, balancete["71"]);
+            Assert.Equal(new[] { 0m, 300m, -300m }, balancete["72"]);
         }
 
         /// <summary>
