@@ -171,6 +171,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(lancamento, GaldeZa.DI.GIA.GiaST.GIASTExtensoes.ObterDataVencimentoIcmsDestino(lancamento, store, "BA"));
         }
 
+        /// <summary>O anexo IV da GIA-ST: uma linha por UF de destino, com o DIFAL das saídas da UF menos o das entradas da mesma UF, e o FCP só das saídas da UF.</summary>
+        [Fact]
+        public void GiaStAnexoIVSomaODifalEOFcpDeCadaUf()
+        {
+            Movimento Nota(IndicadorOperacaoEnum operacao, string uf, decimal difal, decimal fcp) => new Movimento
+            {
+                IndicadorOperacao = operacao, Estado = uf, Model = "55", Situacao = "00", DocLanc = new DateTime(2024, 3, 10), ValorIcmsICUFD = difal, ValorIcmsPobrezaFCUFD = fcp
+            };
+            var movimentos = new List<Movimento> { Nota(IndicadorOperacaoEnum.Saida, "RJ", 10m, 2m), Nota(IndicadorOperacaoEnum.Saida, "MG", 20m, 4m), Nota(IndicadorOperacaoEnum.Entrada, "MG", 5m, 0m) };
+            var texto = new System.Text.StringBuilder();
+
+            new GaldeZa.DI.GIA.GiaST.AnexoIV(new GiaStStoreEmMemoria()).Append(new StringBuilderSped(texto), movimentos);
+
+            Assert.Equal(new[] { "A4" + "20240310" + "000000000001000" + "20240310" + "000000000000200", "A4" + "20240310" + "000000000001500" + "20240310" + "000000000000400" }, texto.ToString().Split('\n').Select(l => l.TrimEnd('\r')).Where(l => l.Length > 0));
+        }
+
         /// <summary>A GIA-MS de um store já carregado: LoadMovimento não vai ao banco.</summary>
         private sealed class StoreGiaMsEmMemoria : StoreGiaMs, IStoreGiaMs
         {

@@ -97,7 +97,7 @@ namespace GaldeZa.DI.Tests
         /// <summary>
         /// As regras dos campos da DES de Curitiba: o tipo do documento pelo modelo (RPS 3, 67 6, demais 1), a identificação do serviço
         /// recebido (sem retenção N, retido por órgão público S, retido pelo tomador R), a do emitido (retenção que não é de órgão público
-        /// continua N) e o local da prestação (D em Curitiba, F fora).
+        /// continua N), o local da prestação (D em Curitiba, F fora) e o tipo do logradouro (alameda AL., e o endereço de duas letras também).
         /// </summary>
         [Fact]
         public void DesCuritiba_identifica_documento_servico_e_local_da_prestacao()
@@ -111,6 +111,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("N", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "N" }));
             Assert.Equal("S", extensoes.IdentificacaoServicoDesCuritibaEmitidos(new Movimento { ValorIssRetido = 10m, RetOrgaoPublico = "Y" }));
             Assert.Equal(new[] { "D", "F" }, new[] { "4106902", "3550308" }.Select(extensoes.LocalPrestacaoDesCuritiba));
+            Assert.Equal(new[] { "AL.", "AV." }, new[] { "ALAMEDA DAS FLORES", "AV" }.Select(extensoes.TipoEnderecoDesCuritiba));
         }
 
         /// <summary>
@@ -330,6 +331,24 @@ namespace GaldeZa.DI.Tests
             {
                 Directory.Delete(pasta, true);
             }
+        }
+
+        /// <summary>Na tabela de tarifas (0300) da DES-IF, o serviço sem identificador fica de fora e os seguintes são escritos, numerados.</summary>
+        [Fact]
+        public void DesIf_tabela_de_tarifas_pula_o_servico_sem_identificador()
+        {
+            var periodo = new DesIfPeriodo { GerarRegistro0300 = true };
+            periodo.desIfRegistro0300 = new List<DesIfRegistro0300>
+            {
+                new DesIfRegistro0300 { Idto_Serv = " ", Desc_Compl_Serv = "SEM CODIGO", Sub_Titu = "7.1", Des_Mista = "01" },
+                new DesIfRegistro0300 { Idto_Serv = "0101", Desc_Compl_Serv = "TARIFA DE CADASTRO", Sub_Titu = "7.1", Des_Mista = "01" }
+            };
+            var texto = new StringBuilder();
+
+            new DES_IF.Layout.Registos.Registro0300_TabeladeTaridasBancárias(new DesIfStoreDeTeste { DesIfPeriodo = periodo }).Append(new StringBuilderSped(texto));
+
+            var linha = Assert.Single(texto.ToString().Split('\n').Where(l => l.Trim().Length > 0));
+            Assert.Equal(new[] { "1", "0300", "0101", "TARIFA DE CADASTRO" }, linha.Split('|').Take(4));
         }
 
         /// <summary>

@@ -153,6 +153,24 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "|E111|SP020001|CREDITO ATIVO|150,50|", "|E111|SP000002|ESTORNO|10,00|" }, e111);
         }
 
+        /// <summary>Os ajustes da sub-apuração do ICMS no 1921: cada código com os seus processos (1922) logo abaixo dele.</summary>
+        [Fact]
+        public void O_1921_leva_os_1922_de_cada_codigo_logo_abaixo_dele()
+        {
+            ApuracaoAjustes.AjusteApuracaoMovimento SubApuracao(int id, string codigo, string processo) => new ApuracaoAjustes.AjusteApuracaoMovimento
+            {
+                ID = id, Imposto = 7, TipoImposto = 8, Entidade = 1, IndApuracaoICMSid = 3, CodigoAjusteSefaz = codigo, Complemento = "AJUSTE", Valor = 10m, NumeroDocumento = "1", ProcessoNumero = processo
+            };
+            var store = StoreEmMemoria();
+            store.AjusteDaApuracaoMov.AddRange(new[] { SubApuracao(1, "SP021001", "P1"), SubApuracao(2, "SP021002", "P2") });
+            var texto = new StringBuilder();
+
+            new SpedFiscal.Bloco1.Registro1921(store).Append(new StringBuilderSped(texto), new object[] { new Apuracao.ApuracaoPeriodoResumo { Imposto = 7, IndApuracaoICMSId = 3 } });
+
+            var linhas = texto.ToString().Split('\n').Where(l => l.Trim().Length > 0).Select(l => string.Join("|", l.Split('|').Take(3))).ToArray();
+            Assert.Equal(new[] { "|1921|SP021001", "|1922|1", "|1921|SP021002", "|1922|1" }, linhas);
+        }
+
         [Fact]
         public void So_o_estabelecimento_industrial_apura_o_IPI_no_E500_com_o_E510_por_CFOP_e_CST_e_o_E520()
         {
