@@ -220,7 +220,7 @@ INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Qu
         }
 
         /// <summary>A DES de Baixa Grande do Ribeiro: o XML da declaração com o tomador (a entidade), a referência do mês e a nota do item de serviço, com o prestador
-        /// e a sua inscrição municipal.</summary>
+        /// e a sua inscrição municipal; com mais de uma unidade, o valor unitário do item.</summary>
         [Fact]
         public void DesBaixaGrande_escreve_a_declaracao_do_tomador()
         {
@@ -236,6 +236,17 @@ INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Qu
                 "<InscricaoMunicipal>7654321</InscricaoMunicipal></IdentificacaoPrestador><RazaoSocial>CONSULTORIA PAULISTA LTDA</RazaoSocial><NomeFantasia>CONSULTORIA PAULISTA LTDA</NomeFantasia><Endereco><Complemento>Sem complemento</Complemento>" +
                 "<CodigoMunicipio>0</CodigoMunicipio><Uf>SP</Uf></Endereco><ExigibilidadeISS>1</ExigibilidadeISS><RegimeEspecialTributacao>0</RegimeEspecialTributacao><OptanteSimplesNacional>2</OptanteSimplesNacional><IncentivoFiscal>2</IncentivoFiscal></Prestador>" +
                 "<ItensNotas><ItemNota><MedidaNfi>UN</MedidaNfi><QuantidadeNfi>1.00</QuantidadeNfi><VlrUnitarioNfi>1500.00</VlrUnitarioNfi></ItemNota></ItensNotas></InfDeclaracaoPrestacaoServicoTomador></DeclaracaoPrestacaoServicoTomador></LoteNotaFiscalTomador></loteNotaFiscalTomador>", File.ReadAllText(arquivo));
+
+            // em agosto, três unidades da mesma nota de R$ 1.500: o valor unitário é a terça parte
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DESBaixaGrandeRibeiroConfiguracao"" (""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (7, '2024-08-01', '2024-08-31');
+SET search_path TO ""SBODEMOBR"";
+INSERT INTO ""OPCH"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""CardName"", ""Serial"", ""Model"", ""BPLId"") VALUES
+  (8, '18', 'N', '2024-08-12', '2024-08-12', 'F001', 'CONSULTORIA PAULISTA LTDA', 888, 40, 1);
+INSERT INTO ""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""unitMsr"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
+  (8, 0, '18', 'S001', 3, 'UN', 500, 1500, '1933', '000');
+INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES (8, '18', '98.765.432/0001-10', 'SP');");
+
+            Assert.Contains("<QuantidadeNfi>3.00</QuantidadeNfi><VlrUnitarioNfi>500.00</VlrUnitarioNfi>", File.ReadAllText(Executar("DES Baixa Grande do Ribeiro (PI)", NovaPasta(), 8)));
         }
 
         /// <summary>A importação da AIDF: as linhas entre o cabeçalho e o rodapé viram RPS disponíveis, com o número e o código de verificação.</summary>
