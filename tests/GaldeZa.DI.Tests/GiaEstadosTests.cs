@@ -112,6 +112,16 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("00001", linhas[1]);
         }
 
+        /// <summary>GIA-TO de um revendedor de combustível (CNAE 4731-8/00): sai o segmento H, dos tanques.</summary>
+        [Fact]
+        public void GiaToDoRevendedorDeCombustivelEscreveOSegmentoH()
+        {
+            var store = new GiaToStoreEmMemoria { TipoGiaToEnum = TipoGiaToEnum.Normal, CnaeComercioVarejistaCombustivel = "4731-8/00" };
+            store.Entidade.CnaeId = "4731-8/00";
+
+            Assert.Contains(GerarGiaTo(store), l => l.StartsWith("H290123456  "));
+        }
+
         /// <summary>A GIA-ST de um store já carregado: LoadMovimento não vai ao banco. Sem apurações de ICMS-ST no período
         /// (uma UF apurada pede o substituto tributário da entidade, que só se cria com o banco).</summary>
         private sealed class GiaStStoreEmMemoria : GiaStStore, IGiaStStore

@@ -311,6 +311,18 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
             Assert.Equal("PR10000001", ajuste.CodigoAjusteSefaz);
         }
 
+        /// <summary>Os ajustes da apuração da entidade vão do primeiro ao último dia do período: o do dia 1º entra, o do dia seguinte ao último fica de fora.</summary>
+        [Fact]
+        public void AjustesDaApuracaoVaoDoPrimeiroAoUltimoDiaDoPeriodo()
+        {
+            _programa.Sql(@"
+INSERT INTO ""SBO_TaxOne"".""AjusteApuracaoMovimento"" (""Entidade"", ""Imposto"", ""AjusteApuracao"", ""DataDocumento"", ""Valor"") VALUES (7, 1, 'E01', '2024-06-01', 10), (7, 1, 'E01', '2024-07-01', 20);");
+
+            var ajustes = DBTaxOne.CreateObject<ApuracaoAjustes.AjusteApuracaoMovimento>().BuscarAjusteApuracaoMovimentoFiliais(7, new DateTime(2024, 6, 1), new DateTime(2024, 6, 30), false);
+
+            Assert.Equal(new[] { 10m }, ajustes.Where(a => a.AjusteApuracao == "E01").Select(a => a.Valor));
+        }
+
         /// <summary>O arquivo de análise da DIME: a identificação da entidade do banco e as saídas do movimento somadas por CFOP.</summary>
         [Fact]
         public void ArquivoDeAnaliseDaDimeSomaAsSaidasPorCfop()
