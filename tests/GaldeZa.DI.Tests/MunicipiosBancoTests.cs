@@ -369,6 +369,7 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             var linhas = File.ReadAllLines(arquivo);
             Assert.EndsWith("REST_NovoLayout_012345_03_2024.txt", arquivo);
             Assert.StartsWith("01234560019;03;2024;", linhas[0]);
+            Assert.Equal(7, linhas[0].Split(';').Length); // a hora e a data num campo, a razão social no seguinte
             Assert.Equal("4;654;800.00;800.00;0.0;10032024;20032024;98765432000110;CONSULTORIA PAULISTA LTDA;7654321;0;;;;;São Paulo;SP;;;;0;", linhas[1]);
         }
 
