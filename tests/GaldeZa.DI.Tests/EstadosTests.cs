@@ -249,6 +249,31 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("0000000013000", x07);
         }
 
+        /// <summary>GIA-RS, anexo II: os créditos do mesmo fornecedor e CFOP com itens de códigos diferentes saem num X02 por código, cada um com o seu valor.</summary>
+        [Fact]
+        public void GiaRsAnexoIIEscreveUmCreditoPorCodigo()
+        {
+            var parametro = new ParametroGiaRsEmMemoria
+            {
+                Items = new List<Item> { new Item { Codigo = "A1", CodigoNcm = "11111111" }, new Item { Codigo = "B1", CodigoNcm = "22222222" } },
+                AnexosGiaRses = new List<AnexosGiaRs> { new AnexosGiaRs { CodigoNcm = "11111111", CodigoCfop = "1102", DetalheCodigo = "101" }, new AnexosGiaRs { CodigoNcm = "22222222", CodigoCfop = "1102", DetalheCodigo = "102" } }
+            };
+            var credito = Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "RS");
+            credito.InscrEstadual = "0960001112"; credito.DocLanc = new DateTime(2024, 3, 10); credito.Item = "A1"; credito.SaldoCredor = 10m;
+            var outro = Movimento(IndicadorOperacaoEnum.Entrada, "1102", 50m, 6m, "RS");
+            outro.InscrEstadual = "0960001112"; outro.DocLanc = new DateTime(2024, 3, 12); outro.Item = "B1"; outro.SaldoCredor = 5m;
+            parametro.Movimentos = new List<Movimento> { credito, outro };
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new AnexoII(parametro, new List<GaldeZa.DI.GIA.GiaSP.IRegistroMovimentoGia>()).Append(texto, new List<Movimento>());
+
+            var linhas = texto.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(2, linhas.Length);
+            // o código do anexo (101, 102) e o valor do crédito de cada um
+            Assert.EndsWith("0101000000000001000", linhas[0]);
+            Assert.EndsWith("0102000000000000500", linhas[1]);
+        }
+
         /// <summary>A DIF-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
         private sealed class DifToStoreEmMemoria : DifToStore, IDifToStore
         {
