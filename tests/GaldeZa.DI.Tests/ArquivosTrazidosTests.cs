@@ -79,6 +79,7 @@ namespace GaldeZa.DI.Tests
         {
             Servico.SaveM350Record(M350(new DateTime(2025, 5, 31), 50000m, 500m));
             Servico.SaveM350Record(M350(new DateTime(2025, 6, 30), 40000m, 400m));
+            Servico.SaveM350Record(M350(new DateTime(2025, 7, 31), 12345.67m, 123.46m)); // 123,4567 arredondado
             var erro = Assert.Throws<Exception>(() => Servico.SaveM350Record(M350(new DateTime(2025, 5, 15), 30000m, 310m)));
 
             var saida = Tarefas.Todas.Single(t => t.Nome == "EFD Contribuições - PIS sobre a folha de salários (M350)")
