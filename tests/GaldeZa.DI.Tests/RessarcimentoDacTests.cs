@@ -107,17 +107,18 @@ namespace GaldeZa.DI.Tests
             Assert.DoesNotContain(linhas, l => l.StartsWith("33"));
         }
 
-        /// <summary>O 42 escreve cada obrigação paga uma vez, e o totalizador 90 conta as linhas que o arquivo tem.</summary>
+        /// <summary>O 41 escreve o código de cada obrigação apurada, o 42 escreve cada obrigação paga uma vez, e o totalizador 90 conta as linhas que o arquivo tem.</summary>
         [Fact]
         public void DacEscreveCadaObrigacaoPagaUmaVezEO90ContaAsLinhas()
         {
             var parametro = new ParametroDacEmMemoria();
-            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1201", ValorRecolher = 6m });
-            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1301", ValorRecolher = 4m });
+            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1201", CodigoObrigacao = "1201", ValorRecolher = 6m });
+            parametro.ResumoApuracaoIcmsDetalhe.Add(new ApuracaoPeriodoDetalhe { CodigoReceita = "1301", CodigoObrigacao = "1301", ValorRecolher = 4m });
 
             var linhas = GerarDac(parametro);
 
             Assert.Equal(new[] { "01201", "01301" }, linhas.Where(l => l.StartsWith("42")).Select(l => l.Substring(2, 5)));
+            Assert.Equal(new[] { "01201", "01301" }, linhas.Where(l => l.StartsWith("41")).Select(l => l.Substring(14, 5)));
             Assert.Equal("90" + linhas.Length.ToString("D5"), linhas.Last());
         }
 

@@ -116,6 +116,17 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("11202403123456789S101000000030000", conteudo);
             Assert.Contains("16202403123456789" + string.Concat(Enumerable.Repeat("000000000000", 4)) + "000000001800", conteudo);
         }
+
+        /// <summary>As outras saídas no estado (registro 75) deixam de fora a saída com o ICMS suspenso (CST x.50).</summary>
+        [Fact]
+        public void DmaBaDeixaASaidaComSuspensaoForaDoRegistro75()
+        {
+            var parametro = new ParametroDmaBaEmMemoria();
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5927", "BA", 100m, 100m, 18m));
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "5927", "BA", 50m, 50m, 0m, "0.50"));
+
+            Assert.Contains("75202403123456789000000010000", GerarDmaBa(parametro));
+        }
     
         /// <summary>
         /// A DMA-BA pela janela, em novembro: a venda cancelada (CANCELED 'Y', com o seu documento de cancelamento 'C'), que a sp_GetMovimento
