@@ -260,6 +260,24 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal("|C100|1|0||55|02|1|000000123|35240111222333000181550010000001231000000095|" + new string('|', 20) + "\n", stringBuilder.ToString());
         }
+
+        /// <summary>O D500 da conta de comunicação tomada com crédito (modelo 22) leva a base e o ICMS do documento.</summary>
+        [Fact]
+        public void D500DaContaDeComunicacaoLevaABaseEOIcms()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.Entidade = new Entidade();
+            store.MovimentosLista.Add(new MovimentoContrib
+            {
+                Entidade = 1, ObjType = 18, DocEntry = 7, IndEmit = "1", IndOper = "0", Model = "22", Situacao = "00", SeriesStr = "1", Serial = 55, CstPis = "50", CstCOFINS = "50",
+                DocDate = new DateTime(2024, 1, 5), DocLanc = new DateTime(2024, 1, 6), ValorContabil = 200m, ValorMercadoria = 200m, BaseICMS = 200m, ValorICMS = 36m
+            });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.BlocoD.RegistroD500(store) { Registros = new List<IRegistro>() }.Append(stringBuilder, store.Estabelecimentos[0]);
+
+            Assert.Contains("|200,00|36,00|", stringBuilder.ToString());
+        }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
         {

@@ -162,6 +162,18 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>O 0000 do leiaute 4 (2015) fecha com o IDENT_MF.</summary>
+        [Fact]
+        public void Registro0000_do_leiaute_4_fecha_com_o_IDENT_MF()
+        {
+            var store = Store();
+            store.CodigoLayoutEcd = VersaoECDLayoutEnum.Layout4;
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Adicionar(new GaldeZa.DI.SpedContabil.Bloco0.Registro0000(store));
+
+            Assert.EndsWith("|N|", arquivo.Linhas()[0]);
+        }
+
         /// <summary>
         /// I155: o saldo final é o inicial mais os débitos menos os créditos; os saldos vão sem sinal, com D ou C,
         /// e a conta sem saldo nem movimento no período fica de fora.

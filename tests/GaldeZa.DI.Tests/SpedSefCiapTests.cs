@@ -95,7 +95,8 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// LA-ICMS e LA-GIA/ICMS com uma venda para SP cancelada (situação 02): o E020 lista-a como cancelada (90), mas os totais por CFOP, por
-        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) e o ICMS-ST das saídas para outras UFs (G420) só somam a venda que vale, e o G050 a conta.
+        /// operação e por UF (E310, E330, G400, G410, G460, 8030, 8040 e 8535) e o ICMS-ST das saídas para outras UFs (G420) só somam a venda que vale, e o G050 a conta;
+        /// o G025 resume as duas notas do modelo e da série numa linha: a primeira e a última, uma que vale e uma cancelada.
         /// </summary>
         [Fact]
         public void LaIcmsELaGiaListamANotaCanceladaMasNaoASomam()
@@ -121,6 +122,7 @@ namespace GaldeZa.DI.Tests
             Assert.Contains(Registros(laIcms, "E310"), l => l.Contains("|6102|") && l.Contains("|2010,00|"));
             Assert.EndsWith("|265,32|", Registros(laGia, "G420").Single());
             Assert.Equal("1", Registros(laGia, "G050").Single().Split('|')[6]);
+            Assert.Equal(new[] { "101", "102", "1", "1" }, Registros(laGia, "G025").Single().Split('|').Skip(7).Take(4));
         }
 
         /// <summary>LA-GIA/ICMS: o G420 leva ao VL_02 o crédito do resumo da apuração do ICMS-ST, e ao VL_01 o do ICMS próprio.</summary>
