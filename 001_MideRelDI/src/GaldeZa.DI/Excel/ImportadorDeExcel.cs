@@ -41,7 +41,7 @@ namespace GaldeZa.DI.Excel
 
             foreach (var folha in folhas)
             {
-                using (var package = new ExcelPackage(new FileInfo(diretorio)))
+                using (var package = AbrirPacote(diretorio))
                 {
                     ExcelWorksheet worksheet = package.Workbook.Worksheets[folha];
                     DataTable dataTable = new DataTable(worksheet.Name);
@@ -129,6 +129,21 @@ namespace GaldeZa.DI.Excel
 
                 return retorno;
             }
+        }
+
+        /// <summary>
+        ///     Abre o arquivo como pacote excel, carregando o conteúdo quando for csv.
+        /// </summary>
+        /// <param name="diretorio"></param>
+        /// <returns></returns>
+        private ExcelPackage AbrirPacote(string diretorio)
+        {
+            if (!diretorio.EndsWith(".csv")) return new ExcelPackage(new FileInfo(diretorio));
+
+            var package = new ExcelPackage();
+            var csvWorkSheet = package.Workbook.Worksheets.Add("WorkSheet1");
+            csvWorkSheet.Cells[1, 1].LoadFromText(File.ReadAllText(diretorio), new ExcelTextFormat { Delimiter = ';' });
+            return package;
         }
     }
 }
