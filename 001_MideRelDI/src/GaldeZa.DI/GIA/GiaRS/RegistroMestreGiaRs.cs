@@ -264,6 +264,12 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteCreditoDocFiscal;
             _outrosDebitos.Value = _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteDebito +
                 _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteDebitoDocFiscal;
+            _totalCreditos.Value = movimentoEntrada.Sum(c => c.ValorIcms) +
+                _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteCredito +
+                _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteCreditoDocFiscal;
+            _totalDebitos.Value = movimentoSaida.Sum(c => c.ValorIcms) +
+                _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteDebito +
+                _parametroGiaRs.ResumoApuracaoIcms.ValorAjusteDebitoDocFiscal;
             AppendLine(stringBuilder, stringBuilderChield =>
                 _registroMovimentos.ForEach(c => c.Append(stringBuilderChield, movimentos)));
         }
