@@ -89,6 +89,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe310
             TaxForIcmsEfet = new DocumentTaxAmount();
             TaxForIcmsFcp = new DocumentTaxAmount();
             TaxForIcmsFcpSt = new DocumentTaxAmount();
+            TaxForIcmsDeson = new DocumentTaxAmount();
             if (icms == null)
                 return;
             ExecuteIfNotNull(icms.Item as TNFeInfNFeDetImpostoICMSICMS00, GetIcms00By);
@@ -260,7 +261,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe310
         private void GetIcms40By(TNFeInfNFeDetImpostoICMSICMS40 icms)
         {
             SetIcmsCst(icms.orig, icms.CST);
-            TaxForIcms.TaxSum = icms.vICMSDeson.ParseDecimalXml();
+            TaxForIcmsDeson.TaxSum = icms.vICMSDeson.ParseDecimalXml();
         }
 
         private void GetIcms51By(TNFeInfNFeDetImpostoICMSICMS51 icms)
