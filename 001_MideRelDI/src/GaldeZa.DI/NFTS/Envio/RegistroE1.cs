@@ -26,9 +26,9 @@ namespace GaldeZa.DI.NFTS.Envio
         [FieldFixedLength(3), FieldAlign(AlignMode.Right, '0')]
         public int Versao = 1;
 
-        //DI-EPRET-FIMDELINHA--X(2)
-        [FieldFixedLength(2), FieldAlign(AlignMode.Right, ' ')]
-        public string ChrFimdelinha = "/n";
+        //DI-EPRET-FIMDELINHA--X(2): o motor do FileHelpers escreve o fim de linha
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 
 }
