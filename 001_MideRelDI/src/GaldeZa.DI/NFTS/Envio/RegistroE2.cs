@@ -13,7 +13,7 @@ namespace GaldeZa.DI.NFTS.Envio
 
         //DI-EPRET-1-NUMERO-NFTS--9(12)
         [FieldFixedLength(12)]
-        [FieldAlign(AlignMode.Left, ' ')]
+        [FieldAlign(AlignMode.Right, '0')]
         public int Documento;
 
         //DI-EPRET-1-DATA-SERVICO- 9(8)
@@ -32,7 +32,7 @@ namespace GaldeZa.DI.NFTS.Envio
 
         //DI-EPRET-1-CODIGO-SERVICO- 09(5);
         [FieldFixedLength(5)]
-        [FieldAlign(AlignMode.Left, '0')]
+        [FieldAlign(AlignMode.Right, '0')]
         public string CodigoServico;
 
         //DI-EPRET-1-SUBITEM--------- X(4)
@@ -154,9 +154,8 @@ namespace GaldeZa.DI.NFTS.Envio
         [FieldAlign(AlignMode.Left, ' ')]
         public int TipoNFTS = 1;
 
-        //DI-EPRET-1-FIMDELINHA---- X(2)
-        [FieldFixedLength(2)]
-        [FieldAlign(AlignMode.Left, ' ')]
-        public string ChrFimdelinha = "/n";
+        //DI-EPRET-1-FIMDELINHA---- X(2): o motor do FileHelpers escreve o fim de linha
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 }
