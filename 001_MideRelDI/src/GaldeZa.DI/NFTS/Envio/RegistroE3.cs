@@ -24,9 +24,8 @@ namespace GaldeZa.DI.NFTS.Envio
         [FieldFixedLength(1)]
         public int Type = 6;
 
-        //CHR FIMDE LINHA-X(2)
-        [FieldFixedLength(2)]
-        [FieldAlign(AlignMode.Right, ' ')]
-        public string ChrFimdelinha = "/n";
+        //CHR FIMDE LINHA-X(2): o motor do FileHelpers escreve o fim de linha
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 }
