@@ -29,10 +29,9 @@ namespace GaldeZa.DI.NFTS.Envio
         [FieldFixedLength(1)]
         public int Type = 9;
 
-        //CHR FIMDE LINHA-X(2)
-        [FieldFixedLength(2)]
-        [FieldAlign(AlignMode.Right, ' ')]
-        public string ChrFimdelinha = "/n";
+        //CHR FIMDE LINHA-X(2): o motor do FileHelpers escreve o fim de linha
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 
 }
