@@ -64,6 +64,7 @@ namespace GaldeZa.DI.PisCofins.Settings
                 {FieldsName.Codigo, FieldsName.Codigo},
                 {FieldsName.Descricao, FieldsName.Descricao},
                 {FieldsName.DataInicio, FieldsName.DataInicio},
+                {FieldsName.DataFim, FieldsName.DataFim},
                 {FieldsName.Registro, FieldsName.Registro},
                 {FieldsName.NumeroCampo, FieldsName.NumeroCampo},
             };
