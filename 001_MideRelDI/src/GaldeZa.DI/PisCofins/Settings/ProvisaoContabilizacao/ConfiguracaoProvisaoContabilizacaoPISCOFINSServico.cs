@@ -671,6 +671,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
         {
             var configuracoesExistentes = ObterConfiguracaoPorEntidadeF100(configuracaoContabilizacaoPISCOFINSF100.EntidadeId, false);
 
+            configuracoesExistentes.RemoveAll(c => c.Id == configuracaoContabilizacaoPISCOFINSF100.Id);
             configuracoesExistentes.Add(configuracaoContabilizacaoPISCOFINSF100);
 
             if (configuracoesExistentes
@@ -798,7 +799,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
                 valorTotalImpostoLinha = valorLinhaPIS;
             }
 
-            if (!lcmDevePossuirItens){ return; }
+            if (primeiraLinha){ return; }
 
             if (lcm.Add() != 0)
             {
@@ -846,7 +847,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
 
             if (parametrosCenarioContabilizacaoPISCOFINS.RegistrosM205.Any() && userFieldExiste)
             {
-                lcm.UserFields.Fields.Item("U_TX_DctfReceita").Value = parametrosCenarioContabilizacaoPISCOFINS.RegistrosM200.First().M205List.First().CodigoReceita;
+                lcm.UserFields.Fields.Item("U_TX_DctfReceita").Value = parametrosCenarioContabilizacaoPISCOFINS.RegistrosM205.First().CodigoReceita;
             }
         }
 
@@ -1307,7 +1308,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
                 valorTotalImpostoLinha = valorLinhaCOFINS;
             }
 
-            if (!lcmDevePossuirItens){ return; }
+            if (primeiraLinha){ return; }
 
             if (lcm.Add() != 0)
             {
@@ -1353,9 +1354,9 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
 
             var userFieldExiste = userFieldsCreateProxy.ExistUserField("OJDT", "TX_DctfReceita");
 
-            if (parametrosCenarioContabilizacaoPISCOFINS.RegistrosM205.Any() && userFieldExiste)
+            if (parametrosCenarioContabilizacaoPISCOFINS.RegistrosM605.Any() && userFieldExiste)
             {
-                lcm.UserFields.Fields.Item("U_TX_DctfReceita").Value = parametrosCenarioContabilizacaoPISCOFINS.RegistrosM600.First().M605List.First().CodigoReceita;
+                lcm.UserFields.Fields.Item("U_TX_DctfReceita").Value = parametrosCenarioContabilizacaoPISCOFINS.RegistrosM605.First().CodigoReceita;
             }
         }
 
@@ -1685,7 +1686,7 @@ namespace GaldeZa.DI.PisCofins.Settings.ProvisaoContabilizacao
                 var lcmsEncontrados = todasLinhasDoLCM.ObterLcmsExistentesEmLote(companyDb, docEntries, objTypes);
                 foreach (var (docEntry, objType) in lcmsEncontrados)
                 {
-                    lcmsExistentes.Add((companyDb, docEntry, objType));
+                    lcmsExistentes.Add((AuxiliarConexaoBanco.EhBancoCCC(companyDb) ? companyDb : "SBO_GaldeZa", docEntry, objType));
                 }
             }
 
