@@ -75,9 +75,11 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                 _cnpj_Emit.Value = ressarcimentoDevolucaoSaida.IndicadorEmitente.Equals("0") 
                     ? estabelecimento.Cnpj.NoSimbols().NoSpaces() 
                     : ressarcimentoDevolucaoSaida.CNPJ.NoSimbols().NoSpaces();
-                _uf_Emit.Value = ressarcimentoDevolucaoSaida.UF;
+                _uf_Emit.Value = ressarcimentoDevolucaoSaida.IndicadorEmitente.Equals("0")
+                    ? estabelecimento.UF
+                    : ressarcimentoDevolucaoSaida.UF;
                 _cnpj_Cpf_Dest.Value = ressarcimentoDevolucaoSaida.CPF == string.Empty ? ressarcimentoDevolucaoSaida.CNPJ.NoSimbols().NoSpaces() : ressarcimentoDevolucaoSaida.CPF.NoSimbols().NoSpaces();
-                _uf_Dest.Value = estabelecimento.UF;
+                _uf_Dest.Value = ressarcimentoDevolucaoSaida.UF;
                 _cfop.Value = ressarcimentoDevolucaoSaida.CFOP;
                 _n_Item.Value = ressarcimentoDevolucaoSaida.LineNum;
                 _unid_Item.Value = StringExtentions.NoSimbols(item.Unidade.NoSpaces()).NoAccents();
