@@ -299,7 +299,7 @@ namespace GaldeZa.DI.DCTF.Layout
         {
             MovimentoDctfs = new List<MovimentoDctf>();
 
-            var movimentoDctf = _movDctfRepository.GetAll(estabelecimento, TipoDataReceitaCaixaEnum.DataDocumento, dataInicial, dataFinal, 2);
+            var movimentoDctf = _movDctfRepository.GetAll(estabelecimento, tipoData, dataInicial, dataFinal, 2);
 
             if (!movimentoDctf.IsEmpty())
             {
