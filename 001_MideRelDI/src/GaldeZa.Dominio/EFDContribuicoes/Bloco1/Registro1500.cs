@@ -62,6 +62,10 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
                 {
                     _cnpj.Value = registro1500.CnpjCedenteCredito;
                 }
+                else
+                {
+                    _cnpj.Value = string.Empty;
+                }
                 _tipoCredito.Value = registro1500.TipoCredito == 0 ? string.Empty : registro1500.TipoCredito.ToString();
                 _creditoApurado.Value = registro1500.ValorCreditoApurado;
                 _creditoExtApurado.Value = registro1500.ValorCreditoExtemporaneoApurado;
