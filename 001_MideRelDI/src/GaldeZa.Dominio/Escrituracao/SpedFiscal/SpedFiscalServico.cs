@@ -92,6 +92,8 @@ namespace GaldeZa.DI.SpedFiscal
             escrituracao.BlocoKDecretoMG = parametrosSpedFiscal.BlocoKDecretoMG;
             escrituracao.GerarRegistro0221 = parametrosSpedFiscal.GerarRegistro0221;
             escrituracao.IndicadorLeiauteRegistroK010 = parametrosSpedFiscal.IndicadorLeiauteRegistroK010;
+            escrituracao.ChaveAutenticacaoConvernio115 = parametrosSpedFiscal.ChaveAutenticacaoConvernio115;
+            escrituracao.ConsiderarDocumentosInutilizadosPorFaixa = parametrosSpedFiscal.ConsiderarDocumentosInutilizadosPorFaixa;
             escrituracao.StateRecord = eState.Add;
 
             escrituracao.Add();
