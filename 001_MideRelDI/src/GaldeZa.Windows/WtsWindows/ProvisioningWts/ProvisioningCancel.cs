@@ -49,10 +49,10 @@ namespace GaldeZa.DI.ProvisioningWts
                     }
 
                     // Exclui o registro
-                    draft.Remove();
+                    var result = draft.Remove();
 
-                    // Se o esboço não existe
-                    if (draft == null)
+                    // Se a exclusão falhou
+                    if (!result)
                     {
                         throw new Exception("Erro na tentativa de exclusão do esboço\n"
                             + string.Format("[{0}]-[{1}"
