@@ -172,7 +172,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             var registro = DBTaxOne.CreateObject<ApuracaoPeriodoInfAdicional>();
             registro.PeriodoId = _ApuracaoStore.ApuracaoPeriodoId;
             registro.CodInfAdicional = ajusteApuracaoMovimento.CodInfAdicional;
-            registro.Valor = ajusteApuracaoMovimento.Valor;
+            registro.Valor = ajusteApuracaoMovimento.ValorOutros;
             registro.DescInfAdicional = ajusteApuracaoMovimento.DescInfAdicional;
             registro.Complemento = ajusteApuracaoMovimento.DescInfAdicional;
             registro.Origem = OrigemStatusEnum.Automatico;
