@@ -684,7 +684,7 @@ namespace GaldeZa.DI.DIA
 
             var db = DBTaxOne.CreateObject<ItemCodigoTributacaoDia>();
             var query = new TableQuery(db, false);
-            query.Where.Add(new QueryParam(db.Collumns[ItemCodigoTributacaoDia.FieldsName.ItemCode], Obberel.DI.eCondition.IN,
+            query.Where.Add(new QueryParam(db.Collumns[ItemCodigoTributacaoDia.FieldsName.ItemCode], Obberel.DI.eCondition.Between,
                 itemIni, itemFim));
 
             return db.FillCollection<ItemCodigoTributacaoDia>(query);
