@@ -144,9 +144,9 @@ namespace GaldeZa.DI.DiefPA.Registros
 
                 var addressType = DBGaldeZa.GetByKey<AddressType>(entidade.TipoEndereco);
 
-                var strEnderecoLogradouro = addressType.Name;
+                var strEnderecoLogradouro = addressType?.Name ?? string.Empty;
 
-                _tipoLogradouro.Value = strEnderecoLogradouro.Substring(0, 3);
+                _tipoLogradouro.Value = strEnderecoLogradouro.Substring(0, System.Math.Min(3, strEnderecoLogradouro.Length));
                 _nomeLogradouro.Value = entidade.Endereco;
                 _numeroImovel.Value = entidade.Numero;
                 _complemento.Value = entidade.Complemento;
