@@ -136,7 +136,7 @@ namespace GaldeZa.DI.IN86.Infra
                 arquivo.ValorTotalIPI = movimentoAgrupado.Sum(x => x.ValorIPI);
                 arquivo.ValorICMSSTTotal = movimentoAgrupado.Sum(x => x.ValorICMSSt);
                 arquivo.ValorTotalNotaFiscal = movimentoAgrupado.Sum(x => x.ValorContabil);
-                arquivo.IESubstitutoTributario = movimentoAgrupado.Key.InscrEstadual.SubstringInicioAte(14).NoSimbols();
+                arquivo.IESubstitutoTributario = movimentoAgrupado.Key.InscrEstadual.NoSimbols().SubstringInicioAte(14);
                 arquivo.ViaTransporte = string.Empty;
                 arquivo.CodTransportador = extensoesDoImpostoPorDocumento.Carrier;
                 arquivo.QuantidadeVolumes = extensoesDoImpostoPorDocumento.QoP.To<decimal>();
