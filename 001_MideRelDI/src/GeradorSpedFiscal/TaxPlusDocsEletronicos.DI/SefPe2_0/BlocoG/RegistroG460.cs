@@ -58,20 +58,20 @@ namespace GaldeZa.DI.SefII.BlocoG
             movimentos = movimentos.SomenteNaoCancelados().ToList();
             foreach (var mvGroup in movimentos.GroupBy(c => c.Estado))
             {
-                _unidadeFederacao.Value = "PE";
+                _unidadeFederacao.Value = mvGroup.Key;
                 _valorContabilNaoContribuite.Value = mvGroup.SomenteNaoContribuinteGia().Sum(c => c.ValorContabil);
                 _valorContabilContribuite.Value = mvGroup.SomenteContribuinteGia().Sum(c => c.ValorContabil); 
                 _valorOperIss.Value = decimal.Zero; 
                 _valorBaseIcmsNaoContribuinte.Value = mvGroup.SomenteNaoContribuinteGia().Sum(c => c.BaseIcms); 
-                _valorIcmsContribuinte.Value = movimentos.SomenteContribuinteGia().Sum(c => c.ValorIcms); 
-                _valorIcms.Value = movimentos.Sum(c => c.ValorIcms); 
-                _valorIcmsSt.Value = movimentos.Sum(c => c.ValorIcmsSt); 
+                _valorIcmsContribuinte.Value = mvGroup.SomenteContribuinteGia().Sum(c => c.BaseIcms); 
+                _valorIcms.Value = mvGroup.Sum(c => c.ValorIcms); 
+                _valorIcmsSt.Value = mvGroup.Sum(c => c.ValorIcmsSt); 
                 _valorIcmsPetroleo.Value = decimal.Zero; 
-                _valorIcmsEnergia.Value = movimentos.SomenteEnergiaEletrica().Sum(c => c.ValorIcms); 
+                _valorIcmsEnergia.Value = mvGroup.SomenteEnergiaEletrica().Sum(c => c.ValorIcms); 
                 _valorIcmsStPetEner.Value = decimal.Zero; 
                 _valorIcmsAntecipacao.Value = decimal.Zero;
-                _valorIcmsIsentas.Value = movimentos.Sum(c => c.ValorIcsmIsentas); 
-                _valorIcmsOutras.Value = movimentos.Sum(c => c.ValorIcmsOutras);
+                _valorIcmsIsentas.Value = mvGroup.Sum(c => c.ValorIcsmIsentas); 
+                _valorIcmsOutras.Value = mvGroup.Sum(c => c.ValorIcmsOutras);
                 AppendLine(stringBuilder);
             }
         }
