@@ -27,7 +27,7 @@ namespace GaldeZa.DI.GIA.GiaRJ.Campos
                 return string.Empty;
             }
 
-            return Value.To<DateTime>().ToString("dyyyy");
+            return Value.To<DateTime>().ToString("yyyy");
         }
     }
 }
