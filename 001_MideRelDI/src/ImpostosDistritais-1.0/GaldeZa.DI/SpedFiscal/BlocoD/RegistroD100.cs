@@ -252,7 +252,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
                 _codigoMunicipioDestino.Value = item.Participante.CodigoMunicipio;
 
             if (item.MunIBGEDestino == string.Empty && item.IndicadorOperacao == IndicadorOperacaoEnum.Entrada)
-                _codigoMunicipioDestino.Value = item.Participante.CodigoMunicipio;
+                _codigoMunicipioDestino.Value = _fiscalStore.Estabelecimento.CodigoMunicipio;
         }
     }
 }
