@@ -61,6 +61,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             }
             catch (NullValueNotFoundException)
             {
+                throw;
             }
         }
 
@@ -111,11 +112,8 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
 
                 List<MovEcfItem> movEcfItemList;
                 List<MovEcfImposto> movEcfImpostoList;
-                if (movEcfList.Count > 1)
+                if (movEcfList.Count == 0)
                 {
-                    var movECF = movEcfList.First();
-                    movEcfList.Remove(movECF);
-
                     var dataEmissao = e01.DataInicial;
                     var contadorReducaoZ = e01.ContadorReducaoZInicioPeriodo;
                     var contadorReinicioOperacao = e02.ContadorReinicioOperacao;
@@ -351,7 +349,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             {
                 if (movEcf.VendaBruta <= 0)
                 {
-                    return new List<MovEcfImposto>();
+                    continue;
                 }
                 #region Totalizador
 
@@ -418,6 +416,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             else
             {
                 movEcfImposto.ValorDiferenca = 0;
+                movEcfImposto.Imposto = movEcfImposto.ValorImpostoOriginal;
             }
         }
 
@@ -476,7 +475,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             var e14CupomFiscalComDesconto = e14ListApenasE14s.Where(v => v.DescontoSubTotal > 0);
             var e14CupomFiscalComAcrescimo = e14ListApenasE14s.Where(v => v.AcrescimoSubTotal > 0);
             listaDeCupomFiscalComDescontoOuAcrescimos.AddRange(e14CupomFiscalComDesconto);
-            listaDeCupomFiscalComDescontoOuAcrescimos.AddRange(e14CupomFiscalComAcrescimo);
+            listaDeCupomFiscalComDescontoOuAcrescimos.AddRange(e14CupomFiscalComAcrescimo.Except(e14CupomFiscalComDesconto));
             foreach (var cupomFiscal in listaDeCupomFiscalComDescontoOuAcrescimos)
             {
                 var movEcfItemListDaEmissaoDoCupomFiscal = movEcfItemList.Where(v => v.CupomFiscal == cupomFiscal.NumeroContadorOrdemProducao);
@@ -486,23 +485,25 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
                     var cancelado = movEsfItemDaListaDaEmissaoDoCupomFiscal.Situacao == "02";
                     if (ecf.DistribuirAcrescimo && cupomFiscal.AcrescimoSubTotal > 0)
                     {
-                        movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorAcrescimos += CalcularAcrescimoCupomFiscalLinha(cupomFiscal, movEcfItemListDaEmissaoDoCupomFiscal.Count(),
+                        var acrescimoCupom = CalcularAcrescimoCupomFiscalLinha(cupomFiscal, movEcfItemListDaEmissaoDoCupomFiscal.Count(),
                             movEcfItemListDaEmissaoDoCupomFiscal.Sum(v => v.PrecoItem), movEsfItemDaListaDaEmissaoDoCupomFiscal.PrecoItem);
-                        movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms += movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorAcrescimos;
+                        movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorAcrescimos += acrescimoCupom;
+                        movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms += acrescimoCupom;
                         movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorIcms = movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms * Convert.ToDecimal(movEsfItemDaListaDaEmissaoDoCupomFiscal.AliqIcms) / 100;
                     }
 
                     if (ecf.DistribuirDesconto && cupomFiscal.DescontoSubTotal > 0 && !cancelado)
                     {
-                        movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorDesconto += CalculaDescontoCupomFiscalLinha(
+                        var descontoCupom = CalculaDescontoCupomFiscalLinha(
                             cupomFiscal,
                             movEcfItemListDaEmissaoDoCupomFiscal.Count(c => c.Situacao != "02"),
                             movEcfItemListDaEmissaoDoCupomFiscal.Sum(v => v.PrecoItem),
                             movEsfItemDaListaDaEmissaoDoCupomFiscal.PrecoItem
                         );
+                        movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorDesconto += descontoCupom;
                         if (movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms > 0)
                         {
-                            movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms -= movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorDesconto;
+                            movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms -= descontoCupom;
                             movEsfItemDaListaDaEmissaoDoCupomFiscal.ValorIcms = movEsfItemDaListaDaEmissaoDoCupomFiscal.BaseIcms * Convert.ToDecimal(movEsfItemDaListaDaEmissaoDoCupomFiscal.AliqIcms) / 100;
                         }
                     }
@@ -528,6 +529,8 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             var itemsId = itensCuponsFiscais.Select(c => c.CodigoProdutoOuServico).ToArray();
 
             var items = _itemService.ObterItemDoCatalogo(entidade.CompanyDb, cardCode, true, itemsId);
+
+            _items.Clear();
 
             foreach (var item in items)
             {
