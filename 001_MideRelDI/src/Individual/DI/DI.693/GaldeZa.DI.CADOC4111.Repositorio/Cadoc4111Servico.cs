@@ -140,7 +140,9 @@ namespace GaldeZa.DI.CADOC4111.Repositorio
             cadoc4111.SaldosContabeisDiarios
                 .Where(saldo => saldo.DataLanc == diaDaMovimentacao && saldo.TipoRemessa == cadoc4111.TipoRemessa)
                 .ToList().ForEach(c => c.Remove());
-            cadoc4111.SaldosContabeisDiarios = new List<SaldoContabilDiario>();
+            cadoc4111.SaldosContabeisDiarios = cadoc4111.SaldosContabeisDiarios
+                .Where(saldo => !(saldo.DataLanc == diaDaMovimentacao && saldo.TipoRemessa == cadoc4111.TipoRemessa))
+                .ToList();
         }
 
         private string ObterConsulta(Cadoc4111 cadoc4111, DateTime diaDaMovimentacao)
