@@ -98,7 +98,7 @@ namespace GaldeZa.DI.EFDContribuicoes
 			var parametrosDocumentoSapContrib = new ParametrosDocumentoSapContrib
 			{
 				CFOPS = configuracao.CFOPs,
-				CSTS = string.IsNullOrEmpty(configuracao.CSTAjuste) ? Array.Empty<string>() : new string[] { configuracao.CST },
+				CSTS = string.IsNullOrEmpty(configuracao.CST) ? Array.Empty<string>() : new string[] { configuracao.CST },
 				Utilizacoes = (configuracao.Utilizacao != 0)
 					? new string[] { configuracao.Utilizacao.ToString() }
 					: Array.Empty<string>(),

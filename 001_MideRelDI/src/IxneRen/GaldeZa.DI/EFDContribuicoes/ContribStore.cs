@@ -32,7 +32,7 @@ namespace GaldeZa.DI.EFDContribuicoes
             var parametros = new ParametrosDocumentoSapContrib
             {
                 CFOPS = new string[] { configuracao.Key.CFOP },
-                CSTS = string.IsNullOrEmpty(configuracao.Key.CSTAjuste) ? new string[0] : new string[] { configuracao.Key.CST },
+                CSTS = string.IsNullOrEmpty(configuracao.Key.CST) ? new string[0] : new string[] { configuracao.Key.CST },
                 Utilizacoes = (configuracao.Key.Utilizacao != 0) ? new string[] { configuracao.Key.Utilizacao.ToString() } : new string[0],
                 ModelosFiscais = new string[] { configuracao.Key.Modelo },
 
