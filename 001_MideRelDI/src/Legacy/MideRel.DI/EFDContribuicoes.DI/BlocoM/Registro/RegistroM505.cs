@@ -63,6 +63,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
                 _baseCofinsCredito.Value = registro.Sum(c => c.ValorBaseCalculoCredito);
 
                 if (registro.Any(c => c.QuantidadeTotalBaseCalculoCredito > 0)) _baseCreditoApuradoTotal.Value = registro.Sum(c => c.QuantidadeTotalBaseCalculoCredito);
+                else _baseCreditoApuradoTotal.Value = null;
                 _parcelaBaseCofinsCredito.Value = registro.Sum(c => c.ParcelaBaseCalculoCreditoQuantidade);
                 _decricaoCredito.Value = registro.Max(c => c.DescricaoCredito);
 

@@ -56,6 +56,8 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoM
                 _valorBaseCalculoCreditoPis.Value = grupo.Sum(c => c.ValorBaseCalculoCredito);
                 if (grupo.Any(c => c.QuantidadeTotalBaseCalculoCredito > 0))
                     _quantidadeTotalBaseCalculoCreditoApuradoUnidadeMedida.Value = grupo.Sum(c => c.QuantidadeTotalBaseCalculoCredito);
+                else
+                    _quantidadeTotalBaseCalculoCreditoApuradoUnidadeMedida.Value = null;
                 _valorParcelaBaseCalculoCreditoPis.Value = grupo.Sum(c => c.ParcelaBaseCalculoCreditoQuantidade);
                 _descricaoCredito.Value = grupo.Max(c => c.DescricaoCredito);
                 AppendLine(stringBuilder);
