@@ -36,7 +36,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         public PisCofinsM500() : base(Definition.TableName, false)
         {
             OnBeforeAdd += PisCofinsM500_OnBeforeAdd;
-            OnAfterUpdate += PisCofinsM500_OnBeforeAdd;
+            OnBeforeUpdate += PisCofinsM500_OnBeforeAdd;
 
             OnAfterAdd += PisCofinsM500_OnAfterAdd;
             OnAfterUpdate += PisCofinsM500_OnAfterAdd;
