@@ -58,7 +58,7 @@ namespace GaldeZa.DI.DCI.Mensal.Registros
         {
             FILLER01.Value = "000";
             CD_INT_INSUMO.Value = insumo.CodigoProduto.Length > 15 ? insumo.CodigoProduto.Substring(0, 15) : insumo.CodigoProduto;
-            QT_TOT_INS_EST.Value = insumo.QuantidadeEstatistica * itensAgrupados.Where(c => c.CodDestino == codDestino).ToList().Sum(c => c.QuantidadeComercial);
+            QT_TOT_INS_EST.Value = insumo.QuantidadeEstatistica * itensAgrupados.Sum(c => c.QuantidadeComercial);
             CD_LOCAL_DESTINO.Value = codDestino;
             TX_JUSTI_II_DIF_TEC.Value = insumo.DiferenteTEC ? insumo.FundamentacaoTEC : string.Empty;
             PC_ALIQ_II_DIF_TEC.Value = insumo.DiferenteTEC ? insumo.AliquotaII : 0;
