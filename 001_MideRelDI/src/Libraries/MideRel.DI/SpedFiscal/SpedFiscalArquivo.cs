@@ -293,6 +293,7 @@ namespace GaldeZa.DI.SpedFiscal
             registroD001.Registros.Add(registroD300);
             registroD001.Registros.Add(registroD500);
             registroD001.Registros.Add(registroD600);
+            registroD001.Registros.Add(registroD695);
             registroD001.Registros.Add(registroD700);
             registroD001.Registros.Add(registroD750);
 
