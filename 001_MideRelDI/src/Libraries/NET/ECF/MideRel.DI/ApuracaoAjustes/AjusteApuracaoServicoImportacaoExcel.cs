@@ -32,7 +32,7 @@ namespace GaldeZa.DI.ApuracaoAjustes
 
                     ValidarLinha(linha, i);
 
-                    movimentoApuracao.Entidade = linha.ObterStringParaInt(AjusteApuracaoMovimento.FieldsDescription.Entidade);
+                    movimentoApuracao.Entidade = linha.ObterStringParaInt(AjusteApuracaoMovimento.FieldsName.Entidade);
                     movimentoApuracao.Imposto = linha.ObterStringParaInt(AjusteApuracaoMovimento.FieldsName.Imposto);
                     movimentoApuracao.PeriodoApuracao = linha.ObterStringParaInt(AjusteApuracaoMovimento.FieldsName.PeriodoApuracao);
                     movimentoApuracao.AjusteApuracao = linha.ObterValorStringSemEspacoLateral(AjusteApuracaoMovimento.FieldsName.AjusteApuracao);
