@@ -97,6 +97,12 @@ namespace GaldeZa.DI.DiefPA.Settings
 
             MovimentoContabil fImp = _movimentoContabilRepository.GetAll(diefPaSetting.EntidadeId, entidade.MatrizConsolidadora, DataInicio, DataFinal, "1", "99999999").FirstOrDefault();
 
+            if (fImp == null)
+            {
+                ContasContabeisDiefPa = new List<ChartOfAccountWithSelection>();
+                return;
+            }
+
             string computador = fImp.Computador;
             int usuario = fImp.Usuario;
 
