@@ -66,7 +66,7 @@ namespace GaldeZa.DI.SefII.Bloco8
             _valorOutrosCreditos.Value = 0m;
             _valorEstornoDebito.Value = _storeSef.ResumoApuracaoIcms.ValorEstornoDebito;
             _valorSaldoCredorAnterior.Value = _storeSef.ResumoApuracaoIcms.ValorSaldoCredorAnterior;
-            _valorTotalCreditos.Value = _storeSef.ResumoApuracaoIcms.ValorCreditoMovFiscal + _storeSef.ResumoApuracaoIcmsSt.ValorCreditoMovFiscal + _storeSef.ResumoApuracaoIcms.ValorEstornoDebito + _storeSef.ResumoApuracaoIcmsSt.ValorEstornoDebito + _storeSef.ResumoApuracaoIcms.ValorSaldoCredorAnterior;
+            _valorTotalCreditos.Value = _storeSef.ResumoApuracaoIcms.ValorCreditoMovFiscal + _storeSef.ResumoApuracaoIcms.ValorEstornoDebito + _storeSef.ResumoApuracaoIcms.ValorSaldoCredorAnterior;
             _valorDebitoIcmsSaida.Value = _storeSef.ResumoApuracaoIcms.ValorDebitoMovFiscal;
             _outrosDebitos.Value = 0m;
             _estornoCredito.Value = _storeSef.ResumoApuracaoIcms.ValorEstornoCredito;
