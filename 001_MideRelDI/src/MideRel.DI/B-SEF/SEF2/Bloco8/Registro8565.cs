@@ -35,11 +35,22 @@ namespace GaldeZa.DI.SefII.Bloco8
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            _codAjusteApuracaoIcms.Value =
-                _storeSef.AjusteApuracaoIcms.Count() == 0 ? Zero : _storeSef.AjusteApuracaoIcms.First().AjusteApuracao;
-            _valorAjusteSomatorio.Value = _storeSef.AjusteApuracaoIcms.Sum(v => v.Valor);
+            if (_storeSef.AjusteApuracaoIcms.Count() == 0)
+            {
+                _codAjusteApuracaoIcms.Value = Zero;
+                _valorAjusteSomatorio.Value = _storeSef.AjusteApuracaoIcms.Sum(v => v.Valor);
 
-            AppendLine(stringBuilder);
+                AppendLine(stringBuilder);
+                return;
+            }
+
+            foreach (var grupo in _storeSef.AjusteApuracaoIcms.GroupBy(a => a.AjusteApuracao))
+            {
+                _codAjusteApuracaoIcms.Value = grupo.Key;
+                _valorAjusteSomatorio.Value = grupo.Sum(v => v.Valor);
+
+                AppendLine(stringBuilder);
+            }
         }
     }
 }
