@@ -72,6 +72,7 @@ namespace GaldeZa.DI.Ciap
 
         private decimal CalcularIndicePercSaidas(decimal valorSaidasTributadas, decimal valorTotalSaidas)
         {
+            if (valorTotalSaidas == 0) return 0;
             return valorSaidasTributadas / valorTotalSaidas;
         }
 
