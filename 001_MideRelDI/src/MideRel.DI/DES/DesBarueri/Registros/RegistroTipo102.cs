@@ -31,7 +31,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
 
             var estabelecimento = _desBarueriRepository.Estabelecimentos;
 
-            var registrosSaida = _desBarueriRepository.Movimentos.SomenteSaidas();
+            var registrosSaida = movimentos.SomenteSaidas();
             foreach (var movimento in registrosSaida)
             {
                 AppendLine(stringBuilder);
