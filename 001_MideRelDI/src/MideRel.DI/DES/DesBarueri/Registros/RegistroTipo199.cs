@@ -39,6 +39,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
             var totalDescontoCondicionado = registrosSaida.Sum(c => c.DescontoCondicionado == "Y" ? c.ValorDesconto : 0);
 
             _valorTotalServicos.Value = valorTotalSaida + valorTotalEntrada;
+            _valorTotalNaoInclusoBase.Value = totalDescontosNaoPagosNaNF + totalDescontoCondicionado;
             AppendLine(stringBuilder);
         }
         private long GetCountSum(IBlocoGia bloco)
