@@ -33,7 +33,7 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
 
             var estabelecimento = _desBarueriRepository.Estabelecimentos;
 
-            var registrosEntrada = _desBarueriRepository.Movimentos.SomenteEntradas();
+            var registrosEntrada = movimentos.SomenteEntradas();
             foreach (var movimento in registrosEntrada)
             {
                 _prestadorOptSimples.Value = 0;
