@@ -57,8 +57,9 @@ namespace GaldeZa.DI.PisCofins.BlocoC
 
             foreach (var movimento in movimentosAgrupados)
             {
-                _cnpjCpf.Length = (movimento.Key.cnpjCpf.Length < 14 ? 11 : 14).To<short>();
-                _cnpjCpf.Value = movimento.Key.cnpjCpf.OnlyNumbers();
+                var cnpjCpf = (movimento.Key.cnpjCpf ?? string.Empty).OnlyNumbers();
+                _cnpjCpf.Length = (cnpjCpf.Length < 14 ? 11 : 14).To<short>();
+                _cnpjCpf.Value = cnpjCpf;
                 _cstCofins.Value = movimento.Key.CstCofins;
                 _cfop.Value = movimento.Key.Cfop;
                 _aliqCofins.Value = movimento.Key.AliqCofins;
