@@ -1255,11 +1255,11 @@ namespace GaldeZa.DI.EFDContribuicoes
         {
             if (_storeContrib.PisCofinsSetting.Cosit13)
             {
-                var M210 = _storeContrib.M200Records.First().M210List
+                var M210 = _storeContrib.M200Records.FirstOrDefault()?.M210List
                             .Where(c => c.CodigoContribSocial == Consts.ContribuicaoNaoCumulativaAliquotaBasica)
                             .FirstOrDefault();
 
-                var M610 = _storeContrib.M600Records.First().M610List
+                var M610 = _storeContrib.M600Records.FirstOrDefault()?.M610List
                             .Where(c => c.CodigoContribSocial == Consts.ContribuicaoNaoCumulativaAliquotaBasica)
                             .FirstOrDefault();
 
