@@ -17,8 +17,8 @@ namespace GaldeZa.DI.PisCofins.BlocoF
         private readonly NumericoCodigoIdentificacao _identBensImobilizado = new NumericoCodigoIdentificacao("IDENT_BEM_IMOB", 2, true);
         private readonly Alpha _indicadorOrigemCredito = new Alpha("IND_ORIG_CRED", 1, false);
         private readonly Numerico _indicadorUtilizacaoBensImob = new Numerico("IND_UTIL_BEM_IMOB", 1, true, false,0);
-        private readonly Numerico _valorEncargoDeprec = new Numerico("VL_OPER_DEP", 2, true, false, 2);
-        private readonly Numerico _parcelaValorEncargoBcCredito = new Numerico("PARC_OPER_NAO_BC_CRED", 2, false, false, 2);
+        private readonly Numerico _valorEncargoDeprec = new Numerico("VL_OPER_DEP", 19, true, false, 2);
+        private readonly Numerico _parcelaValorEncargoBcCredito = new Numerico("PARC_OPER_NAO_BC_CRED", 19, false, false, 2);
         
         private readonly Alpha _situacaoTribPis = new Alpha("CST_PIS", 2, false);
         private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, false, false, 2);
