@@ -114,7 +114,7 @@ namespace GaldeZa.DI.Sped.Repositories
             registro1500ApuracaoAtual.ValorCreditoRessarcimentoAnterior = registro1500.ValorCreditoRessarcimentoAnterior + registro1500.ValorCreditoRessarcimentoEscrituracao;
             registro1500ApuracaoAtual.ValorCreditoCompensacaoIntermediariaAnterior = registro1500.ValorCreditoCompensacaoIntermediariaAnterior + registro1500.ValorCreditoCompensacaoIntermediariaEscrituracao;
             registro1500ApuracaoAtual.SaldoCreditoDisponivelEscrituracao =
-                registro1500.ValorTotalCreditoApurado - registro1500ApuracaoAtual.ValorCreditoDescontoAnterior - registro1500.ValorCreditoRessarcimentoAnterior - registro1500.ValorCreditoCompensacaoIntermediariaAnterior;
+                registro1500.ValorTotalCreditoApurado - registro1500ApuracaoAtual.ValorCreditoDescontoAnterior - registro1500ApuracaoAtual.ValorCreditoRessarcimentoAnterior - registro1500ApuracaoAtual.ValorCreditoCompensacaoIntermediariaAnterior;
             registro1500ApuracaoAtual.SaldoCreditoUtilizar = registro1500ApuracaoAtual.SaldoCreditoDisponivelEscrituracao;
             registro1500ApuracaoAtual.ValorCreditoDescontoEscrituracao = 0;
             registro1500ApuracaoAtual.ValorCreditoRessarcimentoEscrituracao = 0;
@@ -260,7 +260,7 @@ namespace GaldeZa.DI.Sped.Repositories
         {
             registro1500.StateRecord = eState.InEdition;
             registro1500.SaldoCreditoFim = registro1500.SaldoCreditoFim + registro1500.ValorCreditoDescontoEscrituracao;
-            registro1500.SaldoCreditoUtilizar = registro1500.ValorCreditoDescontoEscrituracao;
+            registro1500.SaldoCreditoUtilizar = registro1500.SaldoCreditoFim;
             registro1500.ValorCreditoDescontoEscrituracao = 0;
             registro1500.PisCofinsSettingIdUsouCredito = 0;
             registro1500.Update();
