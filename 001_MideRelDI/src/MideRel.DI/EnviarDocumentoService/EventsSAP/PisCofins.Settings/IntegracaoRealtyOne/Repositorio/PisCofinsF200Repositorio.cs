@@ -99,9 +99,9 @@ namespace GaldeZa.DI.PisCofins.Settings.IntegracaoRealtyOne.Repositorio
                 Value1Column = new QueryParam(undertaking.Collumns[Undertaking.FieldsName.ID])
             };
 
-            var joinUndertakingBlock = new QueryParam(undertakingBlock.Collumns[UndertakingBlock.FieldsName.Undertaking])
+            var joinUndertakingBlock = new QueryParam(undertakingBlock.Collumns[UndertakingBlock.FieldsName.ID])
             {
-                Value1Column = new QueryParam(undertaking.Collumns[Undertaking.FieldsName.ID])
+                Value1Column = new QueryParam(contrato.Collumns[Contract.FieldsName.UndertakingBlock])
             };
 
             var joinUndertakingUnit = new QueryParam(undertakingUnit.Collumns[UndertakingUnit.FieldsName.Undertaking])
@@ -288,11 +288,11 @@ namespace GaldeZa.DI.PisCofins.Settings.IntegracaoRealtyOne.Repositorio
         {
             var listaReceveidMonth = PreencerRecibo(resultado);
 
-            return listaReceveidMonth.GroupBy(c => new { contract = c.Contract, dateLow = c.DateMov }).Select(g => new ReceveidMonth()
+            return listaReceveidMonth.GroupBy(c => new { contract = c.Contract, monthYear = c.MonthYear }).Select(g => new ReceveidMonth()
             {
                 Contract = g.Key.contract,
-                DateMov = g.Key.dateLow,
-                MonthYear = $"{g.Key.dateLow.Month}{g.Key.dateLow.Year}",
+                DateMov = g.Min(c => c.DateMov),
+                MonthYear = g.Key.monthYear,
                 ValuePaidOriginalMonth = g.Sum(c => c.ValuePaidOriginalMonth),
                 ValuePaidCorrectedMonth = g.Sum(c => c.ValuePaidCorrectedMonth),
                 ValuePaidMonth = g.Sum(c => c.ValuePaidMonth),
