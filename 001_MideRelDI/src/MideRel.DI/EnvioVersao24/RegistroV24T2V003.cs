@@ -231,8 +231,10 @@ namespace GaldeZa.DI.NFTS.EnvioVersao24
         [FieldFixedLength(1000)]
         public string DiscriminacaoServicos;
 
+        // O fim de linha (CR LF) é o que o motor escreve depois de cada registro: o campo não vai para o arquivo.
+        [FieldHidden]
         [FieldAlign(AlignMode.Left, ' ')]
         [FieldFixedLength(02)]
-        public string ChrFimdelinha = "/n";
+        public string ChrFimdelinha = "\r\n";
     }
 }
