@@ -344,8 +344,7 @@ namespace GaldeZa.DI.GIA.GiaPR
             valorTotalAjusteCredito += entradasAtivoImobilizadoMaterialUsoConsumo.Sum(c => c.SaldoCredor);
             //---------------------
 
-            linhas.Add(67, entradasAtivoImobilizadoMaterialUsoConsumo.Sum(c => c.SaldoCredor));
-            valorTotalAjusteCredito += entradasAtivoImobilizadoMaterialUsoConsumo.Sum(c => c.SaldoCredor);
+            linhas.Add(67, 0);
             //---------------------------------------
 
             linhas.Add(68, 0);
