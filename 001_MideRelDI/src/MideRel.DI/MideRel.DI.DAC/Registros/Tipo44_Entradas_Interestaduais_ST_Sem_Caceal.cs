@@ -43,6 +43,7 @@ namespace GaldeZa.DI.DAC.Registros
 
             var movimentoList = _parametroDac.Movimentos
                 .SomenteEntradas()
+                .SomenteComCfops(CfopsDac.cfopsEntradasInterestadualComSTSemCaceal)
                 .ToList();
 
             var movimentos = movimentoList
@@ -51,7 +52,7 @@ namespace GaldeZa.DI.DAC.Registros
 
             foreach (var movimento in movimentos)
             {
-                if (movimento.Count() <= 0)
+                if (movimento.Count() > 0)
                 {
                     _cnpjFornecedor.Value = estabelecimento.Cnpj.SomenteNumeros();
 
@@ -62,7 +63,7 @@ namespace GaldeZa.DI.DAC.Registros
                         .Sum(c => c.ValorIcmsSt);
 
                     _valorDevolucoes.Value = movimento
-                        .SomenteComCfops(CfopsDac.cfopsEntradasInterestadualComSTSemCaceal)
+                        .SomenteComCfops(CfopsDac.cfopsEntradasDevolucoesAnulacoes)
                         .Where(c => c.InscrEstadual.IsZeroOrNull())
                         .Sum(c => c.BaseIcmsSt);
 
