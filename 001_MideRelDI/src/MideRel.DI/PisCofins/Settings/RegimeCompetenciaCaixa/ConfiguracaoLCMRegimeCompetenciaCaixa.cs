@@ -199,7 +199,7 @@ namespace GaldeZa.DI.PisCofins.Settings.RegimeCompetenciaCaixa
 
             foreach(var linhaPorConta in linhasLCM.GroupBy(c => new { c.Account }).ToList())
             {
-                var configuracao1900 = ObterConfiguracao1900Por(linhaPorConta.Key.Account).FirstOrDefault();
+                var configuracao1900 = ObterConfiguracao1900Por(linhaPorConta.Key.Account).FirstOrDefault(c => c.EntidadeId == entidadeId);
 
                 var somaCredito = linhaPorConta.Sum(c => (c.Credit - c.Debit));
 
