@@ -421,9 +421,9 @@ namespace GaldeZa.DI.ProvisioningWts
                 invoice.Lines.ItemDescription = provisionamento.DocProvisionamento.Document.Lines
                     .Where(x => !x.Dscription.IsEmpty()).Select(c => c.Dscription).FirstOrDefault();
 
-                if (provisionamento.DocProvisionamento.Document.Lines.Any(c => c.Quantity != decimal.Zero))
+                if (item.Any(c => c.Quantity != decimal.Zero))
                 {
-                    invoice.Lines.Quantity = provisionamento.DocProvisionamento.Document.Lines
+                    invoice.Lines.Quantity = item
                         .Select(x => x.Quantity.To<double>()).Sum();
                 }
 
@@ -467,8 +467,9 @@ namespace GaldeZa.DI.ProvisioningWts
                 invoice.Lines.CostingCode5 = item.Select(x => x.OcrCode5).FirstOrDefault() ?? string.Empty;
 
                 var linhaImpostoRetidoEhAPrimeira = true;
+                var indiceImpostoRetido = 0;
 
-                foreach (var linhasRetidas in provisionamento.DocProvisionamento.Document.Lines.Select(x => x.WithholdingTaxes)
+                foreach (var linhasRetidas in item.Select(x => x.WithholdingTaxes)
                     .ToList())
                 {
                     foreach (var wtLine in linhasRetidas)
@@ -478,7 +479,7 @@ namespace GaldeZa.DI.ProvisioningWts
                         else
                             invoice.Lines.WithholdingTaxLines.Add();
 
-                        invoice.Lines.WithholdingTaxLines.SetCurrentLine(linhasRetidas.IndexOf(wtLine));
+                        invoice.Lines.WithholdingTaxLines.SetCurrentLine(indiceImpostoRetido++);
                         invoice.Lines.WithholdingTaxLines.WTCode = wtLine.WTCode;
                         invoice.Lines.WithholdingTaxLines.TaxableAmount = wtLine.TaxbleAmnt.To<double>();
                         invoice.Lines.WithholdingTaxLines.WTAmount = Math.Round(wtLine.WTAmnt.To<double>(), 2);
