@@ -168,28 +168,28 @@ namespace GaldeZa.DI.ProvisioningWts
                 {
                     Name = "refDate1",
                     DbType = DbType.Date,
-                    Value = dateStart.Value
+                    Value = dateStart ?? DateTime.MinValue
                 });
 
                 parans.Add(new TableAdapterField
                 {
                     Name = "refDate2",
                     DbType = DbType.Date,
-                    Value = dateEnd.Value
+                    Value = dateEnd ?? DateTime.MaxValue
                 });
 
                 parans.Add(new TableAdapterField
                 {
                     Name = "refDate3",
                     DbType = DbType.Date,
-                    Value = dateStart.Value
+                    Value = dateStart ?? DateTime.MinValue
                 });
 
                 parans.Add(new TableAdapterField
                 {
                     Name = "refDate4",
                     DbType = DbType.Date,
-                    Value = dateEnd.Value
+                    Value = dateEnd ?? DateTime.MaxValue
                 });
             }
 
