@@ -45,11 +45,12 @@ namespace GaldeZa.DI.SefII.BlocoF
 
         private void SetCampos(Participante participante)
         {
-            var movimento = _storeSef.Movimentos.First();
+            var movimento = _storeSef.Movimentos?.FirstOrDefault();
             _siglaUf.Value = participante.State;
             _codMunicipio.Value = participante.CodigoMunicipio;
             _numeroAutorizacao.Value = 0m;
-            _dataAutorizacao.Value = movimento.DocLanc;
+            if (movimento != null)
+                _dataAutorizacao.Value = movimento.DocLanc;
             _codParticipante.Value = participante.Codigo;
         }
     }
