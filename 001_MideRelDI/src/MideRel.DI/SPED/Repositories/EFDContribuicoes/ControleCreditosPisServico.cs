@@ -155,7 +155,7 @@ namespace GaldeZa.DI.Sped.Repositories
             registro1100ApuracaoAtual.ValorCreditoDescontoAnterior = registro1100.ValorCreditoDescontoAnterior + registro1100.ValorCreditoDescontoEscrituracao;
             registro1100ApuracaoAtual.ValorCreditoRessarcimentoAnterior = registro1100.ValorCreditoRessarcimentoAnterior + registro1100.ValorCreditoRessarcimentoEscrituracao;
             registro1100ApuracaoAtual.ValorCreditoCompensacaoIntermediariaAnterior = registro1100.ValorCreditoCompensacaoIntermediariaAnterior + registro1100.ValorCreditoCompensacaoIntermediariaEscrituracao;
-            registro1100ApuracaoAtual.SaldoCreditoDisponivelEscrituracao = registro1100.ValorTotalCreditoApurado - registro1100ApuracaoAtual.ValorCreditoDescontoAnterior - registro1100.ValorCreditoRessarcimentoAnterior - registro1100.ValorCreditoCompensacaoIntermediariaAnterior;
+            registro1100ApuracaoAtual.SaldoCreditoDisponivelEscrituracao = registro1100.ValorTotalCreditoApurado - registro1100ApuracaoAtual.ValorCreditoDescontoAnterior - registro1100ApuracaoAtual.ValorCreditoRessarcimentoAnterior - registro1100ApuracaoAtual.ValorCreditoCompensacaoIntermediariaAnterior;
             registro1100ApuracaoAtual.SaldoCreditoUtilizar = registro1100ApuracaoAtual.SaldoCreditoDisponivelEscrituracao;
             registro1100ApuracaoAtual.ValorCreditoDescontoEscrituracao = 0;
             registro1100ApuracaoAtual.ValorCreditoRessarcimentoEscrituracao = 0;
@@ -271,7 +271,7 @@ namespace GaldeZa.DI.Sped.Repositories
         {
             registro1100.StateRecord = eState.Modified;
             registro1100.SaldoCreditoFim += registro1100.ValorCreditoDescontoEscrituracao;
-            registro1100.SaldoCreditoUtilizar = registro1100.ValorCreditoDescontoEscrituracao;
+            registro1100.SaldoCreditoUtilizar = registro1100.SaldoCreditoFim;
             registro1100.ValorCreditoDescontoEscrituracao = 0;
             registro1100.PisCofinsSettingIdUsouCredito = 0;
             registro1100.Update();
