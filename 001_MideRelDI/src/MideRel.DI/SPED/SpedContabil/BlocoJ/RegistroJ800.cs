@@ -47,7 +47,7 @@ namespace GaldeZa.DI.SpedContabil.BlocoJ
                 var arquivo = DBGaldeZa.GetByKey<Archive>(outrasInformacao.ArquivoRtfId);
                 var text = Encoding.UTF8.GetString(arquivo.File.ToArray());
                 if (string.IsNullOrEmpty(text) == true)
-                    return;
+                    continue;
 
                 TIPO_DOC.Value = outrasInformacao.TipoDocumento;
                 DESC_RTF.Value = outrasInformacao.Descricao;
