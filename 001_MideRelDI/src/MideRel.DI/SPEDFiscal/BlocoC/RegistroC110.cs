@@ -36,7 +36,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                     continue;
 
                 _codigo.Value = movimento.Key.CodObservacaoComplementar;
-                _descricao.Value = movimento.Max(c => c.ObservacaoComplementar).TrimStart().TrimEnd();
+                _descricao.Value = (movimento.Max(c => c.ObservacaoComplementar) ?? string.Empty).TrimStart().TrimEnd();
                 this.DocEntry = movimento.Key.DocEntry;
                 this.ObjType = movimento.Key.ObjType;
 
