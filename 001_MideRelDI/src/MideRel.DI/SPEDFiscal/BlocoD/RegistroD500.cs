@@ -120,6 +120,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
             _codigoModelo.Value = movimento.Model;
             _codigoParticipante.Value = null;
             _serie.Value = movimento.SeriesStr;
+            _subSerie.Value = movimento.SubStr;
             _numeroDocumento.Value = movimento.Serial.ToString().MaxLengthRight(9);
             _codigoSituacao.Value = movimento.Situacao;
             _dataDocumento.Value = movimento.DocDoc;
@@ -179,6 +180,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
                 
                 if (grupo.Key.ClasseConsumoTipoAssinante != 0)
                     _tipoAssinante.Value = grupo.Key.ClasseConsumoTipoAssinante;
+                else
+                    _tipoAssinante.Value = null;
 
                 AppendLine(stringBuilder);
 
