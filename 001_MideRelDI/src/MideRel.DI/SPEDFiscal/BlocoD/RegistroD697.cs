@@ -32,7 +32,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            var movimentosAgrupados = movimentos.SomenteSaidas().Where(c => c.ValorIcmsOutraUF > 0).GroupBy(c => new { c.ObjType, c.DocEntry, c.Model, c.SeriesStr, c.Estado });
+            var movimentosAgrupados = movimentos.SomenteSaidas().Where(c => c.ValorIcmsOutraUF > 0).GroupBy(c => new { c.Estado });
 
             foreach (var grouping in movimentosAgrupados)
             {
