@@ -439,7 +439,7 @@ namespace GaldeZa.DI.Sped.Repositories
         private void AtribuirIcms(ref InventarioFiscalItem inventario, InventarioFiscalItem icms, string staCode, Entidade entidade)
         {
             inventario.CstIcms = icms.CstIcms;
-            inventario.BaseIcms = inventario.Custo;
+            inventario.BaseIcms = inventario.Custo * icms.BaseIcms / 100;
             inventario.ValorIcms = DefinirValorIcms(inventario.BaseIcms, icms, staCode, entidade);
             inventario.BaseIcmsOutras = icms.BaseIcmsOutras * inventario.Custo / 100;
             inventario.BaseIcmsIsentas = icms.BaseIcmsIsentas * inventario.Custo / 100;
