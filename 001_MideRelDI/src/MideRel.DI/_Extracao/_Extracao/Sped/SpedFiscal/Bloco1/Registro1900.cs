@@ -39,7 +39,7 @@ namespace GaldeZa.DI.SpedFiscal.Bloco1
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            foreach (var periodoResumo in _fiscalStore.ResumoApuracaoSubApuracao)
+            foreach (var periodoResumo in _fiscalStore.ResumoApuracaoSubApuracao.GroupBy(c => new { c.UF, c.IndApuracaoICMSId }).Select(g => g.First()))
             {
                 _indicadorApuracaoIcms.Value = periodoResumo.IndApuracaoICMSId;
                 _descricaoComplementar.Value = periodoResumo.ApuracaoDescricao;
