@@ -368,6 +368,10 @@ namespace GaldeZa.DI.DocumentTaxes
             {
                 query.AppendLine($"    And T1.\"DocEntry\" = {parametros.DocEntry}");
             }
+            if (parametros.DocNum.HasValue)
+            {
+                query.AppendLine($"    And T1.\"DocNum\" = {parametros.DocNum}");
+            }
             if (parametros.DocSerial.HasValue)
             {
                 query.AppendLine($"    And T1.\"Serial\" = '{parametros.DocSerial}'");
