@@ -372,7 +372,7 @@ namespace GaldeZa.DI.Sped.Repositories
 			var dadaInicialLocal = dataFinal.AddMonths(-1);
 			var diaInicial = 1;
 
-			return new Tuple<DateTime, DateTime>(new DateTime(dadaInicialLocal.Year, dadaInicialLocal.Month, diaInicial), dadaInicialLocal);
+			return new Tuple<DateTime, DateTime>(new DateTime(dadaInicialLocal.Year, dadaInicialLocal.Month, diaInicial), new DateTime(dadaInicialLocal.Year, dadaInicialLocal.Month, DateTime.DaysInMonth(dadaInicialLocal.Year, dadaInicialLocal.Month)));
 		}
 
 		private void ObterSaldoFinalDoProduto(Parametros parametros)
