@@ -45,7 +45,7 @@ namespace GaldeZa.DI.SefII.Bloco8
         {
             var modelosRegistro8030 = ObterModelosRegistro8030().ToList();
 
-            var groupingMovimentoByModeloAndCfopAndCodigoIbvgeMunicipio = modelosRegistro8030.GroupBy(c => new { c.ObjType, c.DocEntry, c.Cfop, c.CodigoIbgeMunicipio });
+            var groupingMovimentoByModeloAndCfopAndCodigoIbvgeMunicipio = modelosRegistro8030.GroupBy(c => new { c.ObjType, c.Cfop, c.CodigoIbgeMunicipio });
 
             foreach (var grouping in groupingMovimentoByModeloAndCfopAndCodigoIbvgeMunicipio)
             {
