@@ -239,9 +239,13 @@ namespace GaldeZa.DI.Sped.Repositories
                                      , operacao
                                      , dataInicial
                                      , dataFinal);
+                        movimentoProcedure.DataIni = dataInicial;
+                        movimentoProcedure.DataFin = dataFinal;
                         movimentoProcedure.Computador = NomeDoComputador(estabelecimento);
                         movimentoProcedure.Entidade = estabelecimento;
+                        movimentoProcedure.Usuario = sp0017_GetParceiros.ObterIdUsuarioCorrente();
                         movimentoProcedure.Op = operacao.To<short>().ToString(global::System.Globalization.CultureInfo.InvariantCulture);
+                        movimentoProcedure.ExecuteSemValoresPadrao();
                     }
 
                     for (int i = 0; i < estabelecimentos.Length; i++)
