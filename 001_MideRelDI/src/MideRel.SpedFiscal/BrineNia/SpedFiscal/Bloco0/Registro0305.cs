@@ -44,8 +44,8 @@ namespace GaldeZa.DI.SpedFiscal.Bloco0
                 return;
             }
             var item = _fiscalStore.BlocoGPeriodo.Items.FirstOrDefault();
-            _codCentroCusto.Value = item.CentroCustoCodigo;
-            _descFuncao.Value = item.DescricaoFuncaoBem;
+            _codCentroCusto.Value = item?.CentroCustoCodigo;
+            _descFuncao.Value = item?.DescricaoFuncaoBem;
             _vidaUtil.Value = item?.VidaUtilMeses;
 
             AppendLine(stringBuilder);
