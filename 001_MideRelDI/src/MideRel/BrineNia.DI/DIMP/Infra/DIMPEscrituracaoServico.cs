@@ -228,7 +228,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
                         var registro0100Id = row0100Excel.ObterStringParaInt(DIMPRegistro0100.FieldsDescription.Id);
 
-                        var registros0105 = dataTable0105Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro0105.FieldsDescription.DIMPRegistro0100Id) == registro0100Id.ToString());
+                        var registros0105 = (dataTable0105Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro0105.FieldsDescription.DIMPRegistro0100Id) == registro0100Id.ToString());
                         if (registros0105.Any())
                         {
                             foreach (DataRow row0105Excel in registros0105.CopyToDataTable().Rows)
@@ -425,7 +425,7 @@ namespace GaldeZa.DI.DIMP.Infra
                         var registro0200Id = row0200Excel.ObterStringParaInt(DIMPRegistro0100.FieldsDescription.Id);
                         registro0200.DIMPEscrituracaoId = dimpEscrituracao.Id;
 
-                        var registros0201 = dataTable0201Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro0201.FieldsDescription.DIMPRegistro0200Id) == registro0200Id.ToString());
+                        var registros0201 = (dataTable0201Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro0201.FieldsDescription.DIMPRegistro0200Id) == registro0200Id.ToString());
                         if (registros0201.Any())
                         {
                             foreach (DataRow row0201Excel in registros0201.CopyToDataTable().Rows)
@@ -494,7 +494,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
                     var registro1200Id = row1200Excel.ObterStringParaInt(DIMPRegistro1200.FieldsDescription.Id);
 
-                    var registros1220 = dataTable1220Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro1220.FieldsDescription.DIMPRegistro1200Id) == registro1200Id.ToString());
+                    var registros1220 = (dataTable1220Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro1220.FieldsDescription.DIMPRegistro1200Id) == registro1200Id.ToString());
                     if (registros1220.Any())
                     {
                         foreach (DataRow row1220Excel in registros1220.CopyToDataTable().Rows)
@@ -640,7 +640,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
                     var registro1100Id = row1100Excel.ObterStringParaInt(DIMPRegistro1100.FieldsDescription.Id);
 
-                    var registros1110 = dataTable1110Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro1110.FieldsDescription.DIMPRegistro1100Id) == registro1100Id.ToString());
+                    var registros1110 = (dataTable1110Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro1110.FieldsDescription.DIMPRegistro1100Id) == registro1100Id.ToString());
                     if (registros1110.Any())
                     {
                         foreach (DataRow row1110Excel in registros1110.CopyToDataTable().Rows)
@@ -657,7 +657,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
                                 var registro1110Id = row1110Excel.ObterStringParaInt(DIMPRegistro1110.FieldsDescription.Id);
 
-                                var registros1115 = dataTable1115Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro1115.FieldsDescription.DIMPRegistro1110Id) == registro1110Id.ToString());
+                                var registros1115 = (dataTable1115Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro1115.FieldsDescription.DIMPRegistro1110Id) == registro1110Id.ToString());
                                 if (registros1115.Any())
                                 {
                                     foreach (DataRow row1115Excel in registros1115.CopyToDataTable().Rows)
@@ -682,7 +682,7 @@ namespace GaldeZa.DI.DIMP.Infra
 
                                             var registro1115Id = row1115Excel.ObterStringParaInt(DIMPRegistro1115.FieldsDescription.Id);
 
-                                            var registros1120 = dataTable1120Excel.AsEnumerable().Where(row => row.Field<string>(DIMPRegistro1120.FieldsDescription.DIMPRegistro1115Id) == registro1115Id.ToString());
+                                            var registros1120 = (dataTable1120Excel?.AsEnumerable() ?? Enumerable.Empty<DataRow>()).Where(row => row.Field<string>(DIMPRegistro1120.FieldsDescription.DIMPRegistro1115Id) == registro1115Id.ToString());
                                             if (registros1120.Any())
                                             {
                                                 foreach (DataRow row1120Excel in registros1120.CopyToDataTable().Rows)
