@@ -72,7 +72,7 @@ namespace GaldeZa.DI.IN86.Arquivo.Individual.Registros.Registros_4_10_ArquivosCo
                 ValorPisPasep = x.ValorPisPasep;
                 CstCofins = x.CstCofins;
                 AliquotaCofins = x.AliquotaCofins;
-                BaseCalculoCofins = x.BaseCalculoPisPasep;
+                BaseCalculoCofins = x.BaseCalculoCofins;
                 ValorCofins = x.ValorCofins;
                 DataApropriacao = x.DataApropriacao;
 
