@@ -60,7 +60,7 @@ namespace GaldeZa.DI.DataImport
                                                      From 
                                                                  [{2}]..[Importer] 
                                                      Where 
-                                                                             [DocEntry] = SUBSTRING([U_Chave],3 ,5)AND 
+                                                                             [DocEntry] = SUBSTRING([U_Chave],3 ,7)AND 
                                                                              [LineNum] =    [U_LineNum] AND 
                                                                              [ObjType] =  (case [U_TipoDoc] 
 
@@ -95,7 +95,7 @@ namespace GaldeZa.DI.DataImport
                                              From 
                                                          [{2}]..[Importer] 
                                              Where 
-                                                                     [DocEntry] = SUBSTRING([U_Chave],3 ,5)AND 
+                                                                     [DocEntry] = SUBSTRING([U_Chave],3 ,7)AND 
                                                                      [LineNum] =    [U_LineNum] AND 
                                                                      [ObjType] =  (case [U_TipoDoc] 
 
