@@ -87,7 +87,7 @@ namespace GaldeZa.DI.BACEN.Dominio
         /// Cria uma linha de Demonstração do Fluxo de Caixa a partir de outra
         /// </summary>
         /// <param name="demonstracaoDoFluxoDeCaixa">Demonstração do fluxo de caixa de origem</param>
-        public DemonstracaoDoFluxoDeCaixa(DemonstracaoDoFluxoDeCaixa demonstracaoDoFluxoDeCaixa)
+        public DemonstracaoDoFluxoDeCaixa(DemonstracaoDoFluxoDeCaixa demonstracaoDoFluxoDeCaixa) : this()
         {
             base.CopyBy(demonstracaoDoFluxoDeCaixa);
         }
