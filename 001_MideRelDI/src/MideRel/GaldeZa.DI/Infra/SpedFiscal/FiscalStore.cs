@@ -189,7 +189,7 @@ namespace GaldeZa.DI.SpedFiscal
             {
                 var quantidadeLinhaEstrutura = _todosAsEstruturasDeProdutosDoSap.ObterPor( empresaDoSap, itemEstruturaLinha.Father );
                 var quantidadeLinha = itemEstruturaLinha.Quantity;
-                var quantidade = ( quantidadeLinha / quantidadeLinhaEstrutura?.PlAvgSize ) ?? 1;
+                var quantidade = ( ( quantidadeLinha / quantidadeLinhaEstrutura?.PlAvgSize ) ?? 1 ) * quantidadeProducao;
                 //Busca mais itens em sub-estruturas
                 var subItensDeEstrutura = ObterProdutosDeEstruturaDoSap( empresaDoSap.CompanyDb, itemEstruturaLinha.Code );
 
