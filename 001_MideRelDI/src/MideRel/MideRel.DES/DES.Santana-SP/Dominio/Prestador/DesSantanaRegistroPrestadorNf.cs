@@ -109,7 +109,7 @@ namespace GaldeZa.DI.DES.DES_Santana_SP.Dominio.Prestador
         /// <summary>
         /// Cria uma instância de TableAdapter copiando os atributos de outro registro.</summary>
         /// <param name="RegistroNF">Objeto com os atributos a serem copiados.</param>
-        public DesSantanaRegistroPrestadorNf(DesSantanaRegistroPrestadorNf RegistroNF)
+        public DesSantanaRegistroPrestadorNf(DesSantanaRegistroPrestadorNf RegistroNF) : this()
         {
             CopyBy(RegistroNF);
         }
