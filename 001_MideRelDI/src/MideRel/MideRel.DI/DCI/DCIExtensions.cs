@@ -108,7 +108,7 @@ namespace GaldeZa.DI.DCI
         {
             string CPFV = CPF.ToString();
 
-            if (CPFV.Length != 11)
+            if (CPFV.Length != 11 || !CPFV.All(c => c >= '0' && c <= '9'))
                 return false;
 
             int D1 = int.Parse(CPFV[0].ToString());
@@ -144,7 +144,7 @@ namespace GaldeZa.DI.DCI
         {
             string CNPJV = CNPJ.ToString();
 
-            if (CNPJV.Length != 14)
+            if (CNPJV.Length != 14 || !CNPJV.All(c => c >= '0' && c <= '9'))
                 return false;
 
             int D1 = int.Parse(CNPJV[0].ToString());
