@@ -42,7 +42,7 @@ namespace GaldeZa.DI.DES.DesCuritibaPr.Registros
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            var movimentosCancelados = _desPrRepository.Movimentos.SomenteSaidas().Where(c => c.IsCancelado);
+            var movimentosCancelados = movimentos.SomenteSaidas().Where(c => c.IsCancelado);
 
             foreach (var notaCancelada in movimentosCancelados)
             {
