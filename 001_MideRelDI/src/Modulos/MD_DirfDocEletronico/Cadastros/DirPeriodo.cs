@@ -535,25 +535,25 @@ namespace GaldeZa.DI.Dirf
 		public List<DirfMovimento> DirfMovimentosCnpj
 		{
 			get => DirfMovimentos.Where(c => c.CodigoReceita != DirfConstantes.CodReceitaPrev).ToList();
-			set => DirfMovimentosCnpj = value;
+			set => DirfMovimentos = DirfMovimentos.Where(c => c.CodigoReceita == DirfConstantes.CodReceitaPrev).Concat(value).ToList();
 		}
 
 		public List<DirfMovimentoCpf> DirfMovCpf
 		{
 			get => DirfMovimentoCpfs.Where(c => c.CodigoReceita != DirfConstantes.CodReceitaPrev).ToList();
-			set => DirfMovCpf = value;
+			set => DirfMovimentoCpfs = DirfMovimentoCpfs.Where(c => c.CodigoReceita == DirfConstantes.CodReceitaPrev).Concat(value).ToList();
 		}
 
 		public List<DirfMovimentoCpf> DirfMovCpfPrev
 		{
 			get => DirfMovimentoCpfs.Where(c => c.CodigoReceita == DirfConstantes.CodReceitaPrev).ToList();
-			set => DirfMovCpfPrev = value;
+			set => DirfMovimentoCpfs = DirfMovimentoCpfs.Where(c => c.CodigoReceita != DirfConstantes.CodReceitaPrev).Concat(value).ToList();
 		}
 
 		public List<DirfMovimentoExterior> DirfMovRendimentoExterior
 		{
 			get => DirfMovimentosExterior.Where(c => DirfConstantes.ReceitasExterior.Contains(c.CodigoReceita)).ToList();
-			set => DirfMovRendimentoExterior = value;
+			set => DirfMovimentosExterior = DirfMovimentosExterior.Where(c => !DirfConstantes.ReceitasExterior.Contains(c.CodigoReceita)).Concat(value).ToList();
 		}
 	}
 }
