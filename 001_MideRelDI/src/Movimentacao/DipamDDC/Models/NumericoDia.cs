@@ -23,7 +23,7 @@ namespace GaldeZa.DI.DAPI.Settings
                 _log.WarnFormat("Campo de data está marcado como obrigatório mas foi informado como nulo");
 
             if (Value == null)
-                Value = "00";
+                return "00";
 
             return Value.To<DateTime>().ToString("dd");
         }
