@@ -132,7 +132,7 @@ namespace GaldeZa.DI.Cat1799
                                     WHERE T0.[EntidadeId] = {_entidade.ID}
                                       And T1.[Item] IN ({items2})
                                       And T0.[Id] IN (Select max(T3.[Id]) From [{taxOneDb}]..[InventarioFiscal] T3 
-                                                        Where T3.[DataInventario]='{dataInventario}')
+                                                        Where T3.[DataInventario]='{dataInventario}' And T3.[EntidadeId] = {_entidade.ID})
                                        And (T1.[Custo] > 0 And T1.[Qtd] > 0)
                                     GROUP BY T1.[Item] ";
 
