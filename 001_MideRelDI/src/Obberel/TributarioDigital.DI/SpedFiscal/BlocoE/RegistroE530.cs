@@ -67,6 +67,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
             if (E530.ProcessoNumero != string.Empty)
             {
                 _numeroDocumento.Value = E530.ProcessoNumero;
+            }
+            else
+            {
                 _numeroDocumento.Value = E530.NumeroDeclaracao != string.Empty ? E530.NumeroDeclaracao : E530.NumeroDocumento;
             }
 
