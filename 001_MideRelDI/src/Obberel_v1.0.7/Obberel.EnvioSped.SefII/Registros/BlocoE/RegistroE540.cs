@@ -106,10 +106,10 @@ namespace GaldeZa.DI.SefII.BlocoE
                 (decimal)_valorSubTotal.Value +
                 (decimal)_valorSaldoCredorPeriodoAnterior.Value;
 
-            _valorSaldoDevedor.Value = Math.Abs(
+            _valorSaldoDevedor.Value = Math.Max(0m,
                 (decimal)_valorDebitoTotal.Value - (decimal)_valorCreditoTotal.Value);
 
-            _valorSaldoCredor.Value = Math.Abs(
+            _valorSaldoCredor.Value = Math.Max(0m,
                 (decimal)_valorCreditoTotal.Value - (decimal)_valorDebitoTotal.Value);
 
 
