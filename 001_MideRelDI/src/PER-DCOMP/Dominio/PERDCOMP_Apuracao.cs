@@ -81,7 +81,7 @@ namespace GaldeZa.DI.PER_DCOMP.Dominio
             this.OnAfterRemove += PERDECOP_Apuracao_OnAfterRemove;
         }
 
-        public PERDCOMP_Apuracao(PERDCOMP_Apuracao apuracao)
+        public PERDCOMP_Apuracao(PERDCOMP_Apuracao apuracao) : this()
         {
             this.CopyBy(apuracao);
         }
