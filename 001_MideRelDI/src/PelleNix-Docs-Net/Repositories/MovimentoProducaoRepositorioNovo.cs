@@ -197,7 +197,7 @@ namespace GaldeZa.DI.Sped.Repositories
                 INNER JOIN [{database}]..[OIVL] T2 ON  [T0].[DocEntry]   = [T2].[CreatedBy]
                                                     AND [T0].[LineNum]    = [T2].[DocLineNum]
                                                     AND [T2].[TransType]  = 59
-                INNER JOIN [{database}]..[Itens] T3 ON [T0].[ItemCode]   = [T3].[ItemCode]
+                INNER JOIN [Itens] T3 ON [T0].[ItemCode]   = [T3].[ItemCode]
                 INNER JOIN [{database}]..[OIGN] T4 ON  [T4].[DocEntry]   = [T0].[DocEntry]
                 WHERE
                     [T3].[TipoItem]   IN (0,1,2,3,4,5,10)
@@ -215,7 +215,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
         private Tuple<DateTime, DateTime> ObterDatasDoPeriodoAnterior(DateTime dataFinal)
         {
-            var dataFinalPeriodoAnterior = dataFinal.AddMonths(-1);
+            var dataFinalPeriodoAnterior = new DateTime(dataFinal.Year, dataFinal.Month, 1).AddDays(-1);
                 
             var dayOfMonth = 1;
             
@@ -395,7 +395,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
             movimentoK270.DataFinalApuracao = movimentoDeEstoque.DueDate > DateTime.MinValue && movimentoDeEstoque.DueDate < _parametros.DataInicial
             ? movimentoDeEstoque.DueDate
-            : _parametros.DataFinal.AddMonths(-1);
+            : new DateTime(_parametros.DataFinal.Year, _parametros.DataFinal.Month, 1).AddDays(-1);
 
             movimentoK270.DocBase = movimentoDeEstoque.DocBase;
             movimentoK270.TransType = movimentoDeEstoque.TransType;
@@ -499,7 +499,7 @@ namespace GaldeZa.DI.Sped.Repositories
 
             if (
                 ordemDeProducao == null ||
-                (ordemDeProducao.Status == ProductionOrderStatusType.Closed && !(ordemDeProducao.DueDate.Month > ordemDeProducao.PostDate.Month))
+                (ordemDeProducao.Status == ProductionOrderStatusType.Closed && !(ordemDeProducao.DueDate.Year * 12 + ordemDeProducao.DueDate.Month > ordemDeProducao.PostDate.Year * 12 + ordemDeProducao.PostDate.Month))
             )
                 return null;
 
@@ -614,8 +614,11 @@ namespace GaldeZa.DI.Sped.Repositories
             ordemDeProducaoQuery.Where.Add(new QueryParam(diarioMovimentacaoEstoque.Collumns[WhseJournal.FieldsName.DocDate], eCondition.Between, parametros.DataInicial, parametros.DataFinal));
 
 
-          if (businessPlaceId > 0)
-                linhaDocumentoDestinoQuery.Where.Add(new QueryParam(deposito.Collumns[Warehouse.FieldsName.BPLid], eCondition.Equals, businessPlaceId));
+            if (businessPlaceId > 0)
+            {
+                ordemDeProducaoQuery.Joins.Add(new Join(depositoQuery, new WhereCollection(relationshipDeposito)));
+                ordemDeProducaoQuery.Where.Add(new QueryParam(deposito.Collumns[Warehouse.FieldsName.BPLid], eCondition.Equals, businessPlaceId));
+            }
 
             var desmontagens = QueryOptionmized(ordemDeProducaoQuery, (reader, record) => new Models.Desmonstagem
             {
@@ -713,7 +716,10 @@ namespace GaldeZa.DI.Sped.Repositories
 
 
             if (businessPlaceId > 0)
-                linhaDocumentoDestinoQuery.Where.Add(new QueryParam(deposito.Collumns[Warehouse.FieldsName.BPLid], eCondition.Equals, businessPlaceId));
+            {
+                ordemDeProducaoQuery.Joins.Add(new Join(depositoQuery, new WhereCollection(relationshipDeposito)));
+                ordemDeProducaoQuery.Where.Add(new QueryParam(deposito.Collumns[Warehouse.FieldsName.BPLid], eCondition.Equals, businessPlaceId));
+            }
 
             var desmontagens = QueryOptionmized(ordemDeProducaoQuery, (reader, record) => new Models.Desmonstagem
             {
