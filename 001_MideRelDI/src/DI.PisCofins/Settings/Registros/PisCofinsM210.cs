@@ -155,6 +155,10 @@ namespace GaldeZa.DI.PisCofins.Settings
             SaveLines(M220List);
             M215List.SetState(eState.Removed);
             SaveLines(M215List);
+            M211List.SetState(eState.Removed);
+            SaveLines(M211List);
+            M230List.SetState(eState.Removed);
+            SaveLines(M230List);
         }
         #endregion
         /// <summary>

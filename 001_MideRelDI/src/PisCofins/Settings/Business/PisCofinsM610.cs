@@ -152,6 +152,12 @@ namespace GaldeZa.DI.PisCofins.Settings
 
 			M620List.SetState(eState.Removed);
 			SaveLines(M620List);
+
+			M611List.SetState(eState.Removed);
+			SaveLines(M611List);
+
+			M630List.SetState(eState.Removed);
+			SaveLines(M630List);
 		}
 
 
