@@ -393,7 +393,7 @@ namespace GaldeZa.DI.PisCofins.Settings
 
     public bool NaoPodeAlterarRegistro()
     {
-      return StatusApuracaoPisCofins == (int)EnumStatusApuracaoPisCofins.Aberto;
+      return StatusApuracaoPisCofins != (int)EnumStatusApuracaoPisCofins.Aberto;
     }
 
     Obberel.DI.TableAdapterField m_NaoEscriturarConsumidorFinalNFCe = new Obberel.DI.TableAdapterField(PisCofinsSetting.FieldsName.NaoEscriturarConsumidorFinalNFCe, PisCofinsSetting.FieldsDescription.NaoEscriturarConsumidorFinalNFCe, System.Data.DbType.Boolean);
