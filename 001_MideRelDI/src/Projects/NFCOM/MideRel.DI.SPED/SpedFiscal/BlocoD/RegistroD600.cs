@@ -89,7 +89,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
                 _serie.Value = movimentoGroup.Key.SeriesStr;
                 _subSerie.Value = movimentoGroup.Key.SubStr;
                 _codigoClasseConsumo.Value = movimentoGroup.Key.ClasseConsumoTipoAssinante;
-                _quantidadeDocumentos.Value = "1";
+                _quantidadeDocumentos.Value = movimentoGroup.GroupBy(c => c.Serial).Count().ToString();
                 _dataDocumentos.Value = movimentoGroup.Key.DocDoc;
                 _valorDocumentos.Value = movimentoGroup.Sum(v => v.ContabilMod21);
                 _valorDescontos.Value = movimentoGroup.Sum(v => v.DescontoTotalLinha);
