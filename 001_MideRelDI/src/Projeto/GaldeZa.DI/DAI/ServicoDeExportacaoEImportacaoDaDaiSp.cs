@@ -50,6 +50,7 @@ namespace GaldeZa.DI.DAI
                 }
                 var daiSp = new DaiSpDetalhe();
                 daiSp.CpfCnpj = arquivoExcel.CpfCnpj;
+                daiSp.MatrizFilial = arquivoExcel.MatrizFilial.To<Int32>();
                 daiSp.DataDaTransacao = ObterDataDaTransacao(arquivoExcel.DataDaTrasacao);
                 daiSp.CodNaturezaEnum = (CodNaturezaEnum)arquivoExcel.CodigoDaNatureza.To<Int32>();
                 daiSp.CodSituacaoEnum = (CodSituacaoEnum)arquivoExcel.CodigoDaSituacao.To<Int32>();
