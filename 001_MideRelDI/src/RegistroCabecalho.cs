@@ -23,7 +23,7 @@ namespace GaldeZa.DI.DES.DESBlumenauSC.Registros
 
         private readonly Alpha _tipoNota = new Alpha("Tipo da Nota", 1);
 
-        private readonly Numerico _esMunicipo = new Numerico("Código do muncípio do Prestador conforme a tabela do IBGE", 1);
+        private readonly Numerico _esMunicipo = new Numerico("Código do muncípio do Prestador conforme a tabela do IBGE", 7);
 
         #endregion
 
