@@ -14,7 +14,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
         private readonly NumericoCodigoIdentificacao _cstPis = new NumericoCodigoIdentificacao("CST_PIS", 2, true);
         private readonly Numerico _basePis = new Numerico("VL_BC_PIS", 19, false, false, 2);
         private readonly Numerico _aliquotaPis = new Numerico("ALIQ_PIS", 19, false, false, 4);
-        private readonly Numerico _valorPis = new Numerico("VL_PIS", 8, false, false, 2);
+        private readonly Numerico _valorPis = new Numerico("VL_PIS", 19, false, false, 2);
         private readonly Alpha _codigoContaAnalitica = new Alpha("COD_CTA", 60, false);
 
         public RegistroD601(IContribStore storeContrib) : base("D601")
