@@ -39,12 +39,12 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoI
         {
             if (!registros.Any()) return;
 
-            var pisCofinsI300 = registros.Cast<PisCofinsI300>().First();
-            var processoIndice = pisCofinsI300.I200Id;
+            var pisCofinsI300 = registros.Cast<PisCofinsI300>().ToList();
+            var processoIndice = pisCofinsI300.Select(r => r.I200Id).Distinct().ToList();
             var pisCofinsI200List = new List<PisCofinsI200>();
             foreach (var pisCofinsI100 in _storeContrib.I100Records)
             {
-                pisCofinsI200List.AddRange(pisCofinsI100.I200List.Where(i => i.Id == processoIndice));
+                pisCofinsI200List.AddRange(pisCofinsI100.I200List.Where(i => processoIndice.Contains(i.Id)));
             }
 
             foreach (var movimento in pisCofinsI200List.GroupBy(c => new { c.EntidadeId, c.NumeroProcesso, c.TipoProcessoId }))
