@@ -48,7 +48,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoI
 
                 foreach (var registroFilho in _registrosFilhos)
                 {
-                    registroFilho.Append(stringBuilder, registros);
+                    registroFilho.Append(stringBuilder, new object[] { pisCofinsI300 });
                 }
             }
         }
