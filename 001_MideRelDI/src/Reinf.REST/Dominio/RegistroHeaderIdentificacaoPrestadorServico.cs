@@ -97,7 +97,6 @@ namespace GaldeZa.DI.DeclaracaoREST.Dominio
 
             RegistroDetalheServicoTomados.ForEach(c => c.IdRegistroHeaderIdentificacaoPrestadorServico = ID);
             RegistroDetalheServicoTomados.ForEach(c => c.RESTNovoLayoutApuracaoId = RESTApuracaoId);
-            RegistroDetalheServicoTomados.ForEach(c => c.StateRecord = eState.Insert);
             SaveLines(RegistroDetalheServicoTomados);
             RegistroDetalheServicoTomados.ForEach(c => c.StateRecord = eState.Original);
 
