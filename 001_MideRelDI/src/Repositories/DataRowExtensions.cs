@@ -208,7 +208,7 @@ namespace GaldeZa.DI.Sped.Repositories
                     return retornoPadrao;
                 }
 
-                if (Enum.TryParse(valor, true, out TEnum enumValue))
+                if (!int.TryParse(valor, out _) && Enum.TryParse(valor, true, out TEnum enumValue))
                 {
                     return Convert.ToInt32(enumValue);
                 }
