@@ -122,7 +122,7 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
                 tomadorResidenteNotaForaDoPais.NomeEmpresa = parceiro.Nome;
                 tomadorResidenteNotaForaDoPais.InformacoesGeraisEmpresa = string.Empty;
                 tomadorResidenteNotaForaDoPais.LocalPrestacaoServico = ObterLocalPrestacaoEntrada(movimentoServico,_entidade.CompanyDb);
-                tomadorResidenteNotaForaDoPais.DocEntry = movimentoServico.Sum(c => c.DocEntry);
+                tomadorResidenteNotaForaDoPais.DocEntry = movimentoServico.Key.DocEntry;
                 tomadorResidenteNotaForaDoPais.ObjType = movimentoServico.Key.ObjType;
                 layoutInterface.TomadorResidenteForaComNota.Add(tomadorResidenteNotaForaDoPais);
             }
@@ -166,7 +166,7 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
                 tomadorResidentePais.LocalPrestacaoServico                 = ObterLocalPrestacaoEntrada(movEntrada,_entidade.CompanyDb);
                 tomadorResidentePais.PrestadorOptante                      = ObterPrestadorOptante(movEntrada);
                 tomadorResidentePais.AliquotaSimplesNacional               = ObterAliquotaSimples(movEntrada);
-                tomadorResidentePais.DocEntry                              = movEntrada.Sum(c => c.DocEntry);
+                tomadorResidentePais.DocEntry                              = movEntrada.Key.DocEntry;
                 tomadorResidentePais.ObjType                               = movEntrada.Key.ObjType;
                 layoutInterface.TomadorResidentePaisComNota.Add(tomadorResidentePais);
 
@@ -217,7 +217,7 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
             query.Fields.Add(uSN);
             var data = businessPartner.GetData(query);
             var row = data.Rows.Count > 0 ? data.Rows[0] : null;
-            var billToDef = row?[Obberel.DI.B1.BusinessPartners.BusinessPartner.FieldsName.ShipToDef]?.ToString(); ;
+            var billToDef = row?[Obberel.DI.B1.BusinessPartners.BusinessPartner.FieldsName.BillToDef]?.ToString(); ;
             var partnerFiscalId = new BusinessPartnerFiscalID(companyDB);
             query = new Obberel.DI.TableQuery(partnerFiscalId);
             query.Where.Add(new Obberel.DI.QueryParam(partnerFiscalId.Collumns[Obberel.DI.B1.BusinessPartners.BusinessPartnerFiscalID.FieldsName.CardCode], CardCode));
@@ -314,7 +314,7 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
             var query = new Obberel.DI.TableQuery(doc);
             query.Where.Add(new Obberel.DI.QueryParam(doc.Collumns[Doc.FieldsName.DocEntry], movEntrada.Key.DocEntry));
             query.Where.Add(new Obberel.DI.QueryParam(doc.Collumns[Doc.FieldsName.DocType],
-                Obberel.DI.eCondition.NotEquals, movEntrada.Key.ObjType));
+                movEntrada.Key.ObjType));
             return doc.FillCollection<Doc>(query).FirstOrDefault() ?? new Doc();
         }
 
@@ -382,10 +382,10 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
             query.Fields.Add(codigoServico.Collumns[Servicos.CodigoServico.FieldsName.NumeroCodigoServico]);
             
             query.Where.Add(new Obberel.DI.QueryParam(codigoServico.Collumns[Servicos.CodigoServico.FieldsName.ItemCode],
-                Obberel.DI.eCondition.NotEquals, movEntrada.Key.Item));
+                movEntrada.Key.Item));
 
             query.Where.Add(new Obberel.DI.QueryParam(codigoServico.Collumns[Servicos.CodigoServico.FieldsName.EntidadeId],
-                Obberel.DI.eCondition.NotEquals, configuracaoNFSE.EntityId));
+                configuracaoNFSE.EntityId));
             
             query.Where.Add(new Obberel.DI.QueryParam(codigoServico.Collumns[Servicos.CodigoServico.FieldsName.State],
                 Obberel.DI.eCondition.NotEquals, "SP"));
@@ -423,7 +423,7 @@ namespace GaldeZa.DI.DES.DesJundiai.Infra
             var nfseEntitySetting = DBGaldeZa.CreateObject<SettingEntityEnv>();
             var query = new Obberel.DI.TableQuery(nfseEntitySetting);
             query.Where.Add(new Obberel.DI.QueryParam(nfseEntitySetting.Collumns[SettingEntityEnv.FieldsName.EntityId],
-                Obberel.DI.eCondition.NotEquals, entidadeId));
+                entidadeId));
             return (nfseEntitySetting.FillCollection<SettingEntityEnv>(query).FirstOrDefault() ?? new SettingEntityEnv());
         }
 
