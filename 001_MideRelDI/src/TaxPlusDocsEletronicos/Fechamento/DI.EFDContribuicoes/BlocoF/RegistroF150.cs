@@ -11,7 +11,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoF
         Estabelecimento _estabelecimento;
         readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, isMandatory: true);
         readonly Numerico _valorTotalEstoque = new Numerico("VL_TOT_EST", 19, 2, isMandatory: true);
-        readonly Numerico _estoqueBensImportados = new Numerico("EST_IMP", 2);
+        readonly Numerico _estoqueBensImportados = new Numerico("EST_IMP", 19, 2);
         readonly Numerico _valorBcEstoque = new Numerico("VL_BC_EST", 19, 2, isMandatory: true);
         readonly Numerico _valorBcMensalEstoque = new Numerico("VL_BC_MEN_EST", 19, 2, isMandatory: true);
         readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, isMandatory: true);

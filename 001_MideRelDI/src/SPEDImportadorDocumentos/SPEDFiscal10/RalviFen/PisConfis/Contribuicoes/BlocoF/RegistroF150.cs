@@ -14,7 +14,7 @@ namespace GaldeZa.DI.PisCofins.BlocoF
 
         private readonly Alpha _codigoBcCredito = new Alpha("NAT_BC_CRED", 2, false, true, null);
         private readonly Numerico _valorTotalEstoque = new Numerico("VL_TOT_EST", 19, true, false, 2);
-        private readonly Numerico _estoqueBensImportados = new Numerico("EST_IMP", 2, false, false, 0);
+        private readonly Numerico _estoqueBensImportados = new Numerico("EST_IMP", 19, false, false, 2);
         private readonly Numerico _valorBcEstoque = new Numerico("VL_BC_EST", 19, true, false, 2);
         private readonly Numerico _valorBcMensalEstoque = new Numerico("VL_BC_MEN_EST", 19, true, false, 2);
         private readonly NumericoCodigoIdentificacao _situacaoTribPis = new NumericoCodigoIdentificacao("CST_PIS", 2, true);
