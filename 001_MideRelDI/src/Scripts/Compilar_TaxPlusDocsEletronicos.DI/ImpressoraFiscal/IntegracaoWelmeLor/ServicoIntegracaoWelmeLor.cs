@@ -241,6 +241,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.IntegracaoWelmeLor
                     catch (Exception ex)
                     {
                         Log.ErrorFormat("Erro ao extrair arquivo. Erro :: " + ex.Message);
+                        throw;
                     }
                 }
             }
