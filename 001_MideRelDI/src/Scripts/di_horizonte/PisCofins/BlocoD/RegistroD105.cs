@@ -43,7 +43,7 @@ namespace GaldeZa.DI.PisCofins.BlocoD {
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior) {
 
-            var grupos = _movimentos.SomenteComPis().GroupBy(c => new { c.CstCofins, c.NaturezaFreteContratadoId, c.BaseCalculoCreditoId, c.AliqCofins });
+            var grupos = _movimentos.SomenteComCofins().GroupBy(c => new { c.CstCofins, c.NaturezaFreteContratadoId, c.BaseCalculoCreditoId, c.AliqCofins });
 
             foreach (var grupo in grupos) {
                 _naturezaFrete.Value = grupo.Key.NaturezaFreteContratadoId;
