@@ -74,7 +74,7 @@ namespace GaldeZa.DI.IN86.Infra
                     var modeloValido = IN86Constantes.ModelosRegistroC100.Contains(modeloFiscal.ModeloFiscal);
                     if (modeloValido)
                     {
-                        var contaAPagar = contasAPagar.FirstOrDefault() ?? new CabecalhoContasAPagar();
+                        var contaAPagar = contasAPagar.FirstOrDefault(c => c.LinhasContasAPagar.Any(l => l.DocEntry == grupo.Key.DocEntry && l.InvType == grupo.Key.InvType)) ?? new CabecalhoContasAPagar();
                         var parceiroDoSap = _todosOsParceirosDoSap.ObterComCampoDeUsuario(_empresaDoSap, documentoSAP.CardCode);
                         yield return new Arquivo_4_2_1_FornecedoresEClientes
                                                     {
@@ -129,7 +129,7 @@ namespace GaldeZa.DI.IN86.Infra
                     var modeloValido = IN86Constantes.ModelosRegistroC100.Contains(modeloFiscal.ModeloFiscal);
                     if (modeloValido)
                     {
-                        var contaAReceber = contasAReceber.FirstOrDefault() ?? new CabecalhoContasAReceber();
+                        var contaAReceber = contasAReceber.FirstOrDefault(c => c.LinhasContasAReceber.Any(l => l.DocEntry == grupo.Key.DocEntry && l.InvType == grupo.Key.InvType)) ?? new CabecalhoContasAReceber();
                         var parceiroDoSap = _todosOsParceirosDoSap.ObterComCampoDeUsuario(_empresaDoSap, documentoSAP.CardCode);
                         yield return new Arquivo_4_2_1_FornecedoresEClientes
                         {
