@@ -109,9 +109,9 @@ namespace GaldeZa.DI.DCI
 
         public const string MultaDeMoraCofins = "Multa de Mora COFINS";
 
-        public const string regexCPF = @"[0-9]{0, 3}\.[0-9]{0, 3}\.[0-9]{0, 3}\-[0-9]{0, 2}";
+        public const string regexCPF = @"[0-9]{0,3}\.[0-9]{0,3}\.[0-9]{0,3}\-[0-9]{0,2}";
 
-        public const string regexCNPJ = @"[0-9]{0, 2}\.[0-9]{0, 3}\.[0-9]{0, 3}/[0-9]{0, 4}\-[0-9]{0, 2}";
+        public const string regexCNPJ = @"[0-9]{0,2}\.[0-9]{0,3}\.[0-9]{0,3}/[0-9]{0,4}\-[0-9]{0,2}";
 
         public const string AC = "AC";
         public const string AL = "AL";
