@@ -223,7 +223,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     registro1960.SaldoDevedorICMSAntesDeducoesIncentivo;
 
                 registro1960.CreditoPresumidoSaidasIncentivadasPIForaNordeste =
-                    registro1960.SaldoDevedorICMSRelativoFaixaIncentivadaPI == 0
+                    registro1960.SaldoDevedorICMSRelativoFaixaIncentivadaPI <= 0
                         ? 0
                         : (decimal)Math.Min(
                             registro1960.SaidasIncentivadasPIParaForaNordeste * (decimal)0.05,
