@@ -51,11 +51,10 @@ namespace GaldeZa.DI.PisCofins.BlocoM
                     c.CstCofins != "05" ||
                     (c.CstCofins == "05" && c.AliqCofins > 0))
                 .OrderBy(c => c.CstCofins)
-                .GroupBy(x => new Sped.Movimento()
+                .GroupBy(x => new
                 {
-                    AccountCode = x.AccountCode,
-                    CstCofins = x.CstCofins,
-                    ValorMercadoria = x.ValorMercadoria
+                    x.AccountCode,
+                    x.CstCofins
                 })
                 .Select(c => new Sped.Movimento()
                 {
