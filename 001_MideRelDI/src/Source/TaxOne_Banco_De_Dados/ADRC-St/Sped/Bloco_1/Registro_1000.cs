@@ -170,6 +170,8 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                     }
                     else
                     {
+                        _aliq_FECOP.Value = null;
+
                         _ressarcimentoADRCSTfiscalStore.ParametrosItemRessarcimentoADRC.AliqFECOP = 0.00m;
                     }
 
