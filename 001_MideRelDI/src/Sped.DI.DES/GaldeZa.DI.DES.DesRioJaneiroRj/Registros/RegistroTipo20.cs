@@ -235,7 +235,7 @@ namespace GaldeZa.DI.DES.DesRioJaneiroRj.Registros
                 _valorPISPASEP.Value = mov.ValorPis;
                 _valorOutrasRetencoesFederais.Value = 0M;
                 _valordoISS.Value = mov.ValorIss;
-                _iSSRetido.Value = mov.ValorIssRetido;
+                _iSSRetido.Value = mov.ValorIssRetido > 0 ? 1 : 0;
                 _datadeCompetencia.Value = mov.ValorIssRetido > 0 ? mov.DocDueDate : mov.DocDueDate;
                 _codigodaObra.Value = mov.CodigoObra;
                 _anotacaoResponsabilidadeTecnica.Value = string.Empty;
