@@ -72,7 +72,7 @@ namespace GaldeZa.DI.PisCofins.BlocoM
             }
 
             // Validate that valorTotalContribuiçãoSocialSobreFolhaSalarios = valorTotalBaseCálculo * aliquotaPISPASEPFolhaSalarios / 100
-            if (pisCofinsM350.ValorTotalContribuiçaoSocialSobreFolhaSalarios != pisCofinsM350.ValorTotalBaseCalculo * pisCofinsM350.AliquotaPISPASEPFolhaSalarios / 100)
+            if (pisCofinsM350.ValorTotalContribuiçaoSocialSobreFolhaSalarios != Math.Round(pisCofinsM350.ValorTotalBaseCalculo * pisCofinsM350.AliquotaPISPASEPFolhaSalarios / 100, 2, MidpointRounding.AwayFromZero))
             {
                 throw new Exception($"Valor total da contribuição social sobre a folha de salários deve ser igual ao valor total da base de cálculo vezes a alíquota do PIS/PASEP ({pisCofinsM350.ValorTotalBaseCalculo} * {pisCofinsM350.AliquotaPISPASEPFolhaSalarios}%).");
             }
