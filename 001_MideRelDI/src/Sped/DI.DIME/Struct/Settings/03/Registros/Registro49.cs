@@ -58,7 +58,7 @@ namespace GaldeZa.DI.DIME.Settings
                 _baseCalculo.Value = group.Sum(c => c.BaseIcms);
                 _valorOutras.Value = group.Sum(c => c.ValorIcmsOutras + c.ValorIcsmIsentas);
                 _valorIcmsStEnergia.Value = group.SomenteEnergiaEletrica().Sum(c => c.ValorIcmsSt);
-                _valorIcmsStOutros.Value = 0m;
+                _valorIcmsStOutros.Value = group.Sum(c => c.ValorIcmsSt) - group.SomenteEnergiaEletrica().Sum(c => c.ValorIcmsSt);
 
                 AppendLine(stringBuilder);
             }
@@ -71,7 +71,7 @@ namespace GaldeZa.DI.DIME.Settings
                 _baseCalculo.Value = movimentosEntradas.Sum(c => c.BaseIcms);
                 _valorOutras.Value = movimentosEntradas.Sum(c => c.ValorIcmsOutras + c.ValorIcsmIsentas);
                 _valorIcmsStEnergia.Value = movimentosEntradas.SomenteEnergiaEletrica().Sum(c => c.ValorIcmsSt);
-                _valorIcmsStOutros.Value = 0m;
+                _valorIcmsStOutros.Value = movimentosEntradas.Sum(c => c.ValorIcmsSt) - movimentosEntradas.SomenteEnergiaEletrica().Sum(c => c.ValorIcmsSt);
 
                 AppendLine(stringBuilder);
             }
