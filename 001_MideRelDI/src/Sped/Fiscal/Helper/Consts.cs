@@ -85,7 +85,7 @@ namespace GaldeZa.DI.Sped
         /// <summary>
         /// Saída fora do estado
         /// </summary>
-        public const string PrefixoCFOPSaidaForaEstado = "7";
+        public const string PrefixoCFOPSaidaForaEstado = "6";
 
 
 
