@@ -56,7 +56,7 @@ namespace GaldeZa.DI.DCI.Mensal.Registros
             IN_OBSOLE_RESIDUO_NFA.Value = dciDocumentoDeEntrada.Obsolescencia ? "S" : "N";
             QT_PROD_UNID_NFA.Value = dciDocumentoDeEntrada.QuantidadeComercial;
             VL_PROD_UNID_NFA.Value = dciDocumentoDeEntrada.ValorUnitario;
-            VL_TOT_PROD_OBSOLE_NFA.Value = dciDocumentoDeEntrada.Obsolescencia ? dciDocumentoDeEntrada.QuantidadeComercial : 0;
+            VL_TOT_PROD_OBSOLE_NFA.Value = dciDocumentoDeEntrada.Obsolescencia ? dciDocumentoDeEntrada.QuantidadeComercial * dciDocumentoDeEntrada.ValorUnitario : 0;
 
             AppendLine(stringBuilder);
         }
