@@ -83,6 +83,10 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
             {
                 _cnpj.Value = registro.CnpjCedenteCredito;
             }
+            else
+            {
+                _cnpj.Value = null;
+            }
             _tipoCredito.Value = registro.TipoCredito == 0 ? string.Empty : registro.TipoCredito.ToString();
             _creditoApurado.Value = registro.ValorCreditoApurado;
             _creditoExtApurado.Value = registro.ValorCreditoExtemporaneoApurado;

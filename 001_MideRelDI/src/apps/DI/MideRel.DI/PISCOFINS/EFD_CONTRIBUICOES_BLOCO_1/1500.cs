@@ -71,6 +71,8 @@ namespace GaldeZa.DI.PisCofins.Bloco1 {
             _indicadorOrigemCredito.Value = registro.IndicadorOrigemCredito;
             if(string.IsNullOrWhiteSpace(registro.CnpjCedenteCredito) == false) {
                 _cnpj.Value = registro.CnpjCedenteCredito;
+            } else {
+                _cnpj.Value = string.Empty;
             }
             _tipoCredito.Value = registro.TipoCredito;
             _creditoApurado.Value = registro.ValorCreditoApurado;
