@@ -636,10 +636,10 @@ namespace GaldeZa.DI.SpedFiscal
                         Max(D.[POSManufSN]) as [SerieFabricacao],
             '' as [CardCodeDocRef],
             T0.[RefObjType]     
-            From [{entidade.CompanyDb}]..[INV21] T0 
+            From [{entidade.CompanyDb}]..[{tableSufix}21] T0 
                 INNER JOIN [ModeloFiscalReferencia] T3 ON T3.[Referencia] = T0.[Model]
                 INNER JOIN [ObjectID] T2 ON T2.[Code] = T0.[RefObjType]
-                INNER JOIN [{entidade.CompanyDb}]..[OINV] T4 ON T4.[DocEntry] = T0.[DocEntry] 
+                INNER JOIN [{entidade.CompanyDb}]..[O{tableSufix}] T4 ON T4.[DocEntry] = T0.[DocEntry] 
                 and T4.[ObjType] = T0.[ObjectType]
                 INNER JOIN (SELECT T0V.[DocNum], T0V.[DocEntry], T0V.[ObjType], T0V.[CardCode], T0V.[TaxDate], 
                             T0V.[SeriesStr] as [Series], T0V.[Serial], T0V.[U_ChaveAcesso], T0V.[SeqCode], T0V.[POSManufSN]
@@ -704,7 +704,7 @@ namespace GaldeZa.DI.SpedFiscal
                             T0V.[SeriesStr] , T0V.[Serial], T0V.[U_ChaveAcesso], T0V.[SeqCode], T0V.[POSManufSN]
 							) D 
                 ON D.[ObjType] = T0.[RefObjType] AND D.[DocEntry] = T0.[RefDocEntr]
-                INNER JOIN [{entidade.CompanyDb}]..[INV12] D12 ON D12.[DocEntry] = T0.[DocEntry]
+                INNER JOIN [{entidade.CompanyDb}]..[{tableSufix}12] D12 ON D12.[DocEntry] = T0.[DocEntry]
                 WHERE T0.[DocEntry] in (
                                             {ObterConsultaDeDocEntryDosDocumentos(dbTaxOne, usuario, computador, objType, dataInicial, dataFinal, true)}
                                         )
@@ -776,13 +776,13 @@ namespace GaldeZa.DI.SpedFiscal
 		            END) as [SerieFabricacao],
                     '' as [CardCodeDocRef],
                     T0.[RefObjType] 
-                    From [{entidade.CompanyDb}]..[INV21] T0 
+                    From [{entidade.CompanyDb}]..[{tableSufix}21] T0 
         	             INNER JOIN 
         	             [ModeloFiscalReferencia] T3 ON T3.[Referencia]=T0.[Model]
         	             INNER JOIN
-        	             [{entidade.CompanyDb}]..[OINV] T4 ON T4.[DocEntry]=T0.[DocEntry] and T4.[ObjType]=T0.[ObjectType]
+        	             [{entidade.CompanyDb}]..[O{tableSufix}] T4 ON T4.[DocEntry]=T0.[DocEntry] and T4.[ObjType]=T0.[ObjectType]
         	             INNER JOIN [ObjectID] T9 ON T9.[Code]=T4.[ObjType] 
-        	             INNER JOIN [{entidade.CompanyDb}]..[INV12] D12 on D12.[DocEntry] = T4.[DocEntry]
+        	             INNER JOIN [{entidade.CompanyDb}]..[{tableSufix}12] D12 on D12.[DocEntry] = T4.[DocEntry]
                                 WHERE
                                      T0.[DocEntry] in (
                                                         {ObterConsultaDeDocEntryDosDocumentos(dbTaxOne, usuario, computador, objType, dataInicial, dataFinal, true)}
