@@ -208,7 +208,7 @@ namespace GaldeZa.DI.Sped.Repositories
             var orderTable = new ProductionOrder(_parametros.Entidade.CompanyDb);
             TableQuery orderQuery = new TableQuery(orderTable, false, "T1");
             resultQuery.Fields.Add(orderTable.Collumns[ProductionOrder.FieldsName.DocNum]);
-            resultQuery.Fields.Add(orderTable.Collumns[ProductionOrder.FieldsName.CloseDate]);
+            resultQuery.Fields.Add(orderTable.Collumns[ProductionOrder.FieldsName.DueDate]);
             resultQuery.Fields.Add(orderTable.Collumns[ProductionOrder.FieldsName.ItemCode]);
             orderTable.Collumns[ProductionOrder.FieldsName.ItemCode].Alias = "ItemCodeOp";
 
@@ -287,14 +287,14 @@ namespace GaldeZa.DI.Sped.Repositories
         {
             var ordemDeProducao = ObterOrdemDeProducao(numeroOp);
 
-            if (ordemDeProducao == null || (ordemDeProducao.Status == ProductionOrderStatusType.Closed && ordemDeProducao.DueDate.Month <= ordemDeProducao.PostDate.Month))
+            if (ordemDeProducao == null || (ordemDeProducao.Status == ProductionOrderStatusType.Closed && (ordemDeProducao.DueDate.Year * 12 + ordemDeProducao.DueDate.Month) <= (ordemDeProducao.PostDate.Year * 12 + ordemDeProducao.PostDate.Month)))
             {
                 return null;
             }
 
             var item = new BlocoKCorrecaoDeApontamentoK270
             {
-                CodOrdemProducao = ConvertExtentions.To<string>(ordemDeProducao.DocEntry),
+                CodOrdemProducao = ConvertExtentions.To<string>(numeroOp),
                 DataInicialApuracao = _parametros.DataInicial,
                 DataFinalApuracao = _parametros.DataFinal,
                 CodItem = ordemDeProducao.ItemCode,
@@ -316,7 +316,7 @@ namespace GaldeZa.DI.Sped.Repositories
             var ordemProducaoTable = new ProductionOrder(_parametros.Entidade.CompanyDb);
             TableQuery where = new TableQuery(ordemProducaoTable, false);
 
-            where.Where.Add(new QueryParam(ordemProducaoTable.Collumns[ProductionOrder.FieldsName.DocEntry], numeroOp));
+            where.Where.Add(new QueryParam(ordemProducaoTable.Collumns[ProductionOrder.FieldsName.DocNum], numeroOp));
             return ordemProducaoTable.FillCollection<ProductionOrder>(where).FirstOrDefault();
         }
 
