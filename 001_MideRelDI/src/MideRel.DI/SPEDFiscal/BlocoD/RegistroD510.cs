@@ -18,7 +18,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
         private readonly NumericoCodigoIdentificacao _sequencial = new NumericoCodigoIdentificacao("NUM_ITEM", 3, true);
         private readonly Alpha _codigoItem = new Alpha("COD_ITEM", 60, false, false);
         private readonly NumericoCodigoIdentificacao _codigoClassificacao = new NumericoCodigoIdentificacao("COD_CLASS", 4, true);
-        private readonly Numerico _qtde = new Numerico("QTD", 3, true, false, 0);
+        private readonly Numerico _qtde = new Numerico("QTD", 3, true, false, 3);
         private readonly Alpha _unidade = new Alpha("UNID", 6, true, true);
         private readonly Numerico _valorItem = new Numerico("VL_ITEM", 18, false, false, 2);
         private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 18, false, false, 2);

@@ -12,7 +12,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
 
         private readonly Numerico _numItem = new Numerico("NUM_ITEM", 3, true, false, 0);
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60, false, false, null);
-        private readonly Numerico _qtde = new Numerico("QTD", 1, true, false, 0);
+        private readonly Numerico _qtde = new Numerico("QTD", 1, true, false, 5);
         private readonly Alpha _unidade = new Alpha("UNID", 6, false, false, null);
         private readonly Numerico _valorTotalIem = new Numerico("VL_ITEM", 18, false, false, 2);
         private readonly Numerico _valorTotalDesc = new Numerico("VL_DESC", 18, false, false, 2);

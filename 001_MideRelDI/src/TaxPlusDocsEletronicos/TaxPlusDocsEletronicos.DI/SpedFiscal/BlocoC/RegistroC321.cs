@@ -10,7 +10,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         private readonly IFiscalStore _fiscalStore;
 
         private readonly Campos.Alpha _codItem = new Campos.Alpha("COD_ITEM", 60, false);
-        private readonly Campos.Numerico _qtde = new Campos.Numerico("QTD", 1, true, false, 0);
+        private readonly Campos.Numerico _qtde = new Campos.Numerico("QTD", 1, true, false, 3);
         private readonly Campos.Alpha _unidade = new Campos.Alpha("UNID", 6, false);
         private readonly Campos.Numerico _valorItem = new Campos.Numerico("VL_ITEM", 18, false, false, 2);
         private readonly Campos.Numerico _valorDesconto = new Campos.Numerico("VL_DESC", 18, false, false, 2);

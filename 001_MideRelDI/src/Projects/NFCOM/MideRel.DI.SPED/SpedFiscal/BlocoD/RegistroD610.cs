@@ -14,7 +14,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
             new NumericoCodigoIdentificacao("COD_CLASS", 4, true);
 
         private readonly Alpha _codItem = new Alpha("COD_ITEM", 60, false);
-        private readonly Numerico _qtde = new Numerico("QTD", 1, true, false, 0);
+        private readonly Numerico _qtde = new Numerico("QTD", 1, true, false, 3);
         private readonly Alpha _unidade = new Alpha("UNID", 6, false);
         private readonly Numerico _valorItem = new Numerico("VL_ITEM", 18, false);
         private readonly Numerico _valorDesconto = new Numerico("VL_DESC", 18, false);
