@@ -15,7 +15,7 @@ namespace GaldeZa.DI.SefII.Repositories
             query.Where.Add(new Obberel.DI.QueryParam((perfil.Collumns[PerfilContribuinteSef.FieldsName.EntityId]), entityId));
             query.Where.Add(new Obberel.DI.QueryParam((perfil.Collumns[PerfilContribuinteSef.FieldsName.DateDuration]),Obberel.DI.eCondition.GreaterOrEqual, currentDate.FirstHour()));
 
-            query.OrderBy.Add(new Obberel.DI.OrderBy((new Obberel.DI.QueryParam(perfil.Collumns[PerfilContribuinteSef.FieldsName.DateDuration])), Obberel.DI.eOrder.Desc));
+            query.OrderBy.Add(new Obberel.DI.OrderBy((new Obberel.DI.QueryParam(perfil.Collumns[PerfilContribuinteSef.FieldsName.DateDuration])), Obberel.DI.eOrder.Asc));
             
             return perfil.FillCollection<PerfilContribuinteSef>(query, null).FirstOrDefault();
         }
