@@ -102,6 +102,8 @@ namespace GaldeZa.DI.SpedFiscal
                                        participantesObtidos.FirstOrDefault(p => p.CardCode == cardCode) ??
                                        new Participante(); // fallback vazio
 
+                if (string.IsNullOrEmpty(participante0150.CardCode)) continue;
+
                 if (participantesExistentes.Add(cardCode))
                 {
                     Participantes.Add(participante0150);
