@@ -55,8 +55,9 @@ namespace GaldeZa.DI.PisCofins.BlocoC
                                                                                 : c.Cnpj, c.CstPis, c.Cfop,  c.AccountCode, c.AliqPis}))
 
             {
-                _cnpjCpf.Length = (movimento.Key.cnpjCpf.Length < 14) ? (short) 11 : (short) 14;
-                _cnpjCpf.Value = movimento.Key.cnpjCpf.OnlyNumbers();
+                var documento = (movimento.Key.cnpjCpf ?? string.Empty).OnlyNumbers();
+                _cnpjCpf.Length = (documento.Length < 14) ? (short) 11 : (short) 14;
+                _cnpjCpf.Value = documento;
                 _cstPis.Value = movimento.Key.CstPis;
                 _cfop.Value = movimento.Key.Cfop;
                 _codigoContaContabil.Value = movimento.Key.AccountCode;
