@@ -26,7 +26,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 && c.ImpostoId == impostoId
                 && c.CatImposto == TipoImpostoEnum.RessarcimentoICMS.To<int>()
                 && c.DataVigencia <= datavigencia)
-                .OrderBy(c => c.DataVigencia)
+                .OrderByDescending(c => c.DataVigencia)
                 .Take(1);
 
 
@@ -35,12 +35,12 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 && c.ImpostoId == impostoId
                 && c.CatImposto == TipoImpostoEnum.RessarcimentoICMSST.To<int>()
                 && c.DataVigencia <= datavigencia)
-                .OrderBy(c => c.DataVigencia)
+                .OrderByDescending(c => c.DataVigencia)
                 .Take(1);
 
             // saida
 
-            if (!itensST.Any())
+            if (!itens.Any() && !itensST.Any())
                 return;
 
             if (itens.Count() > 1)
