@@ -55,7 +55,6 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
                     c.Model,
                     c.SeriesStr,
                     c.SubStr,
-                    c.Serial,
                     c.DocLanc,
                     c.AccountCode
                 });
