@@ -293,7 +293,7 @@ namespace GaldeZa.DI.DCTF.Services
                 {
                     debitosCombinados.Add(new DebitoSuspenso
                     {
-                        IdDebitoSuspenso = contadorDebitoSuspenso++,
+                        IdDebitoSuspenso = debito.IdDebitoSuspenso,
                         ValorSuspenso = debito.ValorSuspenso
                     });
                 }
@@ -370,7 +370,9 @@ namespace GaldeZa.DI.DCTF.Services
                     break;
                 case "12":
                 case "09":
-                    debitos.ContribuicoesDiversas = new Tributo { ListaDebitos = tributoList };
+                    debitos.ContribuicoesDiversas = debitos.ContribuicoesDiversas == null
+                        ? new Tributo { ListaDebitos = tributoList }
+                        : new Tributo { ListaDebitos = debitos.ContribuicoesDiversas.ListaDebitos.Concat(tributoList).ToList() };
                     break;
                 case "13"://CPSS
                     if (!_businessRules.PodeGerarCpss(dctfStore.QualificacaoPessoaJuridicaMITEnum, dctfStore.FormaTributacaoLucroMITEnum))
