@@ -92,7 +92,7 @@ namespace GaldeZa.DI.Dmed
         public bool PagamentoCopa { get => m_PagamentoCopa.GetBoolean(); set => m_PagamentoCopa.Value = value; }
         public bool PagamentoOlimpiada { get => m_PagamentoOlimpiada.GetBoolean(); set => m_PagamentoOlimpiada.Value = value; }
         public bool SituacaoEspecial { get => m_SituacaoEspecial.GetBoolean(); set => m_SituacaoEspecial.Value = value; }
-        public DateTime? DataEvento { get => m_SituacaoEspecial.Equals(true) ? m_DataEvento?.GetDateTime() : null; set => m_DataEvento.Value = value; }
+        public DateTime? DataEvento { get => m_SituacaoEspecial.GetBoolean() ? m_DataEvento?.GetDateTime() : null; set => m_DataEvento.Value = value; }
         public string RegistroAns { get => m_RegistroAns.GetString(); set => m_RegistroAns.Value = value; }
         public string IndicadorRegistroANS { get => m_IndicadorRegistroAns.GetString(); set => m_IndicadorRegistroAns.Value = value; }
         public string RegistroCnes { get => m_RegistroCnes.GetString(); set => m_RegistroCnes.Value = value; }
