@@ -81,7 +81,7 @@ namespace GaldeZa.DI.Dmed.Layout
              {
                  CPF = v.Cpf,
                  CardName = v.Nome,
-                 DataNascimento = v.DataNascimento.Value,
+                 DataNascimento = v.DataNascimento.GetValueOrDefault(),
                  ValorPago = v.ValorPago
              }
         )
