@@ -115,6 +115,7 @@ namespace GaldeZa.DI.PisCofins.BlocoC
             if (_storeContrib.PisCofinsSetting.ConsiderarNotasC600PorNcm)
             {
                 var movNfesNcm = _storeContrib.Movimentos
+                               .SomenteEstabelecimento(_estabelecimento)
                                .SomenteModelos("55")
                                .SomenteComNcm(_storeContrib.DefinicoesNcmRegistroC600List.Select(ncm => ncm.NCM).Distinct().ToArray());
 
