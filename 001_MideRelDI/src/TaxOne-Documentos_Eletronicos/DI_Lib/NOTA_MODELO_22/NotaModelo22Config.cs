@@ -120,11 +120,11 @@ namespace GaldeZa.DI.NotaModelo22
 
         private void Salvar(object sender, TableAdapterEventArgs e)
         {
+            ValidarConfiguracoes();
+
             var configuracoesExistentes = DBTaxOne.GetAll<NotaModelo22Config>(new KeyValuePair<string, object>(FieldsName.EntidadeId, EntidadeId));
 
-            configuracoesExistentes.ForEach(c => c.Remove());
-
-            ValidarConfiguracoes();
+            configuracoesExistentes.Where(c => c.Id != Id).ToList().ForEach(c => c.Remove());
 
             if (!string.IsNullOrWhiteSpace(Logotipo))
             {
@@ -411,7 +411,7 @@ namespace GaldeZa.DI.NotaModelo22
 
         public void Remover()
         {
-            if (Id > 1)
+            if (Id > 0)
             {
                 Remove();
             }
@@ -419,7 +419,7 @@ namespace GaldeZa.DI.NotaModelo22
 
         public void Alterar()
         {
-            if (Id > 1)
+            if (Id > 0)
             {
                 Update();
             }
