@@ -27,7 +27,7 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
         readonly Alpha _serie = new Alpha("SER", 4);
         readonly Alpha _subSerie = new Alpha("SUB", 3);
         readonly Numerico _indicadorReceita = new Numerico("IND_REC", 1, true);
-        readonly Numerico _qtdeDocsConsolidado = new Numerico("QTD_CONS", 1, true);
+        readonly Numerico _qtdeDocsConsolidado = new Numerico("QTD_CONS", 19, true);
         readonly NumericoData _dataDocumentoInicial = new NumericoData("DT_DOC_INI", true);
         readonly NumericoData _dataDocumentoFinal = new NumericoData("DT_DOC_FIN", true);
         readonly Numerico _valorDocumento = new Numerico("VL_DOC", 19, true, false, 2);
