@@ -16,7 +16,8 @@ namespace GaldeZa.DI.Archives
                     mStream.Write(blob, 0, blob.Length);
                     mStream.Seek(0, SeekOrigin.Begin);
 
-                    return new Bitmap(mStream);
+                    using (Bitmap streamBitmap = new Bitmap(mStream))
+                        return new Bitmap(streamBitmap);
                 }
             }
             catch (System.Exception) { return null; }
@@ -29,7 +30,8 @@ namespace GaldeZa.DI.Archives
                 mStream.Write(blob, 0, blob.Length);
                 mStream.Seek(0, SeekOrigin.Begin);
                 
-                return new Bitmap(mStream);
+                using (Bitmap streamBitmap = new Bitmap(mStream))
+                    return new Bitmap(streamBitmap);
             }
         }
 
@@ -81,13 +83,16 @@ namespace GaldeZa.DI.Archives
 
         public static int Save(string fileName, int pRemoveOldId, bool shouldBeExists = false, int entityId = 0)
         {
-            RemoveIfExists(pRemoveOldId);
             if (string.IsNullOrEmpty(fileName) && !shouldBeExists)
+            {
+                RemoveIfExists(pRemoveOldId);
                 return pRemoveOldId;
+            }
 
             if (!File.Exists(fileName))
                 throw new Exception($"Arquivo não existe no caminho [{fileName}]");
 
+            RemoveIfExists(pRemoveOldId);
             Archive archive = DBTaxOne.CreateObject<Archive>();
             FileInfo info = new FileInfo(fileName);
             archive.FileDate = info.CreationTime;
