@@ -46,7 +46,7 @@ namespace GaldeZa.DI.ProvisioningWts
                 {
                     Name = "refDate2",
                     DbType = System.Data.DbType.Date,
-                    Value = dateEnd.GetValueOrDefault()
+                    Value = dateEnd ?? DateTime.MaxValue.Date
                 };
                 parametersWhereDate.Add(_param);
             }
