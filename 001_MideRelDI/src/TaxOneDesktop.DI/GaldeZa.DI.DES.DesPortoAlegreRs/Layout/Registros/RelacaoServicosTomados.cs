@@ -121,6 +121,10 @@ namespace GaldeZa.DI.DesPortoAlegreRs.Layout.Registos
                 {
                     _percentualReducaoBaseCalculo.Value = 100;
                 }
+                else if (movimento.ValorMercadoria == 0)
+                {
+                    _percentualReducaoBaseCalculo.Value = 0m;
+                }
                 else
                 {
                     _percentualReducaoBaseCalculo.Value = (movimento.ValorMercadoria - movimento.ValorBaseIss) / movimento.ValorMercadoria * 100;
