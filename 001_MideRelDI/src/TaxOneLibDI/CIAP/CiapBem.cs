@@ -417,6 +417,7 @@ namespace GaldeZa.DI.Ciap
         public string Account;
         public string CentroCusto;
         public string FuncaoBem;
+        [FieldNullValue(typeof(int), "0")]
         public int VidaUtilBem;
     }
 
