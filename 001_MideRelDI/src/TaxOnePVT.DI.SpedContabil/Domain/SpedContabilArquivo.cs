@@ -78,6 +78,8 @@ namespace GaldeZa.DI.SpedContabil
 
             }
 
+            File.Delete(pathTmp);
+
             return pathFile;
         }
         private void AddBlocos(IContabilStore contabilStore)
