@@ -77,6 +77,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
                                 itemDevenda.Serial = docItem.Serial;
 
                                 item.ItensDeChaves.Add(itemDevenda);
+                                docItem.Saldo -= qtd;
                             }
 
                             if (docItem.Saldo < item.qExport) continue;
@@ -97,6 +98,7 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
 
 
                             item.ItensDeChaves.Add(item2Devenda);
+                            docItem.Saldo -= qtd2;
                             break;
                         }
                     }
@@ -473,7 +475,9 @@ namespace GaldeZa.DI.DeclaracaoExportacoes
         {
             var exportacaoIndireta = DBTaxOne.GetAll<ExportacaoIndireta>();
 
-            var docEntrys = exportacaoIndireta.Select(x => x.DocEntry).ToArray();
+            var docEntrys = exportacaoIndireta
+                .Where(x => string.Equals(x.CompanyDb, entidade.CompanyDb, StringComparison.OrdinalIgnoreCase))
+                .Select(x => x.DocEntry).ToArray();
             var usagesConf = confUtilizacoes.Select(x => x.Codigo).ToArray();
 
             #region filtro
