@@ -21,9 +21,8 @@ namespace GaldeZa.DI.NFTS.EnvioVersao28
         [FieldFixedLength(3), FieldAlign(AlignMode.Right, ' ')]
         public string VersaoDoArquivo = "002";                          // Versão do Arquivo = "002" [A]┈[3]┈[ ]
 
-        [FieldFixedLength(2), FieldAlign(AlignMode.Right, ' ')]
-
-        public string ChrFimdelinha = "/n";                             // Fim da linha/n
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";                           // Fim da linha (CR LF): o engine o escreve ao fim de cada registro
 
     }
 }

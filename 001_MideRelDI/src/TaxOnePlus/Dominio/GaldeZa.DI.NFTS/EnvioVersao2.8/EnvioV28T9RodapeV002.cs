@@ -18,7 +18,7 @@ namespace GaldeZa.DI.NFTS.EnvioVersao28
         public string ValorTotalDeducoes;                       // Valor Total das Deduções  [A]┈[15]┈[0] Obrigatorio
 
 
-        [FieldFixedLength(2), FieldAlign(AlignMode.Left, ' ')]
-        public string ChrFimdelinha = "/n";                   // Fim da linha/n
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";                   // Fim da linha (CR LF): o engine o escreve ao fim de cada registro
     }
 }
