@@ -105,8 +105,8 @@ namespace GaldeZa.DI.NFTS.EnvioVersao28
         [FieldFixedLength(1000), FieldAlign(AlignMode.Left, ' ')]
         public string DiscriminacaoDosServicos;
 
-        [FieldFixedLength(2), FieldAlign(AlignMode.Left, ' ')]
-        public string ChrFimdelinha = "/n";                   // Fim da linha/n
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";                   // Fim da linha (CR LF): o engine o escreve ao fim de cada registro
 
       
     }
