@@ -11,7 +11,7 @@ namespace GaldeZa.DI.NFTS.EnvioVersao28
         [FieldFixedLength(1), FieldAlign(AlignMode.Left, '0')]
         public string IndicadorDeCPFouCNPJdoTomador;                             // Indicador de CPF ou CNPJ do Tomador  [N]┈[1]┈[0]┈Baseado na tabela 1.4
 
-        [FieldFixedLength(14), FieldAlign(AlignMode.Left, '0')]
+        [FieldFixedLength(14), FieldAlign(AlignMode.Right, '0')]
         public string CPFouCNPJdoTomador;                             // CPF ou CNPJ do Tomador  [A]┈[14]┈[0]┈Pos.9
 
         [FieldFixedLength(75), FieldAlign(AlignMode.Right, ' ')]
