@@ -71,9 +71,9 @@ namespace GaldeZa.DI.DIF.DIF_TO
             {
                 var idCFop = group.Cfop;
 
-                if (ListIdCfop.IndexOf(idCFop) == 0)
+                if (ListIdCfop.Contains(idCFop))
                 {
-                    return;
+                    continue;
                 }
 
                 valorContabil += group.ValorContabil;
