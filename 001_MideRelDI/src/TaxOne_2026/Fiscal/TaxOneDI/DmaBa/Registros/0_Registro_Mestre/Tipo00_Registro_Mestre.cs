@@ -13,7 +13,7 @@ namespace GaldeZa.DI.DmaBA
         private readonly AlphaDmaBa _informacaoPadraoFixa = new AlphaDmaBa("INF_PADRAO_FIXA", 1);
         private readonly NumericoCodigoIdentificacaoDmaBa _cpf = new NumericoCodigoIdentificacaoDmaBa("CPF", 11, true);
         private readonly AlphaDmaBa _nomeResponsavelDeclaracao = new AlphaDmaBa("NOME_RESPONSAVEL", 35);
-        private readonly NumericoDmaBa _anoLayout = new NumericoDmaBa("ANO_LAYOUT", 1, true, true, 0);
+        private readonly NumericoDmaBa _anoLayout = new NumericoDmaBa("ANO_LAYOUT", 4, true, true, 0);
 
 
         public Tipo00_Registro_Mestre(IEnumerable<RegistroDmaBaWithDefaults> registroEstabelecimentos) : base("00")
