@@ -62,9 +62,9 @@ namespace GaldeZa.DI.DmaBA
 
 
                     _valorContabilNaoContribuinte.Value = naoContribuintes.Sum(c => c.ValorContabil);
-                    _valorContabilContribuinte.Value = saidasUf.Sum(c => c.ValorContabil);
+                    _valorContabilContribuinte.Value = saidasUf.Sum(c => c.ValorContabil) - naoContribuintes.Sum(c => c.ValorContabil);
                     _valorBaseCalculoNaoContribuinte.Value = naoContribuintes.Sum(c => c.BaseIcms);
-                    _valorBaseCalculoContribuinte.Value = saidasUf.Sum(c => c.BaseIcms);
+                    _valorBaseCalculoContribuinte.Value = saidasUf.Sum(c => c.BaseIcms) - naoContribuintes.Sum(c => c.BaseIcms);
                     _valorOutrasSaidas.Value = saidasUf.Sum(c => c.ValorIcmsOutras);
                     _valorIcmsStSaidas.Value = saidasUf.Sum(c => c.ValorIcmsSt);
                     AppendLine(stringBuilder);
@@ -79,9 +79,9 @@ namespace GaldeZa.DI.DmaBA
             var naoContribuintesFinal = saidas.SomenteComCfops(CfopsDma.CfopNaoContribuinteDma).ToList();
 
             _valorContabilNaoContribuinte.Value = naoContribuintesFinal.Sum(c => c.ValorContabil);
-            _valorContabilContribuinte.Value = saidas.Sum(c => c.ValorContabil);
+            _valorContabilContribuinte.Value = saidas.Sum(c => c.ValorContabil) - naoContribuintesFinal.Sum(c => c.ValorContabil);
             _valorBaseCalculoNaoContribuinte.Value = naoContribuintesFinal.Sum(c => c.BaseIcms);
-            _valorBaseCalculoContribuinte.Value = saidas.Sum(c => c.BaseIcms);
+            _valorBaseCalculoContribuinte.Value = saidas.Sum(c => c.BaseIcms) - naoContribuintesFinal.Sum(c => c.BaseIcms);
             _valorOutrasSaidas.Value = saidas.Sum(c => c.ValorIcmsOutras);
             _valorIcmsStSaidas.Value = saidas.Sum(c => c.ValorIcmsSt);
             AppendLine(stringBuilder);
