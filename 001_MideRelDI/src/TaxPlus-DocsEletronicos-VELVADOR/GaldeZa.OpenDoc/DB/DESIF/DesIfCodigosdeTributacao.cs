@@ -150,7 +150,7 @@ namespace GaldeZa.DI.DES_IF
                 new DesIfCodigosdeTributacao{ Codigo = "01.05.01-000", Descricao = "Licenciamento ou cessão de direito de uso de programas de computação", SubItem="0105" },
                 new DesIfCodigosdeTributacao{ Codigo = "01.06.01-000", Descricao = "Assessoria e consultoria em informática", SubItem="0106" },
                 new DesIfCodigosdeTributacao{ Codigo = "01.07.01-000", Descricao = "Suporte Técnico em Informática, inclusive instalação, configuração e manutenção de programas de computação e banco de dados", SubItem="0107" },
-                new DesIfCodigosdeTributacao{ Codigo = "03.02.01-000", Descricao = "Cessão de direito de uso de marcas e de sinais de propaganda", SubItem="0106" },
+                new DesIfCodigosdeTributacao{ Codigo = "03.02.01-000", Descricao = "Cessão de direito de uso de marcas e de sinais de propaganda", SubItem="0302" },
                 new DesIfCodigosdeTributacao{ Codigo = "07.19.01-000", Descricao = "Acompanhamento e fiscalização da execução de obras de engenharia, arquitetura e urbanismo (não vinculado a liberação de crédito próprio)" , SubItem="0719"},
                 new DesIfCodigosdeTributacao{ Codigo = "08.02.01-000", Descricao = "Instrução, treinamento, avaliação de conhecimentos de qualquer natureza", SubItem="0802" },
                 new DesIfCodigosdeTributacao{ Codigo = "10.01.01-000", Descricao = "Agenciamento de câmbio", SubItem="1001" },
