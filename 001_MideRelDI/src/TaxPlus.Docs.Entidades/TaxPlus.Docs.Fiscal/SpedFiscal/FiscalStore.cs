@@ -61,7 +61,7 @@ namespace GaldeZa.DI.SpedFiscal
 
             var (numeroDocumento, idEntidade, objectType) = repository.PegarNotaNaProcess(Entidade, declaracaoExportacaoItem.ChaveNfe);
 
-            if (numeroDocumento != null || idEntidade != null || objectType != null)
+            if (numeroDocumento != null && idEntidade != null && objectType != null)
             {
                 return repository.DocDateTabelaSap((string)objectType, (int)idEntidade, (int)numeroDocumento);
             }
