@@ -126,7 +126,7 @@ namespace GaldeZa.DI.Nfse
             {
                 retorno.Where.Add(new QueryParam(doc.Collumns[Document.FieldsName.OwnerCode], parametros.CodigoTitular));
             }
-            else if (parametros.DocSerial != 0)
+            else if (parametros.DocSerial != 0 && parametros.DocSerialFinal <= 0)
             {
                 retorno.Where.Add(new QueryParam(doc.Collumns[Document.FieldsName.Serial], parametros.DocSerial));
 
@@ -283,6 +283,7 @@ namespace GaldeZa.DI.Nfse
             var req = DBTaxOne.CreateObject<Doc>();
             var reqTable = new TableQuery(req, false);
             reqTable.Where.Add(new QueryParam(req.Collumns[Doc.FieldsName.NumRPS], numRps));
+            reqTable.Where.Add(new QueryParam(req.Collumns[Doc.FieldsName.EntityId], entidade.ID));
             reqTable.Where.Add(new QueryParam(req.Collumns[Doc.FieldsName.StatusId], DocStatusEnum.AwaintingReturn.To<int>()));
             reqTable.OrderBy.Add(new OrderBy(new QueryParam(req.Collumns[Doc.FieldsName.CreateDate]), eOrder.DESC));
 
@@ -530,7 +531,7 @@ namespace GaldeZa.DI.Nfse
             {
                 retorno.Where.Add(new QueryParam(doc.Collumns[Document.FieldsName.OwnerCode], codigoTitular));
             }
-            else if(pDocSerial != 0)
+            else if(pDocSerial != 0 && pDocSerialFinal <= 0)
             {
                 retorno.Where.Add(new QueryParam(doc.Collumns[Document.FieldsName.Serial], pDocSerial));
             }
