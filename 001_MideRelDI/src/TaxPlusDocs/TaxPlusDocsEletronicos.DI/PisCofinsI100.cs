@@ -121,7 +121,7 @@ namespace GaldeZa.DI.PisCofins.Settings
             SaveLines(I200List);
         }
 
-        public PisCofinsI100(PisCofinsI100 pisCofinsI100 )
+        public PisCofinsI100(PisCofinsI100 pisCofinsI100 ) : this()
         {
             CopyBy(pisCofinsI100);
         }
