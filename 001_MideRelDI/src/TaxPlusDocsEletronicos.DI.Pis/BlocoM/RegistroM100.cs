@@ -61,7 +61,7 @@ namespace GaldeZa.DI.PisCofins.BlocoM
                 _valorAliquotaPis.Value = m100.ValorAliquota;
                 _valorCredito.Value = m100.ValorCreditoApurado;
                 _valorAjusteAcrescimo.Value = m100.ValorAjusteAcrescimo;
-                _valorAjusteReducao.Value = m100.ValorAjusteAcrescimo;
+                _valorAjusteReducao.Value = m100.ValorAjusteReducao;
                 _valorCreditoDiferido.Value = m100.ValorCreditoDiferido;
                 _valorCreditoDisponivel.Value = m100.ValorCreditoDisponivel;
                 _indicadorUsoCredito.Value = m100.IndicadorCreditoDisponivel;

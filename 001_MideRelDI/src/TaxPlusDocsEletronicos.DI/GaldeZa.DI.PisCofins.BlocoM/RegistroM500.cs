@@ -63,7 +63,7 @@ namespace GaldeZa.DI.PisCofins.BlocoM
                 _valorAliquotaCofins.Value = m500.ValorAliquota;
                 _valorCredito.Value = m500.ValorCreditoApurado;
                 _valorAjusteAcrescimo.Value = m500.ValorAjusteAcrescimo;
-                _valorAjusteReducao.Value = m500.ValorAjusteAcrescimo;
+                _valorAjusteReducao.Value = m500.ValorAjusteReducao;
                 _valorCreditoDiferido.Value = m500.ValorCreditoDiferido;
                 _valorCreditoDisponivel.Value = m500.ValorCreditoDisponivel;
                 _indicadorUsoCredito.Value = m500.IndicadorCreditoDisponivel;
