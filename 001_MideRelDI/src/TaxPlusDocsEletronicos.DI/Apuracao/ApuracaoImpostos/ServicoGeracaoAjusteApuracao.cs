@@ -59,7 +59,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 ajusteApuracaoMov.Valor = movimentosGroup.Sum(c => c.ValorIcmsDestacado);
                 valorajusteicms += ajusteApuracaoMov.Valor;
 
-                if (valorajusteicms != 0)
+                if (ajusteApuracaoMov.Valor != 0)
                 {
                     ajustesApuracaoMov.Add(ajusteApuracaoMov);
                     apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMov);
