@@ -44,7 +44,7 @@ namespace GaldeZa.DI.SboUserTables
 
         public void AddUdo(Udo udo)
         {
-            var diCompany = GetDiCompany(_entidade);
+            var diCompany = _entidade == null ? _company : GetDiCompany(_entidade);
 
             UserObjectsMD oUserObjectMd = null;
 
@@ -79,6 +79,11 @@ namespace GaldeZa.DI.SboUserTables
             finally
             {
                 CompanyExtentions.ReleaseCom(oUserObjectMd);
+                if (!ReferenceEquals(diCompany, _company))
+                {
+                    diCompany.Disconnect();
+                    CompanyExtentions.ReleaseCom(diCompany);
+                }
             }
         }
 
