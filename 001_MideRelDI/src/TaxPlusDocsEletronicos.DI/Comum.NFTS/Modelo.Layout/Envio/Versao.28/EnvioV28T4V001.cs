@@ -154,9 +154,8 @@ namespace GaldeZa.DI.NFTS.EnvioVersao28
         [FieldAlign(AlignMode.Left, ' ')]
         public string DiscriminacaoDosServicos = "/n";
 
-        [FieldFixedLength(2)]
-        [FieldAlign(AlignMode.Left, ' ')]
-        public string ChrFimdelinha = "/n";
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
 
     }
 }
