@@ -134,7 +134,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
             var ModelosAgrupados = notasAgrupadas.Select(c => c.Key).ToList();
             foreach (var agrupadoNumeroFiscal in notasAgrupadas.Where(c => !LinqToDB.Common.Tools.IsNullOrEmpty(c.Key)))
             {
-                var contador = 1;
+                var contador = 0;
                 var Modelo21_22_Referencia = new NotaFiscalModelo21_22();
                 var notasModelos21_22 = agrupadoNumeroFiscal.Where(c => c.Model == "21" || c.Model == "22").ToList();
                 var numeroFaturaAtual = notasModelos21_22.Select(c => c.NumeroFiscalEletronico).FirstOrDefault() ?? string.Empty;
@@ -327,6 +327,7 @@ namespace GaldeZa.DI.Convenio.Convenio201_2017
                 {
                     var convenio2012017 = new Convenio2012017();
                     Obberel.DI.B1.Itens.Item item = B1Helper.GetItem(linha.ItemCode, this._entidade.CompanyDb);
+                    contador = contador + 1;
                     convenio2012017.DataEmissaoDaFatura = nota.DataCompetencia != DateTime.MinValue ? nota.DataCompetencia : nota.DocLanc; //Data de emissão da fatura = Data da competencia
                     convenio2012017.CpfCnpjDestinatario = businessPartnerFiscalID.TaxId0 != string.Empty ? businessPartnerFiscalID.TaxId0 : businessPartnerFiscalID.TaxId4;
                     convenio2012017.UF = businessPartner.State1;
