@@ -244,7 +244,7 @@ namespace GaldeZa.DI.DAPI
                             _valor.Value = movimentos.Where(c => ConstantesDapi.CstIsentas.Any(cst => c.CstIcms.GetEmptyIfNull().EndsWith(cst))).SomenteEntradasExterior().Sum(c => c.ValorIcsmIsentas);
                             break;
                         case EntradasExterior.ValorFiscalExterior.NaoTributadas:
-                            _valor.Value = movimentos.Where(c => !ConstantesDapi.CstIsentas.Any(cst => c.CstIcms.GetEmptyIfNull().EndsWith(cst))).SomenteEntradasExterior().Sum(c => c.ValorIcsmIsentas);
+                            _valor.Value = movimentos.Where(c => !ConstantesDapi.CstIsencaoReducao.Any(cst => c.CstIcms.GetEmptyIfNull().EndsWith(cst))).SomenteEntradasExterior().Sum(c => c.ValorIcsmIsentas);
                             break;
                         case EntradasExterior.ValorFiscalExterior.Reduzida:
                             _valor.Value = movimentos.Where(c => ConstantesDapi.CstReducao.Any(cst => c.CstIcms.GetEmptyIfNull().EndsWith(cst))).SomenteEntradasExterior().Sum(c => c.ValorIcsmIsentas);
