@@ -79,7 +79,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                         return;
                     valorCreditoBaseCoeficiente =valorCreditos-valorIcmsDevolucaoVenda;
                     valorCreditoCoeficiente = Math.Round(valorCreditoBaseCoeficiente * CoeficienteCreditoICMSEstimulo_dividir100, 2);
-                    decimal ValorEstorno = valorCreditoBaseCoeficiente > 0 ? Math.Round(valorCreditoBaseCoeficiente - valorCreditoCoeficiente) : 0;
+                    decimal ValorEstorno = valorCreditoBaseCoeficiente > 0 ? Math.Round(valorCreditoBaseCoeficiente - valorCreditoCoeficiente, 2) : 0;
                     if (ValorEstorno <= 0)
                         return;
 
@@ -127,7 +127,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                     valorCreditoBaseCoeficiente = valorCreditos - valorIcmsDevolucaoCompra;
                     valorCreditoCoeficiente = Math.Round(valorCreditoBaseCoeficiente * CoeficienteCreditoICMSEstimulo_dividir100,2);
-                    decimal ValorEstorno = aliquotaAjustada > 0 ? Math.Round(valorCreditoCoeficiente * (aliquotaAjustada / 100)):0;
+                    decimal ValorEstorno = aliquotaAjustada > 0 ? Math.Round(valorCreditoCoeficiente * (aliquotaAjustada / 100), 2):0;
                     if (ValorEstorno <= 0)
                         return;
 
