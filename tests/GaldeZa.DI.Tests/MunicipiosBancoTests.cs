@@ -331,7 +331,8 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Equal(3, linhas.Length);
             Assert.StartsWith("000000002024040120240430", linhas[0]);
             Assert.Contains("20240410000000000030000", linhas[1]);
-            Assert.Contains("777         20240410", linhas[1]);
+            Assert.Contains("00000000077720240410", linhas[1]);
+            Assert.DoesNotContain("/n", File.ReadAllText(arquivo));
             Assert.Contains("02800", linhas[1]);
             Assert.Contains("12345678000195", linhas[1]);
             Assert.Contains("ASSESSORIA CAMPINEIRA LTDA", linhas[1]);
