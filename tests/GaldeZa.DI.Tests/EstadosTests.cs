@@ -227,6 +227,9 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0012X05 ", "0013X05 ", "0022X10 " },
                 linhas.Skip(1).Select(l => l.Trim().Substring(26, 8)));
             Assert.StartsWith("****0800000000N01310320240961234567", linhas[0].Trim());
+            // o total dos créditos (12) e o dos débitos (9 + 9) somam as parcelas ao lado
+            var zeros = string.Concat(Enumerable.Repeat("000000000000000", 5));
+            Assert.Contains("ABCE000000000001200" + zeros + "000000000001200000000000001800" + zeros + "000000000001800", linhas[0]);
             // CFOP 1102 com o valor contábil, a base e o ICMS da compra
             Assert.StartsWith("011102" + "000000001000000000000100000000000001200", linhas[3].Trim().Substring(34));
             Assert.StartsWith("016102", linhas[5].Trim().Substring(34));
