@@ -151,9 +151,15 @@ namespace GaldeZa.DI.Tests
                 Assert.True(codigos[0].NaoEnviarDiaVencimentoIss);
                 Assert.Equal(0m, codigos[1].PercentualIBPT);
                 Assert.False(codigos[1].NaoEnviarDiaVencimentoIss);
+
+                // o arquivo .csv, separado por ponto e vírgula, é lido como uma folha
+                File.WriteAllText(caminho + ".csv", "ItemCode;State\r\nSERV03;SP\r\n");
+                var csv = new ImportadorDeExcel().LeituraDeArquivoExcel(caminho + ".csv").Single();
+                Assert.Equal("SERV03", csv.Rows.Cast<System.Data.DataRow>().Single()["ItemCode"]);
             }
             finally
             {
+                File.Delete(caminho + ".csv");
                 File.Delete(caminho + ".xlsx");
             }
         }
