@@ -129,6 +129,20 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "21" + "202401" + "202401" + "1102" + "00000000015000" + "00000000015000" + "00000000002550" }, linhas.Select(l => l.Substring(0, 60)));
         }
 
+        /// <summary>A DAC escreve o 44 com a base e o ICMS retido das entradas de outro estado com substituição tributária (2403); a compra no estado (1102) fica fora.</summary>
+        [Fact]
+        public void Dac_44_soma_as_entradas_interestaduais_com_st()
+        {
+            var parametro = ParametroDac();
+            parametro.Estabelecimento = new Estabelecimento { Cnpj = "12.345.678/0001-95", UF = "AL" };
+            parametro.Movimentos.Add(new Movimento { Cfop = "1102", Estado = "AL", ValorContabil = 100m, BaseIcms = 100m, ValorIcms = 17m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "2403", Estado = "SP", ValorContabil = 200m, BaseIcmsSt = 200m, ValorIcmsSt = 24m });
+
+            var linhas = Escrever(new Tipo44_Entradas_Interestaduais_ST_Sem_Caceal(parametro)).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+
+            Assert.Equal(new[] { "44" + "12345678000195" + "00000000020000" + "00000000002400" + new string('0', 42) }, linhas);
+        }
+
         /// <summary>Os dados do LCDPR em memória, como o LcdprStore os deixa depois de Load.</summary>
         private sealed class LcdprStoreDeTeste : ILcdprStore
         {
