@@ -88,6 +88,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("000000000000600", valores["90"]);
         }
 
+        /// <summary>GIA-PR: o crédito da entrada para o ativo imobilizado (1551) sai uma vez, na linha 66, e entra uma vez no total de créditos da linha 70.</summary>
+        [Fact]
+        public void GiaPrContaUmaVezOCreditoDoAtivoImobilizado()
+        {
+            var store = new StoreGiaPrEmMemoria();
+            var entrada = Movimento(IndicadorOperacaoEnum.Entrada, "1551", 50m, 0m, "PR");
+            entrada.SaldoCredor = 5m;
+            store.Movimentos.Add(entrada);
+
+            var valores = Gerar(pasta => new GiaArquivoPR(store).CreateFile(pasta, "11222333000181")).Skip(1).ToDictionary(l => l.Substring(19, 2), l => l.Substring(21));
+
+            Assert.Equal("000000000000500", valores["66"]);
+            Assert.Equal("000000000000000", valores["67"]);
+            Assert.Equal("000000000001700", valores["70"]);
+        }
+
         /// <summary>A DIAP de um store já carregado: LoadMovimento não vai ao banco.</summary>
         private sealed class StoreDiapEmMemoria : StoreDiap, IStoreDiap
         {
