@@ -125,17 +125,24 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "101", "102", "1", "1" }, Registros(laGia, "G025").Single().Split('|').Skip(7).Take(4));
         }
 
-        /// <summary>LA-GIA/ICMS: o G420 leva ao VL_02 o crédito do resumo da apuração do ICMS-ST, e ao VL_01 o do ICMS próprio.</summary>
+        /// <summary>
+        /// LA-GIA/ICMS: o G420 leva ao VL_02 o crédito do resumo da apuração do ICMS-ST, e ao VL_01 o do ICMS próprio; o total de créditos do 8560 (VL_08) é só o do
+        /// ICMS próprio, e o 8565 escreve uma linha por código de ajuste, com a soma dos seus valores.
+        /// </summary>
         [Fact]
         public void LaGiaG420SeparaOCreditoDoIcmsEODoIcmsSt()
         {
             var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas };
             store.ResumoApuracaoIcms.ValorCreditoMovFiscal = 1000m;
             store.ResumoApuracaoIcmsSt.ValorCreditoMovFiscal = 150m;
+            store.AjusteApuracaoIcms.AddRange(new[] { new AjusteApuracaoMovimento { AjusteApuracao = "101", Valor = 30m }, new AjusteApuracaoMovimento { AjusteApuracao = "101", Valor = 20m }, new AjusteApuracaoMovimento { AjusteApuracao = "205", Valor = 7m } });
 
-            var g420 = Gerar(s => new SefFileFactory(s).Create(), store).Single(l => l.StartsWith("|G420|")).Split('|');
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+            var g420 = linhas.Single(l => l.StartsWith("|G420|")).Split('|');
 
             Assert.Equal(new[] { "1000,00", "150,00" }, new[] { g420[2], g420[3] });
+            Assert.Equal("1000,00", linhas.Single(l => l.StartsWith("|8560|")).Split('|')[6]);
+            Assert.Equal(new[] { "|8565|101|50,00|", "|8565|205|7,00|" }, linhas.Where(l => l.StartsWith("|8565|")));
         }
 
         /// <summary>LA-ICMS: duas notas de comunicação (modelo 21) do mesmo participante, dia e série saem em dois E100, cada uma com o seu número.</summary>
