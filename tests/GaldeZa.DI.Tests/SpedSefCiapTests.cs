@@ -284,6 +284,11 @@ INSERT INTO ""CiapEncerramento"" (""Id"", ""EncerramentoStatusId"", ""EntidadeId
 
             Assert.Equal(0.75m, g126.IndicePercSaidas);
             Assert.Equal(30m, g126.ValorParcelaApropriada);
+
+            // sem saídas no período, o índice e a parcela apropriada são zero
+            var semSaidas = new CiapEncerramentoG126 { ValorSaidasTributada = 0m, ValorTotalSaidas = 0m, ValorParcelaICMS = 40m };
+            new CiapEncerramentoG126Servico().AplicarCalculos(semSaidas);
+            Assert.Equal(0m, semSaidas.ValorParcelaApropriada);
         }
 
         /// <summary>Os bens do CIAP lidos do arquivo separado por ponto e vírgula, sem o cabeçalho nem os comentários, com o saldo a apropriar.</summary>
