@@ -261,6 +261,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("|C100|1|0||55|02|1|000000123|35240111222333000181550010000001231000000095|" + new string('|', 20) + "\n", stringBuilder.ToString());
         }
 
+        /// <summary>O M105 e o M505 de um grupo sem quantidade deixam vazia a quantidade total da base, sem repetir a do grupo anterior.</summary>
+        [Fact]
+        public void M105EM505DoGrupoSemQuantidadeDeixamAQuantidadeTotalVazia()
+        {
+            var m100 = new PisCofinsM100();
+            m100.RegistrosM105.AddRange(new[] { new PisCofinsM105 { CodigoBaseCalculoCredito = "01", CstPis = "50", QuantidadeTotalBaseCalculoCredito = 10m }, new PisCofinsM105 { CodigoBaseCalculoCredito = "02", CstPis = "50" } });
+            var m500 = new PisCofinsM500();
+            m500.RegistrosM505.AddRange(new[] { new PisCofinsM505 { CodigoBaseCalculoCredito = "01", CstCofins = "50", QuantidadeTotalBaseCalculoCredito = 10m }, new PisCofinsM505 { CodigoBaseCalculoCredito = "02", CstCofins = "50" } });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.BlocoM.RegistroM105(null).Append(stringBuilder, m100);
+            new EFDContribuicoes.BlocoM.RegistroM505(null).Append(stringBuilder, m500);
+
+            Assert.Equal(new[] { "10,000", "", "10,000", "" }, stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).Select(l => l.Split('|')[8]));
+        }
+
         /// <summary>O D500 da conta de comunicação tomada com crédito (modelo 22) leva a base e o ICMS do documento.</summary>
         [Fact]
         public void D500DaContaDeComunicacaoLevaABaseEOIcms()
