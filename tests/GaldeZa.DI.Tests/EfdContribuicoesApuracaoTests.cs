@@ -187,7 +187,8 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// O controle de créditos pela janela, com o banco num PostgreSQL do teste atrás do provider do HANA: o saldo do 1100 da
-        /// escrituração de fevereiro, que a de março aponta como a de crédito, passa para março com o desconto já usado.
+        /// escrituração de fevereiro, que a de março aponta como a de crédito, passa para março com o desconto já usado; o do crédito
+        /// ressarcido em fevereiro passa sem o ressarcimento.
         /// </summary>
         [Fact]
         public void O_controle_de_creditos_traz_pela_janela_o_saldo_do_1100_da_escrituracao_anterior()
@@ -206,15 +207,18 @@ INSERT INTO ""SBO_TaxOne"".""PisCofinsSetting"" (""EntidadeId"", ""DataInicial""
   SELECT 7, '2026-03-01', '2026-03-31', ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';
 INSERT INTO ""SBO_TaxOne"".""PisCofins1100"" (""EntidadeId"", ""DocDate"", ""PeriodoApuracaoCredito"", ""TipoCredito"", ""ValorCreditoApurado"", ""ValorTotalCreditoApurado"",
   ""ValorCreditoDescontoEscrituracao"", ""SaldoCreditoFim"", ""PisCofinsSettingId"")
-  SELECT 7, '2026-02-28', '2026-02-01', 101, 100, 100, 30, 70, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';");
+  SELECT 7, '2026-02-28', '2026-02-01', 101, 100, 100, 30, 70, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';
+INSERT INTO ""SBO_TaxOne"".""PisCofins1100"" (""EntidadeId"", ""DocDate"", ""PeriodoApuracaoCredito"", ""TipoCredito"", ""ValorCreditoApurado"", ""ValorTotalCreditoApurado"",
+  ""ValorCreditoRessarcimentoEscrituracao"", ""SaldoCreditoFim"", ""PisCofinsSettingId"")
+  SELECT 7, '2026-02-28', '2026-02-01', 102, 40, 40, 10, 30, ""Id"" FROM ""SBO_TaxOne"".""PisCofinsSetting"" WHERE ""DataInicial"" = '2026-02-01';");
 
                     var resultado = Tarefas.Todas.Single(t => t.Nome == "Controle de créditos PIS/COFINS (1100/1500)")
                         .Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = "." });
 
-                    Assert.StartsWith("1100: 1 registro(s), saldo 70", resultado);
+                    Assert.StartsWith("1100: 2 registro(s), saldo 100", resultado);
                     Assert.Contains("1500: 0 registro(s)", resultado);
                     Assert.Equal(30m, Connection.Instance.SqlExecuteScalar<decimal>(
-                        "SELECT \"ValorCreditoDescontoAnterior\" FROM \"SBO_TaxOne\".\"PisCofins1100\" WHERE \"PisCofinsSettingId\" = (SELECT \"Id\" FROM \"SBO_TaxOne\".\"PisCofinsSetting\" WHERE \"DataInicial\" = '2026-03-01')"));
+                        "SELECT \"ValorCreditoDescontoAnterior\" FROM \"SBO_TaxOne\".\"PisCofins1100\" WHERE \"TipoCredito\" = 101 AND \"PisCofinsSettingId\" = (SELECT \"Id\" FROM \"SBO_TaxOne\".\"PisCofinsSetting\" WHERE \"DataInicial\" = '2026-03-01')"));
                 }
             }
             finally
