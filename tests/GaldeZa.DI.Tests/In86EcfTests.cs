@@ -40,6 +40,24 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("C0002".PadLeft(14), linhas[1].Substring(28, 14));
         }
 
+        /// <summary>O 4.10.1 leva na base do COFINS a base do COFINS do item, não a do PIS/PASEP.</summary>
+        [Fact]
+        public void Arquivo4101EscreveABaseDoCofinsDoItem()
+        {
+            var apuracao = new IN86Apuracao { EntidadeId = 1, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31) };
+            apuracao.Arquivos_4_10_1_ComplementaresRegistrosSaidasMercadoriasServicos.Add(new GaldeZa.DI.IN86.Dominio.Registros_4_10_ArquivosComplementaresPisCofins.Arquivo_4_10_1_RegistroComplementarSaidaMercadoriasServicos
+            {
+                ModeloDocumento = "55", SerieSubserie = "1", NumeroDocumento = 123, DataEmissaoDocumento = new DateTime(2024, 3, 5), NumeroItem = 1, CstPisPasep = "01", AliquotaPisPasep = 1.65m,
+                BaseCalculoPisPasep = 100m, ValorPisPasep = 1.65m, CstCofins = "01", AliquotaCofins = 7.6m, BaseCalculoCofins = 200m, ValorCofins = 15.2m, DataApropriacao = new DateTime(2024, 3, 5)
+            });
+            var arquivo = new GaldeZa.DI.IN86.Arquivo.Individual.Registros.Registros_4_10_ArquivosComplementaresPisCofins.RArquivo_4_10_1_ComplementarRegistroSaidaMercadoriasServicos(apuracao);
+            var nome = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
+
+            arquivo.Escrever(nome);
+
+            Assert.Equal("00000000000200000", File.ReadAllLines(nome)[0].Substring(81, 17));
+        }
+
         [Fact]
         public void ConversoresDoLayoutAlinhamCortamEDeixamDataVaziaEmBranco()
         {
