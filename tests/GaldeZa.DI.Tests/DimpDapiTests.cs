@@ -202,7 +202,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
 
         /// <summary>
         /// A importação dos registros da DIMP pela janela, com o banco num PostgreSQL do teste: a planilha traz dois clientes (0100) e os seus 0105, dois
-        /// meios de captura (0200) e três 0201, dois 1200 com um 1220 cada, um 1100, o seu 1110 e dois 1115; todos ficam gravados, ligados ao seu pai, e o
+        /// meios de captura (0200) e três 0201, dois 1200 com um 1220 cada, um 1100, o seu 1110 e dois 1115, sem a folha do 1120; todos ficam gravados, ligados ao seu pai, e o
         /// arquivo da DIMP que vem depois os escreve, com os 0109 e 0209 do banco sob o seu 0100 e o seu 0200.
         /// </summary>
         [Fact]
@@ -235,8 +235,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
                                   new[] { "10", "1", "CAP01", "05/03/2024", "150,00", "2", "11.222.333/0001-81" } } },
                 { "1115", new[] { new[] { "Código", "Código Registro 1110", "NSU", "Código Autorização", "Id Transação", "Indicador Operação Splitada", "Bandeira", "Hora", "Valor", "Natureza Operação", "GEO", "Indicador Jurídica Operação", "Indicador Tipo PIX" },
                                   new[] { "100", "10", "NSU001", "AUT1", "TX1", "0", "01", "10:35:32", "100,00", "1", "", "1", "0" },
-                                  new[] { "101", "10", "NSU002", "AUT2", "TX2", "0", "02", "11:00:00", "50,00", "1", "", "1", "0" } } },
-                { "1120", new[] { new[] { "Código", "Código Registro 1115", "UF Destinatário" } } }
+                                  new[] { "101", "10", "NSU002", "AUT2", "TX2", "0", "02", "11:00:00", "50,00", "1", "", "1", "0" } } }
             };
             using (var pacote = new OfficeOpenXml.ExcelPackage(new System.IO.FileInfo(planilha)))
             {
