@@ -97,7 +97,8 @@ INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""D
 
         /// <summary>
         /// As duas NF-e autorizadas do Skill (a última transmissão de cada documento) vão para o Process com o tipo do documento; a rejeitada fica.
-        /// A DI da nota de entrada vai para o Importer e a inutilização (102), com a série e o número da nota do SAP, para o DisablingProcess.
+        /// A DI da nota de entrada vai para o Importer e a inutilização (102), com a série e o número da nota do SAP, para o DisablingProcess;
+        /// rodada de novo, não repete as DIs já gravadas, a do DocEntry de seis algarismos também.
         /// </summary>
         [Fact]
         public void SkillGravaAsChavesDasNotasAutorizadas()
@@ -108,18 +109,21 @@ INSERT INTO ""SBODEMOBR"".""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""D
                 ('3', 41, 'NE', '2024-01-11', '26240111222333000181550010000000411000000411', 3, 100, '10'),
                 ('4', 42, 'NS', '2024-01-12', '26240111222333000181550010000000421000000421', 2, 204, '11'),
                 ('5', 43, 'NS', '2024-01-13', NULL, 3, 102, NULL);
-                DELETE FROM ""@SKL25IMPOT""; INSERT INTO ""@SKL25IMPOT"" VALUES ('NE', '1841', 0, '2401234567', '2024-01-05', 'SUAPE', 'PE', '2024-01-08', 'EXP1');
+                DELETE FROM ""@SKL25IMPOT""; INSERT INTO ""@SKL25IMPOT"" VALUES ('NE', '1841', 0, '2401234567', '2024-01-05', 'SUAPE', 'PE', '2024-01-08', 'EXP1'),
+                    ('NE', '18123456', 0, '2409876543', '2024-01-05', 'SUAPE', 'PE', '2024-01-08', 'EXP1');
                 DELETE FROM ""DBInvOne"".""Importer""; DELETE FROM ""DBInvOne"".""DisablingProcess""; DELETE FROM ""OINV"";
                 INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""DocDate"", ""SeqCode"", ""Serial"", ""SeriesStr"", ""U_Justfi"") VALUES (43, '13', '2024-01-13', 55, 43, '1', 'Falha na emissão');");
 
             var saida = Executar("Sistemas externos: Skill", "");
 
-            Assert.Equal(new[] { "SKILL Fiscal", "Importação de Chaves da NFe: 2 registro(s)", "Importação de Dados de Importação: 1 registro(s)",
+            Assert.Equal(new[] { "SKILL Fiscal", "Importação de Chaves da NFe: 2 registro(s)", "Importação de Dados de Importação: 2 registro(s)",
                 "Importação de Chaves da Nota Fiscal de Entrada: 0 registro(s)", "Importação de Inutilização da Skill: 1 registro(s)",
                 "nota 13/40: chave 26240111222333000181550010000000401000000402", "nota 18/41: chave 26240111222333000181550010000000411000000411" },
                 saida.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
-            Assert.Equal(("41 0 2401234567", "55 2024 1 43 Falha na emissão"), (Obberel.DI.Connection.Instance.SqlExecuteScalar<string>(@"SELECT ""DocEntry"" || ' ' || ""LineNum"" || ' ' || ""DocNum"" FROM ""DBInvOne"".""Importer"""),
+            Assert.Equal(("41 0 2401234567", "55 2024 1 43 Falha na emissão"), (Obberel.DI.Connection.Instance.SqlExecuteScalar<string>(@"SELECT ""DocEntry"" || ' ' || ""LineNum"" || ' ' || ""DocNum"" FROM ""DBInvOne"".""Importer"" WHERE ""DocEntry"" = '41'"),
                 Obberel.DI.Connection.Instance.SqlExecuteScalar<string>(@"SELECT ""ModelId"" || ' ' || ""Year"" || ' ' || ""SerieStr"" || ' ' || ""SerialFrom"" || ' ' || ""Reason"" FROM ""DBInvOne"".""DisablingProcess""")));
+            Executar("Sistemas externos: Skill", "");
+            Assert.Equal(2, Obberel.DI.Connection.Instance.SqlExecuteScalar<int>(@"SELECT COUNT(*) FROM ""DBInvOne"".""Importer"""));
         }
 
         /// <summary>As NF-e autorizadas do AGL/Tax4All com o CNPJ da entidade vão para o Process pela Sp_IntegraChavesAgl; a denegada e a de outro CNPJ ficam.</summary>
