@@ -358,7 +358,7 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.Contains("20240310071440", linhas[1]);
         }
 
-        /// <summary>A Declaração REST no novo leiaute: o mesmo serviço tomado, no cabeçalho e no detalhe do novo arquivo.</summary>
+        /// <summary>A Declaração REST no novo leiaute: o mesmo serviço tomado, no cabeçalho e no detalhe do novo arquivo, gravado uma vez.</summary>
         [Fact]
         public void Rest_novo_leiaute_escreve_o_servico_tomado_pago()
         {
@@ -372,6 +372,8 @@ INSERT INTO ""PCH12"" (""DocEntry"", ""ObjType"", ""TaxId0"", ""StateB"") VALUES
             Assert.StartsWith("01234560019;03;2024;", linhas[0]);
             Assert.Equal(7, linhas[0].Split(';').Length); // a hora e a data num campo, a razão social no seguinte
             Assert.Equal("4;654;800.00;800.00;0.0;10032024;20032024;98765432000110;CONSULTORIA PAULISTA LTDA;7654321;0;;;;;São Paulo;SP;;;;0;", linhas[1]);
+            // O detalhe que a apuração grava é o mesmo que o cabeçalho liga a si: fica gravado uma vez só.
+            Assert.Single(DBTaxOne.GetAll<DeclaracaoREST.Dominio.RegistroDetalheServicoTomado>());
         }
 
         /// <summary>
