@@ -162,6 +162,23 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "501", "502" }, e100.Select(l => l.Split('|')[12]).OrderBy(n => n));
         }
 
+        /// <summary>LA-ICMS: o E540 da apuração do IPI leva a diferença entre débitos e créditos só ao saldo devedor, quando os débitos são maiores, e zera o credor.</summary>
+        [Fact]
+        public void LaIcmsE540DaOSaldoDoIpiSoAoLadoDevedor()
+        {
+            Movimento Nota(IndicadorOperacaoEnum operacao, string cfop, decimal ipi) => new Movimento
+            {
+                IndicadorOperacao = operacao, ObjType = 13, DocEntry = (int)ipi, Serial = (int)ipi, Model = "55", SeriesStr = "1", Cfop = cfop, Estado = "PE", Situacao = "00",
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), ValorContabil = 1000m, ValorIpi = ipi, Utilizacao = 1, Participante = new Participante()
+            };
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ClassificacaoSefii, NaturezasOperacoes = new List<Natureza> { new Natureza { Codigo = 1, ClasseOperacao = "1" } } };
+            store.Movimentos.AddRange(new[] { Nota(IndicadorOperacaoEnum.Saida, "5101", 100m), Nota(IndicadorOperacaoEnum.Entrada, "1101", 30m) });
+
+            var e540 = Gerar(s => new SefFileFactory(s).Create(), store).Single(l => l.StartsWith("|E540|")).Split('|');
+
+            Assert.Equal(new[] { "70,00", "0,00" }, e540.Skip(15).Take(2));
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
