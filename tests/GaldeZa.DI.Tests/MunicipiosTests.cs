@@ -59,8 +59,8 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// O arquivo da DES de Curitiba: cabeçalho H do estabelecimento, C da nota emitida cancelada, E da emitida, R da recebida com ISS
-        /// retido (identificação R) e o trailler T com o total das emitidas e das recebidas; a nota recebida de Curitiba fica fora quando a
-        /// configuração manda desconsiderá-las.
+        /// retido (identificação R) e o trailler T com o total das emitidas e das recebidas; a nota recebida e a cancelada de Curitiba ficam fora
+        /// quando a configuração manda desconsiderá-las.
         /// </summary>
         [Fact]
         public void DesCuritiba_escreve_canceladas_emitidas_recebidas_e_o_trailler()
@@ -72,6 +72,7 @@ namespace GaldeZa.DI.Tests
                 {
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "00", Serial = 10, SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 5), ValorContabil = 1000m, Participante = Participante(), CodIBGE = "3550308" },
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "02", Serial = 11, SerialNfse = "11", SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 6), ValorContabil = 50m, Participante = Participante(), CodIBGE = "3550308" },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "02", Serial = 12, SerialNfse = "12", SeriesStr = "A", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 6), ValorContabil = 60m, Participante = Participante(), CodIBGE = "4106902", CodigoIbgeMunicipio = "4106902" },
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, Situacao = "00", Serial = 77, SeriesStr = "B", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 7), ValorContabil = 300m, ValorIssRetido = 15m, Participante = Participante(), CodIBGE = "3550308" },
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, Situacao = "00", Serial = 78, SeriesStr = "B", Model = "99", DataEntradaSaida = new DateTime(2024, 1, 8), ValorContabil = 400m, Participante = Participante(), CodIBGE = "4106902" }
                 }
