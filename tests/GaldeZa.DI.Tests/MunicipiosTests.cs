@@ -354,7 +354,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
-        /// mesmo serviço: a venda vira um detalhe importado com o usuário, a linha sem IPTU fica de fora e é contada.
+        /// mesmo serviço: a venda vira um detalhe importado (matriz) com o usuário, a linha sem IPTU fica de fora e é contada.
         /// </summary>
         [Fact]
         public void DaiSp_le_de_volta_a_planilha_padrao_que_exporta()
@@ -383,6 +383,7 @@ namespace GaldeZa.DI.Tests
                 var detalhe = Assert.Single(servico.DaiSpDetalhes);
                 Assert.Equal("17124600556", detalhe.NumeroIptu);
                 Assert.Equal("12345678000199", detalhe.CpfCnpj);
+                Assert.Equal(1, detalhe.MatrizFilial);
                 Assert.Equal(1m, detalhe.ValorTrasacao);
                 Assert.True(detalhe.Importado);
                 Assert.Equal("fiscal", detalhe.Usuario);
