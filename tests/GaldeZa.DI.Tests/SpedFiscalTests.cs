@@ -221,6 +221,26 @@ namespace GaldeZa.DI.Tests
             Assert.All(inicios.Zip(linhas, (inicio, linha) => new { inicio, linha }), p => Assert.StartsWith(p.inicio, p.linha));
         }
 
+        /// <summary>Perfil B: o D600 consolida as notas de comunicação do dia e conta os documentos, não as suas linhas.</summary>
+        [Fact]
+        public void O_D600_conta_os_documentos_consolidados()
+        {
+            var store = StoreEmMemoria();
+            store.PerfilSpedFiscalEnum = SpedFiscal.PerfilSpedFiscalEnum.perfilB;
+            store.Municipios = new List<TabelasTemporarias.Municipio>();
+            foreach (var (nota, item) in new[] { (1, "S1"), (1, "S2"), (2, "S1"), (2, "S2") })
+                store.Movimentos.Add(new Movimento
+                {
+                    IndicadorOperacao = IndicadorOperacaoEnum.Saida, Model = "21", Situacao = "00", SeriesStr = "1", Serial = nota, DocEntry = nota, Item = item,
+                    DocDoc = new System.DateTime(2024, 3, 5), DocLanc = new System.DateTime(2024, 3, 5), ValorContabil = 50m
+                });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoD.RegistroD600(store).Append(stringBuilder);
+
+            Assert.Equal("2", stringBuilder.ToString().Split('|')[7]);
+        }
+
         [Fact]
         public void O_C100_da_nota_cancelada_leva_situacao_serie_numero_e_chave_e_deixa_a_data_e_os_valores_vazios()
         {
