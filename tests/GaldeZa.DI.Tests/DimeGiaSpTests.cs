@@ -245,6 +245,25 @@ namespace GaldeZa.DI.Tests
             Assert.DoesNotContain(credor, l => l.StartsWith("3009120"));
         }
 
+        /// <summary>Quadro 49: as entradas por UF de origem separam o ICMS-ST da energia elétrica do ICMS-ST dos outros produtos, por UF e no total.</summary>
+        [Fact]
+        public void DimeQuadro49SeparaOIcmsStDaEnergiaDoDosOutrosProdutos()
+        {
+            var store = new DimeStoreEmMemoria();
+            var mercadoria = Movimento(IndicadorOperacaoEnum.Entrada, "2403", estado: "PR", baseIcms: 500m);
+            mercadoria.ValorContabil = 530m;
+            mercadoria.ValorIcmsSt = 30m;
+            var energia = Movimento(IndicadorOperacaoEnum.Entrada, "2252", "06", estado: "PR", baseIcms: 200m);
+            energia.ValorContabil = 210m;
+            energia.ValorIcmsSt = 10m;
+            store.Movimentos.AddRange(new[] { mercadoria, energia });
+
+            var linhas = GerarDime(store);
+
+            Assert.EndsWith("00000000000001000" + "00000000000003000", Linha(linhas, "4949PR"));
+            Assert.EndsWith("00000000000001000" + "00000000000003000", Linha(linhas, "4949TT"));
+        }
+
         /// <summary>Sem movimento e sem saldos, a DIME leva só o contabilista, o contribuinte e as contagens, mesmo com movimentos no store.</summary>
         [Fact]
         public void DimeSemMovimentoLevaSoIdentificacaoEContagens()
