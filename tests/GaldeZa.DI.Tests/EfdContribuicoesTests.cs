@@ -294,6 +294,22 @@ namespace GaldeZa.DI.Tests
 
             Assert.Contains("|200,00|36,00|", stringBuilder.ToString());
         }
+
+        /// <summary>O 1100 do crédito próprio, depois do crédito de sucessão, deixa o CNPJ do cedente vazio.</summary>
+        [Fact]
+        public void Registro1100SoLevaOCnpjDoCedenteNoCreditoDeSucessao()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.ControleCreditosPis1100.Add(new PisCofins1100 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 2, CnpjCedenteCredito = "99888777000166", TipoCredito = 101 });
+            store.ControleCreditosPis1100.Add(new PisCofins1100 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 1, TipoCredito = 101 });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.Bloco1.Registro1100(store, new List<IRegistroEstabelecimento>()).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.StartsWith("|1100|122023|02|99888777000166|101|", linhas[0]);
+            Assert.StartsWith("|1100|122023|01||101|", linhas[1]);
+        }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
         {
