@@ -291,7 +291,7 @@ namespace GaldeZa.DI.Tests
                 Estabelecimentos = new Estabelecimento { Cnpj = "98.765.432/0001-10", IM = "4567" },
                 Movimentos = new List<Movimento>
                 {
-                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 10, DocLanc = new DateTime(2024, 1, 5), DocDueDate = new DateTime(2024, 1, 5), Participante = tomador, ValorMercadoria = 1000m, ValorBaseIss = 1000m, ValorContabil = 1000m, Estado = "RJ", Cfop = "5933" }
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 10, DocLanc = new DateTime(2024, 1, 5), DocDueDate = new DateTime(2024, 1, 5), Participante = tomador, ValorMercadoria = 1000m, ValorBaseIss = 1000m, ValorContabil = 1000m, ValorIss = 20m, ValorIssRetido = 20m, Estado = "RJ", Cfop = "5933" }
                 }
             };
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
@@ -302,6 +302,7 @@ namespace GaldeZa.DI.Tests
 
                 Assert.Equal(new[] { "10", "20", "90" }, linhas.Select(l => l.Substring(0, 2)));
                 Assert.StartsWith("10  " + "003" + "2" + "98765432000110", linhas[0]);
+                Assert.Contains("000000000002000" + "1" + "20240105", linhas[1]); // ISS, ISS retido pelo tomador (1) e data de competência
                 Assert.StartsWith("90  " + "00000001" + "000000000001000", linhas[2]);
             }
             finally
