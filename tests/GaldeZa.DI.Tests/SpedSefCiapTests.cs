@@ -308,7 +308,8 @@ INSERT INTO ""CiapEncerramento"" (""Id"", ""EncerramentoStatusId"", ""EntidadeId
             Assert.Equal(0m, semSaidas.ValorParcelaApropriada);
         }
 
-        /// <summary>Os bens do CIAP lidos do arquivo separado por ponto e vírgula, sem o cabeçalho nem os comentários, com o saldo a apropriar.</summary>
+        /// <summary>Os bens do CIAP lidos do arquivo separado por ponto e vírgula, sem o cabeçalho nem os comentários, com o saldo a apropriar;
+        /// o bem sem a vida útil entra com zero.</summary>
         [Fact]
         public void BensDoCiapLidosDoArquivo()
         {
@@ -316,12 +317,15 @@ INSERT INTO ""CiapEncerramento"" (""Id"", ""EncerramentoStatusId"", ""EntidadeId
             File.WriteAllText(arquivo, string.Join(Environment.NewLine,
                 "Entidade;TipoBem;CodBem;Descricao;Ordem;Lre;Folha;Item;Data;Parcelas;Icms;SaldoAnterior;Conta;CentroCusto;Funcao;VidaUtil",
                 "# comentário",
-                "1;1;MAQ01;Torno CNC;1;10;20;IT01;2024-01-31;48;4800;480;4320;1.2.01;CC1;Producao;120"));
+                "1;1;MAQ01;Torno CNC;1;10;20;IT01;2024-01-31;48;4800;480;4320;1.2.01;CC1;Producao;120",
+                "1;1;MAQ02;Fresadora;2;10;21;IT02;2024-01-31;48;2400;240;2160;1.2.01;CC1;Producao;"));
             try
             {
-                var bem = new CiapBemLayoutService().AddByFile(arquivo).Single();
+                var bens = new CiapBemLayoutService().AddByFile(arquivo);
+                var bem = bens.First();
 
                 Assert.Equal(("MAQ01", "Torno CNC", 48, 4800m, 4320m), (bem.CodBem, bem.DescricaoBem, bem.Parcelas, bem.ValorICMS, bem.SaldoICMSAcumulado));
+                Assert.Equal(("MAQ02", 0), (bens[1].CodBem, bens[1].VidaUtilBem));
             }
             finally
             {
