@@ -101,14 +101,14 @@ INSERT INTO ""{nota}1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", "
         }
 
         /// <summary>As duas notas de entrada com fim de exportação (utilização 9, prazo de 180 dias) entram no controle; o item da declaração de exportação, de 10 unidades,
-        /// recebe a chave da primeira nota pelo seu saldo (6) e a da segunda pelo que falta (4); a nota cancelada fica de fora.</summary>
+        /// recebe a chave da primeira nota pelo seu saldo (6) e a da segunda pelo que falta (4), e o segundo item, de 3, o que sobra da segunda; a nota cancelada fica de fora.</summary>
         [Fact]
         public void ExportacaoIndiretaDistribuiAQuantidadeDoItemPelasChavesDasNotasDeEntrada()
         {
             _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""UtilizacoesDaExportacaoIndireta"" (""Codigo"", ""Descricao"") VALUES (9, 'Fim especifico de exportacao');
 INSERT INTO ""SBO_TaxOne"".""ControleDeExportacaoIndireta"" (""Codigo"", ""Descricao"", ""QtdDias"") VALUES (1, 'Prazo de 180 dias', 180);
 INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacao"" (""Id"", ""EntidadeId"", ""NumeroDeclaracao"", ""DataDeclaracao"") VALUES (41, 7, '2400000001', '2024-01-15');
-INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacaoItens"" (""Id"", ""DeclaracaoExportacaoId"", ""ItemCode"", ""qExport"") VALUES (51, 41, 'A001', 10);
+INSERT INTO ""SBO_TaxOne"".""DeclaracaoExportacaoItens"" (""Id"", ""DeclaracaoExportacaoId"", ""ItemCode"", ""qExport"") VALUES (51, 41, 'A001', 10), (53, 41, 'A001', 3);
 INSERT INTO ""SBODEMOBR"".""OPCH"" (""DocEntry"", ""DocNum"", ""ObjType"", ""DocDate"", ""Serial"", ""CANCELED"", ""U_ChaveAcesso"", ""U_TX_TpPrazoExp"")
 VALUES (31, 131, '18', CURRENT_DATE - 20, 4501, 'N', '35240111222333000181550010000045011000045011', 1), (32, 132, '18', CURRENT_DATE - 10, 4502, 'N', '35240111222333000181550010000045021000045021', 1),
        (33, 133, '18', CURRENT_DATE - 5, 4503, 'Y', '35240111222333000181550010000045031000045031', 1);
@@ -117,7 +117,8 @@ INSERT INTO ""SBODEMOBR"".""PCH1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""It
             Assert.Equal(new[]
             {
                 "Declaração 2400000001, item A001: chave 35240111222333000181550010000045011000045011 (nota 4501), quantidade 6.00",
-                "Declaração 2400000001, item A001: chave 35240111222333000181550010000045021000045021 (nota 4502), quantidade 4.00"
+                "Declaração 2400000001, item A001: chave 35240111222333000181550010000045021000045021 (nota 4502), quantidade 4.00",
+                "Declaração 2400000001, item A001: chave 35240111222333000181550010000045021000045021 (nota 4502), quantidade 3.00"
             }, Executar("Exportação indireta - chaves das notas de entrada", Path.GetTempPath()).Split(new[] { Environment.NewLine }, StringSplitOptions.None));
         }
 
