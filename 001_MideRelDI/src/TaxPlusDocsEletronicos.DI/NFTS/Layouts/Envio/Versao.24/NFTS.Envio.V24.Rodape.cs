@@ -55,8 +55,7 @@ namespace GaldeZa.DI.NFTS.EnvioVersao24
         /// <para />
         /// Tamanho: 2 numérico
         /// </summary>
-        [FieldFixedLength(2)]
-        [FieldAlign(AlignMode.Right, ' ')]
-        public string ChrFimdelinha = "/n";
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 }

@@ -275,8 +275,7 @@ namespace GaldeZa.DI.NFTS.EnvioVersao24
         /// <para />
         /// Tamanho: 2
         /// </summary>
-        [FieldFixedLength(2)]
-		[FieldAlign(AlignMode.Left, ' ')]
-        public string ChrFimdelinha = "/n";
+        [FieldHidden]
+        public string ChrFimdelinha = "\r\n";
     }
 }
