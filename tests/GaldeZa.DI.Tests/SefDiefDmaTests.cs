@@ -117,6 +117,17 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("16202403123456789" + string.Concat(Enumerable.Repeat("000000000000", 4)) + "000000001800", conteudo);
         }
 
+        /// <summary>No registro 09 de cada UF, a venda a não contribuinte (6108) vai nas colunas do não contribuinte e fica fora das do contribuinte.</summary>
+        [Fact]
+        public void DmaBaSeparaNoRegistro09AVendaANaoContribuinte()
+        {
+            var parametro = new ParametroDmaBaEmMemoria();
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "6102", "SP", 300m, 300m, 36m));
+            parametro.Movimentos.Add(Movimento(IndicadorOperacaoEnum.Saida, "6108", "SP", 200m, 200m, 0m));
+
+            Assert.Contains("09202403123456789SP" + "000000020000" + "000000030000" + "000000020000" + "000000030000", GerarDmaBa(parametro));
+        }
+
         /// <summary>As outras saídas no estado (registro 75) deixam de fora a saída com o ICMS suspenso (CST x.50).</summary>
         [Fact]
         public void DmaBaDeixaASaidaComSuspensaoForaDoRegistro75()

@@ -76,7 +76,7 @@ namespace GaldeZa.DI.DmaBA
         };
 
         public static string[] CfopNaoContribuinteDma = new string[] {
-        "6107, 6108, 6258, 6307 e 6357"
+        "6107", "6108", "6258", "6307", "6357"
         };
 
         public static string[] CfopsEnergiaEletricaPetroleo = new string[] {
