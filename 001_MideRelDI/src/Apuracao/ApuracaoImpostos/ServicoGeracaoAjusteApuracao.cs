@@ -78,7 +78,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 ajusteApuracaoMovimento.Valor = movimento.Sum(c => c.ValorFcpIcms);
 
                 valorajustefcp = valorajustefcp + ajusteApuracaoMovimento.Valor;
-                if(valorajustefcp != 0)
+                if(ajusteApuracaoMovimento.Valor != 0)
                 {
                     list.Add(ajusteApuracaoMovimento);
                     apuracaoStore.AjusteDaApuracaoMov.Add(ajusteApuracaoMovimento);
