@@ -115,7 +115,7 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
             }
 
             var representante = this._dctfStore.Responsavel;
-            this._nomeRepresentante.Value = representante.Nome.NoAccents().PadLeft(60, ' ');
+            this._nomeRepresentante.Value = representante.Nome.NoAccents().PadRight(60, ' ');
 
             this._cpfRepresentante.Value = representante.CPF.NoSimbols().NoSpaces();
 
