@@ -314,6 +314,10 @@ namespace GaldeZa.DI.DES.DES_Santana_SP.Dominio.Tomador
             {
                 c.StateRecord = Obberel.DI.eState.ecsNoData;
             });
+            TomadoresServico.ForEach(c =>
+            {
+                c.StateRecord = Obberel.DI.eState.ecsNoData;
+            });
         }
         #endregion
     }
