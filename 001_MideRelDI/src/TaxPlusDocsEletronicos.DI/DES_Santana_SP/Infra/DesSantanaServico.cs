@@ -124,7 +124,7 @@ namespace GaldeZa.DI.DES_Santana_SP.Infra
                 servicoTomado.LocalPrestacao = ObterLocalPrestacaoEntrada(movimentoServicoEntrada, _entidade.CompanyDb);
                 servicoTomado.ValorTotalServicos = movimentoServicoEntrada.Sum(c => c.ValorContabil);
                 servicoTomado.CodServico = ObterCodigoServico(configuracao, movimentoServicoEntrada.First().Item);
-                servicoTomado.AliquotaIssSimples = movimentoServicoEntrada.Sum(c => c.AliqIss);
+                servicoTomado.AliquotaIssSimples = movimentoServicoEntrada.Max(c => c.AliqIss);
                 servicoTomado.ValorIssRetido = movimentoServicoEntrada.Sum(c => c.ValorIssRetido);
                 servicoTomado.ValorIRRFRetido = movimentoServicoEntrada.Sum(c => c.ValorIRRF);
                 servicoTomado.ValorPisRetido = movimentoServicoEntrada.Sum(c => c.ValorPisRetido);
@@ -161,14 +161,14 @@ namespace GaldeZa.DI.DES_Santana_SP.Infra
                 servicoPrestado.LocalPrestacao = ObterLocalPrestacaoSaida(movimentoServicoSaida, _entidade.CompanyDb, parceiro);
                 servicoPrestado.ValorTotalServicos = movimentoServicoSaida.Sum(c => c.ValorContabil);
                 servicoPrestado.CodServico = ObterCodigoServico(configuracao, movimentoServicoSaida.First().Item);
-                servicoPrestado.AliquotaIssSimples = movimentoServicoSaida.Sum(c => c.AliqIss);
+                servicoPrestado.AliquotaIssSimples = movimentoServicoSaida.Max(c => c.AliqIss);
                 servicoPrestado.ValorIssRetido = movimentoServicoSaida.Sum(c => c.ValorIssRetido);
                 servicoPrestado.ValorIRRFRetido = movimentoServicoSaida.Sum(c => c.ValorIRRF);
                 servicoPrestado.ValorPisRetido = movimentoServicoSaida.Sum(c => c.ValorPisRetido);
                 servicoPrestado.ValorConfinsRetido = movimentoServicoSaida.Sum(c => c.ValorCofinsRetido);
                 servicoPrestado.ValorCsllRetido = movimentoServicoSaida.Sum(c => c.ValorCSLLRF);
                 servicoPrestado.ValorInssRetido = movimentoServicoSaida.Sum(c => c.ValorINSSRF);
-                servicoPrestado.CnpjTomador = movimentoServicoSaida.First().Participante.Cnpj.NoSimbols();
+                servicoPrestado.CnpjTomador = ObterCnpjOuCpfServicoPrestador(movimentoServicoSaida.First()).NoSimbols();
                 servicoPrestado.DataVencimentoFatura = movimentoServicoSaida.Key.DocDueDate;
                 servicoPrestado.InstrucoesPagamento = string.Empty;
                 servicoPrestado.ValorDeducaoBase = decimal.Zero;
@@ -329,7 +329,7 @@ namespace GaldeZa.DI.DES_Santana_SP.Infra
 
             if (fonteDados.IbgeCodeOperation.ToString() == "9999999")
             {
-                return "2";
+                return "5";
             }
 
             var consultaIbgeFornecedor = $@"
