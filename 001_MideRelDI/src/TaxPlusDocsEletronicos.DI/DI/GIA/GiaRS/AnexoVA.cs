@@ -72,18 +72,25 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _cfop.Value = cfop;
                 var movimentosComValorIcsmIsentas = movimentoAgrupado.Where(v => v.ValorIcsmIsentas > 0).ToList();
                 if (movimentosComValorIcsmIsentas.IsEmpty()) continue;
-                foreach (var movimento in movimentosComValorIcsmIsentas)
+                var movimentosPorCodigo = movimentosComValorIcsmIsentas.GroupBy(movimento =>
                 {
                     var ncm = _parametroGiaRs.Items.Where(i => i.Codigo == movimento.Item).Select(v => v.CodigoNcm).FirstOrDefault();
-                    _codigoIsentas.Value = _parametroGiaRs.AnexosGiaRses
+                    return _parametroGiaRs.AnexosGiaRses
                         .Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop)
                         .Select(v => v.DetalheCodigo)
                         .FirstOrDefault();
-                }
-                _valorSaidas.Value = movimentosComValorIcsmIsentas.Sum(c => c.ValorIcsmIsentas);
+                });
                 var movimentoAgrupado1 = movimentoAgrupado.ToList();
+                var primeiraLinha = true;
+                foreach (var movimentosDoCodigo in movimentosPorCodigo)
+                {
+                    if (!primeiraLinha) _sequencia.Value = _parametroGiaRs.GetSequencial();
+                    primeiraLinha = false;
+                    _codigoIsentas.Value = movimentosDoCodigo.Key;
+                    _valorSaidas.Value = movimentosDoCodigo.Sum(c => c.ValorIcsmIsentas);
 
-                AppendLine(stringBuilder, builder => { _registroMovimentoGias.ForEach(c => { c.Append(builder, movimentoAgrupado1); }); });
+                    AppendLine(stringBuilder, builder => { _registroMovimentoGias.ForEach(c => { c.Append(builder, movimentoAgrupado1); }); });
+                }
             }
         }
     }
