@@ -74,16 +74,16 @@ namespace GaldeZa.DI.Dimob
         {
             if (cadastroDaEmpresa != null && gerarConsolidado)
             {
-                this._movimentoRepositorio.AtualizaMovimento(entidadesId, CadastroDaEmpresa.DataInicialDoPeriodo, CadastroDaEmpresa.DataFinalDoPeriodo, IndicadorOperacaoEnum.Saida);
+                this._movimentoRepositorio.AtualizaMovimento(entidadesId, cadastroDaEmpresa.DataInicialDoPeriodo, cadastroDaEmpresa.DataFinalDoPeriodo, IndicadorOperacaoEnum.Saida);
             }
             else
             {
                 var spControle = DBTaxOne.CreateObject<Script.sp0002_0_GetMovimento>();
-                spControle.Entidade = CadastroDaEmpresa.Entidade.ID;
+                spControle.Entidade = cadastroDaEmpresa.Entidade.ID;
                 spControle.Op = IndicadorOperacaoEnum.Saida.To<short>().ToString(CultureInfo.InvariantCulture);
-                spControle.DataIni = CadastroDaEmpresa.DataInicialDoPeriodo;
-                spControle.DataFin = CadastroDaEmpresa.DataFinalDoPeriodo;
-                spControle.Computador = CadastroDaEmpresa.Entidade.ID.PrefixoComUsuarioEMaquina();
+                spControle.DataIni = cadastroDaEmpresa.DataInicialDoPeriodo;
+                spControle.DataFin = cadastroDaEmpresa.DataFinalDoPeriodo;
+                spControle.Computador = cadastroDaEmpresa.Entidade.ID.PrefixoComUsuarioEMaquina();
                 spControle.ExecuteSemValoresPadrao(false);
             }
         }
@@ -184,7 +184,7 @@ namespace GaldeZa.DI.Dimob
                 DataEntradaSaida = mov.Collumns[MovFiscal.FieldsName.DocLanc].Value.To<DateTime>(),
                 ValorIr = mov.Collumns[MovFiscal.FieldsName.ValorIr].Value.To<decimal>(),
                 ValorIRRF = mov.Collumns[MovFiscal.FieldsName.ValorIRRF].Value.To<decimal>(),
-                Serial = mov.Collumns[MovFiscal.FieldsName.Serial].Value.To<int>()
+                Serial = mov.Collumns[MovFiscal.FieldsName.SerialNfse].Value.To<int>()
             };
         }
 
