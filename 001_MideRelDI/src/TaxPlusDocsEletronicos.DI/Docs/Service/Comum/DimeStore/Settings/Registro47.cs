@@ -46,11 +46,11 @@ namespace GaldeZa.DI.DIME.Settings
 
         private void EscreverMovimentosDeEntrada(IStringBuilder stringBuilder, System.Collections.Generic.List<Movimento> movimentosEntradaProdutorRural)
         {
-            foreach (var movimento in movimentosEntradaProdutorRural)
+            foreach (var grupo in movimentosEntradaProdutorRural.GroupBy(m => ObterCodigoMunicipio(m)))
             {
                 _quadro.Value = "47";
-                _codigoMunicipio.Value = ObterCodigoMunicipio(movimento);
-                _valorCompra.Value = movimento.ValorMercadoria;
+                _codigoMunicipio.Value = grupo.Key;
+                _valorCompra.Value = grupo.Sum(c => c.ValorMercadoria);
                 AppendLine(stringBuilder);
             }
         }
