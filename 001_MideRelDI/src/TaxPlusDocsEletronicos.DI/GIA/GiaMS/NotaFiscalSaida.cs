@@ -43,7 +43,7 @@ namespace GaldeZa.DI.GIA.GiaMS
                 _nfsSerieNota.Value = item.Key.SeriesStr;
                 _nfsDataNota.Value = item.Key.DocDoc;
                 _nfsUfCodigo.Value = item.Key.Estado;
-                if (string.IsNullOrWhiteSpace(item.Key.Cpf))
+                if (!string.IsNullOrWhiteSpace(item.Key.Cpf))
                 {
                     _nfsTipoPessoaCodigo.Value = "PF";
                 }
