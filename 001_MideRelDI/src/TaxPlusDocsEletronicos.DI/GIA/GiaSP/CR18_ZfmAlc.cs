@@ -42,10 +42,7 @@ namespace GaldeZa.DI.GIA.GiaSP
             if (!_movimentos.All(c => c.Participante.Cpf.IsEmpty()))
                 return;
 
-            if (_movimentos.Max(c => c.Cfop) == "6107" || _movimentos.Max(c => c.Cfop) == "6108")
-                return;
-
-            var movimentoSaidasInterestaduaisZfmAlc = _movimentos.SomenteSaidasInterestaduais().SomenteZonaFrancaDeManaus();
+            var movimentoSaidasInterestaduaisZfmAlc = _movimentos.Where(c => c.Cfop != "6107" && c.Cfop != "6108").ToList().SomenteSaidasInterestaduais().SomenteZonaFrancaDeManaus();
 
             if (movimentoSaidasInterestaduaisZfmAlc.Sum(c => c.ValorIcsmIsentas) == decimal.Zero)
                 return;
