@@ -164,6 +164,7 @@ namespace GaldeZa.DI.BACEN.Repositorio
             });
 
             var mapVinculoSapParaCosifId = vinculos
+                .Where(v => v.ContaSAPCodigo != null)
                 .GroupBy(v => v.ContaSAPCodigo)
                 .ToDictionary(g => g.Key, g => g.First().PlanoContasCosifPadraoId);
 
