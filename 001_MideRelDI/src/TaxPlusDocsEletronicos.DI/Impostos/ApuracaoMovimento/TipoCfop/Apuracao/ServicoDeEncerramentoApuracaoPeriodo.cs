@@ -196,7 +196,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 {
                     if (movCredPresumido.CatImposto == TipoImpostoEnum.ICMSCreditoCompensarPresumido.To<int>())
                     {
-                        var AnotacaoCreditoCompensarPresumido = doc.ValorFcpIcms > 0 ? doc.ValorIcmsDestacado : doc.ValorIcms - doc.ValorIcmsPresumido;
+                        var AnotacaoCreditoCompensarPresumido = (doc.ValorFcpIcms > 0 ? doc.ValorIcmsDestacado : doc.ValorIcms) - doc.ValorIcmsPresumido;
                         if (AnotacaoCreditoCompensarPresumido > 0)
                         {
                             var ajusteAnotacaoMovimento = new AjusteApuracaoMovimento();
