@@ -43,7 +43,7 @@ namespace GaldeZa.DI.PisCofins.Settings
                                 .Select(grupo => new
                                 {
                                     Configs = grupo.ToList(),
-                                    I300List = grupo.ToList()
+                                    I300List = grupo.Take(1).ToList()
                                     .Select(config =>
                                     {
                                         var lcms = ObterLinhasLCMs(pisCofinsSetting, config, entidade, estabelecimento);
@@ -183,7 +183,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         }
         private ConfiguracaoPorContaContabilBlocoI ObterConfiguracaoDaDeducao(PisCofinsI200 registro, List<ConfiguracaoPorContaContabilBlocoI> configs)
         {
-            return configs.FirstOrDefault(c => c.CodigoComplemento == registro.CodDetalhamentoId);
+            return configs.FirstOrDefault(c => c.CodigoComplemento?.SubstringObterDoInicioAte(4) == registro.CodDetalhamentoId);
         }
         private int ObterCst(string cst)
         {
