@@ -198,8 +198,8 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST
             var movimentosNaoConsiderados = movimentosFiltrados.Where(
                 c => c.Cfop.StartsWith(IcmsADRCSTConts.CFOPInterno)
                      && c.Cnpj != string.Empty
-                     && c.SimplesNacional == IcmsADRCSTConts.SimplesNacionalNaoOptante
-                     && c.SimplesNacional == IcmsADRCSTConts.SimplesNacionalNaoInformado).ToList();
+                     && (c.SimplesNacional == IcmsADRCSTConts.NaoOptanteSimplesNacional
+                     || c.SimplesNacional == IcmsADRCSTConts.SimplesNacionalNaoInformado)).ToList();
 
             // Retira todos os movimentos que atendem os critérios da condição acima
             movimentosFiltrados.RemoveAll(c => movimentosNaoConsiderados.Contains(c));
@@ -701,7 +701,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST
                 .Where(c => c.IndicadorOperacao == IndicadorOperacaoEnum.Entrada
                             && _objectosDevolucao.Contains(c.ObjType)
                             && itensComSaida.Contains(c.Item)
-                            && cfopsDevSaida.Contains(c.Cfop)
+                            && (!cfopsDevSaida.Any() || cfopsDevSaida.Contains(c.Cfop))
                             && c.DataEntradaSaida >= ressarcimentoIcmsADRCST.DataInicial
                             && c.DataEntradaSaida <= ressarcimentoIcmsADRCST.DataFinal)
                 .ToList();
@@ -791,7 +791,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST
                     .Select(c => c.Cfop)
                     .ToArray();
             var itensComSaida =
-                ressarcimentoIcmsADRCST.RessarcimentoDevolucoesSaidas.Select(c => c.Item).ToArray();
+                ressarcimentoIcmsADRCST.RessarcimentoSaidas.Select(c => c.Item).ToArray();
 
             var movimentosFiltrados = movimentos
                 .SomenteModelos(_modelosFiscaisRessarcimento).Where(c => c.IndicadorOperacao == IndicadorOperacaoEnum.Saida
@@ -1027,7 +1027,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST
                         .OrderBy(c => c.DocEntry).ToList()
                         .ForEach(x =>
                         {
-                            qntEntradaDisponiveis = qntEntradaDisponiveis - x.Quantidade;
+                            qntEntradaDisponiveis = qntEntradaDisponiveis - x.Quantidade * x.ItensPorUnidade;
 
                             x.NaoConsiderarArquivo = qntEntradaDisponiveis.IsNegative();
                         });
