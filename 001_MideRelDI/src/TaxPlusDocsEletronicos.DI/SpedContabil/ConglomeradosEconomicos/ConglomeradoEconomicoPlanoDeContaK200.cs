@@ -73,7 +73,9 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
 
         private void PlanoDeContaConsolidado_OnBeforeRemove(object sender, TableAdapterEventArgs e)
         {
-            if (DBGaldeZa.GetAll<ConglomeradoEconomicoPlanoDeContaK200>(new KeyValuePair<string, object>(FieldsName.CodigoPlanoDeContaSup, CodigoPlanoDeConta)).Any())
+            if (DBGaldeZa.GetAll<ConglomeradoEconomicoPlanoDeContaK200>(
+                new KeyValuePair<string, object>(FieldsName.CodigoPlanoDeContaSup, CodigoPlanoDeConta),
+                new KeyValuePair<string, object>(FieldsName.BlocoKPeriodoId, BlocoKPeriodoId)).Any())
                 throw new Exception($"Plano de contas [{Nome}], não pode ser removido pois está vinculado como conta superior de outro plano de contas!");
         }
 
