@@ -256,7 +256,7 @@ namespace GaldeZa.DI.SpedContabil.BlocoK
 
         private readonly GaldeZa.DI.Sped.Campos.Numerico EMP_COD_PART = new GaldeZa.DI.Sped.Campos.Numerico("EMP_COD_PART", 4, true);
         private readonly GaldeZa.DI.Sped.Campos.Numerico COND_PART = new GaldeZa.DI.Sped.Campos.Numerico("COND_PART", 1, true);
-        private readonly GaldeZa.DI.Sped.Campos.Numerico PER_EVT = new GaldeZa.DI.Sped.Campos.Numerico("PER_EVT", 8, true);
+        private readonly GaldeZa.DI.Sped.Campos.Numerico PER_EVT = new GaldeZa.DI.Sped.Campos.Numerico("PER_EVT", 8, true, false, 4);
 
         #endregion
 
