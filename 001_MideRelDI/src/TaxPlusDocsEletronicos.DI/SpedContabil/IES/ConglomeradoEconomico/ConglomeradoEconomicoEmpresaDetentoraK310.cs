@@ -92,7 +92,9 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradoEconomico
                     saldoContaConsolidadaK300.ValorAglutinado - saldoContaConsolidadaK300.ValorEliminado;
             }
 
-            saldoContaConsolidadaK300.ValorConsolidado = Math.Abs(valorConsolidadoEValorEliminado);
+            saldoContaConsolidadaK300.ValorConsolidado = saldoContaConsolidadaK300.SituacaoEliminado == "C"
+                ? Math.Abs(valorConsolidadoEValorEliminado)
+                : Math.Abs(saldoContaConsolidadaK300.ValorAglutinado + saldoContaConsolidadaK300.ValorEliminado);
 
             if (saldoContaConsolidadaK300.SituacaoEliminado == "C")
             {
