@@ -114,9 +114,10 @@ namespace GaldeZa.DI.SpedFiscal.BlocoGImport.DataImport
                 var lineG125 = file[i] as BlocoG_G125_MovimentoDeBem;
                 if (lineG125 != null)
                 {
+                    movimento = new BlocoGMovimento();
                     var item = _blocoGPeriodo.Items.FirstOrDefault(v => v.CodigoItem == lineG125.CodIndBem);
                     if (item == null)
-                        return;
+                        continue;
 
                     movimento.BlocoGItemId = item.Id;
                     movimento.DataMovimento = lineG125.DataMovimentacao;
