@@ -12,7 +12,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoGImport
         public override object StringToField(string from)
         {
             from = from.Replace(',', '.');
-            return Convert.ToDecimal(decimal.Parse(from) / _divisor);
+            var value = decimal.Parse(from, CultureInfo.InvariantCulture);
+            return from.IndexOf('.') >= 0 ? value : Convert.ToDecimal(value / _divisor);
         }
 
         public override string FieldToString(object fieldValue)
