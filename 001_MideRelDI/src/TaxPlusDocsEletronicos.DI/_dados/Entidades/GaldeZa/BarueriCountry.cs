@@ -107,8 +107,8 @@ namespace GaldeZa.DI.Entidades
             inicialValues.Add(new BarueriCountry() { Id = "CG", Name = "CONGO", Code = "053" });
             inicialValues.Add(new BarueriCountry() { Id = "CD", Name = "REPUBLICA DEMOCRATICA DO CONGO", Code = "054" });
             inicialValues.Add(new BarueriCountry() { Id = "CK", Name = "ILHAS COOK", Code = "055" });
-            inicialValues.Add(new BarueriCountry() { Id = "KR", Name = "REP.POP.DEMOCRATICA COREIA", Code = "056" });
-            inicialValues.Add(new BarueriCountry() { Id = "KP", Name = "REPUBLICA DA COREIA", Code = "057" });
+            inicialValues.Add(new BarueriCountry() { Id = "KP", Name = "REP.POP.DEMOCRATICA COREIA", Code = "056" });
+            inicialValues.Add(new BarueriCountry() { Id = "KR", Name = "REPUBLICA DA COREIA", Code = "057" });
             inicialValues.Add(new BarueriCountry() { Id = "CI", Name = "COSTA DO MARFIM", Code = "058" });
             inicialValues.Add(new BarueriCountry() { Id = "CR", Name = "COSTA RICA", Code = "059" });
             inicialValues.Add(new BarueriCountry() { Id = "CT", Name = "COVEITE", Code = "060" });
