@@ -125,7 +125,7 @@ namespace GaldeZa.DI.PisCofins.Settings
 		{
 			set 
 			{
-				if (value.Length > 255)
+				if (value != null && value.Length > 255)
 					m_NumProcesso.Value = value.Substring(0, 255);
 				else
 					m_NumProcesso.Value = value; 

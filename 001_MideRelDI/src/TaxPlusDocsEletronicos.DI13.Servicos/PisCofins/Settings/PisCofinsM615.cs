@@ -127,7 +127,7 @@ namespace GaldeZa.DI.PisCofins.Settings
         public string NumProcesso
         {
             get { return m_NumProcesso.GetString(); }
-            set { if (value.Length > 20) { m_NumProcesso.Value = value.Substring(0, 20); return; } else { m_NumProcesso.Value = value; }; }
+            set { if (value != null && value.Length > 20) { m_NumProcesso.Value = value.Substring(0, 20); return; } else { m_NumProcesso.Value = value; }; }
         }
         public string DescricaoAjuste
         {
