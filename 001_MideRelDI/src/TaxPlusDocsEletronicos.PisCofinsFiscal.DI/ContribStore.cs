@@ -1312,6 +1312,7 @@ namespace GaldeZa.DI.PisCofins
             query.Where.Add(new QueryParam(pic1011.Collumns[PisCofins1011.FieldsName.ProcessoReferenciado1010Id],
                     eCondition.In, listProcessId));
 
+            PisCofins1011Records.Clear();
             PisCofins1011Records.AddRange(pic1011.FillCollection<PisCofins1011>(query));
         }
 
