@@ -99,8 +99,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         {
             var result = new List<LinhaDemostracaoDasMutacoesDoPatrimonio>();
 
+            var datasAnteriores = bacenApuracao.DemonstracoesDasMutacoesDoPatrimonio
+                .SelectMany(x => x.DemonstracoesDasMutacoesDosPatrimoniosRelacionados)
+                .Select(y => y.DataBase).Distinct()
+                .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (var demonstracaoDasMutacoesDoPatrimonio in bacenApuracao.DemonstracoesDasMutacoesDoPatrimonio)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => demonstracaoDasMutacoesDoPatrimonio.DemonstracoesDasMutacoesDosPatrimoniosRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var linha = new LinhaDemostracaoDasMutacoesDoPatrimonio
                 {
                     CodigoConta = demonstracaoDasMutacoesDoPatrimonio.CodigoConta,
@@ -108,10 +117,10 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     Nivel = demonstracaoDasMutacoesDoPatrimonio.Nivel,
                     ContaPai = demonstracaoDasMutacoesDoPatrimonio.ContaPai,
                     ValorIndividualizadoAtual = demonstracaoDasMutacoesDoPatrimonio.DMPValorDtBase1Apresentado,
-                    ValorIndividualizadoAnterior = ObterValoresAnteriores(demonstracaoDasMutacoesDoPatrimonio.DemonstracoesDasMutacoesDosPatrimoniosRelacionados, 0),
-                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(demonstracaoDasMutacoesDoPatrimonio.DemonstracoesDasMutacoesDosPatrimoniosRelacionados, 1),
-                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(demonstracaoDasMutacoesDoPatrimonio.DemonstracoesDasMutacoesDosPatrimoniosRelacionados, 2),
-                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(demonstracaoDasMutacoesDoPatrimonio.DemonstracoesDasMutacoesDosPatrimoniosRelacionados, 3),
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
                     NaturezaConta = demonstracaoDasMutacoesDoPatrimonio.NaturezaConta,
                     TipoConta = demonstracaoDasMutacoesDoPatrimonio.TipoConta,
                     Ordem = demonstracaoDasMutacoesDoPatrimonio.Ordem,
@@ -127,7 +136,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         private decimal ObterValoresAnteriores(List<DemonstracaoDasMutacoesDoPatrimonioRelacionado> demonstracaoDasMutacoesDoPatrimonioRelacionado, int index)
         {
-            if (demonstracaoDasMutacoesDoPatrimonioRelacionado.Count <= index)
+            if (demonstracaoDasMutacoesDoPatrimonioRelacionado.Count <= index || demonstracaoDasMutacoesDoPatrimonioRelacionado[index] == null)
             {
                 return decimal.Zero;
             }

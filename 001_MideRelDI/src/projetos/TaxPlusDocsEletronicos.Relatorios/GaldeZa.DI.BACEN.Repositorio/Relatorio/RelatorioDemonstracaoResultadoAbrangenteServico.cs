@@ -93,8 +93,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         {
             var demonstracoesResultado = new List<LinhaDemonstracaoResultadoAbrangente>();
 
+            var datasAnteriores = bacenApuracao.DemonstracoesResultadosAbrangentes
+                .SelectMany(x => x.DemonstracoesResultadosAbrangentesRelacionados)
+                .Select(y => y.DataBase).Distinct()
+                .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (DemonstracaoResultadoAbrangente demonstracaoResultadoAbrangente in bacenApuracao.DemonstracoesResultadosAbrangentes)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var demonstracaoResultadoAbrangenteRelatorio = new LinhaDemonstracaoResultadoAbrangente
                 {
                     CodigoConta = demonstracaoResultadoAbrangente.CodigoConta,
@@ -102,10 +111,10 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     Nivel = demonstracaoResultadoAbrangente.Nivel,
                     ContaPai = demonstracaoResultadoAbrangente.ContaPai,
                     ValorIndividualizadoAtual = demonstracaoResultadoAbrangente.DRAValorDtBase1Apresentado,
-                    ValorIndividualizadoAnterior = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 0),
-                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 1),
-                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 2),
-                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(demonstracaoResultadoAbrangente.DemonstracoesResultadosAbrangentesRelacionados, 3),
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
                     NaturezaConta = demonstracaoResultadoAbrangente.NaturezaConta,
                     TipoConta = demonstracaoResultadoAbrangente.TipoConta,
                     Ordem = demonstracaoResultadoAbrangente.Ordem,
@@ -121,7 +130,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         private decimal ObterValoresAnteriores(List<DemonstracaoResultadoAbrangenteRelacionado> demonstracaoResultadoAbrangenteRelacionados, int index)
         {
-            if (demonstracaoResultadoAbrangenteRelacionados.Count <= index)
+            if (demonstracaoResultadoAbrangenteRelacionados.Count <= index || demonstracaoResultadoAbrangenteRelacionados[index] == null)
             {
                 return decimal.Zero;
             }

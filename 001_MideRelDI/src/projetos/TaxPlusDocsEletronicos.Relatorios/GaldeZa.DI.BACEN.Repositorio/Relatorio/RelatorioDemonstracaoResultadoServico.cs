@@ -94,8 +94,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         {
             var demonstracoesResultado = new List<LinhaDemonstracaoResultado>();
 
+            var datasAnteriores = bacenApuracao.DemonstracoesResultados
+                .SelectMany(x => x.DemonstracoesResultadosRelacionados)
+                .Select(y => y.DataBase).Distinct()
+                .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (DemonstracaoResultado demonstracaoResultado in bacenApuracao.DemonstracoesResultados)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => demonstracaoResultado.DemonstracoesResultadosRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var demonstracaoResultadoRelatorio = new LinhaDemonstracaoResultado
                 {
                     CodigoConta = demonstracaoResultado.CodigoConta,
@@ -103,11 +112,11 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     Nivel = demonstracaoResultado.Nivel,
                     ContaPai = demonstracaoResultado.ContaPai,
                     ValorIndividualizadoAtual = demonstracaoResultado.DRValorDtBase1Apresentado,
-                    ValorIndividualizadoAnterior = ObterValoresAnteriores(demonstracaoResultado.DemonstracoesResultadosRelacionados, 0),
-                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(demonstracaoResultado.DemonstracoesResultadosRelacionados, 1),
-                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(demonstracaoResultado.DemonstracoesResultadosRelacionados, 2),
-                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(demonstracaoResultado.DemonstracoesResultadosRelacionados, 3),
-                    ValorIndividualizadoAnteriorCinco = ObterValoresAnteriores(demonstracaoResultado.DemonstracoesResultadosRelacionados, 4),
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
+                    ValorIndividualizadoAnteriorCinco = ObterValoresAnteriores(relacionados, 4),
                     NaturezaConta = demonstracaoResultado.NaturezaConta,
                     TipoConta = demonstracaoResultado.TipoConta,
                     Ordem = demonstracaoResultado.Ordem,
@@ -123,7 +132,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         private decimal ObterValoresAnteriores(List<DemonstracaoResultadoRelacionado> demonstracaoResultados, int index)
         {
-            if (demonstracaoResultados.Count <= index)
+            if (demonstracaoResultados.Count <= index || demonstracaoResultados[index] == null)
             {
                 return decimal.Zero;
             }

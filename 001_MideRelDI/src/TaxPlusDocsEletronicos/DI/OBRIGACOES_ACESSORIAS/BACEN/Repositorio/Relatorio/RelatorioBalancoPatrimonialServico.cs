@@ -109,8 +109,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             var varAtivos = new List<LinhaBalancoPatrimonial>();
             var result = bacenApuracao.BalancosPatrimoniais.Where(c => c.NaturezaConta == (int)NaturezaSaldo.DEVEDORA).ToList();
 
+            var datasAnteriores = bacenApuracao.BalancosPatrimoniais
+                .SelectMany(x => x.BalancosPatrimoniaisRelacionados)
+                .Select(y => y.DataBase).Distinct()
+                .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (var item in result)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => item.BalancosPatrimoniaisRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var temp = new LinhaBalancoPatrimonial()
                 {
                     CodigoConta = item.CodigoConta,
@@ -118,10 +127,10 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     Nivel = item.Nivel,
                     ContaPai = item.ContaPai,
                     ValorIndividualizadoAtual = item.BPValorDtBase1Apresentado,
-                    ValorIndividualizadoAnterior = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 0),
-                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 1),
-                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 2),
-                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 3),
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
                     NaturezaConta = item.NaturezaConta,
                     TipoConta = item.TipoConta,
                     Ordem = item.Ordem,
@@ -140,8 +149,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
             var varPassivos = new List<LinhaBalancoPatrimonial>();
             var result = bacenApuracao.BalancosPatrimoniais.Where(c => c.NaturezaConta == (int)NaturezaSaldo.CREDORA).ToList();
 
+            var datasAnteriores = bacenApuracao.BalancosPatrimoniais
+                .SelectMany(x => x.BalancosPatrimoniaisRelacionados)
+                .Select(y => y.DataBase).Distinct()
+                .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (var item in result)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => item.BalancosPatrimoniaisRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var temp = new LinhaBalancoPatrimonial()
                 {
                     CodigoConta = item.CodigoConta,
@@ -149,10 +167,10 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                     Nivel = item.Nivel,
                     ContaPai = item.ContaPai,
                     ValorIndividualizadoAtual = item.BPValorDtBase1Apresentado,
-                    ValorIndividualizadoAnterior = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 0),
-                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 1),
-                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 2),
-                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(item.BalancosPatrimoniaisRelacionados, 3),
+                    ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                    ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                    ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                    ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
                     TipoConta = item.TipoConta,
                     NaturezaConta = item.NaturezaConta,
                     Ordem = item.Ordem,
@@ -168,7 +186,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         private decimal ObterValoresAnteriores(List<BalancoPatrimonialRelacionado> balancoPatrimonials, int index)
         {
-            if (balancoPatrimonials.Count > index)
+            if (balancoPatrimonials.Count > index && balancoPatrimonials[index] != null)
                 return balancoPatrimonials[index].Valor;
 
             return 0;

@@ -105,8 +105,17 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
         {
             var linhasDemonstracoesFluxoCaixa = new List<LinhaDemonstracaoDoFluxoDeCaixa>();
 
+            var datasAnteriores = bacenApuracao.DemonstracoesDosFluxosDeCaixas
+                    .SelectMany(x => x.DemonstracoesDosFluxosDeCaixaRelacionados)
+                    .Select(y => y.DataBase).Distinct()
+                    .OrderBy(data => data.FormatarDataBacenToDateTime()).ToList();
+
             foreach (var item in bacenApuracao.DemonstracoesDosFluxosDeCaixas)
             {
+                var relacionados = datasAnteriores
+                    .Select(data => item.DemonstracoesDosFluxosDeCaixaRelacionados.FirstOrDefault(r => Equals(r.DataBase, data)))
+                    .ToList();
+
                 var linha = new LinhaDemonstracaoDoFluxoDeCaixa()
                 {
                      CodigoConta = item.CodigoConta,
@@ -114,10 +123,10 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
                      Nivel = item.Nivel,
                      ContaPai = item.ContaPai,
                      ValorIndividualizadoAtual = item.DFCValorDtBase1Apresentado,
-                     ValorIndividualizadoAnterior = ObterValoresAnteriores(item.DemonstracoesDosFluxosDeCaixaRelacionados, 0),
-                     ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(item.DemonstracoesDosFluxosDeCaixaRelacionados, 1),
-                     ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(item.DemonstracoesDosFluxosDeCaixaRelacionados, 2),
-                     ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(item.DemonstracoesDosFluxosDeCaixaRelacionados, 3),
+                     ValorIndividualizadoAnterior = ObterValoresAnteriores(relacionados, 0),
+                     ValorIndividualizadoAnteriorDois = ObterValoresAnteriores(relacionados, 1),
+                     ValorIndividualizadoAnteriorTres = ObterValoresAnteriores(relacionados, 2),
+                     ValorIndividualizadoAnteriorQuatro = ObterValoresAnteriores(relacionados, 3),
                      NaturezaConta = item.NaturezaConta,
                      TipoConta = item.TipoConta,
                      Ordem = item.Ordem,
@@ -133,7 +142,7 @@ namespace GaldeZa.DI.BACEN.Repositorio.Relatorio
 
         private decimal ObterValoresAnteriores(List<DemonstracaoDoFluxoDeCaixaRelacionado> demonstracaoDoFluxoDeCaixaRelacionado, int index)
         {
-            if (demonstracaoDoFluxoDeCaixaRelacionado.Count > index)
+            if (demonstracaoDoFluxoDeCaixaRelacionado.Count > index && demonstracaoDoFluxoDeCaixaRelacionado[index] != null)
                 return demonstracaoDoFluxoDeCaixaRelacionado[index].Valor;
 
             return 0;
