@@ -7,7 +7,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
     public class RegistroC425 : Registro, IRegistroFilho
     {
         public readonly Alpha _codItem = new Alpha("COD_ITEM", 60);
-        public readonly Numerico _qtde = new Numerico("QTD", 1, true, false, 3);
+        public readonly Numerico _qtde = new Numerico("QTD", 18, true, false, 3);
         public readonly Alpha _unidade = new Alpha("UNID", 6);
         public readonly Numerico _valorItem = new Numerico("VL_ITEM", 18, false, false, 2);
         public readonly Numerico _valorPis = new Numerico("VL_PIS", 18, false, false, 2);
