@@ -81,7 +81,7 @@ namespace GaldeZa.DI.SpedFiscal
                                     	Upper(IfNull(P1.""AddrType"",'') ||' '|| IfNull(P1.""Street"",'')) as ""Endereco"",
                                     	IfNull(P1.""StreetNo"",'') as ""Numero"",
                                     	Upper(IfNull(P1.""Block"",'')) as ""Bairro"",
-                                    	(Select Max(IfNull(""BacenCode"",'9999999'))  From ""BacenCountry"" Where ""Id"" = IfNull(P1.""Country"",'BR')) as ""Pais""
+                                    	IfNull((Select Max(""BacenCode"") From ""BacenCountry"" Where ""Id"" = IfNull(P1.""Country"",'BR')),'9999999') as ""Pais""
                                 From """ + companyDb + @""".CRD1 P1
                                     	Left Join """ + companyDb + @""".OCNT cnt On CAST(cnt.""AbsId"" AS NVARCHAR(100)) = P1.""County""
                                 Where P1.""AdresType""='S'
