@@ -42,12 +42,12 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
             foreach (var movimentoC321 in movimentos
-                .GroupBy(c => new { c.Item, c.UnitMsr, c.CstIcms, c.Cfop, c.Qtd }))
+                .GroupBy(c => new { c.Item, c.UnitMsr, c.CstIcms, c.Cfop }))
             {
                 var itemMovimento = _fiscalStore.ItemsDoBlocoK.SingleOrDefault(c => c.Codigo == movimentoC321.Key.Item) ?? new Item();
 
                 _codItem.Value = movimentoC321.Key.Item;
-                _qtde.Value = movimentoC321.Key.Qtd;
+                _qtde.Value = movimentoC321.Sum(c => c.Qtd);
                 _unidade.Value = itemMovimento.Unidade;
                 _valorItem.Value = movimentoC321.Sum(c => c.ValorMercadoria);
                 _valorDesconto.Value = movimentoC321.Sum(c => c.DescontoTotalLinha);
