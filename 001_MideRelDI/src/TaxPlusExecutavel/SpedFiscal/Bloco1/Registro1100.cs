@@ -72,7 +72,8 @@ namespace GaldeZa.DI.SpedFiscal.Bloco1
 
                 var movimentoDoRegistro = _fiscalStore.Declaracoes
                     .Where(c => c.TipoDocumentoId == declaracao.Key.TipoDocumentoId && c.NumeroDeclaracao == declaracao.Key.NumeroDeclaracao &&
-                                c.DataDeclaracao == declaracao.Key.DataDeclaracao && c.NaturezaId == declaracao.Key.NaturezaId);
+                                c.DataDeclaracao == declaracao.Key.DataDeclaracao && c.NaturezaId == declaracao.Key.NaturezaId &&
+                                c.DataAverbacao == declaracao.Key.DataAverbacao);
 
                 //Um Registro 1105 pode conter um ou mais Registros 1110, um Registro 1100 pode conter um ou mais Registros 1105.
                 foreach (var registroFilho in _registrosFilhos)
