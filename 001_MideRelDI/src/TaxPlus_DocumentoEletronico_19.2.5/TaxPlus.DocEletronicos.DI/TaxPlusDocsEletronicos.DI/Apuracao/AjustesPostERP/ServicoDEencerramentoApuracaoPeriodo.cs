@@ -175,6 +175,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 ajusteApuracaoMovimento.BaseImposto = EhDoEstadoDeMinasENotaComplementarOutrasEscrituracoes(ajusteApuracaoMovimento, apuracaoStore) ? 0 : ajuste.BaseIcmsPresumido;
                 ajusteApuracaoMovimento.AliqImposto = EhDoEstadoDeMinasENotaComplementarOutrasEscrituracoes(ajusteApuracaoMovimento, apuracaoStore) ? 0 : ajuste.AliqIcmsPresumido;
+                ajusteApuracaoMovimento.Cfop = ajuste.Cfop;
 
                 listToInsert.Add(ajusteApuracaoMovimento);
 
