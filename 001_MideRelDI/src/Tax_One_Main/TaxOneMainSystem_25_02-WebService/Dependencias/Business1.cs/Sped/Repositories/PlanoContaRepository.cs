@@ -168,9 +168,9 @@ namespace GaldeZa.DI.Sped.Repositories
                         IFNULL(A.{"Postable".Quote()}, '') as {"Postable".Quote()},
                         IFNULL(A.{"Levels".Quote()}, 0)    as {"Levels".Quote()},
                         IFNULL(A.{"ActType".Quote()}, '')   as {"ActType".Quote()},
-                        {campoDaNatureza.Quote()} as {"NaturezaReceita".Quote()},
-                        {campoNatAccount.Quote()} as {"NaturezaConta".Quote()},
-                        {campoRegCaixa.Quote()} as {"RegCaixa".Quote()}
+                        {(campoDaNatureza == "''" ? campoDaNatureza : campoDaNatureza.Quote())} as {"NaturezaReceita".Quote()},
+                        {(campoNatAccount == "''" ? campoNatAccount : campoNatAccount.Quote())} as {"NaturezaConta".Quote()},
+                        {(campoRegCaixa == "''" ? campoRegCaixa : campoRegCaixa.Quote())} as {"RegCaixa".Quote()}
                 From  {companyDb.TblFullName("OACT")} A
                 Order by A.{"GroupMask".Quote()},A.{"GrpLine".Quote()} ";
             }
