@@ -41,7 +41,7 @@ namespace GaldeZa.DI.SpedFiscal.Bloco0
 
 
             _codItemAtomico.Value = item.Codigo;
-            _qtdContidade.Value = (int)Math.Ceiling(quantidade);
+            _qtdContidade.Value = quantidade;
         }
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
