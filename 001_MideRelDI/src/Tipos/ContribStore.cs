@@ -358,7 +358,7 @@ namespace GaldeZa.DI.EFDContribuicoes
                 var informacao = new InformacaoComplementar
                 {
                     Codigo = codigo.ToString(CultureInfo.InvariantCulture).PadLeft(6, '0'),
-                    EstabelecimentoId = EntidadeId,
+                    EstabelecimentoId = item.Key.Entidade,
                     Texto = item.Key.ObservacaoComplementar
                 };
                 InformacoesComplementares.Add(informacao);
