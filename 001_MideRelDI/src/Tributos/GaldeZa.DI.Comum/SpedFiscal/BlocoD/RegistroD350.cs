@@ -44,7 +44,8 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
                 _numCaixaEcf.Value = equipamentoEcf.NumeroCaixa;
                 AppendLine(stringBuilder);
 
-                var movimentos = _fiscalStore.Movimentos;
+                var movimentos = ObterMovimentosRegistroD350()
+                    .Where(c => _fiscalStore.ReducoesZ.Any(r => r.Codigo == c.ReducaoZId && r.EquipamentoId == equipamentoEcf.Codigo));
                 RegistroFilhos.Append(stringBuilder, movimentos);
             }
         }
