@@ -58,24 +58,18 @@ namespace GaldeZa.DI.PisCofins.BlocoM
             {
                 foreach (var registroGrupo in registros.Cast<MovimentoReceitaCaixa>().ToList().GroupBy(m => new 
                          {
-                             NaturezaReceita  = m.NaturezaReceita,
-                             AcctCode = m.AcctCode,
-                             EntidadeId = m.EntidadeId,
-                             CstPis = m.CstPis,
-                             CstCofins =m.CstCofins,
-                             CfopCode = m.CfopCode,
-                             ItemCode = m.ItemCode
+                             Natureza = _naturezaReceitaRepositorio.GetNatureza(new Movimento(){
+                                 Cfop = m.CfopCode,
+                                 CstPis = m.CstPis,
+                                 CstCofins = m.CstCofins,
+                                 Entidade = m.EntidadeId,
+                                 Item = m.ItemCode
+                             }),
+                             AcctCode = m.AcctCode
                          })
                          .ToList())
                 {
-                    _naturezaReceita.Value = _naturezaReceitaRepositorio.GetNatureza(new Movimento(){
-                        Cfop = registroGrupo.Key.CfopCode,
-                        CstPis = registroGrupo.Key.CstPis,
-                        CstCofins = registroGrupo.Key.CstCofins,
-                        Entidade = registroGrupo.Key.EntidadeId,
-                        Item = registroGrupo.Key.ItemCode
-                    
-                    });
+                    _naturezaReceita.Value = registroGrupo.Key.Natureza;
                     _valorReceita.Value = registroGrupo.Sum(c => c.SumAppliedLine);
                     _codigoContaAnalitica.Value = registroGrupo.Key.AcctCode;
                     _descricaoComplNaturezaReceita.Value = _naturezaReceitaRepositorio.ObterDescricaoNaturezaPorNaturezaEConta(_naturezaReceita.Value.ToString(), registroGrupo.Key.AcctCode);

@@ -82,25 +82,20 @@ namespace GaldeZa.DI.PisCofins.BlocoM
             {
                 var agrupamento = registros.Cast<MovimentoReceitaCaixa>().GroupBy(m => new
                 {
-                    m.NaturezaReceita,
-                    m.AcctCode,
-                    m.EntidadeId,
-                    m.CstPis,
-                    m.CstCofins,
-                    m.CfopCode,
-                    m.ItemCode
+                    Natureza = _naturezaReceitaRepositorio.GetNatureza(new Movimento()
+                    {
+                        Cfop = m.CfopCode,
+                        CstPis = m.CstPis,
+                        CstCofins = m.CstCofins,
+                        Entidade = m.EntidadeId,
+                        Item = m.ItemCode
+                    }),
+                    m.AcctCode
                 }).ToList();
 
                 foreach (var g in agrupamento)
                 {
-                    _naturezaReceita.Value = _naturezaReceitaRepositorio.GetNatureza(new Movimento()
-                    {
-                        Cfop = g.Key.CfopCode,
-                        CstPis = g.Key.CstPis,
-                        CstCofins = g.Key.CstCofins,
-                        Entidade = g.Key.EntidadeId,
-                        Item = g.Key.ItemCode
-                    });
+                    _naturezaReceita.Value = g.Key.Natureza;
 
                     _valorReceita.Value = g.Sum(c => c.SumAppliedLine);
                     _codigoContaAnalitica.Value = g.Key.AcctCode;
