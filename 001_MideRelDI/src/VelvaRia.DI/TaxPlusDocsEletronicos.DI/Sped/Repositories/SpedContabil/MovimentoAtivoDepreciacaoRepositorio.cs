@@ -121,7 +121,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from {pCompanyDb}.DRN2 B0
                                                                         inner join {pCompanyDb}.ODRN B1 on B1.""DocEntry"" = B0.""DocEntry"" 
                                                                         where B1.""RefDate"" between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}'
+                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}' AND T11.{SqlQueryExtentions.Quote("ItemCode")} = T1.{SqlQueryExtentions.Quote("ItemCode")}
                                 )                                
                       ) MVF4Icms ON MVF4Icms.{SqlQueryExtentions.Quote("ItemCode")} = IT.{SqlQueryExtentions.Quote("ItemCode")} AND MVF4Icms.{SqlQueryExtentions.Quote("DocDate")} <= D0.{SqlQueryExtentions.Quote("RefDate")} AND MVF4Icms.{SqlQueryExtentions.Quote("BPLId")} = AC.{SqlQueryExtentions.Quote("BPLId")} 
                    LEFT JOIN (
@@ -147,7 +147,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from {pCompanyDb}.DRN2 B0
                                                                         inner join {pCompanyDb}.ODRN B1 on B1.""DocEntry"" = B0.""DocEntry"" 
                                                                         where B1.""RefDate"" between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}'
+                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}' AND T11.{SqlQueryExtentions.Quote("ItemCode")} = T1.{SqlQueryExtentions.Quote("ItemCode")}
                                 )                                
                       ) MVF4Ipi ON MVF4Ipi.{SqlQueryExtentions.Quote("ItemCode")} = IT.{SqlQueryExtentions.Quote("ItemCode")} AND MVF4Ipi.{SqlQueryExtentions.Quote("DocDate")} <= D0.{SqlQueryExtentions.Quote("RefDate")} AND MVF4Ipi.{SqlQueryExtentions.Quote("BPLId")} = AC.{SqlQueryExtentions.Quote("BPLId")} AND MVF4Ipi.{SqlQueryExtentions.Quote("DocEntry")} = MVF4Icms.{SqlQueryExtentions.Quote("DocEntry")}
             Where D0.{SqlQueryExtentions.Quote("Canceled")} = 'N'
@@ -225,7 +225,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from {pCompanyDb}.MDP1 B0
                                                                         inner join {pCompanyDb}.OMDP B1 on B1.""DocEntry"" = B0.""DocEntry"" 
                                                                         where B1.""DocDate"" between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}')
+                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}' AND T11.{SqlQueryExtentions.Quote("ItemCode")} = T1.{SqlQueryExtentions.Quote("ItemCode")})
                             ) MVF4Icms ON MVF4Icms.{SqlQueryExtentions.Quote("ItemCode")} = IT.{SqlQueryExtentions.Quote("ItemCode")} AND MVF4Icms.{SqlQueryExtentions.Quote("DocDate")} <= D0.{SqlQueryExtentions.Quote("DocDate")} AND MVF4Icms.{SqlQueryExtentions.Quote("BPLId")} = AC.{SqlQueryExtentions.Quote("BPLId")}
                         LEFT JOIN (
                             SELECT T1.{SqlQueryExtentions.Quote("ItemCode")}, T0.{SqlQueryExtentions.Quote("DocDate")}, T2.{SqlQueryExtentions.Quote("TaxRate")} AS {SqlQueryExtentions.Quote("AliqIPI")}, T0.{SqlQueryExtentions.Quote("BPLId")}, T0.{SqlQueryExtentions.Quote("DocEntry")}, U.{SqlQueryExtentions.Quote("PostTax")}, T2.{SqlQueryExtentions.Quote("TaxSum")}
@@ -249,7 +249,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from {pCompanyDb}.MDP1 B0
                                                                         inner join {pCompanyDb}.OMDP B1 on B1.""DocEntry"" = B0.""DocEntry"" 
                                                                         where B1.""DocDate"" between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}')
+                                                                        group by B0.""ItemCode"") AND T10.{SqlQueryExtentions.Quote("CANCELED")} = 'N' AND T10.{SqlQueryExtentions.Quote("DocDate")} <= '{dataFim}' AND T11.{SqlQueryExtentions.Quote("ItemCode")} = T1.{SqlQueryExtentions.Quote("ItemCode")})
                             ) MVF4Ipi ON MVF4Ipi.{SqlQueryExtentions.Quote("ItemCode")} = IT.{SqlQueryExtentions.Quote("ItemCode")} AND MVF4Ipi.{SqlQueryExtentions.Quote("DocDate")} <= D0.{SqlQueryExtentions.Quote("DocDate")} AND MVF4Ipi.{SqlQueryExtentions.Quote("BPLId")} = AC.{SqlQueryExtentions.Quote("BPLId")} AND MVF4Ipi.{SqlQueryExtentions.Quote("DocEntry")} = MVF4Icms.{SqlQueryExtentions.Quote("DocEntry")}
                 Where IfNull(D1.{SqlQueryExtentions.Quote("LineTotal")},0) > 0
                   And D0.{SqlQueryExtentions.Quote("DocDate")} between '{dataInicio}' and '{dataFim}'";
@@ -336,7 +336,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from [{pCompanyDb}]..DRN2 B0
                                                                         inner join [{pCompanyDb}]..ODRN B1 on B1.DocEntry = B0.DocEntry 
                                                                         where B1.RefDate between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T0.DocDate <= '{dataFim}')
+                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T10.DocDate <= '{dataFim}' AND T11.ItemCode = T1.ItemCode)
                                         ) MVF4Icms ON MVF4Icms.ItemCode = IT.ItemCode AND MVF4Icms.DocDate <= D0.RefDate AND MVF4Icms.BPLId = AC.BPLId 
                             LEFT JOIN (
                                  SELECT T1.ItemCode, T0.DocDate, T2.TaxRate as AliqIPI, T0.BPLId, T0.DocEntry, U.PostTax, T2.TaxSum
@@ -360,7 +360,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from [{pCompanyDb}]..DRN2 B0
                                                                         inner join [{pCompanyDb}]..ODRN B1 on B1.DocEntry = B0.DocEntry 
                                                                         where B1.RefDate between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T0.DocDate <= '{dataFim}')
+                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T10.DocDate <= '{dataFim}' AND T11.ItemCode = T1.ItemCode)
                                         ) MVF4Ipi ON MVF4Ipi.ItemCode = IT.ItemCode AND MVF4Ipi.DocDate <= D0.RefDate AND MVF4Ipi.BPLId = AC.BPLId AND MVF4Ipi.DocEntry = MVF4Icms.DocEntry
                         Where D0.Canceled = 'N'
                           And IsNull(D2.OrdDprAmt,0) > 0
@@ -432,7 +432,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from [{pCompanyDb}]..MDP1 B0
                                                                         inner join [{pCompanyDb}]..OMDP B1 on B1.DocEntry = B0.DocEntry 
                                                                         where B1.DocDate between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T0.DocDate <= '{dataFim}')
+                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T10.DocDate <= '{dataFim}' AND T11.ItemCode = T1.ItemCode)
                         ) MVF4Icms ON MVF4Icms.ItemCode = IT.ItemCode AND MVF4Icms.DocDate <= D0.DocDate AND MVF4Icms.BPLId = AC.BPLId
                     LEFT JOIN (
                             SELECT T1.ItemCode, T0.DocDate, T2.TaxRate AS AliqIPI, T0.BPLId, T0.DocEntry, U.PostTax, T2.TaxSum
@@ -456,7 +456,7 @@ namespace GaldeZa.DI.Sped.Repositories
                                                                         from [{pCompanyDb}]..MDP1 B0
                                                                         inner join [{pCompanyDb}]..OMDP B1 on B1.DocEntry = B0.DocEntry 
                                                                         where B1.DocDate between '{dataInicio}' and '{dataFim}' 
-                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T0.DocDate <= '{dataFim}')
+                                                                        group by B0.ItemCode) AND T10.Canceled = 'N' AND T10.DocDate <= '{dataFim}' AND T11.ItemCode = T1.ItemCode)
                         ) MVF4IPi ON MVF4IPi.ItemCode = IT.ItemCode AND MVF4IPi.DocDate <= D0.DocDate AND MVF4IPi.BPLId = AC.BPLId AND MVF4Ipi.DocEntry = MVF4Icms.DocEntry
                     
                 Where IsNull(D1.LineTotal,0) > 0
