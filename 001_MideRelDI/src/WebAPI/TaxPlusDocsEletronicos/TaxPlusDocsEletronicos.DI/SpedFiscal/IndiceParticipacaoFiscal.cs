@@ -910,42 +910,42 @@ namespace GaldeZa.DI.SpedFiscal
             {
                 Codigo = "01",
                 Descricao = "Transporte: serviço de transporte por município de origem deste Estado, na hipótese de transportadores e de responsáveis por substituição tributária",
-                Estado = "01",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "02",
                 Descricao = "Energia Elétrica - Distribuição: distribuição de energia elétrica em cada município",
-                Estado = "02",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "03",
                 Descricao = "Comunicação: prestação de serviços de comunicação em cada município",
-                Estado = "03",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "05",
                 Descricao = "Vendas Fora do Estabelecimento: vendas realizadas por contribuinte deste Estado fora do seu estabelecimento",
-                Estado = "05",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "06",
                 Descricao = "Energia Elétrica - Geração: geração de energia elétrica produzida em município distinto do domicílio fiscal do estabelecimento informante",
-                Estado = "06",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "09",
                 Descricao = "Regime Especial - ver necessidade de apresentar também registro E115 (código RS160087) para entradas/custos; e registro E115 (código RS160001) para a identificação do Ato Declaratório do regime especial",
-                Estado = "09",
+                Estado = "RS",
                 Data = new DateTime(2016, 10, 01).Date
             });
 
@@ -1163,7 +1163,7 @@ namespace GaldeZa.DI.SpedFiscal
                 Codigo = "ACIPMS01",
                 Descricao = "Agricultura - Valor Contábil das Saídas para comercialização ou industrialização de produção própria de produtos agrícolas, produzidos em propriedade rural de responsabilidade do contribuinte, ainda que no sistema integrado, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2020, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
 
             values.Add(new IndiceParticipacaoFiscal()
@@ -1171,7 +1171,7 @@ namespace GaldeZa.DI.SpedFiscal
                 Codigo = "ACIPME02",
                 Descricao = "Pecuária - Valor Contábil das Entradas de mercadorias e/ou aquisições de serviços para produção pecuária, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2021, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
 
             values.Add(new IndiceParticipacaoFiscal()
@@ -1179,119 +1179,119 @@ namespace GaldeZa.DI.SpedFiscal
                 Codigo = "ACIPMS02",
                 Descricao = "Pecuária - Valor Contábil das Saídas de mercadorias e/ou prestações de serviços de produção pecuária, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2021, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME03",
                 Descricao = "Pesca - Valor Contábil das Entradas de mercadorias e/ou aquisições de serviços para produção de pescado, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2023, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS03",
                 Descricao = "Pesca - Valor Contábil das Saídas de mercadorias e/ou prestações de serviços da produção de pescado, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2024, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME04",
                 Descricao = "Transporte - Valor Contábil das Entradas provenientes das aquisições de serviços de Transporte por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2025, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS04",
                 Descricao = "Transporte - Valor Contábil das Saídas referente a prestações de serviços de Transporte por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2026, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME05",
                 Descricao = "Produção de Energia Elétrica (Usinas) - Valor Contábil das Entradas de mercadorias e/ou aquisições de serviços utilizados na geração de energia elétrica, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2027, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS05",
                 Descricao = "Produção de Energia Elétrica (Usinas) - Valor Contábil das Saídas de mercadorias e/ou prestações de serviços da geração de energia elétrica, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2028, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME06",
                 Descricao = "Energia Elétrica - Valor Contábil das Entradas de energia elétrica e insumos utilizados na transmissão, distribuição e comercialização de energia elétrica, por município acreano, excluindo-se as operações dedutívei",
                 Estado = "AC",
-                Data = new DateTime(2029, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS06",
                 Descricao = "Energia Elétrica - Valor Contábil das Saídas de energia elétrica transmitida, distribuída e comercializada, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2030, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME07",
                 Descricao = "Comunicação e Telecomunicação - Valor Contábil das Entradas e aquisições de serviços de comunicação e telecomunicação, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2031, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS07",
                 Descricao = "Comunicação e Telecomunicação - Valor Contábil das Saídas e prestações de serviços de comunicação e telecomunicação, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2032, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME08",
                 Descricao = "Combustível - Valor Contábil das Entradas de mercadorias para produção e comercialização de combustíveis, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2033, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS08",
                 Descricao = "Combustível - Valor Contábil das Saídas relativas da produção e comercialização de combustíveis, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2034, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME09",
                 Descricao = "Comércio - Valor Contábil das Entradas de mercadorias para comercialização, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2035, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS09",
                 Descricao = "Comércio - Valor Contábil das Saídas de mercadorias, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2036, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPME10",
                 Descricao = "Indústria - Valor Contábil das Entradas mercadorias e insumos utilizadas na produção industrial, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2037, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
             values.Add(new IndiceParticipacaoFiscal()
             {
                 Codigo = "ACIPMS10",
                 Descricao = "Indústria - Valor Contábil das Saídas de mercadorias industrializadas, por município acreano, excluindo-se as operações dedutíveis",
                 Estado = "AC",
-                Data = new DateTime(2038, 1, 1).Date
+                Data = new DateTime(2019, 1, 1).Date
             });
 
             //RJ
