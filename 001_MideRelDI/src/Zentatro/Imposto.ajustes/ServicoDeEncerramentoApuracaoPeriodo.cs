@@ -399,6 +399,8 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 string _CodigoObrigacao = "000";
 
+                using (var trans = TransManager.GetTrans("default", true))
+                {
                 ApuracaoPeriodoResumo apuracaoPeriodoResumo = DBTaxOne.CreateObject<ApuracaoPeriodoResumo>();
 
                 apuracaoPeriodoResumo.Entidade = apuracaoStore.EntidadeId;
@@ -452,6 +454,8 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
 
                 apuracaoPeriodo.StatusEnum = StatusPeriodoEnum.Fechado;
                 apuracaoPeriodo.Update();
+                trans.Complete();
+                }
             }
             catch (Exception)
             {
@@ -517,7 +521,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
             if (movCredPresumido.OperacaoEnum != IndTipoApuracaoEnum.NaoDefinido)
             {
                 var validacaoCfop = VerificarCfopPorTipo(cfop.First(), movCredPresumido.OperacaoEnum);
-                return validacaoCfop || naoExisteUtilizacao;
+                return !validacaoCfop || naoExisteUtilizacao;
             }
             return naoExisteCfop || naoExisteUtilizacao;
         }
