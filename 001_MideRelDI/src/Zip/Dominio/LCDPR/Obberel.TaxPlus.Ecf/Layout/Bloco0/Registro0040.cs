@@ -22,7 +22,7 @@ namespace GaldeZa.DI.Lcdpr.Layout.Bloco0 {
 		readonly Alpha _Bairro = new Alpha("Bairro", 50);
 		readonly Alpha _UF = new Alpha("UF", 2);
 		readonly Alpha _CodigoMunicipio = new Alpha("CodigoMunicipio", 7);
-		readonly NumericoZeroEsquerdaLcpr _Cep = new NumericoZeroEsquerdaLcpr("Cep", 7, true, true, 0, true);
+		readonly NumericoZeroEsquerdaLcpr _Cep = new NumericoZeroEsquerdaLcpr("Cep", 8, true, true, 0, true);
 		readonly Numerico _TipoExploracaoImovel = new Numerico("TipoExploracaoImovel", 1, isMandatory: true);
 		readonly NumericoLcdpr _ParticipacaoPercentual = new NumericoLcdpr("ParticipacaoPercentual", 5, true, true, 2);
 
