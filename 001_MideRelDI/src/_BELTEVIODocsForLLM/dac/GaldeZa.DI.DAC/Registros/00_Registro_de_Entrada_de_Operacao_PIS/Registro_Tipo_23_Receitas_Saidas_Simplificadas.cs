@@ -50,7 +50,7 @@ namespace GaldeZa.DI.DAC.Registros
             var parametros = ParametroDac;
             var movimentos = ObterMovimentosSaidas().ToList();
 
-            var groupsByCfop = movimentos.GroupBy(c => new { c.Cfop })
+            var groupsByCfop = movimentos.GroupBy(c => new { Cfop = 0 })
                 .OrderBy(c => c.Key.Cfop);
 
             foreach (var item in groupsByCfop)
