@@ -86,6 +86,12 @@ namespace GaldeZa.DI.DAC.Registros
                     // Valor Contabil
                     _valorContabilSaidas.Value = item.Sum(c => c.ValorContabil);
 
+                    _valorBaseCalculoSaidas.Value = item.Sum(c => c.BaseIcms);
+
+                    _valorIcms.Value = item.Sum(c => c.ValorIcms);
+
+                    _valorOutrasSaidas.Value = item.Sum(c => c.ValorIcmsOutras);
+
                     _valorContabilICMSSAntecipado.Value = item.Sum(c => c.BaseIcmsStAntecipado);
 
                     _valorIsentas.Value = item.Sum(c => c.ValorIcsmIsentas);
