@@ -87,7 +87,7 @@ namespace GaldeZa.DI.Relatorios
                 }
                 else
                 {
-                    descricaoNatureza = natItemCodeITM3.FirstOrDefault(x => x.IncNature != null && x.IncNature.StartsWith(param.CodigoNatureza) && x.ItemCode == param.ItemCode)?.Descr ?? string.Empty;
+                    descricaoNatureza = natItemCodeITM3.FirstOrDefault(x => x.IncNature != null && param.CodigoNatureza != null && x.IncNature.StartsWith(param.CodigoNatureza) && x.ItemCode == param.ItemCode)?.Descr ?? string.Empty;
                 }
                 naturezasDictionary[chaveNatureza] = descricaoNatureza;
             }
