@@ -88,7 +88,7 @@ namespace GaldeZa.DI.Script
         public bool ExecuteSemValoresPadrao(bool comResultado = true)
         {
 
-            return Execute(comResultado);
+            return base.Execute(comResultado);
         }
         public override bool Execute(bool withResult = true)
         {
