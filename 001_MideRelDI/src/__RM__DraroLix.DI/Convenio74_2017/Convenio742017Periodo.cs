@@ -139,7 +139,7 @@ namespace GaldeZa.DI.Convenio.Convenio74_2017
         public string Tipo
         {
             get { return this.m_Tipo.GetString(); }
-            set { this.m_Tipo.Value = "T";}
+            set { this.m_Tipo.Value = value;}
         }
 
         public string Situacao
