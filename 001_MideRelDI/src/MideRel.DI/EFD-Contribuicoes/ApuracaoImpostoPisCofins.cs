@@ -936,7 +936,7 @@ namespace GaldeZa.DI.EFDContribuicoes
             {
                 if (CstsEntradas.Contains(baseApuracaoEntrada.Value.CSTCOFINS))
                 {
-                    if (CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTPIS) &&
+                    if (CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTCOFINS) &&
                         _storeContrib.IndicadorApropriacaoCredito == ApropriacaoCreditoEnum.Proporcional)
                     {
                         DefinirRegistroM505VariasReceitas(baseApuracaoEntrada, registrosM505, baseCalculo);

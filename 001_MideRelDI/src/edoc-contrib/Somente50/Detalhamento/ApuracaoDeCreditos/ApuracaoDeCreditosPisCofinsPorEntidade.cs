@@ -701,10 +701,10 @@ namespace GaldeZa.DI.EFDContribuicoes.Detalhamento
             {
                 if (CstsEntradas.Contains(baseApuracaoEntrada.Value.CSTCOFINS))
                 {
-                    if (!CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTPIS)
+                    if (!CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTCOFINS)
                         || _storeContrib.IndicadorApropriacaoCredito != ApropriacaoCreditoEnum.Proporcional)
                         DefinirRegistroM505UnicaReceita(baseApuracaoEntrada, registrosM505, baseCalculo);
-                    else if (CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTPIS)
+                    else if (CSTCreditoVinculadoMaisDeUmaReceita.Contains(baseApuracaoEntrada.Value.CSTCOFINS)
                              && _storeContrib.IndicadorApropriacaoCredito == ApropriacaoCreditoEnum.Proporcional)
                         DefinirRegistroM505VariasReceitas(baseApuracaoEntrada, registrosM505, baseCalculo);
                 }
