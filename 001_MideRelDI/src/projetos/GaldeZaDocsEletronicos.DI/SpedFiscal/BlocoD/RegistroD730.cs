@@ -50,6 +50,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
                 {
                     c.ObjType,
                     c.DocEntry,
+                    c.CstIcms,
+                    c.Cfop,
+                    c.AliqIcms,
                     c.CodObservacaoLancamentoFiscal,
                 });
             foreach (var cfopGroupByCstIcms in movimentosGroupByCstIcms)
