@@ -524,7 +524,7 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42
 			}
 			else
 			{
-				documentofiscal.QuantidadeEntrada = docRef.Quantidade * -1;
+				documentofiscal.QuantidadeEntrada = documentofiscal.Quantidade * -1;
 			}
 
 			documentofiscal.ValorUnitarioSuportadoEntrada = docRef.ValorUnitarioSuportadoEntrada;
@@ -551,7 +551,7 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42
 			}
 			else
 			{
-				documentofiscal.QuantidadeSaida = docRef.Quantidade * -1;
+				documentofiscal.QuantidadeSaida = documentofiscal.Quantidade * -1;
 				documentofiscal.CodLegal = documentofiscal.CodLegal;
 			}
 
@@ -574,7 +574,7 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42
 
 			documentofiscal.ValorRessarcimento = documentofiscal.QuantidadeSaida * itemRessarcimento;
 			documentofiscal.ValorComplemento = documentofiscal.QuantidadeSaida * itemComplemento;
-			documentofiscal.ValorIcmsCreditoOperacaoPropria = documentofiscal.ValorConfronto;
+			documentofiscal.ValorIcmsCreditoOperacaoPropria = documentofiscal.CodLegal == (int) RessarcimentoICMSCat42LegalEnum.CreditoOperacaoPropria ? documentofiscal.ValorConfronto : 0;
 		}
 		
 		private void PreencherDadosBaseDocumento(RessarcimentoIcmsCat42 ressarcimentoCat42, List<ObjectId> objetosap, Item item, int codigoLegalNaoInformado, int numeroOrdem, Movimento docfiscais, RessarcimentoIcmsCat42Apuracao documentofiscal)
@@ -1013,7 +1013,9 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42
 			var apuarSaldoInicial = ressarcimentoCat42.ressarcimentoStFinalidadeEnum == RessarcimentoICMSCat42FinalidadeEnum.ApurarSaldoInicial;
 
 			if(apuarSaldoInicial) {
-				VerificaExisteRessarcimentoSaldoInical(ressarcimentoCat42.EntidadeId, ressarcimentoCat42.DataInicial, ressarcimentoCat42.DataFinal);
+				if(ressarcimentoCat42.RessarcimentoStStatusEnum != RessarcimentoICMSCat42StatusEnum.Fechado) {
+					VerificaExisteRessarcimentoSaldoInical(ressarcimentoCat42.EntidadeId, ressarcimentoCat42.DataInicial, ressarcimentoCat42.DataFinal);
+				}
 
 				if(ressarcimentoCat42.InventarioFiscalId == 0) {
 					throw new Exception("Inventário Fiscal não foi informado");
