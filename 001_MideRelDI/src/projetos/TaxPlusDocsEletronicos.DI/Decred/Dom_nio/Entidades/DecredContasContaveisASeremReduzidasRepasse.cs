@@ -12,7 +12,7 @@ namespace GaldeZa.DI.DECRED.Dominio
 		    
         }
 		
-        public DecredContasContaveisASeremReduzidasRepasse(DecredContasContaveisASeremReduzidasRepasse objeto)
+        public DecredContasContaveisASeremReduzidasRepasse(DecredContasContaveisASeremReduzidasRepasse objeto) : this()
         {
             CopyBy(objeto);
         }
