@@ -56,7 +56,12 @@ namespace GaldeZa.DI.Dmed.Repositorio
             if (dmedPeriodos.IsZeroOrNull())
                 return;
 
-            base.IncluirEmLote(dmedPeriodos);
+            dmedPeriodos.ForEach(dmedPeriodo =>
+            {
+                dmedPeriodo.Id = IncluirComIdentity<int>(dmedPeriodo);
+                dmedPeriodo.DmedMovimentoCpfs.ForEach(beneficiario => beneficiario.DmedPeriodoId = dmedPeriodo.Id);
+                dmedPeriodo.DmedMovimentos.ForEach(movimento => movimento.DmedPeriodoId = dmedPeriodo.Id);
+            });
 
             var beneficiarios = dmedPeriodos.SelectMany(c => c.DmedMovimentoCpfs).ToArray() ?? new DmedBeneficiario[0];
             var movimentos = dmedPeriodos.SelectMany(c => c.DmedMovimentos).ToArray() ?? new DmedMovimento[0];
