@@ -270,7 +270,7 @@ namespace GaldeZa.DI.DeclanRJ.Registros
 		[FieldConverter( typeof( DecimalConverter ) ), FieldAlign( AlignMode.Right, '0' )]
 		public decimal Campo6;
 
-		[FieldFixedLength( 291 )]
+		[FieldFixedLength( 307 )]
 		public string Campo7;
 
 		[FieldFixedLength( 5 )]
