@@ -705,7 +705,7 @@ namespace GaldeZa.DI.TransNotificationValidation
 			    	Inner Join {companyDb}.OSTT On t4.""staType"" = OSTT.""AbsId""
 					Inner Join {companyDb}.ONFT On OSTT.""NfTaxId"" = ONFT.""AbsId""
 	        		Where t4.""DocEntry"" = {objectEntry}
-		        	And (""NfTaxId"" IN (SELECT ""CategoriaImpostoId"" FROM ""EntidadeCategoriaImposto"" where ""TipoImpostoId"" =" + (int)GaldeZa.Dominio.Enumeracao.Imposto.PIS + @" and ""EntidadeId"" = {entidadeId}) or ""NfTaxId"" IN(SELECT ""CategoriaImpostoId"" FROM ""EntidadeCategoriaImposto"" where ""TipoImpostoId"" =" + (int)GaldeZa.Dominio.Enumeracao.Imposto.COFINS + @" and ""EntidadeId"" = {entidadeId})) a
+		        	And (""NfTaxId"" IN (SELECT ""CategoriaImpostoId"" FROM ""EntidadeCategoriaImposto"" where ""TipoImpostoId"" =" + (int)GaldeZa.Dominio.Enumeracao.Imposto.PIS + @" and ""EntidadeId"" = {entidadeId}) or ""NfTaxId"" IN(SELECT ""CategoriaImpostoId"" FROM ""EntidadeCategoriaImposto"" where ""TipoImpostoId"" =" + (int)GaldeZa.Dominio.Enumeracao.Imposto.COFINS + @" and ""EntidadeId"" = {entidadeId}))) a
                             Group By ""DocEntry""
                     Having SUM(""BaseSumPis"") != SUM(""BaseSumCofins"")");
 
@@ -1416,6 +1416,7 @@ namespace GaldeZa.DI.TransNotificationValidation
                                               AND T2.""SeqCode"" = T0.""SeqCode"" 
                                               AND T2.""CardCode"" = T0.""CardCode"" 
                                               AND T2.""Serial"" = T0.""Serial"" 
+                                              AND T2.""SeriesStr"" = T0.""SeriesStr""
                                               AND T2.""DocEntry"" != T0.""DocEntry"" 
                                               AND T2.""Model"" = T0.""Model""
                                         UNION ALL
@@ -1428,6 +1429,7 @@ namespace GaldeZa.DI.TransNotificationValidation
                                             AND T4.""SeqCode"" = T0.""SeqCode""
                                             AND T4.""CardCode"" = T0.""CardCode"" 
                                             AND T4.""Serial"" = T0.""Serial"" 
+                                            AND T4.""SeriesStr"" = T0.""SeriesStr""
                                             AND T4.""DocEntry"" != T0.""DocEntry"" 
                                             AND T4.""Model"" = T0.""Model"")");
 
