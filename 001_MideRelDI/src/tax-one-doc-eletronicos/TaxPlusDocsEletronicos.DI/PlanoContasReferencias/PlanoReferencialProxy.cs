@@ -35,7 +35,7 @@ namespace GaldeZa.DI.PlanoContasReferencias
             try
             {
                 var sql =
-                    $"UPDATE {PlanoContasReferencial.Definition.TableName} SET {PlanoContasReferencial.FieldsName.CtaCodRef} = '{EscapeSql(planoConta.CtaCodRef)}' WHERE {PlanoContasReferencial.FieldsName.CtaCodRef} = '{EscapeSql(ctaCodRef)}'";
+                    $"UPDATE {planoConta.TableName} SET {PlanoContasReferencial.FieldsName.CtaCodRef} = '{EscapeSql(planoConta.CtaCodRef)}' WHERE {PlanoContasReferencial.FieldsName.CtaCodRef} = '{EscapeSql(ctaCodRef)}'";
 
                 Connection.Instance.SqlServerExecute(sql);
             }
