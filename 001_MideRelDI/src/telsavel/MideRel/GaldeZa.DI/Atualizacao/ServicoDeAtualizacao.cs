@@ -54,7 +54,7 @@ namespace GaldeZa.DI.Atualizacao
         {
             DataBaseAdapter banco = _produto.Banco;
             string nomeDoBanco = banco.DataBaseName;
-            string chave = NomeDoBanco;
+            string chave = nomeDoBanco;
             lock (_travaDasTabelas)
             {
                 if (_bancosGarantidos.Contains(chave)) return;
