@@ -115,7 +115,9 @@ namespace Obberel.DI.SqlDialects
 
         public long GetLastInsertId(string dbName, string tableName, string columnaName)
         {
-            return Connection.Instance.SqlExecuteScalar<long>("Select @@IDENTITY AS 'Identity'");
+            var table = "[" + tableName?.Replace("]", "]]") + "]";
+            if (!string.IsNullOrEmpty(dbName)) table = "[" + dbName.Replace("]", "]]") + "].." + table;
+            return Connection.Instance.SqlExecuteScalar<long>($"Select IDENT_CURRENT('{table.Replace("'", "''")}') AS 'Identity'");
         }
 
         public void ChangeDatabaseIfNeeded(IDbConnection dbConnection, ConnectionParameter connectionParameter = null)
