@@ -23,7 +23,8 @@ namespace Obberel.DI.SqlDialects
             var orderBy = GetOrderBy(new List<OrderBy> { new OrderBy(new QueryParam(pQuery.Fields.First(c => c.Name == pField)), pOrder) });
             pQuery.Fields.Add(new TableAdapterField { Name = pPageIdName, FieldType = eFieldType.eValueField, Value = string.Format("ROW_NUMBER() OVER ({0})", orderBy) });
 
-            var sqlResult = string.Format("SELECT T0Limit.* FROM ( {0} ) AS T0Limit WHERE {1} BETWEEN {2} AND {3} ORDER BY {1} ASC", GetSelectComplexStatmentInternal(pQuery), pPageIdName, pStart, pEnd);
+            Parameters = new WhereCollection();
+            var sqlResult = string.Format("SELECT T0Limit.* FROM ( {0} ) AS T0Limit WHERE {1} BETWEEN {2} AND {3} ORDER BY {1} ASC", GetSelectComplexStatmentInternal(pQuery), SetQuote(pPageIdName), pStart, pEnd);
             var parameters = Parameters.Select(GetDataParameter).ToList();
             return new Tuple<string, List<TableAdapterField>>(sqlResult, parameters);
         }
@@ -653,16 +654,16 @@ namespace Obberel.DI.SqlDialects
                     value = " MONEY (" + tableAdapterField.Precision + ", " + tableAdapterField.Scale + ")";
                     break;
                 case DbType.Date:
-                    value = " DATETIME ";
+                    value = " DATE ";
                     break;
                 case DbType.DateTime:
-                    value = " DATETIME ";
+                    value = " TIMESTAMP ";
                     break;
                 case DbType.DateTime2:
-                    value = " DATETIME ";
+                    value = " TIMESTAMP ";
                     break;
                 case DbType.DateTimeOffset:
-                    value = " TIMESTANT ";
+                    value = " TIMESTAMP ";
                     break;
                 case DbType.Decimal:
                     value = " DECIMAL (" + tableAdapterField.Precision + ", " + tableAdapterField.Scale + ")";
@@ -771,7 +772,7 @@ namespace Obberel.DI.SqlDialects
         public Tuple<string, List<TableAdapterField>> GetExecute(StoredProcedure storedProcedure)
         {
             var str = new StringBuilder();
-            var last = storedProcedure.Collumns.Last();
+            var last = storedProcedure.Collumns.LastOrDefault();
             foreach (var item in storedProcedure.Collumns)
             {
                 var isLastitem = ReferenceEquals(item, last);
