@@ -47,12 +47,13 @@ namespace GaldeZa.DI.EFDContribuicoes
         {
             var modelosDeSaida = new[] { "01", "1B", "04", "55", "65" };
             var naturezas = new List<Natureza>();
+            var matrizDoEstabelecimento = new Dictionary<int, int>();
 
             foreach (var estabelecimento in Estabelecimentos)
             {
                 var doEstabelecimento = _naturezaRepository.GetAll(estabelecimento.Codigo) ?? new List<Natureza>();
                 if (estabelecimento.EscrituracaoMatrizContribuicoes)
-                    doEstabelecimento.ForEach(c => c.EstabecimentoId = estabelecimento.MatrizConsolidadora);
+                    matrizDoEstabelecimento[estabelecimento.Codigo] = estabelecimento.MatrizConsolidadora;
                 naturezas.AddRange(doEstabelecimento);
             }
 
@@ -65,6 +66,12 @@ namespace GaldeZa.DI.EFDContribuicoes
 
             NaturezasOperacoes = naturezas
                 .Where(c => usadas.Contains((c.Codigo, c.EstabecimentoId)))
+                .Select(c =>
+                {
+                    if (matrizDoEstabelecimento.TryGetValue(c.EstabecimentoId, out var matriz))
+                        c.EstabecimentoId = matriz;
+                    return c;
+                })
                 .GroupBy(c => new { c.EstabecimentoId, c.Codigo, c.Descricao })
                 .Select(c => new Natureza { Codigo = c.Key.Codigo, Descricao = c.Key.Descricao, EstabecimentoId = c.Key.EstabecimentoId })
                 .ToList();

@@ -83,9 +83,6 @@ namespace GaldeZa.DI.SpedFiscal
 				return;
 
 			var naturezas = _naturezaRepository.GetAll(Estabelecimento.Codigo);
-			if (Estabelecimento.EscrituracaoMatriz && naturezas != null)
-				naturezas.ForEach(c => c.EstabecimentoId = Estabelecimento.MatrizConsolidadora);
-
 			if (naturezas != null)
 				natureza.AddRange(naturezas);
 
@@ -93,6 +90,8 @@ namespace GaldeZa.DI.SpedFiscal
 
 			//remove as naturezas não utilizadas
 			natureza.RemoveAll(c => !movimentoAgrupadUtilizacao.Any(m => m.Utilizacao == c.Codigo && m.Entidade == c.EstabecimentoId));
+			if (Estabelecimento.EscrituracaoMatriz)
+				natureza.ForEach(c => c.EstabecimentoId = Estabelecimento.MatrizConsolidadora);
 
 			NaturezasOperacoes = natureza.GroupBy(c => new { c.EstabecimentoId, c.Codigo, c.Descricao }).Select(c => new Natureza
 			{
