@@ -32,6 +32,8 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe400.Xsd400
         public string xProd { get; set; }
         public string NCM { get; set; }
         public TNFeInfNFeDetProdIndEscala indEscala { get; set; }
+        [XmlIgnore]
+        public bool indEscalaSpecified { get; set; }
         public string CNPJFab { get; set; }
         public string cBenef { get; set; }
         public string CFOP { get; set; }

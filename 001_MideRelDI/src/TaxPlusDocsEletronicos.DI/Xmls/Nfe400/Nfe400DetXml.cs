@@ -72,7 +72,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.NFeCFeSat.Xmls.Nfe400
 
         public decimal vSeg { get => _det.prod.vSeg.ParseDecimalXml(); set { } }
 
-        public string indEscala { get => _det.prod.indEscala.ParseEnumToString(); set { } }
+        public string indEscala { get => _det.prod.indEscalaSpecified ? _det.prod.indEscala.ParseEnumToString() : string.Empty; set { } }
 
         public string CNPJFab { get => _det.prod.CNPJFab; set { } }
 
