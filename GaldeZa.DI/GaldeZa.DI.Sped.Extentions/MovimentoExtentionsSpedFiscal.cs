@@ -10,7 +10,7 @@ namespace GaldeZa.DI.Sped.Extentions
     /// <summary>Filtros dos movimentos que o FiscalStore e os registros do SPED Fiscal aplicam.</summary>
     public static class MovimentoExtentionsSpedFiscal
     {
-        private static readonly char[] SeparadoresDI = { ',', ';', '/', '|' };
+        private static readonly char[] SeparadoresDI = { ',', ';', '|' };
 
         public static IEnumerable<Movimento> SomenteComObservacoesComplementar(this IEnumerable<Movimento> movimentos) =>
             movimentos.Where(c => !string.IsNullOrWhiteSpace(c.ObservacaoComplementar));
