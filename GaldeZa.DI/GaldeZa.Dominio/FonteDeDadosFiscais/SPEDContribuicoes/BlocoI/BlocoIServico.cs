@@ -79,7 +79,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI
         private PisCofinsI200LinqModel CriarI200(ParametrosGeracaoBlocoI parametros, List<ConfiguracaoPorContaContabilBlocoI> configs)
         {
             var config = configs.First();
-            var i300s = configs.SelectMany(c => ObterLinhas(parametros, c).Select(lcm => new PisCofinsI300LinqModel
+            var i300s = configs.Take(1).SelectMany(c => ObterLinhas(parametros, c).Select(lcm => new PisCofinsI300LinqModel
             {
                 EntidadeId = parametros.CodigoEstabelecimento,
                 DataMovimento = lcm.RefDate,
@@ -118,7 +118,7 @@ namespace GaldeZa.Dominio.FonteDeDadosFiscais.SPEDContribuicoes.Servicos.BlocoI
 
             foreach (var deducao in i200s.Where(i => i.NumeroCampoI100 == NumeroDoCampo(NumeroCampoEnum.Campo04) || i.NumeroCampoI100 == NumeroDoCampo(NumeroCampoEnum.Campo05)))
             {
-                var configDaDeducao = configs.FirstOrDefault(c => c.CodigoComplemento == deducao.CodDetalhamentoId);
+                var configDaDeducao = configs.FirstOrDefault(c => c.ContaContabil == deducao.ContaContabil && NumeroDoCampo(c.NumeroCampo) == deducao.NumeroCampoI100);
                 if (configDaDeducao == null)
                     continue;
                 if (configDaDeducao.CompoeReducaoBase != CompoeReducaoEnum.APENAS_COFINS)
