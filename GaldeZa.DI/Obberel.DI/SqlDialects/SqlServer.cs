@@ -57,8 +57,6 @@ namespace Obberel.DI.SqlDialects
             result.Append("  FROM ");
             if (!string.IsNullOrEmpty(pQuery.TableName))
                 result.Append(GetTableName(pQuery.DbName, pQuery.TableName, pQuery.Alias));
-            foreach (var join in pQuery.Joins ?? new List<Join>())
-                result.Append(GetInnerJoin(join));
             if (pQuery.InternalQuery != null && pQuery.InternalQuery.Count > 0)
             {
                 result.Append(" ( ");
@@ -66,6 +64,8 @@ namespace Obberel.DI.SqlDialects
                     result.Append((i > 0 ? GetUnionType(pQuery.InternalQuery[i].Union) : string.Empty) + GetSelectStringBuilder(pQuery.InternalQuery[i]));
                 result.Append(" ) " + pQuery.Alias);
             }
+            foreach (var join in pQuery.Joins ?? new List<Join>())
+                result.Append(GetInnerJoin(join));
             result.AppendLine(GetWhere(pQuery.Wheres).ToString());
             result.AppendLine(GetOrderBy(pQuery.OrderBy).ToString());
             return result;
@@ -224,7 +224,7 @@ namespace Obberel.DI.SqlDialects
                 case eCondition.ecNotIn:
                     var values = (pQueryParam.Value1 is string ? null : pQueryParam.Value1 as IEnumerable)?.Cast<object>().ToArray() ?? new[] { pQueryParam.Value1 };
                     if (values.Length == 0)
-                        return "('')";
+                        return "(SELECT " + GetFieldName(pQueryParam.AliasTableName, pQueryParam.FieldName, string.Empty) + " WHERE 1 = 0)";
                     var names = new List<string>();
                     for (var i = 0; i < values.Length; i++)
                     {

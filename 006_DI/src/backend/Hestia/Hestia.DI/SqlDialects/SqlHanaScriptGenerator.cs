@@ -135,16 +135,16 @@ namespace Obberel.DI.SqlDialects
                 result.AppendFormat("  FROM {0} ", GetTableName(pQuery.DbName, pQuery.TableName, pQuery.Alias, pQuery.SchemaTable));
             else
                 result.AppendLine("  FROM  ");
-            if (pQuery.Joins != null && pQuery.Joins.Count > 0)
-            {
-                foreach (Join tableInner in pQuery.Joins)
-                    result.Append(GetInnerJoin(tableInner));
-            }
             if (pQuery.InternalQuery != null && pQuery.InternalQuery.Count > 0)
             {
                 result.Append(" ( ");
                 result.AppendLine(GetInternalQuery(pQuery.InternalQuery).ToString());
                 result.Append(" ) " + (string.IsNullOrEmpty(pQuery.Alias) ? "" : pQuery.Alias));
+            }
+            if (pQuery.Joins != null && pQuery.Joins.Count > 0)
+            {
+                foreach (Join tableInner in pQuery.Joins)
+                    result.Append(GetInnerJoin(tableInner));
             }
 
             if (pQuery.Wheres.Count > 0)
@@ -434,7 +434,7 @@ namespace Obberel.DI.SqlDialects
                     var values = (pQueryParam.Value1 is string ? null : pQueryParam.Value1 as IEnumerable)?.Cast<object>().ToArray() ?? new[] { pQueryParam.Value1 };
                     if (!values.Any())
                     {
-                        value = "('')";
+                        value = "(SELECT " + GetFieldName(pQueryParam.AliasTableName, pQueryParam.FieldName, string.Empty) + " FROM DUMMY WHERE 1 = 0)";
                     }
                     else
                     {
