@@ -16,6 +16,7 @@ namespace Obberel.DI
         private static Dictionary<string, TransManager> _correntes;
 
         private readonly TransManager _raiz;
+        private TransManager _anterior;
         private readonly bool _naTransacaoDaRaiz;
         private readonly string _nome;
         private bool _completo;
@@ -55,9 +56,11 @@ namespace Obberel.DI
         public static TransManager GetTrans(string name = "default", bool inTransaction = true, bool isFreeTrans = false)
         {
             var corrente = isFreeTrans ? null : Current(name);
-            if (corrente != null) return new TransManager(corrente, inTransaction);
+            if (corrente != null && (corrente.Transaction != null || !inTransaction || System.Transactions.Transaction.Current != null))
+                return new TransManager(corrente, inTransaction);
 
-            var trans = new TransManager(name, SqlDialectFactory.Dialect.GetDbConnection(Obberel.DI.Connection.Instance.ConnectionParameter), inTransaction);
+            // O nível que abre a transação sobre um sem transação passa a ser o corrente até o seu Dispose.
+            var trans = new TransManager(name, SqlDialectFactory.Dialect.GetDbConnection(Obberel.DI.Connection.Instance.ConnectionParameter), inTransaction) { _anterior = corrente };
             if (!isFreeTrans) (_correntes ??= new Dictionary<string, TransManager>())[name] = trans;
             return trans;
         }
@@ -89,7 +92,10 @@ namespace Obberel.DI
             finally
             {
                 if (_correntes != null && _correntes.TryGetValue(_nome, out var corrente) && ReferenceEquals(corrente, this))
-                    _correntes.Remove(_nome);
+                {
+                    if (_anterior != null) _correntes[_nome] = _anterior;
+                    else _correntes.Remove(_nome);
+                }
                 Connection.Dispose();
             }
         }
