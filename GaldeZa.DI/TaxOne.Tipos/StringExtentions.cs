@@ -218,7 +218,7 @@ namespace TaxOne.Tipos
                 var mes = new DateTime(int.Parse(d.Substring(0, 4)), int.Parse(d.Substring(4, 2)), 1);
                 return mes.AddMonths(1).AddDays(-1);
             }
-            return int.Parse(d.Substring(0, 4)) > 1900
+            return int.Parse(d.Substring(0, 4)) > 1900 && int.Parse(d.Substring(4, 2)) <= 12
                 ? new DateTime(int.Parse(d.Substring(0, 4)), int.Parse(d.Substring(4, 2)), int.Parse(d.Substring(6, 2)))
                 : new DateTime(int.Parse(d.Substring(4, 4)), int.Parse(d.Substring(2, 2)), int.Parse(d.Substring(0, 2)));
         }
