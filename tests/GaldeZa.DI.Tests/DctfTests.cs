@@ -73,6 +73,8 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("DCTFM", linhas[0]);
             Assert.Contains("12345678000199", linhas[0]);
             Assert.Contains("SAO PAULO", linhas[2].ToUpperInvariant());
+            // o nome do representante alinhado à esquerda, antes do CPF
+            Assert.Contains("Maria Souza" + new string(' ', 49) + "12345678901", linhas[3]);
             Assert.Equal("00005", linhas[4].Substring(31, 5));
         }
 

@@ -264,6 +264,25 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("00000000000001000" + "00000000000003000", Linha(linhas, "4949TT"));
         }
 
+        /// <summary>Quadro 47: as entradas de produtor rural do mesmo município catarinense saem numa linha com a soma, e o total no 99999.</summary>
+        [Fact]
+        public void DimeQuadro47SomaAsEntradasDeProdutorRuralPorMunicipio()
+        {
+            var store = new DimeStoreEmMemoria();
+            store.CodigoMunicipioDimes.Add(new GaldeZa.DI.DIME.Settings.Dominio.CodigoMunicipioDime { NomeMunicipio = "Chapecó", CodMunicipioDime = "08052" });
+            foreach (var valor in new[] { 100m, 250.50m })
+            {
+                var compra = Movimento(IndicadorOperacaoEnum.Entrada, "1102", estado: "SC");
+                compra.ProdutorRural = "Y"; compra.Municipio = "Chapecó"; compra.ValorMercadoria = valor; compra.ValorContabil = valor;
+                store.Movimentos.Add(compra);
+            }
+
+            var linhas = GerarDime(store);
+
+            Assert.Equal("4747" + "08052" + "00000000000035050", Linha(linhas, "474708052"));
+            Assert.Equal("4747" + "99999" + "00000000000035050", Linha(linhas, "474799999"));
+        }
+
         /// <summary>Sem movimento e sem saldos, a DIME leva só o contabilista, o contribuinte e as contagens, mesmo com movimentos no store.</summary>
         [Fact]
         public void DimeSemMovimentoLevaSoIdentificacaoEContagens()

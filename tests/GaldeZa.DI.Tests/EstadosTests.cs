@@ -268,14 +268,15 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("0000000013000", x07);
         }
 
-        /// <summary>GIA-RS, anexo II: os créditos do mesmo fornecedor e CFOP com itens de códigos diferentes saem num X02 por código, cada um com o seu valor.</summary>
+        /// <summary>GIA-RS, anexos II, V-A e V-B: os créditos e as saídas do mesmo CFOP com itens de códigos diferentes saem num X02, num X05A e num X05B por código, cada um com o seu valor.</summary>
         [Fact]
-        public void GiaRsAnexoIIEscreveUmCreditoPorCodigo()
+        public void GiaRsAnexosEscrevemUmaLinhaPorCodigo()
         {
             var parametro = new ParametroGiaRsEmMemoria
             {
                 Items = new List<Item> { new Item { Codigo = "A1", CodigoNcm = "11111111" }, new Item { Codigo = "B1", CodigoNcm = "22222222" } },
-                AnexosGiaRses = new List<AnexosGiaRs> { new AnexosGiaRs { CodigoNcm = "11111111", CodigoCfop = "1102", DetalheCodigo = "101" }, new AnexosGiaRs { CodigoNcm = "22222222", CodigoCfop = "1102", DetalheCodigo = "102" } }
+                AnexosGiaRses = new List<AnexosGiaRs> { new AnexosGiaRs { CodigoNcm = "11111111", CodigoCfop = "1102", DetalheCodigo = "101" }, new AnexosGiaRs { CodigoNcm = "22222222", CodigoCfop = "1102", DetalheCodigo = "102" },
+                    new AnexosGiaRs { CodigoNcm = "11111111", CodigoCfop = "5102", DetalheCodigo = "201" }, new AnexosGiaRs { CodigoNcm = "22222222", CodigoCfop = "5102", DetalheCodigo = "202" } }
             };
             var credito = Movimento(IndicadorOperacaoEnum.Entrada, "1102", 100m, 12m, "RS");
             credito.InscrEstadual = "0960001112"; credito.DocLanc = new DateTime(2024, 3, 10); credito.Item = "A1"; credito.SaldoCredor = 10m;
@@ -291,6 +292,20 @@ namespace GaldeZa.DI.Tests
             // o código do anexo (101, 102) e o valor do crédito de cada um
             Assert.EndsWith("0101000000000001000", linhas[0]);
             Assert.EndsWith("0102000000000000500", linhas[1]);
+
+            var venda = Movimento(IndicadorOperacaoEnum.Saida, "5102", 100m, 0m, "RS");
+            venda.Item = "A1"; venda.ValorIcsmIsentas = 10m; venda.ValorIcmsOutras = 10m;
+            var outra = Movimento(IndicadorOperacaoEnum.Saida, "5102", 50m, 0m, "RS");
+            outra.Item = "B1"; outra.ValorIcsmIsentas = 5m; outra.ValorIcmsOutras = 5m;
+            var saidas = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new AnexoVa(parametro, new List<GaldeZa.DI.GIA.GiaSP.IRegistroMovimentoGia>()).Append(saidas, new List<Movimento> { venda, outra });
+            new AnexoVb(parametro, new List<GaldeZa.DI.GIA.GiaSP.IRegistroMovimentoGia>()).Append(saidas, new List<Movimento> { venda, outra });
+
+            linhas = saidas.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).ToArray();
+            // a sequência segue a do X02; o código do anexo (201, 202) e o valor das saídas de cada um, no X05A e no X05B
+            Assert.Equal(new[] { "0003X05A", "0004X05A", "0005X05B", "0006X05B" }, linhas.Select(l => l.Substring(26, 8)));
+            Assert.Equal(new[] { "2010000000001000", "2020000000000500", "2010000000001000", "2020000000000500" }, linhas.Select(l => l.Substring(l.Length - 16)));
         }
 
         /// <summary>A DIF-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
