@@ -259,7 +259,8 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
 
         /// <summary>
         /// Os arquivos do Bloco G da pasta (bens 0300/0305, plano de contas 0500 e centros de custo 0600) vão ao período do Bloco G da
-        /// entidade; importados de novo, substituem os que o período tem, no mesmo período.
+        /// entidade; importados de novo, substituem os que o período tem, no mesmo período. O movimento G125 de um bem que não está
+        /// nos bens fica de fora, com a sua nota (G130/G140), e os movimentos seguintes entram.
         /// </summary>
         [Fact]
         public void BlocoGDaPastaEntraNoPeriodoDaEntidade()
@@ -269,13 +270,17 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramento"" (""EntidadeId"", ""PeriodoId"", 
             File.WriteAllLines(Path.Combine(pasta, "bens.txt"), new[] { "|0300|MAQ01|1|Torno CNC||1.2.01|48|", "|0305|CC01|Usinagem|120|", "|0300|PECA01|2|Peca do torno|MAQ01|1.2.01|48|", "|0300|MAQ02|1|Fresa||1.2.02|48|", "|0305|CC02|Fresagem|120|" });
             File.WriteAllLines(Path.Combine(pasta, "contas.txt"), new[] { "|0500|01012024|01|A|5|1.2.01|Maquinas e equipamentos|", "|0500|01012024|01|A|5|1.2.02|Ferramentas|" });
             File.WriteAllLines(Path.Combine(pasta, "centros.txt"), new[] { "|0600|01012024|CC01|Usinagem|", "|0600|01012024|CC02|Fresagem|" });
+            File.WriteAllLines(Path.Combine(pasta, "movimentos.txt"), new[] { "|G001|0|", "|G110|01012024|31012024|0|0|500,00|1000,00|0,50000000|0|0|",
+                "|G125|MAQ99|10012024|IM|480,00|0|0|0|0|0|", "|G130|0|FORN01|55|1|123||10012024|", "|G140|1|MAQ99|", "|G125|MAQ01|15012024|SI|960,00|0|0|0|1|20,00|" });
             try
             {
                 var primeira = Executar("SPED Fiscal – importação do Bloco G", pasta);
 
                 Assert.EndsWith(": 3 bens, 2 contas, 2 centros de custo", primeira);
                 Assert.Equal(primeira, Executar("SPED Fiscal – importação do Bloco G", pasta));
-                Assert.Single(DBTaxOne.GetAll<SpedFiscal.BlocoGImport.BlocoGPeriodo>(new System.Collections.Generic.KeyValuePair<string, object>(SpedFiscal.BlocoGImport.BlocoGPeriodo.FieldsName.EntidadeId, 7)));
+                var bens = Assert.Single(DBTaxOne.GetAll<SpedFiscal.BlocoGImport.BlocoGPeriodo>(new System.Collections.Generic.KeyValuePair<string, object>(SpedFiscal.BlocoGImport.BlocoGPeriodo.FieldsName.EntidadeId, 7))).Items;
+                Assert.Equal(new[] { "MAQ01 SI 960.00 parcela 20.00 NF 0" }, bens.SelectMany(b => DBTaxOne.GetAll<SpedFiscal.BlocoGImport.BlocoGMovimento>(new System.Collections.Generic.KeyValuePair<string, object>(SpedFiscal.BlocoGImport.BlocoGMovimento.FieldsName.BlocoGItemId, b.Id))
+                    .Select(m => FormattableString.Invariant($"{b.CodigoItem} {m.TipoMovimento} {m.ValorIcmsOperacaoPropria:0.00} parcela {m.ValorParcela:0.00} NF {m.NumeroNf}"))));
             }
             finally
             {
