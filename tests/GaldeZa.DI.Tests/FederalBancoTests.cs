@@ -68,14 +68,17 @@ namespace GaldeZa.DI.Tests
             }
         }
 
-        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço e o seu resumo com a conta devedora no ativo e a credora, na sua ordem, só no passivo.</summary>
+        /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço e o seu resumo com a conta devedora no ativo e a credora, na sua ordem, só no passivo;
+        /// na DFC, o valor de cada data-base anterior fica na coluna da sua data, mesmo fora de ordem ou quando a conta não tem todas as datas.</summary>
         [Fact]
         public void DemonstracoesDoBacenVaoEmPdfParaAPasta()
         {
             _programa.Sql(@"UPDATE ""SBO_TaxOne"".""Entidade"" SET ""NomeFantasia"" = 'Banco Pernambucano' WHERE ""ID"" = 7;
 INSERT INTO ""SBO_TaxOne"".""BacenApuracao"" (""Id"", ""EntidadeId"", ""CNPJ"", ""DataInicial"", ""DataFinal"") VALUES (31, 7, '11222333', '2024-01-01', '2024-01-31');
 INSERT INTO ""SBO_TaxOne"".""DemonstracaoResultado"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""DRValorDtBase1Apresentado"") VALUES (31, 1, '7.1.1', 'Receitas de crédito', 2500);
-INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""NaturezaConta"") VALUES (31, 1, '1.1', 'Disponibilidades', 1), (31, 2, '4.1', 'Depósitos', 2);");
+INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"", ""NaturezaConta"") VALUES (31, 1, '1.1', 'Disponibilidades', 1), (31, 2, '4.1', 'Depósitos', 2);
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoDoFluxoDeCaixa"" (""Id"", ""BacenApuracaoId"", ""Ordem"", ""CodigoConta"", ""DescricaoConta"") VALUES (311, 31, 1, '1.1', 'Caixa das operações'), (312, 31, 2, '1.2', 'Caixa dos investimentos');
+INSERT INTO ""SBO_TaxOne"".""DemonstracaoDoFluxoDeCaixaRelacionado"" (""DemonstracaoDoFluxoDeCaixaId"", ""BacenApuracaoId"", ""DataBase"", ""Valor"") VALUES (311, 31, '31/12/2023', 100), (311, 31, '30/06/2023', 50), (312, 31, '31/12/2023', 70);");
             var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);
             try
@@ -87,6 +90,9 @@ INSERT INTO ""SBO_TaxOne"".""BalancoPatrimonial"" (""BacenApuracaoId"", ""Ordem"
                 var dre = File.ReadAllText(arquivos[0], System.Text.Encoding.GetEncoding(1252));
                 Assert.Contains("NomeFantasia: BANCO PERNAMBUCANO; CNPJ: 11222333", dre);
                 Assert.Contains("CodigoConta: 7.1.1; DescricaoConta: Receitas de crédito", dre);
+                var dfc = File.ReadAllText(arquivos[3], System.Text.Encoding.GetEncoding(1252));
+                Assert.Matches(@"CodigoConta: 1\.1;[^\n]* ValorIndividualizadoAnterior: 50(,0+)?; ValorIndividualizadoAnteriorDois: 100(,0+)?;", dfc);
+                Assert.Matches(@"CodigoConta: 1\.2;[^\n]* ValorIndividualizadoAnterior: 0(,0+)?; ValorIndividualizadoAnteriorDois: 70(,0+)?;", dfc);
                 var balanco = File.ReadAllText(arquivos[4], System.Text.Encoding.GetEncoding(1252));
                 Assert.Matches(@"\[Ativos\]\) '\n\(CodigoConta: 1\.1; DescricaoConta: Disponibilidades;[^\n]*\n\(\[Passivos\]\) '\n\(CodigoConta: 4\.1; DescricaoConta: Depósitos; Ordem: 2;", balanco);
                 var resumo = File.ReadAllText(arquivos[5], System.Text.Encoding.GetEncoding(1252));
