@@ -332,6 +332,7 @@ INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCr
         /// <summary>
         /// O arquivo da EFD Contribuições pela janela: a compra de duas linhas de CST 50, CFOP 2102 e utilização 9, a 1,65% e 7,6%, vai aos C170 e
         /// à apuração do arquivo, e o M100 e o M105 saem com o tipo de crédito (101) e a natureza da base (01) da configuração da entidade.
+        /// O plano de contas da empresa não tem o campo de usuário U_TX_RegCaixa.
         /// </summary>
         [Fact]
         public void O_arquivo_escreve_o_M100_e_o_M105_da_compra_com_o_credito_da_configuracao()
@@ -341,6 +342,7 @@ INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCr
 INSERT INTO ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" (""EntidadeId"", ""Cst"", ""Cfop"", ""Utilizacao"", ""AliqPis"", ""AliqCofins"") VALUES (7, '50', '2102', 9, 1.65, 7.6);
 INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Utilizacao"" = 9;
 SET search_path TO ""SBODEMOBR"";
+ALTER TABLE ""OACT"" DROP COLUMN IF EXISTS ""U_TX_RegCaixa"";
 INSERT INTO ""ONFT"" (""AbsId"", ""Code"") VALUES (21, 'PIS'), (22, 'COFINS');
 INSERT INTO ""OSTT"" (""AbsId"", ""Name"", ""NfTaxId"") VALUES (21, 'PIS', 21), (22, 'COFINS', 22);
 INSERT INTO ""ONFM"" (""AbsEntry"", ""NfmCode"") VALUES (61, '55');
