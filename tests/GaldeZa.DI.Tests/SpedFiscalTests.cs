@@ -241,6 +241,27 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("2", stringBuilder.ToString().Split('|')[7]);
         }
 
+        /// <summary>Perfil B: o C321 de um item leva a quantidade e o valor acumulados das suas linhas no resumo do C320.</summary>
+        [Fact]
+        public void O_C321_acumula_a_quantidade_das_linhas_do_mesmo_item()
+        {
+            var store = StoreEmMemoria();
+            store.PerfilSpedFiscalEnum = SpedFiscal.PerfilSpedFiscalEnum.perfilB;
+            store.ItemsDoBlocoK = new List<Item>();
+            foreach (var linha in new[] { 0, 1 })
+                store.Movimentos.Add(new Movimento
+                {
+                    IndicadorOperacao = IndicadorOperacaoEnum.Saida, Model = "02", Situacao = "00", DocEntry = 7, Item = "A001", CstIcms = "000", Cfop = "5102", Qtd = 2m, ValorMercadoria = 10m
+                });
+            var registroC320 = new SpedFiscal.BlocoC.RegistroC320(store);
+            registroC320.RegistroFilhos = new List<IRegistroMovimentoFilho> { new SpedFiscal.BlocoC.RegistroC321(store) };
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            registroC320.Append(stringBuilder);
+
+            Assert.Equal(new[] { "|C321|A001|4,000||20,00|" }, stringBuilder.ToString().Split('\n').Where(l => l.StartsWith("|C321|")).Select(l => string.Join("|", l.Split('|').Take(6)) + "|"));
+        }
+
         [Fact]
         public void O_C100_da_nota_cancelada_leva_situacao_serie_numero_e_chave_e_deixa_a_data_e_os_valores_vazios()
         {
