@@ -262,6 +262,27 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "|C321|A001|4,000||20,00|" }, stringBuilder.ToString().Split('\n').Where(l => l.StartsWith("|C321|")).Select(l => string.Join("|", l.Split('|').Take(6)) + "|"));
         }
 
+        /// <summary>Duas declarações de exportação que só diferem na data de averbação: cada 1100 leva logo abaixo só o 1105 da sua nota.</summary>
+        [Fact]
+        public void O_1100_leva_so_os_1105_da_sua_declaracao()
+        {
+            var store = StoreEmMemoria();
+            store.Registro1100 = true;
+            store.Declaracoes = new List<SpedFiscal.DeclaracaoExportacaoDocumento>();
+            foreach (var (nota, averbacao) in new[] { (1, 10), (2, 20) })
+                store.Declaracoes.Add(new SpedFiscal.DeclaracaoExportacaoDocumento
+                {
+                    NumeroDeclaracao = "2400000001", DataDeclaracao = new System.DateTime(2024, 3, 5), DataAverbacao = new System.DateTime(2024, 3, averbacao),
+                    CodigoModeloFiscal = "55", SeriesStr = "1", Serial = nota, DocDate = new System.DateTime(2024, 3, 4), ItemCode = "A001"
+                });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.Bloco1.Registro1100(store, new List<IRegistroFilho> { new SpedFiscal.Bloco1.Registro1105(store, new List<IRegistroFilho>()) }).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).Select(l => l.StartsWith("|1105|") ? l.Split('|')[4] : l.Split('|')[1]).ToArray();
+            Assert.Equal(new[] { "1100", "1", "1100", "2" }, linhas);
+        }
+
         [Fact]
         public void O_C100_da_nota_cancelada_leva_situacao_serie_numero_e_chave_e_deixa_a_data_e_os_valores_vazios()
         {
