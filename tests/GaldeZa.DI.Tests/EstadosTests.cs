@@ -192,7 +192,7 @@ namespace GaldeZa.DI.Tests
             var linhas = Gerar(pasta => nome = new Convenio742017Arquivo(new Convenio742017StoreEmMemoria { Convenio742017Periodo = periodo }).CreateFile(pasta, periodo));
 
             // UF, CNPJ, modelo, série, ano, mês, situação e tipo no nome do arquivo
-            Assert.Equal("_SP11222333000181221202403NT.txt", Path.GetFileName(nome));
+            Assert.Equal("_SP11222333000181221202403NFC.txt", Path.GetFileName(nome));
             var linha = Assert.Single(linhas);
             Assert.StartsWith("1122233300018112345678909   ISENTO        Cliente", linha);
             Assert.Contains("SP05032024221  000000015", linha);
@@ -436,6 +436,10 @@ namespace GaldeZa.DI.Tests
             var linha = new FileHelpers.FileHelperEngine<GaldeZa.DI.DeclanRJ.Registros.Registro0300>().WriteString(new[] { registro }).TrimEnd('\r', '\n');
             Assert.Equal("0300000000000000001E1102 000000000123450", linha.Substring(0, 40));
             Assert.EndsWith("00003", linha);
+
+            // O 04 tem as 360 posições dos outros registros.
+            var auditoria = new GaldeZa.DI.DeclanRJ.Registros.Registro0400 { Campo1 = "0400", Campo2 = "000000000000001", Campo3 = "N", Campo4 = "00001", Campo5 = "618500", Campo6 = 10m, Campo7 = string.Empty, Campo8 = 4 };
+            Assert.Equal(360, new FileHelpers.FileHelperEngine<GaldeZa.DI.DeclanRJ.Registros.Registro0400>().WriteString(new[] { auditoria }).TrimEnd('\r', '\n').Length);
         }
 
         /// <summary>Retorno da FCI: o hash e a validação do registro 0000 e, de cada 5020, a mercadoria com o seu código FCI e o conteúdo de importação.</summary>
