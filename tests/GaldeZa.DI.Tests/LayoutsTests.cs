@@ -129,6 +129,23 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "21" + "202401" + "202401" + "1102" + "00000000015000" + "00000000015000" + "00000000002550" }, linhas.Select(l => l.Substring(0, 60)));
         }
 
+        /// <summary>As saídas da DAC: o 24 por CFOP com a base, o ICMS e as outras; o 23 numa linha só do período, com as outras receitas uma vez.</summary>
+        [Fact]
+        public void Dac_saidas_24_por_cfop_com_base_e_icms_e_23_numa_linha()
+        {
+            var parametro = ParametroDac();
+            parametro.OutrasReceitas = 30m;
+            parametro.Movimentos.Add(new Movimento { Cfop = "5102", ValorContabil = 100m, BaseIcms = 100m, ValorIcms = 17m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "5405", ValorContabil = 50m, ValorIcmsOutras = 50m });
+            var zeros = new string('0', 14);
+
+            Assert.Equal(new[] { "24" + "202401" + "202401" + "5102" + "00000000010000" + "00000000010000" + "00000000001700" + zeros + zeros + zeros,
+                    "24" + "202401" + "202401" + "5405" + "00000000005000" + zeros + zeros + zeros + "00000000005000" + zeros },
+                Escrever(new Tipo24_Saidas_Mercadorias { ParametroDac = parametro }).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Equal(new[] { "23" + "20240101" + "20240131" + "00000000003000" + "00000000015000" + "00000000010000" },
+                Escrever(new Tipo23_Receitas_Saidas_Simplificadas { ParametroDac = parametro }).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
         /// <summary>A DAC escreve o 44 com a base e o ICMS retido das entradas de outro estado com substituição tributária (2403); a compra no estado (1102) fica fora.</summary>
         [Fact]
         public void Dac_44_soma_as_entradas_interestaduais_com_st()

@@ -283,6 +283,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "1100", "1", "1100", "2" }, linhas);
         }
 
+        /// <summary>O D730 da NFCom (62) sai por CST, CFOP e alíquota do documento: os itens tributado e isento da mesma nota dão duas linhas.</summary>
+        [Fact]
+        public void O_D730_separa_os_itens_da_nota_por_cst_cfop_e_aliquota()
+        {
+            var movimentos = new[] { ("0.00", "5301", 18m, 100m), ("0.40", "5307", 0m, 0m) }.Select(i => new Movimento
+            {
+                Model = "62", ObjType = 13, DocEntry = 1, CodClassificacaoItem = "0101", CstIcms = i.Item1, Cfop = i.Item2, AliqIcms = i.Item3, BaseIcms = i.Item4, ValorContabil = 100m
+            }).ToList();
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoD.RegistroD730(StoreEmMemoria()) { RegistroFilhos = new List<IRegistroMovimentoFilho>() }.Append(stringBuilder, movimentos);
+
+            Assert.Equal(new[] { "|D730|000|5301|18,00|100,00|100,00|18,00", "|D730|040|5307|0,00|100,00|0,00|0,00" },
+                stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).Select(l => string.Join("|", l.Split('|').Take(8))).ToArray());
+        }
+
         [Fact]
         public void O_C100_da_nota_cancelada_leva_situacao_serie_numero_e_chave_e_deixa_a_data_e_os_valores_vazios()
         {
