@@ -337,7 +337,8 @@ namespace GaldeZa.DI.Tests
             lancamentos.Linhas.Add(new LinhaLancamentoContabilSap { Account = "4.1", BPLId = 1, RefDate = new DateTime(2024, 1, 25), Debit = 100m });
             var configuracoes = new ConfiguracoesEmMemoria();
             configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "3.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo02, CodigoComplemento = "0101" });
-            configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "4.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo04, CodigoComplemento = "0201", CompoeReducaoBase = CompoeReducaoEnum.APENAS_PIS });
+            configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "3.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo02, CodigoComplemento = "0102" });
+            configuracoes.Todas.Add(new ConfiguracaoPorContaContabilBlocoI { EntidadeId = 7, ContaContabil = "4.1", CstPisCofins = "01", AliqPis = 0.65m, AliqCofins = 4m, NumeroCampo = NumeroCampoEnum.Campo04, CodigoComplemento = "020101", CompoeReducaoBase = CompoeReducaoEnum.APENAS_PIS });
 
             var registros = new List<PisCofinsI100LinqModel>();
             new BlocoIServico(lancamentos, configuracoes, null, null, null).GerarRegistrosBlocoIAutomaticos(
