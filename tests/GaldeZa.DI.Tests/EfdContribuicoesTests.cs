@@ -134,7 +134,8 @@ namespace GaldeZa.DI.Tests
             public bool IndicadorEscruturacaoC010EhIndivisualizado_2_C100_C170_C400 { get; set; }
             public MovimentoContrib ObterMovimentoDeMovimentoCaixa(IGrouping<object,MovimentoReceitaCaixa> movimentosCaixa) => default;
             public MovimentoContrib ObterMovimentoDeAgrupamento(IGrouping<object, MovimentoContrib> movimentosAgrupados) => default;
-            public void ConsiderarBaseApuracaoEntradas(MovimentoContrib movimento, string registro) { }
+            public List<MovimentoContrib> Entradas { get; } = new List<MovimentoContrib>();
+            public void ConsiderarBaseApuracaoEntradas(MovimentoContrib movimento, string registro) => Entradas.Add(movimento);
             public void ConsiderarBaseApuracao(MovimentoContrib movimento, string registro) { }
             public void ApurarImposto() { }
             public NaturezaTipoCreditoConfigRepositorio NaturezaTipoCreditoConfigRepositorio { get; set; }
@@ -293,6 +294,18 @@ namespace GaldeZa.DI.Tests
             new EFDContribuicoes.BlocoD.RegistroD500(store) { Registros = new List<IRegistro>() }.Append(stringBuilder, store.Estabelecimentos[0]);
 
             Assert.Contains("|200,00|36,00|", stringBuilder.ToString());
+        }
+
+        /// <summary>O F150 leva às entradas da apuração o PIS e a COFINS do estoque de abertura pela alíquota em percentual.</summary>
+        [Fact]
+        public void F150LevaAsEntradasOPisEACofinsDaAliquotaEmPercentual()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.F150Records.Add(new PisCofinsF150 { EntidadeId = 1, CodigoBaseCalculoEstoqueAbertura = "18", BaseCalculoMensalCreditoEstoqueAbertura = 1000m, CstPis = "50", AliquotaPisPasep = 1.65m, CstCofins = "50", AliquotaCofins = 7.6m });
+
+            new EFDContribuicoes.BlocoF.RegistroF150(store).Append(new StringBuilderSped(new StringBuilder()), store.Estabelecimentos[0]);
+
+            Assert.Equal((16.5m, 76m), (store.Entradas.Single().ValorPIS, store.Entradas.Single().ValorCOFINS));
         }
 
         /// <summary>O 1100 do crédito próprio, depois do crédito de sucessão, deixa o CNPJ do cedente vazio.</summary>
