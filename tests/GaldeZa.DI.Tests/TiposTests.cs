@@ -129,6 +129,7 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(0M, "".ParseDecimalXml());
             Assert.Equal(new DateTime(2024, 2, 29), new DateTime(2024, 2, 10, 15, 0, 0).LastDayOfMonth());
             Assert.Equal(new DateTime(2023, 12, 31), "202312".FormatarDataBacenToDateTime());
+            Assert.Equal(new DateTime(2024, 12, 25), "25122024".FormatarDataBacenToDateTime());
         }
 
         [Fact]
