@@ -105,6 +105,7 @@ namespace GaldeZa.DI.Tests
             Assert.Null(itens[2].Imposto.CstForPis);
             Assert.Equal(0m, itens[2].Imposto.TaxForCbs.TaxSum);
             Assert.Null(itens[2].Imposto.Cclasstrib);
+            Assert.Equal(string.Empty, itens[1].indEscala);
         }
         [Fact]
         public void PagamentoDosDoisLeiautesDaOMesmoCodigoDeMeioEBandeira()
