@@ -105,5 +105,30 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "DLN", "RPC", "PDN" }, faltam.Select(c => c.TblSuffix));
             Assert.Equal(5, DataBaseAdapter.GetMissingInicialValues(new DocObjTypeNfse(), new object[0]).Count);
         }
+
+        /// <summary>Dentro de um GetTrans sem transação, o nível que pede a transação e não se completa desfaz o que gravou.</summary>
+        [Fact]
+        public void O_nivel_com_transacao_dentro_de_um_sem_transacao_desfaz_o_que_gravou()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.Sql(@"CREATE SCHEMA ""SBO_TaxOne""; CREATE TABLE ""SBO_TaxOne"".""Valores"" (""Valor"" INT);");
+                    Connection.Instance.ConnectionParameter = new ConnectionParameter { DbServerType = DbServerType.Hana, Server = servidor.Servidor(), DBUser = PostgresDeTeste.Usuario, DBPassword = PostgresDeTeste.Senha, Database = "SBO_TaxOne" };
+
+                    using (TransManager.GetTrans("default", false))
+                    using (TransManager.GetTrans())
+                        Connection.Instance.SqlServerExecute(@"INSERT INTO ""SBO_TaxOne"".""Valores"" VALUES (1)");
+
+                    Assert.Equal(0, Connection.Instance.SqlExecuteScalar<int>(@"SELECT COUNT(*) FROM ""SBO_TaxOne"".""Valores"""));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+            }
+        }
     }
 }
