@@ -1,6 +1,6 @@
 // Nomes que variam de arquivo para arquivo: cada um aponta para a classe que o contém.
 global using TaxOne.Tipos;
-// 004_GaldeZaEsocial abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
+// O serviço de e-mail (GaldeZa.Comum.Email) abre MimeKit e OpenPop.Mime, que têm os dois um MessagePart: o serviço de e-mail devolve o do OpenPop.
 global using MessagePart = OpenPop.Mime.MessagePart;
 global using CamposFileHelper = GaldeZa.DI.Sped.Campos.CamposFileHelper;
 global using TaxOneStoredProcedure = Obberel.DI.StoredProcedure;
