@@ -1,20 +1,27 @@
+using System.Collections.Generic;
+using Obberel.DI;
+
 namespace GaldeZa.DI.DIF.DIF_TO
 {
-    /// <summary>
-    /// Tipo da DIF
-    /// </summary>
-    public enum TipoDifToEnum
+    public class TipoDifTo : TableAdapterDomain<TipoDifToEnum>
     {
-        /// <summary>
-        /// Normal
-        /// </summary>
-        Normal = 0,
+        public TipoDifTo() : base(Definition.TableName)
+        {
+            OnBeforeLoadValues += OnOnBeforeLoadValues;
+        }
 
-        /// <summary>
-        /// Simples
-        /// </summary>
-        Simples = 1,
+        private void OnOnBeforeLoadValues(object sender, TableAdapterEventArgs tableAdapterEventArgs)
+        {
+            InicialValues = new List<TableAdapter>
+            {
+                new TipoDifTo {ID = TipoDifToEnum.Normal, Description = "Normal"},
+                new TipoDifTo {ID = TipoDifToEnum.Simples, Description = "Simples Nacional"},
+            };
+        }
 
-        Simplificado = Simples
+        public struct Definition
+        {
+            public static readonly string TableName = "TipoDifToEnum";
+        }
     }
 }

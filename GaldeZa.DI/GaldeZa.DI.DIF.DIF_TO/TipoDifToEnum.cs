@@ -1,27 +1,20 @@
-using System.Collections.Generic;
-using Obberel.DI;
-
 namespace GaldeZa.DI.DIF.DIF_TO
 {
-    public class TipoDifTo : TableAdapterDomain<TipoDifToEnum>
+    /// <summary>
+    /// Tipo da DIF
+    /// </summary>
+    public enum TipoDifToEnum
     {
-        public TipoDifTo() : base(Definition.TableName)
-        {
-            OnBeforeLoadValues += OnOnBeforeLoadValues;
-        }
+        /// <summary>
+        /// Normal
+        /// </summary>
+        Normal = 0,
 
-        private void OnOnBeforeLoadValues(object sender, TableAdapterEventArgs tableAdapterEventArgs)
-        {
-            InicialValues = new List<TableAdapter>
-            {
-                new TipoDifTo {ID = TipoDifToEnum.Normal, Description = "Normal"},
-                new TipoDifTo {ID = TipoDifToEnum.Simples, Description = "Simples Nacional"},
-            };
-        }
+        /// <summary>
+        /// Simples
+        /// </summary>
+        Simples = 1,
 
-        public struct Definition
-        {
-            public static readonly string TableName = "TipoDifToEnum";
-        }
+        Simplificado = Simples
     }
 }

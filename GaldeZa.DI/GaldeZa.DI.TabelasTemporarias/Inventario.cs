@@ -3,169 +3,87 @@ namespace GaldeZa.DI.TabelasTemporarias
     using Obberel.DI;
     using System.Data;
     
-    public class Itens : TaxOneTabelaTemporaria
+    public class Inventario : TaxOneTabelaTemporaria
     {
+        private const int iDecimalPrecion = 18;
+        
+        private const int iDecimalScale = 2;
+        
         private TableAdapterField m_Computador = new TableAdapterField(FieldsName.Computador, null, 100);
         
         private TableAdapterField m_Usuario = new TableAdapterField(FieldsName.Usuario, null, System.Data.DbType.Int32);
         
+        private TableAdapterField m_Entidade = new TableAdapterField(FieldsName.Entidade, null, System.Data.DbType.Int32);
+        
+        private TableAdapterField m_Deposito = new TableAdapterField(FieldsName.Deposito, null, 50);
+        
+        private TableAdapterField m_DescDeposito = new TableAdapterField(FieldsName.DescDeposito, null, 200);
+        
+        private TableAdapterField m_CodPropriedade = new TableAdapterField(FieldsName.CodPropriedade, null, 2);
+        
+        private TableAdapterField m_Propriedade = new TableAdapterField(FieldsName.Propriedade, null, 50);
+        
+        private TableAdapterField m_BPCode = new TableAdapterField(FieldsName.BPCode, null, 30);
+        
+        private TableAdapterField m_CardName = new TableAdapterField(FieldsName.CardName, null, 200);
+        
+        private TableAdapterField m_CNPJ = new TableAdapterField(FieldsName.CNPJ, null, 20);
+        
+        private TableAdapterField m_CPF = new TableAdapterField(FieldsName.CPF, null, 20);
+        
+        private TableAdapterField m_SUFRAMA = new TableAdapterField(FieldsName.SUFRAMA, null, 60);
+        
+        private TableAdapterField m_IE = new TableAdapterField(FieldsName.IE, null, 200);
+        
+        private TableAdapterField m_UF = new TableAdapterField(FieldsName.UF, null, 2);
+        
+        private TableAdapterField m_PkAddres = new TableAdapterField(FieldsName.PkAddres, null, 400);
+        
+        private TableAdapterField m_Municipio = new TableAdapterField(FieldsName.Municipio, null, 60);
+        
+        private TableAdapterField m_Endereco = new TableAdapterField(FieldsName.Endereco, null, 60);
+        
+        private TableAdapterField m_Numero = new TableAdapterField(FieldsName.Numero, null, 50);
+        
+        private TableAdapterField m_Complemento = new TableAdapterField(FieldsName.Complemento, null, 200);
+        
+        private TableAdapterField m_Bairro = new TableAdapterField(FieldsName.Bairro, null, 60);
+        
+        private TableAdapterField m_Cep = new TableAdapterField(FieldsName.Cep, null, 50);
+        
+        private TableAdapterField m_Pais = new TableAdapterField(FieldsName.Pais, null, 50);
+        
+        private TableAdapterField m_CodIBGE = new TableAdapterField(FieldsName.CodIBGE, null, 50);
+        
         private TableAdapterField m_Item = new TableAdapterField(FieldsName.Item, null, 60);
-        
-        private TableAdapterField m_ItemCode = new TableAdapterField(FieldsName.ItemCode, null, 60);
-        
-        private TableAdapterField m_CodBarras = new TableAdapterField(FieldsName.CodBarras, null, 32);
         
         private TableAdapterField m_Descricao = new TableAdapterField(FieldsName.Descricao, null, 200);
         
-        private TableAdapterField m_Ncm = new TableAdapterField(FieldsName.Ncm, null, 20);
-        
-        private TableAdapterField m_Unidade = new TableAdapterField(FieldsName.Unidade, null, 100);
-        
         private TableAdapterField m_TipoItem = new TableAdapterField(FieldsName.TipoItem, null, 3);
         
-        private TableAdapterField m_NcmDescription = new TableAdapterField(FieldsName.NcmDescription, null, 254);
+        private TableAdapterField m_Ncm = new TableAdapterField(FieldsName.Ncm, null, 50);
         
-        private TableAdapterField m_Fonte = new TableAdapterField(FieldsName.Fonte, null, 2);
+        private TableAdapterField m_Unidade = new TableAdapterField(FieldsName.Unidade, null, 50);
         
-        private TableAdapterField m_ExIPI = new TableAdapterField(FieldsName.ExIPI, null, 3);
+        private TableAdapterField m_Qtd = new TableAdapterField(FieldsName.Qtd, null, System.Data.DbType.Decimal, 18, 4);
         
-        private TableAdapterField m_NatRec = new TableAdapterField(FieldsName.NatRec, null, 3);
+        private TableAdapterField m_Custo = new TableAdapterField(FieldsName.Custo, null, System.Data.DbType.Decimal);
         
-        private TableAdapterField m_CodGenero = new TableAdapterField(FieldsName.CodGenero, null, 4);
+        private TableAdapterField m_VlTotal = new TableAdapterField(FieldsName.VlTotal, null, System.Data.DbType.Decimal, 18, 2);
         
-        private TableAdapterField m_CodListServ = new TableAdapterField(FieldsName.CodListServ, null, 30);
+        private TableAdapterField m_ContaContabil = new TableAdapterField(FieldsName.ContaContabil, null, 30);
         
-        private TableAdapterField m_AliqIcms = new TableAdapterField(FieldsName.AliqICMS, null, System.Data.DbType.Decimal, 18, 2);
+        private TableAdapterField m_GrupoItens = new TableAdapterField(FieldsName.GrupoItens, null, 200);
         
-        private TableAdapterField m_ItemClass = new TableAdapterField(FieldsName.ItemClass, null, System.Data.DbType.Int32);
-        
-        private TableAdapterField m_TipoIsencao = new TableAdapterField(FieldsName.TipoIsencao, null, 2);
-        
-        private TableAdapterField m_CodigoServicoFornecimento = new TableAdapterField(FieldsName.CodigoServicoFornecimento, null, 10);
-        
-        private TableAdapterField m_CodigoClassificacaoItem = new TableAdapterField(FieldsName.CodigoClassificacaoItem, null, System.Data.DbType.Int32);
-        
-        private TableAdapterField m_CodigoAtividadeEconomica = new TableAdapterField(FieldsName.CodigoAtividadeEconomica, null, 8);
-        
-        private TableAdapterField m_CodigoTabelaBebidas = new TableAdapterField(FieldsName.CodigoTabelaBebidas, null, 4);
-        
-        private TableAdapterField m_CodigoGrupoBebidas = new TableAdapterField(FieldsName.CodigoGrupoBebidas, null, 4);
-        
-        private TableAdapterField m_MarcaComercialBebidas = new TableAdapterField(FieldsName.MarcaComercialBebidas, null, 600);
-        
-        private TableAdapterField m_TipoMedicamento = new TableAdapterField(FieldsName.TipoMedicamento, null, 4);
-        
-        private TableAdapterField m_IndCreditoEstimulo = new TableAdapterField(FieldsName.IndCreditoEstimulo, null, 4);
-        
-        private TableAdapterField m_Cest = new TableAdapterField(FieldsName.Cest, null, 9);
-        
-        private TableAdapterField m_CestItem = new TableAdapterField(FieldsName.CestItem, null, 9);
-        
-        private TableAdapterField m_ProdutoGnre = new TableAdapterField(FieldsName.ProdutoGnre, null, 10);
-        
-        private TableAdapterField m_CodigoDeAtividadeDaDecleracaoDeServico = new TableAdapterField(FieldsName.CodigoDeAtividadeDaDecleracaoDeServico, null, 30);
-        
-        private TableAdapterField m_CodigoDeServicoDaDeclaracaoDeSercvico = new TableAdapterField(FieldsName.CodigoDeServicoDaDeclaracaoDeSercvico, null, 30);
-        
-        private TableAdapterField m_CodCombustivel = new TableAdapterField(FieldsName.CodCombustivel, null, 20);
-        
-        private TableAdapterField m_TipoUtilizacao = new TableAdapterField(FieldsName.TipoUtilizacao, null, 2);
-        
-        private TableAdapterField m_QtdUnidade = new TableAdapterField(FieldsName.QtdUnidade, null, System.Data.DbType.Decimal, 19, 6);
-        
-        private TableAdapterField m_TreeType = new TableAdapterField(FieldsName.TreeType, null, 3);
+        private TableAdapterField m_FonteProduto = new TableAdapterField(FieldsName.FonteProduto, null, 3);
         
         /// <summary>
-        /// Cause the Itens to be initialized. Implements the Constructor for the Table Adapter
+        /// Cause the Inventario to be initialized. Implements the Constructor for the Table Adapter
         /// Component of the VS.Net Tool.
         /// </summary>
-        public Itens() : 
-                base("Itens", false)
+        public Inventario() : 
+                base("Inventario", false)
         {
-        }
-        
-        public string Item
-        {
-            get
-            {
-                return this.m_Item.GetString();
-            }
-            set
-            {
-                this.m_Item.Value = value;
-            }
-        }
-        
-        public string ItemCode
-        {
-            get
-            {
-                return this.m_ItemCode.GetString();
-            }
-            set
-            {
-                this.m_ItemCode.Value = value;
-            }
-        }
-        
-        public string Descricao
-        {
-            get
-            {
-                return this.m_Descricao.GetString();
-            }
-            set
-            {
-                this.m_Descricao.Value = value;
-            }
-        }
-        
-        public string Ncm
-        {
-            get
-            {
-                return this.m_Ncm.GetString();
-            }
-            set
-            {
-                this.m_Ncm.Value = value;
-            }
-        }
-        
-        public string NcmDescription
-        {
-            get
-            {
-                return this.m_NcmDescription.GetString();
-            }
-            set
-            {
-                this.m_NcmDescription.Value = value;
-            }
-        }
-        
-        public string Fonte
-        {
-            get
-            {
-                return this.m_Fonte.GetString();
-            }
-            set
-            {
-                this.m_Fonte.Value = value;
-            }
-        }
-        
-        public string Unidade
-        {
-            get
-            {
-                return this.m_Unidade.GetString();
-            }
-            set
-            {
-                this.m_Unidade.Value = value;
-            }
         }
         
         public string Computador
@@ -192,255 +110,387 @@ namespace GaldeZa.DI.TabelasTemporarias
             }
         }
         
-        public int ItemClass
+        public int Entidade
         {
             get
             {
-                return this.m_ItemClass.GetInt32();
+                return this.m_Entidade.GetInt32();
             }
             set
             {
-                this.m_ItemClass.Value = value;
+                this.m_Entidade.Value = value;
             }
         }
         
-        public string TipoIsencao
+        public string Deposito
         {
             get
             {
-                return this.m_TipoIsencao.GetString();
+                return this.m_Deposito.GetString();
             }
             set
             {
-                this.m_TipoIsencao.Value = value;
+                this.m_Deposito.Value = value;
             }
         }
         
-        public string ExIPI
+        public string DescDeposito
         {
             get
             {
-                return this.m_ExIPI.GetString();
+                return this.m_DescDeposito.GetString();
             }
             set
             {
-                this.m_ExIPI.Value = value;
+                this.m_DescDeposito.Value = value;
             }
         }
         
-        public string NatRec
+        public string CodPropriedade
         {
             get
             {
-                return this.m_NatRec.GetString();
+                return this.m_CodPropriedade.GetString();
             }
             set
             {
-                this.m_NatRec.Value = value;
+                this.m_CodPropriedade.Value = value;
             }
         }
         
-        public string CodigoServicoFornecimento
+        public string Propriedade
         {
             get
             {
-                return this.m_CodigoServicoFornecimento.GetString();
+                return this.m_Propriedade.GetString();
             }
             set
             {
-                this.m_CodigoServicoFornecimento.Value = value;
+                this.m_Propriedade.Value = value;
             }
         }
         
-        public int CodigoClassificacaoItem
+        public string BPCode
         {
             get
             {
-                return this.m_CodigoClassificacaoItem.GetInt32();
+                return this.m_BPCode.GetString();
             }
             set
             {
-                this.m_CodigoClassificacaoItem.Value = value;
+                this.m_BPCode.Value = value;
             }
         }
         
-        public string CodigoAtividadeEconomica
+        public string CardName
         {
             get
             {
-                return this.m_CodigoAtividadeEconomica.GetString();
+                return this.m_CardName.GetString();
             }
             set
             {
-                this.m_CodigoAtividadeEconomica.Value = value;
+                this.m_CardName.Value = value;
             }
         }
         
-        public string CodigoTabelaBebidas
+        public string CNPJ
         {
             get
             {
-                return this.m_CodigoTabelaBebidas.GetString();
+                return this.m_CNPJ.GetString();
             }
             set
             {
-                this.m_CodigoTabelaBebidas.Value = value;
+                this.m_CNPJ.Value = value;
             }
         }
         
-        public string CodigoGrupoBebidas
+        public string CPF
         {
             get
             {
-                return this.m_CodigoGrupoBebidas.GetString();
+                return this.m_CPF.GetString();
             }
             set
             {
-                this.m_CodigoGrupoBebidas.Value = value;
+                this.m_CPF.Value = value;
             }
         }
         
-        public string MarcaComercialBebidas
+        public string SUFRAMA
         {
             get
             {
-                return this.m_MarcaComercialBebidas.GetString();
+                return this.m_SUFRAMA.GetString();
             }
             set
             {
-                this.m_MarcaComercialBebidas.Value = value;
+                this.m_SUFRAMA.Value = value;
             }
         }
         
-        public string TipoMedicamento
+        public string IE
         {
             get
             {
-                return this.m_TipoMedicamento.GetString();
+                return this.m_IE.GetString();
             }
             set
             {
-                this.m_TipoMedicamento.Value = value;
+                this.m_IE.Value = value;
             }
         }
         
-        public string IndCreditoEstimulo
+        public string UF
         {
             get
             {
-                return this.m_IndCreditoEstimulo.GetString();
+                return this.m_UF.GetString();
             }
             set
             {
-                this.m_IndCreditoEstimulo.Value = value;
+                this.m_UF.Value = value;
             }
         }
         
-        public string Cest
+        public string PkAddres
         {
             get
             {
-                return this.m_Cest.GetString();
+                return this.m_PkAddres.GetString();
             }
             set
             {
-                this.m_Cest.Value = value;
+                this.m_PkAddres.Value = value;
             }
         }
         
-        public string CestItem
+        public string Municipio
         {
             get
             {
-                return this.m_CestItem.GetString();
+                return this.m_Municipio.GetString();
             }
             set
             {
-                this.m_CestItem.Value = value;
+                this.m_Municipio.Value = value;
             }
         }
         
-        public string ProdutoGnre
+        public string Endereco
         {
             get
             {
-                return this.m_ProdutoGnre.GetString();
+                return this.m_Endereco.GetString();
             }
             set
             {
-                this.m_ProdutoGnre.Value = value;
+                this.m_Endereco.Value = value;
             }
         }
         
-        public string CodigoDeAtividadeDaDecleracaoDeServico
+        public string Numero
         {
             get
             {
-                return this.m_CodigoDeAtividadeDaDecleracaoDeServico.GetString();
+                return this.m_Numero.GetString();
             }
             set
             {
-                this.m_CodigoDeAtividadeDaDecleracaoDeServico.Value = value;
+                this.m_Numero.Value = value;
             }
         }
         
-        public string CodigoDeServicoDaDeclaracaoDeSercvico
+        public string Complemento
         {
             get
             {
-                return this.m_CodigoDeServicoDaDeclaracaoDeSercvico.GetString();
+                return this.m_Complemento.GetString();
             }
             set
             {
-                this.m_CodigoDeServicoDaDeclaracaoDeSercvico.Value = value;
+                this.m_Complemento.Value = value;
             }
         }
         
-        public string CodCombustivel
+        public string Bairro
         {
             get
             {
-                return this.m_CodCombustivel.GetString();
+                return this.m_Bairro.GetString();
             }
             set
             {
-                this.m_CodCombustivel.Value = value;
+                this.m_Bairro.Value = value;
             }
         }
         
-        public string TipoUtilizacao
+        public string Cep
         {
             get
             {
-                return this.m_TipoUtilizacao.GetString();
+                return this.m_Cep.GetString();
             }
             set
             {
-                this.m_TipoUtilizacao.Value = value;
+                this.m_Cep.Value = value;
             }
         }
         
-        public decimal QtdUnidade
+        public string Pais
         {
             get
             {
-                return this.m_QtdUnidade.GetDecimal();
+                return this.m_Pais.GetString();
             }
             set
             {
-                this.m_QtdUnidade.Value = value;
+                this.m_Pais.Value = value;
             }
         }
         
-        public string TreeType
+        public string CodIBGE
         {
             get
             {
-                return this.m_TreeType.GetString();
+                return this.m_CodIBGE.GetString();
             }
             set
             {
-                this.m_TreeType.Value = value;
+                this.m_CodIBGE.Value = value;
+            }
+        }
+        
+        public string Item
+        {
+            get
+            {
+                return this.m_Item.GetString();
+            }
+            set
+            {
+                this.m_Item.Value = value;
+            }
+        }
+        
+        public string Descricao
+        {
+            get
+            {
+                return this.m_Descricao.GetString();
+            }
+            set
+            {
+                this.m_Descricao.Value = value;
+            }
+        }
+        
+        public string TipoItem
+        {
+            get
+            {
+                return this.m_TipoItem.GetString();
+            }
+            set
+            {
+                this.m_TipoItem.Value = value;
+            }
+        }
+        
+        public string Ncm
+        {
+            get
+            {
+                return this.m_Ncm.GetString();
+            }
+            set
+            {
+                this.m_Ncm.Value = value;
+            }
+        }
+        
+        public string Unidade
+        {
+            get
+            {
+                return this.m_Unidade.GetString();
+            }
+            set
+            {
+                this.m_Unidade.Value = value;
+            }
+        }
+        
+        public decimal Qtd
+        {
+            get
+            {
+                return this.m_Qtd.GetDecimal();
+            }
+            set
+            {
+                this.m_Qtd.Value = value;
+            }
+        }
+        
+        public decimal Custo
+        {
+            get
+            {
+                return this.m_Custo.GetDecimal();
+            }
+            set
+            {
+                this.m_Custo.Value = value;
+            }
+        }
+        
+        public decimal VlTotal
+        {
+            get
+            {
+                return this.m_VlTotal.GetDecimal();
+            }
+            set
+            {
+                this.m_VlTotal.Value = value;
+            }
+        }
+        
+        public string ContaContabil
+        {
+            get
+            {
+                return this.m_ContaContabil.GetString();
+            }
+            set
+            {
+                this.m_ContaContabil.Value = value;
+            }
+        }
+        
+        public string GrupoItens
+        {
+            get
+            {
+                return this.m_GrupoItens.GetString();
+            }
+            set
+            {
+                this.m_GrupoItens.Value = value;
+            }
+        }
+        
+        public string FonteProduto
+        {
+            get
+            {
+                return this.m_FonteProduto.GetString();
+            }
+            set
+            {
+                this.m_FonteProduto.Value = value;
             }
         }
         
@@ -453,71 +503,69 @@ namespace GaldeZa.DI.TabelasTemporarias
             
             public static readonly string Usuario = "Usuario";
             
+            public static readonly string Entidade = "Entidade";
+            
+            public static readonly string Deposito = "Deposito";
+            
+            public static readonly string DescDeposito = "DescDeposito";
+            
+            public static readonly string CodPropriedade = "CodPropriedade";
+            
+            public static readonly string Propriedade = "Propriedade";
+            
+            public static readonly string BPCode = "BPCode";
+            
+            public static readonly string CardName = "CardName";
+            
+            public static readonly string CNPJ = "CNPJ";
+            
+            public static readonly string CPF = "CPF";
+            
+            public static readonly string SUFRAMA = "SUFRAMA";
+            
+            public static readonly string IE = "IE";
+            
+            public static readonly string UF = "UF";
+            
+            public static readonly string PkAddres = "PkAddres";
+            
+            public static readonly string Municipio = "Municipio";
+            
+            public static readonly string Endereco = "Endereco";
+            
+            public static readonly string Numero = "Numero";
+            
+            public static readonly string Complemento = "Complemento";
+            
+            public static readonly string Bairro = "Bairro";
+            
+            public static readonly string Cep = "Cep";
+            
+            public static readonly string Pais = "Pais";
+            
+            public static readonly string CodIBGE = "CodIBGE";
+            
             public static readonly string Item = "Item";
             
-            public static readonly string ItemCode = "ItemCode";
-            
-            public static readonly string CodBarras = "CodBarras";
-            
             public static readonly string Descricao = "Descricao";
+            
+            public static readonly string TipoItem = "TipoItem";
             
             public static readonly string Ncm = "Ncm";
             
             public static readonly string Unidade = "Unidade";
             
-            public static readonly string NcmDescription = "NcmDescription";
+            public static readonly string Qtd = "Qtd";
             
-            public static readonly string TipoItem = "TipoItem";
+            public static readonly string Custo = "Custo";
             
-            public static readonly string ExIPI = "ExIPI";
+            public static readonly string VlTotal = "VlTotal";
             
-            public static readonly string Fonte = "Fonte";
+            public static readonly string ContaContabil = "ContaContabil";
             
-            public static readonly string NatRec = "NatRec";
+            public static readonly string GrupoItens = "GrupoItens";
             
-            public static readonly string CodGenero = "CodGenero";
-            
-            public static readonly string CodListServ = "CodListServ";
-            
-            public static readonly string AliqICMS = "AliqICMS";
-            
-            public static readonly string ItemClass = "ItemClass";
-            
-            public static readonly string TipoIsencao = "TipoIsencao";
-            
-            public static readonly string CodigoServicoFornecimento = "CodigoServicoFornecimento";
-            
-            public static readonly string CodigoClassificacaoItem = "CodigoClassificacaoItem";
-            
-            public static readonly string CodigoAtividadeEconomica = "CodigoAtividadeEconomica";
-            
-            public static readonly string CodigoTabelaBebidas = "CodigoTabelaBebidas";
-            
-            public static readonly string CodigoGrupoBebidas = "CodigoGrupoBebidas";
-            
-            public static readonly string MarcaComercialBebidas = "MarcaComercialBebidas";
-            
-            public static readonly string TipoMedicamento = "TipoMedicamento";
-            
-            public static readonly string IndCreditoEstimulo = "IndCreditoEstimulo";
-            
-            public static readonly string Cest = "Cest";
-            
-            public static readonly string CestItem = "CestItem";
-            
-            public static readonly string ProdutoGnre = "ProdutoGnre";
-            
-            public static readonly string CodigoDeAtividadeDaDecleracaoDeServico = "CodigoDeAtividadeDaDecleracaoDeServico";
-            
-            public static readonly string CodigoDeServicoDaDeclaracaoDeSercvico = "CodigoDeServicoDaDeclaracaoDeSercvico";
-            
-            public static readonly string CodCombustivel = "CodCombustivel";
-            
-            public static readonly string TipoUtilizacao = "TipoUtilizacao";
-            
-            public static readonly string QtdUnidade = "QtdUnidade";
-            
-            public static readonly string TreeType = "TreeType";
+            public static readonly string FonteProduto = "FonteProduto";
         }
     }
 }
