@@ -98,11 +98,11 @@ namespace GaldeZa.DI.DIMP.Dominio
                 _Quantidade.Value = value;
             }
         }
-        public int Valor
+        public long Valor
         {
             get
             {
-                return _Valor.GetInt32();
+                return _Valor.GetInt64();
             }
             set
             {

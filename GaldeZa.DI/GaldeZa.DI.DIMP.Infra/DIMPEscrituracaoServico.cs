@@ -240,7 +240,7 @@ namespace GaldeZa.DI.DIMP.Infra
                                 {
                                     registro0105.Nome = row0105Excel.ObterValorStringSemEspacoLateral(DIMPRegistro0105.FieldsDescription.Nome);
                                     registro0105.Quantidade = row0105Excel.ObterStringParaInt(DIMPRegistro0105.FieldsDescription.Quantidade);
-                                    registro0105.Valor = row0105Excel.ObterStringParaInt(DIMPRegistro0105.FieldsDescription.Valor);
+                                    registro0105.Valor = row0105Excel.ObterValorString(DIMPRegistro0105.FieldsDescription.Valor).To<long>();
 
                                     registro0100.DIMPRegistros0105.Add(registro0105);
                                 }

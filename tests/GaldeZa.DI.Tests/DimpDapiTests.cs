@@ -203,7 +203,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
         /// <summary>
         /// A importação dos registros da DIMP pela janela, com o banco num PostgreSQL do teste: a planilha traz dois clientes (0100) e os seus 0105, dois
         /// meios de captura (0200) e três 0201, dois 1200 com um 1220 cada, um 1100, o seu 1110 e dois 1115, sem a folha do 1120; todos ficam gravados, ligados ao seu pai, e o
-        /// arquivo da DIMP que vem depois os escreve, com os 0109 e 0209 do banco sob o seu 0100 e o seu 0200.
+        /// arquivo da DIMP que vem depois os escreve, com os 0109 e 0209 do banco sob o seu 0100 e o seu 0200; os valores do 0105 e do 0109 passam do limite de um int.
         /// </summary>
         [Fact]
         public void ImportacaoDaDimpGravaOs1110e1115DaPlanilha()
@@ -217,7 +217,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
                                   new[] { "2", "CLI02", "", "123.456.789-09", "LOJA DOIS", "RUA B 2", "30140-000", "3106200", "MG", "BIA", "3133335555", "bia@loja.com", "15/02/2024", "1" } } },
                 { "0105", new[] { new[] { "Código", "Código Registro 0100", "CNPJ", "Nome", "Quantidade", "Valor" },
                                   new[] { "1", "2", "33.444.555/0001-66", "SUBCREDENCIADORA DOIS", "2", "0" },
-                                  new[] { "2", "1", "22.333.444/0001-55", "SUBCREDENCIADORA UM", "3", "0" } } },
+                                  new[] { "2", "1", "22.333.444/0001-55", "SUBCREDENCIADORA UM", "3", "3000000000" } } },
                 { "0200", new[] { new[] { "Código", "Código Captura", "Número Lógico Captura", "Tipo Tecnologia", "Terminal", "Marca", "SmartPOS" },
                                   new[] { "1", "CAP01", "LOG01", "1", "1", "MARCA1", "1" },
                                   new[] { "2", "CAP02", "LOG02", "2", "0", "MARCA2", "0" } } },
@@ -260,13 +260,13 @@ INSERT INTO ""SBO_TaxOne"".""DIMPEscrituracao"" (""EntidadeId"", ""DataInicial""
                     var execucao = new Execucao { Entidade = "7", Inicio = new DateTime(2024, 3, 1), Fim = new DateTime(2024, 3, 31), Pasta = planilha };
 
                     Tarefas.Todas.Single(t => t.Nome == "DIMP: importação dos registros (planilha)").Executar(execucao);
-                    servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""DIMPRegistro0109"" (""DIMPRegistro0100Id"", ""CNPJProvedor"", ""Nome"", ""Quantidade"", ""Valor"") SELECT ""Id"", '55666777000188', 'WHITE LABEL', 4, 400 FROM ""SBO_TaxOne"".""DIMPRegistro0100"" WHERE ""CodigoCliente"" = 'CLI02';
+                    servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""DIMPRegistro0109"" (""DIMPRegistro0100Id"", ""CNPJProvedor"", ""Nome"", ""Quantidade"", ""Valor"") SELECT ""Id"", '55666777000188', 'WHITE LABEL', 4, 3000000000 FROM ""SBO_TaxOne"".""DIMPRegistro0100"" WHERE ""CodigoCliente"" = 'CLI02';
 INSERT INTO ""SBO_TaxOne"".""DIMPRegistro0209"" (""DIMPRegistro0200Id"", ""CNPJ"", ""Nome"", ""Endereco"", ""CEP"", ""CodigoMunicipio"", ""UF"", ""Fone"", ""Email"") SELECT ""Id"", '66777888000199', 'FABRICANTE', 'RUA C 3', '30150000', '3106200', 'MG', '3133336666', 'fab@pos.com' FROM ""SBO_TaxOne"".""DIMPRegistro0200"" WHERE ""CodigoCaptura"" = 'CAP01';");
                     execucao.Pasta = pasta;
                     var linhas = System.IO.File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "DIMP").Executar(execucao));
 
                     Assert.Equal(new[] { "|0100|CLI01|11222333000181||LOJA UM|RUA A 1|30130000|3106200|MG|ANA|3133334444|ana@loja.com|20240201|0|", "|0105|22333444000155|SUBCREDENCIADORA UM|3|",
-                                         "|0100|CLI02||12345678909|LOJA DOIS|RUA B 2|30140000|3106200|MG|BIA|3133335555|bia@loja.com|20240215|1|", "|0105|33444555000166|SUBCREDENCIADORA DOIS|2|", "|0109|55666777000188|WHITE LABEL|4|400|",
+                                         "|0100|CLI02||12345678909|LOJA DOIS|RUA B 2|30140000|3106200|MG|BIA|3133335555|bia@loja.com|20240215|1|", "|0105|33444555000166|SUBCREDENCIADORA DOIS|2|", "|0109|55666777000188|WHITE LABEL|4|3000000000|",
                                          "|0200|CAP01|LOG01|1|1|MARCA1|", "|0201|CLI01|", "|0209|66777888000199|FABRICANTE|RUA C 3|30150000|3106200|MG|3133336666|fab@pos.com|",
                                          "|0200|CAP02|LOG02|2|0|MARCA2|", "|0201|CLI01|", "|0201|CLI02|",
                                          "|1100|IP01|CLI01|0|0|20240301|20240331|150,00|2|", "|1110|CAP01|20240305|150,00|2|11222333000181|", "|1115|NSU001|", "|1115|NSU002|",
