@@ -71,14 +71,14 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
                 mensagens.Add("Condicao de Participacao 01", "Para essa condição de participação o evento societário deve ser igaul a 3, 4 5 ou 6");
             }
 
-            if (CondicaoDeParticipacaoEnum == CondicaoDeParticipacaoEnum.Sucessora && !eventoSocietarioPai.EmpresaAdquirente())
+            if (CondicaoDeParticipacaoEnum == CondicaoDeParticipacaoEnum.Adquirente && !eventoSocietarioPai.EmpresaAdquirente())
             {
                 mensagens.Add("Condicao de Participacao 02", "Para essa condição de participação o evento societário deve ser igaul a 1");
             }
 
-            if (CondicaoDeParticipacaoEnum == CondicaoDeParticipacaoEnum.Sucessora && !eventoSocietarioPai.EmpresaAlienante()){
+            if (CondicaoDeParticipacaoEnum == CondicaoDeParticipacaoEnum.Alienante && !eventoSocietarioPai.EmpresaAlienante()){
 
-                mensagens.Add("Condicao de Participacao 03", "Para essa condição de participação o evento societário deve ser igaul a 1");
+                mensagens.Add("Condicao de Participacao 03", "Para essa condição de participação o evento societário deve ser igaul a 2");
             }
 
             return mensagens;

@@ -343,6 +343,19 @@ INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALU
             }
         }
 
+        /// <summary>A empresa sucessora de uma fusão é gravada sob o seu evento societário (K110/K115 da ECD); a alienante de uma aquisição, não.</summary>
+        [Fact]
+        public void EcdGravaASucessoraDaFusaoENaoAAlienanteDaAquisicao()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""ConglomeradoEconomicoEventoSocietarioK110"" (""Id"", ""Evento"", ""DataDoEvento"") VALUES (31, 3, '2024-03-01'), (32, 1, '2024-04-01');");
+            var sucessora = new SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaParticipanteK115 { EventoSocietarioId = 31, NomeDaEmpresa = "SUCESSORA", CondicaoDeParticipacaoEnum = SpedContabil.CondicaoDeParticipacaoEnum.Sucessora };
+            sucessora.Add();
+            var alienante = new SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaParticipanteK115 { EventoSocietarioId = 32, NomeDaEmpresa = "ALIENANTE", CondicaoDeParticipacaoEnum = SpedContabil.CondicaoDeParticipacaoEnum.Alienante };
+
+            Assert.Equal("SUCESSORA", DBTaxOne.GetByKey<SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoEmpresaParticipanteK115>(sucessora.Id).NomeDaEmpresa);
+            Assert.Contains("igaul a 2", Assert.ThrowsAny<Exception>(() => alienante.Add()).Message);
+        }
+
         /// <summary>Os documentos 4010 e 4016 vão ao STA do BACEN com a autorização da apuração: cada um recebe o seu protocolo, o conteúdo chega igual ao arquivo gerado
         /// (o tamanho e o hash conferem) e o histórico grava o protocolo, o envio e o estado consultado; com outra autorização, o histórico grava o erro do servidor.</summary>
         [Fact]
