@@ -146,9 +146,9 @@ namespace GaldeZa.DI.DIA
             set { this.m_Responsavel.Value = value; }
         }
 
-        public int Protocolo
+        public string Protocolo
         {
-            get { return m_Protocolo.GetInt32(); }
+            get { return m_Protocolo.GetString(); }
             set { this.m_Protocolo.Value = value; }
         }
 
