@@ -81,7 +81,7 @@ namespace GaldeZa.DI.DCTF.Layout.Registros
                 _codReceita.Value = r.CodigoReceita.NoSimbols();
 
                 var periodo = DctfHelper.GetPeriodicidade(r.CodigoReceita);
-                _periodicidade.Value = periodo.Substring(0, 1);
+                _periodicidade.Value = periodo == Constantes.Decendial ? "X" : periodo.Substring(0, 1);
                 _periodoApurcaoAno.Value = r.PeriodoApuracao;
 
                 if (r.TipoRegistro.Equals("09") || r.TipoRegistro.Equals("03"))

@@ -14,14 +14,14 @@ namespace GaldeZa.DI.Tests
     public class DctfTests
     {
         /// <summary>O DctfStore do programa com os dados em memória: a carga do banco (LoadMovimento) não roda.</summary>
-        private class DctfStoreEmMemoria : DctfStore, IDctfStore
+        internal class DctfStoreEmMemoria : DctfStore, IDctfStore
         {
             void IDctfStore.LoadMovimento()
             {
             }
         }
 
-        private static DctfStoreEmMemoria Store()
+        internal static DctfStoreEmMemoria Store()
         {
             var declaracao = new DeclaracaoDebitoCreditoSetting { DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31), SituacaoDctfEnum = SituacaoDctfEnum.Normal };
 
@@ -45,7 +45,7 @@ namespace GaldeZa.DI.Tests
             };
         }
 
-        private static string[] Gerar(IDctfStore store)
+        internal static string[] Gerar(IDctfStore store)
         {
             var pasta = Path.Combine(Path.GetTempPath(), "GaldeZaDctf" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);

@@ -272,6 +272,20 @@ INSERT INTO ""SBODEMOBR"".""PCH5"" (""AbsEntry"", ""WTCode"", ""TaxbleAmnt"", ""
             Assert.Equal("11", GaldeZa.DI.DCTF.Layout.DctfHelper.GetMesPeridiocidade(periodicidade, new DateTime(2026, 11, 30)));
         }
 
+        /// <summary>A compensação (R12) de uma receita decendial da tabela de códigos da DCTF leva a periodicidade X, como o débito (R10), e não o D das receitas diárias.</summary>
+        [Fact]
+        public void DctfCompensacaoDeReceitaDecendialLevaAPeriodicidadeDecendial()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""TabelaCodigosDctf"" (""Codigo"", ""Periodicidade"") VALUES ('115001', 'Decendial');");
+            var store = DctfTests.Store();
+            store.MovimentoRegistroDctfs.Add(new GaldeZa.DI.DCTF.Settings.MovDctfRegistro { TipoRegistro = "07", CodigoReceita = "115001", PeriodoApuracao = new DateTime(2024, 3, 15), ValorDebitoApuracao = 100m, TipoPedido = "1", NumeroDcomp = "123456789012345678901234" });
+
+            var linhas = DctfTests.Gerar(store);
+
+            Assert.Contains("115001X", linhas.Single(l => l.StartsWith("R10")));
+            Assert.Contains("115001X", linhas.Single(l => l.StartsWith("R12")));
+        }
+
         /// <summary>As contas da planilha entram no demonstrativo COSIF em vigor, com a conta pai resolvida pelo Id e um vínculo por conta COSIF do período do plano; a linha sem código fica de fora.</summary>
         [Fact]
         public void DemonstrativoCosifDaPlanilhaGravaAsContasComOsVinculos()
