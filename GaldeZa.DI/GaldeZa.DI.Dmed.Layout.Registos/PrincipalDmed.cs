@@ -43,7 +43,7 @@ namespace GaldeZa.DI.Dmed.Layout.Registos
             _anoReferencia.Value = periodo.DataInicio.AddYears(1);
             _anoCalendario.Value = periodo.DataInicio;
             _retificadora.Value = periodo.Retificadora.TrueOrFalse();
-            _recibo.Value = string.Empty;
+            _recibo.Value = periodo.Retificadora ? periodo.NumeroReciboEntrega : string.Empty;
             _codigo.Value = _DmedStore.Layout;
 
             AppendLine(stringBuilder);

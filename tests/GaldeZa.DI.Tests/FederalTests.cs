@@ -45,7 +45,7 @@ namespace GaldeZa.DI.Tests
             public void Replace(string quantidadetotal, string toString) => Conteudo.Replace(quantidadetotal, toString);
         }
 
-        /// <summary>A Dmed do período: Dmed, responsável, prestador, um RPPSS por CPF com os pagamentos somados, e FIMDmed.</summary>
+        /// <summary>A Dmed do período: Dmed, responsável, prestador, um RPPSS por CPF com os pagamentos somados, e FIMDmed; a retificadora leva no Dmed o recibo da declaração que retifica.</summary>
         [Fact]
         public void DmedSomaOsPagamentosPorCpfEntreResponsavelEFim()
         {
@@ -61,6 +61,12 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "Dmed", "RESPO", "PSS", "RPPSS", "FIMDmed" }, linhas.Select(l => l.Split('|')[l.StartsWith("|") ? 1 : 0]));
             Assert.Contains("|2025|2024|N|", linhas[0]);
             Assert.Contains("|98765432100|JOSE DA SILVA|15050|", linhas[3]);
+
+            periodo.Retificadora = true;
+            periodo.NumeroReciboEntrega = "1234567890";
+            texto.Clear();
+            new PrincipalDmed(store, new List<IRegistroMovimentoDmed>()).Append(texto);
+            Assert.StartsWith("Dmed|2025|2024|S|1234567890|Q5744B|", texto.Conteudo.ToString());
         }
 
         private static CosifBalanceteBalanco Conta(string cosif, decimal valor) => new CosifBalanceteBalanco { CodigoContaCosif = cosif, ValorTotalConta = valor };
