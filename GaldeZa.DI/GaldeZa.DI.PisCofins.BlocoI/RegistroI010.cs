@@ -30,9 +30,9 @@ namespace GaldeZa.DI.PisCofins.BlocoI
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
-            var I100 = _storeContrib.I100Records.FirstOrDefault();
             foreach (var entidade in _storeContrib.Estabelecimentos)
             {
+                var I100 = _storeContrib.I100Records.FirstOrDefault(c => c.EntidadeId == entidade.Codigo);
                 if (I100 != null)
                 {
                     _cnpj.Value = entidade.Cnpj;

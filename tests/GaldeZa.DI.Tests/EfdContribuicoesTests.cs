@@ -368,6 +368,23 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "02", "04" }, i100.i200s.Select(i => i.NumeroCampoI100));
             Assert.Equal(2, i100.i200s.First().i300s.Count);
         }
+
+        /// <summary>O bloco I abre um I010 por estabelecimento com I100, com o indicador de atividade do I100 dele; o estabelecimento sem I100 fica sem I010.</summary>
+        [Fact]
+        public void BlocoIAbreOI010ComOIndicadorDoI100DoProprioEstabelecimento()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.Estabelecimentos.Add(new Estabelecimento { Codigo = 2, Nome = "Filial", Cnpj = "11222333000262", UF = "SP", CodigoMunicipio = 3550308 });
+            store.Estabelecimentos.Add(new Estabelecimento { Codigo = 3, Nome = "Filial sem bloco I", Cnpj = "11222333000343", UF = "SP", CodigoMunicipio = 3550308 });
+            store.I100Records.Add(new PisCofinsI100 { EntidadeId = 1, IndicadorOperId = 1, CstPisCofins = 1 });
+            store.I100Records.Add(new PisCofinsI100 { EntidadeId = 2, IndicadorOperId = 2, CstPisCofins = 1 });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new PisCofins.BlocoI.RegistroI001(store).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "|I010|11222333000181|01||", "|I010|11222333000262|02||" }, linhas.Where(l => l.StartsWith("|I010|")));
+        }
     }
 
     /// <summary>O serviço da EFD Contribuições e o seu store pelo kernel do programa, e as consultas e o F130 que o kernel lhes dá.</summary>
