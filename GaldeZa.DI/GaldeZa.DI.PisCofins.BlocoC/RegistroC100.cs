@@ -169,7 +169,7 @@ namespace GaldeZa.DI.PisCofins.BlocoC
 
             _codigoSituacao.Value = movimento.Situacao;
             _valorDocumento.Value = movimentoAgrupado.Sum(c => c.ValorContabil);
-            _valorDesconto.Value = movimentoAgrupado.Sum(c => c.ValorDescontoLinha + c.ValorDescontoLinha);
+            _valorDesconto.Value = movimentoAgrupado.Sum(c => c.ValorDesconto + c.ValorDescontoLinha);
             _valorAbatimentoNaoTributado.Value = movimentoAgrupado.Sum(c => c.ValorAbatimento);
             _valorTotalMercadorias.Value = movimentoAgrupado.Sum(c => c.ValorMercadoriaCustoEstoque);
             _valorFrete.Value = movimentoAgrupado.Sum(c => c.ValorFrete);
