@@ -80,6 +80,8 @@ namespace GaldeZa.DI.GIA.GiaRS
             _icmsProprio.Value = 0m;
             _icmsSubsTrib.Value = 0m;
             _cgcCentralizador.Value = 0m;
+
+            AppendLine(stringBuilder, builder => _registroMovimentoGias.ForEach(c => c.Append(builder, movimentos)));
         }
     }
 }

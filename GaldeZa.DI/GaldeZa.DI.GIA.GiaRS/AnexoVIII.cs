@@ -84,6 +84,8 @@ namespace GaldeZa.DI.GIA.GiaRS
             _icmsProprio.Value = icmsPropio;
             _icmsSubsTrib.Value = 0.00M;
             _cgcCentralizador.Value = 0.00M;
+
+            AppendLine(stringBuilder, builder => _registroMovimentoGias.ForEach(c => c.Append(builder, movimentos)));
         }
     }
 }

@@ -232,7 +232,7 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>GIA-RS: o mestre (ABCE) com os débitos, os créditos e o saldo, o contribuinte, as observações, um anexo I por CFOP
-        /// de entrada, um anexo V por CFOP de saída e o X10 do ICMS a recolher, cada linha com a sua sequência.</summary>
+        /// de entrada, um anexo V por CFOP de saída, o X08 e o X09 do período e o X10 do ICMS a recolher, cada linha com a sua sequência.</summary>
         [Fact]
         public void GiaRsEscreveOsAnexosDoMovimento()
         {
@@ -240,7 +240,7 @@ namespace GaldeZa.DI.Tests
 
             // tipo, versão, período, IE, sequência e identificação do registro
             Assert.Contains("09612345670001ABCE", linhas[0]);
-            Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0012X05 ", "0013X05 ", "0022X10 " },
+            Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0012X05 ", "0013X05 ", "0020X08 ", "0021X09 ", "0022X10 " },
                 linhas.Skip(1).Select(l => l.Trim().Substring(26, 8)));
             Assert.StartsWith("****0800000000N01310320240961234567", linhas[0].Trim());
             // o total dos créditos (12) e o dos débitos (9 + 9) somam as parcelas ao lado
@@ -250,6 +250,7 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("011102" + "000000001000000000000100000000000001200", linhas[3].Trim().Substring(34));
             Assert.StartsWith("016102", linhas[5].Trim().Substring(34));
             Assert.Contains("000000000600", linhas[6]);
+            Assert.Contains("000000000600", linhas[8]);
         }
 
         /// <summary>GIA-RS, anexo VII (X07): o total dos créditos e o dos débitos somam a base do ICMS-ST, como as entradas e as saídas com substituição tributária.</summary>
