@@ -36,7 +36,7 @@ namespace GaldeZa.DI.GIA.GiaSP
 
         private void SetMovimento(Movimento movimento)
         {
-            _imposto.Value = movimento.BaseIcms;
+            _imposto.Value = movimento.ValorIcms;
         }
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)

@@ -363,5 +363,16 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "26", "26", "25", "25" }, linhas.Select(l => l.Substring(0, 2)));
             Assert.Equal(new[] { "110042490114" + "000000000000500", "111222333444" + "000000000000700" }, linhas.Skip(2).Select(l => l.Substring(2, 27)));
         }
+
+        /// <summary>CR07: o imposto de cada pagamento é o ICMS do movimento, não a base de cálculo.</summary>
+        [Fact]
+        public void GiaSpCr07LevaOIcmsDoMovimento()
+        {
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new CR07_DetalhesPagamentos(new ParametroGiaSpEmMemoria()).Append(texto, new List<Movimento> { Venda("5102", 100m, 18m, "SP") });
+
+            Assert.Equal("07" + "0" + "0000000000000001800", texto.ToString().Substring(0, 22));
+        }
     }
 }
