@@ -26,6 +26,7 @@ namespace GaldeZa.DI.GIA.GiaTO
                 new SegmentoC(_giaToStore),
                 new SegmentoD(_giaToStore),
                 new SegmentoE(_giaToStore),
+                new SegmentoG(_giaToStore),
                 new SegmentoH(_giaToStore),
                 new SegmentoI(_giaToStore),
                 new SegmentoJ(_giaToStore),

@@ -1,10 +1,12 @@
+using System.Collections.Generic;
 using GaldeZa.DI.Sped;
 using GaldeZa.Tipos;
 using GaldeZa.DI.GIA.Campos;
+using GaldeZa.DI.GIA.GiaSP;
 
 namespace GaldeZa.DI.GIA.GiaTO
 {
-    public class SegmentoG : RegistroGiaTo
+    public class SegmentoG : RegistroGiaTo, IRegistroMovimentoGia
     {
         private readonly IGiaToStore _giaToStore;
 
@@ -62,6 +64,13 @@ namespace GaldeZa.DI.GIA.GiaTO
             _encerranteFinal.Value = 0m;
             _volumeSemIntervencao.Value = 0m;
             _volumeComIntervencao.Value = 0m;
+
+            AppendLine(stringBuilder);
+        }
+
+        public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
+        {
+            Append(stringBuilder);
         }
     }
 }

@@ -112,14 +112,18 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("00001", linhas[1]);
         }
 
-        /// <summary>GIA-TO de um revendedor de combustível (CNAE 4731-8/00): sai o segmento H, dos tanques.</summary>
+        /// <summary>GIA-TO de um revendedor de combustível (CNAE 4731-8/00): saem o segmento G, das bombas, antes do H, dos tanques, e o Z os conta.</summary>
         [Fact]
         public void GiaToDoRevendedorDeCombustivelEscreveOSegmentoH()
         {
             var store = new GiaToStoreEmMemoria { TipoGiaToEnum = TipoGiaToEnum.Normal, CnaeComercioVarejistaCombustivel = "4731-8/00" };
             store.Entidade.CnaeId = "4731-8/00";
 
-            Assert.Contains(GerarGiaTo(store), l => l.StartsWith("H290123456  "));
+            var linhas = GerarGiaTo(store);
+
+            Assert.Equal("ACGHZ", string.Concat(Array.ConvertAll(linhas, l => l.Substring(0, 1))));
+            Assert.StartsWith("G290123456  ", linhas[2]);
+            Assert.EndsWith("00004", linhas[4]);
         }
 
         /// <summary>A GIA-ST de um store já carregado: LoadMovimento não vai ao banco. Sem apurações de ICMS-ST no período
