@@ -56,6 +56,7 @@ namespace GaldeZa.DI.DES_IF.Layout.Registos
             AddField(Desc_Inct_Fisc);
             AddField(Valr_A_Cmpn);
             AddField(Cmpe_Orig_Cred);
+            AddField(Valr_Orig_Cred);
             AddField(Valr_ISSQN_Rclh);
             AddField(Motv_Nao_Exig);
             AddField(Proc_Motv_Nao_Exig);

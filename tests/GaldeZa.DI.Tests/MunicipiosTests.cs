@@ -352,6 +352,23 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "1", "0300", "0101", "TARIFA DE CADASTRO" }, linha.Split('|').Take(4));
         }
 
+        /// <summary>No demonstrativo do ISSQN (0440) da DES-IF, o valor original do crédito a compensar vem depois da sua competência, antes do imposto recolhido.</summary>
+        [Fact]
+        public void DesIf_demonstrativo_do_issqn_escreve_o_valor_original_do_credito()
+        {
+            var periodo = new DesIfPeriodo();
+            periodo.desIfRegistro0440 = new List<DesIfRegistro0440>
+            {
+                new DesIfRegistro0440 { CNPJ = "000199", Cod_Trib_DesIf = "1", Aliq_ISSQN = 5m, Valr_A_Cmpn = 25m, Cmpe_Orig_Cred = "202312", Valr_Orig_Cred = 30m, Valr_ISSQN_Rclh = 7m }
+            };
+            var texto = new StringBuilder();
+
+            new DES_IF.Layout.Registos.Registro0440_Demonstrativo_do_ISSQN(new DesIfStoreDeTeste { DesIfPeriodo = periodo }).Append(new StringBuilderSped(texto));
+
+            var campos = Assert.Single(texto.ToString().Split('\n').Where(l => l.Trim().Length > 0)).Split('|');
+            Assert.Equal(new[] { "202312", "30.00", "7.00" }, campos.Skip(16).Take(3));
+        }
+
         /// <summary>
         /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
         /// mesmo serviço: a venda vira um detalhe importado (matriz) com o usuário, a linha sem IPTU fica de fora e é contada.
