@@ -20,8 +20,9 @@ namespace GaldeZa.DI.DES.DESRecifePE.Arquivo.Registros
         public int StatusDoRPS { get; set; }
         [FileHelpers.FieldFixedLength(1)]
         public int IdentificacaoCpfCnpjTomador { get; set; }
+        [FileHelpers.FieldAlign(FileHelpers.AlignMode.Right)]
         [FileHelpers.FieldFixedLength(14)]
-        public int CpfCnpjTomador { get; set; }
+        public string CpfCnpjTomador { get; set; }
         [FileHelpers.FieldFixedLength(1)]
         public int OpcaoPeloSimples { get; set; }
         [FileHelpers.FieldFixedLength(4)]

@@ -369,6 +369,21 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "202312", "30.00", "7.00" }, campos.Skip(16).Take(3));
         }
 
+        /// <summary>O detalhe de cupom (registro 30) da DES de Recife lê o CNPJ de 14 dígitos do tomador e o escreve com os zeros à esquerda.</summary>
+        [Fact]
+        public void DesRecife_cupom_guarda_o_cnpj_do_tomador()
+        {
+            var motor = new FileHelpers.FileHelperEngine<DES.DESRecifePE.Arquivo.Registros.RegistroTipo30DetalheCupom>();
+            var linha = motor.WriteString(new[] { new DES.DESRecifePE.Arquivo.Registros.RegistroTipo30DetalheCupom { SerieDoRPS = "A", DataDeEmissaoDoRPS = new DateTime(2024, 5, 2), DataCompetencia = new DateTime(2024, 5, 2), IdentificacaoCpfCnpjTomador = 2 } })
+                .TrimEnd('\r', '\n');
+            linha = linha.Substring(0, 33) + "01222333000181" + linha.Substring(47);
+
+            var cupom = Assert.Single(motor.ReadString(linha));
+
+            Assert.Equal("01222333000181", cupom.CpfCnpjTomador.ToString());
+            Assert.Equal("01222333000181", motor.WriteString(new[] { cupom }).Substring(33, 14));
+        }
+
         /// <summary>
         /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
         /// mesmo serviço: a venda vira um detalhe importado (matriz) com o usuário, a linha sem IPTU fica de fora e é contada.
