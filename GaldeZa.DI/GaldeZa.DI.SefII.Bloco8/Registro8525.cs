@@ -49,7 +49,7 @@ namespace GaldeZa.DI.SefII.Bloco8
 
                 _codItem.Value = item.Codigo;
                 _descricaoItem.Value = item.Descricao;
-                _codItemIncentivado.Value = item.Codigo;
+                _codItemIncentivado.Value = item.CodigoNcm;
                 _unidade.Value = item.Unidade;
                 _percentual.Value = decimal.Zero;
                 _prazo.Value = decimal.Zero;

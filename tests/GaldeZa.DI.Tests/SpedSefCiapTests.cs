@@ -179,6 +179,23 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "70,00", "0,00" }, e540.Skip(15).Take(2));
         }
 
+        /// <summary>LA-GIA/ICMS: o 8525 dos itens incentivados leva ao NBMSH o NCM do item, não o seu código.</summary>
+        [Fact]
+        public void LaGia8525LevaONcmDoItem()
+        {
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas };
+            store.Items.Add(new Item { Codigo = "A001", Descricao = "Parafuso", CodigoNcm = "73181500", Unidade = "UN" });
+            store.Movimentos.Add(new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Saida, ObjType = 13, DocEntry = 1, Serial = 1, Model = "55", Cfop = "5101", Estado = "PE", Situacao = "00",
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), Item = "A001", ValorContabil = 100m, Utilizacao = 1, Participante = new Participante()
+            });
+
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+
+            Assert.StartsWith("|8525|A001|Parafuso|73181500|UN|", linhas.Single(l => l.StartsWith("|8525|")));
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
