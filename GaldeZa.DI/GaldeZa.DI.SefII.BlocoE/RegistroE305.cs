@@ -97,7 +97,7 @@ namespace GaldeZa.DI.SefII.BlocoE
                     _valorIcmsAntecipacaoTributaria.Value = 0d;
                     _valorIsentasNaoTributadasIcms.Value = datas.Sum(c => c.ValorIcsmIsentas);
                     _valorOutrasIcms.Value = datas.Sum(c => c.ValorIcmsOutras);
-                    _valorBaseCalculoIpi.Value = datas.Sum(c => c.BaseIcms);
+                    _valorBaseCalculoIpi.Value = datas.Sum(c => c.BaseIpi);
                     _valorIpi.Value = datas.Sum(c => c.ValorIpi);
                     _valorIsentasIpi.Value = datas.Sum(c => c.ValorIpiIsentas);
                     _valorOutrasIpi.Value = datas.Sum(c => c.ValorIpiOutras);

@@ -162,21 +162,26 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "501", "502" }, e100.Select(l => l.Split('|')[12]).OrderBy(n => n));
         }
 
-        /// <summary>LA-ICMS: o E540 da apuração do IPI leva a diferença entre débitos e créditos só ao saldo devedor, quando os débitos são maiores, e zera o credor.</summary>
+        /// <summary>
+        /// LA-ICMS: o E540 da apuração do IPI leva a diferença entre débitos e créditos só ao saldo devedor, quando os débitos são maiores, e zera o credor;
+        /// o E305 de cada dia leva ao VL_BC_IPI a base do IPI das notas, não a do ICMS.
+        /// </summary>
         [Fact]
         public void LaIcmsE540DaOSaldoDoIpiSoAoLadoDevedor()
         {
             Movimento Nota(IndicadorOperacaoEnum operacao, string cfop, decimal ipi) => new Movimento
             {
                 IndicadorOperacao = operacao, ObjType = 13, DocEntry = (int)ipi, Serial = (int)ipi, Model = "55", SeriesStr = "1", Cfop = cfop, Estado = "PE", Situacao = "00",
-                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), ValorContabil = 1000m, ValorIpi = ipi, Utilizacao = 1, Participante = new Participante()
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), ValorContabil = 1000m, BaseIcms = 800m, BaseIpi = 1000m, ValorIpi = ipi, Utilizacao = 1, Participante = new Participante()
             };
             var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ClassificacaoSefii, NaturezasOperacoes = new List<Natureza> { new Natureza { Codigo = 1, ClasseOperacao = "1" } } };
             store.Movimentos.AddRange(new[] { Nota(IndicadorOperacaoEnum.Saida, "5101", 100m), Nota(IndicadorOperacaoEnum.Entrada, "1101", 30m) });
 
-            var e540 = Gerar(s => new SefFileFactory(s).Create(), store).Single(l => l.StartsWith("|E540|")).Split('|');
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+            var e540 = linhas.Single(l => l.StartsWith("|E540|")).Split('|');
 
             Assert.Equal(new[] { "70,00", "0,00" }, e540.Skip(15).Take(2));
+            Assert.Equal(new[] { "1000,00", "1000,00" }, linhas.Where(l => l.StartsWith("|E305|")).Select(l => l.Split('|')[20]));
         }
 
         /// <summary>LA-GIA/ICMS: o 8525 dos itens incentivados leva ao NBMSH o NCM do item, não o seu código.</summary>
