@@ -55,7 +55,7 @@ namespace GaldeZa.DI.SefII.BlocoG
         {
             if (!movimentos.Any()) return;
 
-            foreach (var reducaoZ in _storeSef.ReducoesZ.Where(c => c.DataEmissao == movimentos.First().DocDoc))
+            foreach (var reducaoZ in _reducaoZ != null ? new[] { _reducaoZ } : _storeSef.ReducoesZ.Where(c => c.DataEmissao == movimentos.First().DocDoc))
             {
                 var equipamentoECF = _storeSef.EquipamentosEcfs.First(v => v.Codigo == reducaoZ.EquipamentoId);
 
@@ -80,7 +80,8 @@ namespace GaldeZa.DI.SefII.BlocoG
         public void Append(IStringBuilder stringBuilder, ReducaoZ reducaoZ)
         {
             _reducaoZ = reducaoZ;
-            Append(stringBuilder);
+            Append(stringBuilder, _storeSef.Movimentos.SomenteReducaoZ(reducaoZ).ToList());
+            _reducaoZ = null;
         }
     }
 }

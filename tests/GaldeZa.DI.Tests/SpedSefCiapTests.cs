@@ -201,6 +201,25 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("|8525|A001|Parafuso|73181500|UN|", linhas.Single(l => l.StartsWith("|8525|")));
         }
 
+        /// <summary>LA-GIA/ICMS: o G030 de uma redução Z dada escreve só a linha dessa redução, com os totais dos seus cupons.</summary>
+        [Fact]
+        public void LaGiaG030EscreveALinhaDaReducaoZDada()
+        {
+            var store = new StoreSefEmMemoria();
+            store.EquipamentosEcfs.Add(new EquipamentoEcf { Codigo = 1, NumeroCaixa = 2, ModeloDocumento = "2D" });
+            store.ReducoesZ.AddRange(new[]
+            {
+                new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 5), CooInicial = 100, CooFinal = 120 },
+                new ReducaoZ { Codigo = 11, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 5), CooInicial = 121, CooFinal = 130 }
+            });
+            store.Movimentos.Add(new Movimento { ReducaoZId = 10, DocDoc = new DateTime(2024, 3, 5), ValorContabil = 50m, ValorIcms = 9m });
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new GaldeZa.DI.SefII.BlocoG.RegistroG030(store).Append(texto, store.ReducoesZ[0]);
+
+            Assert.Equal("|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", texto.ToString().Trim());
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
