@@ -50,6 +50,7 @@ namespace GaldeZa.DI.DiefPA.Registros
                 var equipamentoEcf =
                     _diefPaStore.EquipamentosEcfs.First(v => v.Codigo == reducaoZ.EquipamentoId);
 
+                _subtipoRegistro.Value = "34";
                 _nSerie.Value = equipamentoEcf.NumeroSerie;
                 _contadorReducaoZ.Value = reducaoZ.ContadorReducao;
                 _vendaBruta.Value = reducaoZ.VendaBruta;

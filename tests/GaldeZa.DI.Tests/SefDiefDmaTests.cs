@@ -200,5 +200,21 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
                 "8811" + "6102" + "00000000020000" + "00000000020000" + "00000000002400" + "00000000000000" + "00000000000000"
             }, linhas);
         }
+
+        /// <summary>DIEF-PA, registro 34: a redução Z do dia do movimento sai com o subtipo 34, a série do ECF e o contador.</summary>
+        [Fact]
+        public void DiefPaRegistro34EscreveAReducaoZDoDiaComOSubtipo34()
+        {
+            var store = new GaldeZa.DI.DiefPA.Settings.DiefPaStore
+            {
+                EquipamentosEcfs = new List<EquipamentoEcf> { new EquipamentoEcf { Codigo = 1, NumeroSerie = "BE0512SC55711234" } },
+                ReducoesZ = new List<ReducaoZ> { new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 10), ContadorReducao = 15 } }
+            };
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new Registro34(store, new List<IRegistroMovimentoGia>()).Append(texto, new List<Movimento> { new Movimento { DocDoc = new DateTime(2024, 3, 10) } });
+
+            Assert.StartsWith("8834" + "BE0512SC55711234".PadRight(20) + "0015", texto.ToString());
+        }
     }
 }
