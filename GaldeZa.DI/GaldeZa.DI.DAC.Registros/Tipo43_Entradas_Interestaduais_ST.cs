@@ -39,14 +39,14 @@ namespace GaldeZa.DI.DAC.Registros
             var parametroDac = ParametroDac;
             var estabelecimento = parametroDac.Estabelecimento;
             var listaDeMovimentos = parametroDac.Movimentos.SomenteEntradas().ToList();
-            var movimentosAgrupadosPorCfop = listaDeMovimentos.GroupBy(c => new { c.Cfop }).OrderBy(c => c.Key.Cfop);
+            var movimentosAgrupadosPorFornecedor = listaDeMovimentos.GroupBy(c => new { c.InscrEstadual }).OrderBy(c => c.Key.InscrEstadual);
 
-            foreach (var movimento in movimentosAgrupadosPorCfop)
+            foreach (var movimento in movimentosAgrupadosPorFornecedor)
             {
                 if (movimento.IsEmpty())
                     continue;
 
-                _caceal.Value = estabelecimento.IE;
+                _caceal.Value = movimento.Key.InscrEstadual;
                 _valorBaseCalculo.Value = movimento.Sum(c => c.BaseIcmsSt);
                 _valorDoIcms.Value = movimento.Sum(c => c.ValorIcmsSt);
                 _valorDevolucoes.Value = movimento.SomenteComCfops(CfopsDac.cfopsEntradasDevolucoesAnulacoes).Sum(c => c.BaseIcmsSt);

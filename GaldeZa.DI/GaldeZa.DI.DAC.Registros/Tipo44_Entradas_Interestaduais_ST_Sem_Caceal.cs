@@ -47,14 +47,14 @@ namespace GaldeZa.DI.DAC.Registros
                 .ToList();
 
             var movimentos = movimentoList
-                .GroupBy(c => new { c.Cfop })
-                .OrderBy(c => c.Key.Cfop);
+                .GroupBy(c => new { c.Cnpj })
+                .OrderBy(c => c.Key.Cnpj);
 
             foreach (var movimento in movimentos)
             {
                 if (movimento.Count() > 0)
                 {
-                    _cnpjFornecedor.Value = estabelecimento.Cnpj.SomenteNumeros();
+                    _cnpjFornecedor.Value = movimento.Key.Cnpj.SomenteNumeros();
 
                     _valorBaseCalculo.Value = movimento
                         .Sum(c => c.BaseIcmsSt);

@@ -146,18 +146,25 @@ namespace GaldeZa.DI.Tests
                 Escrever(new Tipo23_Receitas_Saidas_Simplificadas { ParametroDac = parametro }).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
         }
 
-        /// <summary>A DAC escreve o 44 com a base e o ICMS retido das entradas de outro estado com substituição tributária (2403); a compra no estado (1102) fica fora.</summary>
+        /// <summary>
+        /// A DAC escreve o 44 de cada fornecedor, com o seu CNPJ, a base e o ICMS retido das entradas de outro estado com substituição tributária (2403);
+        /// a compra no estado (1102) fica fora; o 43 sai por fornecedor, com o CACEAL de cada um, não o do declarante.
+        /// </summary>
         [Fact]
         public void Dac_44_soma_as_entradas_interestaduais_com_st()
         {
             var parametro = ParametroDac();
-            parametro.Estabelecimento = new Estabelecimento { Cnpj = "12.345.678/0001-95", UF = "AL" };
+            parametro.Estabelecimento = new Estabelecimento { Cnpj = "12.345.678/0001-95", IE = "240012345", UF = "AL" };
             parametro.Movimentos.Add(new Movimento { Cfop = "1102", Estado = "AL", ValorContabil = 100m, BaseIcms = 100m, ValorIcms = 17m });
-            parametro.Movimentos.Add(new Movimento { Cfop = "2403", Estado = "SP", ValorContabil = 200m, BaseIcmsSt = 200m, ValorIcmsSt = 24m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "2403", Estado = "SP", Cnpj = "33.444.555/0001-66", ValorContabil = 200m, BaseIcmsSt = 200m, ValorIcmsSt = 24m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "2403", Estado = "MG", Cnpj = "44.555.666/0001-77", ValorContabil = 500m, BaseIcmsSt = 500m, ValorIcmsSt = 90m });
+            parametro.Movimentos.Add(new Movimento { Cfop = "2102", Estado = "PE", Cnpj = "55.666.777/0001-88", InscrEstadual = "240099887", ValorContabil = 300m, BaseIcmsSt = 300m, ValorIcmsSt = 54m });
 
             var linhas = Escrever(new Tipo44_Entradas_Interestaduais_ST_Sem_Caceal(parametro)).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            var linhas43 = Escrever(new Tipo43_Entradas_Interestaduais_ST { ParametroDac = parametro }).Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
 
-            Assert.Equal(new[] { "44" + "12345678000195" + "00000000020000" + "00000000002400" + new string('0', 42) }, linhas);
+            Assert.Equal(new[] { "44" + "33444555000166" + "00000000020000" + "00000000002400" + new string('0', 42), "44" + "44555666000177" + "00000000050000" + "00000000009000" + new string('0', 42) }, linhas);
+            Assert.Equal(new[] { "43" + "000000000", "43" + "240099887" + "00000000030000" + "00000000005400" }, linhas43.Select((l, n) => n == 0 ? l.Substring(0, 11) : l.Substring(0, 39)));
         }
 
         /// <summary>Os dados do LCDPR em memória, como o LcdprStore os deixa depois de Load.</summary>
