@@ -85,7 +85,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                 _vl_icms_suport_entr.Value = devolucaoFiscalizada.ValorSuportado;
                 _chave_Ref.Value = devolucaoFiscalizada.ChaveReferenciada;
 
-                _n_Item_Ref.Value = devolucaoFiscalizada.LineNum;
+                _n_Item_Ref.Value = devolucaoFiscalizada.LineNumReferenciado;
                 
                 AppendLine(stringBuilder);
             }

@@ -87,7 +87,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                 _vl_Unit_Item.Value = ressarcimentoDevolucaoSaida.ValorUnitario;
                 _vl_ICMS_Efetivo.Value = ressarcimentoDevolucaoSaida.ValorIcms;
                 _chave_Ref.Value = ressarcimentoDevolucaoSaida.ChaveReferenciada;
-                _n_Item_Ref.Value = ressarcimentoDevolucaoSaida.LineNum;
+                _n_Item_Ref.Value = ressarcimentoDevolucaoSaida.LineNumReferenciado;
                 AppendLine(stringBuilder);
             }
         }

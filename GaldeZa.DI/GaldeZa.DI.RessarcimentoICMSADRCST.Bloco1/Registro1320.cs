@@ -77,7 +77,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                 this._vl_Unit_Item.Value = (object)db.ValorUnitario;
                 this._vl_ICMS_Efet.Value = (object)db.ValorIcms;
                 this._chave_Ref.Value = (object)db.ChaveReferenciada;
-                this._n_Item_Ref.Value = (object)db.LineNum;
+                this._n_Item_Ref.Value = (object)db.LineNumReferenciado;
                 this.AppendLine(stringBuilder);
             }
         }

@@ -82,7 +82,7 @@ namespace GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1
                 _qtd_Devolvida.Value = devolucaoSaida.Quantidade;
                 _vl_Unit_Item.Value = devolucaoSaida.ValorUnitario;
                 _chave_Ref.Value = devolucaoSaida.ChaveReferenciada;
-                _n_Item_Ref.Value = devolucaoSaida.LineNum;
+                _n_Item_Ref.Value = devolucaoSaida.LineNumReferenciado;
                 AppendLine(stringBuilder);
             }
         }

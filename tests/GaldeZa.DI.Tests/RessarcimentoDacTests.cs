@@ -122,6 +122,24 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("90" + linhas.Length.ToString("D5"), linhas.Last());
         }
 
+        /// <summary>Ressarcimento ADRC-ST, 1220: a devolução de venda a consumidor leva ao N_ITEM_REF o número do item na nota referenciada, não o da sua linha.</summary>
+        [Fact]
+        public void RessarcimentoAdrcSt1220LevaOItemDaNotaReferenciada()
+        {
+            var ressarcimento = new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoIcmsADRCST();
+            ressarcimento.RessarcimentoDevolucoesSaidas.Add(new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTDevolucaoSaida
+            {
+                Item = "P001", DataMov = new DateTime(2026, 3, 20), CstIcms = "060", Serial = 77, CNPJ = string.Empty, CPF = "123.456.789-09", UF = "PR", CFOP = "1202", IndicadorEmitente = "0",
+                LineNum = 0, Quantidade = 1m, ValorUnitario = 150m, ChaveReferenciada = "41260311222333000181550010000015031000000011", LineNumReferenciado = 3
+            });
+            var store = new GaldeZa.DI.RessarcimentoICMSADRCST.RessarcimentoADRCSTStore { Estabelecimento = new Estabelecimento { Cnpj = "11222333000181", UF = "PR" }, RessarcimentoIcmsADRCST = ressarcimento };
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new GaldeZa.DI.RessarcimentoICMSADRCST.Bloco1.Registro1220(store, ressarcimento).Append(texto, new Item { Codigo = "P001", Unidade = "UN" });
+
+            Assert.EndsWith("|41260311222333000181550010000015031000000011|3", texto.ToString().Trim());
+        }
+
         // A compra de MG (nota 900, modelo 55, CFOP 2403) de duas linhas com ICMS-ST de 252,00 e 198,00 e as vendas dos dois itens em 6404 e 5405,
         // que a sp_GetMovimento leva à MovFiscal.
         internal const string CompraComIcmsSt = @"
