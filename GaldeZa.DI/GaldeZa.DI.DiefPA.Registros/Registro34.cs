@@ -45,7 +45,7 @@ namespace GaldeZa.DI.DiefPA.Registros
 
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            foreach (var reducaoZ in _diefPaStore.ReducoesZ.Where(c => c.DataEmissao == movimentos.First().DocDoc))
+            foreach (var reducaoZ in _diefPaStore.ReducoesZ.Where(c => movimentos.Any(m => m.DocDoc == c.DataEmissao)))
             {
                 var equipamentoEcf =
                     _diefPaStore.EquipamentosEcfs.First(v => v.Codigo == reducaoZ.EquipamentoId);

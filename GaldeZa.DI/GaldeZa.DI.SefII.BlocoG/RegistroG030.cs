@@ -55,7 +55,7 @@ namespace GaldeZa.DI.SefII.BlocoG
         {
             if (!movimentos.Any()) return;
 
-            foreach (var reducaoZ in _reducaoZ != null ? new[] { _reducaoZ } : _storeSef.ReducoesZ.Where(c => c.DataEmissao == movimentos.First().DocDoc))
+            foreach (var reducaoZ in _reducaoZ != null ? new[] { _reducaoZ } : _storeSef.ReducoesZ.Where(c => movimentos.Any(m => m.DocDoc == c.DataEmissao)))
             {
                 var equipamentoECF = _storeSef.EquipamentosEcfs.First(v => v.Codigo == reducaoZ.EquipamentoId);
 

@@ -201,20 +201,29 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
             }, linhas);
         }
 
-        /// <summary>DIEF-PA, registro 34: a redução Z do dia do movimento sai com o subtipo 34, a série do ECF e o contador.</summary>
+        /// <summary>
+        /// DIEF-PA, registro 34: a redução Z de cada dia com movimento do período sai com o subtipo 34, a série do ECF e o contador,
+        /// não só as da data do primeiro movimento (uma compra do dia 3).
+        /// </summary>
         [Fact]
-        public void DiefPaRegistro34EscreveAReducaoZDoDiaComOSubtipo34()
+        public void DiefPaRegistro34EscreveAsReducoesZDosDiasDoMovimentoComOSubtipo34()
         {
             var store = new GaldeZa.DI.DiefPA.Settings.DiefPaStore
             {
                 EquipamentosEcfs = new List<EquipamentoEcf> { new EquipamentoEcf { Codigo = 1, NumeroSerie = "BE0512SC55711234" } },
-                ReducoesZ = new List<ReducaoZ> { new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 10), ContadorReducao = 15 } }
+                ReducoesZ = new List<ReducaoZ>
+                {
+                    new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 10), ContadorReducao = 15 },
+                    new ReducaoZ { Codigo = 11, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 11), ContadorReducao = 16 }
+                }
             };
+            var movimentos = new[] { 3, 10, 11 }.Select(dia => new Movimento { DocDoc = new DateTime(2024, 3, dia) }).ToList();
             var texto = new StringBuilderSped(new System.Text.StringBuilder());
 
-            new Registro34(store, new List<IRegistroMovimentoGia>()).Append(texto, new List<Movimento> { new Movimento { DocDoc = new DateTime(2024, 3, 10) } });
+            new Registro34(store, new List<IRegistroMovimentoGia>()).Append(texto, movimentos);
 
-            Assert.StartsWith("8834" + "BE0512SC55711234".PadRight(20) + "0015", texto.ToString());
+            Assert.Equal(new[] { "8834" + "BE0512SC55711234".PadRight(20) + "0015", "8834" + "BE0512SC55711234".PadRight(20) + "0016" },
+                texto.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Substring(0, 28)));
         }
     }
 }

@@ -201,22 +201,32 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("|8525|A001|Parafuso|73181500|UN|", linhas.Single(l => l.StartsWith("|8525|")));
         }
 
-        /// <summary>LA-GIA/ICMS: o G030 de uma redução Z dada escreve só a linha dessa redução, com os totais dos seus cupons.</summary>
+        /// <summary>
+        /// LA-GIA/ICMS: o G030 escreve a redução Z de cada dia com movimento do período, não só as da data do primeiro movimento (uma compra do dia 3);
+        /// e o G030 de uma redução Z dada escreve só a linha dessa redução, com os totais dos seus cupons.
+        /// </summary>
         [Fact]
-        public void LaGiaG030EscreveALinhaDaReducaoZDada()
+        public void LaGiaG030EscreveAsReducoesZDosDiasDoMovimento()
         {
-            var store = new StoreSefEmMemoria();
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas };
             store.EquipamentosEcfs.Add(new EquipamentoEcf { Codigo = 1, NumeroCaixa = 2, ModeloDocumento = "2D" });
             store.ReducoesZ.AddRange(new[]
             {
                 new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 5), CooInicial = 100, CooFinal = 120 },
-                new ReducaoZ { Codigo = 11, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 5), CooInicial = 121, CooFinal = 130 }
+                new ReducaoZ { Codigo = 11, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 6), CooInicial = 121, CooFinal = 130 }
             });
-            store.Movimentos.Add(new Movimento { ReducaoZId = 10, DocDoc = new DateTime(2024, 3, 5), ValorContabil = 50m, ValorIcms = 9m });
+            Movimento Nota(IndicadorOperacaoEnum operacao, int dia, int reducaoZ, decimal valor) => new Movimento
+            {
+                IndicadorOperacao = operacao, ObjType = 13, DocEntry = dia, Serial = dia, Model = reducaoZ > 0 ? "2D" : "55", Cfop = "5102", Estado = "PE", Situacao = "00", ReducaoZId = reducaoZ,
+                DocDoc = new DateTime(2024, 3, dia), DocLanc = new DateTime(2024, 3, dia), ValorContabil = valor, ValorIcms = valor * 0.18m, Utilizacao = 1, Participante = new Participante()
+            };
+            store.Movimentos.AddRange(new[] { Nota(IndicadorOperacaoEnum.Entrada, 3, 0, 400m), Nota(IndicadorOperacaoEnum.Saida, 5, 10, 50m), Nota(IndicadorOperacaoEnum.Saida, 6, 11, 100m) });
             var texto = new StringBuilderSped(new System.Text.StringBuilder());
 
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
             new GaldeZa.DI.SefII.BlocoG.RegistroG030(store).Append(texto, store.ReducoesZ[0]);
 
+            Assert.Equal(new[] { "|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", "|G030|2D|2|0|121|130|0|100,00|0,00|18,00|0,00|" }, linhas.Where(l => l.StartsWith("|G030|")));
             Assert.Equal("|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", texto.ToString().Trim());
         }
 
