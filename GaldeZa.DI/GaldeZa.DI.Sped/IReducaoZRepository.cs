@@ -13,6 +13,8 @@ namespace GaldeZa.DI.Sped
 {
     public interface IReducaoZRepository
     {
+        IEnumerable<ReducaoZ> GetByPeriodo(DateTime dataInicial, DateTime dataFinal);
+
         IEnumerable<ReducaoZ> GetByPeriodo(DateTime dataInicial, DateTime dataFinal, params int[] codigosDosEquipamentos);
     }
 }

@@ -173,6 +173,45 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
             }
         }
 
+        /// <summary>
+        /// A DIEF-PA pela janela, em março: as reduções Z do período (MovEcf) chegam ao store e o registro 34 sai com a de cada dia com movimento,
+        /// não só a da data do primeiro movimento (a compra do dia 5).
+        /// </summary>
+        [Fact]
+        public void DiefPaPelaJanelaEscreveO34DasReducoesZDoPeriodo()
+        {
+            var anterior = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.DiefPa." + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(GaldeZa.UI.Inicio.Conectar(new GaldeZa.UI.Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(RessarcimentoDacTests.CompraComIcmsSt + @"
+SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""MatrizConsolidadora"") VALUES (7, 'Empresa Paraense Ltda', '11222333000181', '151234567', 'PA', 'SBODEMOBR', 7);
+INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Joao Contador', '98765432100', 900);
+INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 1);
+INSERT INTO ""ECF"" (""ID"", ""NSerie"", ""Entidade"", ""Caixa"", ""ModeloDocumentos"") VALUES (1, 'BE0512SC55711234', 7, 1, '2D');
+INSERT INTO ""MovEcf"" (""ID"", ""ECF"", ""DataEmissao"", ""ContadorReducaoZ"", ""COOReinicio"", ""COOInicial"", ""COOFinal"", ""GrandeTotalInicial"", ""GrandeTotalFinal"", ""VendaBruta"", ""EcfOrigemImportacao"")
+  VALUES (1, 1, '2026-03-05', 15, 1, 100, 120, 0, 350, 350, 0), (2, 1, '2026-03-10', 16, 1, 121, 130, 350, 500, 150, 0);
+INSERT INTO ""DiefPaSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""TipoDeclaracaoId"", ""PossuiMovimento"", ""TipoTributacaoId"", ""FormaEscrituracaoId"", ""TipoContribuinteId"", ""EstoqueFinalAtual"")
+  VALUES (1, 7, '2026-03-01', '2026-03-31', 0, 1, 0, 0, 0, 0);");
+
+                    var linhas = File.ReadAllLines(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "DIEF-PA").Executar(new GaldeZa.UI.Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
+
+                    Assert.Equal(new[] { "8834" + "BE0512SC55711234".PadRight(20) + "0015", "8834" + "BE0512SC55711234".PadRight(20) + "0016" }, linhas.Where(l => l.StartsWith("8834")).Select(l => l.Substring(0, 28)));
+                }
+            }
+            finally
+            {
+                Obberel.DI.Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>DIEF-PA, registro 11: as operações do período somadas por CFOP, sem as canceladas nem os modelos 03, 3A, 3B e 99.
         /// (O registro 10, que o abre no arquivo, lê o tipo de logradouro e o município no banco.)</summary>
         [Fact]
@@ -199,31 +238,6 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
                 "8811" + "5102" + "00000000015000" + "00000000015000" + "00000000002700" + "00000000000000" + "00000000000000",
                 "8811" + "6102" + "00000000020000" + "00000000020000" + "00000000002400" + "00000000000000" + "00000000000000"
             }, linhas);
-        }
-
-        /// <summary>
-        /// DIEF-PA, registro 34: a redução Z de cada dia com movimento do período sai com o subtipo 34, a série do ECF e o contador,
-        /// não só as da data do primeiro movimento (uma compra do dia 3).
-        /// </summary>
-        [Fact]
-        public void DiefPaRegistro34EscreveAsReducoesZDosDiasDoMovimentoComOSubtipo34()
-        {
-            var store = new GaldeZa.DI.DiefPA.Settings.DiefPaStore
-            {
-                EquipamentosEcfs = new List<EquipamentoEcf> { new EquipamentoEcf { Codigo = 1, NumeroSerie = "BE0512SC55711234" } },
-                ReducoesZ = new List<ReducaoZ>
-                {
-                    new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 10), ContadorReducao = 15 },
-                    new ReducaoZ { Codigo = 11, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 11), ContadorReducao = 16 }
-                }
-            };
-            var movimentos = new[] { 3, 10, 11 }.Select(dia => new Movimento { DocDoc = new DateTime(2024, 3, dia) }).ToList();
-            var texto = new StringBuilderSped(new System.Text.StringBuilder());
-
-            new Registro34(store, new List<IRegistroMovimentoGia>()).Append(texto, movimentos);
-
-            Assert.Equal(new[] { "8834" + "BE0512SC55711234".PadRight(20) + "0015", "8834" + "BE0512SC55711234".PadRight(20) + "0016" },
-                texto.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Substring(0, 28)));
         }
     }
 }
