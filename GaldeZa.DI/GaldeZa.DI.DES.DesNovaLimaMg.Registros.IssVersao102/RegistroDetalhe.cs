@@ -67,7 +67,7 @@ namespace GaldeZa.DI.DES.DesNovaLimaMg.Registros.IssVersao102
         public void Append(GaldeZa.DI.Sped.IStringBuilder stringBuilder, System.Collections.Generic.List<GaldeZa.DI.Sped.Movimento> movimentos)
         {
 
-            foreach (var mov in DesNovaLimaMgStore.Movimentos.SomenteEntradas().GroupBy(c => new { c.ObjType, c.DocEntry, c.Participante, c.DataEntradaSaida, c.Serial, c.SeriesStr, c.CodigoObra }))
+            foreach (var mov in movimentos.SomenteEntradas().GroupBy(c => new { c.ObjType, c.DocEntry, c.Participante, c.DataEntradaSaida, c.Serial, c.SeriesStr, c.CodigoObra }))
             {
                 DesNovaLimaMgStore.NumeroDaLinha++;
                 var CNPJPrestadorSomenteNumeros = (mov.Key.Participante.CodigoMunicipio == "3144805") ? mov.Key.Participante.Im : "9999999999";

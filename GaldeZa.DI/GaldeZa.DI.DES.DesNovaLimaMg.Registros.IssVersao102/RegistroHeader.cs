@@ -81,7 +81,7 @@ namespace GaldeZa.DI.DES.DesNovaLimaMg.Registros.IssVersao102
                 foreach (var registroMovimento in _registroMovimentos)
                 {
                     registroMovimento.Contador = Contador;
-                    registroMovimento.Append(stringBuilder: stringBuilder, movimentos: movimentos);
+                    registroMovimento.Append(stringBuilder: stringBuilder, movimentos: movimentos.Where(c => c.Entidade == estabelecimento.Codigo).ToList());
                     Contador = registroMovimento.Contador;
                 }
                 SequencialArquivo++;

@@ -205,6 +205,35 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>O registro 0 de cada estabelecimento do store leva só os detalhes das notas tomadas por ele.</summary>
+        [Fact]
+        public void DesNovaLima_cada_estabelecimento_leva_as_suas_notas()
+        {
+            var store = new DesStoreDeTeste
+            {
+                Estabelecimentos = new List<Estabelecimento> { new Estabelecimento { Codigo = 1, IM = "1", Cnpj = "1", Nome = "MATRIZ" }, new Estabelecimento { Codigo = 2, IM = "2", Cnpj = "2", Nome = "FILIAL" } },
+                Movimentos = new List<Movimento>
+                {
+                    new Movimento { Entidade = 1, IndicadorOperacao = IndicadorOperacaoEnum.Entrada, DocEntry = 1, Serial = 5, DataEntradaSaida = new DateTime(2024, 1, 5), Participante = Participante("3144805") },
+                    new Movimento { Entidade = 2, IndicadorOperacao = IndicadorOperacaoEnum.Entrada, DocEntry = 2, Serial = 6, DataEntradaSaida = new DateTime(2024, 1, 9), Participante = Participante("3106200") }
+                }
+            };
+            var pasta = NovaPasta();
+
+            try
+            {
+                var linhas = File.ReadAllLines(new DesNovaLimaMgArquivo(store).CreateFile(pasta, "12345678000199")).Where(l => l.Length > 0).ToArray();
+
+                Assert.Equal(new[] { "0", "1", "0", "1", "9" }, linhas.Select(l => l.Substring(0, 1)));
+                Assert.Contains("555", linhas[1]);
+                Assert.Contains("9999999999", linhas[3]);
+            }
+            finally
+            {
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>
         /// O arquivo da DES de Porto Alegre: uma linha por nota de serviço prestado, em ordem de número, com a situação S da cancelada;
         /// as notas de entrada ficam fora.
