@@ -93,7 +93,7 @@ namespace GaldeZa.DI.DIMP.Arquivo.Bloco1
             foreach (var item in registros as List<DIMPRegistro1120>)
             {
                 _ufDestinatario.Value = item.UFDest;
-                _chaveNfe.Value = item.ChaveNFSE;
+                _chaveNfe.Value = item.ChaveNF;
                 _cnpjDest.Value = item.CNPJDest;
                 _cpfDest.Value = item.CPFDest;
                 _idIdentificacao.Value = item.IdDest;

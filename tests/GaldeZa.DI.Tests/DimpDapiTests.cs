@@ -175,11 +175,13 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
             }
         }
 
-        /// <summary>Os indicadores da DIMP (IND_COMEX e IND_EXTEMP do 1100, IND_SPLIT do 1115) são booleanos: saem 1 ou 0, sem decimais.</summary>
+        /// <summary>Os indicadores da DIMP (IND_COMEX e IND_EXTEMP do 1100, IND_SPLIT do 1115) são booleanos: saem 1 ou 0, sem decimais;
+        /// o 1120 leva ao CHAVE_NF a chave da NF-e, não a da NFS-e.</summary>
         [Fact]
         public void ArquivoDimpEscreveOsIndicadoresComoZeroOuUm()
         {
             var registro1115 = new DIMPRegistro1115 { NSU = "NSU001", CodigoAutorizacao = "AUT1", IdTransacao = "TX1", IndicadorOperacaoSplitada = true, BandeiraDoCartao = "01", Hora = "10:35:32", Valor = 100m, NaturezaOperacao = 1, IndicadorJuridicaOperacao = 1 };
+            registro1115.DIMPRegistros1120.Add(new DIMPRegistro1120 { UFDest = "SP", ChaveNF = "35240311222333000181550010000012341000012345" });
             var registro1110 = new DIMPRegistro1110 { CodigoCaptura = "CAP01", DataOperacao = new DateTime(2024, 3, 5), Valor = 100m, Quantidade = 1, CNPJAdquirente = "11222333000181", DIMPRegistros1115 = new List<DIMPRegistro1115> { registro1115 } };
             var escrituracao = new DIMPEscrituracao
             {
@@ -193,6 +195,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
 
                 Assert.Contains("|1100|IP01|CLI01|1|0|20240301|20240331|100,00|1|", linhas);
                 Assert.StartsWith("|1115|NSU001|AUT1|TX1|1|01|", linhas.Single(l => l.StartsWith("|1115|")));
+                Assert.StartsWith("|1120|SP|35240311222333000181550010000012341000012345|", linhas.Single(l => l.StartsWith("|1120|")));
             }
             finally
             {
