@@ -198,7 +198,7 @@ namespace GaldeZa.DI.DES.DesRioJaneiroRj.Registros
                 _statusdoRPS.Value = mov.IsCancelado ? 2 : 1;
                 _tipoCpfOuCnpj.Value = string.IsNullOrEmpty(mov.Participante.Cnpj) ? 1 : 2;
                 _cpfOuCnpj.Value = string.IsNullOrEmpty(mov.Participante.Cnpj)
-                    ? mov.Participante.Cnpj.SomenteNumeros()
+                    ? mov.Participante.Cpf.SomenteNumeros()
                     : mov.Participante.Cnpj.SomenteNumeros();
                 _inscricaoMunicipal.Value = mov.Participante.Im.SomenteNumeros();
                 _inscricaoEstadual.Value = mov.Participante.Ie.SomenteNumeros();

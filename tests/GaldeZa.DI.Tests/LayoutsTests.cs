@@ -299,7 +299,8 @@ namespace GaldeZa.DI.Tests
         }
         /// <summary>
         /// O arquivo da DES do Rio de Janeiro: o 10 identifica o prestador e passa os movimentos ao 20 (uma linha por nota de serviço
-        /// prestado) e ao 40 (serviços tomados, nenhum aqui); o 90 fecha com o número de notas e o total dos serviços.
+        /// prestado, com o CNPJ do tomador ou, da pessoa física, o CPF) e ao 40 (serviços tomados, nenhum aqui); o 90 fecha com o número
+        /// de notas e o total dos serviços.
         /// </summary>
         [Fact]
         public void DesRioJaneiro_escreve_os_servicos_prestados_e_o_fechamento()
@@ -315,7 +316,8 @@ namespace GaldeZa.DI.Tests
                 Estabelecimentos = new Estabelecimento { Cnpj = "98.765.432/0001-10", IM = "4567" },
                 Movimentos = new List<Movimento>
                 {
-                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 10, DocLanc = new DateTime(2024, 1, 5), DocDueDate = new DateTime(2024, 1, 5), Participante = tomador, ValorMercadoria = 1000m, ValorBaseIss = 1000m, ValorContabil = 1000m, ValorIss = 20m, ValorIssRetido = 20m, Estado = "RJ", Cfop = "5933" }
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 10, DocLanc = new DateTime(2024, 1, 5), DocDueDate = new DateTime(2024, 1, 5), Participante = tomador, ValorMercadoria = 1000m, ValorBaseIss = 1000m, ValorContabil = 1000m, ValorIss = 20m, ValorIssRetido = 20m, Estado = "RJ", Cfop = "5933" },
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, SeriesStr = "1", Serial = 11, DocLanc = new DateTime(2024, 1, 6), DocDueDate = new DateTime(2024, 1, 6), Participante = new Participante { Cnpj = "", Cpf = "123.456.789-09", Im = "", Ie = "", Nome = "PESSOA", Endereco = "RUA B", Numero = "2", Complemento = "", Bairro = "CENTRO", NomeMunicipio = "RIO DE JANEIRO", State = "RJ", Cep = "20000000", Fone1 = "", Email = "" }, ValorMercadoria = 100m, ValorBaseIss = 100m, ValorContabil = 100m, Estado = "RJ", Cfop = "5933" }
                 }
             };
             var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
@@ -324,10 +326,11 @@ namespace GaldeZa.DI.Tests
             {
                 var linhas = File.ReadAllLines(new DesRioJaneiroRjArquivo(store).CreateFile(pasta, "012024"), Encoding.GetEncoding("ISO-8859-1"));
 
-                Assert.Equal(new[] { "10", "20", "90" }, linhas.Select(l => l.Substring(0, 2)));
+                Assert.Equal(new[] { "10", "20", "20", "90" }, linhas.Select(l => l.Substring(0, 2)));
                 Assert.StartsWith("10  " + "003" + "2" + "98765432000110", linhas[0]);
                 Assert.Contains("000000000002000" + "1" + "20240105", linhas[1]); // ISS, ISS retido pelo tomador (1) e data de competência
-                Assert.StartsWith("90  " + "00000001" + "000000000001000", linhas[2]);
+                Assert.Contains("1" + "12345678909   ", linhas[2]); // o tomador pessoa física leva o CPF
+                Assert.StartsWith("90  " + "00000002" + "000000000001100", linhas[3]);
             }
             finally
             {
