@@ -90,7 +90,7 @@ namespace GaldeZa.DI.IN86.Arquivo.Individual.Registros.Registros_4_2_ArquivosFor
         /// Posição: 187-198
         /// </remarks>
         [FieldConverter(typeof(StringConverter), 12)]
-        public decimal NumeroDeArquivamento { get; set; }
+        public string NumeroDeArquivamento { get; set; }
 
         public override void Escrever(string nomeArquivo)
         {

@@ -73,6 +73,6 @@ namespace GaldeZa.DI.IN86.Dominio.Registros_4_2_ArquivosFornecedoresEClientes
         public decimal ValorOriginalDoTitulo { get { return _ValorOriginalDoTitulo.GetDecimal(); } set { _ValorOriginalDoTitulo.Value = value; } }
         public DateTime DataDeEmissaoDoDocumento { get { return _DataDeEmissaoDoDocumento.GetDateTime(); } set { _DataDeEmissaoDoDocumento.Value = value; } }
         public DateTime DataDoVencimento { get { return _DataDoVencimento.GetDateTime(); } set { _DataDoVencimento.Value = value; } }
-        public decimal NumeroDeArquivamento { get { return _NumeroDeArquivamento.GetDecimal(); } set { _NumeroDeArquivamento.Value = value; } }
+        public string NumeroDeArquivamento { get { return _NumeroDeArquivamento.GetString(); } set { _NumeroDeArquivamento.Value = value; } }
     }
 }

@@ -89,7 +89,7 @@ namespace GaldeZa.DI.IN86.Infra
                                                         ValorOriginalDoTitulo = contaAPagar.LinhasContasAPagar.Sum(v => v.SumApplied),
                                                         DataDeEmissaoDoDocumento = documentoSAP.DocDate,
                                                         DataDoVencimento = documentoSAP.DocDueDate,
-                                                        NumeroDeArquivamento = (decimal)contaAPagar.DocNum
+                                                        NumeroDeArquivamento = contaAPagar.DocNum.ToString()
                                                     };
                     }
                 }
@@ -144,7 +144,7 @@ namespace GaldeZa.DI.IN86.Infra
                             ValorOriginalDoTitulo = contaAReceber.LinhasContasAReceber.Sum(v => v.SumApplied),
                             DataDeEmissaoDoDocumento = documentoSAP.DocDate,
                             DataDoVencimento = documentoSAP.DocDueDate,
-                            NumeroDeArquivamento = (decimal)contaAReceber.DocNum
+                            NumeroDeArquivamento = contaAReceber.DocNum.ToString()
                         };
                     }
                 }

@@ -15,7 +15,7 @@ namespace GaldeZa.DI.Tests
         {
             CodigoDaContaAnalitica = "2.1.01.001", CodigoDoParticipante = participante, DataDaOperacao = new DateTime(2024, 3, 5),
             Historico = "NF 123", ValorDaOperacao = valor, TipoDeOperacao = "C", TipoDeDocumento = "NF", NumeroDoDocumento = "123",
-            ValorOriginalDoTitulo = valor, DataDeEmissaoDoDocumento = new DateTime(2024, 3, 1), DataDoVencimento = new DateTime(2024, 4, 1), NumeroDeArquivamento = 7
+            ValorOriginalDoTitulo = valor, DataDeEmissaoDoDocumento = new DateTime(2024, 3, 1), DataDoVencimento = new DateTime(2024, 4, 1), NumeroDeArquivamento = "7"
         };
 
         [Fact]
@@ -24,6 +24,12 @@ namespace GaldeZa.DI.Tests
             var apuracao = new IN86Apuracao { EntidadeId = 1, DataInicial = new DateTime(2024, 3, 1), DataFinal = new DateTime(2024, 3, 31) };
             apuracao.Arquivos_4_2_1_FornecedoresEClientes.Add(Lancamento("F0001", 1234.5m));
             apuracao.Arquivos_4_2_1_FornecedoresEClientes.Add(Lancamento("C0002", 10m));
+            // o número de arquivamento volta do banco como o texto de 12 posições que o guarda, com os zeros à esquerda
+            var tabela = new System.Data.DataTable();
+            tabela.Columns.Add(Arquivo_4_2_1_FornecedoresEClientes.FieldsName.NumeroDeArquivamento);
+            tabela.Rows.Add("000123");
+            apuracao.Arquivos_4_2_1_FornecedoresEClientes.Add(Lancamento("C0003", 10m));
+            apuracao.Arquivos_4_2_1_FornecedoresEClientes[2].LoadFrom(tabela.Rows[0]);
             var arquivo = new RArquivo_4_2_1_FornecedoresEClientes(apuracao);
             var pasta = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(pasta);
@@ -33,11 +39,12 @@ namespace GaldeZa.DI.Tests
 
             Assert.Equal("MTZ_01032024_31032024_421_B1.txt", Path.GetFileName(nome));
             var linhas = File.ReadAllLines(nome);
-            Assert.Equal(2, linhas.Length);
+            Assert.Equal(3, linhas.Length);
             Assert.All(linhas, l => Assert.Equal(178, l.Length)); // posições 021 a 198 do layout
             Assert.Equal("2.1.01.001".PadLeft(28) + "F0001".PadLeft(14) + "05032024", linhas[0].Substring(0, 50));
             Assert.Equal("00000000000123450", linhas[0].Substring(100, 17));
             Assert.Equal("C0002".PadLeft(14), linhas[1].Substring(28, 14));
+            Assert.Equal("000123".PadLeft(12), linhas[2].Substring(166, 12));
         }
 
         /// <summary>O 4.10.1 leva na base do COFINS a base do COFINS do item, não a do PIS/PASEP.</summary>
