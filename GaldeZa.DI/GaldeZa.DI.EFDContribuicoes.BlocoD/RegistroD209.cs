@@ -39,9 +39,11 @@ namespace GaldeZa.DI.EFDContribuicoes.BlocoD
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
+            var movimentos = chaveRegistroSuperior.ChaveSuperiorComoMovimentoContribs();
             var processos = _storeContrib.ProcessoReferenciados
                 .Where(c => c.TipoProcessoId == OrigemProcessoReferenciadoEnum.JusticaFederal.To<int>() ||
                             c.TipoProcessoId == OrigemProcessoReferenciadoEnum.Adiministrativo.To<int>())
+                .Where(c => movimentos.Any(m => m.Entidade == c.EntidadeId && m.ObjType == c.ObjType && m.DocEntry == c.NumeroDocumento))
                 .GroupBy(c => c.NumeroProcesso);
 
             foreach (var processo in processos)

@@ -39,6 +39,7 @@ namespace GaldeZa.DI.PisCofins.BlocoD
             var pesqProcesso = _storeContrib.ProcessoReferenciados
                 .Where(c => c.TipoProcessoId == OrigemProcessoReferenciadoEnum.JusticaFederal.To<int>() ||
                             c.TipoProcessoId == OrigemProcessoReferenciadoEnum.Adiministrativo.To<int>())
+                .Where(c => _movimentos.Any(m => m.Entidade == c.EntidadeId && m.ObjType == c.ObjType && m.DocEntry == c.NumeroDocumento))
                 .GroupBy(c => c.NumeroProcesso);
 
             foreach (var processo in pesqProcesso)

@@ -296,6 +296,25 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("|200,00|36,00|", stringBuilder.ToString());
         }
 
+        /// <summary>O D209 de cada D200 (o da EFD Contribuições e o de PisCofins) leva só os processos dos documentos do grupo.</summary>
+        [Fact]
+        public void D209LevaSoOsProcessosDosDocumentosDoD200()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            for (var dia = 5; dia <= 6; dia++)
+            {
+                store.MovimentosLista.Add(new MovimentoContrib { Entidade = 1, ObjType = 13, DocEntry = dia, IndOper = "1", Model = "07", Situacao = "00", SeriesStr = "1", Serial = dia, CFOP = "5353", DocLanc = new DateTime(2024, 1, dia), ValorContabil = 100m });
+                store.ProcessoReferenciados.Add(new ProcessoReferenciado { EntidadeId = 1, ObjType = 13, NumeroDocumento = dia, NumeroProcesso = "P" + dia, TipoProcessoId = 1 });
+            }
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.BlocoD.RegistroD200(store) { Registros = new List<IRegistro> { new EFDContribuicoes.BlocoD.RegistroD209(store) } }.Append(stringBuilder, store.Estabelecimentos[0]);
+            new PisCofins.BlocoD.RegistroD209(store).Append(stringBuilder, new List<Movimento> { new Movimento { Entidade = 1, ObjType = 13, DocEntry = 6 } });
+
+            var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.StartsWith("|D200|") ? "|D200|" : l.TrimEnd('\r'));
+            Assert.Equal(new[] { "|D200|", "|D209|P5|1|", "|D200|", "|D209|P6|1|", "|D209|P6|1|" }, linhas);
+        }
+
         /// <summary>O F150 leva às entradas da apuração o PIS e a COFINS do estoque de abertura pela alíquota em percentual.</summary>
         [Fact]
         public void F150LevaAsEntradasOPisEACofinsDaAliquotaEmPercentual()
