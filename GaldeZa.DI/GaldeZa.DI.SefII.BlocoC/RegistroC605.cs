@@ -36,23 +36,25 @@ namespace GaldeZa.DI.SefII.BlocoC
 
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
+            this._vlIss.Value = decimal.Zero;
             foreach (var movimento in _movimentos)
                 this.SetMovimento(movimento);
+            this.AppendLine(stringBuilder);
         }
 
         private void SetMovimento(Movimento movimento)
         {
-            this._vlIss.Value = movimento.ValorIss;
+            this._vlIss.Value = (decimal)this._vlIss.Value + movimento.ValorIss;
         }
 
         private void AddField()
         {
-            this.AddField(this._vlAcmoIss);
-            this.AddField(this._vlBcIss);
             this.AddField(this._vlCancIss);
             this.AddField(this._vlDescIss);
-            this.AddField(this._vlIsnIss);
+            this.AddField(this._vlAcmoIss);
+            this.AddField(this._vlBcIss);
             this.AddField(this._vlIss);
+            this.AddField(this._vlIsnIss);
             this.AddField(this._vlNtIss);
         }
     }

@@ -230,6 +230,25 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", texto.ToString().Trim());
         }
 
+        /// <summary>e-Doc: cada C600 da redução Z escreve o seu C605, com o ISS dos itens do cupom somado, no lugar do VL_ISS.</summary>
+        [Fact]
+        public void EdocC600EscreveOC605ComOIssDoCupom()
+        {
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ExtratoDocumentosFiscais };
+            store.EquipamentosEcfs.Add(new EquipamentoEcf { Codigo = 1, NumeroCaixa = 2, ModeloDocumento = "2D" });
+            store.ReducoesZ.Add(new ReducaoZ { Codigo = 10, EquipamentoId = 1, DataEmissao = new DateTime(2024, 3, 5), CooInicial = 100, CooFinal = 120 });
+            Movimento Item(string item, decimal iss) => new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Saida, ObjType = 13, DocEntry = 1, Serial = 101, Model = "2D", Cfop = "5102", Estado = "PE", Situacao = "00", ReducaoZId = 10,
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), Item = item, Qtd = 1m, ValorContabil = 100m, ValorIss = iss, Utilizacao = 1, Participante = new Participante()
+            };
+            store.Movimentos.AddRange(new[] { Item("S001", 5m), Item("S002", 2.5m) });
+
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+
+            Assert.Equal(new[] { "|C605|||||7,50|||" }, linhas.Where(l => l.StartsWith("|C605|")));
+        }
+
         /// <summary>Os filtros do movimento que o SEF II e a DAPI aplicam.</summary>
         [Fact]
         public void FiltrosDoSefIIEDaDapiSeparamContribuinteComunicacaoImportacaoEExportacoes()
