@@ -65,7 +65,7 @@ namespace GaldeZa.DI.NFTS.RetornoVersao24
 		public string Serie;  //DI-RETOR-SER-SERIE
 
 		[FieldFixedLength(12), FieldAlign(AlignMode.Left, ' ')]
-		public int Documento; //DI-RETOR-SER-1-NUMERO-NFTS--9(12)
+		public long Documento; //DI-RETOR-SER-1-NUMERO-NFTS--9(12)
 
 		[FieldFixedLength(8), FieldConverter(ConverterKind.Date, "yyyyMMdd")]
 		public DateTime DataServico; //DI-RETOR-SER-1-DATA-SERVICO--9(8)

@@ -25,7 +25,7 @@ namespace GaldeZa.DI.NFTS.RetornoVersao24
         public string Serie;                                    // Série do Documento    [A]┈[5]┈[ ]┈Pos.26
 
         [FieldFixedLength(12), FieldAlign(AlignMode.Left, ' ')]
-        public int Documento;                                // Número do Documento   [A]┈[12]┈[0]┈Pos.31
+        public long Documento;                               // Número do Documento   [A]┈[12]┈[0]┈Pos.31
 
         [FieldFixedLength(8), FieldConverter(ConverterKind.Date, "yyyyMMdd")]
         public DateTime DataServico;                                     // Data do Serviço   [A]┈[8]┈[ ]┈Pos.43

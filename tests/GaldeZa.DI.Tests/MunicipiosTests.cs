@@ -413,6 +413,18 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("01222333000181", motor.WriteString(new[] { cupom }).Substring(33, 14));
         }
 
+        /// <summary>O detalhe (tipo 4) do retorno da NFTS lê o número do documento de 12 dígitos.</summary>
+        [Fact]
+        public void NftsRetorno_le_o_numero_do_documento_de_doze_digitos()
+        {
+            var motor = new FileHelpers.FileHelperEngine<NFTS.RetornoVersao24.RetornoV24T4V003>();
+            var linha = motor.WriteString(new[] { new NFTS.RetornoVersao24.RetornoV24T4V003() }).TrimEnd('\r', '\n');
+
+            var detalhe = Assert.Single(motor.ReadString(linha.Substring(0, 30) + "123456789012" + linha.Substring(42)));
+
+            Assert.Equal(123456789012L, detalhe.Documento);
+        }
+
         /// <summary>
         /// A planilha padrão da DAI-SP, exportada pelo serviço da DAI e preenchida com uma venda e uma linha sem IPTU, volta pela leitura do
         /// mesmo serviço: a venda vira um detalhe importado (matriz) com o usuário, a linha sem IPTU fica de fora e é contada.
