@@ -182,7 +182,12 @@ namespace GaldeZa.DI.SpedFiscal
 	                           isnull(DEI.Serial, 0) as Serial,
 	                           isnull(DEI.DocDate, GetDate() ) as DocDate,
 	                           isnull(DEI.ItemCode, '') as ItemCode,
-			                   Isnull(DEI.qExport, 0) as qExport,
+			                   (Case
+                                     When isnull(DEIC.Quantidade, 0)<>0 Then
+			                                isnull(DEIC.Quantidade, 0)
+	                                 else
+			                                Isnull(DEI.qExport, 0)
+                                end) as qExport,
                                 (Select Max(ModeloFiscal) From ModeloFiscalReferencia
                                 Where Referencia =DEI.Model) as CodigoModeloFiscal,
 	                           IsNull((Select Max(KeyNfe) 
@@ -201,6 +206,10 @@ namespace GaldeZa.DI.SpedFiscal
                           From DeclaracaoExportacao DE
                           Inner join
                                DeclaracaoExportacaoItens DEI on DE.Id=DEI.DeclaracaoExportacaoId
+                          Left join
+                               (SELECT SUM(Quantidade) as Quantidade, ItemId
+                                  FROM DeclaracaoExportacaoItensChave
+                                Group by ItemId) DEIC on DEIC.ItemId = DEI.Id
                           Left join
                                BacenCountry BC on DE.PaisDestino=BC.ID
 						  left join (
