@@ -53,6 +53,7 @@ namespace GaldeZa.DI.GIA.GiaTO
         public TipoEstabelecimentoGiaToEnum TipoEstabelecimentoGiaToEnum { get; set; }
         public TipoGiaToEnum TipoGiaToEnum { get; set; }
         public int InventarioId { get; set; }
+        public int InventarioIniId { get; set; }
         public string NumeroTare { get; set; }
         public bool MudancaDomicilio { get; set; }
         public bool Retificadora { get; set; }
@@ -83,7 +84,7 @@ namespace GaldeZa.DI.GIA.GiaTO
         private void LoadInventarioFiscalInicial()
         {
             InventarioItensInicial =
-                _inventarioFiscalItemRepository.GetById(InventarioId);
+                _inventarioFiscalItemRepository.GetById(InventarioIniId);
         }
         private void LoadInventarioFiscalFinal()
         {

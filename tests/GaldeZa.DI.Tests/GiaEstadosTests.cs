@@ -126,6 +126,41 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("00004", linhas[4]);
         }
 
+        /// <summary>GIA-TO pela janela: o estoque inicial do segmento C vem do inventário inicial da configuração, e o final do inventário final.</summary>
+        [Fact]
+        public void GiaToPelaJanelaLevaOsEstoquesDosInventariosInicialEFinal()
+        {
+            var anterior = Obberel.DI.Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "GaldeZa.Testes.GiaTo." + Guid.NewGuid().ToString("N"))).FullName;
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(GaldeZa.UI.Inicio.Conectar(new GaldeZa.UI.Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"SET search_path TO ""SBO_TaxOne"";
+INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""MatrizConsolidadora"") VALUES (7, 'Empresa Tocantinense Ltda', '11222333000181', '290123456', 'TO', 'SBODEMOBR', 7);
+INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Joao Contador', '98765432100', 900), (2, 'Maria Socia', '12345678909', 203);
+INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 1), (7, 2);
+INSERT INTO ""InventarioFiscalItem"" (""InventarioFiscalId"", ""Item"", ""CodPropriedade"", ""ValorIcms"") VALUES (1, 'A001', '1', 10), (2, 'A001', '1', 20);
+INSERT INTO ""GiaToSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""DataReferencia"", ""TipoGiaId"", ""InventarioIniId"", ""InventarioFinId"")
+  VALUES (1, 7, '2026-03-01', '2026-03-31', '2026-03-01', 0, 1, 2);");
+
+                    var linhas = File.ReadAllLines(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "GIA-TO").Executar(new GaldeZa.UI.Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
+
+                    // tributadas, isentas, outras, ST e total do inicial (10,00), depois os do final (20,00)
+                    Assert.Equal("00000000001000" + new string('0', 42) + "00000000001000" + "00000000002000" + new string('0', 42) + "00000000002000",
+                        Assert.Single(linhas, l => l.StartsWith("C")).Substring(20));
+                }
+            }
+            finally
+            {
+                Obberel.DI.Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
+        }
+
         /// <summary>A GIA-ST de um store já carregado: LoadMovimento não vai ao banco. Sem apurações de ICMS-ST no período
         /// (uma UF apurada pede o substituto tributário da entidade, que só se cria com o banco).</summary>
         private sealed class GiaStStoreEmMemoria : GiaStStore, IGiaStStore
