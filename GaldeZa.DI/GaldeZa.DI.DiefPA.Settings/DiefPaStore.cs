@@ -57,6 +57,9 @@ namespace GaldeZa.DI.DiefPA.Settings
         public List<ReducaoZ> ReducoesZ { get; set; }
         public List<EquipamentoEcf> EquipamentosEcfs { get; set; }
         public int InventarioId { get; set; }
+        public int EstoqueIncialAnteriorId { get; set; }
+        public int EstoqueFinalAnteriorId { get; set; }
+        public int EstoqueIncialAtualId { get; set; }
         public bool PossuiMovimento { get; set; }
         public bool AnexoIMensalDeclaracaoSemServico { get; set; }
         public bool AnexoIAnualDeclaracaoSemServico { get; set; }
@@ -149,15 +152,15 @@ namespace GaldeZa.DI.DiefPA.Settings
         }
         private void LoadEstoqueIncialAtual()
         {
-            EstoqueIncialAtual = _inventarioFiscalItemRepository.GetById(InventarioId);
+            EstoqueIncialAtual = _inventarioFiscalItemRepository.GetById(EstoqueIncialAtualId);
         }
         private void LoadEstoqueFinalAnterior()
         {
-            EstoqueFinalAnterior = _inventarioFiscalItemRepository.GetById(InventarioId);
+            EstoqueFinalAnterior = _inventarioFiscalItemRepository.GetById(EstoqueFinalAnteriorId);
         }
         private void LoadEstoqueIncialAnterior()
         {
-            EstoqueIncialAnterior = _inventarioFiscalItemRepository.GetById(InventarioId);
+            EstoqueIncialAnterior = _inventarioFiscalItemRepository.GetById(EstoqueIncialAnteriorId);
         }
         private void LoadReduzoesZ()
         {

@@ -176,6 +176,7 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
         /// <summary>
         /// A DIEF-PA pela janela, em março: as reduções Z do período (MovEcf) chegam ao store e o registro 34 sai com a de cada dia com movimento,
         /// não só a da data do primeiro movimento (a compra do dia 5).
+        /// Os registros 14 a 16 levam os estoques de cada um dos seus inventários da configuração.
         /// </summary>
         [Fact]
         public void DiefPaPelaJanelaEscreveO34DasReducoesZDoPeriodo()
@@ -196,12 +197,18 @@ INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 1
 INSERT INTO ""ECF"" (""ID"", ""NSerie"", ""Entidade"", ""Caixa"", ""ModeloDocumentos"") VALUES (1, 'BE0512SC55711234', 7, 1, '2D');
 INSERT INTO ""MovEcf"" (""ID"", ""ECF"", ""DataEmissao"", ""ContadorReducaoZ"", ""COOReinicio"", ""COOInicial"", ""COOFinal"", ""GrandeTotalInicial"", ""GrandeTotalFinal"", ""VendaBruta"", ""EcfOrigemImportacao"")
   VALUES (1, 1, '2026-03-05', 15, 1, 100, 120, 0, 350, 350, 0), (2, 1, '2026-03-10', 16, 1, 121, 130, 350, 500, 150, 0);
-INSERT INTO ""DiefPaSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""TipoDeclaracaoId"", ""PossuiMovimento"", ""TipoTributacaoId"", ""FormaEscrituracaoId"", ""TipoContribuinteId"", ""EstoqueFinalAtual"")
-  VALUES (1, 7, '2026-03-01', '2026-03-31', 0, 1, 0, 0, 0, 0);");
+INSERT INTO ""InventarioFiscalItem"" (""InventarioFiscalId"", ""Item"", ""CodPropriedade"", ""ValorIcms"") VALUES (1, 'A001', '1', 10), (2, 'A001', '1', 20), (3, 'A001', '1', 30), (4, 'A001', '1', 40);
+INSERT INTO ""DiefPaSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""TipoDeclaracaoId"", ""PossuiMovimento"", ""TipoTributacaoId"", ""FormaEscrituracaoId"", ""TipoContribuinteId"",
+  ""EstoqueIncialAnterior"", ""EstoqueFinalAnterior"", ""EstoqueIncialAtual"", ""EstoqueFinalAtual"")
+  VALUES (1, 7, '2026-03-01', '2026-03-31', 0, 1, 0, 0, 0, 1, 2, 3, 4);");
 
                     var linhas = File.ReadAllLines(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "DIEF-PA").Executar(new GaldeZa.UI.Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
 
                     Assert.Equal(new[] { "8834" + "BE0512SC55711234".PadRight(20) + "0015", "8834" + "BE0512SC55711234".PadRight(20) + "0016" }, linhas.Where(l => l.StartsWith("8834")).Select(l => l.Substring(0, 28)));
+                    // os estoques dos registros 14 a 16: cada um do seu inventário da configuração (1 a 3), não todos do inventário final atual
+                    Assert.Equal(new[] { "881400000000001000000000000000000000000000000000000000001000", "881500000000002000000000000000000000000000000000000000002000",
+                        "881600000000003000000000000000000000000000000000000000003000" },
+                        linhas.Where(l => l.StartsWith("881") && l[3] >= '4' && l[3] <= '6'));
                 }
             }
             finally
