@@ -43,7 +43,7 @@ namespace GaldeZa.DI.DiefPA.Registros
 
          public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
          {
-             var estoques = _diefPaStore.EstoqueFinalAnterior;
+             var estoques = _diefPaStore.EstoqueFinalAtual;
              _subtipoRegistro.Value = "17";
              _estoqueInic.Value = estoques.Where(c => c.CodPropriedade == "1").Sum(c => c.ValorIcms);
              _estoqueTerceiros.Value = estoques.Where(c => c.CodPropriedade == "2").Sum(c => c.ValorIcms);

@@ -176,7 +176,7 @@ INSERT INTO ""DmaBASetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""
         /// <summary>
         /// A DIEF-PA pela janela, em março: as reduções Z do período (MovEcf) chegam ao store e o registro 34 sai com a de cada dia com movimento,
         /// não só a da data do primeiro movimento (a compra do dia 5).
-        /// Os registros 14 a 16 levam os estoques de cada um dos seus inventários da configuração.
+        /// Os registros 14 a 17 levam os estoques de cada um dos quatro inventários da configuração.
         /// </summary>
         [Fact]
         public void DiefPaPelaJanelaEscreveO34DasReducoesZDoPeriodo()
@@ -205,10 +205,10 @@ INSERT INTO ""DiefPaSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFi
                     var linhas = File.ReadAllLines(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "DIEF-PA").Executar(new GaldeZa.UI.Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
 
                     Assert.Equal(new[] { "8834" + "BE0512SC55711234".PadRight(20) + "0015", "8834" + "BE0512SC55711234".PadRight(20) + "0016" }, linhas.Where(l => l.StartsWith("8834")).Select(l => l.Substring(0, 28)));
-                    // os estoques dos registros 14 a 16: cada um do seu inventário da configuração (1 a 3), não todos do inventário final atual
+                    // os estoques dos registros 14 a 17: cada um do seu inventário da configuração (1 a 4), não todos do inventário final atual
                     Assert.Equal(new[] { "881400000000001000000000000000000000000000000000000000001000", "881500000000002000000000000000000000000000000000000000002000",
-                        "881600000000003000000000000000000000000000000000000000003000" },
-                        linhas.Where(l => l.StartsWith("881") && l[3] >= '4' && l[3] <= '6'));
+                        "881600000000003000000000000000000000000000000000000000003000", "881700000000004000000000000000000000000000000000000000004000" },
+                        linhas.Where(l => l.StartsWith("881") && l[3] >= '4' && l[3] <= '7'));
                 }
             }
             finally
