@@ -139,7 +139,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                     novoAjusteApuracaoMovimento.DataDocumento = _ApuracaoStore.DataFinal;
                     novoAjusteApuracaoMovimento.AjusteApuracao = movAjuste.CodAjusteId;
                     novoAjusteApuracaoMovimento.BaseImposto = valorCreditoCoeficiente ;
-                    novoAjusteApuracaoMovimento.AliqImposto = aliquotaAjustada * 100;
+                    novoAjusteApuracaoMovimento.AliqImposto = aliquotaAjustada;
                     novoAjusteApuracaoMovimento.Valor = ValorEstorno;
                     novoAjusteApuracaoMovimento.Complemento = movAjuste.Complemento;
                     novoAjusteApuracaoMovimento.CodigoAjusteSefaz = ObterCodigoSefazConformeCodAjusteEUf(_ApuracaoStore, movAjuste.CodAjusteId, _ApuracaoStore.Estabelecimento.UF);
