@@ -8,7 +8,7 @@ namespace GaldeZa.DI.GIA.GiaRJ.Registros
 	{
 		private readonly IGiaRjStore _giaRjStore;
 		public RegistroSCETransferido(IGiaRjStore giaRjStore)
-			 : base("0260")
+			 : base("0270")
 		{
 			_giaRjStore = giaRjStore;
 			AddFields();

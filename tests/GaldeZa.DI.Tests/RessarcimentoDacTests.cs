@@ -288,7 +288,7 @@ UPDATE ""PCH1"" SET ""U_TX_vBCSTRet"" = 1400, ""U_TX_pST"" = 18, ""U_TX_vICMSSTR
             public new void LoadMovimento() { }
         }
 
-        /// <summary>GIA-RJ: o estorno de crédito (0150) pelo subtipo 3 e as deduções (0180) pelo subtipo 14, somadas por ocorrência, entre o header e o trailler.</summary>
+        /// <summary>GIA-RJ: o estorno de crédito (0150) pelo subtipo 3 e as deduções (0180) pelo subtipo 14, somadas por ocorrência, entre o header e o trailler; o saldo credor transferido com o seu tipo.</summary>
         [Fact]
         public void GiaRjEscreveEstornosEDeducoesPelasOcorrencias()
         {
@@ -305,6 +305,10 @@ UPDATE ""PCH1"" SET ""U_TX_vBCSTRet"" = 1400, ""U_TX_pST"" = 18, ""U_TX_vICMSSTR
                 var deducao = linhas.Single(l => l.StartsWith("0180"));
                 Assert.StartsWith("0180" + "000000000000002" + "01401" + "000000000000400" + "Incentivo", deducao);
                 Assert.True(linhas.IndexOf(deducao) > linhas.IndexOf(estorno));
+                // o saldo credor de exportação transferido (0270) não sai com o tipo do recebido (0260)
+                var transferido = new StringBuilderSped(new System.Text.StringBuilder());
+                new GaldeZa.DI.GIA.GiaRJ.Registros.RegistroSCETransferido(new StoreGiaRjEmMemoria()).AppendLine(transferido);
+                Assert.StartsWith("0270", transferido.ToString());
             }
             finally
             {
