@@ -74,7 +74,7 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _sequencia.Value = _parametroGiaRs.GetSequencial();
                 _cfop.Value = valor.Key.Cfop;
                 _baseCalculo.Value = valor.Sum(c => c.BaseIcmsSt);
-                _credito.Value = valor.Sum(c => c.ValorContabil);
+                _credito.Value = valor.Sum(c => c.ValorIcmsSt);
 
                 var movimentoAgrupado = valor.ToList();
 

@@ -253,15 +253,20 @@ namespace GaldeZa.DI.Tests
             Assert.Contains("000000000600", linhas[8]);
         }
 
-        /// <summary>GIA-RS, anexo VII (X07): o total dos créditos e o dos débitos somam a base do ICMS-ST, como as entradas e as saídas com substituição tributária.</summary>
+        /// <summary>GIA-RS, anexo VII (X07): o total dos créditos e o dos débitos somam a base do ICMS-ST, como as entradas e as saídas com substituição tributária;
+        /// no X07A, o crédito de cada CFOP de entrada é o ICMS-ST.</summary>
         [Fact]
         public void GiaRsAnexoVIITotalizaAsEntradasEAsSaidasComSubstituicao()
         {
             var parametro = new ParametroGiaRsEmMemoria();
             parametro.Movimentos[0].BaseIcmsSt = 150m;
             parametro.Movimentos[1].BaseIcmsSt = 80m;
+            parametro.Movimentos[0].ValorIcmsSt = 27m;
 
-            var x07 = Gerar(pasta => new GiaRSArquivo(parametro).CreateFile(pasta, "11222333000181")).Single(l => l.Contains("X07 ")).Trim().Substring(34);
+            var linhas = Gerar(pasta => new GiaRSArquivo(parametro).CreateFile(pasta, "11222333000181"));
+            var x07 = linhas.Single(l => l.Contains("X07 ")).Trim().Substring(34);
+            // X07A: o CFOP da entrada com ST, a base (150) e o crédito do ICMS-ST (27), não o valor contábil
+            Assert.StartsWith("01" + "1102" + "0000000015000" + "0000000002700", linhas.Single(l => l.Contains("X07A")).Trim().Substring(34));
 
             // entradas com ST (100 + 150) e outros créditos; depois do texto, o total dos créditos, as saídas com ST (50 + 80) e outros débitos; por fim o total dos débitos
             Assert.Equal("01" + "0000000025000" + "0000000000000", x07.Substring(0, 28));
