@@ -67,12 +67,12 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _diaFinalMesReferência.Value = _parametroGiaRs.DataFinal;
                 _mesEAnoDoMesReferencia.Value = _parametroGiaRs.DataReferencia;
                 _iscricaoEstadual.Value = _parametroGiaRs.Entidade.IE;
-                _sequencia.Value = _parametroGiaRs.GetSequencial();
                 var cfop = movimentoAgrupado.Key.Cfop;
                 _cfop.Value = cfop;
                 var movimentosComValorIcsmIsentas = 
                     movimentoAgrupado.Where(v => v.ValorIcmsOutras > 0);
                 if (movimentosComValorIcsmIsentas.IsEmpty()) continue;
+                _sequencia.Value = _parametroGiaRs.GetSequencial();
                 var movimentosPorCodigo = movimentosComValorIcsmIsentas.GroupBy(movimento =>
                 {
                     var ncm = _parametroGiaRs.Items.Where(i => i.Codigo == movimento.Item).Select(v => v.CodigoNcm).FirstOrDefault();
