@@ -94,7 +94,8 @@ namespace GaldeZa.DI.DCTF.Settings
 
         public void LoadListasSuspensoes()
         {
-            ListasSuspensoes = DBGaldeZa.GetAll<ListaSuspensoes>(new[] { new KeyValuePair<string, object>(ListaSuspensoes.FieldsName.Id, Id) });
+            ListasSuspensoes = MovDctfRegistros.SelectMany(debito => DBGaldeZa.GetAll<ListaSuspensoes>(
+                new[] { new KeyValuePair<string, object>(ListaSuspensoes.FieldsName.DebitoId, debito.Id) })).ToList();
         }
 
         public void LoadListasDebitosSuspensos()

@@ -68,6 +68,17 @@ namespace GaldeZa.DI.Tests
             }
         }
 
+        /// <summary>A declaração lida do banco traz as suspensões dos seus débitos, pelo débito de cada uma, e não a suspensão cujo número é o da declaração.</summary>
+        [Fact]
+        public void DctfDeclaracaoLidaTrazAsSuspensoesDosSeusDebitos()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""DeclaracaoDebitoCreditoSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"") VALUES (6100, 7, '2024-05-01', '2024-05-31');
+INSERT INTO ""SBO_TaxOne"".""MovDctfRegistro"" (""Id"", ""DctfId"") VALUES (6116, 6100);
+INSERT INTO ""SBO_TaxOne"".""ListaSuspensoes"" (""Id"", ""DebitoId"", ""NumeroProcesso"") VALUES (6100, 6199, '00099999920244058300'), (6101, 6116, '00012345620244058300');");
+
+            Assert.Equal(new[] { "00012345620244058300" }, DBTaxOne.GetByKey<GaldeZa.DI.DCTF.Settings.DeclaracaoDebitoCreditoSetting>(6100).ListasSuspensoes.Select(s => s.NumeroProcesso));
+        }
+
         /// <summary>As demonstrações da apuração do BACEN do período vão, em PDF, para a pasta; a DRE com o cabeçalho da entidade e a conta gravada, o balanço e o seu resumo com a conta devedora no ativo e a credora, na sua ordem, só no passivo;
         /// na DFC, o valor de cada data-base anterior fica na coluna da sua data, mesmo fora de ordem ou quando a conta não tem todas as datas.</summary>
         [Fact]
