@@ -77,7 +77,7 @@ namespace GaldeZa.DI.BACEN.Dominio
             periodoApuracaoFormat.Add(ConstantesBacen.TIPO_PERIODO_APURACAO_SEMESTRE, ConstantesBacen.DESCRICAO_PERIODO_APURACAO_SEMESTRE);
             periodoApuracaoFormat.Add(ConstantesBacen.TIPO_PERIODO_APURACAO_TRIMESTRE, ConstantesBacen.DESCRICAO_PERIODO_APURACAO_TRIMESTRE);
             periodoApuracaoFormat.Add(ConstantesBacen.TIPO_PERIODO_APURACAO_INTERMEDIARIA, ConstantesBacen.DESCRICAO_PERIODO_APURACAO_INTERMEDIARIA);
-            return new KeyValuePair<string, Dictionary<object, string>>(BalancoPatrimonial.FieldsName.NaturezaConta, periodoApuracaoFormat);
+            return new KeyValuePair<string, Dictionary<object, string>>(BacenApuracao.FieldsName.PeriodoApuracao, periodoApuracaoFormat);
         }
 
         public static KeyValuePair<string, Dictionary<object, string>> ObterFormatacaoStatusArquivoBacen(string nomeColuna)

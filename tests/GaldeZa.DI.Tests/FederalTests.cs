@@ -69,6 +69,15 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("Dmed|2025|2024|S|1234567890|Q5744B|", texto.Conteudo.ToString());
         }
 
+        /// <summary>As descrições do período de apuração do BACEN (Ano, Semestre, ...) formatam a coluna do período, e não a da natureza da conta.</summary>
+        [Fact]
+        public void BacenFormataOPeriodoDeApuracaoNaSuaColuna()
+        {
+            var formatacao = GaldeZa.DI.BACEN.Dominio.ConstantesBacen.ObterFormatacaoPeriodoApuracao();
+
+            Assert.Equal("PeriodoApuracao", formatacao.Key);
+        }
+
         private static CosifBalanceteBalanco Conta(string cosif, decimal valor) => new CosifBalanceteBalanco { CodigoContaCosif = cosif, ValorTotalConta = valor };
 
         /// <summary>O documento 4010: #A1 com o código e o CNPJ, uma linha por conta COSIF com a soma e o sinal, e o @1 que conta as linhas.</summary>
