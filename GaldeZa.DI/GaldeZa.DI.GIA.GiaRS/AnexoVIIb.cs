@@ -76,7 +76,7 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _sequencia.Value = _parametroGiaRs.GetSequencial();
                 _cfop.Value = valor.Key.Cfop;
                 _baseCalculo.Value = valor.Sum(c => c.BaseIcmsSt);
-                _debito.Value = valor.Sum(c => c.ValorContabil);
+                _debito.Value = valor.Sum(c => c.ValorIcmsSt);
 
                 var movimentoAgrupado = valor.ToList();
 

@@ -254,7 +254,7 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>GIA-RS, anexo VII (X07): o total dos créditos e o dos débitos somam a base do ICMS-ST, como as entradas e as saídas com substituição tributária;
-        /// no X07A, o crédito de cada CFOP de entrada é o ICMS-ST.</summary>
+        /// no X07A e no X07B, o crédito de cada CFOP de entrada e o débito de cada CFOP de saída são o ICMS-ST.</summary>
         [Fact]
         public void GiaRsAnexoVIITotalizaAsEntradasEAsSaidasComSubstituicao()
         {
@@ -262,11 +262,14 @@ namespace GaldeZa.DI.Tests
             parametro.Movimentos[0].BaseIcmsSt = 150m;
             parametro.Movimentos[1].BaseIcmsSt = 80m;
             parametro.Movimentos[0].ValorIcmsSt = 27m;
+            parametro.Movimentos[1].ValorIcmsSt = 14.4m;
 
             var linhas = Gerar(pasta => new GiaRSArquivo(parametro).CreateFile(pasta, "11222333000181"));
             var x07 = linhas.Single(l => l.Contains("X07 ")).Trim().Substring(34);
             // X07A: o CFOP da entrada com ST, a base (150) e o crédito do ICMS-ST (27), não o valor contábil
             Assert.StartsWith("01" + "1102" + "0000000015000" + "0000000002700", linhas.Single(l => l.Contains("X07A")).Trim().Substring(34));
+            // X07B: o CFOP da saída com ST, a base (80) e o débito do ICMS-ST (14,40)
+            Assert.StartsWith("01" + "5102" + "0000000008000" + "0000000001440", linhas.Single(l => l.Contains("X07B")).Trim().Substring(34));
 
             // entradas com ST (100 + 150) e outros créditos; depois do texto, o total dos créditos, as saídas com ST (50 + 80) e outros débitos; por fim o total dos débitos
             Assert.Equal("01" + "0000000025000" + "0000000000000", x07.Substring(0, 28));
