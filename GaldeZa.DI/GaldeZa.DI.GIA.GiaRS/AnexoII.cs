@@ -90,7 +90,6 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _mesEAnoDoMesReferencia.Value = _parametroGiaRs.DataReferencia;
 
                 _iscricaoEstadual.Value = _parametroGiaRs.Entidade.IE;
-                _sequencia.Value = _parametroGiaRs.GetSequencial();
                 _cgcOrigem.Value = movimentoGrupo.Key.InscrEstadual;
 
                 var cfop = movimentoGrupo.Key.Cfop;
@@ -99,6 +98,7 @@ namespace GaldeZa.DI.GIA.GiaRS
 
                 if (movimentoCreditoIcms.IsEmpty())
                     continue;
+                _sequencia.Value = _parametroGiaRs.GetSequencial();
                 
                 var movimentosPorCodigo = movimentoCreditoIcms.GroupBy(m =>
                 {

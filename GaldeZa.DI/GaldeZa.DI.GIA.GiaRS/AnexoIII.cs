@@ -88,7 +88,6 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _mesEAnoDoMesReferencia.Value = _parametroGiaRs.DataReferencia;
 
                 _iscricaoEstadual.Value = _parametroGiaRs.Entidade.IE;
-                _sequencia.Value = _parametroGiaRs.GetSequencial();
 
                 var cfop = movimentosGrupo.Key.Cfop;
 
@@ -96,6 +95,7 @@ namespace GaldeZa.DI.GIA.GiaRS
 
                 if (creditos.IsEmpty())
                     continue;
+                _sequencia.Value = _parametroGiaRs.GetSequencial();
 
                 foreach (var m in creditos)
                 {

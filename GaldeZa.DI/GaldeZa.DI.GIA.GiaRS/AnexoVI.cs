@@ -83,7 +83,6 @@ namespace GaldeZa.DI.GIA.GiaRS
                 _diaFinalMesReferência.Value = _parametroGiaRs.DataFinal;
                 _mesEAnoDoMesReferencia.Value = _parametroGiaRs.DataReferencia;
                 _iscricaoEstadual.Value = _parametroGiaRs.Entidade.IE;
-                _sequencia.Value = _parametroGiaRs.GetSequencial();
 
 
 
@@ -98,6 +97,7 @@ namespace GaldeZa.DI.GIA.GiaRS
                 {
                     continue;
                 }
+                _sequencia.Value = _parametroGiaRs.GetSequencial();
 
                 foreach (var movimento in movimentosComSaldoCredor)
                 {

@@ -240,7 +240,7 @@ namespace GaldeZa.DI.Tests
 
             // tipo, versão, período, IE, sequência e identificação do registro
             Assert.Contains("09612345670001ABCE", linhas[0]);
-            Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0012X05 ", "0013X05 ", "0016X08 ", "0017X09 ", "0018X10 " },
+            Assert.Equal(new[] { "0002XDC ", "0003OBS ", "0004X01 ", "0008X05 ", "0009X05 ", "0010X08 ", "0011X09 ", "0012X10 " },
                 linhas.Skip(1).Select(l => l.Trim().Substring(26, 8)));
             Assert.StartsWith("****0800000000N01310320240961234567", linhas[0].Trim());
             // o total dos créditos (12) e o dos débitos (9 + 9) somam as parcelas ao lado
