@@ -17,6 +17,7 @@ using Xunit;
 
 namespace GaldeZa.DI.Tests
 {
+    [Collection("Connection")]
     public class GiaEstadosTests
     {
         private static Movimento Movimento(IndicadorOperacaoEnum operacao, string cfop, decimal baseIcms, decimal icms, string estado = "TO") =>
