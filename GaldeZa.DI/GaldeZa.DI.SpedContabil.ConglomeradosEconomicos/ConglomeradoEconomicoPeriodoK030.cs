@@ -49,6 +49,8 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
             OnBeforeRemove += Remover;
             OnBeforeAdd += Salvar;
             OnBeforeUpdate += Salvar;
+            OnAfterAdd += SalvarFilhos;
+            OnAfterUpdate += SalvarFilhos;
         }
         private void Remover(object sender, TableAdapterEventArgs e)
         {
@@ -66,8 +68,6 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
             var erros = ValidarPeriodo();
             if (erros.Any())
                 throw new Exception(SpedContabilHelpers.SpedContabilHelpers.FormatarMensagensDeErros(erros));
-
-            SalvarFilhos();
         }
 
         private Dictionary<string, string> ValidarPeriodo()
@@ -92,7 +92,7 @@ namespace GaldeZa.DI.SpedContabil.ConglomeradosEconomicos
             return errors;
         }
 
-        private void SalvarFilhos()
+        private void SalvarFilhos(object sender, TableAdapterEventArgs e)
         {
             if (EmpresasConsolidadas != null)
             {

@@ -381,6 +381,18 @@ INSERT INTO ""SBODEMOBR"".""ITM3"" (""ItemCode"", ""IncNature"", ""Descr"") VALU
             Assert.Contains("igaul a 2", Assert.ThrowsAny<Exception>(() => alienante.Add()).Message);
         }
 
+        /// <summary>O período novo dos conglomerados (K030 da ECD) grava o seu saldo consolidado (K300) ligado ao número que o período recebe no banco.</summary>
+        [Fact]
+        public void EcdPeriodoNovoGravaOSaldoConsolidadoComONumeroDoPeriodo()
+        {
+            _programa.Sql(@"INSERT INTO ""SBO_TaxOne"".""ParametroSpedContabil"" (""ID"", ""Entidade"", ""Ano"") VALUES (41, 7, '2024');");
+            var periodo = new SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoPeriodoK030 { ParametroEcdId = 41, EntidadeId = 7, DataInicial = new DateTime(2024, 1, 1), DataFinal = new DateTime(2024, 12, 31),
+                SaldoContasConsolidadas = new List<SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300> { new SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300 { CodigoPlanoDeConta = "K030.1" } } };
+            periodo.Add();
+
+            Assert.Equal(periodo.Id, DBTaxOne.GetAll<SpedContabil.ConglomeradosEconomicos.ConglomeradoEconomicoSaldoContaK300>().Single(s => s.CodigoPlanoDeConta == "K030.1").BlocoKPeriodoId);
+        }
+
         /// <summary>Os documentos 4010 e 4016 vão ao STA do BACEN com a autorização da apuração: cada um recebe o seu protocolo, o conteúdo chega igual ao arquivo gerado
         /// (o tamanho e o hash conferem) e o histórico grava o protocolo, o envio e o estado consultado; com outra autorização, o histórico grava o erro do servidor.</summary>
         [Fact]
