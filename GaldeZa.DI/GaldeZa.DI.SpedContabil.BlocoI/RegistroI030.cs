@@ -105,8 +105,8 @@ namespace GaldeZa.DI.SpedContabil.BlocoI
             this.AddField(CNPJ);
             this.AddField(DT_ARQ);
             this.AddField(DT_ARQ_CONV);
-            this.AddField(DT_EX_SOCIAL);
             this.AddField(DESC_MUN);
+            this.AddField(DT_EX_SOCIAL);
             this.AddField(NOME_AUDITOR);
             this.AddField(COD_CVM_AUDITOR);
         }

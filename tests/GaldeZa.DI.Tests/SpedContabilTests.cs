@@ -174,6 +174,18 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("|N|", arquivo.Linhas()[0]);
         }
 
+        /// <summary>O I030 do leiaute 3 leva o município antes da data de encerramento do exercício, como os outros leiautes, e fecha com os campos do auditor.</summary>
+        [Fact]
+        public void RegistroI030_do_leiaute_3_leva_o_municipio_antes_do_encerramento()
+        {
+            var store = Store();
+            store.CodigoLayoutEcd = VersaoECDLayoutEnum.Layout3;
+            var arquivo = new ArquivoDeTeste();
+            arquivo.Adicionar(new GaldeZa.DI.SpedContabil.BlocoI.RegistroI030(store));
+
+            Assert.Equal("|I030|TERMO DE ABERTURA|1|DIARIO GERAL|F0D1B2|EMPRESA TESTE||11222333000181|03052010||SAO PAULO|31012025|||", arquivo.Linhas()[0]);
+        }
+
         /// <summary>
         /// I155: o saldo final é o inicial mais os débitos menos os créditos; os saldos vão sem sinal, com D ou C,
         /// e a conta sem saldo nem movimento no período fica de fora.
