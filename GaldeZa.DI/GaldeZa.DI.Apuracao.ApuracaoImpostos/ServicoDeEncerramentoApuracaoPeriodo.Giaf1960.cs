@@ -240,7 +240,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 var valorNãoAplicado = valorBaseCalculo - valorCalculado;
                 var valorNormalApurado = ((valorICMSSaídas - valorICMSentradas - ajustesPRODEPE) * (decimal)0.15) - valorNãoAplicado;
 
-                registro1960.CreditoPresumido = valorCalculado - valorNormalApurado;
+                registro1960.CreditoPresumido = valorCalculado - Math.Max(valorNormalApurado, 0);
                 var deducaoIncentivoIndustria = registro1960.CreditoPresumidoSaidasIncentivadasPIForaNordeste +
                                                 registro1960.CreditoPresumido;
                 registro1960.DeducaoIncentivoIndustria = deducaoIncentivoIndustria;

@@ -75,7 +75,7 @@ namespace GaldeZa.DI.Apuracao.ApuracaoImpostos
                 var calculoFator = baseCreditoPresumido * (percentaulCreditoPresumido / 100);
                 var fatorRedutor = baseCreditoPresumido - calculoFator;
                 var calculoTruncar = ((baseCreditoPresumido) * new decimal(0.15)) - fatorRedutor;
-                registro.CreditoPresumido = calculoFator - calculoTruncar;
+                registro.CreditoPresumido = calculoFator - Math.Max(calculoTruncar, 0);
 
                 var deducao = registro.CreditoPresumidoSaidasIncentivadasPIForaNordeste + registro.CreditoPresumido;
                 registro.DeducaoIncentivoIndustria = deducao;

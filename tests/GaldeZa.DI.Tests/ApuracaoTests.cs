@@ -130,7 +130,7 @@ INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicia
         /// <summary>
         /// O encerramento pela janela em novembro, numa entidade de MG com os períodos do ICMS, do DIFAL (tipo 7) e do FCP (tipo 9): duas vendas
         /// interestaduais a consumidor, ao SP e ao RJ, com o DIFAL e o FCP da UF de destino nas linhas, e uma venda interna. O ICMS fecha o DIFAL
-        /// e o FCP com ele, um total por UF de destino, que o SPED Fiscal escreve; a entidade de PE, com uma nota sem código de informação adicional, também encerra o ICMS.
+        /// e o FCP com ele, um total por UF de destino, que o SPED Fiscal escreve; a entidade de PE, com uma nota sem código de informação adicional e uma da subapuração 4 do PRODEPE, também encerra o ICMS.
         /// </summary>
         [Fact]
         public void O_encerramento_do_ICMS_fecha_o_DIFAL_e_o_FCP_por_UF_e_roda_para_PE()
@@ -152,15 +152,18 @@ INSERT INTO ""OCNT"" (""AbsId"", ""Name"", ""State"", ""Country"") VALUES (1, 'S
 INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"") VALUES
   (1, '13', 'N', '2026-11-05', '2026-11-05', 'C001', 101, 39, 1), (2, '13', 'N', '2026-11-12', '2026-11-12', 'C002', 102, 39, 1), (3, '13', 'N', '2026-11-20', '2026-11-20', 'C003', 103, 39, 1),
   (4, '13', 'N', '2026-11-10', '2026-11-10', 'C004', 201, 39, 2);
+INSERT INTO ""OINV"" (""DocEntry"", ""ObjType"", ""CANCELED"", ""DocDate"", ""TaxDate"", ""CardCode"", ""Serial"", ""Model"", ""BPLId"", ""U_TX_CodInfAdic"") VALUES (5, '13', 'N', '2026-11-15', '2026-11-15', 'C004', 202, 39, 2, 'PE010402');
 INSERT INTO ""INV1"" (""DocEntry"", ""LineNum"", ""ObjType"", ""ItemCode"", ""Quantity"", ""Price"", ""LineTotal"", ""CFOPCode"", ""CSTCode"") VALUES
-  (1, 0, '13', 'A001', 10, 100, 1000, '6108', '000'), (2, 0, '13', 'A001', 20, 100, 2000, '6108', '000'), (3, 0, '13', 'A001', 5, 100, 500, '5102', '000'), (4, 0, '13', 'A001', 8, 100, 800, '5102', '000');
+  (1, 0, '13', 'A001', 10, 100, 1000, '6108', '000'), (2, 0, '13', 'A001', 20, 100, 2000, '6108', '000'), (3, 0, '13', 'A001', 5, 100, 500, '5102', '000'), (4, 0, '13', 'A001', 8, 100, 800, '5102', '000'),
+  (5, 0, '13', 'A001', 10, 100, 1000, '5102', '000');
 INSERT INTO ""INV4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""BaseSum"", ""TaxRate"", ""TaxSum"") VALUES
   (1, 0, '13', 10, 1000, 12, 120), (1, 0, '13', 16, 1000, 6, 60), (1, 0, '13', 17, 1000, 2, 20),
-  (2, 0, '13', 10, 2000, 12, 240), (2, 0, '13', 16, 2000, 8, 160), (2, 0, '13', 17, 2000, 2, 40), (3, 0, '13', 10, 500, 18, 90), (4, 0, '13', 10, 800, 18, 144);
-INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"", ""StateB"", ""StateS"") VALUES (1, '13', '12345678909', 'SP', 'SP'), (2, '13', '98765432100', 'RJ', 'RJ'), (3, '13', NULL, 'MG', 'MG'), (4, '13', NULL, 'PE', 'PE');
+  (2, 0, '13', 10, 2000, 12, 240), (2, 0, '13', 16, 2000, 8, 160), (2, 0, '13', 17, 2000, 2, 40), (3, 0, '13', 10, 500, 18, 90), (4, 0, '13', 10, 800, 18, 144), (5, 0, '13', 10, 1000, 12, 120);
+INSERT INTO ""INV12"" (""DocEntry"", ""ObjType"", ""TaxId4"", ""StateB"", ""StateS"") VALUES (1, '13', '12345678909', 'SP', 'SP'), (2, '13', '98765432100', 'RJ', 'RJ'), (3, '13', NULL, 'MG', 'MG'), (4, '13', NULL, 'PE', 'PE'), (5, '13', NULL, 'PE', 'PE');
 SET search_path TO ""SBO_TaxOne"";
 INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""UF"", ""CompanyDb"", ""BusinessPlaceId"", ""MatrizConsolidadora"") VALUES
   (1, 'EMPRESA MG', '12345678000195', 'MG', 'SBODEMOBR', 1, 1), (2, 'EMPRESA PE', '12345678000276', 'PE', 'SBODEMOBR', 2, 2);
+UPDATE ""Entidade"" SET ""ApurarGIAFApuracaoICMS"" = 1, ""AplicarCreditoPresumidoPRODEPE"" = 1, ""Aliquota1960"" = 75 WHERE ""ID"" = 2;
 INSERT INTO ""Imposto"" (""ID"", ""Tipo"", ""Descricao"") VALUES (1, 1, 'ICMS'), (3, 7, 'ICMS DIFAL'), (4, 9, 'FCP');
 INSERT INTO ""ApuracaoPeriodo"" (""ID"", ""Entidade"", ""Imposto"", ""DataInicial"", ""DataFinal"", ""Status"") VALUES
   (1, 1, 3, '2026-11-01', '2026-11-30', 1), (2, 1, 1, '2026-11-01', '2026-11-30', 1), (3, 1, 4, '2026-11-01', '2026-11-30', 1), (4, 2, 1, '2026-11-01', '2026-11-30', 1);
@@ -183,7 +186,9 @@ INSERT INTO ""SpedFiscalSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""Da
                         sped.SkipWhile(l => !l.StartsWith("|E300|RJ|")).Where(l => l.StartsWith("|E300|") || l.StartsWith("|E310|")).Select(l => l.StartsWith("|E300|") ? l.Substring(0, 9) : l));
 
                     Assert.Equal("Períodos de apuração: 4 (Fechado)", encerramento.Executar(new Execucao { Entidade = "2", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
-                    Assert.Equal(144m, DBTaxOne.GetAll<ApuracaoPeriodoResumo>().Single(r => r.PeriodoApuracao == 4).ValorImpostoRecolher);
+                    Assert.Equal(264m, DBTaxOne.GetAll<ApuracaoPeriodoResumo>().Single(r => r.PeriodoApuracao == 4).ValorImpostoRecolher);
+                    // A GIAF 1 (1960) da subapuração 4 do PRODEPE: o crédito presumido é a alíquota da entidade (75%) sobre o saldo devedor da faixa incentivada.
+                    Assert.Equal(90m, DBTaxOne.GetAll<GaldeZa.DI.SpedFiscal.SpedFiscalGIAF.SpedFiscal1960>().Single().CreditoPresumido);
                 }
             }
             finally
