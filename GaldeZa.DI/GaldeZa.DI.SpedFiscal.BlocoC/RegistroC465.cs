@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using GaldeZa.DI.ImpressoraFiscal;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -32,9 +34,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoC
             if (reducao == null)
                 return;
 
-            foreach (var cupom in _fiscalStore.Movimentos.GroupBy(c => new { c.Serial, c.ChaveNfe }))
+            foreach (var cupom in ((IEnumerable<MovEcfItem>)chaveRegistroSuperior.GetValue(0)).GroupBy(c => c.ChaveAcesso))
             {
-                _chaveCupom.Value = cupom.Key.ChaveNfe;
+                _chaveCupom.Value = cupom.Key;
                 _numContadorCupom.Value = reducao.CooFinal;
                 AppendLine(stringBuilder);
             }

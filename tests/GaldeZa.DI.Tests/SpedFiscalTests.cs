@@ -262,6 +262,25 @@ namespace GaldeZa.DI.Tests
             Assert.Equal(new[] { "|C321|A001|4,000||20,00|" }, stringBuilder.ToString().Split('\n').Where(l => l.StartsWith("|C321|")).Select(l => string.Join("|", l.Split('|').Take(6)) + "|"));
         }
 
+        /// <summary>Perfil A: cada C460 da redução Z leva logo abaixo o C465 com a chave do seu cupom, e não as das notas do período.</summary>
+        [Fact]
+        public void O_C465_leva_a_chave_do_cupom_do_seu_C460()
+        {
+            var store = StoreEmMemoria();
+            store.PerfilSpedFiscalEnum = SpedFiscal.PerfilSpedFiscalEnum.perfilA;
+            store.EquipamentosEcfs = new List<EquipamentoEcf> { new EquipamentoEcf { Codigo = 1, ModeloDocumento = "60" } };
+            store.ItensDaReducao = new[] { (101, "CHAVE101"), (102, "CHAVE102") }.Select(c => new ImpressoraFiscal.MovEcfItem { MovEcfId = 10, CupomFiscal = c.Item1, ChaveAcesso = c.Item2, Situacao = "00" }).ToList();
+            store.Movimentos.Add(new Movimento { Model = "55", Serial = 5, ChaveNfe = "NOTA5" });
+            var registroC460 = new SpedFiscal.BlocoC.RegistroC460(store);
+            registroC460.Registros.Add(new SpedFiscal.BlocoC.RegistroC465(store));
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            registroC460.Append(stringBuilder, new ReducaoZ { Codigo = 10, EquipamentoId = 1, CooFinal = 120 });
+
+            Assert.Equal(new[] { "C460", "C465|CHAVE101", "C460", "C465|CHAVE102" },
+                stringBuilder.ToString().Split('\n').Where(l => l.Length > 0).Select(l => l.StartsWith("|C465|") ? "C465|" + l.Split('|')[2] : l.Split('|')[1]));
+        }
+
         /// <summary>Duas declarações de exportação que só diferem na data de averbação: cada 1100 leva logo abaixo só o 1105 da sua nota.</summary>
         [Fact]
         public void O_1100_leva_so_os_1105_da_sua_declaracao()
