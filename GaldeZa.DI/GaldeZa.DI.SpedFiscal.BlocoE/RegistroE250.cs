@@ -57,7 +57,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
             var ajusteGerado = false;
             foreach (var apuracaoDetalhe in _fiscalStore.ResumoApuracaoIcmsStDetalhe.Where(c => c.UF == uf))
             {
-                GerarObrigacaoICMSST(stringBuilder, apuracaoDetalhe);
+                GerarObrigacaoICMSST(stringBuilder, apuracaoDetalhe, ajusteGerado ? 0m : _fiscalStore.AJustesRegimeEspecialICMSST.Sum(c => c.Valor));
                 if (!ajusteGerado)
                 {
                     GerarObrigacaoAjusteRegimeEspecialICMSST(stringBuilder, apuracaoDetalhe);
@@ -90,9 +90,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoE
             AppendLine(stringBuilder);
         }
 
-        private void GerarObrigacaoICMSST(IStringBuilder stringBuilder, ApuracaoPeriodoDetalhe apuracaoDetalhe)
+        private void GerarObrigacaoICMSST(IStringBuilder stringBuilder, ApuracaoPeriodoDetalhe apuracaoDetalhe, decimal valorEspecialICMSST)
         {
-            var valorIcmsST = apuracaoDetalhe.ValorRecolher - _fiscalStore.AJustesRegimeEspecialICMSST.Sum(c => c.Valor);
+            var valorIcmsST = apuracaoDetalhe.ValorRecolher - valorEspecialICMSST;
             if (valorIcmsST <= 0)
             {
                 return;

@@ -111,7 +111,7 @@ namespace GaldeZa.DI.Tests
             }, arquivo.Linhas());
         }
 
-        /// <summary>E250 de MG: cada obrigação do ICMS-ST apurado sai sem o débito especial, e a do regime especial sai uma vez, com o total dos seus ajustes.</summary>
+        /// <summary>E250 de MG: a obrigação do regime especial sai uma vez, com o total dos seus ajustes, tirado só da primeira obrigação do ICMS-ST apurado, e as demais saem inteiras.</summary>
         [Fact]
         public void O_E250_de_MG_escreve_cada_obrigacao_do_ICMS_ST_e_uma_vez_a_do_regime_especial()
         {
@@ -126,7 +126,7 @@ namespace GaldeZa.DI.Tests
 
             var e250 = arquivo.Linhas().Where(l => l.StartsWith("|E250|")).Select(l => string.Join("|", l.Split('|').Skip(2).Take(2))).ToArray();
 
-            Assert.Equal(new[] { "001|70,00", "090|30,00", "002|20,00" }, e250);
+            Assert.Equal(new[] { "001|70,00", "090|30,00", "002|50,00" }, e250);
         }
 
         private static ApuracaoAjustes.AjusteApuracaoMovimento Ajuste(int id, string codigo, string uf, string complemento, decimal valor) =>
