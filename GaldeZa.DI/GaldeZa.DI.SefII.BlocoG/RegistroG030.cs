@@ -61,14 +61,12 @@ namespace GaldeZa.DI.SefII.BlocoG
 
                 var movimentosEcf = _storeSef.Movimentos.SomenteReducaoZ(reducaoZ).ToList();
 
-                var movEcfItems = new List<MovEcfItem>();
-
                 _codigoModelo.Value = equipamentoECF.ModeloDocumento;
                 _numeroCaixa.Value = equipamentoECF.NumeroCaixa;
                 _posicaoContadorReinicioOper.Value = reducaoZ.CooReinicio;
                 _numeroPrimeiroCupomFiscal.Value = reducaoZ.CooInicial;
                 _numeroUltimoCupomFiscal.Value = reducaoZ.CooFinal;
-                _qtdeCuponsEmitidosPeriodo.Value = movEcfItems.Count(c => c.CupomFiscal > 0);
+                _qtdeCuponsEmitidosPeriodo.Value = movimentosEcf.Select(c => new { c.ObjType, c.DocEntry }).Distinct().Count();
                 _valorContabilTotalPeriodo.Value = movimentosEcf.Sum(c => c.ValorContabil);
                 _valorTotalIssPeriodo.Value = movimentosEcf.Sum(c => c.ValorIss);
                 _valorTotalIcmsDebitadoPeriodo.Value = movimentosEcf.Sum(c => c.ValorIcms);

@@ -203,7 +203,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// LA-GIA/ICMS: o G030 escreve a redução Z de cada dia com movimento do período, não só as da data do primeiro movimento (uma compra do dia 3);
-        /// e o G030 de uma redução Z dada escreve só a linha dessa redução, com os totais dos seus cupons.
+        /// e o G030 de uma redução Z dada escreve só a linha dessa redução, com a quantidade e os totais dos seus cupons.
         /// </summary>
         [Fact]
         public void LaGiaG030EscreveAsReducoesZDosDiasDoMovimento()
@@ -226,8 +226,8 @@ namespace GaldeZa.DI.Tests
             var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
             new GaldeZa.DI.SefII.BlocoG.RegistroG030(store).Append(texto, store.ReducoesZ[0]);
 
-            Assert.Equal(new[] { "|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", "|G030|2D|2|0|121|130|0|100,00|0,00|18,00|0,00|" }, linhas.Where(l => l.StartsWith("|G030|")));
-            Assert.Equal("|G030|2D|2|0|100|120|0|50,00|0,00|9,00|0,00|", texto.ToString().Trim());
+            Assert.Equal(new[] { "|G030|2D|2|0|100|120|1|50,00|0,00|9,00|0,00|", "|G030|2D|2|0|121|130|1|100,00|0,00|18,00|0,00|" }, linhas.Where(l => l.StartsWith("|G030|")));
+            Assert.Equal("|G030|2D|2|0|100|120|1|50,00|0,00|9,00|0,00|", texto.ToString().Trim());
         }
 
         /// <summary>e-Doc: cada C600 da redução Z escreve o seu C605, com o ISS dos itens do cupom somado, no lugar do VL_ISS.</summary>
