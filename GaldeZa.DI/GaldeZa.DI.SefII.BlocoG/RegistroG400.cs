@@ -9,7 +9,7 @@ namespace GaldeZa.DI.SefII.BlocoG
     public class RegistroG400 : Registro, IRegistroMovimentoFilho
     {
         private readonly IStoreSef _storeSef;
-        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, true, false, 0);
+        private readonly Numerico _valorContabil = new Numerico("VL_CONT", 1, true, false, 2);
         private readonly Numerico _valorOperIss = new Numerico("VL_OP_ISS", 1, false, false, 2);
         private readonly Numerico _cfop = new Numerico("CFOP", 4, true, false, 0);
         private readonly Numerico _valorBcIcms = new Numerico("VL_BC_ICMS", 1, false, false, 2);

@@ -118,6 +118,7 @@ namespace GaldeZa.DI.Tests
 
             string[] Registros(string[] linhas, params string[] registros) => linhas.Where(l => registros.Any(r => l.StartsWith($"|{r}|"))).ToArray();
             Assert.Equal(new[] { "00", "90" }, Registros(laIcms, "E020").Select(l => l.Split('|')[6]));
+            Assert.StartsWith("|G400|2010,00|", Registros(laGia, "G400").Single());
             Assert.Equal(new string[0], Registros(laIcms, "E305", "E310", "E330", "E520", "E525").Concat(Registros(laGia, "G050", "G400", "G410", "G460", "8030", "8040", "8535", "8550")).Where(l => l.Contains("3200") || l.Contains("5210")));
             Assert.Contains(Registros(laIcms, "E310"), l => l.Contains("|6102|") && l.Contains("|2010,00|"));
             Assert.EndsWith("|265,32|", Registros(laGia, "G420").Single());
