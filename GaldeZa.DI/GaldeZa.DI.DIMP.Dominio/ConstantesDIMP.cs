@@ -148,7 +148,7 @@ namespace GaldeZa.DI.DIMP.Dominio
                                     { 1, PRODUCAO },
                                     { 2, HOMOLOGACAO },
                                 };
-            return new KeyValuePair<String, Dictionary<object, string>>(DIMPEscrituracao.FieldsName.CodigoFinalidade, combo);
+            return new KeyValuePair<String, Dictionary<object, string>>(DIMPEscrituracao.FieldsName.TipoAmbiente, combo);
         }
 
         public static Dictionary<String,String> ObterValoresComboVersao()
