@@ -97,19 +97,29 @@ namespace GaldeZa.DI.GIA.GiaRS
                     continue;
                 _sequencia.Value = _parametroGiaRs.GetSequencial();
 
-                foreach (var m in creditos)
+                var creditosPorCodigo = creditos.GroupBy(m =>
                 {
                     var ncm = _parametroGiaRs.Items.Where(i => i.Codigo == m.Item).Select(v => v.CodigoNcm).FirstOrDefault();
-                    _codigo.Value = _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
+                    return _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
+                }).ToList();
+
+                var primeiro = true;
+                foreach (var grupoCodigo in creditosPorCodigo)
+                {
+                    if (!primeiro)
+                        _sequencia.Value = _parametroGiaRs.GetSequencial();
+                    primeiro = false;
+
+                    _codigo.Value = grupoCodigo.Key;
+
+                    _valorCredito.Value = 0m;
+
+                    var movimentoAgrupado = creditosPorCodigo.Count == 1 ? movimentosGrupo.ToList() : grupoCodigo.ToList();
+
+                    AppendLine(stringBuilder, builder => {
+                        _registroMovimentos.ForEach(c => c.Append(builder, movimentoAgrupado));
+                    });
                 }
-                
-                _valorCredito.Value = 0m;
-
-                var movimentoAgrupado = movimentosGrupo.ToList();
-
-                AppendLine(stringBuilder, builder => {
-                    _registroMovimentos.ForEach(c => c.Append(builder, movimentoAgrupado));
-                });
             }
         }
     }

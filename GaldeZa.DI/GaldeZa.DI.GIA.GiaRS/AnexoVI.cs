@@ -99,19 +99,29 @@ namespace GaldeZa.DI.GIA.GiaRS
                 }
                 _sequencia.Value = _parametroGiaRs.GetSequencial();
 
-                foreach (var movimento in movimentosComSaldoCredor)
+                var movimentosPorCodigo = movimentosComSaldoCredor.GroupBy(movimento =>
                 {
                     var ncm = _parametroGiaRs.Items.Where(i => i.Codigo == movimento.Item).Select(v => v.CodigoNcm).FirstOrDefault();
-                    _codigo.Value = _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
-                }
+                    return _parametroGiaRs.AnexosGiaRses.Where(v => v.CodigoNcm == ncm && v.CodigoCfop == cfop).Select(v => v.DetalheCodigo).FirstOrDefault();
+                }).ToList();
 
-                _valorCredito.Value = movimentosAgrupado.Sum(c => c.SaldoCredor);
-
-                var movimentosAgrupadoList = movimentosAgrupado.ToList();
-                AppendLine(stringBuilder, builder =>
+                var primeiro = true;
+                foreach (var grupoCodigo in movimentosPorCodigo)
                 {
-                    _registroMovimentoGias.ForEach(c => c.Append(builder, movimentosAgrupadoList));
-                });
+                    if (!primeiro)
+                        _sequencia.Value = _parametroGiaRs.GetSequencial();
+                    primeiro = false;
+
+                    _codigo.Value = grupoCodigo.Key;
+
+                    _valorCredito.Value = movimentosPorCodigo.Count == 1 ? movimentosAgrupado.Sum(c => c.SaldoCredor) : grupoCodigo.Sum(c => c.SaldoCredor);
+
+                    var movimentosAgrupadoList = movimentosPorCodigo.Count == 1 ? movimentosAgrupado.ToList() : grupoCodigo.ToList();
+                    AppendLine(stringBuilder, builder =>
+                    {
+                        _registroMovimentoGias.ForEach(c => c.Append(builder, movimentosAgrupadoList));
+                    });
+                }
             }
 
         }

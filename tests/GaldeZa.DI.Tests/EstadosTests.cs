@@ -277,7 +277,7 @@ namespace GaldeZa.DI.Tests
             Assert.EndsWith("0000000013000", x07);
         }
 
-        /// <summary>GIA-RS, anexos II, V-A e V-B: os créditos e as saídas do mesmo CFOP com itens de códigos diferentes saem num X02, num X05A e num X05B por código, cada um com o seu valor.</summary>
+        /// <summary>GIA-RS, anexos II, III, V-A, V-B e VI: os créditos e as saídas do mesmo CFOP com itens de códigos diferentes saem num X02, X03, X05A, X05B e X06 por código, cada um com o seu valor.</summary>
         [Fact]
         public void GiaRsAnexosEscrevemUmaLinhaPorCodigo()
         {
@@ -315,6 +315,15 @@ namespace GaldeZa.DI.Tests
             // a sequência segue a do X02; o código do anexo (201, 202) e o valor das saídas de cada um, no X05A e no X05B
             Assert.Equal(new[] { "0003X05A", "0004X05A", "0005X05B", "0006X05B" }, linhas.Select(l => l.Substring(26, 8)));
             Assert.Equal(new[] { "2010000000001000", "2020000000000500", "2010000000001000", "2020000000000500" }, linhas.Select(l => l.Substring(l.Length - 16)));
+
+            // os outros créditos (X03) dos mesmos créditos, e as saídas com saldo credor no X06, também um por código
+            var outros = new StringBuilderSped(new System.Text.StringBuilder());
+            new AnexoIII(parametro, new List<GaldeZa.DI.GIA.GiaSP.IRegistroMovimentoGia>()).Append(outros, new List<Movimento>());
+            venda.SaldoCredor = 10m; outra.SaldoCredor = 5m;
+            parametro.Movimentos = new List<Movimento> { venda, outra };
+            new AnexoVI(parametro, new List<GaldeZa.DI.GIA.GiaSP.IRegistroMovimentoGia>()).Append(outros, new List<Movimento>());
+            linhas = outros.ToString().Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Trim()).ToArray();
+            Assert.Equal(new[] { "X03 1101000000000000000", "X03 1102000000000000000", "X06 0201000000000001000", "X06 0202000000000000500" }, linhas.Select(l => l.Substring(30, 4) + l.Substring(l.Length - 19)));
         }
 
         /// <summary>A DIF-TO de um store já carregado: LoadMovimento não vai ao banco.</summary>
