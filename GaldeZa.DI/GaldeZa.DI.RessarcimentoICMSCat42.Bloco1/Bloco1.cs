@@ -130,8 +130,8 @@ namespace GaldeZa.DI.RessarcimentoICMSCat42.Bloco1
             Registros = new List<IRegistro>
             {
                 new Registro1050(ressarcimentoCat42fiscalStore),
-                new Registro1200(ressarcimentoCat42fiscalStore),
                 new Registro1100(ressarcimentoCat42fiscalStore),
+                new Registro1200(ressarcimentoCat42fiscalStore),
             };
         }
     }

@@ -123,6 +123,37 @@ INSERT INTO ""SBO_TaxOne"".""RessarcimentoICMSCat42CFOPSaidas"" (""EntityId"", "
             });
         }
 
+        /// <summary>O store da CAT 42 já carregado: Load não vai ao banco.</summary>
+        private sealed class StoreCat42EmMemoria : RessarcimentoICMSCat42.IRessarcimentoCat42Store
+        {
+            public int EntidadeId { get; set; }
+            public DateTime DataInicio { get; set; }
+            public DateTime DataFinal { get; set; }
+            public int RessarcimentoCat42Id { get; set; }
+            public RessarcimentoICMSCat42.RessarcimentoICMSCat42FinalidadeEnum Finalidade { get; set; }
+            public bool GerarParticipanteEntidade { get; set; }
+            public RessarcimentoICMSCat42.VersaoLayoutCat42Enum VersaoLayoutCat42Enum { get; set; }
+            public Estabelecimento Estabelecimento { get; set; }
+            public List<Participante> Participantes { get; set; }
+            public List<Item> Itens { get; set; }
+            public List<RessarcimentoICMSCat42.RessarcimentoIcmsCat42Apuracao> DocumentosFiscais { get; set; }
+            public List<RessarcimentoICMSCat42.RessarcimentoIcmsCat42RegistroSaldos> RegistroSaldos { get; set; } = new List<RessarcimentoICMSCat42.RessarcimentoIcmsCat42RegistroSaldos>();
+            public void Load() { }
+        }
+
+        /// <summary>Bloco 1 da CAT 42 com uma venda em NF-e e outra em cupom (2D): os registros saem em ordem crescente, o 1100 antes do 1200.</summary>
+        [Fact]
+        public void Cat42Bloco1EscreveO1100AntesDo1200()
+        {
+            var store = new StoreCat42EmMemoria { DocumentosFiscais = new[] { "2D", "55" }.Select(modelo => new RessarcimentoICMSCat42.RessarcimentoIcmsCat42Apuracao
+                { Modelo = modelo, DataMov = new DateTime(2026, 3, 10), SequencialItem = 1, IndOper = 1, Item = "A001", CFOP = "5405", Quantidade = 1m, CodLegal = 1 }).ToList() };
+            var texto = new StringBuilderSped(new System.Text.StringBuilder());
+
+            new RessarcimentoICMSCat42.Bloco1.Bloco1(store).AppendBlock(texto);
+
+            Assert.Equal(new[] { "1100", "1200" }, texto.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).Select(l => l.Substring(0, 4)));
+        }
+
         /// <summary>O arquivo da CAT 17/99 de um store já carregado: LoadMoviment não vai ao banco.</summary>
         private sealed class StoreCat1799EmMemoria : Cat1799.Cat1799Store, Cat1799.ICat1799Store
         {
