@@ -52,15 +52,16 @@ namespace GaldeZa.DI.PisCofins.Settings
         {
             String[] taxCodes = new[] { "50", "51", "52", "53", "54", "55", "56", "60", "61", "62", "63", "64", "65", "66" };
             Entidade entity = DBTaxOne.GetByKey<Entidade>(entityId, "Entidade");
+            var cstNames = new Dictionary<String, String>();
 
             foreach (String taxCode in taxCodes)
             {
-                B1Helper.GetAll<NotaFiscalCstCode>(entity.CompanyDb,
+                cstNames[taxCode] = B1Helper.GetAll<NotaFiscalCstCode>(entity.CompanyDb,
                     new KeyValuePair<String, Object>(NotaFiscalCstCode.FieldsName.CODE, taxCode)
-                );
+                ).FirstOrDefault()?.Descr;
             }
 
-            return taxCodes.Select(cstId => new CstComCreditContrib() { CstId = cstId, EntidadeId = entityId });
+            return taxCodes.Select(cstId => new CstComCreditContrib() { CstId = cstId, EntidadeId = entityId, CstName = cstNames[cstId] });
         }
     }
 }

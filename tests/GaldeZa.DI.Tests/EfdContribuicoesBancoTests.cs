@@ -287,6 +287,15 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPisCofinsContrib"" (""EntidadeId"", ""PisCo
             Assert.Equal($"Créditos apurados: PIS {8.25m:N2}, COFINS {38m:N2}", Executar("Créditos PIS/COFINS", 13));
         }
 
+        /// <summary>Os CST com crédito da entidade (CstComCreditContrib.GetBy) levam a descrição do CST da empresa do SAP (OCST).</summary>
+        [Fact]
+        public void Os_CST_com_credito_levam_a_descricao_da_empresa_do_SAP()
+        {
+            _programa.Sql(@"INSERT INTO ""SBODEMOBR"".""OCST"" (""Code"", ""Descr"") VALUES ('50', 'Operação com Direito a Crédito');");
+
+            Assert.Equal("Operação com Direito a Crédito", PisCofins.Settings.CstComCreditContrib.GetBy(7).Single(c => c.CstId == "50").CstName);
+        }
+
         /// <summary>
         /// Com o F600 automático da escrituração, os créditos pela janela carregam a venda com PIS e COFINS retidos como F600, com a natureza da retenção do código
         /// de retenção (OWHT.U_TX_NatRet 03, pessoa jurídica de direito privado), o código da receita (OffClCode) e os valores retidos.
