@@ -83,7 +83,7 @@ namespace GaldeZa.DI.EFDContribuicoes
             entidade.Entidade = EntidadeId;
             entidade.GetByKey();
             var entidadeOstensiva = DBTaxOne.CreateObject<Entidade>();
-            entidadeOstensiva.ID = entidade.Entidade;
+            entidadeOstensiva.ID = entidade.EntidadeOstensiva;
             var retorno = entidadeOstensiva.GetByKey();
             if (retorno)
                 Estabelecimentos.ForEach(c => c.Cnpj = entidadeOstensiva.CNPJ);

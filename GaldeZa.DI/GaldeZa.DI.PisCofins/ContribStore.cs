@@ -1478,7 +1478,7 @@ namespace GaldeZa.DI.PisCofins
             entSociedade.GetByKey();
 
             var entidade = DBTaxOne.CreateObject<Entidade>();
-            entidade.ID = entSociedade.Entidade;
+            entidade.ID = entSociedade.EntidadeOstensiva;
 
             if (entidade.GetByKey())
             {

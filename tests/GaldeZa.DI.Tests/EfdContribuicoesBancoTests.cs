@@ -341,13 +341,16 @@ INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCr
         /// <summary>
         /// O arquivo da EFD Contribuições pela janela: a compra de duas linhas de CST 50, CFOP 2102 e utilização 9, a 1,65% e 7,6%, vai aos C170 e
         /// à apuração do arquivo, e o M100 e o M105 saem com o tipo de crédito (101) e a natureza da base (01) da configuração da entidade.
-        /// O plano de contas da empresa não tem o campo de usuário U_TX_RegCaixa.
+        /// O plano de contas da empresa não tem o campo de usuário U_TX_RegCaixa. A escrituração é de sociedade em conta de participação: o 0140 leva
+        /// o CNPJ da entidade ostensiva (8).
         /// </summary>
         [Fact]
         public void O_arquivo_escreve_o_M100_e_o_M105_da_compra_com_o_credito_da_configuracao()
         {
-            Escrituracao(17, @", ""IncidenciaTributariaId"", ""StatusApuracaoPisCofins""", ", 1, 0");
+            Escrituracao(17, @", ""IncidenciaTributariaId"", ""StatusApuracaoPisCofins"", ""IndicadorNaturezaId""", ", 1, 0, 5");
             _programa.Sql($@"
+INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"") VALUES (8, 'OSTENSIVA', '44555666000172');
+INSERT INTO ""SBO_TaxOne"".""SociedadeEmContaDeParticipacao"" (""Entidade"", ""EntidadeOstensiva"") VALUES (7, 8);
 INSERT INTO ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" (""EntidadeId"", ""Cst"", ""Cfop"", ""Utilizacao"", ""AliqPis"", ""AliqCofins"") VALUES (7, '50', '2102', 9, 1.65, 7.6);
 INSERT INTO ""SBO_TaxOne"".""TipoCreditoNaturezaConfiguracao"" (""NaturezaTipoCreditoConfigId"", ""TipoCreditoId"", ""BaseCalculoCreditoId"") SELECT ""Id"", 101, 1 FROM ""SBO_TaxOne"".""NaturezaTipoCreditoConfig"" WHERE ""Utilizacao"" = 9;
 SET search_path TO ""SBODEMOBR"";
@@ -367,6 +370,7 @@ INSERT INTO ""PCH4"" (""DocEntry"", ""LineNum"", ""ObjType"", ""StaType"", ""Bas
             Assert.Equal(2, linhas.Count(l => l.StartsWith("|C170|") && l.Contains("|2102|9|")));
             Assert.Equal(new[] { "|M100|101|0|1500,00|1,6500|", "|M105|01|50|1500,00|" }, linhas.Where(l => l.StartsWith("|M10")).Select(l => string.Join("|", l.Split('|').Take(l.StartsWith("|M100") ? 6 : 5)) + "|"));
             Assert.EndsWith("|Aquisição de bens para revenda|", linhas.Single(l => l.StartsWith("|M105|")));
+            Assert.StartsWith("|0140|7|INDUSTRIA PERNAMBUCANA|44555666000172|", linhas.Single(l => l.StartsWith("|0140|")));
         }
 
         /// <summary>
