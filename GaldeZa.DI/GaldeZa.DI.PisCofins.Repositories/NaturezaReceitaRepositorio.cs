@@ -328,7 +328,7 @@ namespace GaldeZa.DI.PisCofins.Repositories
 
             if (cod3 == "22011000" && movimento.AliqPis == 0.00M)
                 return 4;
-            if (cod3 == "4039000" && movimento.AliqPis == 0.00M)
+            if (cod3 == "04039000" && movimento.AliqPis == 0.00M)
                 return 4;
             if (cod3 == "22029000" && movimento.AliqPis == 0.00M)
                 return 4;
