@@ -49,9 +49,9 @@ namespace GaldeZa.DI.SpedFiscal.BlocoD
             this.AddField(_valorDesconto);
             this.AddField(_cstIcms);
             this.AddField(_cfop);
-            this.AddField(_valorIcms);
-            this.AddField(_valorBaseIcms);
             this.AddField(_aliqIcms);
+            this.AddField(_valorBaseIcms);
+            this.AddField(_valorIcms);
             this.AddField(_baseIcmsOutrasUf);
             this.AddField(_icmsOutrasUf);
             this.AddField(_reducaoBaseIcms);

@@ -241,6 +241,19 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("2", stringBuilder.ToString().Split('|')[7]);
         }
 
+        /// <summary>O D610 do item consolidado leva a alíquota, a base e o ICMS nessa ordem, como no leiaute.</summary>
+        [Fact]
+        public void O_D610_escreve_aliquota_base_e_ICMS_na_ordem_do_leiaute()
+        {
+            var store = StoreEmMemoria();
+            store.ItemsDoBlocoK = new List<Item>();
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoD.RegistroD610(store).Append(stringBuilder, new List<Movimento> { new Movimento { Item = "S1", CstIcms = "000", Cfop = "5303", AliqIcms = 12m, BaseIcmsMod21 = 200m, ValorIcmsMod21 = 24m } });
+
+            Assert.Equal("12,00|200,00|24,00", string.Join("|", stringBuilder.ToString().Split('|').Skip(10).Take(3)));
+        }
+
         /// <summary>Perfil B: o C321 de um item leva a quantidade e o valor acumulados das suas linhas no resumo do C320.</summary>
         [Fact]
         public void O_C321_acumula_a_quantidade_das_linhas_do_mesmo_item()
