@@ -80,7 +80,7 @@ namespace GaldeZa.DI.SpedFiscal.BlocoH
             var itens = inventarioItens ?? Enumerable.Empty<InventarioFiscalItem>();
             
             if (!_fiscalStore.Entidade.ConsiderarListaPrecoH010)
-                return itens.Sum(c => c.VlTotal);
+                return itens.GroupBy(c => new { c.Item, c.CodPropriedade, c.Participante }).Where(g => g.Sum(c => c.Qtd) > 0).Sum(g => g.Sum(c => c.VlTotal));
                       
             return itens
                 .OrderBy(x => x.Item)

@@ -254,6 +254,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("12,00|200,00|24,00", string.Join("|", stringBuilder.ToString().Split('|').Skip(10).Take(3)));
         }
 
+        /// <summary>Sem a lista de preços, o VL_INV do H005 soma só os itens que o H010 escreve: o de quantidade zerada fica de fora dos dois.</summary>
+        [Fact]
+        public void O_H005_soma_so_os_itens_com_quantidade_como_os_H010()
+        {
+            var store = StoreEmMemoria();
+            store.Entidade = new Entidades.Entidade();
+            store.Inventario = new List<SpedFiscal.InventarioFiscal> { new SpedFiscal.InventarioFiscal { DataInventario = new System.DateTime(2024, 2, 29), MotivoId = 1 } };
+            store.InventarioItens = new[] { ("A001", 2m, 100m), ("B002", 0m, 30m) }.Select(i => new SpedFiscal.InventarioFiscalItem { Item = i.Item1, CodPropriedade = "1", Qtd = i.Item2, VlTotal = i.Item3 }).ToList();
+            store.InventarioAdicional = new List<SpedFiscal.InventarioFiscal>();
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new SpedFiscal.BlocoH.RegistroH005(store).Append(stringBuilder);
+
+            Assert.Equal("|H005|29022024|100,00|01|", stringBuilder.ToString().TrimEnd('\n'));
+        }
+
         /// <summary>Perfil B: o C321 de um item leva a quantidade e o valor acumulados das suas linhas no resumo do C320.</summary>
         [Fact]
         public void O_C321_acumula_a_quantidade_das_linhas_do_mesmo_item()
