@@ -110,8 +110,8 @@ namespace GaldeZa.DI.Sped.Repositories
                 return decimal.Zero;
             }
 
-            var campo = linha.Field<string>(nomeCampo).Trim().Replace(",", ".");
-            return decimal.Parse(campo == string.Empty ? "0" : campo, System.Globalization.CultureInfo.InvariantCulture);
+            var campo = linha.Field<string>(nomeCampo).Trim();
+            return decimal.Parse(campo == string.Empty ? "0" : campo, campo.Contains(",") ? new System.Globalization.CultureInfo("pt-BR") : System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public static decimal ObterDecimal(this DataRow linha, string nomeCampo)

@@ -204,7 +204,7 @@ INSERT INTO ""SBO_TaxOne"".""ApuracaoPeriodoInfAdicionalAutomatico"" (""Entidade
             Assert.Equal("Entidade 8: 1 informações adicionais", Executar("Apuração ICMS – informações adicionais (replicar às filiais)", Path.GetTempPath()));
         }
 
-        /// <summary>As linhas G126 da planilha vão ao bem do encerramento do CIAP do período; o encerramento do G126 calcula o índice e a parcela apropriada.</summary>
+        /// <summary>As linhas G126 da planilha (o total das saídas escrito com ponto de milhar e vírgula) vão ao bem do encerramento do CIAP do período; o encerramento do G126 calcula o índice e a parcela apropriada.</summary>
         [Fact]
         public void G126DaPlanilhaEntraNoEncerramentoDoCiapEECalculado()
         {
@@ -215,7 +215,7 @@ INSERT INTO ""SBO_TaxOne"".""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"", 
             var colunas = new[] { Ciap.CiapEncerramentoG126.FieldsDescription.CodProduto, Ciap.CiapEncerramentoG126.FieldsDescription.DataInicio, Ciap.CiapEncerramentoG126.FieldsDescription.DataFinal,
                 Ciap.CiapEncerramentoG126.FieldsDescription.NumeroParcela, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaICMS, Ciap.CiapEncerramentoG126.FieldsDescription.ValorSaidasTributada,
                 Ciap.CiapEncerramentoG126.FieldsDescription.ValorTotalSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.IndicePercSaidas, Ciap.CiapEncerramentoG126.FieldsDescription.ValorParcelaApropriada };
-            var valores = new[] { "MAQ01", "2024-01-01", "2024-01-31", "1", "40", "750", "1000", "0", "0" };
+            var valores = new[] { "MAQ01", "2024-01-01", "2024-01-31", "1", "40", "750", "1.000,00", "0", "0" };
             using (var planilha = new OfficeOpenXml.ExcelPackage(new FileInfo(arquivo)))
             {
                 var folha = planilha.Workbook.Worksheets.Add(Ciap.CiapEncerramentoG126.Definition.TableName);
