@@ -241,8 +241,8 @@ namespace GaldeZa.DI.SpedFiscal
             LogMemory("Inicio LoadCiap");
             var encCiap = DBTaxOne.CreateObject<CiapEncerramento>();
             TableQuery query = new TableQuery(encCiap, false);
-            query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.DataRefIn, DbType.DateTime, DataInicio, eCondition.MajorThan));
-            query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.DataReffn, DbType.DateTime, DataFinal, eCondition.MinorThan));
+            query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.DataRefIn, DbType.DateTime, DataInicio, eCondition.MajorEqual));
+            query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.DataReffn, DbType.DateTime, DataFinal, eCondition.MinorEqual));
             query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.EntidadeId, DbType.Int32, EntidadeId, eCondition.Equals));
             query.Where.Add(new QueryParam(CiapEncerramento.FieldsName.EncerramentoStatusId, DbType.Int32, 1));
             CiapEncerramentos = encCiap.FillCollection<CiapEncerramento>(query, null);

@@ -178,12 +178,16 @@ INSERT INTO ""SpedFiscalSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""Da
                     Assert.Equal(new[] { "3/RJ/160/160", "3/SP/60/60", "4/RJ/40/40", "4/SP/20/20" }, resumos.Where(r => r.Imposto != 1 && r.ValorDebitoMovFiscal > 0)
                         .Select(r => $"{r.Imposto}/{r.UF}/{r.ValorDebitoMovFiscal:0.##}/{r.ValorImpostoRecolher:0.##}").OrderBy(r => r));
 
-                    // O SPED Fiscal escreve o C101 das duas notas e o E300/E310 de cada UF de destino com o DIFAL e o FCP apurados.
+                    // O SPED Fiscal escreve o C101 das duas notas e o E300/E310 de cada UF de destino com o DIFAL e o FCP apurados, e o G110 do encerramento fechado do CIAP do mês.
+                    servidor.Sql(@"SET search_path TO ""SBO_TaxOne""; UPDATE ""SpedFiscalSetting"" SET ""BlocoG"" = 1;
+INSERT INTO ""CiapEncerramento"" (""EntidadeId"", ""DataRefIn"", ""DataReffn"", ""EncerramentoStatusId"") VALUES (1, '2026-11-01', '2026-11-30', 1);
+INSERT INTO ""CiapEncerramentoDetalhe"" (""CiapEncerramentoId"", ""CodBem"", ""ValorPrevistoApropriacao"") SELECT ""Id"", 'MAQ01', 100 FROM ""CiapEncerramento"";");
                     var sped = File.ReadAllLines(Tarefas.Todas.Single(t => t.Nome == "SPED Fiscal (EFD ICMS/IPI)").Executar(new Execucao { Entidade = "1", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = pasta }));
                     Assert.Equal(new[] { "|C101|20,00|60,00|0,00|", "|C101|40,00|160,00|0,00|" }, sped.Where(l => l.StartsWith("|C101|")));
                     Assert.Equal(new[] { "|E300|RJ|", "|E310|1|0,00|160,00|0,00|0,00|0,00|160,00|0,00|160,00|0,00|0,00|0,00|40,00|0,00|0,00|0,00|40,00|0,00|40,00|0,00|0,00|",
                         "|E300|SP|", "|E310|1|0,00|60,00|0,00|0,00|0,00|60,00|0,00|60,00|0,00|0,00|0,00|20,00|0,00|0,00|0,00|20,00|0,00|20,00|0,00|0,00|" },
                         sped.SkipWhile(l => !l.StartsWith("|E300|RJ|")).Where(l => l.StartsWith("|E300|") || l.StartsWith("|E310|")).Select(l => l.StartsWith("|E300|") ? l.Substring(0, 9) : l));
+                    Assert.Contains(sped, l => l.StartsWith("|G110|01112026|30112026|"));
 
                     Assert.Equal("Períodos de apuração: 4 (Fechado)", encerramento.Executar(new Execucao { Entidade = "2", Inicio = new DateTime(2026, 11, 1), Fim = new DateTime(2026, 11, 30), Pasta = "." }));
                     Assert.Equal(264m, DBTaxOne.GetAll<ApuracaoPeriodoResumo>().Single(r => r.PeriodoApuracao == 4).ValorImpostoRecolher);
