@@ -35,7 +35,7 @@ namespace GaldeZa.DI.SefII.Bloco8
         /// </summary>
         public void Append(IStringBuilder stringBuilder, List<Movimento> movimentos)
         {
-            var stringEstados = movimentos.GroupBy(c => c.Estado);
+            var stringEstados = movimentos.SomenteNaoCancelados().GroupBy(c => c.Estado);
 
             foreach (var movimento in stringEstados)
             {

@@ -202,6 +202,23 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("|8525|A001|Parafuso|73181500|UN|", linhas.Single(l => l.StartsWith("|8525|")));
         }
 
+        /// <summary>LA-GIA/ICMS: o 8110 soma o ICMS da compra do ativo (1551) que vale, e não o da nota cancelada.</summary>
+        [Fact]
+        public void LaGia8110NaoSomaANotaCancelada()
+        {
+            var store = new StoreSefEmMemoria { ConteudoArquivo = ConteudoArquivoSefEnum.ResumosInformacoesConsolidadas };
+            Movimento Compra(int docEntry, string situacao, decimal icms) => new Movimento
+            {
+                IndicadorOperacao = IndicadorOperacaoEnum.Entrada, ObjType = 18, DocEntry = docEntry, Serial = docEntry, Model = "55", Cfop = "1551", Estado = "PE", Situacao = situacao,
+                DocDoc = new DateTime(2024, 3, 5), DocLanc = new DateTime(2024, 3, 5), Item = "A001", ValorContabil = 1000m, ValorIcms = icms, Utilizacao = 1, Participante = new Participante()
+            };
+            store.Movimentos.AddRange(new[] { Compra(1, "00", 180m), Compra(2, "02", 70m) });
+
+            var linhas = Gerar(s => new SefFileFactory(s).Create(), store);
+
+            Assert.Equal("|8110|0|0,00|0,00|180,00|0,00|", linhas.Single(l => l.StartsWith("|8110|")));
+        }
+
         /// <summary>
         /// LA-GIA/ICMS: o G030 escreve a redução Z de cada dia com movimento do período, não só as da data do primeiro movimento (uma compra do dia 3);
         /// e o G030 de uma redução Z dada escreve só a linha dessa redução, com a quantidade e os totais dos seus cupons.
