@@ -353,7 +353,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
                 }
                 #region Totalizador
 
-                foreach (var e13 in e13List)
+                foreach (var e13 in e13List.Where(v => ((E13_DetalheReducaoZ)v).NumeroContadorReducaoZ == movEcf.ContadorReducaoZ))
                 {
                     var numeroTotalizador = GetNumeroTotalizador(((E13_DetalheReducaoZ)e13).CodigoTotalizadorParcial);
                     var aliquotaIcms = GetAliquotaIcms(((E13_DetalheReducaoZ)e13).CodigoTotalizadorParcial);
@@ -458,7 +458,7 @@ namespace GaldeZa.DI.ImpressoraFiscal.DataImport.Cat52
             var listaDeCupomFiscalComDescontoOuAcrescimos = new List<E14_CupomFiscal>();
             foreach (var movECF in movEcfList.Where(c => c.VendaBruta > 0))
             {
-                foreach (var e15 in e15ListApenasE15s)
+                foreach (var e15 in e15ListApenasE15s.Where(v => movEcfList.Where(m => m.COOFinal > v.NumeroContadorOrdemOperacao).OrderBy(m => m.COOFinal).FirstOrDefault() == movECF))
                 {
                     var e14 = e14ListApenasE14s.FirstOrDefault(v => v.NumeroContadorRespectivoDocumentoEmitido == e15.NumeroContadorRespectivoDocumentoEmitido);
                     if (e14 == null)

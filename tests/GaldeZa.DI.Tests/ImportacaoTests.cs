@@ -239,6 +239,51 @@ namespace GaldeZa.DI.Tests
             }
         }
         /// <summary>
+        /// Cat 52 pela janela, com o banco num PostgreSQL do teste: o arquivo de duas reduções Z (COO 120 do dia 5 e COO 130 do dia 6), cada uma com o seu cupom
+        /// tributado a 18%, grava cada item e cada imposto só na redução que o fecha, e não em todas.
+        /// </summary>
+        [Fact]
+        public void Cat52GravaOsItensEOsImpostosSoNaReducaoZDoCupom()
+        {
+            var anterior = Connection.Instance.ConnectionParameter;
+            var pasta = Directory.CreateDirectory(Arquivo(string.Empty)).FullName;
+            string Ecf(string registro) => registro + "BE0123456789012345  " + " " + "MP-4200 TH".PadRight(20);
+            string E12(int crz, int coo, string dia, string venda) => Ecf("E12") + "01" + $"{crz:D6}{coo:D6}000001{dia}{dia}120000" + venda.PadLeft(14, '0') + "N";
+            string E14(int coo, string dia, string total) => Ecf("E14") + "01" + $"{coo:D6}{coo:D6}{dia}" + total.PadLeft(14, '0') + new string('0', 13) + "V" + new string('0', 13) + "V" + total.PadLeft(14, '0') + "N" + new string('0', 13) + "D" + new string(' ', 54);
+            string E15(int coo, string item, string total) => Ecf("E15") + "01" + $"{coo:D6}{coo:D6}001" + item.PadRight(14) + "Produto".PadRight(100) + "0000100UN " + total.PadLeft(8, '0') + new string('0', 16) + total.PadLeft(14, '0') + "01T1800N" + new string('0', 33) + "A22";
+            string E13(int crz, string total) => Ecf("E13") + "01" + $"{crz:D6}" + "01T1800" + total.PadLeft(13, '0');
+            var arquivo = Path.Combine(pasta, "cat52.txt");
+            File.WriteAllLines(arquivo, new[]
+            {
+                "E01BE0123456789012345  " + " " + "ECF-IF ".PadRight(7) + "BEMATECH".PadRight(20) + "MP-4200 TH".PadRight(20) + "01.00.01".PadRight(10) + "20200101120000001" + "11222333000181" + "CRZ" + "000010000011" + "2026030520260306" + "01.00.00" + "01.00.00".PadRight(15),
+                Ecf("E02") + "11222333000181" + "123456789".PadRight(14) + "COMERCIO TESTE".PadRight(40) + new string(' ', 120) + "20200101120000" + "000001" + "15000".PadLeft(18, '0') + "01",
+                E12(10, 120, "20260305", "5000"), E12(11, 130, "20260306", "10000"), E13(10, "5000"), E13(11, "10000"),
+                E14(101, "20260305", "5000"), E14(125, "20260306", "10000"), E15(101, "A001", "5000"), E15(125, "A002", "10000")
+            });
+            try
+            {
+                using (var servidor = new PostgresDeTeste())
+                {
+                    servidor.EmpresaSap("SBODEMOBR");
+                    Assert.Null(Inicio.Conectar(new Configuracoes { ServerType = "Hana", Server = servidor.Servidor(), UserName = PostgresDeTeste.Usuario, Password = PostgresDeTeste.Senha, DataBase = "SBO_TaxOne", CompanyDb = "SBODEMOBR" }));
+                    servidor.Sql(@"INSERT INTO ""SBO_TaxOne"".""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"") VALUES (7, 'COMERCIO TESTE', '11222333000181', '123456789', 'SP', 'SBODEMOBR');");
+
+                    Tarefas.Todas.Single(t => t.Nome == "Cat 52 (ECF) e NFC-e/SAT").Executar(new Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = arquivo });
+
+                    var reducoes = DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcf>().ToDictionary(m => m.ID, m => m.ContadorReducaoZ);
+                    Assert.Equal(new[] { "10 A001 50", "11 A002 100" }, DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfItem>().Select(i => $"{reducoes[i.MovEcfId]} {i.ItemCode} {i.PrecoItem:0}").OrderBy(i => i));
+                    Assert.Equal(new[] { "10 9", "11 18" }, DBTaxOne.GetAll<GaldeZa.DI.ImpressoraFiscal.MovEcfImposto>().Select(i => $"{reducoes[i.MovECF]} {i.Imposto:0}").OrderBy(i => i));
+                }
+            }
+            finally
+            {
+                Connection.Instance.ConnectionParameter = anterior;
+                GaldeZa.Ecf.UI.AppExtentions.Kernel = null;
+                Directory.Delete(pasta, true);
+            }
+        }
+
+        /// <summary>
         /// As importações que gravam no banco, pela janela: cada tarefa acha a entidade, a escrituração ou o cadastro pelo banco e chama o
         /// serviço da importação; sem servidor, mostra o erro de conexão (as de planilha e arquivo leem o arquivo antes).
         /// </summary>
