@@ -327,20 +327,22 @@ namespace GaldeZa.DI.Tests
             Assert.Equal((16.5m, 76m), (store.Entradas.Single().ValorPIS, store.Entradas.Single().ValorCOFINS));
         }
 
-        /// <summary>O 1100 do crédito próprio, depois do crédito de sucessão, deixa o CNPJ do cedente vazio.</summary>
+        /// <summary>O 1100 do crédito próprio, depois do crédito de sucessão, deixa o CNPJ do cedente vazio; o crédito utilizado de outras formas (VL_CRED_OUT) sai no 1100 da EFD Contribuições e no de PisCofins.</summary>
         [Fact]
         public void Registro1100SoLevaOCnpjDoCedenteNoCreditoDeSucessao()
         {
             var store = Store(new DateTime(2024, 1, 1));
             store.ControleCreditosPis1100.Add(new PisCofins1100 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 2, CnpjCedenteCredito = "99888777000166", TipoCredito = 101 });
-            store.ControleCreditosPis1100.Add(new PisCofins1100 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 1, TipoCredito = 101 });
+            store.ControleCreditosPis1100.Add(new PisCofins1100 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 1, TipoCredito = 101, SaldoCreditoDisponivelEscrituracao = 100m, ValorCreditoOutras = 30m, SaldoCreditoFim = 70m });
             var stringBuilder = new StringBuilderSped(new StringBuilder());
 
             new EFDContribuicoes.Bloco1.Registro1100(store, new List<IRegistroEstabelecimento>()).Append(stringBuilder);
+            new PisCofins.Bloco1.Registro1100(store, new List<IRegistroEstabelecimento>()).Append(stringBuilder);
 
             var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.StartsWith("|1100|122023|02|99888777000166|101|", linhas[0]);
             Assert.StartsWith("|1100|122023|01||101|", linhas[1]);
+            Assert.Equal(new[] { "30,00|70,00", "30,00|70,00" }, new[] { linhas[1], linhas[3] }.Select(l => string.Join("|", l.Split('|').Skip(17).Take(2))));
         }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
