@@ -78,6 +78,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
                 _creditoObjetoPedido.Value = registro1500.ValorCreditoRessarcimentoEscrituracao;
                 _creditoUtilizadoCompensacao.Value = registro1500.ValorCreditoCompensacaoIntermediariaEscrituracao;
                 _creditoTransferido.Value = registro1500.ValorCreditoTransferido;
+                _creditoUtilizadoOutrasFormas.Value = registro1500.ValorCreditoOutras;
                 _saldoCreditoAUtilizar.Value = registro1500.SaldoCreditoFim;
                 AppendLine(stringBuilder);
             }

@@ -86,6 +86,7 @@ namespace GaldeZa.DI.PisCofins.Bloco1 {
             _creditoObjetoPedido.Value = registro.ValorCreditoRessarcimentoEscrituracao;
             _creditoUtilizadoCompensacao.Value = registro.ValorCreditoCompensacaoIntermediariaEscrituracao;
             _creditoTransferido.Value = registro.ValorCreditoTransferido;
+            _creditoUtilizadoOutrasFormas.Value = registro.ValorCreditoOutras;
             _saldoCreditoAUtilizar.Value = registro.SaldoCreditoFim;
         }
 

@@ -344,6 +344,21 @@ namespace GaldeZa.DI.Tests
             Assert.StartsWith("|1100|122023|01||101|", linhas[1]);
             Assert.Equal(new[] { "30,00|70,00", "30,00|70,00" }, new[] { linhas[1], linhas[3] }.Select(l => string.Join("|", l.Split('|').Skip(17).Take(2))));
         }
+
+        /// <summary>O 1500 da EFD Contribuições e o de PisCofins levam o crédito da COFINS utilizado de outras formas (VL_CRED_OUT) antes do saldo final.</summary>
+        [Fact]
+        public void Registro1500LevaOCreditoUtilizadoDeOutrasFormas()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.ControleCreditosCofins1500.Add(new PisCofins1500 { PeriodoApuracaoCredito = new DateTime(2023, 12, 1), IndicadorOrigemCredito = 1, TipoCredito = 101, SaldoCreditoDisponivelEscrituracao = 500m, ValorCreditoOutras = 120m, SaldoCreditoFim = 380m });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.Bloco1.Registro1500(store).Append(stringBuilder);
+            new PisCofins.Bloco1.Registro1500(store, new List<IRegistroEstabelecimento>()).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "120,00|380,00", "120,00|380,00" }, linhas.Select(l => string.Join("|", l.Split('|').Skip(17).Take(2))));
+        }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
         {
