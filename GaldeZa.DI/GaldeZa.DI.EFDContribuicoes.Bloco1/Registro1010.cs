@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GaldeZa.DI.PisCofins.Settings;
+using GaldeZa.DI.ProcessosReferenciado;
 using GaldeZa.DI.Sped;
 using GaldeZa.DI.Sped.Campos;
 
@@ -47,7 +48,7 @@ namespace GaldeZa.DI.EFDContribuicoes.Bloco1
         {
 
 
-            var agrupadorCodigoCred = _storeContrib.ProcessoReferenciados.GroupBy(c => c.NumeroProcesso);
+            var agrupadorCodigoCred = _storeContrib.ProcessoReferenciados.Where(c => c.TipoProcessoId != OrigemProcessoReferenciadoEnum.Adiministrativo.To<int>()).GroupBy(c => c.NumeroProcesso);
 
             foreach (var item in agrupadorCodigoCred)
             {

@@ -89,6 +89,7 @@ namespace GaldeZa.DI.PisCofins.Bloco1
         public override void Append(IStringBuilder stringBuilder, params object[] chaveRegistroSuperior)
         {
             var processos =_storeContrib.ProcessoReferenciados
+                .Where(c => c.TipoProcessoId != OrigemProcessoReferenciadoEnum.Adiministrativo.To<int>())
                 .GroupBy(c => c.NumeroProcesso);
 
             foreach (var processo in processos)

@@ -359,6 +359,22 @@ namespace GaldeZa.DI.Tests
             var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             Assert.Equal(new[] { "120,00|380,00", "120,00|380,00" }, linhas.Select(l => string.Join("|", l.Split('|').Skip(17).Take(2))));
         }
+
+        /// <summary>O processo administrativo sai só no 1020; o 1010 leva só as ações judiciais.</summary>
+        [Fact]
+        public void Registro1010LevaSoAsAcoesJudiciaisEO1020OsProcessosAdministrativos()
+        {
+            var store = Store(new DateTime(2024, 1, 1));
+            store.ProcessoReferenciados.Add(new ProcessoReferenciado { EntidadeId = 1, NumeroProcesso = "J1", TipoProcessoId = 1, SecaoJudiciaria = "SP", Vara = "01", AcaojudicialId = 12, DataProcesso = new DateTime(2023, 5, 10) });
+            store.ProcessoReferenciados.Add(new ProcessoReferenciado { EntidadeId = 1, NumeroProcesso = "A1", TipoProcessoId = 3, AcaoAdiministrativaId = 1, DataProcesso = new DateTime(2023, 6, 20) });
+            var stringBuilder = new StringBuilderSped(new StringBuilder());
+
+            new EFDContribuicoes.Bloco1.Registro1010(store, new List<IRegistroFilho>()).Append(stringBuilder);
+            new EFDContribuicoes.Bloco1.Registro1020(store, new List<IRegistroEstabelecimento>()).Append(stringBuilder);
+
+            var linhas = stringBuilder.ToString().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            Assert.Equal(new[] { "1010|J1", "1020|A1" }, linhas.Select(l => string.Join("|", l.Split('|').Skip(1).Take(2))));
+        }
     
         private sealed class LancamentosEmMemoria : ITodasAsLinhasDoLCMDoSAP
         {
