@@ -63,14 +63,14 @@ namespace GaldeZa.DI.DAC.Registros
             if (inventarioItens == null) return;
 
             _dataBalanco.Value = parametros.DataIniBalanco;
-            _valorMercadoriasTributadasInicial.Value = inventarioItens.Sum(c => c.ValorIcms);
+            _valorMercadoriasTributadasInicial.Value = inventarioItens.Sum(c => c.BaseIcms);
             _valorMercadoriasIsentasOuNaoTributadasInicial.Value = inventarioItens.Sum(c => c.BaseIcmsIsentas);
             _valorMercadoriasAntecipadoOuStInicial.Value = inventarioItens.Sum(c => c.BaseIcmsSt);
             _valorOutrasMercadoriasInicial.Value = inventarioItens.Sum(c => c.BaseIcmsOutras);
 
             var inventarioFinalItens = parametros.InventarioFiscalItemsFinal;
 
-            _valorMercadoriasTributadasFinal.Value = inventarioFinalItens.Sum(c => c.ValorIcms);
+            _valorMercadoriasTributadasFinal.Value = inventarioFinalItens.Sum(c => c.BaseIcms);
             _valorMercadoriasIsentasOuNaoTributadasFinal.Value = inventarioFinalItens.Sum(c => c.BaseIcmsIsentas);
             _valorMercadoriasAntecipadoOuStFinal.Value = inventarioFinalItens.Sum(c => c.BaseIcmsSt);
             _valorOutrasMercadoriasFinal.Value = inventarioFinalItens.Sum(c => c.BaseIcmsOutras);

@@ -47,13 +47,13 @@ namespace GaldeZa.DI.DIF.DIF_TO
 
             _inscricaoEstadual.Value = _difToStore.Estabelecimento.IE.NoSimbols();
             _peridoReferencia.Value = _difToStore.DataReferencia;
-            _estoqueInicialTributado.Value = inventarioInicial.Where(c => c.CodPropriedade == "1").Sum(c => c.ValorIcms);
+            _estoqueInicialTributado.Value = inventarioInicial.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcms);
             _estoqueInicialNaoTributado.Value = inventarioInicial.Where(c => c.CodPropriedade == "2").Sum(c => c.ValorIcms)
                                                 + inventarioInicial.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcmsIsentas)
                                                 + inventarioInicial.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcmsOutras);
             _estoqueInicialSubstituicao.Value = inventarioInicial.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcmsSt);
 
-            _estoqueFinalTributado.Value = inventarioFinal.Where(c => c.CodPropriedade == "1").Sum(c => c.ValorIcms);
+            _estoqueFinalTributado.Value = inventarioFinal.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcms);
             _estoqueFinalNaoTributado.Value = inventarioFinal.Where(c => c.CodPropriedade == "2").Sum(c => c.ValorIcms)
                                               + inventarioFinal.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcmsIsentas)
                                               + inventarioFinal.Where(c => c.CodPropriedade == "1").Sum(c => c.BaseIcmsOutras);

@@ -74,7 +74,7 @@ namespace GaldeZa.DI.GIA.GiaTO
             
             var inventarioItensInicial = _giaToStore.InventarioItensInicial;
                 
-            _valorTributadasInic.Value = inventarioItensInicial.Sum(c => c.ValorIcms);
+            _valorTributadasInic.Value = inventarioItensInicial.Sum(c => c.BaseIcms);
             _isentasNaoTributadasInic.Value = inventarioItensInicial.Sum(c => c.BaseIcmsIsentas);
             _valorOutrasInic.Value = inventarioItensInicial.Sum(c => c.BaseIcmsOutras);
             _valorIcmsStInic.Value = inventarioItensInicial.Sum(c => c.BaseIcmsSt);
@@ -85,7 +85,7 @@ namespace GaldeZa.DI.GIA.GiaTO
             _valorTotalInic.Value = (valorInicio < 0 ? 0 : valorInicio);
             
             var inventarioFiscalItemsFinal = _giaToStore.InventarioFiscalItemsFinal;
-            _valorTributadasFin.Value = inventarioFiscalItemsFinal.Sum(c => c.ValorIcms);
+            _valorTributadasFin.Value = inventarioFiscalItemsFinal.Sum(c => c.BaseIcms);
             _isentasNaoTributadasFin.Value = inventarioFiscalItemsFinal.Sum(c => c.BaseIcmsIsentas);
             _valorOutrasFin.Value = inventarioFiscalItemsFinal.Sum(c => c.BaseIcmsOutras);
             _valorIcmsStFin.Value = inventarioFiscalItemsFinal.Sum(c => c.BaseIcmsSt);

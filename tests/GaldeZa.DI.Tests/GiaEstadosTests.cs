@@ -143,14 +143,14 @@ namespace GaldeZa.DI.Tests
 INSERT INTO ""Entidade"" (""ID"", ""RazaoSocial"", ""CNPJ"", ""IE"", ""UF"", ""CompanyDb"", ""MatrizConsolidadora"") VALUES (7, 'Empresa Tocantinense Ltda', '11222333000181', '290123456', 'TO', 'SBODEMOBR', 7);
 INSERT INTO ""Responsavel"" (""ID"", ""Nome"", ""CPF"", ""Cargo"") VALUES (1, 'Joao Contador', '98765432100', 900), (2, 'Maria Socia', '12345678909', 203);
 INSERT INTO ""EntidadeResponsavel"" (""Entidade"", ""Responsavel"") VALUES (7, 1), (7, 2);
-INSERT INTO ""InventarioFiscalItem"" (""InventarioFiscalId"", ""Item"", ""CodPropriedade"", ""ValorIcms"") VALUES (1, 'A001', '1', 10), (2, 'A001', '1', 20);
+INSERT INTO ""InventarioFiscalItem"" (""InventarioFiscalId"", ""Item"", ""CodPropriedade"", ""BaseIcms"", ""ValorIcms"") VALUES (1, 'A001', '1', 100, 10), (2, 'A001', '1', 200, 20);
 INSERT INTO ""GiaToSetting"" (""Id"", ""EntidadeId"", ""DataInicial"", ""DataFinal"", ""DataReferencia"", ""TipoGiaId"", ""InventarioIniId"", ""InventarioFinId"")
   VALUES (1, 7, '2026-03-01', '2026-03-31', '2026-03-01', 0, 1, 2);");
 
                     var linhas = File.ReadAllLines(GaldeZa.UI.Tarefas.Todas.Single(t => t.Nome == "GIA-TO").Executar(new GaldeZa.UI.Execucao { Entidade = "7", Inicio = new DateTime(2026, 3, 1), Fim = new DateTime(2026, 3, 31), Pasta = pasta }));
 
-                    // tributadas, isentas, outras, ST e total do inicial (10,00), depois os do final (20,00)
-                    Assert.Equal("00000000001000" + new string('0', 42) + "00000000001000" + "00000000002000" + new string('0', 42) + "00000000002000",
+                    // tributadas (a base, e não o ICMS), isentas, outras, ST e total do inicial (100,00), depois os do final (200,00)
+                    Assert.Equal("00000000010000" + new string('0', 42) + "00000000010000" + "00000000020000" + new string('0', 42) + "00000000020000",
                         Assert.Single(linhas, l => l.StartsWith("C")).Substring(20));
                 }
             }
