@@ -56,10 +56,10 @@ namespace GaldeZa.DI.DAC.Registros
 
                 if (item.IsEmpty()) continue;
 
-                _valorContabilContribuinte.Value = item.Sum(c => c.ValorContabil);
-                _valorContabilNaoContribuinte.Value = item.Sum(c => c.ValorContabil);
-                _valorBaseCalculoContribuinte.Value = item.Sum(c => c.BaseIcms);
-                _valorBaseCalculoNaoContribuinte.Value = item.Sum(c => c.BaseIcms);
+                _valorContabilContribuinte.Value = item.SomenteContribuintes().Sum(c => c.ValorContabil);
+                _valorContabilNaoContribuinte.Value = item.SomenteNaoContribuintes().Sum(c => c.ValorContabil);
+                _valorBaseCalculoContribuinte.Value = item.SomenteContribuintes().Sum(c => c.BaseIcms);
+                _valorBaseCalculoNaoContribuinte.Value = item.SomenteNaoContribuintes().Sum(c => c.BaseIcms);
                 _valorOutras.Value = item.Sum(c => c.OutrosDebitos);
                 _valorIcmsRetidoSt.Value = item.Sum(c => c.ValorICMSSTRetido);
 
