@@ -60,7 +60,7 @@ namespace GaldeZa.DI.DAC.Registros
                 _valorContabilNaoContribuinte.Value = item.SomenteNaoContribuintes().Sum(c => c.ValorContabil);
                 _valorBaseCalculoContribuinte.Value = item.SomenteContribuintes().Sum(c => c.BaseIcms);
                 _valorBaseCalculoNaoContribuinte.Value = item.SomenteNaoContribuintes().Sum(c => c.BaseIcms);
-                _valorOutras.Value = item.Sum(c => c.OutrosDebitos);
+                _valorOutras.Value = item.Sum(c => c.ValorIcmsOutras);
                 _valorIcmsRetidoSt.Value = item.Sum(c => c.ValorICMSSTRetido);
 
                 AppendLine(stringBuilder);

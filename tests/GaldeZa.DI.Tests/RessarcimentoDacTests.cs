@@ -122,18 +122,19 @@ namespace GaldeZa.DI.Tests
             Assert.Equal("90" + linhas.Length.ToString("D5"), linhas.Last());
         }
 
-        /// <summary>DAC anual: o 64 de cada UF de destino separa as saídas a contribuintes das saídas a não contribuintes (CFOP 6107 e 6108), sem somar cada uma nos dois campos.</summary>
+        /// <summary>DAC anual: o 64 de cada UF de destino separa as saídas a contribuintes das saídas a não contribuintes (CFOP 6107 e 6108), sem somar cada uma nos dois campos,
+        /// e leva as outras do ICMS das saídas.</summary>
         [Fact]
         public void DacAnualSeparaAsSaidasAContribuintesDasANaoContribuintesNo64()
         {
             var parametro = new ParametroDacEmMemoria { Periodicidade = DAC.Enuns.PeriodicidadeDacEnum.Anual };
             parametro.Movimentos.Add(new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Cfop = "6102", Estado = "PE", ValorContabil = 100m, BaseIcms = 100m, Participante = new Participante() });
-            parametro.Movimentos.Add(new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Cfop = "6108", Estado = "PE", ValorContabil = 40m, BaseIcms = 40m, Participante = new Participante() });
+            parametro.Movimentos.Add(new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Cfop = "6108", Estado = "PE", ValorContabil = 40m, BaseIcms = 40m, ValorIcmsOutras = 5m, Participante = new Participante() });
 
             var linhas = GerarDac(parametro);
 
-            // valor contábil e base a contribuintes (100,00) e a não contribuintes (40,00)
-            Assert.StartsWith("64PE" + "00000000010000" + "00000000004000" + "00000000010000" + "00000000004000", Assert.Single(linhas, l => l.StartsWith("64")));
+            // valor contábil e base a contribuintes (100,00) e a não contribuintes (40,00), e as outras (5,00)
+            Assert.StartsWith("64PE" + "00000000010000" + "00000000004000" + "00000000010000" + "00000000004000" + "00000000000500", Assert.Single(linhas, l => l.StartsWith("64")));
         }
 
         /// <summary>Ressarcimento ADRC-ST, 1220: a devolução de venda a consumidor leva ao N_ITEM_REF o número do item na nota referenciada, não o da sua linha.</summary>
