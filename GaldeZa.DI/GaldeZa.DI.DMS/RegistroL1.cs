@@ -88,7 +88,7 @@ namespace GaldeZa.DI.DMS
                 _valorServicoPrestado.Value = movimento.ValorContabil;
                 _aliquota.Value = movimento.AliqIss;
                 _codAtividade.Value = 0m;
-                _cnpjTomador.Value = _storeDms.Entidade.CNPJ.GetNullIfIsEmpty();
+                _cnpjTomador.Value = movimento.Participante.Cnpj.GetNullIfIsEmpty();
                 _motivoCancelamento.Value = 0m;
                 _dataEmissaoNfSubstituta.Value = null;
                 _serieNotaSubstituta.Value = 0m;

@@ -483,8 +483,8 @@ namespace GaldeZa.DI.Tests
         }
 
         /// <summary>
-        /// O arquivo da DMS: o registro I do contribuinte com o tipo de serviço, os H01/L01 só das notas prestadas, os H02/L02 só das tomadas e o
-        /// registro final.
+        /// O arquivo da DMS: o registro I do contribuinte com o tipo de serviço, os H01/L01 só das notas prestadas, com o CNPJ do tomador,
+        /// os H02/L02 só das tomadas e o registro final.
         /// </summary>
         [Fact]
         public void Dms_escreve_o_contribuinte_e_as_notas_prestadas_e_tomadas()
@@ -511,6 +511,8 @@ namespace GaldeZa.DI.Tests
                 var linhas = texto.Replace("\r", "").Split('\n');
                 Assert.Contains("H010001", linhas);
                 Assert.StartsWith("L0105/01/2024A ", Assert.Single(linhas, l => l.StartsWith("L01")));
+                // o tomador da nota prestada é o cliente (o participante), e não o próprio declarante
+                Assert.Contains("98765432000110", Assert.Single(linhas, l => l.StartsWith("L01")));
                 Assert.Contains("H020001", linhas);
                 Assert.StartsWith("L0206012024B ", Assert.Single(linhas, l => l.StartsWith("L02")));
             }
