@@ -20,7 +20,7 @@ namespace GaldeZa.DI.DMS
         private readonly NumericoGiaSp _valorServicoPrestado = new NumericoGiaSp("Valor", 15, true, true, 2);
         private readonly AlphaGiaSp _issRetido = new AlphaGiaSp("ISSRET", 1);
         private readonly NumericoGiaSp _aliquotaIss = new NumericoGiaSp("Aliq", 4, true, true);
-        private readonly NumericoGiaSp _valorIss = new NumericoGiaSp("Valor", 15, true, true);
+        private readonly NumericoGiaSp _valorIss = new NumericoGiaSp("Valor", 15, true, true, 2);
         private readonly NumericoCodigoIdentificacaoGiaSp _cnpjPrestador = new NumericoCodigoIdentificacaoGiaSp("CNPJ", 14, true);
         private readonly AlphaGiaSp _municipio = new AlphaGiaSp("Municipio", 3);
         private readonly NumericoDataDmaBa _dataRetencao = new NumericoDataDmaBa("dataRet", true);
@@ -71,6 +71,7 @@ namespace GaldeZa.DI.DMS
                 _tipoDoc.Value = "01";
                 _valorServicoPrestado.Value = movimento.ValorContabil;
                 _aliquotaIss.Value = movimento.AliqIss;
+                _valorIss.Value = movimento.ValorIss;
                 _cnpjPrestador.Value = movimento.Participante.Cnpj.GetNullIfIsEmpty();
                 _municipio.Value = movimento.Participante.CodigoMunicipio == "2927408" ? "SSA" : "OUT";
 

@@ -484,7 +484,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// O arquivo da DMS: o registro I do contribuinte com o tipo de serviço, os H01/L01 só das notas prestadas, com o CNPJ do tomador,
-        /// os H02/L02 só das tomadas e o registro final.
+        /// os H02/L02 só das tomadas, com o valor do ISS, e o registro final.
         /// </summary>
         [Fact]
         public void Dms_escreve_o_contribuinte_e_as_notas_prestadas_e_tomadas()
@@ -497,7 +497,7 @@ namespace GaldeZa.DI.Tests
                 Movimentos = new List<Movimento>
                 {
                     new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "00", Serial = 10, SeriesStr = "A", DocLanc = new DateTime(2024, 1, 5), ValorContabil = 100m, Participante = Participante() },
-                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, Situacao = "00", Serial = 20, SeriesStr = "B", DocLanc = new DateTime(2024, 1, 6), ValorContabil = 40m, Participante = Participante() }
+                    new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Entrada, Situacao = "00", Serial = 20, SeriesStr = "B", DocLanc = new DateTime(2024, 1, 6), ValorContabil = 40m, ValorIss = 2.4m, Participante = Participante() }
                 }
             };
             var pasta = NovaPasta();
@@ -515,6 +515,8 @@ namespace GaldeZa.DI.Tests
                 Assert.Contains("98765432000110", Assert.Single(linhas, l => l.StartsWith("L01")));
                 Assert.Contains("H020001", linhas);
                 Assert.StartsWith("L0206012024B ", Assert.Single(linhas, l => l.StartsWith("L02")));
+                // sem retenção, a alíquota e o valor do ISS da nota tomada (2,40)
+                Assert.Contains("N" + "0000" + "000000000000240", Assert.Single(linhas, l => l.StartsWith("L02")));
             }
             finally
             {
