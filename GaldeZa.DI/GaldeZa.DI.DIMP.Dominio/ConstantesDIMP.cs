@@ -218,7 +218,7 @@ namespace GaldeZa.DI.DIMP.Dominio
                                     { 0, NaoSmartPos },
                                     { 1, SimSmartPos },
                                 };
-            return new KeyValuePair<String, Dictionary<object, string>>(DIMPRegistro0200.FieldsName.Terminal, combo);
+            return new KeyValuePair<String, Dictionary<object, string>>(DIMPRegistro0200.FieldsName.SmartPOS, combo);
         }
 
         public static KeyValuePair<String, Dictionary<Object, String>> ObterFormatacaoTipoAutorizacao()
@@ -322,7 +322,7 @@ namespace GaldeZa.DI.DIMP.Dominio
                                     { 0, TP_RELPertenceNao },
                                     { 1, TP_RELPertence },
                                 };
-            return new KeyValuePair<String, Dictionary<object, string>>(DIMPEscrituracao.FieldsName.CodigoFinalidade, combo);
+            return new KeyValuePair<String, Dictionary<object, string>>(DIMPRegistro0002.FieldsName.LiquidPertence, combo);
         }
 
         public static KeyValuePair<String, Dictionary<Object, String>> ObterDetemInfoSeller()
@@ -332,7 +332,7 @@ namespace GaldeZa.DI.DIMP.Dominio
                                     { 0, INFO_SELLERNao },
                                     { 1, INFO_SELLERSim },
                                 };
-            return new KeyValuePair<String, Dictionary<object, string>>(DIMPEscrituracao.FieldsName.CodigoFinalidade, combo);
+            return new KeyValuePair<String, Dictionary<object, string>>(DIMPRegistro0002.FieldsName.CNPJDetemInform, combo);
         }
         #endregion FUNÇÕES AUXILIARES
 

@@ -148,7 +148,8 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
 
         /// <summary>
         /// A DIMP pelo seu arquivo: abre com o 0000 da escrituração (versão, finalidade, UF, CNPJ, período)
-        /// e fecha com o 9999, que conta todas as linhas do arquivo; as descrições do tipo de ambiente formatam a coluna do ambiente, e não a da finalidade.
+        /// e fecha com o 9999, que conta todas as linhas do arquivo; as descrições do tipo de ambiente formatam a coluna do ambiente, e não a da finalidade,
+        /// as do SmartPOS a coluna SmartPOS do 0200, e não a do terminal, e as do liquidante e do beneficiário as suas colunas do 0002.
         /// </summary>
         [Fact]
         public void ArquivoDimpAbreComAEscrituracaoEFechaComOTotalDeLinhas()
@@ -169,6 +170,7 @@ INSERT INTO ""DapiSetting"" (""EntidadeId"", ""DataInicial"", ""DataFinal"", ""R
                 Assert.StartsWith("|0000|09|1|MG|11222333000181|Intermediadora de Pagamentos|", linhas[0]);
                 Assert.Equal($"|9999|{linhas.Length}|", linhas.Last());
                 Assert.Equal("TipoAmbiente", ConstantesDIMP.ObterFormatacaoTipoAmbiente().Key);
+                Assert.Equal(new[] { "SmartPOS", "LiquidPertence", "CNPJDetemInform" }, new[] { ConstantesDIMP.ObterFormatacaoSmartPos().Key, ConstantesDIMP.ObterLiquidantePertence().Key, ConstantesDIMP.ObterDetemInfoSeller().Key });
             }
             finally
             {
