@@ -68,6 +68,12 @@ namespace GaldeZa.DI.DES.DesBarueri.Registros
             {
                 _desBarueriRepository.NumeroDaLinha++;
 
+                _tipoDeOperacao.Value = _desBarueriRepository.TipoOperacao;
+                _tipoDoDocumento.Value = extensoes.TipoDocumentoDesBarueri(movimento.Model, movimento.Participante.CodigoMunicipio);
+                _serieDocumento.Value = movimento.SeriesStr;
+                _numeroDocumento.Value = movimento.SerialNfse;
+                _diaEmissaoDocto.Value = movimento.DataEntradaSaida.ToString("dd");
+                _documentoCancelado.Value = movimento.IsCancelado ? 1 : 2;
                 _indicadorCPFCNPJ.Value = string.IsNullOrEmpty(movimento.Participante.Cnpj) ? 1 : 2;
                 _cpfOuCnpj.Value = string.IsNullOrEmpty(movimento.Participante.Cnpj) ? movimento.Participante.Cpf.SomenteNumeros() : movimento.Participante.Cnpj.NoSimbols();
                 _razaoSocialTomador.Value = movimento.Participante.Nome.NoAccents();

@@ -267,7 +267,7 @@ namespace GaldeZa.DI.Tests
 
         /// <summary>
         /// O arquivo da DES de Barueri: o 200 (serviços tomados) passa os movimentos aos registros 201 e 202, uma linha por nota de entrada,
-        /// e o 299 fecha com o total dos serviços e o que ficou fora da base do ISS (a nota sem base entra inteira).
+        /// e o 299 fecha com o total dos serviços e o que ficou fora da base do ISS (a nota sem base entra inteira); o 101 identifica a nota de serviço prestado.
         /// </summary>
         [Fact]
         public void DesBarueri_escreve_os_servicos_tomados_e_o_total()
@@ -291,6 +291,12 @@ namespace GaldeZa.DI.Tests
                 Assert.Equal(new[] { "200", "201", "201", "202", "202", "299" }, linhas.Select(l => l.Substring(0, 3)));
                 Assert.StartsWith("201" + "1" + "001" + "A         " + "000000123" + "05", linhas[1]);
                 Assert.Equal("299" + "000000000001300" + "000000000000500", linhas[5]);
+
+                // o 101 (serviços prestados) identifica cada nota de saída como o 201: operação, tipo, série, número, dia e se foi cancelada (1)
+                store.Movimentos.Add(new Movimento { IndicadorOperacao = IndicadorOperacaoEnum.Saida, Situacao = "02", SeriesStr = "C", SerialNfse = "77", DataEntradaSaida = new DateTime(2024, 1, 9), Participante = prestador, ValorBaseIss = 500m });
+                var prestados = new StringBuilderSped(new StringBuilder());
+                new GaldeZa.DI.DES.DesBarueri.Registros.RegistroTipo101(store).Append(prestados, store.Movimentos);
+                Assert.StartsWith("101" + "1" + "001" + "C         " + "000000077" + "09" + "1", prestados.ToString());
             }
             finally
             {
